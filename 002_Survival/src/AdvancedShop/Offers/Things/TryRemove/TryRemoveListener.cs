@@ -1,0 +1,55 @@
+namespace AdvancedShop.Offers.Things.TryRemove
+{
+    using System;
+    using Acme.Gui.Controllers;
+    using Acme.Gui.Signals;
+    using Containers.Controllers;
+    using Containers.Controllers.Views.Syncs.ThingCount;
+    using ContentUnit;
+    using DefaultNamespace.AdvancedShop.Offers.Things;
+    using DefaultNamespace.AdvancedShop.Offers.Things.TryRemove;
+    using Dublons;
+    using Dublons.Signals;
+    using Thingis.Controllers;
+    using global::Things.Models;
+    using Survival.Drag.PlayerBackpacks;
+    using Survival.Drag.PlayerBackpacks.Interfaces;
+    using Survival.Gui;
+    using Survival.Steper.Interfaces;
+    using Survival.Widgets.Steper;
+    using UnityEngine;
+    using Zenject;
+
+    /// <summary>
+    /// Checks the ingredients needed for crafting and reports those the player lacks.
+    /// </summary>
+    public class TryRemoveListener : IDisposable
+    {
+        private readonly TryRemoveItems _tryRemoveItems;
+        private readonly ThingsOfferNeed _thingsOfferNeed;
+        private readonly PlayerBackpacksManager _playerBackpacksManager;
+
+        private void OnTryRemove(IngredientData data)
+        {
+            // An empty difference means nothing is missing, so no event fires.
+            var difference = this.GetDifference(data.Ingredients);
+            if (difference.Count == 0)
+            {
+                return;
+            }
+
+            // Only the missing items are sent, not the full ingredient list.
+            this._thingsOfferNeed.Fire(difference);
+        }
+
+        private StackContainer GetContainer()
+        {
+            // The problem container of the player's backpack is the one consulted for counts.
+            return this._playerBackpacksManager.PlayerBackpack.GetProblemContainer();
+        }
+
+        public void Dispose()
+        {
+        }
+    }
+}

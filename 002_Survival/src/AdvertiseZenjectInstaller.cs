@@ -1,0 +1,5 @@
+using Zenject;
+
+public partial class AdvertiseZenjectInstaller : MonoInstaller
+{
+}

@@ -1,0 +1,19 @@
+using Extentons.Advertising.AdSDK.Controllers;
+using Extentons.Advertising.AdSDK.Enums;
+using UnityEngine;
+using VoodooSound;
+using Zenject;
+
+namespace Advertising
+{
+    public class AdvertiseManager : IInitializable
+    {
+        public readonly AdMobController Controller;
+
+        public void Initialize()
+        {
+            // The banner is shown once, when the manager is initialized.
+            Controller.Banner().Show();
+        }
+    }
+}

@@ -1,0 +1,18 @@
+namespace Advertising.Enums
+{
+
+    /// <summary>
+    /// Represents the result of the attempt to perform an operation on advertisement.
+    /// </summary>
+    public enum Result
+    {
+        /// <summary>
+        /// Success is zero, the default value of an unset Result field.
+        /// </summary>
+        Success,
+        NoInternet,
+        NoAdvertise,                
+        Fail,
+        GlobalError
+    }
+}

@@ -1,0 +1,136 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using Acme.Utilities;
+using Ionic.Zip;
+using UnityEngine;
+
+namespace AssetBundleLoader.ArchiveManager
+{
+	public class AwaitArchiveManager : IArchiveExtractor, IArchiveInfoManager
+	{
+		public int CurrentExtracted { get; private set; }
+
+		public int TotalExtract { get; private set; }
+
+		public void ExtractAll(string archivePath, string extractDirectory)
+		{
+			this.ExtractFiles(archivePath, null, extractDirectory);
+		}
+
+		public void ExtractFiles(string archivePath, string[] fileNames, string extractDirectory)
+		{
+			using (FileStream fileStream = File.OpenRead(archivePath))
+			{
+				using (ZipFile zipFile = ZipFile.Read(fileStream))
+				{
+					// Null fileNames means the whole archive, so the total is the entry count;
+					// otherwise it is the number of names asked for, found or not.
+					this.TotalExtract = ((fileNames == null) ? zipFile.Entries.Count : fileNames.Length);
+					this.CurrentExtracted = 0;
+					if (fileNames == null)
+					{
+						Thread.Sleep(500);
+						zipFile.ExtractProgress += this.ExtractProgress;
+						try
+						{
+							zipFile.ExtractAll(extractDirectory, ExtractExistingFileAction.OverwriteSilently);
+						}
+						finally
+						{
+							zipFile.ExtractProgress -= this.ExtractProgress;
+						}
+					}
+					else
+					{
+						// The list is compared by exact string equality, so names must match the
+						// zip entry path including case and separators.
+						List<string> source = zipFile.EntryFileNames.ToList<string>();
+						// Names missing from the archive are skipped without counting, so
+						// CurrentExtracted can end below TotalExtract.
+						foreach (string fileName in fileNames)
+						{
+							string text = source.Find((string x) => x == fileName);
+							if (text != null)
+							{
+								// Reopens and rereads the archive for every name, while the outer
+								// stream is still open.
+								bool flag = this.ExtractFile(archivePath, text, extractDirectory);
+								this.CurrentExtracted++;
+								Debug.Log("Extract file " + text + " res: " + flag.ToString());
+							}
+						}
+					}
+				}
+			}
+		}
+
+		public void Listen(Action<ArchiveExtractState> extractProgressCallback)
+		{
+			this._extractProgressCallback = extractProgressCallback;
+		}
+
+		private void ExtractProgress(object sender, ExtractProgressEventArgs e)
+		{
+			ZipEntry currentEntry = e.CurrentEntry;
+			string item = (currentEntry != null) ? currentEntry.FileName : null;
+			// CurrentExtracted is never advanced on the extract-all path, so every event here
+			// reports 0 of the total.
+			Debug.LogWarning(this.CurrentExtracted.ToString() + "/" + this.TotalExtract.ToString() + " - " + item);
+			this.ExtractProgressCallback(new ArchiveExtractState(this.CurrentExtracted, this.TotalExtract));
+		}
+
+		public bool ExtractFile(string archivePath, string fileName, string extractDirectory)
+		{
+			bool result;
+			using (FileStream fileStream = File.OpenRead(archivePath))
+			{
+				using (ZipFile zipFile = ZipFile.Read(fileStream))
+				{
+					ZipEntry zipEntry = zipFile.FirstOrDefault((ZipEntry x) => x.FileName == fileName);
+					if (zipEntry == null)
+					{
+						result = false;
+					}
+					else
+					{
+						// Existing files are overwritten without prompting, so repeated extraction
+						// replaces earlier output.
+						zipEntry.Extract(extractDirectory, ExtractExistingFileAction.OverwriteSilently);
+						result = true;
+					}
+				}
+			}
+			return result;
+		}
+
+		private void ExtractProgressCallback(ArchiveExtractState state)
+		{
+			Action<ArchiveExtractState> extractProgressCallback = this._extractProgressCallback;
+			if (extractProgressCallback == null)
+			{
+				return;
+			}
+			extractProgressCallback(state);
+		}
+
+		public ZipEntry[] GetEntries(string archivePath)
+		{
+			ZipEntry[] result;
+			using (FileStream fileStream = File.OpenRead(archivePath))
+			{
+				using (ZipFile zipFile = ZipFile.Read(fileStream))
+				{
+					// Entries are copied out before the zip is disposed; reading their data
+					// afterwards needs the archive reopened.
+					result = zipFile.ToArray<ZipEntry>();
+				}
+			}
+			return result;
+		}
+
+		private Action<ArchiveExtractState> _extractProgressCallback;
+	}
+}

@@ -1,0 +1,20 @@
+using System.Collections;
+using AssetBundleLoader.BundleDownloader;
+using UnityEngine;
+
+namespace AssetBundleLoader.DownloadManager
+{
+    public class MockDownloadManager : IDownloadManager
+    {
+        public IEnumerator DownloadFile(BundleDownloaderContext context)
+        {
+            // Only logs the URL and finishes one frame later; nothing is downloaded.
+            Debug.Log($"Downloading {context.BundleURL}");
+            yield return null;
+        }
+
+        public void StopDownloadFile()
+        {
+        }
+    }
+}

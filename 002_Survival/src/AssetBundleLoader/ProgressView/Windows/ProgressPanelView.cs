@@ -1,0 +1,90 @@
+using System;
+using System.Collections.Generic;
+using Acme.Gui.Abstractions;
+using Acme.Localization.Controllers;
+using AssetBundleLoader.DownloadManager;
+using JetBrains.Annotations;
+using Survival.Widgets.UI.Button;
+using UnityEngine;
+using UnityEngine.UI;
+using Zenject;
+
+namespace AssetBundleLoader.ProgressView.Windows
+{
+	[UsedImplicitly]
+	public class ProgressPanelView : AbstractWindowPrefab
+	{
+		public void Listen(Action onClose)
+		{
+		}
+
+		public override void Unlisten()
+		{
+		}
+
+		/// <summary>
+		/// The view keeps the state labels for SetState to look up later.
+		/// </summary>
+		public void SetStateLocalizations(List<string> states)
+		{
+		}
+
+		public void SetData(ProgressPanelLine.Data data)
+		{
+		}
+
+		public void SetProgress(ProgressInfo info)
+		{
+		}
+
+		private void SetState(ProgressInfo info)
+		{
+		}
+
+		/// <summary>
+		/// Minutes are truncated, not rounded: 59 gives "59 SEC", 119 gives "1 MIN" and 3600 gives
+		/// "60 MIN".
+		/// </summary>
+		private string FromSecondToText(int seconds)
+		{
+			int num = 60;
+			int num2 = num * 60;
+			if (seconds < num)
+			{
+				return string.Format("{0} {1}", seconds, "SEC");
+			}
+			// Exactly one hour still counts as minutes because the upper bound is inclusive.
+			if (seconds >= num && seconds <= num2)
+			{
+				return string.Format("{0} {1}", seconds / num, "MIN");
+			}
+			// Above an hour the text splits into hours and leftover minutes: 3725 gives "1 H 2
+			// MIN".
+			int num3 = seconds / num2;
+			int num4 = (seconds - num3 * num2) / num;
+			return string.Format("{0} {1} {2} {3}", new object[] { num3, "H", num4, "MIN" });
+		}
+
+		public void Clear()
+		{
+		}
+
+		public void ShowProgress()
+		{
+		}
+
+		[SerializeField]
+		private Text _state;
+
+		[SerializeField]
+		private ProgressPanelLine _line;
+
+		[SerializeField]
+		private UISimpleButton _closeButton;
+
+		[Inject]
+		private LocalizationManager _localization;
+
+		private List<string> _stateNames;
+	}
+}

@@ -1,0 +1,54 @@
+using Construct.Gui.Popups;
+using Construct.Power;
+using Construct.State;
+using Definitions.Enums;
+using Localization;
+using gs.Common.Ids;
+using Survival;
+using Survival.Windows.HighLighting;
+using Units;
+using UnityEngine;
+using Zenject;
+
+namespace Construct.Model
+{
+    /// <summary>
+    /// Links a scene object to its Section data. Uid, Element and Level read from the section info.
+    /// </summary>
+    public class ConstructionInstance : MonoBehaviour
+    {
+        [SerializeField] private Section _section;
+
+        public string Uid => _section.info.uid;
+
+        public string Element => _section.info.element;
+
+        public Section Section => _section;
+
+        /// <summary>
+        /// Returns this so calls can be chained after creation.
+        /// </summary>
+        public ConstructionInstance Set(Section section)
+        {
+            _section = section;
+
+            return this;
+        }
+
+        /// <summary>
+        /// Destroys the whole GameObject. Unity carries this out at the end of the frame, not
+        /// immediately.
+        /// </summary>
+        public void Destroy()
+        {
+            Destroy(gameObject);
+        }
+
+
+        public void LevelUp()
+        {
+        }
+
+        public int Level => _section.info.level;
+    }
+}

@@ -1,0 +1,27 @@
+using Survival.Models;
+using Things.Models;
+using UnityEngine;
+
+namespace Construct.Model {
+    [CreateAssetMenu]
+    public class Constructions : DownloadableScriptableObject {
+        [SerializeField]
+        private Construction[] _list;
+
+        public Construction[] List => default;
+
+        public Construction Find(string uid) => default;
+        /// <summary>
+        /// Unlike Find, reports a missing uid through the return value instead of the result alone.
+        /// </summary>
+        public bool FindSafe(string uid, out Construction construction) {
+            construction = null;
+            return default;
+        }
+        /// <summary>
+        /// Call before relying on the order of List.
+        /// </summary>
+        public void Sort() { }
+        public void Initialize(Items items) { }
+    }
+}

@@ -1,0 +1,60 @@
+using Infrastructure;
+using Infrastructure.Services.Audio;
+using Gui.Windows;
+using Construct.Replace.Utils;
+using Construct.Replace.View;
+using Construct.Replace.Windows;
+using Definitions.Enums;
+using Definitions.Tools.ColorParameters;
+using Localization;
+using Acme.Gui.Signals;
+using InteractableInterface;
+using InteractableInterface.Signals;
+using InteractableInterface.StandartView;
+using InteractableInterface.Views;
+using LoadLevelManager.Signals;
+using NaughtyAttributes;
+using Sirenix.OdinInspector;
+using Survival;
+using Survival.Alerts;
+using Survival.Drawers;
+using Survival.Essence.View;
+using Acme.Cloud.DataService.Interfaces;
+using Survival.Signals;
+using Survival.Units;
+using Survival.Windows;
+using Survival.Windows.HighLighting;
+using UnityEngine;
+using Zenject;
+
+namespace Construct.Replace.Signals
+{
+    public partial class ReplaceSignals
+    {
+        /// <summary>
+        /// Shared replace signals. IsReplace is static and is reset both on reset and on level
+        /// unload.
+        /// </summary>
+        private readonly UnloadLevel _unloadLevel;
+        public readonly Init InitReplace;
+        public readonly Choose ChooseReplace;
+        public readonly Replace ReplaceIt;
+        public readonly Highlight HighLight;
+        public readonly Reset ResetReplace;
+        public readonly Rotate RotateBuilding;
+        public readonly Upgrade UpgradeBuilding;
+        public readonly Remove RemoveBuilding;
+        public readonly Craft CraftBuilding;
+
+        /// <summary>
+        /// A global flag: true between an init and the next reset or unload.
+        /// </summary>
+        public static bool IsReplace { get; private set; }
+
+        private void OnInitReplace() => IsReplace = true;
+
+        private void OnResetReplace() => IsReplace = false;
+
+        private void OnUnloadLevel() => IsReplace = false;
+    }
+}

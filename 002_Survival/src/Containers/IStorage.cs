@@ -1,0 +1,59 @@
+using System;
+using Containers.Models;
+using Things.Models;
+
+namespace Containers
+{
+    /// <summary>
+    /// A cell-based container identified by Uid.
+    /// </summary>
+    [Il2CppDummyDll.Token(Token = "0x200028B")]
+    public interface IStorage
+    {
+        [Il2CppDummyDll.Token(Token = "0x17000173")]
+        string Uid { [Il2CppDummyDll.Token(Token = "0x6000FBB")]get; }
+
+        [Il2CppDummyDll.Token(Token = "0x17000174")]
+        Cell[] Cells { [Il2CppDummyDll.Token(Token = "0x6000FBC")]get; }
+
+        [Il2CppDummyDll.Token(Token = "0x17000175")]
+        Cell Selected { [Il2CppDummyDll.Token(Token = "0x6000FBD")]get; }
+
+        [Il2CppDummyDll.Token(Token = "0x17000176")]
+        int Length { [Il2CppDummyDll.Token(Token = "0x6000FBE")]get; }
+
+        /// <summary>
+        /// Looks up a cell by ThingType.
+        /// </summary>
+        [Il2CppDummyDll.Token(Token = "0x6000FBF")]
+        Cell Find(ThingType kind);
+
+        /// <summary>
+        /// hardReset defaults to false, so a plain Clear() is the soft variant.
+        /// </summary>
+        [Il2CppDummyDll.Token(Token = "0x6000FC0")]
+        void Clear(bool hardReset = false);
+
+        /// <summary>
+        /// Subscribe with Listen and remove the same delegate with Unlisten so a callback is not
+        /// left attached.
+        /// </summary>
+        [Il2CppDummyDll.Token(Token = "0x6000FC1")]
+        void Listen(Action callback);
+
+        [Il2CppDummyDll.Token(Token = "0x6000FC2")]
+        void Unlisten(Action callback);
+
+        /// <summary>
+        /// Fire presumably notifies the callbacks registered with Listen.
+        /// </summary>
+        [Il2CppDummyDll.Token(Token = "0x6000FC3")]
+        void Fire();
+
+        /// <summary>
+        /// Changes the cell count; Length reports it.
+        /// </summary>
+        [Il2CppDummyDll.Token(Token = "0x6000FC4")]
+        void Resize(int value);
+    }
+}

@@ -1,0 +1,60 @@
+using Acme.Localization.Controllers;
+using Interfaces.ModelInterfaces;
+using Modules.Saves;
+using Survival.AppliedItems;
+using Survival.Helpers;
+using Survival.Models;
+using Survival.ScriptableObjects._3._Game;
+using Survival.Signals;
+using Survival.Controllers.DayBonuses;
+using Survival.ErrorCorrection;
+using Survival.ScriptableObjects._3._Game.Player;
+using Survival.Controllers;
+using Survival.Ai.Enemy.Models;
+using Survival.Ui.Helpers;
+using Survival.Views;
+using UnityEngine;
+using Zenject;
+
+namespace DamageSystem.ModernHealthBars
+{
+    /// <summary>
+    /// Implements IHealthBars, so the checker drives it only through that interface.
+    /// </summary>
+    public class ModernHealthBarManager : IHealthBars
+    {
+        private readonly ModernHealthBarView _view;
+        /// <summary>
+        /// Localization is used to show the enemy name in the player's language.
+        /// </summary>
+        private readonly LocalizationManager _localization;
+
+        /// <summary>
+        /// Current HP is passed in separately from the model, so the bar shows the value the caller
+        /// gives.
+        /// </summary>
+        public void ShowEnemy(EnemyModel model, float currentHp)
+        {
+        }
+
+        public void SetPosition(Vector3 newPos)
+        {
+        }
+
+        public void SetScale(float scale)
+        {
+        }
+
+        /// <summary>
+        /// Single toggle used by both show and hide, so the bar's visibility is changed in one
+        /// place.
+        /// </summary>
+        private void ShowBar(bool isShow)
+        {
+        }
+
+        public void Hide()
+        {
+        }
+    }
+}

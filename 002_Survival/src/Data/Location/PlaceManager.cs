@@ -1,0 +1,68 @@
+using System.Collections.Generic;
+using System.Linq;
+using Data.Location.Enums;
+using DefaultNamespace;
+using UnityEngine;
+
+namespace Data.Location
+{
+    public class PlaceManager
+    {
+        private readonly LocationSettings _settings;
+        private static readonly List<string> _namePlaces = new () { "Boat", "Village", "Boat", "30", $"{LocationType.START}" };
+
+        private Dictionary<string, Data.PlacesLoader> _placesData;
+        private int _lastX;
+        private int _currentNamePlace;
+
+        private void Initialize()
+        {
+            _placesData = _settings.Data.GetData()
+                .ToDictionary(item => item.Key, item => new Data.PlacesLoader(item.Key));
+        }
+
+        private void InitialPlace(string uid)
+        {
+            _placesData[uid].Initialize();
+        }
+
+        public void SetLastX(int x)
+        {
+            _lastX = x;
+        }
+        
+        public Vector3 GetPosition()
+        {
+            var pos = new Vector3(++_currentNamePlace < 5 ? _lastX + GetCurrentPlaces().Size.x / 2 : _placesData[_namePlaces[0]].Size.x / 2, 0, 0);
+
+            if (_currentNamePlace >= _namePlaces.Count) _currentNamePlace = 0;
+            
+            return pos;
+        }
+    
+        public GameObject GetVillageForLength(int x)
+        {
+            return GetRandomVillage();
+        }
+
+        public GameObject GetVillage(string uid)
+        {
+            return _placesData[uid].GetPlace();
+        }
+        
+        private GameObject GetRandomVillage()
+        {
+            return _placesData[_namePlaces[_currentNamePlace]].GetRandomPlace();
+        }
+        
+        private GameObject GetFirstVillage()
+        {
+            return _placesData[_namePlaces[0]].GetPlace();
+        }
+
+        private Data.PlacesLoader GetCurrentPlaces()
+        {
+            return _placesData[_namePlaces[_currentNamePlace]];
+        }
+    }
+}

@@ -1,0 +1,46 @@
+using DefaultNamespace.AdvancedShop.AdvanceShopPanel.AdditionalClasses;
+using DefaultNamespace.AdvancedShop.AdvanceShopPanel.AdditionalPrefabs;
+using DefaultNamespace.AdvancedShop.AdvanceShopPanel.Data;
+using Survival.Helpers;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace DefaultNamespace.AdvancedShop.AdvanceShopPanel
+{
+	/// <summary>
+	/// Base shop cell holding price, icon, stop timer, rubric label and ribbon anchor.
+	/// </summary>
+	public class AbstractAdvancedShopCell : AdvancedShopCellButton
+	{
+		public AdvancedShopCellType Type;
+		[SerializeField] private AdvancedShopPriceWithDiscount _priceText;
+		[SerializeField] private StopTimerComponent _stopTimer;
+		[SerializeField] private AdvancedShopRubricNameAboveCells _rubricName;
+		[SerializeField] private Image _icon;
+		public Transform RibbonPlace;
+
+		public void SetIcon(Sprite icon)
+		{
+			_icon.SetSprite(icon);
+		}
+
+		public virtual void SetPrice(string price, string oldPrice = null, int discount = 0) =>
+			_priceText.Set(price, oldPrice, discount);
+
+		/// <summary>
+		/// An empty or null name hides the rubric label; the text is set only when the label is
+		/// visible.
+		/// </summary>
+		public void SetRubricNameAboveCell(string rubricName)
+		{
+			_rubricName.gameObject.SetActive(!string.IsNullOrEmpty(rubricName));
+			if (string.IsNullOrEmpty(rubricName)) return;
+			_rubricName.Set(rubricName);
+		}
+
+		/// <summary>
+		/// The stop timer component follows the cell uid given here.
+		/// </summary>
+		public void SetStopTimer(string uid) => _stopTimer.SetUID(uid);
+	}
+}

@@ -1,0 +1,17 @@
+using DefaultNamespace.AdvancedShop.AdvanceShopPanel.AdditionalPrefabs;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace DefaultNamespace.AdvancedShop.AdvanceShopPanel
+{
+	/// <summary>
+	/// Cell with text and item slots; slot filling is delegated to UICellHelper.
+	/// </summary>
+	public class AbstractAdvancedShopNormalCell : AbstractAdvancedShopWithText
+	{
+		[SerializeField] protected List<UISimpleCell> _slots;
+
+		public virtual void SetSlots(List<Survival.Controllers.ItemForAdd> items) =>
+			UICellHelper.SetSlots(_slots, items);
+	}
+}

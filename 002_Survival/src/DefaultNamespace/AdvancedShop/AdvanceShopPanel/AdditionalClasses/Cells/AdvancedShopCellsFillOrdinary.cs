@@ -1,0 +1,23 @@
+using System.Collections.Generic;
+using DefaultNamespace.AdvancedShop.AdvanceShopPanel.Data;
+using ModernShop.Launcher;
+using Survival.Controllers;
+
+namespace DefaultNamespace.AdvancedShop.AdvanceShopPanel.AdditionalClasses.Cells
+{
+    /// <summary>
+    /// Coin cells show a single item built from the IAP's item id and value.
+    /// </summary>
+    public class AdvancedShopCellsFillOrdinary : IAdvancedShopCellsFill
+    {
+        private readonly Acme.Market.IAPsDataBase _iaPs;
+
+        public AdvancedShopCellType Type => AdvancedShopCellType.SmallCoins;
+        
+        public void SetItemsFromLootBox(AdvancedShopCellValue cell)
+        {
+            var iap = _iaPs.GetProductById(cell.UniqueValue);
+            cell.Items = new List<ItemForAdd>() { new ItemForAdd(iap.ItemId.ToString(), iap.ItemValue) };
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace DefaultNamespace.AdvancedShop.AdvanceShopPanel.AdditionalClasses.Cells.Work
+{
+    /// <summary>
+    /// Coins cell type that adds nothing to AbstractAdvancedShopCoinsCell.
+    /// </summary>
+    public class AdvancedShopVerticalCoinsCell : AbstractAdvancedShopCoinsCell
+    {
+ 
+    }
+}

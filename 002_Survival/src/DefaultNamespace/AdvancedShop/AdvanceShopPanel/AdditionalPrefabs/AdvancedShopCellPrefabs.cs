@@ -1,0 +1,38 @@
+using System.Collections.Generic;
+using DefaultNamespace.AdvancedShop.AdvanceShopPanel.AdditionalClasses.Cells.ContainersForCells;
+using DefaultNamespace.AdvancedShop.AdvanceShopPanel.Data;
+using UnityEngine;
+using UnityEngine.Serialization;
+
+namespace DefaultNamespace.AdvancedShop.AdvanceShopPanel.AdditionalPrefabs
+{
+    [CreateAssetMenu(menuName = "AdvancedShop/AdvancedShopCellPrefabs", fileName = "AdvancedShopCellPrefabs")]
+    public class AdvancedShopCellPrefabs : ScriptableObject
+    {
+        [SerializeField] private List<AbstractAdvancedShopCell> _cells;
+        [SerializeField] private List<ContainerForShopCells> _containers;
+        [SerializeField] private List<RibbonsViewType> _ribbons;
+
+        /// <summary>
+        /// Returns the first cell prefab whose Type matches, or null when none is listed.
+        /// </summary>
+        public AbstractAdvancedShopCell Get(AdvancedShopCellType type)
+        {
+            return _cells.Find(x => x.Type == type);
+        }
+
+        /// <summary>
+        /// Same lookup over containers; null when no container has this type.
+        /// </summary>
+        public ContainerForShopCells GetContainer(AdvancedShopCellType type)
+        {
+            return _containers.Find(x => x.Type == type);
+        }
+
+        public GameObject GetRibbonPrefab(AdvancedShopRibbonType type)
+        {
+            // Find yields null when no ribbon matches, so reading Prefab then throws.
+            return _ribbons.Find(x => x.Type == type).Prefab;
+        }
+    }
+}

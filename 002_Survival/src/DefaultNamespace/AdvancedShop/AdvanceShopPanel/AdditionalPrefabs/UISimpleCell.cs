@@ -1,0 +1,55 @@
+using DefaultNamespace.AdvancedShop.LogicController;
+using Survival.Controllers;
+using Survival.Views.HintStatus;
+using Things.Models;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace DefaultNamespace.AdvancedShop.AdvanceShopPanel.AdditionalPrefabs
+{
+    /// <summary>
+    /// Shows one item's icon and quantity and keeps the item uid for hints.
+    /// </summary>
+    public class UISimpleCell : MonoBehaviour
+    {
+        [SerializeField] private Image _icon;
+        [SerializeField] private Text _quantity;
+        [SerializeField] private HintStatusComponent _hint;
+
+        [HideInInspector] public string ItemUid;
+
+        /// <summary>
+        /// This form always shows the quantity, even when it is 1.
+        /// </summary>
+        public void Set(ItemForAdd item)
+        {
+            _icon.sprite = item.Item.LoadSpriteEnemyIcon();
+            _quantity.text = item.Capacity.ToString();
+            _quantity.gameObject.SetActive(true);
+            SetHint(item.Item.Uid);
+        }
+
+        public void Set(Item item, int quantity)
+        {
+            _icon.sprite = item.LoadSpriteEnemyIcon();
+            _quantity.text = quantity.ToString();
+            // Here a quantity of 1 or less is hidden.
+            _quantity.gameObject.SetActive(quantity > 1);
+            SetHint(item.Uid);
+        }
+
+        /// <summary>
+        /// Hides or shows icon and quantity together, overriding the quantity rule from Set.
+        /// </summary>
+        public void Enable(bool isEnable)
+        {
+            _icon.enabled = isEnable;
+            _quantity.gameObject.SetActive(isEnable);
+        }
+
+        private void SetHint(string uid)
+        {
+            ItemUid = uid;
+        }
+    }
+}

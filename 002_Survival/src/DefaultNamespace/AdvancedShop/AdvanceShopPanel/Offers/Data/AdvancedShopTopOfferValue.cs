@@ -1,0 +1,17 @@
+using System;
+
+namespace DefaultNamespace.AdvancedShop.AdvanceShopPanel.Offers.Data
+{
+    [Serializable]
+    public class AdvancedShopTopOfferValue
+    {
+        public AdvancedShopTopOfferType Type;
+        /// <summary>
+        /// Uid is handed to the click and condition handlers that match Type.
+        /// </summary>
+        public string Uid;
+        public string Image;
+        public string Header;
+        public string Description;
+    }
+}

@@ -1,0 +1,222 @@
+using System;
+using Acme.Gui.Controllers;
+using Acme.Gui.Interfaces;
+using Acme.Localization.Controllers;
+using Acme.Market;
+using Acme.Merchant;
+using DefaultNamespace.AdvancedShop.AdvancedShopPurchasePopup;
+using Plugins.Extensions.Acme.Market.Controllers;
+using Survival.Controllers;
+
+using Things.Models;
+using UnityEngine;
+
+namespace DefaultNamespace.AdvancedShop.AdvancedShopWorker
+{
+    /// <summary>
+    /// Front for shop purchases and rewarded-video unlocks that shows the success or fail popup
+    /// afterwards.
+    /// </summary>
+    public class AdvancedShopManager
+    {
+        private readonly AdvancedShopBuyer _buyer;
+        private readonly WindowsController _windows;
+        private readonly LocalizationManager _localization;
+        private readonly AdvancedShopHelper _helper;
+        private readonly AdvertiseShow _advertiseShow;
+        private readonly Items _items;
+
+        /// <summary>
+        /// Remembered so the success popup can describe the product after the asynchronous buy
+        /// returns; a newer Buy overwrites it.
+        /// </summary>
+        private string _currentUid;
+        private Action _onSuccessVideo;
+        private Action<Response> _onEndBuy;
+        private bool _isSpecialPurchase;
+
+        public void Buy(string iapUid)
+        {
+            _currentUid = iapUid;
+            // Store-window purchases always show a popup and report to no outside callback.
+            _buyer.Buy(iapUid, OnBuyFromOtherPlace, "STORE_WINDOW (Магазин)");
+        }
+
+        public void Buy(string iapUid, string place, Action<Response> onEnd, bool isSpecialPurchase = false)
+        {
+            // Special purchases skip the popups here and leave all feedback to onEnd.
+            _isSpecialPurchase = isSpecialPurchase;
+            _currentUid = iapUid;
+            _onEndBuy = onEnd;
+            _buyer.Buy(iapUid: iapUid, OnBuy, place);
+        }
+
+        private void OnBuyFromOtherPlace(Response response)
+        {
+            switch (response.Result)
+            {
+                case ResponseType.Success:
+                    ShowSuccessfulWindow();
+                    break;
+                case ResponseType.Unsuccess:
+                    ShowUnsuccessfulWindow(response.Message);
+                    break;
+                case ResponseType.Error:
+                    ShowUnsuccessfulWindow(_localization["UI.Store.Purchase.ERROR"]);
+                    break;
+            }
+            
+        }
+
+        private void OnBuy(Response response)
+        {
+            if (!_isSpecialPurchase)
+            {
+                switch (response.Result)
+                {
+                    case ResponseType.Success:
+                        ShowSuccessfulWindow();
+                        break;
+                    case ResponseType.Unsuccess:
+                        ShowUnsuccessfulWindow(response.Message);
+                        break;
+                    case ResponseType.Error:
+                        ShowUnsuccessfulWindow(_localization["UI.Store.Purchase.ERROR"]);
+                        break;
+                }
+            }
+
+            // Invoked for every result, after any popup has been opened.
+            _onEndBuy?.Invoke(response);
+        }
+
+        private void ShowUnsuccessfulWindow(string str)
+        {
+            var value = new AdvancedShopPurchasePopupValue()
+            {
+                Type = AdvancedShopPurchasePopupType.Fail,
+                Header = _localization["UI.Store.Purchase.Unsuccessful.Title"],
+                MainText = str
+            };
+
+            _windows.Open<AdvancedShopPurchasePopupManager, AdvancedShopPurchasePopupValue>(value);
+        }
+
+        private void ShowSuccessfulWindow()
+        {
+            AdvancedShopPurchasePopupValue value = GetValue(_helper.GetIapItem(_currentUid));
+
+            _windows.Open<AdvancedShopPurchasePopupManager, AdvancedShopPurchasePopupValue>(value);
+        }
+
+        /// <summary>
+        /// Describes only the first reward; unknown types are logged and give null, which is then
+        /// passed to the popup.
+        /// </summary>
+        private AdvancedShopPurchasePopupValue GetValue(IAPItem iap)
+        {
+            Valuable valuable = iap.Rewards[0];
+
+            switch (valuable.Type)
+            {
+                case ValuableType.Item:
+                    return new AdvancedShopPurchasePopupValue()
+                    {
+                        Type = AdvancedShopPurchasePopupType.Ordinary,
+                        Header = _localization["Thing.Name_" + _helper.GetIapItem(_currentUid).Rewards[0].Name],
+                        Icon = _items.GetThing(valuable.Name).Icon,
+                        MainText = _localization["Thing." + valuable.Name]
+                    };
+                case ValuableType.Dublons:
+                    return new AdvancedShopPurchasePopupValue()
+                    {
+                        Type = AdvancedShopPurchasePopupType.Ordinary,
+                        Header = _localization["Thing.Name_dublon"],
+                        Icon = "DublonSpriteAtlas",
+                        MainText = _localization["UI.Store.ModernShop.Dublons"]
+                    };
+                case ValuableType.Experience:
+                    return new AdvancedShopPurchasePopupValue()
+                    {
+                        Type = AdvancedShopPurchasePopupType.Ordinary,
+                        Header = _localization["UI.Store.ModernShop.Experience"],
+                        Icon = "ExpSpriteAtlas",
+                        MainText = "<" + _localization["UI.Store.ModernShop.Experience"] + " " +
+                                   valuable.Amount + ">"
+                    };
+                default:
+                    Debug.LogError("AdvancedShopManager.GetValue : Такого кейса нет: " + valuable.Type);
+                    break;
+            }
+
+            return null;
+        }
+        
+        public void GiveReward(ItemsForAdd data, string placement)
+        {
+            _buyer.GiveReward(data, placement);
+        }
+
+        public void ShowRewardPurchasePopup(string itemUid, int quantity, System.Action onClose = null)
+        {
+            Thing item = _items.GetThing(itemUid);
+            string name = _localization["Thing.Name_" + itemUid];
+            string icon = item.Icon;
+            // Uses the counted text only for a quantity above 1, so 0 and 1 show the plain
+            // received text.
+            string mainText = quantity > 1
+                ? _localization.Format("UI.Store.Gift.Received.X", quantity)
+                : _localization.Format("UI.Store.Gift.Received");
+            
+            var value = new AdvancedShopPurchasePopupValue()
+            {
+                Type = AdvancedShopPurchasePopupType.Ordinary,
+                Header = name,
+                Icon = icon,
+                MainText = mainText,
+                OnClose = onClose
+            };
+
+            _windows.Open<AdvancedShopPurchasePopupManager, AdvancedShopPurchasePopupValue>(value);
+        }
+
+        public void ShowSimpleRewardPurchasePopup(string str, string icon, System.Action onClose = null)
+        {
+            var value = new AdvancedShopPurchasePopupValue()
+            {
+                Type = AdvancedShopPurchasePopupType.Ordinary,
+                Header = str,
+                Icon = icon,
+                MainText = _localization.Format("UI.Store.Gift.Received"),
+                OnClose = onClose
+            };
+
+            _windows.Open<AdvancedShopPurchasePopupManager, AdvancedShopPurchasePopupValue>(value);
+        }
+        
+        /// <summary>
+        /// Покупка по видео
+        /// </summary>
+        /// <param name="purchaseUid">IAPItem.Uid</param>
+        /// <param name="onSuccess">Успешность просмотра видео</param>
+        public void BuyForVideo(string purchaseUid, System.Action onSuccess, string place = "Shop")
+        {
+            _currentUid = purchaseUid;
+            _onSuccessVideo = onSuccess;
+            _advertiseShow.RewardedAd(place, OnVideo);
+        }
+
+        private void OnVideo(Advertising.Enums.Result result)
+        {
+            switch (result.AdResult)
+            {
+                case Advertising.Enums.AdResult.Success:
+                        _onSuccessVideo?.Invoke();
+                        break;
+                case Advertising.Enums.AdResult.Unsuccessful:
+                        _windows.Close<IPopUp>();
+                    break;
+            }
+        }
+    }
+}

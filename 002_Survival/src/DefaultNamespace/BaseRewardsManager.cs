@@ -1,0 +1,192 @@
+using System;
+using System.Collections.Generic;
+using Acme.Cloud.DataService.Interfaces;
+using Acme.Cloud.DataService.ServiceContainer;
+using Acme.TimeLoader;
+using DefaultNamespace.AdvancedShop;
+using DefaultNamespace.IO;
+using Installers.InstallersForPacks.ServerTime;
+using Installers.MailBox;
+using Story.Window;
+using Survival.Controllers;
+using Survival.MainScene;
+using UnityEngine;
+
+namespace DefaultNamespace
+{
+    public abstract class BaseRewardsManager
+    {
+        private const long TICKS_IN_DAY = TimeSpan.TicksPerDay;
+        private readonly IDataService _dataService;
+        private readonly GetServerTime _serverTime;
+
+        private readonly AdvancedShopWorker.AdvancedShopManager _advancedShopManager;
+
+        protected SaveValue _value;
+        private long _lastTimeFromServer;
+        private long _shiftServerTimeAndLocal;
+        private Action _onTake;
+        private Action _onReady;
+        private string _saveKey;
+
+        public abstract void TakePrize();
+
+        protected enum PrizeStatus
+        {
+            Awaiting,
+            Ready
+        }
+        
+        public virtual int GetActualDay()
+        {
+            var prizeDay = (int)Math.Floor(ScoreTime() / (double)TICKS_IN_DAY) + 1;
+            return prizeDay;
+        }
+
+        public bool IsActualDayReady()
+        {
+            return _value.Day < GetActualDay();
+        }
+
+        public long GetRemainingTime()
+        {
+            return _value.TimePoint + TICKS_IN_DAY - ScoreTime();
+        }
+
+        private long ScoreTime()
+        {
+            long timeServer = _serverTime.GetTimeByLocalMoment((int) (DateTime.Now.Ticks / TimeSpan.TicksPerSecond));
+            if (timeServer > 0)
+            {
+                _lastTimeFromServer = timeServer;
+            }
+            else
+            {
+                timeServer = _lastTimeFromServer;
+            }
+
+            long timeLocal = DateTime.Now.Ticks;
+            long timeShift = _shiftServerTimeAndLocal;
+
+
+            long timeNow = timeServer > 0 ? timeServer : timeLocal - timeShift;
+
+            if (timeLocal - timeNow >= 0 && timeLocal - timeNow < TICKS_IN_DAY)
+            {
+                _shiftServerTimeAndLocal = _shiftServerTimeAndLocal != 0 ? _shiftServerTimeAndLocal : timeLocal - timeServer;
+            }
+            else
+            {
+                _shiftServerTimeAndLocal = 0;
+            }
+
+            return timeNow - _value.TimePoint;
+        }
+
+        public bool IsTimeLoading()
+        {
+            return _serverTime.CheckTimeState() == TimeLoaderState.IN_PROGRESS;
+        }
+
+        public bool CheckDaysAgain()
+        {
+            return false;
+        }
+
+        public bool CheckDayIsReady()
+        {
+            return _value.Status == PrizeStatus.Ready;
+        }
+
+        public void ListenOnTakePrize(Action onTake)
+        {
+            _onTake = onTake;
+        }
+
+        public void ListenOnPrizeReady(Action onReady)
+        {
+            _onReady = onReady;
+        }
+
+        protected void TakePrize(List<ItemForAdd> items)
+        {
+            _value.Status = PrizeStatus.Awaiting;
+            Save();
+            _value.Day++;
+
+            _onTake?.Invoke();
+
+            foreach (var item in items)
+            {
+                SendPrize(item, "default");
+            }
+        }
+
+        public void SendPrize(ItemForAdd prize, string placement)
+        {
+            ShowSendMailWindow(prize);
+            AnalyticsManager.PrizeTrack(prize.Uid, placement);
+        }
+
+        public void ShowSendMailWindow(ItemForAdd prize, Action onClose = null)
+        {
+            SimpleDialog.Instance.ShowGetPrizeWindow(prize, onClose);
+        }
+
+        public void LoadTime(Action<bool> endLoad)
+        {
+            _serverTime.Get(delegate(long time, TopTableIOResult result)
+            {
+                var res = result == TopTableIOResult.Ok;
+                _lastTimeFromServer = res ? time * TimeSpan.TicksPerSecond : 0;
+                endLoad?.Invoke(res);
+            });
+        }
+
+        public void Load(string saveKey)
+        {
+            _value = new SaveValue();
+            _saveKey = saveKey;
+            var data = _dataService.Get(_saveKey);
+            if (data == null)
+            {
+                Init();
+                Save();
+            }
+            else
+            {
+                _value.Day = _dataService.IntGet(_saveKey, DataPath.Set(DataPath.DAY));
+                _value.TimePoint = _dataService.LongGet(_saveKey, DataPath.Set(DataPath.TIME));
+                _value.Status = (PrizeStatus) _dataService.IntGet(_saveKey, DataPath.Set(DataPath.STATUS));
+            }
+        }
+
+        private void Init()
+        {
+            Debug.LogWarning("CHANGE LATER");
+            _onReady?.Invoke();
+            _value.Day = 0;
+            _value.TimePoint = DateTime.Now.Ticks;
+            _value.Status = PrizeStatus.Ready;
+        }
+
+        protected void Save()
+        {
+            _dataService.IntRegisterValue(_dataService.Get(_saveKey), _value.Day,
+                DataPath.Set(DataPath.DAY));
+            _dataService.LongRegisterValue(_dataService.Get(_saveKey), _value.TimePoint,
+                DataPath.Set(DataPath.TIME));
+            _dataService.IntRegisterValue(_dataService.Get(_saveKey), (int) _value.Status,
+                DataPath.Set(DataPath.STATUS));
+            _dataService.Save();
+        }
+
+        [Serializable]
+        protected class SaveValue
+        {
+            public int Day;
+            public long TimePoint;
+            public PrizeStatus Status;
+        }
+    }
+}

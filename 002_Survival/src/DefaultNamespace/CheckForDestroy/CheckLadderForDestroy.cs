@@ -1,0 +1,17 @@
+namespace DefaultNamespace.CheckForDestroy
+{
+    /// <summary>
+    /// Destroy check for ladder pieces, using the saved build data and the free-object checker.
+    /// </summary>
+    public class CheckLadderForDestroy : ICheckForDestroy
+    {
+        private readonly Data.NewBuildData _data;
+        private readonly NewBuildSettings _settings;
+        private readonly FreeObjectsChecker _freeObjectsChecker;
+
+        public bool IsCan(Data.NewBuildValue value, NewBuild.GameDesignerData.NewConstructionsValue construction, UnityEngine.GameObject building)
+        {
+            return default;
+        }
+    }
+}

@@ -1,0 +1,16 @@
+namespace DefaultNamespace.CheckForDestroy
+{
+    /// <summary>
+    /// Destroy check for ordinary pieces. It reads only the build settings and uses no saved build
+    /// state.
+    /// </summary>
+    public class CheckOrdinaryForDestroy : ICheckForDestroy
+    {
+        private readonly NewBuildSettings _settings;
+
+        public bool IsCan(Data.NewBuildValue value, NewBuild.GameDesignerData.NewConstructionsValue construction, UnityEngine.GameObject building)
+        {
+            return default;
+        }
+    }
+}

@@ -1,0 +1,29 @@
+using Survival.Views;
+using UnityEngine;
+using UnityEngine.UI;
+using Zenject;
+
+namespace DefaultNamespace.Compass.Icons.IconViews
+{
+    /// <summary>
+    /// Icon view that also shows a distance from the player.
+    /// </summary>
+    public abstract class CompassIconViewWithDistance : AbstractCompassIconView
+    {
+        [SerializeField]
+        private Text _distanceText;
+        [Inject]
+        protected Movement _movement;
+
+        public override void Show(CompassObject obj)
+        {
+        }
+
+        /// <summary>
+        /// Writes the distance into _distanceText.
+        /// </summary>
+        protected void SetDistance(CompassObject obj)
+        {
+        }
+    }
+}

@@ -1,0 +1,44 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace DefaultNamespace
+{
+	public class DiaryRecordView : MonoBehaviour
+	{
+		[SerializeField] private Text _header;
+		[SerializeField] private Text _mainTxt;
+		[SerializeField] private CanvasGroup _signNewRecord;
+		[HideInInspector] public string Uid;
+		
+		public void Set(string head, string txt)
+		{
+			_header.text = head;
+			_mainTxt.text = txt;
+		}
+
+		public void SetWidth(float w)
+		{
+			RectTransform rt = (RectTransform)transform;
+			rt.sizeDelta = new Vector2(w, rt.sizeDelta.y);
+		}
+
+		public void SetNew(bool isNew)
+		{
+			// The marker is optional on the prefab, so records without one just skip it.
+			if (_signNewRecord == null)
+				return;
+			
+			_signNewRecord.alpha = isNew ? 1 : 0;
+		}
+
+		/// <summary>
+		/// Hides the marker and persists the read state under Uid, so Uid must be set before this
+		/// is called.
+		/// </summary>
+		public void SetRead()
+		{
+			SetNew(false);
+			DiarySaver.SetRead(Uid);
+		}
+	}
+}

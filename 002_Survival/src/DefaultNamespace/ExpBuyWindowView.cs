@@ -1,0 +1,56 @@
+using System;
+using Plugins.Localization.Controllers;
+using Survival.Views.UIView;
+using UnityEngine;
+using UnityEngine.UI;
+using Zenject;
+using Acme.Localization.Controllers;
+using Survival.Widgets.UI.Button;
+
+namespace DefaultNamespace
+{
+	public class ExpBuyWindowView : SlidingWindowPrefab
+	{
+		[SerializeField] private UISimpleButton _closeButton;
+		[SerializeField] private UISimpleButton _buyButton;
+		[SerializeField] private Text _cost;
+		[SerializeField] private Text _description;
+		[SerializeField] private Text _plusExpText;
+		
+		[Inject] private LocalizationManager _localization;
+
+		/// <summary>
+		/// Each call adds new handlers. Only Unlisten removes them, so unpaired calls stack
+		/// duplicate clicks.
+		/// </summary>
+		public void Listen(Action onClose, Action onBuy)
+		{
+			_closeButton.onClick.AddListener(() => onClose());
+			_buyButton.onClick.AddListener(() => onBuy());
+		}
+
+		public override void Unlisten()
+		{
+			_closeButton.onClick.RemoveAllListeners();
+			_buyButton.onClick.RemoveAllListeners();
+			base.Unlisten();
+		}
+
+		public void SetExp(int needExp)
+		{
+			_description.text = Expirience2.Replace(needExp);
+		}
+		
+		public void SetNeedLevel(int needLevel)
+		{
+			// The level goes into _plusExpText, and SetExp fills _description.
+			_plusExpText.text = Expirience4.Replace(needLevel);
+		}
+		
+		public void SetPrice(string price)
+		{
+			// The price string is placed into the localized template as given.
+			_cost.text = Expirience.Replace(price);
+		}
+	}
+}

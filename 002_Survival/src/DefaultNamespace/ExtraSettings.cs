@@ -1,0 +1,87 @@
+using System;
+using System.Collections.Generic;
+using DefaultNamespace.Compass.Icons;
+using DefaultNamespace.Compass.Icons.IconViews;
+using DefaultNamespace.ModernQuestsSystem.Daily.DataSource;
+using DefaultNamespace.ModernQuestsSystem.SequenceToPrize.Data;
+using DefaultNamespace.ModernQuestsSystem.SortQuests;
+using MainScreen;
+using Other;
+using UnityEngine;
+
+namespace DefaultNamespace
+{
+    [CreateAssetMenu(menuName = "MyFarm/ExtraSettings")]
+    public class ExtraSettings : ScriptableObject
+    {
+        [Header("ScanningEnemy")]
+        public float TimeForShowHealthBarOnHitEnemy = 1.5f;
+
+        public float TimeFlashSelectedItemInShowQuest = 10f;
+        
+        public float RadarIconFlashTimePeriodic = 5f;
+        public float RadarIconFlashPauseTime = 2f;
+
+        public int DublonEveryDay = 5;
+
+        public int OpenStationCellVideoCount;
+        public int CostExtendedProcesses = 10;
+        
+        public int QuestDoneDelayShow = 1;
+        
+        [Header("HandTool")]
+        public float MaxDistanceDestroyBait = 0.4f;
+
+        [Header("SelectedTraderItem")]
+        public string[] StartDublonOffersOld;
+        public string[] StartDublonOffersNew;
+
+        [Header("Inventory")]
+        public int AddInventorySize;
+        public int AddInventoryQuantity;
+        public int CostSecondInventory = 100;
+        
+        [Header("Connection")]
+        [SerializeField] private string _serverName;
+        public string ServerName => _serverName;
+
+        [Header("Closed blocks")]
+        public int DublonsForClosedDrop = 50;
+
+        [Header("Free cooking")]
+        public List<string> FreeCookSequenceStations;
+        public int StationMinSecondForUpgrade = 60;
+        public int StationUpgradeSpeedUpSecondForVideo = 60;
+        
+        [Header("Daily quests")]
+        public ModernDailyQuestData DailyQuestsData;
+
+        public List<ModernQuestsLinkValue> SequenceQuestPrizes;
+
+        public List<AboutSortData> SortQuestsData;
+
+        public List<StationInTutorial> StationsInTutorial;
+        
+        [Header("New compass")]
+        public float MaxDistanceForDropOnLocation = 300;
+        public float PixelsCrossHide = 50;
+        public List<SettingsForLocationIcon> LocationIconSettings;
+        public List<CompassIconType> PriorityOnRaft;
+        public List<CompassIconType> PriorityOutRaft;
+        public List<CompassIconType> PriorityOnLocation;
+
+        [Serializable]
+        public class SizeCost
+        {
+            public int Size;
+            public int Cost;
+        }
+        
+        [Serializable]
+        public class ChestTimeByTier
+        {
+            public TierType Tier;
+            public int Seconds;
+        }
+    }
+}

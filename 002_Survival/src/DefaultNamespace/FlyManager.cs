@@ -1,0 +1,125 @@
+using System;
+using System.Collections.Generic;
+using Survival.Components;
+using UnityEngine;
+using Zenject;
+using Statistics.Signals;
+using DefaultNamespace.Preview;
+using DefaultNamespace.Worlds;
+using Acme.Gui.Signals;
+using Survival.Controllers;
+using Watermark;
+using Survival.Signals;
+
+namespace DefaultNamespace
+{
+    /// <summary>
+    /// Drives the scene while flying and reports each landing once; flight state is held in static
+    /// fields shared by all instances.
+    /// </summary>
+    public class FlyManager : ITickable
+    {
+        public static bool IsFly;
+        public static bool IsFuelEnd;
+        public static int FlyTime;
+        public static bool StopLanding;
+        public static Vector3 Position;
+        public static bool IsOnSand;
+
+        private readonly FlyView _flyView;
+        private readonly LocationInstaller.RegenerateLocation _regenerate;
+        private readonly LocationSettings _settings;
+        private readonly StatisticsAdd _statisticsAdd;
+
+        private List<DataBans> _list;
+        private float _timer;
+        private bool _isNowFly;
+        private int _currentTile;
+        private Action _onFlyUp;
+        private Action _onLanding;
+
+        /// <summary>
+        /// Replaces any earlier listeners rather than adding to them.
+        /// </summary>
+        public void Listen(Action OnFlyUp, Action OnLanding)
+        {
+            Unlisten();
+            _onFlyUp = OnFlyUp;
+            _onLanding = OnLanding;
+        }
+
+        public void Unlisten()
+        {
+            _onFlyUp = null;
+            _onLanding = null;
+        }
+
+        private void OnPause(bool isPauseNow)
+        {
+            _flyView.SetPause(isPauseNow);
+        }
+
+        public void Tick()
+        {
+            if (IsFly)
+            {
+                // Admin flights never advance the timer, so for them tiles are never checked or
+                // unloaded.
+                if (!NetGame.Instance.playerController.isAdmin) _timer += Time.deltaTime;
+                _flyView.Up(false);
+                var isTileFlied = false;
+                // The tile check starts only after more than 10 seconds of non-admin flight.
+                if (_timer > 10)
+                {
+                    isTileFlied = _flyView.TileIsFlied(_settings.TileSize, _currentTile);
+                }
+                // Tiles are unloaded only on maps smaller than 1000; this assumes a TileWorker
+                // exists in the scene.
+                if (PlatformController.Size < 1000 && isTileFlied) GameObject.FindObjectOfType<TileWorker>().SleepTo(_currentTile);
+                _isNowFly = true;
+            }
+            else
+            {
+                _flyView.Down();
+                // _isNowFly turns the first non-flying tick after a flight into a single landing
+                // event.
+                if (_isNowFly)
+                {
+                    _isNowFly = false;
+                    CloudServiceSetter.cloudDataService.LoadFromCloud("initialYM");
+                    int profCount = CloudServiceSetter.cloudDataService.TryGetValue<int>("initialYM", PlayerPrefs.GetInt("initialYM", 0));
+                    // The "initialYM" event is sent on the first landing only; storing 1 stops it
+                    // from repeating.
+                    if (profCount == 0)
+                    {
+                        CloudServiceSetter.cloudDataService.SetValue<int>("initialYM", 1);
+                        CloudServiceSetter.cloudDataService.SaveOnCloud("initialYM");
+                        CloudServiceSetter.cloudDataService.Save();
+                        GameObject.FindObjectOfType<SenderAnal>()?.Send("potrachen");
+                    }
+                    SendStatisticsLanding();
+                }
+            }
+        }
+
+        private void SendStatisticsLanding()
+        {
+            if (NetGame.Instance.playerController.isAdmin == false)
+            {
+                NetGame.Instance.analyticService.Send(new FromPositionsToString(PlatformController.Platform, PlatformController.Size, PlatformController.CoordinateSystem));
+                _statisticsAdd.FlyLanding(FlyTime, PlatformController.Size);
+            }
+        }
+
+        /// <summary>
+        /// Clears flight state but leaves the listeners and the current tile as they are.
+        /// </summary>
+        public void Reset()
+        {
+            _timer = 0;
+            IsFly = false;
+            IsFuelEnd = false;
+            _isNowFly = false;
+        }
+    }
+}

@@ -1,0 +1,24 @@
+using Il2CppDummyDll;
+using UnityEngine;
+namespace DefaultNamespace
+{
+    /// <summary>
+    /// Selects and moves placed buildings, with its updates driven through Tick.
+    /// </summary>
+    public interface INewBuildReplacer
+    {
+        bool IsSelected();
+
+        GameObject Selected();
+
+        void Start();
+
+        void Stop();
+
+        void StartMove();
+
+        void StopMove();
+
+        void Tick();
+    }
+}

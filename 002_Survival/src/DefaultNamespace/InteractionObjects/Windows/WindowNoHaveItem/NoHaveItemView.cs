@@ -1,0 +1,49 @@
+using System;
+using Acme.Localization.Controllers;
+using Survival.Views.UIView;
+using Survival.Widgets.UI.Button;
+using Survival.Widgets.UI.Slots;
+using Things.Models;
+using UnityEngine;
+using UnityEngine.UI;
+using Zenject;
+
+namespace DefaultNamespace.InteractionObjects.Windows.WindowNoHaveItem
+{
+    public class NoHaveItemView : SlidingWindowPrefab
+    {
+        [Inject] private LocalizationManager _localization;
+
+        [SerializeField] private UIUpgradableResultSlot[] _slots;
+        [SerializeField] private Text[] _slotForNames;
+        [SerializeField] private UISimpleButton[] _onCloseButtons;
+
+        /// <summary>
+        /// The same callback is added to every close button, so any of them invokes onClose.
+        /// </summary>
+        public void Listen(Action onClose)
+        {
+            foreach (var onCloseButton in _onCloseButtons) onCloseButton.OnClick += onClose;
+        }
+
+        /// <summary>
+        /// Each index i is read from items, quantity, _slots and _slotForNames together, so
+        /// quantity and both serialized arrays must be at least as long as items; slots beyond
+        /// items.Length keep their previous contents.
+        /// </summary>
+        public void SetItems(Item[] items, int[] quantity)
+        {
+            for (var i = 0; i < items.Length; i++)
+            {
+                _slots[i].Item = new ItemQuantity(items[i], quantity[i]);
+                _slots[i].UpdateSprite();
+                _slotForNames[i].text = _localization.Get(items[i].TextDisplayName);
+            }
+        }
+
+        public override void Unlisten()
+        {
+            foreach (var onCloseButton in _onCloseButtons) onCloseButton.OnClick -= Close;
+        }
+    }
+}

@@ -1,0 +1,17 @@
+using System;
+using System.Collections.Generic;
+
+
+namespace DefaultNamespace.ModernDialogs.Data
+{
+    /// <summary>
+    /// A full dialog; StartKey names what starts it, and Phrases play in list order.
+    /// </summary>
+    [Serializable]
+    public class ModernDialogValue
+    {
+        public string Uid;
+        public string StartKey;
+       public List<ModernDialogPhrase> Phrases;
+    }
+}

@@ -1,0 +1,30 @@
+using System;
+using DefaultNamespace.ModernQuestsSystem.Data;
+using DefaultNamespace.ModernQuestsSystem.Signals;
+using Statistics.Signals;
+
+namespace DefaultNamespace.ModernQuestsDesertInterface.Add {
+    /// <summary>
+    /// Adds one to a per quest statistics counter on both start and complete.
+    /// </summary>
+    public class QuestStatistics : IDisposable {
+        private readonly StatisticsAdd _statisticsAdd;
+        private readonly ModernQuestStart _modernQuestStart;
+        private readonly ModernQuestComplete _modernQuestComplete;
+
+        /// <summary>
+        /// Start and complete write to the same key, so each quest adds 2 over a full run.
+        /// </summary>
+        private void OnQuestStart(FullInfoQuest quest) => _statisticsAdd.Fire($"channel:mission_daily_{quest.ModernQuest.Uid}:try", 1);
+
+        private void OnQuestComplete(FullInfoQuest quest) => _statisticsAdd.Fire($"channel:mission_daily_{quest.ModernQuest.Uid}:try", 1);
+
+        /// <summary>
+        /// Detaches both handlers from their signals.
+        /// </summary>
+        public void Dispose() {
+            _modernQuestStart.RemoveListener(OnQuestStart);
+            _modernQuestComplete.RemoveListener(OnQuestComplete);
+        }
+    }
+}

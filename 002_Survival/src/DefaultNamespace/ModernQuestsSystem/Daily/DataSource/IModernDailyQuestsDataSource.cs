@@ -1,0 +1,7 @@
+namespace DefaultNamespace.ModernQuestsSystem.Daily.DataSource
+{
+    public interface IModernDailyQuestsDataSource
+    {
+        ModernDailyQuestData GetData();
+    }
+}

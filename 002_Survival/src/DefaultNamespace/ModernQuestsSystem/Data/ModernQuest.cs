@@ -1,0 +1,43 @@
+using System;
+using System.Collections.Generic;
+
+
+namespace DefaultNamespace.ModernQuestsSystem.Data
+{
+    /// <summary>
+    /// A quest definition: it starts on StartEvent, ends when every EndConditions entry is met,
+    /// then grants Rewards.
+    /// </summary>
+    [Serializable]
+    public class ModernQuest
+    {
+        public string Uid;
+        public ModernQuestKind Kind;
+        public ModernQuestKindByReward KindByReward;
+        public ModernQuestType Type;
+        public string StartEvent;
+        public List<Condition> EndConditions;
+        public List<Reward> Rewards;
+        public string Icon;
+        public string LocalizationName;
+        public string LocalizationDescr;
+        public string AnalyticsKey;
+        /// <summary>
+        /// Buildings and resources handed out free while this quest runs.
+        /// </summary>
+        public List<string> FreeBuildings;
+        public List<global::Survival.Controllers.ItemForAdd> FreeResources;
+    }
+
+    /// <summary>
+    /// Stored as ordinals when serialized, so new kinds belong at the end.
+    /// </summary>
+    public enum ModernQuestKind
+    {
+        Tutorial,
+        Normal,
+        Daily,
+        Achievement,
+        Diary
+    }
+}

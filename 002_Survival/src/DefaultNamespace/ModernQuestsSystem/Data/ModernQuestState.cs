@@ -1,0 +1,12 @@
+namespace DefaultNamespace.ModernQuestsSystem.Data
+{
+    /// <summary>
+    /// Lifecycle of a saved quest, ordered from not yet started to completed.
+    /// </summary>
+    public enum ModernQuestState
+    {
+        PendingStart,
+        Run,
+        Completed
+    }
+}

@@ -1,0 +1,22 @@
+using System;
+using System.Collections.Generic;
+using DefaultNamespace.ModernQuestsSystem.Data;
+
+namespace DefaultNamespace.ModernQuestsSystem.SequenceToPrize.Data
+{
+    /// <summary>
+    /// One quest chain: its quest kinds, its length, its prize, and its renewal interval in hours.
+    /// </summary>
+    [Serializable]
+    public class ModernQuestsLinkValue
+    {
+        public string Uid;
+        public List<ModernQuestKind> Kinds;
+        public int Length;
+        public string Prize;
+        /// <summary>
+        /// Counted in hours, so a value of 24 renews the chain once a day.
+        /// </summary>
+        public int ReNewHours;
+    }
+}

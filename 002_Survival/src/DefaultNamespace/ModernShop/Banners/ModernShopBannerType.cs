@@ -1,0 +1,10 @@
+namespace DefaultNamespace.ModernShop.Banners
+{
+    /// <summary>
+    /// Kind of banner a rubric can show.
+    /// </summary>
+    public enum ModernShopBannerType
+    {
+        Premium
+    }
+}

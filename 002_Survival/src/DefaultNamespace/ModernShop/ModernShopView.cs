@@ -1,0 +1,207 @@
+using Acme.Gui.Abstractions;
+using Acme.Localization;
+using Acme.Localization.Controllers;
+using DefaultNamespace.ModernShop.Banners;
+using DefaultNamespace.ModernShop.Mail;
+using Survival.Controllers;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Survival.Widgets.UI.Button;
+using Things.Models;
+using UnityEngine;
+using UnityEngine.UI;
+using Zenject;
+
+namespace DefaultNamespace.ModernShop
+{
+    public class ModernShopView : AbstractPanel
+    {
+        [Header("References")]
+        [SerializeField] private Transform _placeForRubricButtons;
+        [SerializeField] private RubricButton _prefabRubricButton;
+        [SerializeField] private UISimpleButton _premiumButton;
+
+        [Header("Lines")]
+        [SerializeField] private Transform _placeForLines;
+        [SerializeField] private GameObject _prefabLine;
+
+        [SerializeField] private ModernShopBanner[] _modernShopBanner;
+        
+        [Header("Mail Cell")]
+        [SerializeField] private MailCell _emptyMailCell;
+        [SerializeField] private MailCell _mailCell;
+        [SerializeField] private ScrollRect _scrollRect;
+
+
+        private readonly Dictionary<string, RubricButton> _rubricButtons = new Dictionary<string, RubricButton>();
+        private readonly List<GameObject> _lines = new List<GameObject>();
+        private readonly List<ModernShopBaseCellView> _cells = new List<ModernShopBaseCellView>();
+        private readonly List<ModernShopBanner> _banners = new List<ModernShopBanner>();
+
+        [Inject] private DiContainer _di;
+        [Inject] private LocalizationManager _localization;
+        [Inject] private PlayerManager _player;
+
+        public ScrollRect ScrollRect => _scrollRect;
+
+        public void CreateRubricButton(string name, string txt, string icon)
+        {
+            SelectRubric(name);
+            RubricButton button = _di.Resolve<RubricButton>();
+            button.gameObject.transform.SetParent(_placeForRubricButtons.transform, false);
+            button.Set(icon, _localization.Current.Get(txt));
+            button.name = name;
+            _rubricButtons.Add(name, button);
+        }
+        
+        public void SetRubricLines(string name, bool lineUp, bool lineBottom){
+            if (_rubricButtons.ContainsKey(name)){
+                _rubricButtons[name].SetLines(lineUp, lineBottom);
+            }
+        }
+        
+        public void SetRubricSoon(string name, string soonText){
+            if (_rubricButtons.ContainsKey(name)){
+                _rubricButtons[name].SetSoon(soonText);
+            }
+        }
+        public void SetRedMarkOnRubric(string name, bool isRedMark){
+            if (_rubricButtons.ContainsKey(name)){
+                _rubricButtons[name].SetRedMark(isRedMark);
+            }
+        }
+        
+        public void SetRubricRibbon(string name, TypeRibbon type){
+            if (_rubricButtons.ContainsKey(name)){
+                _rubricButtons[name].SetRibbon(type);
+            }
+        }
+
+        public void SetMailCounter(string name, int countMessages){
+            if (_rubricButtons.ContainsKey(name)){
+                _rubricButtons[name].SetMailCounter(countMessages);
+            }
+        }
+
+        public void CreateLines(int amount){
+            for (int i = 0; i < amount; i++){
+                var line = _di.InstantiatePrefab(_prefabLine, _placeForLines);
+                _lines.Add(line);
+            }
+        }
+
+        public void CreateBanners(List<ModernShopBannerType> banners, Action<ModernShopBannerType> onClick){
+            for (int i = banners.Count; i > 0; i--){
+                var br = Instantiate(_modernShopBanner.First(x => x.BannerType == banners[i-1]),
+                    _scrollRect.content);
+                var bannerType = banners[i-1];
+                br.Click = () => onClick?.Invoke(bannerType);
+                br.transform.SetAsFirstSibling();
+                _banners.Add(br);
+            }
+            if(banners.Count <= 0) DestroyBanners();
+        }
+
+        private void DestroyBanners(){
+            foreach (var cell in _banners){
+                Destroy(cell.gameObject);
+            }
+            _banners.Clear();
+        }
+        
+        public void RecieveLines(GameObject[] lines){
+            _lines.Clear();
+            _lines.AddRange(lines);
+        }
+        
+        public void DestroyLines(){
+            foreach (var line in _lines){
+                Destroy(line.gameObject);
+            }
+            _lines.Clear();
+        }
+
+        public void Listen(Action<string> onRubric, Action onPremium){
+            foreach (var rubric in _rubricButtons){
+                rubric.Value.Click = () =>{
+                    onRubric?.Invoke(rubric.Key);
+                    SelectRubric(rubric.Key);
+                };
+            }
+            _premiumButton.Click = () => onPremium?.Invoke();
+        }
+        
+        public override void Unlisten(){
+            foreach (var r in _rubricButtons){
+                r.Value.Click = () => { };
+            }
+            _premiumButton.Click = () => { };
+        }
+        
+        public void DestroyRubricButtons(){
+            foreach (var button in _rubricButtons){
+                Destroy(button.Value.gameObject);
+            }
+            _rubricButtons.Clear();
+        }
+        
+        public void SelectRubric(string name){
+            foreach (var prefab in _rubricButtons){
+                if (prefab.Value.name == name) 
+                    prefab.Value.Select(true);
+                else
+                    prefab.Value.Select(false);
+            }
+        }
+
+        public void DestroyCells(){
+            foreach (var cell in _cells){
+                Destroy(cell.gameObject);
+            }
+            _cells.Clear();
+        }
+        public void DestroyCell(int index){
+            Destroy(_cells[^index].gameObject);
+            _cells.RemoveAt(_cells.Count - index);
+        }
+
+        public T Create<T>(int line) where T : ModernShopBaseCellView {
+            var cell = _di.InstantiatePrefabResourceForComponent<T>(typeof(T).Name, _lines[line].transform);
+            _cells.Add(cell);
+            return cell;
+        }
+
+        public void CreateMailCell(Item item, int quantity, string name, Action<int> onClick, int index, bool isActive){
+            MailCell cell = Create<MailCell>(index);
+            cell.Set(item, quantity, onClick, name, isActive);
+        }
+        
+        public void CreateEmptyMailCell(string text){
+            MailCell cell = Create<MailCell>(1);
+            cell.SetEmptyMail(text);
+        }
+
+
+        public void SetMailCellInventoryFull(int index){
+            if (_cells[^index] is MailCell){
+                (_cells[^index] as MailCell).SetInventoryFull();
+            }
+        }
+        
+        public void DeactivateLast(){
+            _cells[^1].gameObject.SetActive(false);
+        }
+
+        [Serializable] private class TypeAndCell
+        {
+            public TypeModernShopCell Type;
+            public ModernShopBaseCellView Cell;
+        }
+        public class Thing
+        {
+            public Item Item;
+            public int Quantity;
+        }
+    }
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace DefaultNamespace.ModernShop.Other
+{
+    public class RedMarkerShop : MonoBehaviour
+    {
+        [SerializeField] private Text _txt;
+
+        public void Show(int mark)
+        {
+            _txt.text = mark < 99 ? mark.ToString() : "99+";
+        }
+    }
+}

@@ -1,0 +1,35 @@
+using Acme.Gui.Abstractions;
+using Acme.Gui.Interfaces;
+using Acme.Gui.Signals;
+
+namespace DefaultNamespace.NewYear.InfoPop
+{
+    /// <summary>
+    /// Info popup that opens with an item index and remembers it in _index for Show.
+    /// </summary>
+    public class NewYearInfoWindowManager : AbstractWindowManager, IPopUp, IOpen<int>
+    {
+        private readonly NewYearInfoWindowView _view;
+        private readonly OnBack _onBack;
+        private int _index;
+
+        public override void Show()
+        {
+        }
+
+        public override void Listen()
+        {
+        }
+
+        private void OnClose()
+        {
+        }
+
+        /// <summary>
+        /// value is the item index that the event window sends through the InfoWindow signal.
+        /// </summary>
+        public void Open(int value)
+        {
+        }
+    }
+}

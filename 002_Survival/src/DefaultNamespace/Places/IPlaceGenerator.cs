@@ -1,0 +1,21 @@
+using System;
+
+namespace DefaultNamespace.Places
+{
+    /// <summary>
+    /// Generates locations, regenerates them by tile, saves them, and reports when loading is done.
+    /// </summary>
+    public interface IPlaceGenerator
+    {
+        public void FirstGeneration();
+        public void Regeneration(int currentTile);
+        public void Save();
+        public void ListenOnEndLoadGeneration(Action onEnd);
+        /// <summary>
+        /// Pass the same delegate that was given to ListenOnEndLoadGeneration.
+        /// </summary>
+        public void UnListen(Action oneEnd);
+        public void DestroyAll();
+        public void EndGenerationInvoke();
+    }
+}

@@ -1,0 +1,25 @@
+using Survival.Data.Models;
+using Survival.Inventory;
+using Survival.Models;
+using Survival.Shop;
+using Survival.SurvivalExtensions;
+
+namespace DefaultNamespace
+{
+    public class SequenceStationOrdinarySlotData
+    {
+        /// <summary>
+        /// An empty slot shows the Empty item icon, not a missing sprite.
+        /// </summary>
+        public string Icon => Recipe == null ?
+            ItemsIcons.GetSpriteName(SurvivalItemType.Empty) : 
+            ItemsIcons.GetSpriteName(Recipe.Result.ItemType);
+        public StationRecipe Recipe;
+        public SequenceStationCellState State;
+
+        /// <summary>
+        /// Zero for an empty slot, so markers can show a count without a null check.
+        /// </summary>
+        public int Count => Recipe?.Count ?? 0;
+    }
+}

@@ -1,0 +1,68 @@
+using System;
+using DefaultNamespace.IO;
+using UnityEngine;
+using UnityEngine.Networking;
+using Debug = UnityEngine.Debug;
+
+namespace DefaultNamespace
+{
+    public class ServerCreateId : ServerBaseCommand
+    {
+        /// <summary>
+        /// Relative path, passed to UnityWebRequest as it stands.
+        /// </summary>
+        const string URL = "raft/player/generate";
+
+        /// <summary>
+        /// Only the latest callback is kept; a second Run before the first finishes replaces it,
+        /// and both replies go to the new one.
+        /// </summary>
+        Action<UserData, string, TopTableIOResult> _onCreate;
+
+        class JsonAnswer
+        {
+            public string password;
+            public string name;
+            public int id;
+        }
+
+        public void Run(string name, Action<UserData, string, TopTableIOResult> onCreate)
+        {
+            _onCreate = onCreate;
+            
+            var form = new WWWForm();
+            form.AddField("name", name);
+
+            Post(URL, form, (result) => 
+            {
+                if (result == TopTableIOResult.SUCCESS)
+                {
+                    // The POST path returns only a status and no body, so "{}" is parsed here:
+                    // name and password come out null and id is 0.
+                    OnResult("{}", TopTableIOResult.SUCCESS);
+                }
+                else
+                {
+                    // On failure the user data and password are both default (null).
+                    _onCreate(default, default, result);
+                }
+            });
+        }
+
+        void OnResult(string resultString, TopTableIOResult result)
+        {
+            if (result == TopTableIOResult.SUCCESS)
+            {
+                var dict = JsonUtility
+                    .FromJson<JsonAnswer>(resultString);
+                
+                var userData = new UserData(dict.name, dict.id);
+                _onCreate.CallSafety(userData, dict.password, TopTableIOResult.SUCCESS);
+            }
+            else
+            {
+                _onCreate.CallSafety(default, default, result);
+            }
+        }
+    }
+}

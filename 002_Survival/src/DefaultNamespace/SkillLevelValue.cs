@@ -1,0 +1,16 @@
+using System;
+
+namespace DefaultNamespace
+{
+    [Serializable]
+    public class SkillLevelValue
+    {
+        /// <summary>
+        /// Player level needed before this skill level can be bought, plus its cost and its price
+        /// when paid with a video.
+        /// </summary>
+        public int PlayerLevel;
+        public int Cost;
+        public int CostForVideo;
+    }
+}

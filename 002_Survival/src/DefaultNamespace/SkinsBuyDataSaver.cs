@@ -1,0 +1,34 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace DefaultNamespace
+{
+	public class SkinsBuyDataSaver
+	{
+		/// <summary>
+		/// Changing this key makes stored purchases unreachable, since loading reads by key.
+		/// </summary>
+		private const string SAVE_KEY = "skins.buy.save";
+
+		private readonly Acme.Cloud.DataService.Interfaces.IDataService _dataService;
+
+		public List<string> Load()
+		{
+			return null;
+		}
+
+		public void Save(List<string> data)
+		{
+		}
+
+		/// <summary>
+		/// Wrapper class because Unity's JsonUtility cannot serialize a bare list at the top level.
+		/// </summary>
+		[Serializable]
+		private class Saver
+		{
+			public List<string> Data;
+		}
+	}
+}

@@ -1,0 +1,14 @@
+using System;
+
+namespace DefaultNamespace
+{
+    [Serializable]
+    public class SkinsSelectValue
+    {
+        public string BuildingUid;
+        /// <summary>
+        /// Index into the building's skin list; 0 is the default whenever none has been chosen.
+        /// </summary>
+        public int SkinIndex;
+    }
+}

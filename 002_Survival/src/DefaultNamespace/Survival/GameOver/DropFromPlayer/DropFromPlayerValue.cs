@@ -1,0 +1,30 @@
+using System;
+using System.Collections.Generic;
+using Survival.Controllers;
+using Survival.GlobalMap.Data;
+using UnityEngine;
+
+namespace DefaultNamespace.Survival.GameOver.DropFromPlayer
+{
+    [Serializable]
+    public class DropFromPlayerData
+    {
+        public List<DropFromPlayerValue> Drops;
+    }
+    
+    /// <summary>
+    /// One set of items dropped at a player's death, with world position and map point.
+    /// </summary>
+    [Serializable]
+    public class DropFromPlayerValue
+    {
+        public int      Id;
+        public Vector3  Position;
+        public MapPoint Point;
+        public List<ItemForAdd> Items;
+        /// <summary>
+        /// TimeCreate is an Int64, so it is wider than the Int32 fields here.
+        /// </summary>
+        public long     TimeCreate;
+    }
+}

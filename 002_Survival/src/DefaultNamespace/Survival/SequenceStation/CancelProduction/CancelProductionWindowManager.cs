@@ -1,0 +1,58 @@
+using Acme.Gui.Abstractions;
+using Acme.Gui.Interfaces;
+using Acme.Gui.Signals;
+using Acme.Localization.Interfaces;
+using Containers.Behaviors;
+using DefaultNamespace.Survival.SequenceStation.StationUpgradePanel;
+using Survival.Models;
+using Survival.Stations.Constants;
+using ZenExtension;
+
+namespace DefaultNamespace.Survival.SequenceStation.CancelProduction
+{
+    public class CancelProductionWindowManager : AbstractWindowManager, IPopUp, IOpen<CancelProductionWindowValue>
+    {
+        private readonly CancelProductionWindowView _view;
+        private readonly OnBack _onBack;
+        
+        private CancelProductionWindowValue _value;
+        
+        public override void Listen()
+        {
+            _view.Listen(OnOk, OnCancel);
+
+            _view.SubscribeBackButton(_view.BackFast, _onBack);
+        }
+
+        private void OnCancel()
+        {
+            _onBack.Invoke();
+        }
+
+        /// <summary>
+        /// Stops the sender's upgrade before closing the popup, so the stop event still fires if
+        /// closing tears the window down.
+        /// </summary>
+        private void OnOk()
+        {
+            _value.Sender.Event.Invoke(StationConstants.UpgradeStop, _value.Sender.Uid);
+            _onBack.Invoke();
+        }
+
+        /// <summary>
+        /// _value is set only after base.Open, so nothing run during base.Open can read the new
+        /// value.
+        /// </summary>
+        public void Open(CancelProductionWindowValue value)
+        {
+            SetIcon("stations");
+            base.Open(value);
+            _value = value;
+        }
+
+        private void SetIcon(string icon)
+        {
+            _view.SetIcon(icon);
+        }
+    }
+}

@@ -1,0 +1,25 @@
+using System;
+using UnityEngine;
+
+namespace DefaultNamespace.TimeOffers
+{
+    [Serializable]
+    public class TimeOffer
+    {
+        public string ShopUid;
+        public Int32  Duration;
+        public string StartEvent;
+        public TimeOfferType Type; 
+        /// <summary>
+        /// Hidden from the Inspector yet still serialized, so it is not meant for designer editing.
+        /// </summary>
+        [HideInInspector] public Int64 ActivateTime;
+        [HideInInspector] public string Icon;
+
+        public enum TimeOfferType
+        {
+            Once,
+            EveryEvent
+        }
+    }
+}

@@ -1,0 +1,41 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace DefaultNamespace.UltraModern
+{
+    /// <summary>
+    /// Diary entry view; Uid is set from code and hidden from the Inspector so it is never edited
+    /// by hand.
+    /// </summary>
+    public class UltraModernDiaryRecordView : MonoBehaviour
+    {
+        [SerializeField] 
+        private Text _header;
+        [SerializeField] 
+        private Text _mainTxt;
+        [SerializeField] 
+        private CanvasGroup _signNewRecord;
+        [HideInInspector] 
+        public string Uid;
+
+        public void Set(string head, string txt)
+        {
+        }
+
+        public float GetTextSize()
+        {
+            return default;
+        }
+        
+        /// <summary>
+        /// Marks the entry as new or not; _signNewRecord is the canvas group for that mark.
+        /// </summary>
+        public void SetNew(bool isNew)
+        {
+        }
+
+        public void SetRead()
+        {
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Dialogs.Signals
+{
+    public partial class DialogSignals
+    {
+        /// <summary>
+        /// DialogSignals is partial, so further signals can live in other declarations.
+        /// </summary>
+        public StartDialog Start;
+    }
+}

@@ -1,0 +1,70 @@
+using System.Collections.Generic;
+using Containers.Models;
+using Survival.Controllers;
+using Things.Models;
+
+namespace DropContainers.Models
+{
+    public class Container
+    {
+        /// <summary>
+        /// Capacity constant kept private to this class; any size rule for the container's storage
+        /// is read from here.
+        /// </summary>
+        private const int TOTAL_SIZE = 20;
+        public Storage ItemsToDrop;
+        public string Uid;
+        public TypeDropContainers TypeDropContainers;
+        /// <summary>
+        /// Flags start false, so a newly built container counts as neither doubled nor animating on
+        /// open.
+        /// </summary>
+        public bool IsDoubled = false;
+        public bool IsOpenAnimation = false;
+        /// <summary>
+        /// Zero by default, so a new container carries no main-prize chance until one is assigned.
+        /// </summary>
+        public int ProbalityMainPrize = 0;
+        public string Icon;
+        public string Name;
+        public bool IsAlreadyOpen;
+        public bool IsInLocation;
+        public string HouseInstanceIndex;
+        private readonly Things.Models.Items _items;
+
+        private Storage SetStorage(List<ItemForAdd> items)
+        {
+            return null;
+        }
+
+        private Storage SetStorage(List<Survival.Models.ItemEntry> items)
+        {
+            return null;
+        }
+
+        private int GetCurrentDurability(Survival.Models.ItemEntry current, int maxDurability)
+        {
+            return 0;
+        }
+
+        /// <summary>
+        /// Durability defaults to 100 when the caller gives none.
+        /// </summary>
+        public void AddItem(Item item, int durability = 100)
+        {
+        }
+
+        /// <summary>
+        /// Both SetStorage overloads build a Storage, one from ItemForAdd lists and one from
+        /// ItemEntry lists.
+        /// </summary>
+        public void FillStorage(List<ItemForAdd> items)
+        {
+        }
+
+        public ItemsForAdd GetItemsFromStorage()
+        {
+            return null;
+        }
+    }
+}

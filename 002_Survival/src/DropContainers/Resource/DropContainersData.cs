@@ -1,0 +1,87 @@
+using System;
+using System.Collections.Generic;
+using Random = UnityEngine.Random;
+
+namespace DropContainers.Resource {
+    /// <summary>
+    /// Adds a create-menu entry so the container list can be made as an asset from the editor.
+    /// </summary>
+    [UnityEngine.CreateAssetMenu(fileName = "DropContainers", menuName = "ScriptableObject/DropContainers")]
+    public class DropContainersData : Survival.Models.DownloadableScriptableObject {
+        /// <summary>
+        /// The item catalogue that the prize entries are looked up against.
+        /// </summary>
+        [UnityEngine.SerializeField] private Things.Models.Items _items;
+        /// <summary>
+        /// FormerlySerializedAs keeps assets saved under the old public field name loading into
+        /// this private list, so removing it would empty the container list in existing assets.
+        /// </summary>
+        [UnityEngine.SerializeField] [UnityEngine.Serialization.FormerlySerializedAs("DropContainers")] private System.Collections.Generic.List<DropContainers.Models.DropContainerModel> _containers;
+
+        public DropContainers.Models.DropContainerModel Get(TypeDropContainers drop) {
+            return null;
+        }
+
+        public System.Collections.Generic.List<DropContainers.Models.DropContainerModel> GetAllType(TypeDropContainers drop) {
+            return default(System.Collections.Generic.List<DropContainers.Models.DropContainerModel>);
+        }
+
+        public DropContainers.Models.DropContainerModel Get(DropContainerComponent drop) {
+            return null;
+        }
+
+        public DropContainers.Models.DropContainerModel Get(string uid) {
+            return null;
+        }
+
+        public System.Collections.Generic.List<DropContainers.Resource.DropContainersData.ItemWithQuantity> GetRandomPrizesFromContainer(string uid) {
+            return default(System.Collections.Generic.List<DropContainers.Resource.DropContainersData.ItemWithQuantity>);
+        }
+
+        public DropContainers.Resource.DropContainersData.ItemWithQuantity GetRandomPrizeFromContainer(string uid) {
+            return null;
+        }
+
+        public System.Collections.Generic.List<DropContainers.Resource.DropContainersData.ItemWithQuantity> GetRarePrizesFromContainer(string uid, int requiredPrizes) {
+            return default(System.Collections.Generic.List<DropContainers.Resource.DropContainersData.ItemWithQuantity>);
+        }
+
+        private System.Collections.Generic.List<Survival.Models.ItemEntry> GetAllEntries(string uid) {
+            return default(System.Collections.Generic.List<Survival.Models.ItemEntry>);
+        }
+
+        /// <summary>
+        /// Overload of the rare-prize draw that also takes a maxChance bound, alongside the
+        /// two-argument form.
+        /// </summary>
+        public System.Collections.Generic.List<DropContainers.Resource.DropContainersData.ItemWithQuantity> GetRarePrizesFromContainer(string uid, int requiredPrizes, int maxChance) {
+            return default(System.Collections.Generic.List<DropContainers.Resource.DropContainersData.ItemWithQuantity>);
+        }
+
+        private System.Collections.Generic.List<Survival.Models.ItemEntry> RemoveDublicates(System.Collections.Generic.List<Survival.Models.ItemEntry> entries) {
+            return default(System.Collections.Generic.List<Survival.Models.ItemEntry>);
+        }
+
+        public System.Collections.Generic.List<DropContainers.Resource.DropContainersData.ItemWithQuantity> GetAllPrizes(string uid) {
+            return default(System.Collections.Generic.List<DropContainers.Resource.DropContainersData.ItemWithQuantity>);
+        }
+
+        private int CompareByChance(Survival.Models.ItemEntry x, Survival.Models.ItemEntry y) {
+            return default(int);
+        }
+
+        /// <summary>
+        /// Overrides the downloadable base asset's reset hook.
+        /// </summary>
+        public override void Clear() {
+        }
+
+        /// <summary>
+        /// A prize as an item key paired with the count to grant, returned by the draw methods.
+        /// </summary>
+        public class ItemWithQuantity {
+            public string Item;
+            public int Quantity;
+        }
+    }
+}

@@ -1,0 +1,123 @@
+namespace Dublons
+{
+    using System;
+    using System.Collections.Generic;
+    using System.Linq;
+    using Acme.Cloud.DataService.Interfaces;
+    using Acme.Gui.Controllers;
+    using Acme.Gui.Signals;
+    using DefaultNamespace.AdvancedShop.Offers.Data;
+    using DefaultNamespace.AdvancedShop.AdvancedShopWorker;
+    using Dublons.Offers;
+    using Dublons.Signals;
+    using Saves.SaveFiles;
+    using Survival.Gui.Windows;
+    using UnityEngine;
+
+    public class DublonOffersManager : IDisposable
+    {
+        private readonly WindowsController _windows;
+        private readonly IDataService _dataService;
+        private readonly OffersData _offersData;
+        private readonly AdvancedShopHelper _advancedShopHelper;
+        private readonly DublonSignals _signals;
+        private readonly OnBack _onBack;
+        private string _rightOffer;
+        
+        private List<string> _alreadyPurchased;
+
+        private const string SAVE_KEY = "dublons.offer.buy";
+
+        public void Open(int coinsCount, string placement)
+        {
+            // Only one offer is tracked at a time; while one is open, further requests are dropped
+            // until the window closes and clears it.
+            if (this._rightOffer != null)
+            {
+                return;
+            }
+
+            // Reloads the purchased list on every open, so _alreadyPurchased is only set once an
+            // offer has been requested.
+            this.Load();
+            // Matching uses the exact count passed in, so an amount with no product of that price
+            // shows nothing.
+            var findRightOffer = this.FindRightOffer(coinsCount);
+            if (string.IsNullOrEmpty(findRightOffer))
+            {
+                return;
+            }
+
+            // Subscribes to the window's events on every open without unsubscribing, so each later
+            // open adds another handler.
+            var dublonOfferWindowManager = this._windows.Get<DublonOfferWindowManager>(false);
+            dublonOfferWindowManager.SetDiscount(findRightOffer);
+            dublonOfferWindowManager.OnBuy += OnBuy;
+            dublonOfferWindowManager.OnClose += OnPurchaseDoneWindowClose;
+            this._windows.Show<DublonOfferWindowManager>(false, false, false, false);
+            // Set last, so a lookup that finds no offer leaves the manager ready for the next
+            // request.
+            this._rightOffer = findRightOffer;
+        }
+
+        private string FindRightOffer(int coinsCount)
+        {
+            var productItems = this._offersData.GetProductItems();
+            if (productItems == null)
+            {
+                return null;
+            }
+            // Returns the first product whose price type is "items" and whose count equals
+            // coinsCount; for 50 it picks the first product priced at 50 items.
+            return productItems.Select(offer => new
+                {
+                    offer = offer,
+                    advancedProduct = this._advancedShopHelper.Get(offer)
+                })
+                .Where(arg => arg.advancedProduct != null && arg.advancedProduct.Product.Price.type == "items" &&
+                              arg.advancedProduct.Product.Price.count == coinsCount)
+                .Select(arg => arg.offer)
+                .FirstOrDefault();
+        }
+
+        private void OnBuy()
+        {
+            // Keeps the saved list free of duplicates when the same offer is bought more than
+            // once.
+            if (!this._alreadyPurchased.Contains(this._rightOffer))
+                this._alreadyPurchased.Add(this._rightOffer);
+
+            this.Save();
+        }
+
+        private void OnPurchaseDoneWindowClose()
+        {
+            this.OpenNext();
+        }
+
+        private void OpenNext()
+        {
+            // Clearing the current offer is what lets Open show a window again.
+            this._rightOffer = null;
+        }
+
+        private void Save()
+        {
+            this._dataService.Save("dublons.offer.buy", new OfferSave()
+            {
+                rights = this._alreadyPurchased
+            });
+        }
+
+        private void Load()
+        {
+            var data = this._dataService.Get<OfferSave>("dublons.offer.buy");
+            // A missing save or a null list both start from an empty list.
+            this._alreadyPurchased = data == null || data.rights == null ? new List<string>() : data.rights;
+        }
+
+        public void Dispose()
+        {
+        }
+    }
+}

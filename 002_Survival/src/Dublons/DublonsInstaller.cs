@@ -1,0 +1,22 @@
+namespace Dublons
+{
+    using Dublons.Infrastructures;
+    using Dublons.Signals;
+    using Acme.Gui.Controllers;
+    using Adrvertise.Backbone.Gui.Signals;
+    using Zenject;
+
+    public class DublonsInstaller : MonoInstaller
+    {
+        public override void InstallBindings()
+        {
+            // Signals are a single shared instance, so DublonsManager and DublonOffersManager see
+            // the same events.
+            this.Bind<DublonSignals>().AsSingle();
+            // Binding the interfaces lets Zenject call Initialize and Dispose.
+            this.BindInterfacesAndSelfTo<DublonsManager>().AsSingle();
+            
+            this.Bind<DublonOffersManager>().AsSingle();
+        }
+    }
+}

@@ -1,0 +1,25 @@
+using System;
+using Other.ParticlePool;
+using Zenject;
+using Random = UnityEngine.Random;
+using Survival.Tools;
+using UnityEngine;
+using Acme.Pools;
+using Other;
+using Sirenix.Utilities;
+using System.CodeDom;
+using Survival.Ai.Monster;
+using Debug = UnityEngine.Debug;
+
+/// <summary>
+/// Holds geyser spawn settings: effect prefab uid, 1.5 radius, speed, lifetime and monster
+/// placement.
+/// </summary>
+public class GeyserGenerator
+{
+	private const string _prefabUid = "FX_Dust_sand_04";
+	private const float _radius = 1.5f;
+	private float _speed;
+	private float _lifeTime;
+	private PlaceForMonster _placeForMonster;
+}

@@ -1,0 +1,52 @@
+using Survival.Hints;
+using Survival.Utils;
+using UnityEngine;
+using Zenject;
+
+namespace Installers
+{
+	public class SplashInstaller : BaseMonoInstaller
+	{
+		[SerializeField] private Survival.Hints.Hints _hints;
+
+		/// <summary>
+		/// The splash scene needs no signals, windows, managers or other bindings, so every install
+		/// step is left empty.
+		/// </summary>
+		protected override void InstallSignals()
+		{
+		}
+
+		protected override void InstallWindows()
+		{
+		}
+
+		protected override void InstallManagers()
+		{
+		}
+
+		protected override void InstallOthers()
+		{
+		}
+
+		/// <summary>
+		/// Editor-only helper from the component context menu; it wipes every saved preference, not
+		/// just the splash ones.
+		/// </summary>
+		[ContextMenu("Clear Prefs")]
+		private void ClearPrefs()
+		{
+			PlayerPrefs.DeleteAll();
+		}
+
+		/// <summary>
+		/// Removes downloaded asset bundle cache entries, forcing them to be fetched again on next
+		/// use.
+		/// </summary>
+		[ContextMenu("Clear Cache")]
+		private void ClearCache()
+		{
+			Caching.ClearCache();
+		}
+	}
+}

@@ -1,0 +1,238 @@
+using Acme.AbTest;
+using Acme.Joys;
+using Boxes;
+using Construct.Model;
+using DefaultNamespace;
+using DefaultNamespace.Bots;
+using DefaultNamespace.Exp;
+using DefaultNamespace.ModernShop;
+using DefaultNamespace.NewYear;
+using DefaultNamespace.TimeOffers;
+using DropContainers.Resource;
+using Markers.WinkSystem.Data;
+using ModernShop.LootBox.Data;
+using Offers.ManyItemOffer.Data;
+using Other;
+using Other.ScriptableObject;
+using ResourceCategorySell;
+using ResourcesController;
+using Survival.Ai.Enemy.Models;
+using Survival.Ai.Monster;
+using Survival.Controllers;
+using Survival.Islands.Data.Enemies;
+using Survival.Models;
+using Survival.Player3d;
+using Survival.Scales.DataBase;
+using Survival.Ux;
+using Survival.Weapon.Models;
+using Survival.Windows.Panels.NewStations.Burner.FuelData;
+using Things.Models;
+using UnityEngine;
+using Zenject;
+
+namespace Installers
+{
+	/// <summary>
+	/// CreateAssetMenu adds this asset to Unity's Assets &gt; Create menu. As a Zenject
+	/// ScriptableObjectInstaller, it only takes effect once it is listed in a context's installers.
+	/// </summary>
+	[CreateAssetMenu]
+	public class SurvivalSettingsInstaller : ScriptableObjectInstaller<SurvivalSettingsInstaller>
+	{
+		public Items Items
+		{
+			get
+			{
+				return default(Items);
+			}
+		}
+
+		public Constructions Buildings
+		{
+			get
+			{
+				return default(Constructions);
+			}
+		}
+
+		public Stations Stations
+		{
+			get
+			{
+				return default(Stations);
+			}
+		}
+
+		private void BindGraphic()
+		{
+		}
+
+		/// <summary>
+		/// Unity does not serialize this private field, which has no SerializeField. It is filled
+		/// only if Zenject injects this installer instance.
+		/// </summary>
+		[Inject]
+		private AbTestManager _abTest;
+
+		/// <summary>
+		/// Headers only group fields in the inspector. Renaming any serialized field loses the
+		/// reference stored in the asset unless FormerlySerializedAs keeps the old name.
+		/// </summary>
+		[SerializeField]
+		[Header("Player")]
+		private JoysPlayerSettings _player;
+
+		[SerializeField]
+		private MovementControllerSettings _motion;
+
+		[SerializeField]
+		private StatusesSettings _statusesSettings;
+
+		[SerializeField]
+		private HealthRegenerationSettings _healthRegenerationSettings;
+
+		[SerializeField]
+		private StartIngridients _startIngredient;
+
+		[SerializeField]
+		private ExpData _expData;
+
+		[SerializeField]
+		private FuelSettings _fuel;
+
+		[SerializeField]
+		private ExtraSettings _extraSettings;
+
+		[Header("Global")]
+		[SerializeField]
+		private Items _items;
+
+		[SerializeField]
+		private ArmsData _armsData;
+
+		[SerializeField]
+		private Pickables _pickables;
+
+		[SerializeField]
+		private ResourcesDataBase _resources;
+
+		[SerializeField]
+		private Stations _stations;
+
+		[Header("Constructions")]
+		[SerializeField]
+		private Construct.Model.Coordinates.Settings _construction;
+
+		[SerializeField]
+		private Constructions _constructions;
+
+		[Header("LootBox")]
+		[SerializeField]
+		private LootBoxes _lootBoxes;
+
+		[Header("Generator")]
+		[SerializeField]
+		private ItemGenerator _generator;
+
+		/// <summary>
+		/// This field has no underscore prefix. Keep that name, because the asset stores its value
+		/// under it.
+		/// </summary>
+		[SerializeField]
+		private DropContainersData dropContainersData;
+
+		[SerializeField]
+		private RaftAudioMixer _mixer;
+
+		[SerializeField]
+		private MarkerSettingsData _markerSettingsData;
+
+		[Header("Bots")]
+		[SerializeField]
+		private EnemyModels _enemyModels;
+
+		[SerializeField]
+		private EnemiesOnIslands _enemiesOnIslands;
+
+		[SerializeField]
+		private Managers _managers;
+
+		[SerializeField]
+		private MonsterSettings _monsterSettings;
+
+		[Header("Weapons")]
+		[SerializeField]
+		private WeaponModels _weaponModels;
+
+		[Header("Characteristics")]
+		[SerializeField]
+		private CharacteristicsData _characteristicsData;
+
+		[SerializeField]
+		private EffectsData _effectsData;
+
+		[SerializeField]
+		private ArmorDatabase _armor;
+
+		[Header("TimeOffers")]
+		[SerializeField]
+		private TimeOffersData _timeOffersData;
+
+		[SerializeField]
+		private TimeOffersGraphics _timeOffersGraphics;
+
+		[Header("Activities")]
+		[SerializeField]
+		private Survival.Activities.Pickup.Settings _pickupSettings;
+
+		[SerializeField]
+		private Survival.Activities.Station.Settings _stationSettings;
+
+		[SerializeField]
+		private Survival.Activities.PickupContainer.Settings _pickupContainerSettings;
+
+		[Header("MyGlobal")]
+		[SerializeField]
+		private WorldTime _worldTime;
+
+		[Header("Description")]
+		[SerializeField]
+		private DescriptionBase _descriptionBase;
+
+		[Header("Events")]
+		[SerializeField]
+		private EventParams _eventParams;
+
+		[SerializeField]
+		private BoxSettings _boxSettings;
+
+		[SerializeField]
+		private NewYearSettings _newYearSettings;
+
+		[SerializeField]
+		private SocialButtonSettings _socialButtons;
+
+		[SerializeField]
+		private ClothData _clothData;
+
+		[SerializeField]
+		private ScriptableLoader _scriptableLoader;
+
+		[SerializeField]
+		private EquipWeaponPrefabs _weaponPrefabs;
+
+		/// <summary>
+		/// The Test header only changes how these fields appear in the inspector, not how they are
+		/// used.
+		/// </summary>
+		[Header("Test")]
+		[SerializeField]
+		private ResourcesCategory _resourcesCategory;
+
+		[SerializeField]
+		private ModernShopData _modernShopData;
+
+		[SerializeField]
+		private IapForNeeds _iapForNeeds;
+	}
+}

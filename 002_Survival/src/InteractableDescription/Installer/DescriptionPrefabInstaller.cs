@@ -1,0 +1,58 @@
+using InteractableDescription.Component;
+using InteractableDescription.Enums;
+using InteractableDescription.Inputs;
+using InteractableDescription.Managers;
+using InteractableDescription.Signals;
+using InteractableDescription.Views;
+using Installers;
+using Localization;
+using LocalPushNotification.StationPush;
+using UI.HintSystem;
+using UnityEngine;
+using Zenject;
+
+namespace InteractableDescription.Installer
+{
+    /// <summary>
+    /// Binds description window prefabs and the tutorial notification into this container.
+    /// </summary>
+    public class DescriptionPrefabInstaller : BaseMonoInstaller
+    {
+        [SerializeField] private StationPushListener _stationPush;
+        protected override void InstallSignals()
+        {
+        }
+
+        protected override void InstallWindows()
+        {
+            BindDescriptionWindow<InteractableObjectDescription>("InteractableObjectDescription");
+            BindDescriptionWindow<QuestDescription>("QuestDescription");
+        }
+
+        protected override void InstallManagers()
+        {
+        }
+
+        protected override void InstallOthers()
+        {
+            // The serialized station push listener is handed to the constructor as an explicit
+            // argument.
+            Container.Bind<TutorialNotification>().AsSingle().WithArguments(_stationPush);
+        }
+
+        /// <summary>
+        /// Loads the prefab from Resources under "Prefabs/Description/" plus the given name; the
+        /// prefab must carry a T component. Each injection into DescriptionManager creates a new
+        /// instance, parented under the "DescriptionWindow" group.
+        /// </summary>
+        private void BindDescriptionWindow<T>(string prefabName)
+            where T : BaseDescription
+        {
+            Container.BindInterfacesAndSelfTo<T>().FromComponentInNewPrefab(Resources.Load<GameObject>("Prefabs/Description/" + prefabName))
+                .UnderTransformGroup("DescriptionWindow")
+                .AsTransient()
+                .WhenInjectedInto<DescriptionManager>()
+                .CopyIntoDirectSubContainers();
+        }
+    }
+}

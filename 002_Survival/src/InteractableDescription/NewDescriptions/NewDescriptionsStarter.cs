@@ -1,0 +1,21 @@
+using System.Collections.Generic;
+using InteractableDescription.Abstracts;
+using InteractableDescription.NewDescriptions.Handlers;
+using UnityEngine;
+
+namespace InteractableDescription.NewDescriptions {
+    public class NewDescriptionsStarter {
+        private readonly List<IDescriptionHandler> _handlers;
+
+        /// <summary>
+        /// Handlers are tried in list order and the first whose Init returns true stops the search;
+        /// if none accepts, the click is ignored.
+        /// </summary>
+        private void OnStart(GameObject go, ClickType clickType) {
+            foreach (var handler in _handlers) {
+                if(handler.Init(go, clickType))
+                    break;
+            }
+        }
+    }
+}

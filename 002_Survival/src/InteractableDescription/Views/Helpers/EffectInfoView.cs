@@ -1,0 +1,21 @@
+namespace InteractableDescription.Views.Helpers
+{
+    public class EffectInfoView : UnityEngine.MonoBehaviour
+    {
+        [UnityEngine.SerializeField] // 0x18
+        private UnityEngine.UI.Text _descrText;
+        [UnityEngine.SerializeField] // 0x20
+        private UnityEngine.UI.Text _valueText;
+        [UnityEngine.SerializeField] // 0x28
+        private UnityEngine.UI.Image _icon;
+        private UnityEngine.RectTransform _rect; // 0x30
+        /// <summary>
+        /// Fills the description, value and icon of one effect row.
+        /// </summary>
+        public void Set(string descr, string value, string image) { }
+        /// <summary>
+        /// Overload for rows that have no description text.
+        /// </summary>
+        public void Set(string value, string image) { }
+    }
+}

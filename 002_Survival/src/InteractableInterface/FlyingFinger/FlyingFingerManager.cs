@@ -1,0 +1,28 @@
+using LoadLevelManager.Signals;
+
+namespace InteractableInterface.FlyingFinger {
+    public class FlyingFingerManager {
+        private readonly FlyingFingerSignal _flyingFingerSignal;
+        private readonly UnloadLevel _unloadLevel;
+        private readonly FlyingFingerView _view;
+
+        /// <summary>
+        /// A false flag hides the finger regardless of uid; a true flag shows the hints for that
+        /// uid.
+        /// </summary>
+        private void OnSignal(string uid, bool isEnable) {
+            if(!isEnable)
+                _view.Hide();
+            else
+                _view.Show(uid);
+        }
+
+        /// <summary>
+        /// Level unload always hides the finger.
+        /// </summary>
+        private void OnUnload() {
+            _view.Hide();
+        }
+
+    }
+}

@@ -1,0 +1,102 @@
+using System;
+using InteractableInterface.Interfaces;
+using InteractableInterface.Models;
+using UnityEngine;
+using Zenject;
+
+namespace InteractableInterface.StandartView
+{
+    [RequireComponent(typeof(RectTransform))]
+    public class InteractableComponent : MonoBehaviour, IInteractableComponent
+    {
+        [SerializeField] private string _uid;
+        [SerializeField] private bool _isCustomizedHighlited;
+        [SerializeField] private InteractableViewType _type;
+        [SerializeField] private InteractableHandForcedDirection _forcedDirection;
+        [SerializeField] private bool _withParentShadow;
+        [SerializeField] private bool _parentUp;
+        [SerializeField] private bool _isTextUp;
+        
+        private Transform _parent;
+        private bool _isDown;
+
+        public string ComponentUid
+        {
+            get => _uid;
+            set => _uid = value;
+        }
+        
+        public string Path { get; set; }
+        
+        public bool IsCustomizedSelect => _isCustomizedHighlited;
+        public InteractableHandForcedDirection ForcedDirection => _forcedDirection;
+        public bool IsTextUp => _isTextUp;
+        /// <summary>
+        /// The setter discards values; WithShadow always reflects the serialized field.
+        /// </summary>
+        public bool WithShadow { get => _withParentShadow; set {} }
+        public bool ParentUp => _parentUp;
+        public InteractableViewType Type => _type;
+        public bool IsSelected { get; set; }
+
+        /// <summary>
+        /// Caches the parent and whether it sits below its own origin, then reports uid and path
+        /// straight to the callback.
+        /// </summary>
+        public void Listen(Action<string, string> onPress)
+        {
+            _parent = transform.parent;
+            // Requires a parent transform; with none this throws.
+            _isDown = _parent.localPosition.y < 0;
+            onPress?.Invoke(ComponentUid, Path);
+        }
+
+        public void Unlisten()
+        {
+        }
+        
+        public void Select()
+        {
+            IsSelected = true;
+        }
+
+        public void Deselect()
+        {
+            IsSelected = false;
+        }
+
+        public void SetComponentUid(string uid)
+        {
+            _uid = uid;
+        }
+
+        public void SetDirection(InteractableHandForcedDirection direction)
+        {
+            _forcedDirection = direction;
+        }
+
+        /// <summary>
+        /// Reapplies the serialized uid each enable, so a uid set via the property alone is
+        /// replaced by _uid on re-enable.
+        /// </summary>
+        private void OnEnable()
+        {
+            Enable(_uid);
+        }
+
+        private void Enable(string uid)
+        {
+            ComponentUid = uid;
+        }
+
+        private void OnDisable()
+        {
+            Unlisten();    
+        }
+        
+        private void OnDestroy()
+        {
+            Unlisten();
+        }
+    }
+}

@@ -1,0 +1,82 @@
+using System;
+using InteractableInterface.Interfaces;
+using InteractableInterface.Models;
+using UnityEngine;
+using Zenject;
+
+namespace InteractableInterface.StandartView
+{
+	public class InteractableComponentInventory : MonoBehaviour, IInteractableComponent
+	{
+		private Transform _target;
+		private Transform _parent;
+
+		/// <summary>
+		/// Filled by Zenject at injection, so it is null before the object is injected.
+		/// </summary>
+		[Inject]
+		private InteractableSelecterInventory _selecterInventory;
+
+		public string ComponentUid { get; private set; }
+
+		public string Path { get; set; }
+
+		/// <summary>
+		/// Inventory slots never use customized selection.
+		/// </summary>
+		public bool IsCustomizedSelect => false;
+
+		public InteractableViewType Type => InteractableViewType.Inventory;
+
+		public InteractableHandForcedDirection ForcedDirection => InteractableHandForcedDirection.MustRight;
+
+		public bool ParentUp { get; }
+		/// <summary>
+		/// Shadow is always off; assignments are ignored.
+		/// </summary>
+		public bool WithShadow { get => false; set { } }
+		public bool IsSelected { get; set; }
+		public bool IsTextUp { get; }
+
+		public Action<string, string> _onPress;
+
+		private string _uid;
+
+		private string _path;
+
+		public void Listen(Action<string, string> onPress)
+		{
+		}
+
+		public void Unlisten()
+		{
+		}
+
+		public void Select()
+		{
+		}
+
+		public void Deselect()
+		{
+		}
+
+		public void SetComponentUid(string uid)
+		{
+		}
+
+		/// <summary>
+		/// Takes the slot id together with the transform it targets.
+		/// </summary>
+		public void Set(string uid, Transform target)
+		{
+		}
+
+		internal void OnStart()
+		{
+		}
+
+		public void OnClick()
+		{
+		}
+	}
+}

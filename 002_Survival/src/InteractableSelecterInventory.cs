@@ -1,0 +1,21 @@
+using DG.Tweening;
+using DefaultNamespace;
+using UnityEngine;
+using UnityEngine.UI;
+using Survival.Effects;
+
+public class InteractableSelecterInventory : MonoBehaviour
+{
+    [SerializeField] private Image _circle;
+    private Image _finger;
+
+    private void Awake()
+    {
+        // Finger is the Image on this object and stays null until Awake runs.
+        _finger = GetComponent<Image>();
+    }
+
+    public Image Finger => _finger;
+    
+    public Image Circle => _circle;
+}

@@ -1,0 +1,14 @@
+using System;
+
+namespace MainScreen.Premium
+{
+	// Token: 0x02000187 RID: 391
+	[Serializable]
+	public enum PremiumWindowType
+	{
+		// Token: 0x04000771 RID: 1905
+		Simple,
+		// Token: 0x04000772 RID: 1906
+		WithTable
+	}
+}

@@ -1,0 +1,11 @@
+namespace Markers.WinkSystem.Data
+{
+    /// <summary>
+    /// Initial is the default value (zero), so an unset StateMarker field reads as Initial.
+    /// </summary>
+    public enum StateMarker
+    {
+        Initial,
+        Extended
+    }
+}

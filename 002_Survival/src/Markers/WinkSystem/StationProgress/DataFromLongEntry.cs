@@ -1,0 +1,15 @@
+using Survival.Models;
+
+namespace Markers.WinkSystem.StationProgress
+{
+    /// <summary>
+    /// Groups the timestamp, duration and recipe entries that together describe one station's
+    /// running job.
+    /// </summary>
+    public class DataFromLongEntry
+    {
+        public LongEntry Timestamp; // 0x10
+        public LongEntry Duration; // 0x18
+        public LongEntry Recipe; // 0x20
+    }
+}

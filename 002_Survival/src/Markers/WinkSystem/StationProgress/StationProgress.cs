@@ -1,0 +1,32 @@
+using System;
+
+namespace Markers.WinkSystem.StationProgress
+{
+    /// <summary>
+    /// Progress of a whole station: an overall timer plus one entry per cell.
+    /// </summary>
+    public class StationProgress
+    {
+        public bool IsInit = false;
+        public bool IsNeedSort = false;
+        public bool IsEmpty = false;
+        public bool IsTimerActive = false;
+
+        public BaseCellProgress Main;
+        public CellProgress[] Cells;      
+
+        /// <summary>
+        /// Debug text of each cell's seconds and progress, for example "[5]:[0.5]".
+        /// </summary>
+        public override string ToString()
+        {
+            string str = "";
+
+            for (int i = 0; i < Cells.Length; i++)
+                str += $"[{Cells[i].Second}]:[{Cells[i].Progress}]";
+
+
+            return str;
+        }
+    }
+}

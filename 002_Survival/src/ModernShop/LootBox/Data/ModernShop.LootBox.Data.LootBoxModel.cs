@@ -1,0 +1,50 @@
+using System;
+using System.Collections.Generic;
+
+namespace ModernShop.LootBox.Data;
+
+[Serializable]
+public class LootBoxModel
+{
+	/// <summary>
+	/// One possible item in a box; Unity serializes it by field name, so renames lose saved data.
+	/// </summary>
+	[Serializable]
+	public struct LootBoxItemEntry
+	{
+		public string Name;
+
+		public int Count;
+
+		public int Chance;
+
+		public string Icon; 
+
+		public bool IsAvailable;
+
+		/// <summary>
+		/// Same as default: Name and Icon null, Count and Chance 0, IsAvailable false.
+		/// </summary>
+		public static LootBoxItemEntry Empty
+		{
+			get
+            {
+				return default(LootBoxItemEntry);
+			}
+		}
+	}
+
+	public string Uid;
+
+	public int WithoutRepeat;
+
+	/// <summary>
+	/// Serialized list; a box asset with nothing assigned can hold an empty list.
+	/// </summary>
+	public List<LootBoxItemEntry> Items;
+
+	public LootBoxModel Clone()
+    {
+		return default(LootBoxModel);
+	}
+}

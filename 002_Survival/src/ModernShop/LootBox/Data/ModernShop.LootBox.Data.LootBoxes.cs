@@ -1,0 +1,28 @@
+using System.Collections.Generic;
+using Survival.Models;
+using UnityEngine;
+
+namespace ModernShop.LootBox.Data;
+
+/// <summary>
+/// CreateAssetMenu lets designers create this asset from the Unity Create menu.
+/// </summary>
+[CreateAssetMenu]
+public class LootBoxes : DownloadableScriptableObject
+{
+	/// <summary>
+	/// Serialized by field name; renaming it drops the list already saved in existing assets.
+	/// </summary>
+	[SerializeField]
+	private List<LootBoxModel> _lootBoxes;
+
+	public LootBoxModel GetLootBox(string uid)
+    {
+		return default(LootBoxModel);
+	}
+
+	public LootBoxes()
+    {
+		return;
+	}
+}

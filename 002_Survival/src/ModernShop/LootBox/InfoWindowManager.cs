@@ -1,0 +1,45 @@
+using Acme.Gui.Abstractions;
+using Acme.Gui.Interfaces;
+using Acme.Gui.Signals;
+using ModernShop.LootBox.Data;
+using PlayableUnit.Views;
+using SELVENIX.Audio;
+
+namespace ModernShop.LootBox
+{
+    /// <summary>
+    /// Info popup for a loot box; Open only stores the data it is given.
+    /// </summary>
+    public class InfoWindowManager : AbstractWindowManager, IOpen<LootboxData>, IPopUp
+    {
+        public class Transitions
+        {
+            public readonly OnBack OnBack;
+        }
+
+        private readonly InfoWindowView _infoWindowView;
+        private readonly Transitions _transitions;
+
+        private LootboxData _data;
+
+        #region INITIALIZATION
+
+        public override void Listen()
+        {
+        }
+
+        #endregion INITIALIZATION
+
+        public void Open(
+            LootboxData data)
+        {
+            _data = data;
+        }
+
+        #region BUTTON_LISTENERS
+
+        private void OnClose() { }
+
+        #endregion BUTTON_LISTENERS
+    }
+}

@@ -1,0 +1,92 @@
+using System;
+using System.Collections.Generic;
+using DefaultNamespace.AdvancedShop;
+using Survival.Widgets.UI.Button;
+using Survival.Widgets.UI.Cells_Controllers;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace ModernShop.LootBox
+{
+    public class InfoWindowView : Survival.Views.UIView.SlidingWindowPrefab
+    {
+        public static string DefaultBackSlot;
+        
+        [SerializeField] private Text _headerText;
+        [SerializeField] private Image _icon;
+        [SerializeField] private Transform _itemsRoot;
+        [SerializeField] private UISimpleButton[] _closeButtons;
+        [SerializeField] private GameObject _locker;
+        
+        private ModernShop.LootBox.Data.LootboxData _data;
+        private Action _onOpen;
+        private bool _openActive;
+        private UIHideSlot[] _slots;
+        
+        public void Listen(Action onClose)
+        {
+            foreach (var closeButton in _closeButtons)
+                closeButton.Listen(onClose);
+        }
+        
+        public override void Unlisten()
+        {
+            foreach (var closeButton in _closeButtons)
+                closeButton.Unlisten();
+        }
+
+        public void SetBox(ModernShop.LootBox.Data.LootboxData data)
+        {
+            _data = data;
+            _headerText.text = data.Name;
+            SetItems();
+        }
+        
+        public void SetLockButton(bool on)
+        {
+            if (_locker == null)
+                return;
+
+            _locker.SetActive(on);
+            _openActive = !on;
+        }
+        
+        private void SetItems()
+        {
+            if (_slots == null)
+                InitialiseItems();
+
+            for (int i = 0; i < _slots.Length; i++)
+            {
+                try
+                {
+                    ItemCell lControllerSlot = (ItemCell) _slots[i].Get(_data.All[i].Item);
+
+                    lControllerSlot.IconSetter.SetItem(_data.All[i].Item, true);
+
+                    lControllerSlot.UnlimitedSlot(_data.All[i].Item, _data.All[i].ItemQuantity.Current);
+                }
+                catch (IndexOutOfRangeException e) {}
+            }
+        }
+        
+        private void InitialiseItems()
+        {
+            _slots = new UIHideSlot[] { };
+            
+            if (DefaultBackSlot == null)
+                DefaultBackSlot = _itemsRoot.GetChild(0).gameObject.name;
+
+            List<UIHideSlot> lList = new List<UIHideSlot>();
+
+            for (int i = 0; i < _itemsRoot.childCount; i++)
+            {
+                lList.Add(_itemsRoot.GetChild(i).GetComponent<UIHideSlot>());
+            
+                lList[i].Initialise();
+            }
+            
+            _slots = lList.ToArray();
+        }
+    }
+}

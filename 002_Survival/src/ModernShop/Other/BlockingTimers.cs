@@ -1,0 +1,79 @@
+using System;
+using System.Collections.Generic;
+using Acme.Cloud.DataService.Interfaces;
+using Spreadsheets.Time;
+using Statistics.Models;
+using Zenject;
+
+namespace ModernShop.Other
+{
+    public class BlockingTimers : IInitializable
+    {
+        private readonly BaseTimeProvider _timeProvider;
+        private readonly IDataService _dataService;
+        /// <summary>
+        /// Timers are keyed by block id and saved as a whole after every change.
+        /// </summary>
+        private SerializableDictionary<BlockTimer> _timers;
+
+        [Serializable]
+        private class BlockTimer
+        {
+            public int Time;
+            public long StartPoint;
+        }
+
+        private const string SAVE_KEY = "blocking.timers.set";
+
+        /// <summary>
+        /// Reloads before changing anything so the latest saved state is used. With overrideTimer
+        /// false and an existing id, Add throws on the duplicate key.
+        /// </summary>
+        public void Set(string id, int time, bool overrideTimer = true)
+        {
+            Load();
+            if (overrideTimer)
+            {
+                if (_timers.ContainsKey(id))
+                    _timers.Remove(id);
+            }
+            _timers.Add(id, new BlockTimer() {StartPoint = DateTime.Now.Ticks, Time = time});
+            Save();
+        }
+
+        /// <summary>
+        /// Returns -1 for an unknown id. A value of zero or less means the timer has run out, for
+        /// example Time 60 set 90 seconds ago gives -30.
+        /// </summary>
+        public int RemainingTime(string id)
+        {
+            Load();
+            if (_timers.TryGetValue(id, out BlockTimer timer) == false)
+                return -1;
+            // DateTime ticks are 100 ns, so the tick difference converted to a TimeSpan gives the
+            // elapsed seconds.
+            return (int)(timer.Time - new TimeSpan(DateTime.Now.Ticks - timer.StartPoint).TotalSeconds);
+        }
+
+        private void Save()
+        {
+            _dataService.Set(SAVE_KEY, _timers);
+        }
+
+        private void Load()
+        {
+            // Missing saved data starts an empty dictionary, so the other methods never see a null
+            // _timers.
+            var data = _dataService.Get<SerializableDictionary<BlockTimer>>("blocking.timers.set");
+            if (data == null)
+                _timers = new SerializableDictionary<BlockTimer>();
+            else
+                _timers = data;
+        }
+
+        public void Initialize()
+        {
+            Load();
+        }
+    }
+}

@@ -1,0 +1,18 @@
+namespace NewBuild.GameDesignerData
+{
+    /// <summary>
+    /// Values are numbered by position, so inserting a member shifts any stored integers.
+    /// </summary>
+    public enum NewConstructionTypes
+    {
+        Floor,
+        Wall,
+        Pillar,
+        Ordinary,
+        InWater,
+        WallDecor,
+        FloorHalf,
+        Ladder,
+        SupportFloor
+    }
+}

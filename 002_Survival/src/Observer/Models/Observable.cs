@@ -1,0 +1,49 @@
+using System;
+using Observer.Interfaces;
+
+namespace Observer.Models
+{
+    public partial class Observable<T> : IObserverLite<T>
+    {
+        public delegate void Remove<T1>(string uid);
+
+        public readonly bool DisposeInNewScene;
+
+        private LoadLevelManager.Signals.UnloadLevel _unloadLevel;
+        private Remove<T> _remove;
+
+        public string Uid { get; private set; }
+
+        public T Value { get; private set; }
+
+        /// <summary>
+        /// The empty default handler means Update is never null, even with no subscribers.
+        /// </summary>
+        public event Action<T> Update = _ => { };
+
+        /// <summary>
+        /// The value is stored before subscribers are notified, so handlers that read Value see the
+        /// new value.
+        /// </summary>
+        public void SetValue(T value)
+        {
+            Value = value;
+            Update?.Invoke(value);
+        }
+
+        public void Listen(LoadLevelManager.Signals.UnloadLevel unloadLevel, Remove<T> remove)
+        {
+            _unloadLevel = unloadLevel;
+            _remove = remove;
+        }
+
+        /// <summary>
+        /// Only removes this observable from the registry through its callback; subscribers stay
+        /// attached.
+        /// </summary>
+        public void Dispose()
+        {
+            _remove?.Invoke(Uid);
+        }
+    }
+}

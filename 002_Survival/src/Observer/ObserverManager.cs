@@ -1,0 +1,72 @@
+using System;
+using System.Collections.Generic;
+using Observer.Interfaces;
+using Observer.Models;
+
+namespace Observer
+{
+    public class ObserverManager
+    {
+        private readonly LoadLevelManager.Signals.UnloadLevel _unLoadLevel;
+        private Dictionary<Type, Dictionary<string, object>> _typesObservable;
+        private Action _remove;
+
+        /// <summary>
+        /// Takes obj by ref because, when the uid is already registered, the caller's new instance
+        /// is disposed and replaced with the stored one.
+        /// </summary>
+        public void RegisterObservable<T>(ref Observable<T> obj)
+        {
+            if (_typesObservable.TryGetValue(typeof(T), out var values) == false)
+            {
+                values = new Dictionary<string, object>();
+                _typesObservable.Add(typeof(T), values);
+            }
+
+            if (values.TryGetValue(obj.Uid, out var _))
+            {
+                // Dispose calls the removal callback only once that callback has been set through
+                // Listen; a new, unregistered instance has none, so the stored entry stays in
+                // place.
+                obj.Dispose();
+                obj = (Observable<T>) values[obj.Uid];
+            }
+            else
+            {
+                obj.Listen(_unLoadLevel, Remove<T>);
+                values.Add(obj.Uid, obj);
+            }
+        }
+
+        /// <summary>
+        /// Returns the stored observable for this type and uid, or creates and registers a new one,
+        /// so later lookups share one instance.
+        /// </summary>
+        public IObserverLite<T> GetObserver<T>(string uid)
+        {
+            if (_typesObservable.TryGetValue(typeof(T), out var values) == false)
+            {
+                values = new Dictionary<string, object>();
+                _typesObservable.Add(typeof(T), values);
+            }
+
+            if (values.ContainsKey(uid))
+                return (Observable<T>) values[uid];
+
+            var obj = new Observable<T>(true);
+            obj.Listen(_unLoadLevel, Remove<T>);
+            // The new observable is registered under its own Uid rather than the uid asked for, so
+            // the two must match for later lookups to find it.
+            values.Add(obj.Uid, obj);
+            return obj;
+        }
+
+        /// <summary>
+        /// Called from an observable's Dispose to drop it from the registry for its type.
+        /// </summary>
+        private void Remove<T>(string uid)
+        {
+            _typesObservable[typeof(T)].Remove(uid);
+        }
+    }
+}

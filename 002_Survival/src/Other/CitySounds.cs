@@ -1,0 +1,21 @@
+using Acme.Gui.Signals;
+using Acme.Signals;
+using UnityEngine;
+using Zenject;
+
+namespace Other
+{
+    /// <summary>
+    /// Start is empty, so neither the pause signal nor the audio source is used.
+    /// </summary>
+    public class CitySounds : MonoBehaviour
+    {
+        [Inject] private Pause _onPause;
+        
+        [SerializeField] private AudioSource _cityAudioSource;
+
+        private void Start()
+        {
+        }
+    }
+}

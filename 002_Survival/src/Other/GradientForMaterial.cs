@@ -1,0 +1,18 @@
+using System;
+using UnityEngine;
+
+namespace Other
+{
+    /// <summary>
+    /// Links a gradient to a material under a colour key string.
+    /// </summary>
+    [Serializable]
+    public class GradientForMaterial
+    {
+        public Gradient Gradient;
+
+        public Material Material;
+
+        public string ColorUid;
+    }
+}

@@ -1,0 +1,15 @@
+using Menu;
+using UnityEngine;
+using Zenject;
+
+namespace Other
+{
+	public class OpenDoor : MonoBehaviour
+	{
+		
+		public void Open()
+		{
+			SoundManager.PlayDoorOpen();
+		}
+	}
+}

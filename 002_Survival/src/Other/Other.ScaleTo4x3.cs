@@ -1,0 +1,9 @@
+namespace Other
+{
+	public class ScaleTo4x3 : UnityEngine.MonoBehaviour
+	{
+		private void Awake()
+		{
+		}
+	}
+}

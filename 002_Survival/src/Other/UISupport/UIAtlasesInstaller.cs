@@ -1,0 +1,25 @@
+using UnityEngine;
+using Zenject;
+using Utilities;
+using Debug = UnityEngine.Debug;
+
+namespace Other.UISupport
+{
+    /// <summary>
+    /// Loads every atlas asset under the resources path and initialises each in load order.
+    /// </summary>
+    public class UIAtlasesInstaller : MonoInstaller
+    {
+        public override void InstallBindings()
+        {
+            var atlases = Resources.LoadAll<UIAtlases>(ResourcesPath.Atlas);
+
+            // Each call clears the shared dictionary, so only the last atlas's sprites remain
+            // available.
+            foreach (var atlase in atlases)
+                atlase.InstallBindings();
+
+            Debug.Log($"[UIAtlasesInstaller]\t{nameof(UIAtlasesInstaller)}() Всего атласов: {atlases.Length}");
+        }
+    }
+}

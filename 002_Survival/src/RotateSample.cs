@@ -1,0 +1,12 @@
+using DG.Tweening;
+using Game.AI;
+using UnityEngine;
+
+public partial class RotateSample : MonoBehaviour
+{
+	private void Start()
+	{
+		// Reading material gives this renderer its own copy, so only this mesh fades to zero.
+		this.skinnedMeshRenderer.material.DOFade(0f, 10f);
+	}
+}

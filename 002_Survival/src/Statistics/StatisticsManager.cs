@@ -1,0 +1,178 @@
+using System;
+using System.Collections.Generic;
+using LoadLevelManager.Signals;
+using Leaderboards.Models.Core;
+using Leaderboards.Server;
+using Leaderboards.Signals;
+using LoadLevelManager;
+using Place.Managers;
+using Quests.Enums;
+using Settings.Scripts.UI;
+using Survival.Data;
+using Statistics.Signals;
+using Statistics.Models;
+using Synchronization.Signals;
+using UnityEngine;
+using Zenject;
+
+namespace Statistics
+{
+	public class StatisticsManager : IInitializable
+	{
+		private readonly Storage<double> _local;
+		private readonly Storage<StatisticEntry> _localEntries;
+		private readonly Storage<StatisticEntry> _globalEntries;
+		private readonly StatisticsAdd _add;
+		private readonly StatisticsInc _inc;
+		private readonly StatisticEvent _event;
+		private readonly StatisticsChange _change;
+		private readonly StatisticsHappened _happened;
+		private readonly StatisticsSet _set;
+		private readonly Dictionary<string, int> _keyEvents;
+
+		private bool _isLoaded;
+
+		private void Start()
+		{
+		}
+		
+		public void Initialize()
+		{
+			_add.Listen(OnAdd);
+			_inc.Listen(OnInc);
+			_set.Listen(OnSet);
+		}
+
+		private void OnInc(string key)
+		{
+			OnAdd(key, 1);
+		}
+		
+		public void OnAdd(string key, double value)
+		{
+			if (!_local.Has(key))
+				_local.Set(key, 0.0);
+			if (!_localEntries.Has(key))
+				_localEntries.Set(key, new StatisticEntry());
+			if (!_globalEntries.Has(key))
+				_globalEntries.Set(key, new StatisticEntry());
+
+			var entry = new StatisticEntry
+				{Total = value, Average = value, Count = 1, Last = value};
+
+			// The local value is a running sum; an add of 3 to 2 yields 5 and broadcasts 5.
+			var localValue = _local.Get(key) + value;
+			_local.Set(key, localValue);
+			_localEntries.Set(key, _localEntries.Get(key) + entry);
+			_globalEntries.Set(key, _globalEntries.Get(key) + entry);
+			_change.Invoke(key, localValue);
+		}
+
+		private void OnSet(string key, double value)
+		{
+			if (_local.Has(key))
+				Debug.LogWarning($"{key} - {_local.Get(key)} to {value}");
+
+			if (!_localEntries.Has(key))
+				_localEntries.Set(key, new StatisticEntry());
+			if (!_globalEntries.Has(key))
+				_globalEntries.Set(key, new StatisticEntry());
+
+			// Counts how often a set happened under a separate ONE_TIME_ key, through the add
+			// path.
+			OnInc($"ONE_TIME_{key}");
+
+			_event.Invoke(key, value);
+
+			var entry = new StatisticEntry
+				{Total = value, Average = value, Count = 1, Last = value};
+
+			// Set overwrites the local value, but entries still accumulate it as another sample.
+			_local.Set(key, value);
+			_localEntries.Set(key, _localEntries.Get(key) + entry);
+			_globalEntries.Set(key, _globalEntries.Get(key) + entry);
+			_change.Invoke(key, value);
+		}
+
+		public double Get(string key)
+		{
+			return _local.Has(key) ? _local.Get(key) : 0;
+		}
+
+		public void Listen(string key)
+		{
+			// Only keys with no entry get an initial change of 0, so new listeners see a value.
+			if (!_localEntries.Has(key))
+				_change.Invoke(key, 0);
+		}
+
+		public void Unlisten(string key)
+		{
+		}
+
+		public StatisticEntry GetLocalEntry(string key)
+		{
+			return _localEntries.Get(key);
+		}
+
+		public void ClearLocalEntry(string key)
+		{
+			_localEntries.Clear(key);
+		}
+
+		public StatisticEntry GetGlobalEntry(string key)
+		{
+			return _globalEntries.Get(key);
+		}
+
+		public StatisticEntry GetEntry(string key)
+		{
+			// Throws or returns unset data when the key has never been added; callers should add
+			// or set first.
+			var arr1 = _localEntries.Get(key);
+			var arr2 = _globalEntries.Get(key);
+			var bes = new StatisticEntry
+			{
+				Average = (arr1.Average + arr2.Average)/2,
+				Last = arr1.Last,
+				Count = arr1.Count,
+				Total = arr1.Total + arr2.Total
+			};
+			return bes;
+		}
+
+		public void SaveLocal()
+		{
+		}
+
+		public void SaveGlobal()
+		{
+		}
+
+		/// <summary>
+		/// Global entries survive, so totals across sessions keep growing.
+		/// </summary>
+		public void ClearLocal()
+		{
+			_localEntries.Clear();
+			_local.Clear();
+		}
+
+		public void ClearAll()
+		{
+			_globalEntries.Clear();
+			_localEntries.Clear();
+			_local.Clear();
+		}
+
+		public int LaunchCount()
+		{
+			return (int) Get(ValueKeyEnum.LAUNCH.ToString());
+		}
+
+		public void AddPlayerTime(int time)
+		{
+			OnAdd("playtime", time);
+		}
+	}
+}

@@ -1,0 +1,11 @@
+namespace Survival.Activities
+{
+  using UnityEngine;
+
+  /// <summary>
+  /// Declares no fields or methods; it acts only as a marker component.
+  /// </summary>
+  public class Ammo : MonoBehaviour
+  {
+  }
+}

@@ -1,0 +1,46 @@
+using Containers.Models;
+using Containers.Controllers;
+using Survival.Interfaces;
+using Survival.Windows;
+using Things.Enums;
+using JetBrains.Annotations;
+
+namespace Survival.Activities
+{
+    /// <summary>
+    /// Consumable activity that passes the act straight to the consumator.
+    /// </summary>
+    public class Consume : IActivityOld
+    {
+        private readonly StackContainer _container;
+        private readonly Consumator _consumator;
+
+        private bool _isCheck;
+
+        public ThingUse Type => ThingUse.Consumables;
+
+        public string Icon => null;
+
+        [UsedImplicitly]
+        public int Priority => Act_Priorites.Consumator;
+
+        /// <summary>
+        /// Never reports itself as actual and its Check is always false, so only a direct Act call
+        /// uses a consumable.
+        /// </summary>
+        public bool IsActual(ScreenState state)
+        {
+            return false;
+        }
+
+        public void Act()
+        {
+            _consumator.Use();
+        }
+
+        public bool Check()
+        {
+            return false;
+        }
+    }
+}

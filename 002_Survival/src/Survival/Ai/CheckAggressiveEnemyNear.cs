@@ -1,0 +1,25 @@
+using System.Collections.Generic;
+using Survival.Ai.Enemy;
+using Survival.Ai.Enemy.Interfaces;
+using Survival.Views;
+
+namespace Survival.Ai {
+	public class CheckAggressiveEnemyNear {
+		private readonly EnemyFabric _enemyFabric;
+		private readonly Movement _movement;
+
+		/// <summary>
+		/// Distance within which a hostile enemy counts as near the player.
+		/// </summary>
+		private const float DISTANCE_FOR_AGGRESSIVE = 4f;
+
+		public bool IsAggressiveEnemyNear() { return false; }
+
+		private List<IEnemyManager> FindAggressiveEnemies() { return null; }
+
+		/// <summary>
+		/// Compares each enemy in the list against minDistance.
+		/// </summary>
+		private bool CheckAggressiveEnemy(List<IEnemyManager> enemies, float minDistance) { return false; }
+	}
+}

@@ -1,0 +1,12 @@
+namespace Survival.Ai.Components.Behaviour
+{
+  using Survival.Ai.Components.Interfaces;
+  using UnityEngine;
+
+  /// <summary>
+  /// Adds no members; all behaviour comes from DamageView, exposed through IMortal.
+  /// </summary>
+  public class Mortal : DamageSystem.DamageView, IMortal
+  {
+  }
+}

@@ -1,0 +1,25 @@
+using Il2CppDummyDll;
+using Survival.Ai.Enemy.Models;
+using Survival.Ai.Targets.TargetRealisations;
+
+namespace Survival.Ai.Components.Interfaces {
+	// Namespace: Survival.Ai.Components.Interfaces
+	[Token(Token = "0x200078D")]
+	public interface IAttacker : IPause, IEnable
+	{
+		// Methods
+		[Token(Token = "0x6002B29")]
+		void Initialize(IAlive alive, IAttackAnimation animation, EnemyModel model, float reaction, bool onIsland);
+
+		/// <summary>
+		/// The attacker also implements IPause and IEnable. Initialize receives the alive check,
+		/// the animation and the model, plus a reaction value and an onIsland flag.
+		/// </summary>
+		[Token(Token = "0x6002B2A")]
+		void CoolDownRefresh();
+
+		[Token(Token = "0x6002B2B")]
+		void SetTarget(IEnemyTarget target);
+
+	}
+}

@@ -1,0 +1,37 @@
+using Il2CppDummyDll;
+using Survival.Ai.Components.Interfaces;
+using UnityEngine;
+
+namespace Survival.Ai.Components
+{
+	public class MonsterAnimatorManager : AnimatorManager, IDigAnimator
+	{
+		public override void GetHit()
+		{
+			// The monster remaps hit to the Attack_2 trigger.
+			this._animator.SetTrigger("Attack_2");
+		}
+
+		public override void Die()
+		{
+			// Death fires the Attack_1 trigger plus AnimationNumber 6.
+			this._animator.SetTrigger("Attack_1");
+			this._animator.SetFloat("AnimationNumber", 6f);
+		}
+
+		public void SetDig(bool isDig)
+		{
+			bool flag = isDig;
+			if (flag)
+			{
+				// Digging uses AnimationNumber 9 and surfacing uses 10, sharing the parameter that
+				// Die and Fear also write.
+				this._animator.SetFloat("AnimationNumber", 9f);
+			}
+			else
+			{
+				this._animator.SetFloat("AnimationNumber", 10f);
+			}
+		}
+	}
+}

@@ -1,0 +1,37 @@
+using Survival.Ai.Components.Interfaces;
+using Survival.Ai.Enemy.Models;
+using UnityEngine;
+
+namespace Survival.Ai.Enemy.Interfaces
+{
+	public interface IEnemyManager : IDestroy
+	{
+		string GetUid { get; }
+
+		string GetTruncateUid { get; }
+
+		EnemyModel GetModel { get; }
+
+		GameObject GetObject { get; }
+
+		void Pause();
+
+		void Resume();
+
+		void Initialiaze(GameObject obj, EnemyModel model);
+
+		void StartEnemy();
+
+		/// <summary>
+		/// Damage here is a float, while IEnemyTarget.DoDamage takes an int.
+		/// </summary>
+		void DoDamage(float damage);
+
+		bool IsAggressiveNow();
+
+		/// <summary>
+		/// Aggression is a separate settable flag, readable through IsAggressiveNow.
+		/// </summary>
+		void SetAggressiveNow(bool value);
+	}
+}

@@ -1,0 +1,31 @@
+using System;
+using Helpers.Extensions;
+using UnityEngine;
+
+namespace Survival.Ai.Enemy.Models
+{
+    [Serializable]
+    public class EnemyIndex
+    {
+        public string Uid;
+        public int Level;
+        [HideInInspector] public string UniqueUid; 
+        
+        /// <summary>
+        /// Level 0 gives the bare Uid, so "wolf" with Level 3 gives "wolf_3" and Level 0 gives
+        /// "wolf".
+        /// </summary>
+        public string Index => $"{Uid}{(Level == 0 ? "" : $"_{Level}")}";
+        
+        /// <summary>
+        /// Equality goes by Index only, so UniqueUid is ignored and two nulls compare equal.
+        /// </summary>
+        public static bool operator ==(EnemyIndex x, EnemyIndex y) =>
+            x?.Index == y?.Index;
+
+        public static bool operator !=(EnemyIndex x, EnemyIndex y) => 
+            !(x == y);
+
+        public string ToString() => Index;
+    }
+}

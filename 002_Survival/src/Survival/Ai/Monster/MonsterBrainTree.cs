@@ -1,0 +1,59 @@
+using CleverCrow.Fluid.BTs.Tasks;
+using Pathfinding;
+using Survival.Ai.Components;
+using Survival.Ai.Components.Behaviour;
+using Survival.Ai.Components.Interfaces;
+using Survival.Ai.Enemy.Interfaces;
+using Survival.Ai.Enemy.Models;
+using Survival.Ai.Medusa;
+using Survival.Installers;
+using Survival.Signals;
+using Survival.Utilities;
+using System;
+using UI.Models;
+using UI.Models.WindowsModels;
+using UI.Models.WindowsModels.Battle;
+using UI.Signals;
+using UnityEngine;
+using Zenject;
+
+namespace Survival.Ai.Monster
+{
+  public class MonsterBrainTree : IEnemyController, IPause, IDamage, IDestroy, IAlive
+  {
+    public bool Pause { get; set; }
+    public bool Alive { get; private set; }
+
+    private readonly GameObject _root;
+    private readonly EnemyModel _model;
+    private readonly MonsterAnimatorManager _animatorManager;
+    private readonly NewMonsterBehaviour _behaviour;
+    private readonly IAttacker _attacker;
+    private readonly IMortal _mortal;
+    private readonly Action _onMonsterDie;
+
+    public bool Damage(float damage)
+    {
+      if (Alive != true)
+        return false;
+
+      // The mortal component decides survival; when it reports death, Destroy raises the die
+      // callback once.
+      Alive = _mortal.Damage(damage);
+      if (Alive == false)
+        Destroy();
+
+      return Alive;
+    }
+
+    public void Destroy()
+    {
+      if (Pause)
+        Pause = false;
+
+      Alive = false;
+      // The callback may be absent, so it is invoked only if one was supplied.
+      _onMonsterDie?.Invoke();
+    }
+  }
+}

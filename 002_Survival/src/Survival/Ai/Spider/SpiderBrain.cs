@@ -1,0 +1,118 @@
+using JetBrains.Annotations;
+using Survival.Additional;
+using Survival.Ai.Components;
+using Survival.Ai.Components.Behaviour;
+using Survival.Ai.Components.Interfaces;
+using Survival.Ai.Enemy.Interfaces;
+using Survival.Ai.Enemy.Models;
+using Survival.Ai.Monster;
+using Survival.Ai.Navigator;
+using Survival.Ai.SearchPath;
+using Survival.Ai.Targets.TargetRealisations;
+using Survival.Levels;
+using Survival.Signals;
+using Survival.User;
+using Survival.User.Models.Stats;
+using Survival.Zones.Models;
+using Statistics.Definition;
+using Statistics.Parameters;
+using Statistics.Signals;
+using UnityEngine;
+using Random = UnityEngine.Random;
+
+namespace Survival.Ai.Spider
+{
+    public partial class SpiderBrain : IEnemyController, IPause, IDamage, IDestroy, IMoveController, ILocatorController, IAlive, INavigatorController
+    {                
+        private GameObject                _gameObject; 
+        private IMortalAnimation          _animator;
+        private IMortal                   _mortal;
+        private IMover                    _mover;
+        private WalkerRandom              _walker;
+        private ILocator                  _locator;
+        private IAttacker                 _attacker;
+        private int                       _stateAnimator = Animator.StringToHash("state");
+        private bool _pause;
+        private bool _inMove;
+        private bool _locate;
+        
+        public bool Alive
+        {
+            get; private set;
+        }
+
+        public bool Pause
+        {
+            set
+            {
+                _pause = value;
+            }
+        }
+
+        public bool InMove
+        {
+            set
+            {
+                _inMove = value;
+                // Looks up the Animator on every set; the object must carry one or this throws.
+                _gameObject.GetComponent<Animator>().SetBool("crawl", value);
+            }
+        }
+
+        public bool Locate
+        {
+            get { return _locate;}
+            set
+            {
+                _locate = value;               
+            }
+        }
+
+        /// <summary>
+        /// Setting a target has no effect for this controller.
+        /// </summary>
+        public IEnemyTarget LocateTarget
+        {
+            set
+            {
+            }
+        }
+
+        public Vector3 Point
+        {
+            set
+            {
+            }
+        }
+
+        public bool Damage(float damage)
+        {
+            // Returns what the mortal reports and passes SetDead to run if this hit kills.
+            return _mortal.DoDamage(damage, SetDead);   
+        }
+
+        public void Destroy()
+        {
+            // Only flips the flag; the game object and its components stay in place.
+            Alive = false;                                                                 
+        }  
+
+        public void CheckMoveActity()
+        {
+            
+        }
+        
+        /// <summary>
+        /// Forwarded straight to the mover; the manager calls this once after the brain is built.
+        /// </summary>
+        public void SetSpeed(float speed)
+        {
+            _mover.Speed = speed;
+        }
+
+        public void Climb(bool state, float direction)
+        {
+            
+        }
+    }
+}

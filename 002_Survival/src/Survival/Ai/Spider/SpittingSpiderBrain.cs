@@ -1,0 +1,127 @@
+using Acme.Analytics;
+using JetBrains.Annotations;
+using Survival.Additional;
+using Survival.Ai.Components;
+using Survival.Ai.Components.Behaviour;
+using Survival.Ai.Components.Interfaces;
+using Survival.Ai.Enemy.Definition;
+using Survival.Ai.Enemy.Interfaces;
+using Survival.Ai.Enemy.Models;
+using Survival.Ai.Monster;
+using Survival.Ai.Navigator;
+using Survival.Ai.SearchPath;
+using Survival.Ai.Targets.TargetRealisations;
+using Survival.Ai.Spider.Additional;
+using Survival.Levels;
+using Survival.Signals;
+using Survival.User;
+using Survival.User.Models.Stats;
+using Survival.Zones.Models;
+using Statistics.Definition;
+using Statistics.Parameters;
+using Statistics.Signals;
+using UnityEngine;
+using Zenject;
+
+namespace Survival.Ai.Spider
+{
+    public partial class SpittingSpiderBrain : IEnemyController, IPause, IDamage, IDestroy, IMoveController, ILocatorController, INavigatorController, IAlive
+    {                
+        private GameObject                _gameObject; 
+        private AnimatorManager           _animator;
+        private IMortal                   _mortal;
+        private IMover                    _mover;
+        private WalkerRandom              _walker;
+        private ILocator                  _locator;
+        private IAttacker                 _attacker;
+        private int                       _stateAnimator = Animator.StringToHash("state");
+        
+        
+        private bool _pause;
+        
+        public bool Alive
+        {
+            get; private set;
+        }
+
+        public bool Pause
+        {
+            set
+            {
+                _pause = value;
+            }
+        }
+
+        public bool InMove
+        {
+            set
+            {
+                _inMove = value;
+            }
+        }
+
+        public bool Locate
+        {
+            get { return _locate; }
+            set
+            {
+                _locate = value;
+            }
+        }
+
+        public Vector3 Point
+        {
+            set
+            {
+                // The point is stored so a later locate can aim at it.
+                _locateTarget = value;
+            }
+        }
+        
+        private EnemyModel _model;
+
+        private bool _inMove;
+
+        private bool _locate;
+
+        private Vector3 _locateTarget;
+        
+        /// <summary>
+        /// Setting a target object has no effect here; only Point is kept.
+        /// </summary>
+        public IEnemyTarget LocateTarget
+        {
+            set
+            {
+            }
+        }
+
+        public bool Damage(float damage)
+        {
+            // SetDead is handed over as the death callback, so dying is reported through the
+            // mortal rather than here.
+            return _mortal.DoDamage(damage, SetDead);
+        }
+
+        public void Destroy()
+        {
+            // Only marks the controller as no longer alive; nothing is torn down.
+            Alive = false;                                                                 
+        }
+
+        public void CheckMoveActity()
+        {
+ 
+        }
+
+        public void SetSpeed(float speed)
+        {
+            _mover.Speed = speed;
+        }
+
+        public void Climb(bool state, float direction)
+        {
+            
+        }
+    }
+}

@@ -1,0 +1,15 @@
+using System.Collections.Generic;
+using Survival.Ai.Targets.TargetRealisations;
+
+namespace Survival.Ai.Targets
+{
+	public interface IEnemyTargetsManager
+	{
+		IEnemyTarget GetMorePriority();
+
+		List<IEnemyTarget> GetSomeMorePriority();
+
+		List<IEnemyTarget> GetAll();
+	}
+
+}

@@ -1,0 +1,32 @@
+using Survival.Signals;
+using Zenject;
+
+namespace Survival.Ai.Targets.TargetRealisations
+{
+	public class PlayerEnemyTarget : AbstractEnemyTarget
+	{
+		[Inject]
+		private Damage _damage;
+
+		[Inject]
+		private DamageWithPosition _damageWithPosition;
+
+		public override bool IsDamageable => true;
+		/// <summary>
+		/// Ranks between waypoints (0) and bait (20).
+		/// </summary>
+		public override int Priority => 10;
+
+		/// <summary>
+		/// The damage amount is ignored; each call raises both signals once, at the current
+		/// position.
+		/// </summary>
+		public override void DoDamage(int damage, string enemyName)
+		{
+			var position = transform.position;
+
+			_damage();
+			_damageWithPosition(position, enemyName);
+		}
+	}
+}

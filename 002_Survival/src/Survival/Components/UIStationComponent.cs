@@ -1,0 +1,34 @@
+using System;
+using Construct.Intereface;
+using Other.ChangesOnStation;
+using UnityEngine;
+
+namespace Survival.Components {
+	/// <summary>
+	/// Station marker that shows growth progress. Uid identifies the marker, and Station names the
+	/// station it belongs to.
+	/// </summary>
+	public class UIStationComponent : MonoBehaviour, IDestroyable {
+		[SerializeField] private string _station;
+
+		private string _uid;
+		private IChangesOnStation _changer;
+		private bool _notGrowOnComponent;
+
+		public string Station => null;
+
+		public string Uid {
+			get => null;
+			set { }
+		}
+
+		public event Action Disposed;
+
+		public void OnDestroyed() { }
+
+		/// <summary>
+		/// Receives the station's growth progress as a percent.
+		/// </summary>
+		public void Change(float percent) { }
+	}
+}

@@ -1,0 +1,114 @@
+using _Ark._Scripts.DefaultNamespace.ProcessesExtended;
+using Acme.Gui.Controllers;
+using Acme.Gui.Models;
+using Acme.Gui.Signals;
+using Opener.Windows;
+using Reloader.Signals;
+using Roomer.Signals;
+using Statistics.Signals;
+using Survival.Controllers.Processes.Windows.UnblockProcessesWindow;
+using Survival.Controllers.Windows;
+using Survival.Data;
+using Survival.EventCanceller.Signals;
+using Survival.Signals;
+using Things.Models;
+using UnityEngine;
+
+namespace Survival.Controllers.Processes {
+	public class ProcessesWindowsStarter {
+		private readonly WindowsController _windows;
+		private readonly Items _itemsDb;
+		private readonly DefaultNamespace.ProcessesExtended.ProcessesExtendedManager _processesExtendedManager;
+		private readonly StatisticsAdd _statisticsAdd;
+		private readonly ProcessesManager _processesManager;
+
+		private System.Action _onRepeat;
+		
+		public void Show(string item = null) {
+			// The extended processes window opens directly when processes are not limited or the
+			// item already has a running process.
+			if (!IsLimitProcesses() || _processesManager.GetCurrentProcess(item) != null)
+			{
+				ShowExtendedProcessesWindow(item, false);
+				return;
+			}
+			
+			var extendedProcess = _processesExtendedManager.GetExtendedProcessFromInventory();
+			// An extended process in the inventory leads to the unblock window, except for the
+			// doubloons process, which goes on to the buy window.
+			if (extendedProcess != null && item != ProcessesManager.DUBLONS_PROCESS)
+			{
+				ShowUnblockWindow();
+				return;
+			}
+
+			_windows.TryOpen(WindowsController.WindowUid.PROCESSES_EXTENDED,
+				OpenWindowSignal<ProcessesExtendedWindowManager, ProcessesExtendedWindowValue>.Get()
+					.SetWindowValue(new ProcessesExtendedWindowValue()
+					{
+						onYesClick = OnBuyExtendedProcess
+					}));
+		}
+
+		private void ShowUnblockWindow()
+		{
+			_windows.TryOpen(WindowsController.WindowUid.PROCESSES_UNBLOCK_EXTENDED,
+				OpenWindowSignal<UnblockProcessesWindowManager, UnblockProcessesWindowValue>.Get().
+					SetWindowValue(new UnblockProcessesWindowValue
+					{
+						onBuySuccess = OnUnblock
+					}));
+		}
+
+		private void OnUnblock()
+		{
+			// The item is fetched but not used, so this only reopens the unblock window.
+			_itemsDb.GetBy("noPlaceProcesses");
+			ShowUnblockWindow();
+		}
+
+		private void ShowExtendedProcessesWindow(string item, bool forDublons)
+		{
+			if (_windows.TryOpenByUid(new OpenWindowSignal()
+				{
+					uid = WindowsController.WindowUid.PROCESSES,
+					object1 = SignalBus.Get<OpenExtendedProcessWindow>()
+						.SetValues(item, forDublons),
+					asPopup = false
+				}) == Response.OpenStatus.Success)
+			{
+				// These signals fire only when the processes window really opened.
+				SignalBus.Get<PlayerCASRequested>().Invoke();
+				SignalBus.Get<DisableBackSignal>().Invoke(WindowsController.Type.Processes);
+			}
+		}
+
+		public void ShowWithRepeat(System.Action onRepeat, string item) {
+			// The callback is kept for later and only runs after a successful purchase in
+			// OnBuyExtendedProcess.
+			_onRepeat = onRepeat;
+			Show(item);
+		}
+
+		private void OnBuyExtendedProcess()
+		{
+			var extendedProcess =
+				_itemsDb.GetBy(ProcessesManager.EXTENDED_PROCESS, ProcessesManager.WAREHOUSE_CONTAINER_UID);
+			// Real items must pass the forBuy check; Dev items skip it.
+			if ((extendedProcess.ProductionType == Item.EProductionType.Real && _statisticsAdd.forBuy(extendedProcess)) ||
+			    extendedProcess.ProductionType == Item.EProductionType.Dev)
+			{
+				ShowExtendedProcessesWindow(ProcessesManager.EXTENDED_PROCESS, true);
+				if(_onRepeat != null)
+					_onRepeat.Invoke();
+			}
+		}
+
+		public bool IsLimitProcesses() {
+			// The "noPlaceProcesses" item being unlocked is what means the process limit has been
+			// reached.
+			var item = _itemsDb.GetBy("noPlaceProcesses");
+			return item.Unlock;
+		}
+	}
+}

@@ -1,0 +1,245 @@
+using Acme.Analytics;
+using Acme.Cloud.DataService.Interfaces;
+using Acme.Gui.Controllers;
+using Acme.Gui.Signals;
+using Adrvertise;
+using Containers.Controllers;
+using DefaultNamespace;
+using DefaultNamespace.Survival.GameOver;
+using LoadLevelManager;
+using LoadLevelManager.Signals;
+using Save;
+using Save.Models;
+using Spreadsheets.Stepables;
+using Spreadsheets.Time;
+using Statistics;
+using Statistics.Signals;
+using Survival.Components;
+using Survival.Islands.View;
+using Survival.Scales;
+using Survival.Scales.Interfaces;
+using Survival.Signals;
+using Survival.Views;
+using System;
+using System.Collections.Generic;
+using Things.Models;
+using UnityEngine;
+using Zenject;
+
+namespace Survival.Controllers;
+
+public class PlayerManager
+{
+	// Fields
+	private readonly IDataService _dataService;
+	private readonly ContainersFactory _container;
+	private readonly Items _items;
+	private readonly BaseTimeProvider _timeProvider;
+	private PlayerJson _player;
+	private string _isGameUpdate;
+	/// <summary>
+	/// Static, so one key is shared by every PlayerManager instance and is readable without an
+	/// instance.
+	/// </summary>
+	public static string SAVE_KEY;
+	public string OldVersion;
+
+	// Properties
+	public string IsGameUpdate { get; set; }
+
+	/// <summary>
+	/// Get-only, so its value can be assigned only during construction and stays fixed afterwards.
+	/// </summary>
+	public bool IsNewPlayer { get; }
+
+	// Methods
+
+	private void Initialize() { }
+
+	public void Load() { }
+
+	public PlayerJson LoadData() { return null; }
+
+	public void Save() { }
+
+	/// <summary>
+	/// The parameter defaults to null, so callers may omit it.
+	/// </summary>
+	public void SaveData(PlayerJson playerJson = null) { }
+
+	public void RemoveAllContainers() { }
+
+	public PlayerJson GetPlayerJson() { return null; }
+
+	public PlayerJson Create() { return null; }
+
+	public void SetStartRecipes() { }
+
+	private void ClearRecipes() { }
+
+	private void AddRecipes(params string[] uids) { }
+}
+
+public class CollectorController : MonoBehaviour
+{
+	// Fields
+	[Inject]
+	private PickablesManager _pickables;
+	/// <summary>
+	/// Zenject fills these fields after the component is created. They are not yet set when Awake
+	/// runs on a component instantiated through the container.
+	/// </summary>
+	[Inject]
+	private Items _db;
+	[Inject]
+	private CollectItems _collect;
+	/// <summary>
+	/// Hidden in the Inspector but still public, so Unity keeps serializing it and scripts can set
+	/// it.
+	/// </summary>
+	[HideInInspector]
+	public string Uid;
+
+	// Methods
+
+	private void OnTriggerEnter(Collider other) { }
+
+	public bool OnCollect(PickableComponent component) { return false; }
+}
+
+public class DeathController
+{
+	// Fields
+	private readonly LevelManager _levelManager;
+	private readonly Die _die;
+	private readonly AnalyticsManager _analytics;
+	private readonly SaveGameManager _save;
+	private readonly StatisticsManager _statisticsManager;
+	private readonly StatisticsInc _statisticsInc;
+	private readonly AnalyticsRaft _analyticsRaft;
+	private readonly MovementController _movementController;
+	private readonly ScoreItemsForGameOver _scoreItemsForGameOver;
+	private readonly WindowsController _windows;
+	private readonly ICharacteristicManager _characteristicsManager;
+	private readonly EffectsManager _effectsManager;
+	private readonly LocationGenerator _locationGenerator;
+	private readonly Shading _shading;
+	private readonly Movement _movement;
+	private readonly PlayerLookAt _playerLookAt;
+
+	// Methods
+
+	private void OnDie(string kind) { }
+
+	private void DeathAnimation() { }
+
+	private void OnKill() { }
+
+	private void EnableDeathAnimation() { }
+}
+
+/// <summary>
+/// Unity calls the trigger callbacks only if this object or the other one has a trigger collider.
+/// It calls the collision callbacks only when at least one of them has a non-kinematic Rigidbody.
+/// </summary>
+public class DoorController : MonoBehaviour, IPlayerDetect
+{
+	// Fields
+	[SerializeField]
+	private float _openAngle;
+	[SerializeField]
+	private float _step;
+	[SerializeField]
+	private float _closeSpeed;
+	[SerializeField]
+	private AudioSource _audioSource;
+	[SerializeField]
+	private bool _rightSideOpen;
+	private Vector3 _worldForward;
+	private Vector3 _worldBack;
+	private Quaternion _defaultRotate;
+	private Vector3 _localPoint;
+	private bool _collide;
+	private bool _isPlayerStay;
+	private Transform _player;
+	private bool _isCollision;
+	private bool _isPlayerBlockedDoor;
+	private bool _isDestroy;
+
+	// Methods
+
+	private void Start() { }
+
+	private void OnTriggerEnter(Collider other) { }
+
+	private void OnTriggerExit(Collider other) { }
+
+	private void Update() { }
+
+	private void PlaySound() { }
+
+	public void PlayerDetect(bool result) { }
+
+	private void OnDestroy() { }
+
+	private void OnCollisionEnter(Collision other) { }
+
+	private void OnCollisionExit(Collision other) { }
+
+	private bool IsMissing(Collision other) { return false; }
+}
+
+public class FloatingItemsManager : IStepable
+{
+	/// <summary>
+	/// Serializable so that Unity can show and store these values, for example in a Zenject
+	/// installer.
+	/// </summary>
+	[Serializable]
+	public class Settings
+	{
+		// Fields
+		public Vector3 Speed;
+		public float DistanceSpawn;
+		public float DistanceDestroy;
+	}
+
+	// Fields
+	private readonly Settings _settings;
+	private readonly PickableSpawner _spawner;
+	private readonly Pause _onPause;
+	private readonly UnloadLevel _unloadLevel;
+	private readonly List<FloatingItemComponent> _items;
+	private readonly List<FloatingItemComponent> _remove;
+	private bool _isPause;
+	private float _distance;
+
+	// Methods
+
+	private void OnPause(bool onPause) { }
+
+	private void OnUnloadLevel() { }
+
+	private void OnSpawn(GameObject instance) { }
+
+	// Properties
+	public bool IsPaused { get; }
+
+	public void Step() { }
+}
+
+/// <summary>
+/// Zenject calls Initialize once, after the container has resolved the constructor dependencies.
+/// </summary>
+public class GameStarter : IInitializable
+{
+	// Fields
+	private readonly WindowsController _windowsController;
+	private readonly ICharacteristicManager _characteristicsManager;
+	private readonly SaveGameManager _saveGameManager;
+	private readonly EffectsManager _effectsManager;
+
+	// Methods
+
+	public void Initialize() { }
+}

@@ -1,0 +1,72 @@
+using System;
+using System.Linq;
+using Acme.Localization.Controllers;
+using Survival.Utils;
+using Survival.Views;
+using Survival.Views.UIView;
+using Survival.Widgets.UI.Button;
+using UnityEngine;
+using UnityEngine.UI;
+using Zenject;
+
+namespace Survival.Drag.OpenCellWindow
+{
+    public class VideoOrDublonsBaseWindowView : SlidingWindowPrefab
+    {
+        [SerializeField] private UISimpleButton _closeButton;
+        [SerializeField] private System.Collections.Generic.List<VideoOrDublonsExtendedBlockView> _blocks;
+
+        private VideoOrDublonsExtendedBlockView _currentBlock;
+        [Inject] private LocalizationManager _localization;
+
+        public void Listen(Action buy, Action video, Action close)
+        {
+            foreach (VideoOrDublonsExtendedBlockView block in _blocks)
+            {
+                block.Listen(buy, video);
+            }
+
+            _closeButton.Listen(close);
+        }
+
+        public override void Unlisten()
+        {
+            _closeButton.Unlisten();
+            foreach (VideoOrDublonsExtendedBlockView block in _blocks)
+            {
+                block.Unlisten();
+            }
+        }
+
+        /// <summary>
+        /// Exactly one block is visible; First throws if no block has the requested type.
+        /// </summary>
+        public void SetBlock(VideoOrDublonsTypeWindow type)
+        {
+            _blocks.ForEach(x => x.gameObject.SetActive(false));
+            _currentBlock = _blocks.First(x => x.TypeWindow == type);
+            _currentBlock.gameObject.SetActive(true);
+        }
+
+        /// <summary>
+        /// Does nothing until SetBlock has chosen a block.
+        /// </summary>
+        public void Set(int cost, int countVideo, int maxVideo)
+        {
+            if (_currentBlock == null)
+                return;
+
+            _currentBlock.SetCost(cost);
+            // Label text is always taken from the Russian localization, followed by "count/max".
+            _currentBlock.SetVideoWatch($"{_localization.ReturnText("watch_video", Languages.Ru)} {countVideo}/{maxVideo}");
+        }
+
+        public void EnableVideoButton(bool isEnable)
+        {
+            if (_currentBlock == null)
+                return;
+
+            _currentBlock.DisableVideoButton(isEnable);
+        }
+    }
+}

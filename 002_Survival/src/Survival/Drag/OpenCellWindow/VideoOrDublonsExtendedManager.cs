@@ -1,0 +1,294 @@
+using Acme.Gui.Abstractions;
+using Acme.Gui.Interfaces;
+using Acme.Gui.Signals;
+using Advertising;
+using Advertising.Enums;
+using Advertising.Signals;
+using Analytics;
+using Callador.Services.Analytics.Abstract;
+using Callador.Services.Analytics.Firebase;
+using Callador.Services.Analytics.Firebase.Signals.DublonSignals;
+using Callador.Services.Analytics.Signals;
+using Dublons.Signals;
+using DG.Tweening;
+using DoItLater;
+using MibeRio;
+using MibeRio.DataStructure;
+using MibeRio.Events;
+using ExtensionMethods;
+using Gui.Modules.Gui.Windows.Shops;
+using Gui.Windows.Auxiliary;
+using Ru.Library.Helper;
+using ShariaUI;
+using Survival.Bootstraps;
+using Survival.Cloud.DataService.Models;
+using Survival.DataService.Models;
+using Survival.Drag.BodyParts;
+using Survival.Drag.BonusManagers;
+using Survival.Drag.BuildingsStats.Service;
+using Survival.Drag.CompanionBonus;
+using Survival.Drag.CreatureStats.Controllers;
+using Survival.Drag.CreatureStats.Service;
+using Survival.Drag.Currency.Controllers;
+using Survival.Drag.Currency.Signals;
+using Survival.Drag.DefendTowers.Managers;
+using Survival.Drag.DefendTowers.Saves;
+using Survival.Drag.DefendTowers.Services;
+using Survival.Drag.DefendTowers.ValueObjects;
+using Survival.Drag.HarnessControllers;
+using Survival.Drag.ItemEventsSystem.Interfaces;
+using Survival.Drag.ItemEventsSystem.Signals;
+using Survival.Drag.ItemsDataBase.Services;
+using Survival.Drag.MarketController.Controllers;
+using Survival.Drag.MarketController.Signals;
+using Survival.Drag.NeolithicBonuses;
+using Survival.Drag.NotificationController;
+using Survival.Drag.NotificationController.NotificationControllerObjects;
+using Survival.Drag.NotificationController.Notifications;
+using Survival.Drag.NotificationController.Notifications.NotificationIconController;
+using Survival.Drag.NotificationController.Notifications.NotificationItemInfo;
+using Survival.Drag.RadialQuestSystem;
+using Survival.Drag.RadialQuestSystem.ItemEvents;
+using Survival.Drag.RadialQuestSystem.Managers;
+using Survival.Drag.RadialQuestSystem.Quests;
+using Survival.Drag.RadialQuestSystem.Quests.SurvivalIdolScreen;
+using Survival.Drag.RadialQuestSystem.Service;
+using Survival.Drag.StorylineScreenManagers.Models;
+using Survival.Drag.SurvivalWave;
+using Survival.Drag.SurvivalWave.Managers.Wave;
+using Survival.Drag.SurvivalWave.Services.Game;
+using Survival.Drag.SurvivalWave.Services.PlayerControls;
+using Survival.FadeInOut;
+using Survival.Gui.Abstractions;
+using Survival.Gui.Enums;
+using Survival.Gui.Modules.AdvertisingCarousel.Windows.Popup;
+using Survival.Gui.Modules.Currency;
+using Survival.Gui.Modules.Relics.Resources;
+using Survival.Gui.Modules.Relics.Windows.Popup;
+using Survival.Gui.Modules.Shop.ResourcesPack;
+using Survival.Gui.Modules.ShopCompanions.Windows.Popup.CompanionLackOfResourceWindows;
+using Survival.Gui.Modules.ShopNew;
+using Survival.Gui.Modules.ShopNew.Windows.Popup;
+using Survival.Gui.Modules.SurvivalMain.Camera;
+using Survival.Gui.Style;
+using Survival.Gui.Views;
+using Survival.Gui.Views.Signals.Battlepass;
+using Survival.Gui.Views.Signals.DailyRewards;
+using Survival.Gui.Views.Signals.GameLoader;
+using Survival.Gui.Views.Signals.Main;
+using Survival.Gui.Views.Signals.MainIcon;
+using Survival.Gui.Views.Signals.NewStation;
+using Survival.Gui.Views.Signals.NotEnoughResources;
+using Survival.Gui.Views.Signals.Pep;
+using Survival.Gui.Views.Signals.Play;
+using Survival.Gui.Views.Signals.Popup;
+using Survival.Gui.Views.Signals.PromoCode;
+using Survival.Gui.Views.Signals.ProposalPlayActions;
+using Survival.Gui.Views.Signals.Rating;
+using Survival.Gui.Views.Signals.Settings;
+using Survival.Gui.Views.Signals.Shop;
+using Survival.Gui.Views.Signals.ShopCompanions;
+using Survival.Gui.Views.Signals.ShopNewCompanion;
+using Survival.Gui.Views.Signals.ShopOffer;
+using Survival.Gui.Views.Signals.StarterPackage;
+using Survival.Gui.Views.Signals.TemporaryPackage;
+using Survival.Gui.Views.Windows;
+using Survival.Gui.Views.Windows.MainMenu;
+using Survival.Gui.Views.Windows.Shop;
+using Survival.Mechanics.Backpack;
+using Survival.Mechanics.Battlepass;
+using Survival.Mechanics.Battlepass.Signals;
+using Survival.Mechanics.Battlepass.ValueObject;
+using Survival.Mechanics.Currency.Signals;
+using Survival.Mechanics.DailyRewards.DataService;
+using Survival.Mechanics.DailyRewards.View;
+using Survival.Mechanics.DailyRewards.ViewController;
+using Survival.Mechanics.DailyRewards.ViewController.Signals;
+using Survival.Mechanics.DefendTowers.Services;
+using Survival.Mechanics.DefendTowers.ValueObjects;
+using Survival.Mechanics.Localization;
+using Survival.Mechanics.Playthroughs.ValueObject;
+using Survival.Mechanics.ProposalPlayActions;
+using Survival.Mechanics.ReviveWithDublons;
+using Survival.Mechanics.Settings;
+using Survival.Mechanics.Shop.Factory;
+using Survival.Mechanics.Shop.ValueObject;
+using Survival.Mechanics.StarterPackageScreenManagers.Extensions;
+using Survival.Mechanics.StarterPackageScreenManagers.GetVisibleElements;
+using Survival.Mechanics.Survival.Resources;
+using Survival.NewDragSurvivalConfigurations;
+using Survival.Signals;
+using Survival.Signals.Inventory;
+using Survival.Signals.Settings;
+using Survival.Signals.StarterPackage;
+using Survival.SurvivalCamera;
+using Survival.UI;
+using Survival.UI.Widget;
+using Survival.World.Services;
+using Survival.WorldData.WorldDataEntities.Entity;
+using Survival.WorldData.WorldDataEntities.Entity.QuererEntities;
+using Survival.WorldData.WorldDataEntities.Manager;
+using Survival.WorldData.WorldDataEntities.Services;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+namespace Survival.Drag.OpenCellWindow
+{
+	/// <summary>
+	/// Popup that offers a backpack extension for a rewarded video or for premium currency; Open
+	/// must run before any button handler, since every handler reads _value.
+	/// </summary>
+	public class VideoOrDublonsExtendedManager : AbstractWindowManager, IPopUp, IOpen<VideoOrDublonsExtendedValue>
+	{
+		private readonly VideoOrDublonsBaseWindowView _view;
+
+		private readonly OnBack _onBack;
+
+		private readonly DefaultNamespace.AdvertiseShow _advertiseShow;
+
+		private readonly DublonSignals _dublonSignals;
+
+		private readonly DefaultNamespace.VideoWatchSaver _watchSaver;
+
+		private VideoOrDublonsExtendedValue _value;
+
+		public override void Listen()
+		{
+			_view.CloseButton.Listen(OnClose);
+			_view.ButtonVideo.Listen(OnVideo);
+			_view.ButtonBuy.Listen(OnBuy);
+		}
+
+		private void OnClose()
+		{
+		}
+
+		/// <summary>
+		/// The placement string is built from the same prefix plus Position in every branch, so
+		/// each slot gets its own ad placement and saved watch date.
+		/// </summary>
+		private void OnVideo()
+		{
+			// With a watch saver the date is stored first and the ad is shown only from its
+			// callback; without one the ad is shown at once.
+			if (_watchSaver != null)
+				_watchSaver.SetWatchedDate("VideoInventory" + _value.Position, () =>
+				{
+					_advertiseShow.Show("VideoInventory" + _value.Position, OnShowVideo);
+				});
+			else
+			{
+				_advertiseShow.Show("VideoInventory" + _value.Position, OnShowVideo);
+			}
+		}
+
+		private void OnShowVideo(Result res)
+		{
+			// Skipped, failed or still-running results grant nothing and leave the popup open.
+			if (res != Result.Finished) return;
+
+			Close(UIWindows.Neolithic_Extended);
+			// Invoking the close button's click runs every listener on it, not just OnClose, so
+			// view-side teardown also happens.
+			_view.CloseButton.onClick.Invoke();
+
+			// The pending popup command runs once and is then cleared, so a second finished result
+			// cannot repeat it.
+			if (!_value.IsBuying)
+			{
+				DefaultNamespace.AdvertiseShowVideoInventory.ONCommandPopup?.Do();
+				DefaultNamespace.AdvertiseShowVideoInventory.ONCommandPopup = null;
+			}
+		}
+
+		private void OnBuy()
+		{
+			// Buying cancels any pending video-reward command, so a later video callback cannot
+			// also grant the reward.
+			DefaultNamespace.AdvertiseShowVideoInventory.ONCommandPopup = null;
+			Close(UIWindows.Neolithic_Extended);
+
+			if (!_value.ShowShop) return;
+			DefaultNamespace.ShopButtonsController instance = DefaultNamespace.ShopButtonsController.Instance;
+
+			// Without a ShopButtonsController instance the generic offers popup is the fallback
+			// screen.
+			if (instance == null)
+				UIController.Instance.OpenWindow(UIWindows.Offers_Popup);
+			else
+				instance.ShopAndUpgradeStation.ScreenHandler.Open(new ShopAndUpgradeParams
+				{
+					ScreenName = "Inventory_Screen",
+					StationName = "Thatched_Hut",
+					OfferId = "Inventory_Buy"
+				});
+
+			// One text is computed and reused for every string slot of the analytics event, so
+			// they all match.
+			var mVarAnalyticsText = GetAnalyticsText();
+			_dublonSignals.DublonSignalBaseStart?.Invoke(new Callador.Services.Analytics.Firebase.Signals.DublonSignals.DublonSignalBaseStartValue(mVarAnalyticsText,
+				LevelCounter.Level, 0, mVarAnalyticsText, "", "", SceneManager.GetActiveScene().name,
+				"Backpack_Extend_Reward", "Backpack_Extend_Reward",
+				0, mVarAnalyticsText,
+				"Player", "Player", mVarAnalyticsText, mVarAnalyticsText,
+				mVarAnalyticsText, mVarAnalyticsText, mVarAnalyticsText, mVarAnalyticsText,
+				100000 + _value?.AdvertisingId ?? 9999));
+		}
+
+		/// <summary>
+		/// Bound in Open as the ad service's buy-success callback.
+		/// </summary>
+		private void OnSuccessfullyBuy()
+		{
+			DefaultNamespace.AdvertiseShowVideoInventory.ONCommandPopup = null;
+
+			Close(UIWindows.Neolithic_Extended);
+			_view.CloseButton.onClick.Invoke();
+
+			// Any previously stored video callback runs once before it is replaced, so a pending
+			// command is not dropped silently.
+			_advertiseShow.ONClickVideo?.Do();
+			// The new callback runs the popup command once and clears it, the same one-shot rule
+			// as OnShowVideo.
+			_advertiseShow.ONClickVideo = (() =>
+			{
+				DefaultNamespace.AdvertiseShowVideoInventory.ONCommandPopup?.Do();
+				DefaultNamespace.AdvertiseShowVideoInventory.ONCommandPopup = null;
+			});
+		}
+
+		private string GetAnalyticsText()
+		{
+			// Example: with EpisodeBonusProductsCounter 3 this gives "E3L".
+			return "E" + GamePreferences.EpisodeBonusProductsCounter + "L";
+		}
+
+		#region IOpen implementation
+
+		public void Open(VideoOrDublonsExtendedValue value)
+		{
+			// Rebound on each open so the buy-success callback belongs to this popup instance.
+			_advertiseShow.ONClickBuy = OnSuccessfullyBuy;
+			_value = value;
+			SetView();
+		}
+
+		private void SetView()
+		{
+			_view.OnHidePopup();
+			_view.ButtonBuy.gameObject.SetActive(_value.ShowBuy);
+			_view.ShopButtonsController.enabled = false;
+			_view.ShowMainUI.SetActive(false);
+
+			_view.ButtonBuy.Price = _value.PriceBox;
+			// This is overridden two lines below, so the animator always ends up active whatever
+			// ShowBuy is.
+			_view.Animator.gameObject.SetActive(!_value.ShowBuy);
+
+			_view.Animator.gameObject.SetActive(true);
+			_view.Animator.GamePlay();
+		}
+
+		#endregion IOpen implementation
+	}
+}

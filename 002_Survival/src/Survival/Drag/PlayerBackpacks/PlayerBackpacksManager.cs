@@ -1,0 +1,420 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Acme.Cloud.DataService.Interfaces;
+using Advertising;
+using Containers;
+using Containers.Controllers;
+using DG.Tweening;
+using MibeRio;
+using MibeRio.Audio.Interfaces;
+using MibeRio.Events;
+using MibeRio.Extensions;
+using Survival.Drag.HarnessControllers;
+using Survival.Gui.Views.Signals.Shop;
+using Survival.Mechanics.Localization;
+using Survival.Mechanics.Shop.ValueObject;
+using Survival.Bootstraps;
+using Gui.Windows.Auxiliary;
+using Dublons.Signals;
+using Survival.Drag.Settings;
+using Survival.Main.SaveSystemRefactoring;
+using Survival.Main.SaveSystemRefactoring.ValueObjects;
+using Survival.World.Services;
+using Survival.WorldData.WorldDataEntities.Entity;
+
+namespace Survival.Drag.PlayerBackpacks
+{
+	public partial class PlayerBackpacksManager
+	{
+		/// <summary>
+		/// Holds the selectable backpacks, each split into a 16-slot container, plus one extension
+		/// storage whose level runs up to MAX_SIZE.
+		/// </summary>
+		private readonly ContainersFactory           _containersFactory;
+		private readonly ExtendableBackpackSettings _backpackSettings;
+		private readonly IDataService                _dataService;
+		private readonly AddInventory _addInventory;
+		
+		private readonly StackContainer _backpack;
+		private readonly StackContainer _belt;
+		private readonly StackContainer _equipment;
+
+		/// <summary>
+		/// SAVE_KEY stores the selected id, which may be an "_Extend" id once the extension is
+		/// maxed.
+		/// </summary>
+		private const string SAVE_KEY  = "selected.player.backpack";
+		private const string SAVE_KEY2 = "extend.is.done";
+		private const int    MAX_SIZE  = 15;
+
+		public IStorage SelectedBackpack;
+		public IStorage Extend;
+
+		private Dictionary<string, IStorage> _pBackPacks;
+		private string                       _selected;
+		private int                          _sizeExtend;
+		private StackContainer               _combinedContainer;
+		private string _oldSelected;
+		private string _oldContainer;
+		private int _sizeAlreadyExtend;
+
+		public int SizeExtend => _sizeExtend;
+		
+		public void Init()
+		{
+			_pBackPacks = new Dictionary<string, IStorage>();
+			IStorage[] storages = _backpackSettings.storage;
+			HashSet<StackContainer> containerInfos = new HashSet<StackContainer>();
+			foreach(IStorage storage in storages)
+			{
+				// The backpack, belt and equipment containers are shared, so they are not copied
+				// into the selectable set.
+				if(storage.Container == _backpack || storage.Container == _belt || storage.Container == _equipment)
+					continue;
+
+				StackContainer stackContainer = storage.Container.Split(16);
+
+				containerInfos.Add(stackContainer);
+				// Dictionary.Add throws on a repeated id, so storage ids in settings must be
+				// unique.
+				_pBackPacks.Add(storage.Id, new Storage
+				{
+					Id = storage.Id, Container = stackContainer
+				});
+			}
+
+			// This is the same instance as _backpack, so Combine also changes _backpack itself.
+			_combinedContainer = _backpack;
+			_combinedContainer.Combine(_belt);
+			_combinedContainer.Combine(_equipment);
+
+			Extend = new Storage
+			{
+				Id = "Player_Backpack_Extend",
+				Container = _backpackSettings.storage.FirstOrDefault(x =>
+					x.Id.Contains(_backpackSettings.storage[0].Id)).
+					Container.Split(16)
+			};
+			LoadSelected();
+			// The extension is created at load only when the saved id contains the third storage's
+			// id.
+			if(!string.IsNullOrEmpty(_oldSelected) && _oldSelected.Contains(_backpackSettings.storage[2].Id))
+				CreateExtend();
+		}
+
+		public void CreateExtend()
+		{
+			// A level of 15 or more is already complete.
+			if (_sizeExtend >= 15)
+				return;
+
+			// The final step goes through the reward window; the extension gets 16 + reward slots
+			// on success and 16 on failure, and _sizeExtend is forced to MAX_SIZE after
+			// CreateExtendNow has stepped it to 15.
+			if (_sizeExtend == MAX_SIZE - 1)
+			{
+				DefaultNamespace.AdvertisingCarouselController.ShowGetValueWindow(reward => {
+					Extend.Container.ReCount(16 + reward);
+					CreateExtendNow();
+					_sizeExtend = MAX_SIZE;
+				}, onFail: () => {
+					Extend.Container.ReCount(16);
+					CreateExtendNow();
+					_sizeExtend = MAX_SIZE;
+				}, showValueEachTime: true);
+			}
+			else
+			{
+				CreateExtendNow();
+			}
+		}
+
+		private void UnblockExtend()
+		{
+			DatasContainer.Setter.SetValue(DefaultNamespace.ConstNames.BLOCK_POINT_BACKPACK_UNLOCK, false);
+		}
+
+		public bool IsAlreadyExtendMaxSize()
+		{
+			return _sizeExtend == MAX_SIZE;
+		}
+
+		private void CreateExtendNow()
+		{
+			UnblockExtend();
+			_sizeExtend++;
+
+			// Example: level 3 gives id "Player_Backpack_Extend3" and takes the container from
+			// storage[3]; storage must hold more entries than the highest level reached.
+			Extend.Id = "Player_Backpack_Extend" + _sizeExtend;
+			Extend.Container = _backpackSettings.storage.FirstOrDefault(x=>x.Id.Contains(_backpackSettings.storage[_sizeExtend].Id)).Container.Split(16);
+			
+			SaveSelected();
+		}
+
+		private void OnBackpackActivate(bool isActivate, string item)
+		{
+			if (isActivate)
+			{
+				PersistentEntitiesContainer.Instance.GetFirstEntityOfType<Player>().BackpackComponent.
+					BackPackController.AddItemToBackpack(new ItemModel
+					{
+						ItemId = item
+					});
+			}
+		}
+		
+		 /// <summary>
+		 /// Both fields are read from the same key; _oldSelected keeps the raw saved id while
+		 /// _selected can be replaced by the default.
+		 /// </summary>
+		 private void LoadSelected()
+		{
+			_selected           =   _dataService.HardDrive.Deserialize<string>(SAVE_KEY);
+			_oldSelected        =   _dataService.HardDrive.Deserialize<string>(SAVE_KEY);
+			_oldContainer = _oldSelected;
+
+			if (string.IsNullOrEmpty(_selected))
+			{
+				SelectedBackpack = _pBackPacks["Small_Container_Storage1"];
+				_selected        = "Small_Container_Storage1";
+			}
+			else
+			{
+				SelectedBackpack = GetSelectedBackpack();
+				
+				_oldContainer = _oldSelected;
+
+				int index = _backpackSettings.storage.ToList().FindIndex(x=>x.Id.Contains(_oldSelected));
+
+				// The index of the saved id in settings becomes the level, shifted by one unless
+				// it is 0; an id not found gives -1, which also becomes 0.
+				_sizeExtend = index;
+				if (_sizeExtend != 0)
+				{
+					_sizeExtend++;
+				}
+				_sizeAlreadyExtend = 0;
+
+				// An "_Extend" id means the extension was maxed; the selection falls back to the
+				// previous storage and _sizeAlreadyExtend records that storage's index.
+				if (_oldSelected.Contains("_Extend"))
+				{
+					_oldContainer = _backpackSettings.storage[--index].Id;
+					
+					Extend.Id = "Player_Backpack_Extend" + _sizeExtend;
+					Extend.Container = _pBackPacks[_backpackSettings.storage[_sizeExtend].Id].Container.Split(16);
+					_sizeAlreadyExtend = index;
+					_sizeExtend        = MAX_SIZE;
+					
+					SelectedBackpack = _pBackPacks[_oldContainer];
+				}
+			}
+
+			// Example: "Small_Container_Storage1" is registered under "Small_Container".
+			_containersFactory.RegisterContainer(_selected.Replace("_Storage1", ""), SelectedBackpack.Container);
+		}
+
+		private void SaveSelected()
+		{
+			if (_sizeExtend == 0)
+			{
+				_dataService.HardDrive.Serialize(SAVE_KEY, _oldContainer);
+			}
+			
+			if(SelectedBackpack != null)
+			{
+				// слить инфу, если прошлый выделенный бэк не пуст.
+				IStorage stor = _backpackSettings.storage.FirstOrDefault(x=>x.Id.Contains(_oldSelected));
+				if (_oldSelected == "Small_Container_Storage1")
+				{
+					stor = _backpackSettings.storage.FirstOrDefault(x=>x.Id.Contains(_oldContainer));
+				}
+				StackContainer sc;
+				string         id;
+				if (_sizeExtend == 0)
+				{
+					sc = stor.Container;
+					id = SelectedBackpack.Id;
+				}
+				else
+				{
+					if (IsAlreadyExtendMaxSize())
+					{
+						sc = Extend.Container;
+						id = Extend.Id;
+					}
+					else
+					{
+						if (_sizeExtend == _sizeAlreadyExtend)
+							sc = _pBackPacks[_backpackSettings.storage[_sizeExtend].Id].Container;
+						else
+							sc = stor.Container;
+						id = SelectedBackpack.Id;
+					}
+				}
+
+				StackContainerInfo containerInfo = sc.GetLoadedStackContainerInfo(16);
+				
+				_pBackPacks[id].Container.Transfer(containerInfo);
+			}
+
+			// Once the extension is maxed, the completion flag and the extension storage id are
+			// saved so the next load takes the "_Extend" branch.
+			if (_sizeExtend == MAX_SIZE)
+			{
+				_dataService.HardDrive.Serialize(SAVE_KEY2, "True");
+				_dataService.HardDrive.Serialize(SAVE_KEY, _backpackSettings.storage[_sizeExtend].Id);
+			}
+
+			_dataService.Save();
+		}
+		
+		public int GetQuantityItemsInCurrentBackpack()
+		{
+			// Once maxed, only the extension is counted; before that, a Player_Backpack selection
+			// also includes the extension.
+			if (IsAlreadyExtendMaxSize())
+			{
+				return GetQuantity(Extend);
+			}
+
+			if(SelectedBackpack.Id.Contains("Player_Backpack"))
+			{
+				return GetQuantity(SelectedBackpack) + GetQuantity(Extend);
+			}
+			return GetQuantity(SelectedBackpack);
+		}
+		
+		public int GetQuantityItemsInBackpack(string item)
+		{
+			return GetQuantity(GetBackpack(item));
+		}
+
+		private int GetQuantity(IStorage backpack)
+		{
+			int q = 0;
+
+			if(backpack == null)
+				return 0;
+
+			foreach(var k in  backpack.Container.GetItemKeys())
+			{
+				q += backpack.Container.GetItemData(k).Quantity;
+			}
+			return q;
+		}
+		public int GetSizeBackpackForItem(string item)
+		{
+			// GetBackpack returns null for an unknown id, so this line then throws.
+			return GetBackpack(item).Container.GetItemsCount();
+		}
+
+		public void TransferItemsFromCurrentToBackpack(string item)
+		{
+			if(IsAlreadyExtendMaxSize())
+			{
+				Extend.Container.Transfer(GetBackpack(item).Container);
+			}
+			else
+			{
+				SelectedBackpack.Container.Transfer(GetBackpack(item).Container);
+			}
+		}
+		
+		public IStorage GetBackpack(string item)
+		{
+			if (_pBackPacks.TryGetValue(item, out IStorage storage))
+				return storage;
+
+			return null;
+		}
+
+		private StackContainer GetCombinedContainer(StackContainer container)
+		{
+			// Makes a new container each call, so the shared _backpack is not combined again.
+			StackContainer newContainer = new StackContainer();
+
+			newContainer.Combine(_backpack);
+			newContainer.Combine(_belt);
+			newContainer.Combine(_equipment);
+			newContainer.Combine(container);
+
+			return newContainer;
+		}
+		
+		public StackContainer GetLargeBackpack()
+		{
+			// Level 0 reuses the shared combined container; any extension level builds a fresh
+			// one.
+			if (_sizeExtend == 0)
+				return _combinedContainer;
+
+			return GetCombinedContainer(Extend.Container);
+		}
+
+		/// <summary>
+		/// These count the storages by settings position 0 to 4; a configured id skipped during
+		/// Init is missing from the dictionary and throws here.
+		/// </summary>
+		public int CountFirstContainer()
+		{
+			return CountAllItemsInStorage(_pBackPacks[_backpackSettings.storage[0].Id]);
+		}
+		
+		public int CountSecondContainer()
+		{
+			return CountAllItemsInStorage(_pBackPacks[_backpackSettings.storage[1].Id]);
+		}
+		
+		public int CountThirdContainer()
+		{
+			return CountAllItemsInStorage(_pBackPacks[_backpackSettings.storage[2].Id]);
+		}
+
+		private int CountAllItemsInStorage(IStorage storage)
+		{
+			int q = 0;
+
+			if(storage == null)
+				return 0;
+
+			foreach (var k in storage.Container.GetItemKeys())
+			{
+				q += storage.Container.GetItemData(k).Quantity;
+			}
+			return q;
+		}
+		
+		public IStorage GetFirstStorage()
+		{
+			return _pBackPacks[_backpackSettings.storage[0].Id];
+		}
+		
+		public IStorage GetSecondStorage()
+		{
+			return _pBackPacks[_backpackSettings.storage[1].Id];
+		}
+		
+		public IStorage GetThirdStorage()
+		{
+			return _pBackPacks[_backpackSettings.storage[2].Id];
+		}
+		public IStorage GetBeltStorage()
+		{
+			return _pBackPacks[_backpackSettings.storage[3].Id];
+		}
+		
+		
+		public StackContainer GetBelt()
+		{
+			return _belt;
+		}
+		
+		public IStorage GetEquipmentStorage()
+		{
+			return _pBackPacks[_backpackSettings.storage[4].Id];
+		}
+	}
+}

@@ -1,0 +1,388 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Assets.SampleGame.Scripts.GlobalModules.Technical.Service;
+using DG.Tweening;
+using Survival.AudioSystem;
+using Survival.GlobalMap.Data;
+using Survival.GlobalMap.DataInit.Signals;
+using Survival.GlobalMap.MapView.MapGenerator.MapCamera;
+using Survival.GlobalMap.MapView.MapPin;
+using Survival.GlobalMap.MapView.MapPin.Data;
+using Survival.GlobalMap.MapView.Other;
+using Survival.Islands;
+using Survival.Islands.ResOnIsland;
+using Survival.LocalisationData.Signals;
+using Survival.UI.State;
+using Survival.Widgets.Extension;
+using Survival.Widgets.UI.Button;
+using UnityEngine;
+using UnityEngine.Events;
+using Zenject;
+using MapPoint = Survival.GlobalMap.Data.MapPoint;
+
+namespace Survival.GlobalMap.MapView.MapGenerator
+{
+    /// <summary>
+    /// Map screen: shows player and raft positions, wires anchor and island buttons to caller
+    /// callbacks, places the enter button and refreshes destruction timers.
+    /// </summary>
+    public class MapIslandGenerator : MonoBehaviour
+    {
+        private const string COLLIDER_FOR_PATHFINDING = "ColliderBarier";
+        
+        [Header("MigMap\n")]
+        [SerializeField] private GameObject _onMapObjects; // Острова на миникарте
+        private GameObject _islandPositions; // Координаты островов (empty)
+        [SerializeField] private GameObject _payerAnchors; // Якоря для игрока (empty)
+        [SerializeField] private GameObject _enemyAnchors; // Якоря для NPC (empty)
+        [SerializeField] private Transform _enemiesFolder; // уменьшить число объектов, складывать весь флот в одну папку
+
+
+        [Header("Main\n")]
+        [SerializeField] private UICanvasButton _enter; //кнопка прыжка на другой остров
+        [Header("Player\n")]
+        [SerializeField] private PlayerView _playerView; // место игрока на миникарте
+        [SerializeField] private BotView _enemyPrefab;
+        [SerializeField] private GameObject _islandsOnMap; // Объекты карты с островами
+        [SerializeField] private GameObject _environments; // Объект карты со всем остальным
+        
+        [Header("Camera\n")]
+        [SerializeField] private ViewController _viewController;
+
+        [Header("Destroy Times\n")]
+        [SerializeField] private DestroyTimesView _destroyTimes;
+
+        [Inject] private StartPlace _startPlace;
+        [Inject] private InteractableInterface.Signals.UpdateInterfaceTree _updateInterface;
+        [Inject] private Statistics.Signals.StatisticsAdd _statisticsAdd;
+        [Inject] private PinSystem _pinSystem;
+        [Inject] private DestroyTimeStorage _destroyTimeStorage;
+        [Inject] private IslandsGenerator _islands;
+        
+        private UIMapButton[] _anchorsButtons; // кнопки якорей
+        private UIMapButton[] _islandButtons; // кнопки островов
+
+        private Dictionary<MapPoint, BotView> _enemyViews = new Dictionary<MapPoint, BotView>(); //объекты миграющих кораблей вражеских NPC
+        
+        private Action _onClose;
+
+        private MapPoint? _buttonPlace;
+       
+       private PinData _homePin;
+       private PinData _playerPin;
+
+        private Dictionary<MapPoint, ButtonPlacement> _mapPoints;
+        private UIPin _playerUIPin;
+
+        private string _pulseIsland;
+        private IslandAnimator _islandAnimator;
+        private IslandAnimator _anchorAnimator;
+
+        private Action<Vector3> _moveCameraTo;
+
+        private int _pauseUpdate = 0;
+
+        private Dictionary<string, Transform> _cachedPositions;
+        
+        private void Awake()
+        {
+            _mapPoints = MapPointConfigurator.CreatePoints();
+            _anchorsButtons = new UIMapButton[_payerAnchors.transform.childCount];
+            // _islandPositions is not serialized and is not assigned in this file, so this line
+            // and every other use of it depend on it being set elsewhere first.
+            _islandButtons = new UIMapButton[_islandPositions.transform.childCount];
+        }
+
+        #region Public Behaviour
+
+        public Camera GetCamera()
+        {
+            return Camera.main;
+        }
+
+        public void ShowPlayer(MovableMapThing playerPosition, MovableMapThing raftPosition, PositionType positionState)
+        {
+            _playerView.Setup(positionState, GetTransform(raftPosition.ToButtonPlacement(), PlacementType.All),
+                GetTransform(playerPosition.ToButtonPlacement()));
+        }
+
+        public void Show(bool show)
+        {
+            gameObject.SetActive(show);
+        }
+
+        /// <summary>
+        /// Before Awake the anchor array is null and the first player anchor is returned whatever
+        /// point is asked for. After Awake, point.Number must be a valid index into
+        /// _anchorsButtons.
+        /// </summary>
+        public Transform GetTransform(MapPoint point, PlacementType placementType = PlacementType.Center)
+        {
+            Transform placement;
+            if (_anchorsButtons == null)
+            {
+                placement = _payerAnchors.transform.GetChild(0);
+            }
+            else
+            {
+                // PlacementType.All returns the whole anchor; any other value is cast to int and
+                // used as a child index, so each anchor needs that many children.
+                placement = placementType == PlacementType.All ? _anchorsButtons[point.Number].transform : _anchorsButtons[point.Number].transform.GetChild((int) placementType);
+            }
+
+            return placement;
+        }
+        #endregion
+        
+        #region Private Behaviour
+
+        void InitCoords()
+        {
+            var list = new Vector2[_onMapObjects.transform.childCount];
+            foreach (Transform obj in _onMapObjects.transform)
+            {
+                // The child's name is used as its array index, so names must run from 0 to
+                // childCount - 1 or the write goes out of range.
+                int num = Int32.Parse(obj.name);
+                list[num] = obj.GetComponent<UIPlace>()._map.anchoredPosition;
+            }
+        }
+
+        void InitializeIslands()
+        {
+            InitializePoint(_payerAnchors.transform, MapPointType.Player);
+            InitializePoint(_enemyAnchors.transform, MapPointType.Enemy);
+            _playerUIPin = GameObject.FindObjectOfType<UIPin>(true);
+        }
+
+        void Initialize()
+        {
+            foreach (Transform obj in _islandPositions.transform)
+            {
+                int num = Int32.Parse(obj.name);
+                _islandsOnMap.transform.GetChild(num).gameObject.AddComponent<MigAnimator>();
+            }
+        }
+
+        void InitializePoint(Transform parent, MapPointType type)
+        {
+        }
+
+        public void MoveCamera(MapPoint point)
+        {
+            // Keeps the height of the last map object and takes only x and z from the island, so
+            // the camera moves sideways without changing its height.
+            var camPos = _onMapObjects.transform.GetChild(_onMapObjects.transform.childCount - 1).transform.position;
+            var isLandPos = _islandPositions.transform.GetChild(point.Number).transform.position;
+            camPos.x = isLandPos.x;
+            camPos.z = isLandPos.z;
+            _moveCameraTo(camPos);
+        }
+
+        public void SetPulse()
+        {
+            _pulseIsland = GetPoint().Number + "";
+        }
+
+        private MapPoint GetPoint()
+        {
+            var place = _buttonPlace;
+            // The start place is used only while loading and only when no button place is set or
+            // its number is -1. Otherwise MapPoint.DefaultPoint fills in a null value.
+            if ((_buttonPlace == null || place.Value.Number == -1) && _startPlace.IsLoading)
+            {
+                place = _startPlace.MapPoint;
+            }
+            
+            return place.GetValueOrDefault(MapPoint.DefaultPoint);
+        }
+
+        public Vector3 GetIslandPos()
+        {
+            var place = _buttonPlace.GetValueOrDefault(new MapPoint(name: "Start Place"));
+
+            // -1 marks an unset point; island 0 stands in for it so GetChild gets a valid index.
+            if (place.Number == -1)
+            {
+                place.Number = 0;
+            }
+
+            return _islandPositions.transform.GetChild(place.Number).transform.position;
+        }
+        
+        public bool IsEnterButton()
+        {
+            var result = _enter.gameObject.activeSelf;
+            return result;
+        }
+        
+        public Vector3 GetEnterPos()
+        {
+            return _enter.transform.position;
+        }
+
+        public void ShowEnterButton(MapPoint finish, bool movePin = false)
+        {
+            var anchorTransform = GetTransform(finish);
+            _enter.gameObject.SetActive(true);
+            _enter.transform.position = anchorTransform.transform.position;
+            _enter.transform.localScale = anchorTransform.localScale;
+            _enter.transform.rotation = anchorTransform.rotation;
+
+            if (movePin)
+            {
+                // Moves the player pin to the destination over 0.72 seconds.
+                _pinSystem.Move((int) PinType.Player, finish.ToMapPin(), TimeSpan.FromSeconds(0.72f));
+            }
+        }
+
+        private void PlaceFinish()
+        {
+        }
+
+        public void UnshowEnterButton()
+        {
+            _enter.gameObject.SetActive(false);
+        }
+
+        public void ListenClose(Action onClose)
+        {
+            _onClose = onClose;
+        }
+        
+        public void InitButtons(){
+            var buttonClickCorout = _islandsOnMap.GetOrAddComponent<ButtonClickCoroutine>();
+            buttonClickCorout.SetupCoroutine(_updateInterface);
+        }
+
+        public void ListenButton(Action<int> onAnchorClick, Action<int> onIslandClick, Action<int> onEnemyClick)
+        {
+            // Both arrays are rebuilt empty, so every slot is null and these loops skip all of
+            // them; only the loop over island positions attaches listeners here.
+            _anchorsButtons = new UIMapButton[_islands.Count + 1 + 1];
+            _islandButtons = new UIMapButton[_islands.Count + 1];
+            
+            for (int i = 0; i < _anchorsButtons.Length; ++i)
+            {
+                var anchorButton = _anchorsButtons[i];
+                if (anchorButton == null) continue;
+                
+                // Copies the loop variable so each closure keeps its own index.
+                var index = i;
+                anchorButton.ListenButtonUp(null, () =>
+                {
+                    onAnchorClick(index);
+                    AudioService.PlayOneShot(AudioList.MAP_BUTTON_CLICK);
+                });
+            }
+            
+            for (var i = 0; i < _islandButtons.Length; ++i)
+            {
+                var islandButton = _islandButtons[i];
+                if (islandButton == null) continue;
+                var index = i;
+                islandButton.ListenButtonUp(null, () =>
+                {
+                    onIslandClick(index);
+                    AudioService.PlayOneShot(AudioList.MAP_BUTTON_CLICK);
+                });
+            }
+            
+            // Island position children must be named with integers; Int32.Parse throws on any
+            // other name. A number equal to the island count, or a missing UIMapButton, stops the
+            // whole loop rather than skipping that entry.
+            foreach (Transform obj in _islandPositions.transform)
+            {
+                int number = Int32.Parse(obj.name);
+                UIMapButton button;
+                if(number == _islandsOnMap.transform.childCount)
+                    break;
+                
+                button = _islandsOnMap.transform.GetChild(number)
+                    .gameObject.GetComponent<UIMapButton>();
+                
+                if ((button == null))
+                    break;
+                
+                button.ListenButtonUp(
+                    null, 
+                    () => onEnemyClick(number)
+                    );
+            }
+        }
+        
+        public void Unlisten()
+        {
+            _onClose = null;
+            UnlistenButtons(_anchorsButtons);
+            UnlistenButtons(_islandButtons);
+        }
+        
+        private static void UnlistenButtons(UIMapButton[] buttons)
+        {
+            if (buttons == null)
+                return;
+
+            foreach (var button in buttons)
+            {
+                if (button == null)
+                    continue;
+
+                // Passing null for both handlers clears the button's listeners; null slots in the
+                // array are skipped.
+                button.ListenButtonUp(null, null);
+            }
+        }
+
+        private void ClearEnemyView()
+        {
+            foreach (var item in _enemyViews)
+            {
+                // Each view is deactivated before Destroy, because Unity destroys the object only
+                // at the end of the frame and it would otherwise stay visible until then.
+                var view = item.Value.gameObject;
+                view.gameObject.SetActive(false);
+                Destroy(view);
+            }
+
+            _enemyViews.Clear();            
+        }
+
+        /// <summary>
+        /// Runs the refresh on the first frame, then once every 101 frames: the counter counts down
+        /// from 100 and only a zero value lets the body through.
+        /// </summary>
+        private void Update()
+        {
+            // The post-decrement compares the old value, so a counter already at zero triggers a
+            // refresh and then lands on -1 before being reset to 100.
+            if(_pauseUpdate-- != 0)
+                return;
+            
+            _pauseUpdate = 100;
+            
+            RefreshDestroyTimes();
+        }
+
+        private void RefreshDestroyTimes()
+        {
+            // Does nothing when no timer view is shown.
+            if (_destroyTimes == null || _destroyTimes.CurrentView == null)
+            {
+                return;
+            }
+
+            _destroyTimes.CurrentView.UpdateData();
+        }
+
+        #endregion
+
+        [Serializable]
+        class IslandAnimator
+        {
+            public string Uid;
+            public Animator Animator;
+        }
+    }
+}

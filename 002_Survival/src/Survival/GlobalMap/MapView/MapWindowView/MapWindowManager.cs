@@ -1,0 +1,83 @@
+using System;
+using Acme.Gui.Signals;
+using Il2CppDummyDll;
+using Survival.GlobalMap.Data;
+using Survival.GlobalMap.MapView.MapGenerator;
+using Survival.Islands.Data;
+using Zenject;
+
+namespace Survival.GlobalMap.MapView.MapWindowView
+{
+	// Token: 0x020006FD RID: 1789
+	public class MapWindowManager : IInitializable
+	{
+		/// <summary>
+		/// ShowInitial is registered with the global map manager, which calls it when the map is
+		/// shown.
+		/// </summary>
+		public void Initialize()
+		{
+			this._globalMapManager.AddInShow(this.ShowInitial);
+		}
+
+		public void Show()
+		{
+		}
+
+		private void ShowInitial()
+		{
+		}
+
+		private void CreateBots()
+		{
+		}
+
+		public void Listen(Action<int> onEnemyClick, Action<int> onIslandClick, Action<int> onAnchorClick)
+		{
+		}
+
+		private bool IsOpen()
+		{
+			return default(bool);
+		}
+
+		public void OnClose()
+		{
+			// "Loading" is hidden only when the map window is not open.
+			if (!this.IsOpen())
+			{
+				this._globalMapManager.Hide("Loading");
+			}
+		}
+
+		// Token: 0x04001E25 RID: 7717
+		private readonly global::Other.Sun _sun;
+
+		// Token: 0x04001E26 RID: 7718
+		private readonly MapIslandGenerator _mapGenerator;
+
+		// Token: 0x04001E27 RID: 7719
+		private readonly Pause _pause;
+
+		// Token: 0x04001E28 RID: 7720
+		private readonly Survival.GlobalMap.Data.IslandsSystem _islandsSystem;
+
+		// Token: 0x04001E29 RID: 7721
+		private readonly IslandPrefabs _islandPrefabs;
+
+		// Token: 0x04001E2A RID: 7722
+		private readonly GlobalMapManager _globalMapManager;
+
+		// Token: 0x04001E2B RID: 7723
+		private Action<int> _onEnemyClick;
+
+		// Token: 0x04001E2C RID: 7724
+		private Action<int> _onIslandClick;
+
+		// Token: 0x04001E2D RID: 7725
+		private Action<int> _onAnchorClick;
+
+		// Token: 0x04001E2E RID: 7726
+		private bool _isNeedForPauseOnInitialize;
+	}
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+namespace Survival.GlobalMap.Pathway.Data
+{
+    /// <summary>
+    /// Path timing in whole seconds, plus the energy cost of a speed-up and the seconds it takes.
+    /// </summary>
+    public class PathInfo
+    {
+        public int PathSecond;
+        public int EnergyForSpeedUp;
+        public int SpeedUpSecond;
+    }
+}

@@ -1,0 +1,42 @@
+using System;
+using Survival.GlobalMap.Data;
+using Survival.GlobalMap.Pathway.Data;
+using UnityEngine;
+
+namespace Survival.GlobalMap.Pathway
+{
+    public class PathInformer
+    {
+        private readonly PlayerPositionManager _playerPositionManager;
+        private readonly EnergyData _energyData;
+
+        private readonly PathDistance _pathDistance;
+
+        private Action<PathInfo> _onInfoReady;
+
+        public void GetInfo(PathOwner owner, MapPoint finish, Action<PathInfo> onInfoReady)
+        {
+            // This owner type always starts from a fixed position; others start from the player's
+            // current map position.
+            Vector3 current    = owner.Type == OwnerTypes.Tanyusha ? Constants.TANYUSHA_POSTITION : _playerPositionManager.CurrentGlobalMapPosition;
+            // The map point uses world x and z, truncated to whole numbers, so height is ignored.
+            var     start      = new MapPoint((int)current.x, (int)current.z);
+            // Only the latest callback is kept, so a second request before the first reply sends
+            // both replies to the newer callback.
+            _onInfoReady = onInfoReady;
+
+            _pathDistance.Invoke(owner, start, finish, GetDistance);
+        }
+
+        private void GetDistance(PathOwner owner, MapPoint finish, float distance)
+        {
+            var info = new PathInfo {
+                Distance = distance,
+                Finish   = finish,
+                Owner    = owner
+            };
+
+            _onInfoReady?.Invoke(info);
+        }
+    }
+}

@@ -1,0 +1,34 @@
+using Survival.Settings;
+using UnityEngine;
+using Zenject;
+
+namespace Survival.Helpers.ColliderBarriers
+{
+    public class ModernColliderBarrier : MonoBehaviour
+    {
+        private void Awake()
+        {
+            // Passing true includes inactive children, so every box collider starts disabled.
+            var colliders = GetComponentsInChildren<BoxCollider>(true);
+
+            if (colliders.IsNullOrEmpty()) return;
+
+            foreach (var boxCollider in colliders) boxCollider.enabled = false;
+        }
+
+        /// <summary>
+        /// This deactivates the whole object, just like Disable, and does not turn any colliders
+        /// on.
+        /// </summary>
+        public void BuildColliders() => gameObject.SetActive(false);
+
+        private bool IsFoundationUnder(Vector3 position)
+        {
+            var result = false;
+
+            return result;
+        }
+
+        public void Disable() => gameObject.SetActive(false);
+    }
+}

@@ -1,0 +1,51 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Tools;
+using Things.Models;
+using UnityEngine;
+
+namespace Survival.Islands.Data
+{
+    [CreateAssetMenu]
+    public class IslandPrefabs : ScriptableObject
+    {
+        [SerializeField] Items _items;
+
+        [SerializeField] IslandResource[] _resource;
+
+        /// <summary>
+        /// Throws if no resource of that type is set up; the first match wins when types repeat.
+        /// </summary>
+        public IslandResource GetIsland(IslandTypes type)
+        {
+            return _resource.First(x => x.Type == type);
+        }
+
+        public string GetPath(IslandResource island)
+        {
+            return island.IslandPath;
+        }
+
+        public Item[] GetItems(List<string> trophies)
+        {
+            // Keeps order and length of trophies; each id is looked up separately.
+            return Array.ConvertAll(trophies.ToArray(), _items.GetItemForId);
+        }
+
+        public string GetPicture(IslandTypes type)
+        {
+            var result = GetIsland(type);
+            return result.Picture;
+        }
+
+        [Serializable]
+        public class IslandResource
+        {
+            public IslandTypes Type;
+            public GameObject View;
+            public string IslandPath;
+            public string Picture;
+        }
+    }
+}

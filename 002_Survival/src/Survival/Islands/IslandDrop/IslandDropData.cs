@@ -1,0 +1,36 @@
+using System.Collections.Generic;
+using System.Linq;
+using Survival.Islands.ResOnIsland.Model;
+using Survival.Models;
+using UnityEngine;
+using UnityEngine.Serialization;
+
+namespace Survival.Islands.IslandDrop
+{
+    [CreateAssetMenu]
+    public class IslandDropData : DownloadableScriptableObject
+    {
+        [SerializeField, FormerlySerializedAs("_list")]
+        private List<IslandDropModel> _list;
+
+
+        /// <summary>
+        /// Throws if the island has no entry or that entry has no resource of the given type.
+        /// </summary>
+        public int GetMaxResByType(string islandIndex, ResType type)
+        {
+            var value = _list.Where(x => x.IslandIndex == islandIndex).First().Resources.First(x => x.Type == type).Max;
+            return value;
+        }
+
+        /// <summary>
+        /// One container name per resource entry, in list order; duplicates are kept.
+        /// </summary>
+        public List<string> GetDropContainers(string islandIndex)
+        {
+            var list = _list.Where(x => x.IslandIndex == islandIndex).First().Resources;
+            var result = list.Select(res => res.Container).ToList();
+            return result;
+        }
+    }
+}

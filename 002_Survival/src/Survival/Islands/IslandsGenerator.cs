@@ -1,0 +1,197 @@
+using System;
+using System.Linq;
+using System.Collections.Generic;
+using Survival.Islands.Data;
+using Survival.Helpers;
+using UnityEngine;
+using Helpers;
+using System.Collections;
+using UniRx;
+using Survival.Islands.View;
+using GameSystem.Services.DatabaseModels;
+using Survival.Ai.Enemy.Manager;
+using Survival.GlobalMap.Data;
+using NJ.PopUp.CustomEvents;
+using Survival.Events.MapItemPanel;
+using Zenject;
+using DefaultNamespace;
+using UnityEngine.AI;
+using Survival.GlobalMap.MapView;
+using Survival.Sound;
+using Survival.GlobalMap;
+using Survival.GlobalMap.MapView.FindItemsInChunks;
+using Survival.Inventar.Data;
+using Survival.Inventar.Dialogs;
+using Survival.Inventar.Drag;
+
+namespace Survival.Islands
+{
+    public class IslandsGenerator : IInitializable
+    {
+        private readonly IslandsFabric _fabric;
+        private readonly IslandsSystem _islandsSystem;
+
+        private bool _stopCreateTutorialIslands;
+        private List<IslandManager> _islandManagers;
+
+        public List<IslandManager> IslandManagers
+        {
+            get { return _islandManagers; }
+        }
+
+        public IslandManager GetTutorialIsland()
+        {
+            return IslandManagers
+                .FirstOrDefault(x => x.Model.index.GetPlaceIndex().Type == IslandTypes.TutorialIsland);
+        }
+
+        /// <summary>
+        /// Subscriptions are made once and never removed. CreateIslands ignores an index that
+        /// already has a manager, so duplicates are not created.
+        /// </summary>
+        public void Initialize()
+        {
+            _islandsSystem.DisableEnemiesChanged += islandManagers =>
+            {
+                DestroyIslands(islandManagers);
+                _islandManagers.RemoveAll(x => islandManagers.Contains(x));
+            };
+            _islandsSystem.UpdateMarkers += UpdateMarkers;
+           _islandsSystem.CreateIslands += index =>
+            {
+                if (_islandManagers.Any(x => x.Model.index == index))
+                    return;
+                
+                CreateIsland(index);
+            };
+        }
+        /// <summary>
+        /// Dispose runs before the GameObject is destroyed and the manager leaves the list. Passing
+        /// _islandManagers itself would modify the list while iterating it.
+        /// </summary>
+        private void DestroyIslands(IEnumerable<IslandManager> islands)
+        {
+            foreach (var island in islands)
+            {
+                island.Dispose();
+                _islandManagers.Remove(island);
+                MonoBehaviour.Destroy(island.View.gameObject);
+            }
+        }
+
+        public void DestroyAllIslands()
+        {
+            DestroyIslands(IslandManagers);
+        }
+
+        public void CreateAbsentIslands(int islandId)
+        {
+            var centerIndex = Index.Get(islandId);
+            var neededIndexes = _islandsSystem.GetCoveredIndexes(centerIndex);
+
+            foreach (var index in neededIndexes)
+            {
+                var alreadyExists = _islandManagers.Any(islandManager =>
+                    islandManager.Model.index == index);
+
+                if (alreadyExists) continue;
+                CreateIsland(index);
+            }
+        }
+
+        /// <summary>
+        /// Brings the loaded set in line with the anchor. Islands outside it are destroyed first,
+        /// then missing ids are created. Ids come from strings, and int.Parse throws on non-numeric
+        /// input.
+        /// </summary>
+        public void CreateIslandsForAnchor(int anchor)
+        {
+            var neededIslands = _islandsSystem.GetIslandsForAnchor(anchor).Select(int.Parse).ToList();
+            var toDelete = _islandManagers.Where(m => !neededIslands.Contains(m.Model.index.Get())).ToList();
+            DestroyIslands(toDelete);
+            for (int i = 0; i < neededIslands.Count; i++)
+            {
+                int id = neededIslands[i];
+
+                if (!_islandManagers.Any(m => m.Model.index.Get() == id))
+                    CreateIsland(Index.Get(neededIslands[i]));
+            }
+        }
+
+        private void CreateIsland(Index island)
+        {
+            // The save callback refreshes the map for enemies of whichever manager currently holds
+            // this index, so it still works after the island is regenerated.
+            var model = _fabric.CreateIsland(island, () => 
+                _islandManagers.SelectApply(m => m.Model.index == island, 
+                    manager => manager.Model.enemiesOnIslands.ForEach(enemy => enemy.UpdateMap())));
+            Debug.Log($"Создаем остров {island.Get()} с индексом {model.index.Get()}");
+            _islandManagers.Add(model);
+        }
+
+        public void RegenerateIsland(Index island)
+        {
+            var manager = _islandManagers.FirstOrDefault(x => x.Model.index == island);
+
+            if (manager != null)
+            {
+                // The existing save callback is reused so the rebuilt island keeps the same save
+                // hook.
+                var save = manager.Save;
+
+                manager.Dispose();
+                _islandManagers.Remove(manager);
+                MonoBehaviour.Destroy(manager.View.gameObject);
+                
+                var model = _fabric.CreateIsland(island, save);
+
+                _islandManagers.Add(model);
+            }
+
+            // Runs even when no manager exists. StartIsland(Index) then dereferences a null
+            // result.
+            StartIsland(island);
+        }
+
+        private void CheckSwimToIsland()
+        {
+        }
+
+        public void StartIsland(Index index)
+        {
+            var position = _islandManagers.FirstOrDefault(i => i.Model.index == index);
+            StartIsland(position.Model.position);
+        }
+
+        public void StartIsland(Vector3 position)
+        {
+            // The player is placed 3 units from the island toward the world origin, at the height
+            // of the first managed island.
+            var pos = Vector3.MoveTowards(position,  Vector3.zero, 3f);
+            pos.y = _islandsSystem.Managers[0].Model.position.y;
+            // The position type is set to Raft before the move, which triggers the view change
+            // before the player is moved.
+            _islandsSystem.PlayerManager.SetPosition(PositionType.Raft);
+            _islandsSystem.PlayerManager.SetPosition(pos);
+            CheckSwimToIsland();
+        }
+
+        public void UpdateMarkers()
+        {
+        }
+
+        public void UpdateMarker(Index index)
+        {
+        }
+
+        public IslandManager GetIsland(IslandView view)
+        {
+            return _islandManagers.FirstOrDefault(x => x.View == view);
+        }
+
+        public void GoVisible()
+        {
+            _islandManagers.Where(x => x.Model.index.GetPlaceIndex().Type != IslandTypes.PirateIsland).ForEach(x => x.GoVisible());
+        }
+    }
+}

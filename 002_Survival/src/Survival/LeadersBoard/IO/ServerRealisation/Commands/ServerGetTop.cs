@@ -1,0 +1,64 @@
+using System;
+using System.Collections.Generic;
+using DefaultNamespace;
+using DefaultNamespace.IO;
+
+namespace Survival.LeadersBoard.IO.ServerRealisation.Commands
+{
+    public class ServerGetTop : ServerBaseCommand
+    {
+        /// <summary>
+        /// Global and tournament tops use separate endpoints.
+        /// </summary>
+        private const string URL_GLOBAL = "raft/player/top";
+        private const string URL_TOURNAMENT = "raft/tournament/top";
+
+        /// <summary>
+        /// Stored so OnGet can answer the caller once the request completes.
+        /// </summary>
+        private Action<List<TopTableValue>, TopTableIOResult> _onGetTable;
+
+        public void RunGlobal(Action<List<TopTableValue>, TopTableIOResult> result)
+        {
+        }
+        
+        public void RunTournament(int tournament, Action<List<TopTableValue>, TopTableIOResult> result)
+        {
+        }
+
+        private void OnGet(string resultString, TopTableIOResult result)
+        {
+        }
+
+        /// <summary>
+        /// Turns the parsed rows into the list handed to the callback.
+        /// </summary>
+        private List<TopTableValue> GetListFromArray(Json[] array)
+        {
+            return null;
+        }
+        
+        /// <summary>
+        /// Wraps the array because Unity's JsonUtility cannot parse a bare top-level JSON array.
+        /// </summary>
+        [Serializable]
+        private class JsonAnswer
+        {
+            /// <summary>
+            /// The capitalised name must match the key in the server response.
+            /// </summary>
+            public Json[] List;
+        }
+        
+        /// <summary>
+        /// One leaderboard row. The field names are bound to the server's JSON keys.
+        /// </summary>
+        [Serializable]
+        private class Json
+        {
+            public long id;
+            public string name;
+            public int score;
+        }
+    }
+}

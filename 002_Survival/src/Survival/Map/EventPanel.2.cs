@@ -1,0 +1,16 @@
+namespace Survival.Map
+{
+  using Acme.Gui.Abstractions;
+  using Survival.Enums;
+  using Survival.Extensions;
+  using TMPro;
+  using UnityEngine;
+  using UnityEngine.UI;
+
+  /// <summary>
+  /// Gets all its behaviour from AbstractPanel; declares nothing of its own.
+  /// </summary>
+  public class EventPanel : AbstractPanel
+  {
+  }
+}

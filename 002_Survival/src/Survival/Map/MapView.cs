@@ -1,0 +1,55 @@
+using System;
+using Acme.Gui.Abstractions;
+using Acme.Gui.Interfaces;
+using Acme.Localization.Services;
+using Survival.Audio;
+using Survival.Tutorial.Analytics;
+using Survival.Widgets.UI.Button;
+using Things.Models;
+using UnityEngine;
+using UnityEngine.UI;
+using Zenject;
+
+namespace Survival.Map
+{
+    /// <summary>
+    /// Map window that hosts panels by parenting them under its own transform.
+    /// </summary>
+    public class MapView : AbstractWindowPrefab
+    {
+        private Action _onExit;
+
+        /// <summary>
+        /// Only stores the exit callback; nothing in this class invokes it.
+        /// </summary>
+        public void Listen(Action onExit)
+        {
+            _onExit = onExit;
+        }
+
+        public override void Unlisten()
+        {
+            
+        }
+
+        public void Attach(IPanel panel)
+        {
+            panel.Attach(transform);
+
+            // Reset to unit scale after parenting so the panel does not keep a scale it had
+            // elsewhere.
+            if (panel.Transformation != null)
+                panel.Transformation.Scale = Vector3.one;
+        }
+
+        public void Detach(IPanel panel)
+        {
+            panel.Detach();
+        }
+
+        private void LateUpdate()
+        {
+            
+        }
+    }
+}

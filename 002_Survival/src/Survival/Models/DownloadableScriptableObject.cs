@@ -1,0 +1,21 @@
+using UnityEngine;
+using Acme.Cloud;
+using Acme.Cloud.Storage;
+
+namespace Survival.Models
+{
+    public class DownloadableScriptableObject : ScriptableObject
+    {
+        /// <summary>
+        /// Holds the file path that Initialize reads the CSV from.
+        /// </summary>
+        [SerializeField]
+        private string _spreadSheetDownloader;
+
+        public virtual void Clear()
+        {
+        }
+
+        public string SpreadSheetDownloader => _spreadSheetDownloader;
+    }
+}

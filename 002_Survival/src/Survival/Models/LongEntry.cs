@@ -1,0 +1,14 @@
+using System;
+
+namespace Survival.Models
+{
+	/// <summary>
+	/// Key/value pair in array form, since Unity serialization cannot store a Dictionary.
+	/// </summary>
+	[Serializable]
+	public class LongEntry
+	{
+		public string Key;
+		public long Value;
+	}
+}

@@ -1,0 +1,32 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace Survival.Models
+{
+    [System.Serializable]
+    public class PickableRandom : IPickable
+    {
+        public string Id;
+        public bool IsSpecial;
+        public int MinCommon, MaxCommon;
+        public float ChanceToSpawn;
+        public List<ItemEntry> Items;
+        public bool IsAvailable;
+
+        public string Uid => Id;
+        public bool Special => IsSpecial;
+
+        public IEnumerable<IItemEntry> GetEntries()
+        {
+            // The int overload of Random.Range excludes its upper bound, so the +1 makes MaxCommon
+            // inclusive. For example, 2..4 yields 2, 3 or 4.
+            int number = Random.Range(MinCommon, MaxCommon + 1);
+            return SetEntries(Items, number);
+        }
+
+        private ItemEntry[] SetEntries(List<ItemEntry> items, int attempts)
+        {
+            return null;
+        }
+    }
+}

@@ -1,0 +1,32 @@
+using System.Collections.Generic;
+using System.Linq;
+using Survival.Scales.Interfaces;
+
+namespace Survival.Models
+{
+    [System.Serializable]
+    public class PlayerStatus
+    {
+        public const string HEALTH = "Health";
+        public const string HUNGER = "Hunger";
+        public const string THIRST = "Thirst";
+
+        public readonly IStatus Health;
+        public readonly IStatus Hunger;
+        public readonly IStatus Thirst;
+
+        private List<IStatus> _statuses;
+
+        /// <summary>
+        /// Built lazily on first access in the fixed order Health, Hunger, Thirst.
+        /// </summary>
+        public List<IStatus> Statuses => _statuses ?? (_statuses = new List<IStatus>(new[] { Health, Hunger, Thirst }));
+
+        public IStatus GetStatus(string uid)
+        {
+            // Returns null for an unknown uid. Callers should compare against the HEALTH, HUNGER
+            // and THIRST constants.
+            return Statuses.FirstOrDefault(x => x.Uid == uid);
+        }
+    }
+}

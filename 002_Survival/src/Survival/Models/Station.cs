@@ -1,0 +1,28 @@
+using System;
+using DefaultNamespace;
+using UnityEngine;
+
+namespace Survival.Models
+{
+	/// <summary>
+	/// Crafting station definition; every array may be empty in data, so readers should allow a
+	/// length of 0.
+	/// </summary>
+	[Serializable]
+	public class Station
+	{
+		public string Uid;
+		public string Kind;
+		public LongEntry[] Entries;
+		public StringEntry[] StringEntries;
+		public Containers.Models.Storage.Settings[] Containers;
+		public StationRecipe[] Recipes;
+		public StationUpgrade[] Upgrades;
+		public int Slots;
+		/// <summary>
+		/// Holds per-slot costs separately from Slots; nothing here keeps the two counts equal.
+		/// </summary>
+		public int[] SlotCosts;
+		public string Icon;
+	}
+}

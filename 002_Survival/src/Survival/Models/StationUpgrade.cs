@@ -1,0 +1,37 @@
+using System;
+using System.Collections.Generic;
+using Things.Models;
+using UnityEngine;
+
+namespace Survival.Models
+{
+    [Serializable]
+    public class StationUpgrade
+    {
+        public int Level;
+        public int Time;
+        public Ingredient[] Ingredients;
+        public List<UpgradeRecipe> Recipes;
+
+        public void Inject(Items db)
+        {
+        }
+        
+        [Serializable]
+        public class UpgradeRecipe 
+        {
+            public string Recipe;
+            /// <summary>
+            /// Stored privately but exposed read-write through TimeCoef, so runtime changes alter
+            /// the asset's serialized value.
+            /// </summary>
+            [SerializeField] private int _timeCoef;
+
+            public int TimeCoef
+            {
+                get => _timeCoef;
+                set => _timeCoef = value;
+            }
+        }
+    }
+}

@@ -1,0 +1,123 @@
+using Things.Models;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Acme.Cloud.DataService.Real;
+using UnityEngine;
+using UnityEngine.Serialization;
+
+namespace Survival.Models
+{
+    [CreateAssetMenu(fileName = "Stations", menuName = "Configs/Stations")]
+    public class Stations : DownloadableScriptableObject
+    {
+        [SerializeField] private Drag.ExtendableBackpackSettings _settings;
+
+        [FormerlySerializedAs("List")]
+        public List<Station> List;
+
+        public Station Find(string station)
+        {
+            // Returns the first station whose Type matches, or null when none does; a null List
+            // throws.
+            return List.Find(x => x.Type == station);
+        }
+
+        public void Inject(Items db)
+        {
+            foreach (Station level in List)
+            {
+                level.Inject(db);
+            }
+        }
+
+        public void Sort()
+        {
+            // Replaces List with a new list ordered by UID, so references to the old list keep the
+            // previous order.
+            List = List.OrderBy(x => x.UID).ToList();
+        }
+
+        public override void Clear()
+        {
+            base.Clear();
+        }
+
+        public bool IsContaints(string uid)
+        {
+            return List.Any(x => x.UID == uid);
+        }
+
+        /// <summary>
+        /// Stations' own recipes are searched first, in list order; only when none matches are the
+        /// fixed market, storage and backpack recipe ids from _settings checked.
+        /// </summary>
+        public string GetStationWithRecipe(string recipe)
+        {
+            foreach (Station level in List)
+            {
+                foreach (StationRecipe l in level.Recipes)
+                {
+                    if (l.UID == recipe)
+                    {
+                        return level.UID;
+                    }
+                }
+            }
+
+            // All three market recipes map to the cashier station.
+            if (recipe == _settings.Market500 || recipe == _settings.Market1000 || recipe == _settings.Market1200)
+            {
+                return Constants.Tags.Stations.CACHIER;
+            }
+            
+            if (recipe == _settings.ModRecipe)
+            {
+                return Constants.Tags.Items.STORAGE;
+            }
+
+            if (recipe == _settings.TransferBackpack1To2)
+            {
+                return Constants.Tags.Items.BACKPACK_1;
+            }
+            
+            if (recipe == _settings.TransferBackpack2To3)
+            {
+                return Constants.Tags.Items.BACKPACK_2;
+            }
+
+            // Null means the recipe belongs to no station and is not one of the special recipes.
+            return null;
+        }
+
+        public StationRecipe GetRecipe(string uid)
+        {
+            foreach (Station level in List)
+            {
+                // Stops at the first station holding the UID, so a UID repeated across stations
+                // resolves to the earliest one.
+                StationRecipe item = level.Recipes.FirstOrDefault(x => x.UID == uid);
+
+                if (item != null)
+                    return item;
+            }
+
+            return null;
+        }
+
+        public StationRecipe GetRecipeWithResult(string result)
+        {
+            foreach (Station level in List)
+            {
+                // Matches on Result rather than UID; when several recipes give the same result,
+                // the first in list order wins.
+                StationRecipe item = level.Recipes.FirstOrDefault(x => x.Result == result);
+
+                if (item != null)
+                    return item;
+            }
+
+            return null;
+        }
+    }
+}

@@ -1,0 +1,90 @@
+using System;
+using Containers.Models;
+using DG.Tweening;
+using Spreadsheets.Configs;
+using Things.Models;
+using UnityEngine;
+
+namespace Survival.Models
+{
+    /// <summary>
+    /// Serializable so Unity can store recipes as plain data on the serialized objects that hold
+    /// them.
+    /// </summary>
+    [Serializable]
+    public class StationRecipe
+    {
+        /// <summary>
+        /// The explicit numbers are what gets serialized. Reordering or renumbering the entries
+        /// would change the meaning of recipes that are already stored.
+        /// </summary>
+        public enum Type
+        {
+            Normal = 0,
+            Premium = 1,
+            Free = 2
+        }
+
+
+        public string Uid;
+        public int Level;
+        public int SpeedUpTime;
+        public Ingredient[] Consume;
+        public Ingredient[] Result;
+        public Type RecipeType;
+        /// <summary>
+        /// Kept private with SerializeField so Unity still serializes it while code goes through
+        /// Duration.
+        /// </summary>
+        [SerializeField] private int _duration;
+
+        /// <summary>
+        /// Value fields are copied directly. Consume and Result are passed through CloneIngredients
+        /// instead of being assigned, so the copy does not reuse the same array references.
+        /// </summary>
+        public StationRecipe Clone()
+        {
+            var recipe = new StationRecipe();
+
+            recipe.Uid = Uid;
+            recipe.Level = Level;
+            recipe.SpeedUpTime = SpeedUpTime;
+            recipe.Duration = Duration;
+            recipe.Consume = CloneIngredients(Consume);
+            recipe.Result = CloneIngredients(Result);
+            recipe.RecipeType = RecipeType;
+
+            return recipe;
+        }
+
+        public int Duration
+        {
+            get
+            {
+                return _duration;
+            }
+            set
+            {
+                _duration = value;
+            }
+        }
+
+        private Ingredient[] CloneIngredients(Ingredient[] ingredients)
+        {
+            return null;
+        }
+
+        public void Inject(Items db)
+        {
+            
+        }
+
+        /// <summary>
+        /// Takes the cells to check against this recipe.
+        /// </summary>
+        public bool CanCreate(Cell[] cells)
+        {
+            return false;
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using System;
+using Things.Enums;
+
+namespace Survival.Player3d
+{
+	/// <summary>
+	/// DisableBodyParts lists parts hidden while this cloth is worn; an empty array hides nothing.
+	/// </summary>
+	[Serializable]
+	public class Cloth
+	{
+		public string Uid;
+		public ThingClass Type;
+		public TypeBodyParts[] DisableBodyParts;
+	}
+}

@@ -1,0 +1,45 @@
+using System.Collections.Generic;
+using UnityEngine;
+using Things.Enums;
+
+namespace Survival.Player3d
+{
+    /// <summary>
+    /// Created from the Scales/Cloth/Data asset menu; one asset holds the whole cloth catalogue.
+    /// </summary>
+    [CreateAssetMenu(menuName = "Scales/Cloth/Data")]
+    public class ClothData : ScriptableObject
+    {
+        /// <summary>
+        /// The default outfit is stored as string ids, not Cloth references, so each entry must
+        /// match an id in _clothData.
+        /// </summary>
+        [SerializeField] private List<string> _defaultSet;
+        [SerializeField] private List<Cloth> _clothData;
+
+        public Cloth GetCloth(string uid)
+		{
+            return null;
+		}
+
+		public List<Cloth> GetClothByType(ThingClass type)
+		{
+            return null;
+        }
+
+        public List<Cloth> GetAll()
+		{
+            return null;
+        }
+
+        public List<Cloth> GetDefaultSet()
+		{
+            return null;
+        }
+
+        public bool Contains(string name)
+		{
+            return true;
+        }
+	}
+}

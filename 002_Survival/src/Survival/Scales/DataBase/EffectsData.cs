@@ -1,0 +1,171 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Survival.Data;
+using Survival.Helpers;
+using Survival.Models;
+using Survival.Scales.Characteristic;
+using Survival.UIWindow.WindowView;
+using UnityEngine;
+
+namespace Survival.Scales.DataBase
+{
+    [CreateAssetMenu(fileName = "EffectsData", menuName = CreatorMenuTypes.EFFECT.NAME)]
+    public class EffectsData : DownloadableScriptableObject
+    {
+        /// <summary>
+        /// Suffixes for linked effect uids; GetOnStart looks up the uid plus ".on".
+        /// </summary>
+        public const string ON = ".on";
+        public const string OFF = ".off";
+
+        [SerializeField] private List<EffectData> _effects;
+
+        [NonSerialized] private List<EffectData> _copyEffects;
+
+        /// <summary>
+        /// Uses the runtime copy once it exists, otherwise the serialized list.
+        /// </summary>
+        private List<EffectData> _realEffects => _copyEffects ?? _effects;
+
+
+        private void CreateCopy()
+        {
+            // Before the copy exists this removes dotted uids such as "x.on" from the serialized
+            // list itself.
+            _realEffects.RemoveAll(e => e.Uid.Split('.').Length != 1);
+
+            _copyEffects = new List<EffectData>();
+
+            _realEffects.ForEach(e =>
+            {
+                // Entries with a Value of zero are left out of the copy.
+                if (e.Value != 0)
+                    _copyEffects.Add(new EffectData
+                    {
+                        IsInvertOnEnd = e.IsInvertOnEnd,
+                        IgnoreUnityTimeScale = e.IgnoreUnityTimeScale,
+                        ScaleType = e.ScaleType,
+                        EffectActionsData = e.EffectActionsData.Select(a => a.Clone()).ToList(),
+                        IfSkillInfo = e.IfSkillInfo.Select(i => i.Clone()).ToList(),
+                        Uid = e.Uid,
+                        Icon = e.Icon,
+                        Bold = e.Bold,
+                        LoopTime = e.LoopTime,
+                        NameStr = e.NameStr,
+                        WindowsView = e.WindowsView.Select(w => w.Clone()).ToList(),
+                        Ending = e.Ending.Select(c => c.Clone()).ToList(),
+                        IsReal = e.IsReal,
+                        IsRealTime = e.IsRealTime,
+                        Coefficients = e.Coefficients.Select(c => c.Copy()).ToList()
+                    });
+            });
+        }
+
+        public List<EffectData> GetRealTimeEffects()
+        {
+            if (_copyEffects == null)
+                CreateCopy();
+
+            return _copyEffects.Where(e => e.IsRealTime).ToList();
+        }
+
+        /// <summary>
+        /// Reads the runtime copy when there is one, so a coefficient change shows here.
+        /// </summary>
+        public List<EffectData> GetAffectingOnCharacteristic(string characteristic)
+        {
+            return _realEffects
+                  .Where(e => e.EffectActionsData.Any(a => a.Uid == characteristic))
+                  .ToList();
+        }
+
+        public EffectData GetOnStart(string uid)
+        {
+            return _effects.FirstOrDefault(e => e.Uid == uid + ".on");
+        }
+
+        /// <summary>
+        /// A coefficient matches when coef lies in (MinCoef, MaxCoef]; with no match nothing
+        /// changes.
+        /// </summary>
+        public void ChangeEffectOnCoef(string uid, float coef)
+        {
+            var data = GetData(uid).Coefficients.FirstOrDefault(c =>
+            {
+                if (c.MinCoef < coef)
+                    return c.MaxCoef >= coef;
+
+                return false;
+            });
+
+            if (data == null)
+                return;
+
+            var list = GetData(uid).EffectActionsData.ToList();
+
+            list.ForEach(a =>
+            {
+                var effect = _realEffects.First((EffectData e) => e.Uid == uid);
+                // The action is found by reference, so it must be an object held in this effect's
+                // own list.
+                var action = effect.EffectActionsData.First(u => u == a);
+
+                // Every action of the effect needs a coefficient entry with its ChangedUid, or
+                // First throws.
+                var coefEffect = data.Effects.First(e => e.ChangedUid == a.Uid);
+
+                action.Uid = coefEffect.OnUid;
+                action.IfScale = coefEffect.IfScale;
+            });
+
+            this.GetData(uid).WindowsView.ForEach(v =>
+            {
+                v.DescriptionUid = data.DescriptionUid;
+                v.NameUid = data.NameUid;
+                v.Value = data.Value;
+            });
+        }
+
+        public EffectData GetData(string uid)
+        {
+            return _realEffects.First(e => e.Uid == uid);
+        }
+
+        public int GetArmor(string uid)
+        {
+            // Reads the serialized list, so coefficient changes made on the runtime copy do not
+            // apply here.
+            var effectData = _effects.FirstOrDefault(e => e.Uid == uid);
+
+            if (effectData == null)
+                return 0;
+
+            if (effectData.Coefficients == null || effectData.Coefficients.Count == 0)
+                return effectData.Value;
+
+            // Only the first coefficient counts; a Value of 5 with a coefficient of 2 gives 10.
+            return effectData.Value * effectData.Coefficients[0].Value;
+        }
+
+        public List<WindowView> GetWindowView(string uid)
+        {
+            var windowViews = this._effects.First(x => x.Uid == uid).WindowsView.ToList();
+
+            // Adds views from every effect sharing the uid's head, such as "x.on" for "x".
+            var linkedList = this._effects
+                                .Where(e => e.Uid.Split('.')[0] == uid.Split('.')[0] && e.Uid != uid)
+                                .ToList();
+
+            linkedList.ForEach(e => windowViews.AddRange(e.WindowsView));
+
+            // Ascending priority, so lower Priority values come first.
+            windowViews.Sort((a, b) => a.Priority - b.Priority);
+
+            return windowViews;
+        }
+
+        public static string GetHead(string uid) =>
+            uid.Split('.')[0];
+    }
+}

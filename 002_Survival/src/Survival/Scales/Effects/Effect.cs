@@ -1,0 +1,125 @@
+using System;
+using System.Collections.Generic;
+using DG.Tweening;
+using Fluid.BehaviorTree;
+using Survival.Helpers;
+using Survival.Scales.Characteristic;
+using Survival.Scales.DataBase;
+using Survival.Scales.Interfaces;
+
+namespace Survival.Scales.Effects
+{
+    /// <summary>
+    /// Repeats a tween-driven change on one characteristic for a loop count, then removes itself
+    /// through the remove callback.
+    /// </summary>
+    public class Effect : IEffect
+    {
+        public string UidHead { get; private set; }
+
+
+        private bool _ignoreUnityTimeScale;
+        private List<string> _signalsToEnd;
+        private string _uid;
+        private int _loopTime;
+        private Tween _tween;
+        private Action<string, ChangesData> _onEffect;
+        private Action<IEffect> _doRemove;
+        private string _caracteristicUid;
+        private ChangesData _changesData;
+        private bool _isInvertOnEnd;
+        private bool _isKilled;
+        private bool _isRealTime;
+        private float _coefForLoopTime;
+
+        private void StartLoop()
+        {
+            InitTween();
+        }
+
+        /// <summary>
+        /// A count of 1 applies the full change once more and removes the effect; a count of 0
+        /// keeps looping and applies the change on every pass.
+        /// </summary>
+        private void Act()
+        {
+            if (_loopTime == 1)
+            {
+                _onEffect(_caracteristicUid, _changesData);
+                _tween = null;
+                _doRemove(this);
+                return;
+            }
+
+            if (_loopTime == 0)
+                _onEffect(_caracteristicUid, _changesData);
+
+            InitTween();
+            _loopTime--;
+        }
+
+        private void InitTween()
+        {
+            // Percent changes tween a multiplier from 1 upward; a Value of 20 runs from 1.0 to 1.2
+            // over Interval.
+            if (_changesData.IsPercent)
+            {
+                _tween = DOVirtual.Float(1f, 1f + (_changesData.Value / 100f), _changesData.Interval,
+                                  delegate(float v) { _onEffect(_caracteristicUid, v * _changesData); })
+                              .OnComplete(Act)
+                              .SetUpdate(_ignoreUnityTimeScale);
+            }
+            else
+            {
+                _tween = DOVirtual.Float(0f, _changesData.Value, _changesData.Interval,
+                                  delegate(float v) { _onEffect(_caracteristicUid, v * _changesData); })
+                              .OnComplete(Act)
+                              .SetUpdate(_ignoreUnityTimeScale);
+            }
+        }
+
+        private void InitEnding(List<EndEffect> endings)
+        {
+            if (endings == null || endings.Count == 0)
+                return;
+
+            // A single ending reuses its signal list directly; several endings are merged into a
+            // new list.
+            _signalsToEnd = endings.Count == 1
+                ? endings[0].Signals
+                : new List<string>();
+
+            if (endings.Count != 1)
+                endings.ForEach(data => _signalsToEnd.AddRange(data.Signals));
+        }
+
+        /// <summary>
+        /// Always returns false; a matching signal zeroes the loop count, kills the tween and marks
+        /// the effect killed.
+        /// </summary>
+        public bool CheckToEnd(string signal)
+        {
+            if (_isKilled || _signalsToEnd == null || !_signalsToEnd.Contains(signal))
+                return false;
+
+            _loopTime = 0;
+            _tween.Kill();
+
+            _isKilled = true;
+            return false;
+        }
+
+        public void Deactivate()
+        {
+            _isKilled = true;
+            _tween.Kill();
+        }
+
+        public bool IsRealTime() => _isRealTime;
+
+        public void SetCoefForLoopTime(float coef)
+        {
+            _coefForLoopTime = coef;
+        }
+    }
+}

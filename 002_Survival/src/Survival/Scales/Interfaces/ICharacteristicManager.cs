@@ -1,0 +1,22 @@
+using UnityEngine;
+
+namespace Survival.Scales.Interfaces
+{
+    /// <summary>
+    /// Characteristics are addressed by string uid.
+    /// </summary>
+    public interface ICharacteristicManager
+    {
+        string GetAllInfo();
+        ICharacteristic GetCharacteristic(string uid);
+        void Change(string uid, ChangesData data);
+        /// <summary>
+        /// Starts a characteristic with an initial value; handling of a duplicate uid depends on
+        /// the implementation.
+        /// </summary>
+        void AddCharacteristic(string uid,int value);
+        void Save();
+        void Load();
+        void New();
+    }
+}

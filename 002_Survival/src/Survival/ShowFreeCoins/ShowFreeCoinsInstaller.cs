@@ -1,0 +1,16 @@
+using Acme.Gui.Controllers;
+using Zenject;
+using Acme.Gui.Window;
+
+namespace Survival.ShowFreeCoins
+{
+    /// <summary>
+    /// Binds nothing for this feature yet.
+    /// </summary>
+    public class ShowFreeCoinsInstaller : MonoInstaller
+    {
+        public override void InstallBindings()
+        {
+        }
+    }
+}

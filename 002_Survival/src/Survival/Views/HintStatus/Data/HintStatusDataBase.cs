@@ -1,0 +1,25 @@
+using System;
+using UnityEngine;
+using Survival.Views.HintStatus.Types;
+
+namespace Survival.Views.HintStatus.Data
+{
+    public class HintStatusDataBase
+    {
+        public string Uid;
+        public string LocalKey;
+        public string Header;
+        public string Text;
+        public bool IsButtonOn;
+        /// <summary>
+        /// Both callbacks stay null until assigned. OnHintClick gets the data object itself, so one
+        /// handler can tell hints apart.
+        /// </summary>
+        public Action<HintStatusDataBase> OnHintClick;
+        public Action OnButtonClick;
+        public string ButtonText;
+        public Sprite ButtonIcon;
+        public string VideoButtonText;
+        public bool IsVideoButton;
+    }
+}

@@ -1,0 +1,12 @@
+namespace Survival.Views
+{
+  using Acme.Gui.Abstractions;
+  using UnityEngine;
+
+  /// <summary>
+  /// Gets all its behaviour from AbstractPanelWindowPrefab.
+  /// </summary>
+  public class HudPanelView : AbstractPanelWindowPrefab
+  {
+  }
+}

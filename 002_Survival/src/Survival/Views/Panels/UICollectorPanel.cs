@@ -1,0 +1,177 @@
+using System;
+using Acme.Gui.Abstractions;
+using InteractableInterface.Controllers;
+using Zenject;
+using Interfaces;
+using Notifications.Views.Panels;
+using Sounds.Controllers;
+using Survival.Models;
+using Survival.Widgets;
+using Survival.Widgets.UI.Button;
+using UI.Cells;
+using UnityEngine;
+using UnityEngine.UI;
+using InteractableType = InteractableInterface.Controllers.InteractableType;
+
+namespace Survival.Views.Panels
+{
+    public class UICollectorPanel : UIStationAbstractPanel
+    {
+        [SerializeField] UISimpleButton[] _videos;
+        [SerializeField] GameObject[] _noInternetMedium;
+        [SerializeField] GameObject[] _noVideo;
+        private readonly bool[] _available = new bool[6];
+        public bool[] Available => _available;
+
+        public override void ContainerRegister() => Container = container;
+
+        public void Listen(Action onCollect, Action onVideo, Action<int> onOpenCell, UIDragItem dragItem)
+        {
+            for (int i = 0; i < 6; i++)
+            {
+                var index = i;
+                _cellBeh[index].Init(_storage.Cells[index], UiCellColor.List.Regular);
+            }
+            _close.Clicked = () =>
+            {
+                onClose?.Invoke();
+                onClose = null;
+                onCollect?.Invoke();
+            };
+            var interactMark = interactableManager.GetInteractable(InteractableInterface.Controllers.InteractableType.MarkSimple);
+            for (int i = 0; i < 6; i++)
+            {
+                var index = i;
+                bool haveGift = _giftsBinder.haveGifts[index];
+                
+                if (_fullCount > index)
+                {
+                    if (!haveGift)
+                    {
+                        _videos[index].transform.localScale = new Vector3(0.6538023f, 0.7532399f, 1f);
+                        
+                        var interactor =interactMark.StartInteract(_videos[index].GetComponent<RectTransform>());
+#if UNITY_EDITOR
+                        interactor.Target.name = interactMark.name;
+                        interactor.Target.parent.name = _videos[index].name;
+#endif
+                        _videos[index].Clicked = () => onOpenCell(index);
+                    }
+                    else
+                    {
+                        _videos[index].gameObject.SetActive(false);
+                        _cellBeh[index].InitDragDrop(false);
+                    }
+                }
+                else
+                {
+                    interactMark.ForceStopInteract();
+                    _videos[index].gameObject.SetActive(false);
+                    _cellBeh[index].IconImage.gameObject.SetActive(false);
+                }
+            }
+        }
+
+        private void OnEnable()
+        {
+        }
+
+        public override void Unlisten()
+        {
+            Predicate = null;
+            onCollect = null;
+            onOpenCell = null;
+            dragItem = null;
+            _close.Clicked = null;
+        }
+
+        public void ShowButtonsOpenCells(bool show, bool noInternet)
+        {
+            for (var i = 0; i < _fullCount; i++)
+            {
+                var index = i;
+                var video = _videos[i];
+                if (_available[i])
+                {
+                    if (noInternet)
+                    {
+                        video.ClickSound = UISoundType.Regular;
+                        video.SoundBehaviour = SoundTouchBehaviour.Disable;
+                        video.transform.localScale = new Vector3(0.6538023f, 0.7532399f, 1f);
+                        video.Clicked = () => onOpenCell(index);
+                    }
+                    else if (IAPDataController.IsNoAdsAvailable())
+                    {
+                        video.ClickSound = UISoundType.NonPrice;
+                        video.SoundBehaviour = SoundTouchBehaviour.Success;
+                        video.Clicked = () => onOpenCell(index);
+                        video.transform.localScale = new Vector3(0.6538023f, 0.7532399f, 1f);
+                    }
+                    else if (!AdManager.IsReady())
+                    {
+                        video.transform.localScale = new Vector3(0.58661f, 0.6825958f, 1f);
+                    }
+
+                    video.gameObject.SetActive(true);
+                    foreach (var medium in _noInternetMedium)
+                        medium.gameObject.SetActive(noInternet);
+                }
+                else
+                {
+                    foreach (var noVideo in _noVideo)
+                        noVideo.gameObject.SetActive(!show);
+                    foreach (var medium in _noInternetMedium)
+                        medium.gameObject.SetActive(false);
+                    _cellBeh[i].InitDragDrop(true);
+                    video.gameObject.SetActive(false);
+                }
+
+                interactableManager.GetInteractable(InteractableType.MarkSimple).Focus(show);
+                interactableManager.GetInteractable(InteractableType.Tap).Focus(show);
+            }
+        }
+
+        public override void OpenCraftWindow(StationRecipe reciept)
+        {
+            base.OpenCraftWindow(reciept);
+            for (var i = 0; i < _fullCount; i++)
+            {
+                var index = i;
+                for (var j = 0; j < _noVideo.Length; j++)
+                {
+                    _noVideo[j].SetActive(false);
+                }
+
+                _cellBeh[i].InitDragDrop(true);
+                if (AdManager.IsReady())
+                {
+                    _videos[i].ClickSound = UISoundType.NonPrice;
+                    _videos[i].SoundBehaviour = SoundTouchBehaviour.Success;
+                    _videos[i].Animation = true;
+                    _videos[i].Clicked = () => onOpenCell(index);
+                }
+                else
+                {
+                    _cellBeh[i].IconImage.gameObject.SetActive(false);
+                    _videos[i].ClickSound = UISoundType.Regular;
+                    _videos[i].SoundBehaviour = SoundTouchBehaviour.Disable;
+                    _videos[i].Animation = false;
+                }
+            }
+
+            interactableManager.GetInteractable(InteractableType.MarkSimple).Focus(true);
+            interactableManager.GetInteractable(InteractableType.Tap).Focus(true);
+
+            onClose = null;
+        }
+
+        public void Deactivate(int index, bool now = false)
+        {
+            _videos[index].Clicked = null;
+            if (now)
+                DeactivateNow(index);
+            else
+                ScheduleDeactivation(index);
+        }
+    }
+}

@@ -1,0 +1,250 @@
+using System;
+using System.Collections.Generic;
+using Acme.Gui.Abstractions;
+using InteractableInterface.Interfaces;
+using Containers;
+using InteractableComponent = InteractableInterface.StandartView.InteractableComponent;
+using HintInteractableComponent = InteractableDescription.Views.ItemObjectFindDescription;
+using Containers.Models;
+using Survival.Widgets;
+using Survival.Widgets.UI.Button;
+using Survival.Widgets.UI.Cells_Controllers;
+using UnityEngine;
+using UnityEngine.UI;
+using Utils;
+using Zenject;
+
+namespace Survival.Views.Panels
+{
+	/// <summary>
+	/// Base for station screens; containers are keyed by storage Name and hold the widget cells
+	/// built for that storage.
+	/// </summary>
+	public abstract class UIStationAbstractPanel : AbstractPanel
+	{
+		[Header("Backpack panel")]
+		[SerializeField] protected UIDragItemCell _cellInputPrefab;
+		[SerializeField] protected UIDragContainerDisplay _gridInput;
+		
+		[Inject] private DiContainer _di;
+		
+		[Header("Station storage")]
+		[SerializeField] protected UISimpleButton _speedUp;
+		[SerializeField] protected UISimpleButton _takeAll;
+		
+		protected UIDragItem _dragItem;
+		protected readonly Dictionary<UIDragItemCell, HintInteractableComponent> _descriptions = new Dictionary<UIDragItemCell, HintInteractableComponent>();
+		protected readonly Dictionary<string, Container> _containers = new Dictionary<string, Container>();
+
+		protected class Container
+		{
+			public UIDragItemCell CellPrefab;
+			public UIDragItemCell[] Cells;
+			public IInteractableComponent[] Interactable;
+			public UIDragContainerDisplay CellsGrid;
+		}
+		
+		protected virtual void Awake()
+		{ 
+		}
+		
+		public virtual void ContainerRegister() {}
+
+		/// <summary>
+		/// Null checks let derived screens leave the speed-up or collect button out of the layout.
+		/// </summary>
+		protected void Listen(Action onCollect, UIDragItem dragItem, Action onSpeedUp)
+		{
+			_dragItem = dragItem;
+
+			if (_takeAll != null)	
+				_takeAll.Listen(onCollect);
+			
+			if (_speedUp != null)
+				_speedUp.Listen(onSpeedUp);
+			
+			OnEnable();
+		}
+		
+		public virtual void OpenCraftWindow(Survival.Models.StationRecipe reciept)
+		{
+		}
+		
+		public override void Unlisten()
+		{
+			foreach (var description in _descriptions.Values)
+			{
+				description.UnsetDescription();
+			}
+			
+			foreach (var dict in _containers.Values)
+			{
+				var array = dict.Cells;
+
+				if (array == null)
+					continue;
+
+				foreach (var cell in array)
+				{
+					cell.Unlisten();
+				}
+			}
+			
+			
+			OnDisable();
+
+			if (_takeAll != null)
+			{
+				_takeAll.Unlisten();
+			}
+		}
+		
+		public virtual void ShowButtonSpeedUp(bool show, bool noInternet)
+		{
+		}
+		
+		/// <summary>
+		/// Widgets are matched to storage cells by position; widgets beyond storage.Count stay
+		/// untouched.
+		/// </summary>
+		public virtual void Refresh(IStorage storage)
+		{
+			if (_gridInput == null) return;
+            
+			Container container = GetConteiner(storage.Name);
+
+			if (container == null || container.Cells == null) return;
+
+			int i = 0;
+			foreach (UIDragItemCell current in container.Cells )
+			{
+				if (i < storage.Count)
+				{
+					var index = i;
+					string key = null;
+					// The key uses the cell's own Index rather than the loop position, so it
+					// follows the data cell.
+					Cell cell = storage.Cells [i];
+
+					if (cell.HasItem)
+					{
+						Refresh(cell, current);
+						key = $"{storage.Name}_Cell_{storage.Cells [i].Index}";
+					}
+
+					// A widget that has an interactable gets a key, which stays null when the cell
+					// is empty.
+					if (container.Interactable[index] != null)
+						current.Set(() => key, container.Interactable[index], _dragItem);
+					else
+						current.UnsetDescription();
+				}
+
+				++i;
+			}
+		}
+
+		private static void Refresh(Cell cell, UIDragItemCell widget)
+		{
+			// Drag is blocked and the fill shown only while progress runs; at 0.25 progress both
+			// fills are 0.75.
+			widget.SetDragForbidden(cell.HasProgress && cell.Progress < 1f);
+			widget.Border.enabled = cell.HasProgress && cell.Progress < 1;
+			widget.Border.fillAmount = 1 - cell.Progress;
+			widget.Overlay.enabled = cell.HasProgress && cell.Progress < 1;
+			widget.Overlay.fillAmount = 1 - cell.Progress;
+		}
+
+		protected virtual string Format(long time)
+		{
+			// 3725 seconds gives "1h", 125 gives "2m", 45 gives "45s"; only the largest unit is
+			// shown.
+			int seconds = (int)time % 60, minutes = (int)time / 60, hours = minutes / 60;
+            
+			if (hours > 0) return $"{hours}h";
+			if (minutes > 0) return $"{minutes}m";
+			if (seconds >= 0) return $"{seconds}s";
+
+			return "...";
+		}
+		
+		/// <summary>
+		/// Requires that ContainerRegister has added the storage's Name, or the dictionary lookup
+		/// throws.
+		/// </summary>
+		public virtual void ContainerListen(Action<int, IStorage> onClick, Action<int, IStorage> onDrag, IStorage storage)
+		{
+			if (storage == null) return;
+
+			var array = storage.Cells;
+			var cells = new UIDragItemCell[storage.Cells.Length];
+			var interactable = new IInteractableComponent[storage.Cells.Length];
+
+			for (int i = 0; i < storage.Cells.Length; i++)
+			{
+				// Slots at or beyond Count get no widget and stay null in the arrays.
+				if (i < storage.Count)
+				{
+					var index = i;
+
+					var cell = array[i].Index;
+					var key = $"{storage.Name}_Cell_{cell}";
+					var drag = _di.InstantiatePrefab(_containers[storage.Name].CellPrefab, _containers[storage.Name].CellsGrid.Container)
+								  .GetComponent<UIDragItemCell>();
+					var component = drag.gameObject.GetComponent<IInteractableComponent>();
+
+					// Returns the key captured for this cell, so each widget keeps its own
+					// description key.
+					string Format() => key;
+				
+					drag.Listen(Format, component, _dragItem, () => onClick(cell, storage), () => onDrag(cell, storage));
+					
+					cells[i] = drag;
+					interactable[i] = component;
+				}
+			}
+
+			_containers[storage.Name].Cells = cells;
+			_containers[storage.Name].Interactable = interactable;
+
+			Refresh(storage);
+		}
+
+		public virtual void ContainerUnlisten(IStorage storage)
+		{
+			if (storage == null) return;
+            
+			Container container = GetConteiner(storage.Name);
+
+			if (container != null)
+			{
+				UIDragItemCell[] cells = container.Cells;
+
+				// Unlike Refresh, this does not check for null entries, which ContainerListen
+				// leaves past Count.
+				if (cells != null)
+					foreach (var cell in cells)
+					{
+						cell.Unlisten();
+						_di.QueueForDeletion(cell.gameObject);
+					}
+
+				container.Cells = null;
+				container.Interactable = null;
+			}
+		}
+		
+		protected Container GetConteiner(string uid)
+		{
+			foreach (var c in _containers)
+			{
+				if (c.Key == uid)
+				{
+					return c.Value;
+				}
+			}
+
+			return null;
+		}
+	}
+}

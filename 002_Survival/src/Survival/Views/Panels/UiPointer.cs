@@ -1,0 +1,30 @@
+using UnityEngine;
+
+namespace Survival.Views.Panels
+{
+    /// <summary>
+    /// Screen-space helpers for positioning UI.
+    /// </summary>
+    public class UiPointer
+    {
+        private readonly Camera _uiCamera;
+
+        public Vector3 UiPosition { get; private set; }
+
+        public Vector3 WorldToScreenPoint(Vector3 position)
+        {
+            // Offsets by half the screen, e.g. on 1920x1080 (0,0) maps to (960,540); integer
+            // division drops odd halves.
+            return position + new Vector3(Screen.width / 2, Screen.height / 2);
+        }
+        
+        /// <summary>
+        /// Clamps each axis independently; min must not exceed max per axis.
+        /// </summary>
+        public static Vector3 ClampVector(Vector3 value, Vector3 min, Vector3 max)
+        {
+            return new Vector3(Mathf.Clamp(value.x, min.x, max.x), Mathf.Clamp(value.y, min.y, max.y),
+                Mathf.Clamp(value.z, min.z, max.z));
+        }
+    }
+}

@@ -1,0 +1,279 @@
+using System;
+using Acme.Advertisement;
+using Acme.Advertisement.Enums;
+using Acme.Analytics;
+using Acme.Cloud;
+using Acme.Cloud.DataService.Interfaces;
+using Acme.Gui;
+using Acme.Gui.Abstractions;
+using Acme.Gui.Interfaces;
+using Acme.Localization;
+using Acme.Localization.Controllers;
+using Acme.Sound;
+using Adrvertise;
+using Adrvertise.Progress;
+using Advertising;
+using Advertising.Enums;
+using Advertising.Interfaces;
+using Advertising.Video;
+using AssetBundleLoader;
+using AssetBundleLoader.Old;
+using Boosters;
+using GarvaRix.Services;
+using DefaultNamespace;
+using DefaultNamespace.ModernShop;
+using Firebase.Analytics;
+using GoogleMobileAds.Api;
+using LoadLevelManager;
+using Modules.Firebase;
+using Proyecto26;
+using Schematics.Images;
+using Statistics;
+using Statistics.Signals;
+using Statistics.Signals.Server;
+using Survival;
+using Survival.Bars;
+using Survival.Building.Backpack;
+using Survival.Controllers;
+using Survival.Controllers.Vfx;
+using Survival.Detections;
+using Survival.Events.Integration;
+using Survival.Factories.Effects;
+using Survival.Factories.EntityFactory;
+using Survival.Initialization.Signals;
+using Survival.Interfaces;
+using Survival.Inventories;
+using Survival.Inventories.Abstractions;
+using Survival.Inventories.Decorators;
+using Survival.Inventories.Enums;
+using Survival.Inventories.Models;
+using Survival.Map;
+using Survival.Mission;
+using Survival.Models.ModernShop;
+using Survival.NPCManager.NPC.Signals;
+using Survival.Platform;
+using Survival.Popups;
+using Survival.Save.Mapper;
+using Survival.Screens;
+using Survival.Signals;
+using Survival.Utilities;
+using Survival.Views;
+using Survival.Views.Interfaces;
+using Survival.Widgets.UI.Button;
+using TMPro;
+using UnityEngine;
+using UnityEngine.UI;
+using Zenject;
+
+namespace Survival.Views
+{
+	public partial class SplashScreenView : MonoBehaviour
+	{
+		/// <summary>
+		/// The update check runs only when DevelopmentData.GetStart() is true; otherwise this
+		/// screen starts nothing at all.
+		/// </summary>
+		private void Start()
+		{
+			if (DevelopmentData.GetStart())
+			{
+				CheckUpdateGame();
+			}
+		}
+
+		/// <summary>
+		/// Download progress arrives as 0 to 100 and is stored as a 0 to 1 fill, so 45 becomes
+		/// 0.45; completion sets it to 1.
+		/// </summary>
+		private void CheckUpdateGame()
+		{
+			this._downloader.StartDownload("windows", delegate(int progress)
+            {
+                _fill = progress / 100f;
+            }, delegate
+            {
+                _fill = 1f;
+            }, delegate (int code)
+            {
+                // Only result codes 3, 1 and 5 are handled; any other code does nothing, so the
+                // screen stays as it is.
+                switch (code)
+                {
+                    case 3:
+                        _downloader.StartSuccessCallback();
+                        break;
+                    case 1:
+                        _downloader.StartErrorCallback();
+                        break;
+                    case 5:
+                        UpdateGameTry();
+                        break;
+                }
+            });
+
+		}
+
+		/// <summary>
+		/// The "advertise.disable" flag picks the path: the ad branch runs only when the flag is
+		/// false and the env flag "interstitial.enable" is true.
+		/// </summary>
+		private void ShowInterstitial()
+		{
+			if (!_dataService.LocalData.GetBool("advertise.disable"))
+			{
+				if (!_dataService.PlatformData.Env.GetBool("interstitial.enable", false))
+				{
+					return;
+				}
+				_advertise.LoadFullScreen();
+				_advertise.ShowFullScreen(delegate(Result result)
+                {
+                    // The run argument is true whenever the ad did not finish, so a skipped or
+                    // failed ad still starts the level.
+                    _levelManager.Run(result != Result.Finished);
+                });
+				_time = _dataService.PlatformData.Env.GetFloat("interstitial.delay", 2f);
+				// This loop spins inside a single frame, and Time.deltaTime does not change during
+				// it, so it only spends CPU time; it does not wait in real time.
+				while (_time > 0f)
+				{
+					_time -= Time.deltaTime;
+				}
+			}
+			else
+			{
+				_pause = _dataService.PlatformData.Env.GetFloat("splash.time", 0f);
+				while (_pause > 0f)
+				{
+					_pause -= Time.deltaTime;
+				}
+				_levelManager.Run();
+			}
+			// This runs on both branches after the earlier Run calls, and also runs before the ad
+			// callback can fire.
+			_levelManager.Run(true);
+		}
+
+		/// <summary>
+		/// Handler for the end of a full-screen ad. A finished ad flips the "interstitial.type"
+		/// pref between 0 and 1; every result still goes on to SendSign.
+		/// </summary>
+		private void OnFS(Result result)
+		{
+			if (result != Result.Finished)
+			{
+				SendSign();
+				return;
+			}
+			if (PlayerPrefs.GetInt("interstitial.type", 0) == 0)
+			{
+				PlayerPrefs.SetInt("interstitial.type", 1);
+			}
+			else
+			{
+				PlayerPrefs.SetInt("interstitial.type", 0);
+			}
+			SendSign();
+		}
+
+		/// <summary>
+		/// Fetches the data service first. On success it connects statistics; on failure it only
+		/// calls the downloader's success callback.
+		/// </summary>
+		private void SendSign()
+		{
+			_dataService.Fetch(delegate(bool status)
+            {
+                if (status)
+                {
+
+                    // Both connect callbacks run the same steps; the second also calls ConnectLive
+                    // first. Keep the two in step when you change either one.
+                    _statistics.Connect(delegate
+                    {
+                        // Colours are set up and statistics sent before the level runs; Run(true)
+                        // must stay the last step.
+                        _dataService.GetModel<StatisticsData>().InitColor();
+                        _statisticsInc.Dispatch(AchievementTypes.PlayTime, 1);
+                        _statisticsInc.Dispatch(AchievementTypes.Level, _playerManager.PlayerData.LevelWithoutSavedLevel.Level);
+                        _localization.SetTranslationFile();
+                        _statisticsAdd.Dispatch("sign", "new", "sign", Array.Empty<object>());
+                        _levelManager.Run(true);
+                        
+                    }, delegate
+                    {
+                        _statistics.ConnectLive();
+                        _dataService.GetModel<StatisticsData>().InitColor();
+                        _statisticsInc.Dispatch(AchievementTypes.PlayTime, 1);
+                        _statisticsInc.Dispatch(AchievementTypes.Level, _playerManager.PlayerData.LevelWithoutSavedLevel.Level);
+                        _localization.SetTranslationFile();
+                        _statisticsAdd.Dispatch("sign", "new", "sign", Array.Empty<object>());
+                        _levelManager.Run(true);
+                    });
+                }
+
+                else
+                {
+                    _downloader.StartSuccessCallback();
+                }
+            });
+		}
+
+		[SerializeField]
+		private Text _labelVersion;
+
+		[SerializeField]
+		private float _pause;
+
+		[SerializeField]
+		private Slider _loader;
+
+		private float _time;
+
+		private float _fill;
+
+		private const string SAVE_VERSION = "save.version.game";
+
+		private const string SUBSCRIPTION_KEY = "Subscription.premium";
+
+		private const string ADV_SAVE_KEY = "advertise.disable";
+
+		private const string IS_FIRST_RUN = "is.first.run";
+
+		[Inject]
+		private AnalyticsManager _analitics;
+
+		[Inject]
+		private StatisticsManager _statistics;
+
+		[Inject]
+		private StatisticsInc _statisticsInc;
+
+		[Inject]
+		private LevelManager _levelManager;
+
+		[Inject]
+		private LocalizationManager _localization;
+
+		[Inject]
+		private PlayerManager _playerManager;
+
+		[Inject]
+		private StatisticsAdd _statisticsAdd;
+
+		[Inject]
+		private IDataService _dataService;
+
+		[Inject]
+		private AnalyticsRaft _analyticsRaft;
+
+		[Inject]
+		private AdvertiseManager _advertise;
+
+		[Inject]
+		private SplashScreenDownloader _downloader;
+
+		[Inject]
+		private AnnounceManager _announceManager;
+	}
+}

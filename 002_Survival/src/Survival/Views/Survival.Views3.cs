@@ -1,0 +1,136 @@
+using System;
+using Acme.Gui.Abstractions;
+using Acme.Localization.Controllers;
+using DefaultNamespace.ModernShop;
+using Survival.Views.UIView;
+using Survival.Widgets.UI.Button;
+using TMPro;
+using ToJ;
+using UnityEngine;
+using UnityEngine.UI;
+using Zenject;
+
+namespace Survival.Views
+{
+	/// <summary>
+	/// Prize box window. The two close buttons share one handler, and the action buttons are shown
+	/// or hidden by ShowOpenButton.
+	/// </summary>
+	public class SuperboxWindow : SlidingWindowPrefab
+	{
+		public void Listen(Action onClose, Action onOpen, Action onGo, Action onFree, Action onDublon, Action onLockpick)
+		{
+			this._closeButton[0].Listen(onClose);
+			this._closeButton[1].Listen(onClose);
+			this._openButton.Listen(onOpen);
+			this._goButton.Listen(onGo);
+			this._freeButton.Listen(onFree);
+			this._dublonButton.Listen(onDublon);
+			this._lockpickButton.Listen(onLockpick);
+		}
+
+		/// <summary>
+		/// When show is true, only the open button is visible; when false, only the timer button
+		/// is, with the timer text. The type argument is not used.
+		/// </summary>
+		public void ShowOpenButton(Survival.Windows.SuperboxManagerBase.TypeSuperbox type, bool show, string timer)
+		{
+			if (show)
+			{
+				// Interactable is turned back on here because the hide path below turns the open
+				// button off.
+				if (!this._timerButton.interactable)
+				{
+					this._timerButton.interactable = true;
+				}
+				if (!this._openButton.interactable)
+				{
+					this._openButton.interactable = true;
+				}
+				this._openButton.gameObject.SetActive(true);
+				this._timerButton.gameObject.SetActive(false);
+				this._goButton.gameObject.SetActive(false);
+				this._freeButton.gameObject.SetActive(false);
+				this._dublonButton.gameObject.SetActive(false);
+				this._lockpickButton.gameObject.SetActive(false);
+				return;
+			}
+			this._openButton.interactable = false;
+			// _timerText has no SerializeField and is never assigned here, so it stays null unless
+			// something else sets it.
+			this._timerText.text = timer;
+			this._openButton.gameObject.SetActive(false);
+			this._timerButton.gameObject.SetActive(true);
+			this._goButton.gameObject.SetActive(false);
+			this._freeButton.gameObject.SetActive(false);
+			this._dublonButton.gameObject.SetActive(false);
+			this._lockpickButton.gameObject.SetActive(false);
+		}
+
+		public override void Unlisten()
+		{
+			this._closeButton[0].RemoveAll();
+			this._closeButton[1].RemoveAll();
+			this._openButton.RemoveAll();
+			this._goButton.RemoveAll();
+			this._freeButton.RemoveAll();
+			this._dublonButton.RemoveAll();
+			this._lockpickButton.RemoveAll();
+		}
+
+		/// <summary>
+		/// Items past the slot count are ignored, and slots past the item count keep their old
+		/// data.
+		/// </summary>
+		public void Refresh(ModernShopView.Thing[] items)
+		{
+			for (int i = 0; i < items.Length; i++)
+			{
+				if (i < this._slots.Length)
+				{
+					this._slots[i].SetThingData(items[i].thing, items[i].count);
+				}
+			}
+		}
+
+		public void SetWindowByType(Survival.Windows.SuperboxManagerBase.TypeSuperbox type)
+		{
+		}
+
+		public SuperboxWindow()
+		{
+		}
+
+		[SerializeField]
+		private UIUpgradableResultSlot[] _slots;
+
+		[SerializeField]
+		private UISimpleButton[] _closeButton;
+
+		[SerializeField]
+		private UISimpleButton _openButton;
+
+		[SerializeField]
+		private UISimpleButton _timerButton;
+
+		[SerializeField]
+		private UISimpleButton _goButton;
+
+		[SerializeField]
+		private UISimpleButton _freeButton;
+
+		[SerializeField]
+		private UISimpleButton _dublonButton;
+
+		[SerializeField]
+		private UISimpleButton _lockpickButton;
+
+		[SerializeField]
+		private Image _icon;
+
+		private Text _timerText;
+
+		[Inject]
+		private LocalizationManager _localization;
+	}
+}

@@ -1,0 +1,13 @@
+namespace Survival.Views
+{
+  using Acme.Gui.Abstractions;
+  using TMPro;
+  using UnityEngine;
+
+  /// <summary>
+  /// Adds no members to AbstractPanel.
+  /// </summary>
+  public class UIConsoleView : AbstractPanel
+  {
+  }
+}

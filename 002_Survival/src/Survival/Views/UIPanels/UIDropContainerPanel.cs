@@ -1,0 +1,120 @@
+using Acme;
+using Acme.Gui.Abstractions;
+using Acme.Localization.Components;
+using Containers;
+using DefaultNamespace;
+using InteractableDescription.Views;
+using Survival.Widgets;
+using Survival.Widgets.UI.Button;
+using Survival.Widgets.UI.CellHint;
+
+using System;
+using System.Collections.Generic;
+using TMPro;
+using UnityEngine;
+using UnityEngine.UI;
+using Zenject;
+
+namespace Survival.Views.UIPanels
+{
+    /// <summary>
+    /// Loot panel for an opened container, with take-all, doubling and a bank link.
+    /// </summary>
+    public class UIDropContainerPanel : AbstractPanel
+    {
+        [SerializeField] private Text _header;
+
+        [SerializeField] private TextLocalization _button;
+        [SerializeField] private TextLocalization _description;
+
+        [SerializeField] private UIDragContainerDisplay _inventory;
+
+        [SerializeField] private UISimpleButton _onTakeAll;
+
+        [SerializeField] private UISimpleButton _bank;
+
+        /// <summary>
+        /// Tracks whether Listen is active, so listeners are not attached twice.
+        /// </summary>
+        private bool _onListen = false;
+
+
+        /// <summary>
+        /// Video and in-game currency doubling share the _onDouble button; the two GameObjects
+        /// below choose which look is shown.
+        /// </summary>
+        [Header("For video double")]
+        [SerializeField] private UISimpleButton _onDouble;
+        [SerializeField] private GameObject _forVideoDouble;
+        [SerializeField] private GameObject _forDublonsDouble;
+        [SerializeField] private Text _costDouble;
+        [SerializeField] private Animator _inventoryFull;
+
+        [Inject] private DiContainer _di;
+        /// <summary>
+        /// Zenject supplies the ad service used for the video double.
+        /// </summary>
+        [Inject] private AdvertiseShow _advertise;
+
+        private List<ItemObjectFindDescription> _descriptions;
+
+        /// <summary>
+        /// Kept from Listen so it can run when Unity sends the quit or pause message below.
+        /// </summary>
+        private Action _onApplicationQuit;
+
+        public void Set(IStorage storage)
+        {
+        }
+
+        public void ShowInventoryFull()
+        {
+        }
+
+        public override void Unlisten()
+        {
+
+        }
+
+        /// <summary>
+        /// The button and description texts default to empty, so callers may leave them out.
+        /// </summary>
+        public void Listen(Action onTakeAll, Action onDouble, Action<int, IStorage> onInventory, Action<int, IStorage> onInventoryDrag,
+                                                      UIDragItem dragItem, Action onApplicationQuit, string button = "", string description = "")
+        {
+
+        }
+
+        public void SetParameters(string header)
+        {
+        }
+
+        public void Refresh()
+        {
+        }
+
+        public void ShowVideoButton(bool cond)
+        {
+        }
+
+        public void SetDoubleCost(int cost)
+        {
+        }
+
+        private void OnApplicationQuit()
+        {
+        }
+
+        /// <summary>
+        /// Unity calls this on pause; on mobile, this may be the last call before the process is
+        /// killed.
+        /// </summary>
+        private void OnApplicationPause(bool pauseStatus)
+        {
+        }
+
+        public void OnBank(Action onBank)
+        {
+        }
+    }
+}

@@ -1,0 +1,76 @@
+using System;
+using Acme.Animation;
+using Acme.Core.Controllers;
+using Acme.Core.Utils.InputValidator;
+using Acme.Extensions;
+using Acme.Gui.Abstractions;
+using Survival.BuildData;
+using Survival.Core;
+using Survival.Extensions;
+using Survival.LocalizationModul.Enums;
+using Survival.Managers;
+using Survival.Models;
+using Survival.Services.Analytics;
+using Survival.Services.BugLogger;
+using Survival.Services.Client;
+using Survival.Widgets.UI.Button;
+using TMPro;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Survival.Views.UIView
+{
+	/// <summary>
+	/// Popup for changing the nickname, with close, accept and cancel buttons and a single input
+	/// field.
+	/// </summary>
+	public class ChangeNamePopup : AbstractWindowPrefab
+	{
+		[SerializeField]
+		private UISimpleButton _close;
+
+		[SerializeField]
+		private UISimpleButton _accept;
+
+		[SerializeField]
+		private UISimpleButton _cancel;
+
+		[SerializeField]
+		private InputField _inputField;
+
+		private string _alphaNumeric;
+
+		private string _notNumber;
+
+		/// <summary>
+		/// Two previous values are kept: _mainPrevNick is the nick passed to Listen, and _prevNick
+		/// follows the field as it is edited.
+		/// </summary>
+		private string _prevNick;
+
+		private string _mainPrevNick;
+
+		public override void Unlisten()
+		{
+		}
+
+		/// <summary>
+		/// onAccept receives the edited nick as a string, while close and cancel take no value.
+		/// </summary>
+		public void Listen(Action onClose, Action<string> onAccept, Action onCancel, string nick)
+		{
+		}
+
+		/// <summary>
+		/// CheckName runs on each edit and CheckNameEndEdit runs when editing finishes, so a check
+		/// can be split between the two.
+		/// </summary>
+		private void CheckName(string nick)
+		{
+		}
+
+		private void CheckNameEndEdit(string nick)
+		{
+		}
+	}
+}

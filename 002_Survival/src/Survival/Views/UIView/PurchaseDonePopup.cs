@@ -1,0 +1,72 @@
+using System;
+using Acme.Core.Controllers;
+using Acme.Gui.Abstractions;
+using Survival.Services.BugLogger;
+using Survival.Widgets.UI.Button;
+using UnityEngine;
+using UnityEngine.UI;
+using Survival.Services;
+using Survival.Services.Client;
+using Survival.Core;
+using Survival.Managers;
+using Acme.Gui.Behaviours;
+using Survival.Prefabs.Ui.UI_New.CommonItems;
+using Survival.Helpers;
+using Survival.Models;
+using AssetBundleLoader;
+using Survival.Extensions;
+
+namespace Survival.Views.UIView
+{
+	/// <summary>
+	/// Purchase confirmation. It shows either the money block, with a count and a free count, or
+	/// the item block, with a name and a count.
+	/// </summary>
+	public class PurchaseDonePopup : SlidingWindowPrefab
+	{
+		[SerializeField]
+		private UISimpleButton _close;
+
+		[SerializeField]
+		private UISimpleButton _ok;
+
+		[SerializeField]
+		private Image _icon;
+
+		[SerializeField]
+		[Header("MONEY")]
+		private GameObject _moneyBlock;
+
+		[SerializeField]
+		private Text _count;
+
+		[SerializeField]
+		private Text _freeCount;
+
+		[SerializeField]
+		[Header("ITEM")]
+		private GameObject _itemBlock;
+
+		[SerializeField]
+		private Text _nameItem;
+
+		[SerializeField]
+		private Text _countItem;
+
+		public void Listen(Action onOk, Action onClose)
+		{
+		}
+
+		public override void Unlisten()
+		{
+		}
+
+		/// <summary>
+		/// The money flag chooses which block is used. itemName defaults to empty and matters only
+		/// for items.
+		/// </summary>
+		public void Set(string icon, int count, bool money, string itemName = "")
+		{
+		}
+	}
+}

@@ -1,0 +1,38 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Survival.Views.UIView
+{
+    /// <summary>
+    /// One prize line in the superbox result list. The image and text references come from the
+    /// prefab, so an unassigned one stays null at runtime.
+    /// </summary>
+    public class SuperboxReceivePrizeCell : MonoBehaviour
+    {
+        [SerializeField]
+        private Image _iconImage;
+        [SerializeField]
+        private Text _amountText;
+
+        /// <summary>
+        /// The icon key and amount are kept beside the UI so the cell can report them back through
+        /// the getters.
+        /// </summary>
+        private string _icon;
+        private int _amount;
+
+        public void Set(string icon, int amount)
+        {
+        }
+
+        public string GetIcon()
+        {
+            return null;
+        }
+
+        public int GetAmount()
+        {
+            return 0;
+        }
+    }
+}

@@ -1,0 +1,110 @@
+using System;
+using System.Collections.Generic;
+using Acme.Gui.Abstractions;
+using Acme.Gui.Extensions;
+using Survival.Widgets.UI.Button;
+using Survival.Widgets.UI.ScrollView;
+using Things.Models;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Survival.Views.UIView
+{
+    /// <summary>
+    /// Box-opening view built on the plain window prefab rather than the sliding one. Prize rows
+    /// come from _prefabItemSlot under _layout.
+    /// </summary>
+    public class UIMainBoxOpenView : AbstractWindowPrefab
+    {
+        [SerializeField]
+        private UISimpleButton[] _close;
+
+        [Header("Buttons")]
+        [SerializeField]
+        private UISimpleButton _open;
+
+        /// <summary>
+        /// _forVideo, _forCoins and _forFree are separate objects for the video, coins and free
+        /// open modes.
+        /// </summary>
+        [SerializeField]
+        private GameObject _forVideo;
+
+        [SerializeField]
+        private GameObject _forCoins;
+
+        [SerializeField]
+        private GameObject _forFree;
+
+        [SerializeField]
+        private Text _textVideoShow;
+
+        [SerializeField]
+        private Text _textBoxRenew;
+
+        [SerializeField]
+        private Text _cost;
+
+        [Header("PRIZES")]
+        [SerializeField]
+        private UIUpgradableResultSlot _prefabItemSlot;
+
+        [SerializeField]
+        private Transform _layout;
+        
+        
+        
+        /// <summary>
+        /// Frame counter kept per instance; nothing shown here reads or writes it.
+        /// </summary>
+        private int _framePause;
+
+        /// <summary>
+        /// Not serialized and has no initializer, so it stays null until code assigns it.
+        /// </summary>
+        private List<UIUpgradableResultSlot> _prizes;
+
+        public void ListenWindow(Action onClose, Action onOpen)
+        {
+						
+        }
+
+        public void ClearPrizes()
+        {
+						
+        }
+
+        /// <summary>
+        /// cost defaults to 0, so callers may omit it when forCoins is false.
+        /// </summary>
+        public void SetCoinsButton(bool forCoins, int cost = 0)
+        {
+						
+        }
+
+        public void ShowOpenButton(bool show)
+        {
+						
+        }
+
+        public void AddPrizeForShow(Item item, int count)
+        {
+						
+        }
+
+        public void RemovePrize(int index)
+        {
+						
+        }
+
+        public void UnlistenWindow()
+        {
+						
+        }
+
+        public override void Unlisten()
+        {
+						
+        }
+    }
+}

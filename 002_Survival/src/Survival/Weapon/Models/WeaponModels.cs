@@ -1,0 +1,35 @@
+using System.Collections.Generic;
+using System.Linq;
+using Survival.Models;
+using UnityEngine;
+using UnityEngine.Serialization;
+
+namespace Survival.Weapon.Models
+{
+    [CreateAssetMenu(menuName = "Survival/Weapon/Models", fileName = "Weapon Models", order = 0)]
+    public class WeaponModels : DownloadableScriptableObject
+    {
+        /// <summary>
+        /// Keeps data serialized under the old field name when loading.
+        /// </summary>
+        [FormerlySerializedAs("weaponModels")] 
+        [SerializeField] private List<WeaponModel> _weapons;
+
+        /// <summary>
+        /// Uses ordinal comparison and returns null when no weapon has this uid.
+        /// </summary>
+        public WeaponModel Get(string uid)
+        {
+            return _weapons.FirstOrDefault(w => string.Equals(w.Uid, uid));
+        }
+
+        /// <summary>
+        /// Clears the base state first, then the weapon list.
+        /// </summary>
+        public override void Clear()
+        {
+            base.Clear();
+            _weapons.Clear();
+        }
+    }
+}

@@ -1,0 +1,330 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Acme.Gui;
+using Acme.Gui.Attributes;
+using Acme.Gui.Interfaces;
+using Acme.Gui.Signals;
+using Acme.Guid;
+using Advertising;
+using Advertising.Enums;
+using Advertising.Initializers;
+using Containers;
+using Containers.Controllers;
+using DefaultNamespace;
+using Dublons.Signals;
+using Drop;
+using Extensions;
+using Localizations;
+using Observer;
+using Observer.Interfaces;
+using Observer.Signals;
+using Other;
+using Survival.Analytics;
+using Survival.Controllers;
+using Survival.Controllers.ActionWithItemsButtons;
+using Survival.Drag;
+using Survival.Drag.OpenCellWindow;
+using Survival.Drag.PlayerBackpacks;
+using Survival.Dublons;
+using Survival.Resources;
+using Survival.Signals;
+using Survival.Views.HintStatus;
+using Survival.Windows;
+using Survival.Windows.Panels;
+using Survival.Windows.Panels.NewStations.Burner;
+using Things;
+using Things.Coins;
+using Things.Models;
+using Things.Views;
+using Things.Views.Managers;
+using UnityEngine;
+using UnityEngine.UI;
+using Random = UnityEngine.Random;
+using Zenject;
+
+namespace Survival.Widgets {
+	/// <summary>
+	/// Backpack panel that grows the inventory either by a free backpack from the backpack manager
+	/// or by paying dublons or watching a rewarded video.
+	/// </summary>
+	public class DragInventoryManagerExtendable : IBackpack, IPanel {
+		public class Transitions {
+			public readonly OpenSignal<NotEnoughSpacePopupManager, Action[]> NotEnoughSpace;
+
+			public readonly OpenSignal<VideoOrDublonsExtendedManager, VideoOrDublonsExtendedValue> VideoOrDublons;
+
+			public readonly OpenSignal<BankManager, string> Bank;
+
+			public readonly OnBack Back;
+		}
+
+		public string Uid => DragInventoryAuxCtx.TypeId;
+
+		public IStorage Inventory => _inventory;
+
+		private readonly UIInventoryPanelWithPlayerBackpacks _view;
+		private readonly IStorage _inventory;
+		private readonly SelectionManager _selection;
+		private readonly UIDragItem _dragItem;
+		private readonly LowStatusSignal _lowStatus;
+		private readonly Consume _onConsume;
+		private readonly ExtendableBackpackSettings _settings;
+		private readonly PlayerBackpacksManager _playerBackpacksManager;
+		private readonly HintStatusManager _hintStatusManager;
+		private readonly ActionWithItemsManager _actionWithItemsManager;
+		private readonly ContainersFactory _containersFactory;
+		private readonly Transitions _transitions;
+		private readonly InventoryNext _inventoryNext;
+		private readonly LoadLevelManager.Signals.UnloadLevel _unloadLevel;
+		private readonly DublonSignals _dublonSignals;
+		private readonly AdvertiseShow _advertiseShow;
+		private readonly AudioPlayer _audioPlayer;
+
+		private string _statusUid;
+		private int _nextSize;
+		private int _nextCost;
+		private bool _isListen;
+
+		public void Attach(Transform parent) {
+			_view.Attach(parent);
+		}
+
+		private void OnUnloadLevel() {
+			_playerBackpacksManager.Unload();
+		}
+
+		public void ResetBlink() {
+			// The backpack is created for the size that follows the current one; a null result
+			// turns the hint status on, otherwise any earlier status is removed.
+			var inventorySize = _settings.Sizes.AddSize(Inventory.Size);
+			var storage = _playerBackpacksManager.Create(
+				PlayerBackpackSettings.ProgressType,
+				PlayerBackpackUi.Type,
+				inventorySize
+			);
+
+			Blink(
+				storage == null,
+				Convert.ToString(Utils.globalTime.ElapsedTicks)
+			);
+		}
+
+		public void SetAvailableItems(Item[] things) {
+			_view.SetAvailableItems(things);
+		}
+
+		public void ResetAvailable() {
+			var things = Inventory.Select(thing => thing.Item).ToArray();
+			_view.ResetAvailable(things);
+		}
+
+		/// <summary>
+		/// When cond is false, only the last stored uid is removed, and only if the hint manager
+		/// still holds it.
+		/// </summary>
+		private void Blink(bool cond, string statusUid) {
+			if (cond) {
+				_statusUid = statusUid;
+				_hintStatusManager.Update(_statusUid);
+			} else {
+				if (_hintStatusManager.Has(_statusUid)) {
+					_hintStatusManager.Delete(_statusUid);
+				}
+			}
+		}
+
+		public void Detach() {
+			_dragItem.Detach();
+			_view.Detach();
+
+			Unlisten();
+		}
+
+		public void Listen() {
+			_isListen = true;
+
+			// Every handler appended here must be removed in Unlisten, or repeated Listen calls
+			// would invoke it several times.
+			_view.onDragInventory.Append(OnInventoryDrag);
+			_view.onClickInventory.Append(OnInventoryClick);
+			_view.onBuyNext.Append(OnBuy);
+			_view.onBuySecond.Append(NextWithRefresh);
+
+			_onConsume.Append(OnConsume);
+			_inventoryNext.Append(Refresh);
+			_unloadLevel.Append(OnUnloadLevel);
+			
+			_transitions.Back.Append(OnYes);
+			
+			_advertiseShow.signal.Append(OnVideoSucces);
+			Inventory.OnExtend.Append(OnExtend);
+		}
+
+		private void OnExtend() {
+			Refresh();
+		}
+
+		/// <summary>
+		/// Guarded by _isListen so a second call, or a Detach without a prior Listen, does not
+		/// remove handlers twice.
+		/// </summary>
+		public void Unlisten() {
+			if (!_isListen) return;
+			_isListen = false;
+
+			_view.onDragInventory.Remove(OnInventoryDrag);
+			_view.onClickInventory.Remove(OnInventoryClick);
+			_view.onBuyNext.Remove(OnBuy);
+			_view.onBuySecond.Remove(NextWithRefresh);
+
+			_onConsume.Remove(OnConsume);
+			_inventoryNext.Remove(Refresh);
+			_unloadLevel.Remove(OnUnloadLevel);
+			
+			_transitions.Back.Remove(OnYes);
+			
+			_advertiseShow.signal.Remove(OnVideoSucces);
+			Inventory.OnExtend.Remove(OnExtend);
+
+			_actionWithItemsManager.Remove(PlayerInventorySource.DragInventory);
+		}
+
+		/// <summary>
+		/// A free backpack takes priority: its size is used and the cost is forced to zero.
+		/// Otherwise the size grows by GetNextSize and the price comes from GetNextCost, e.g. size
+		/// 20, next step 5, gives 25.
+		/// </summary>
+		private void RefreshNext() {
+			var backpacks = _playerBackpacksManager.GetAvailable();
+			if (backpacks.Any()) {
+				var fb = backpacks.First().Item.Settings;
+				_nextSize = fb.Size;
+				_nextCost = 0;
+			} else {
+				_nextSize = _inventory.Size + _inventory.GetNextSize();
+				_nextCost = _inventory.GetNextCost();
+			}
+
+			_view.SetNext(new PlayerBackpackSettings {
+				Size = _nextSize,
+				Cost = _nextCost
+			});
+			
+			// The second buy button is hidden when Inv() of the cost is zero, so a free backpack
+			// shows no dublon price.
+			int dublons = _nextCost.Inv();
+			if (dublons == 0) {
+				_view.nextSecond.SetActive(false);
+			} else {
+				_view.nextSecond.SetActive(true);
+				_view.dublonsRed.text = dublons.ToString();
+			}
+		}
+
+		private void OnBuy() {
+			var action = new Action(Next);
+			OnEnoughDublons(action);
+		}
+
+		/// <summary>
+		/// The dialog's video choice starts the rewarded ad; its cancel choice hides the ad.
+		/// </summary>
+		public void OnBuyVideoImmediately() {
+			var action = new Action(OnExtendQuestion);
+			var value = new VideoOrDublonsExtendedValue {
+					Dublons = _nextCost,
+					Cancel = OnYes,
+					Video = action
+			};
+			
+			_transitions.VideoOrDublons.Open(value);
+		}
+
+		public void OnBuyVideo() {
+			OnExtendQuestion();
+		}
+
+		private void OnExtendQuestion() {
+			_advertiseShow.AdShowReward(AdsTypes.ExtendPackpackReward);
+		}
+		
+		private void OnYes() {
+			_advertiseShow.canceled = true;
+			_advertiseShow.Hide();
+		}
+
+		/// <summary>
+		/// Extension happens only on a finished video; a cancelled one changes nothing.
+		/// </summary>
+		private void OnVideoSucces(Result result) {
+			switch (result) {
+				case Result.Canceled:
+					break;
+				case Result.Finished:
+					Next();
+					break;
+			}
+		}
+
+		/// <summary>
+		/// Both fallback actions are built before the balance check, and the current dublon item is
+		/// set to Backpack even when the purchase goes ahead directly.
+		/// </summary>
+		private void OnEnoughDublons(Action onNext) {
+			var stack = new Action[2];
+			// First action sends the cash action for the current cost; the second opens the bank
+			// for backpacks.
+			stack[0] = CoinConst.CashAction(_nextCost).Send;
+			
+			_dublonSignals.CurrentItem = DublonItem.Backpack;
+			stack[1] = () => _transitions.Bank.Open(DublonItem.Backpack);
+			
+			if (_inventory.Dublons.IsEnouhg(_nextCost)) {
+				onNext();
+			} else {
+				var transition = _transitions.NotEnoughSpace;
+				transition.Open(stack);
+			}
+		}
+		
+		/// <summary>
+		/// Recomputes the next offer after extending, then pushes the new inventory to the
+		/// containers factory.
+		/// </summary>
+		private void Next() {
+			_inventory.Next();
+			RefreshNext();
+			
+			_containersFactory.Update(_inventory);
+		}
+
+		private void NextWithRefresh() {
+			Refresh();
+		}
+
+		private void OnConsume(Item item) {
+			
+		}
+
+		/// <summary>
+		/// Click and drag both only activate the backpack at that index; the storage argument is
+		/// ignored.
+		/// </summary>
+		private void OnInventoryClick(int index, IStorage storage) {
+			_playerBackpacksManager.Activate(index);
+		}
+		
+		private void OnInventoryDrag(int index, IStorage storage) {
+			_playerBackpacksManager.Activate(index);
+		}
+
+		public void Refresh() {
+			RefreshNext();
+		}
+
+		public List<AbstractDragCell> GetCells() {
+			return _view.GetCells();
+		}
+	}
+}

@@ -1,0 +1,73 @@
+using Utils.Extensions;
+using InteractableInterface.StandartView;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Survival.Widgets.UI.Button
+{
+    public class UIControlButton : UIActionButton
+    {
+        [SerializeField]
+        private Image _image;
+        [SerializeField]
+        private Image _border;
+        [SerializeField] private Animator _animator;
+        [SerializeField]
+        private Image _durabilityImage;
+        [SerializeField]
+        private Gradient _damageColor;
+
+        private readonly Color _activeColor = new Color(1f, 1f, 1f, 1f);
+        private readonly Color _nonActiveColor = new Color(1f, 1f, 1f, 0.6f);
+        private readonly Color _useColor = Color.green;
+        private readonly Color _standardColor = Color.gray;
+
+        /// <summary>
+        /// A missing sprite falls back to the BonusAmmo_Icon texture sprite; the border turns green
+        /// when in use and gray otherwise.
+        /// </summary>
+        public void SetSprite(Sprite sprite, bool use)
+        {
+            _image.sprite = sprite ? sprite : UnityEngine.Resources.Load<Sprite>("Components/Textures/BonusAmmo_Icon");
+            _border.color = use ? _useColor : _standardColor;
+        }
+
+        /// <summary>
+        /// True plays the Damage state; false plays Stop and clears the Blink flag.
+        /// </summary>
+        public void Blink(bool cond)
+        {
+            if (cond)
+            {
+                _animator.GetCurrentAnimatorStateInfo(0);
+                _animator.Play("Damage");
+                return;
+            }
+            
+            _animator.Play("Stop");
+            _animator.SetBool("Blink", cond);
+        }
+
+        /// <summary>
+        /// The main button is drawn 1.2 times larger; otherwise it keeps its normal scale.
+        /// </summary>
+        public void SetButtonMain(bool cond)
+        {
+            if (cond)
+            {
+                transform.localScale = new Vector3(1.2f, 1.2f, 1.2f);
+                return;
+            }
+            
+            transform.localScale = Vector3.one;
+        }
+
+        /// <summary>
+        /// Durability is sampled on the gradient, so values from 0 to 1 span its full colour range.
+        /// </summary>
+        public void SetDurability(float durability)
+        {
+            _durabilityImage.color = _damageColor.Evaluate(durability);
+        }
+    }
+}

@@ -1,0 +1,245 @@
+using Caverns.Services.Sound;
+using Containers;
+using Containers.Models;
+using Survival.Widgets.UI;
+using Survival.Widgets.UI.Cells_Controllers;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Survival.Windows.Panels.NewStations.Burner;
+using UnityEngine;
+using Zenject;
+
+namespace Survival.Widgets
+{
+    /// <summary>
+    /// Drag-cell variant of the pooled grid; cell count may shrink to hide empty slots, and storage
+    /// changes call Refresh.
+    /// </summary>
+    public class UIDragContainerDisplay : MonoBehaviour
+    {
+        [SerializeField] private AbstractDragCell _prefab;
+        [SerializeField, Header("Если выбрано, то создаст ячейки из child объектов")] 
+        private Transform _place;
+        [SerializeField, Header("Использовать ячейки, что лежат внутри")] 
+        private bool _cellsInChilds;
+
+        private IStorage _storage;
+        public readonly List<AbstractDragCell> Cells = new List<AbstractDragCell>();
+
+        [Inject] private DiContainer _di;
+        private Transform _container;
+        
+        private int _length;
+
+        public IStorage Storage => _storage;
+        public int Length => _length;
+
+        public void Initialize(IStorage storage, bool withEmptyCells = true)
+        {
+            _storage = storage;
+
+            var count = _storage.Count;
+            var amountWithoutBlocked = LenCellWithoutBlocked(_storage.Cells);
+            var amountNotEmpty = _storage.Cells.Count(x => !x.IsEmpty());
+            var amountNotBlockedOrNotEmpty = LenCellWithoutBlocked(_storage.Cells.Where(x => !x.IsEmpty()).ToList());
+            var empty = amountWithoutBlocked - amountNotEmpty;
+            // When unblocked empty cells exist, the count drops to the non-empty unblocked cells.
+            // Example: 10 cells, 2 blocked, 3 filled: empty = 8-3 = 5 > 0, so count = 10-(10-3) =
+            // 3.
+            count -= empty > 0 ? _storage.Count - amountNotBlockedOrNotEmpty : 0;
+            Build(count);
+
+            _storage.SetDirtyCallback(Refresh);
+        }
+
+        private int LenCellWithoutBlocked(List<Cell> cells)
+        {
+            return cells.Count(x => !x.IsBlocked());
+        }
+
+        public void Initialize(IStorage storage, int length)
+        {
+            _storage = storage;
+            _length = length;
+            Build(_length);
+            _storage.SetDirtyCallback(Refresh);
+        }
+
+        private void Build(int count)
+        {
+            // Active cells minus the injected CellsRemovedAmount, clamped at zero, so removed
+            // cells are not counted as present.
+            int length = Mathf.Max(0, Cells.Count(x => x.gameObject.activeInHierarchy) - (int)_di.Resolve<IDragContainerOptionals>().CellsRemovedAmount);
+
+            if (length != count)
+            {
+                if (length < count)
+                {
+                    int remainder = count - length;
+                    for (int i = 0; i < remainder; i++)
+                    {
+                        if (!_cellsInChilds)
+                            Create();
+                        else
+                        {
+                            // With child cells, all count children are taken at once and the loop
+                            // stops, so they are added once only.
+                            CreateFromChilds(count);
+                            return;
+                        }
+                    }
+                }
+                else
+                {
+                    int remainder = length - count;
+                    for (int i = remainder; i >  0; i--)
+                    {
+                        var cell = Cells[i - 1];
+                        // Drops the cell's existing link from the scene's DragItemController
+                        // before the cell is parked.
+                        if(cell.ExistingCell)
+                            FindObjectOfType<DragItemController>().CellsExisting.Remove(cell.ExistingCell);
+                        cell.gameObject.SetActive(false);
+                        cell.transform.SetParent(_container);
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// _place must have at least count children; each one is read as a UIItemCell.
+        /// </summary>
+        private void CreateFromChilds(int count)
+        {
+            if (_place)
+            {
+                for (var i = 0; i < count; i++)
+                {
+                    var cell = _place.GetChild(i).GetComponent<UIItemCell>();
+                    AddCellInList(cell);
+                }
+            }
+        }
+
+        private AbstractDragCell Get()
+        {
+            var amountHide = Cells.Count(x => !x.gameObject.activeInHierarchy);
+
+            if (!_container)
+            {
+                _container = new GameObject("ContainerUnusedCells").transform;
+                _container.parent = transform.parent;
+            }
+
+            if (amountHide == 0)
+            {
+                return Create();
+            }
+
+            var cell = Cells.First(x => !x.gameObject.activeInHierarchy);
+            cell.gameObject.SetActive(true);
+            cell.transform.SetParent(transform, false);
+            cell.transform.SetAsLastSibling();
+            return cell;
+        }
+        
+        public void AddCell(UIDragItemCell existingCell)
+        {
+            CreateExisting(existingCell);
+        }
+
+        private UIDragItemCell CreateExisting(UIDragItemCell existingCell)
+        {
+            // Copies the given cell under this display; the source itself is not added.
+            var cell = Instantiate(existingCell, transform);
+            AddCellInList(cell);
+
+            return cell;
+        }
+
+        private AbstractDragCell Create()
+        {
+            var cell = _di.Instantiate<AbstractDragCell>(_prefab, transform);
+            AddCellInList(cell);
+
+            return cell;
+        }
+
+        private void AddCellInList(AbstractDragCell cell)
+        {
+            Cells.Add(cell);
+            cell._container = _container;
+        }
+
+        public void Refresh()
+        {
+            var count = _storage.Count;
+            var amountWithoutBlocked = LenCellWithoutBlocked(_storage.Cells);
+            var amountNotEmpty = _storage.Cells.Count(x => !x.IsEmpty());
+            var amountNotBlockedOrNotEmpty = LenCellWithoutBlocked(_storage.Cells.Where(x => !x.IsEmpty()).ToList());
+            var empty = amountWithoutBlocked - amountNotEmpty;
+            count -= empty > 0 ? _storage.Count - amountNotBlockedOrNotEmpty : 0;
+
+            Build(count);
+
+            // Refresh fills Cells by position, so it cannot go past the list.
+            count = Mathf.Min(count, Cells.Count); //Защита от багов в случае, еси вдруг ячеек меньше, чем должно
+
+            for (int i = 0; i < count; i++)
+            {
+                var cells = _storage.Cells;
+                var cell = Cells[i];
+                cell.Set(i, _storage);
+            }
+        }
+
+        public void Listen(Action<int, IStorage> onClick, Action<int, IStorage> onDrag, UIDragItem dragItem)
+        {
+            for (int i = 0; i < Cells.Count; i++)
+            {
+                Cells[i].Listen(onClick, onDrag, dragItem);
+            }
+        }
+
+        public void Unlisten()
+        {
+            // Unbinds every AbstractDragCell in the scene, not only this display's cells.
+            var cells = UnityEngine.Object.FindObjectsOfType(typeof(AbstractDragCell));
+            for (var i = 0; i < cells.Length; i++)
+            {
+                ((AbstractDragCell)cells[i]).Unlisten();
+            }
+        }
+
+        public void SetVisible(bool visible)
+        {
+            foreach (var item in Cells)
+            {
+                item.SetVisible(visible);
+            }
+        }
+
+        public void SetCellsDown()
+        {
+            // Moves this display down by 300 local units on each call.
+            transform.localPosition -= new Vector3(0, 300, 0);
+        }
+
+        public void InjectCells()
+        {
+            foreach (var cell in Cells)
+            {
+                _di.Inject(cell);
+            }
+        }
+
+        public void HideDurability()
+        {
+            foreach (var cell in Cells)
+            {
+                cell.Durability.gameObject.SetActive(false);
+            }
+        }
+    }
+}

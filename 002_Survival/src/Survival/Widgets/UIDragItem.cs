@@ -1,0 +1,72 @@
+using Acme.Gui.Abstractions;
+using Acme.Gui.Interfaces;
+using Extensions;
+using Observer;
+using Observer.Attributes;
+using Observer.Interfaces;
+using Observer.Signals;
+using Survival.Windows;
+using UnityEngine;
+using UnityEngine.UI;
+using Zenject;
+
+namespace Survival.Widgets {
+	/// <summary>
+	/// Icon that follows the pointer, visible only while the screen state is Drag.
+	/// </summary>
+	public class UIDragItem : AbstractPanel {
+		[SerializeField] private Image _icon;
+		[SerializeField] private Text _amount;
+		
+		[Inject]
+		private ObserverManager _observerManager;
+
+		private float _size;
+		private IObserverLite<ScreenState> _screenObserver;
+
+		private void Start() {
+			// The prefab's starting icon width is saved so SetItem can reset the icon to a square
+			// of that size.
+			_size = _icon.rectTransform.sizeDelta.x;
+			
+			_screenObserver = new ObserverLite<ScreenState>();
+			_screenObserver.onUpdate.Append(ScreenObserverOnUpdate);
+			_observerManager.Screen.Add(_screenObserver);
+		}
+
+		private void ScreenObserverOnUpdate(ScreenState screenState) {
+			if (screenState == ScreenState.Drag) {
+				Show();
+			} else {
+				Hide();
+			}
+		}
+
+		/// <summary>
+		/// An empty amount leaves the count label blank.
+		/// </summary>
+		public void SetItem(string sprite, string amount = "") {
+			_icon.rectTransform.sizeDelta = new Vector2(_size, _size);
+			
+			_icon.sprite = Json.GetSprite(sprite);
+			_amount.text = amount;
+		}
+
+		private void Show() {
+			// Raises the grandparent to the last sibling so the dragged icon draws above other
+			// panels.
+			transform.parent.parent.SetAsLastSibling();
+			gameObject.SetActive(true);
+		}
+
+		public void Hide() {
+			gameObject.SetActive(false);
+		}
+
+		public override string Uid => "UIDragItem";
+
+		public override void Listen() {
+			
+		}
+	}
+}

@@ -1,0 +1,19 @@
+using UnityEngine; using UnityEngine.UI;
+
+namespace Survival.Widgets {
+/// <summary>
+/// Reward cell showing an icon and an amount; Set takes both as strings and does nothing.
+/// </summary>
+public class UIIslandRewardCell : MonoBehaviour {
+    [SerializeField]
+    private Image _image;
+
+    [SerializeField]
+    private Text _count;
+
+    [SerializeField]
+    private CanvasGroup _canvas;
+
+    public void Set(string icon, string amount) { }
+}
+}

@@ -1,0 +1,181 @@
+using System;
+using System.Collections.Generic;
+using Survival.Widgets.UI.Button;
+using UnityEngine;
+using UnityEngine.UI;
+using Containers.Controllers;
+using Survival.Models;
+using Survival.Scales.DataBase;
+using InteractableDescription.Views.Helpers;
+using Things.Models;
+using Zenject;
+
+namespace Survival.Widgets
+{
+    /// <summary>
+    /// Recipe view: input slots, output slot, cook duration, effect list and a cook button that can
+    /// also show a timer.
+    /// </summary>
+    public class UIUpgradableResultDisplay : MonoBehaviour
+    {        
+        [SerializeField] private UIUpgradableResultSlot[] _input;
+        [SerializeField] private UIUpgradableResultSlot _output;
+        [SerializeField] private Text _duration;
+        [SerializeField] private UISimpleButton _back;
+        [SerializeField] private UISelectorButton _cook;
+        
+        [Header("Effects")]
+       
+        [SerializeField] private GameObject _effectContent;
+        [SerializeField] private EffectInfoView[] _effectViews;
+        
+        [Inject] private DiContainer _di;       
+        
+        private Survival.Views.HintStatus.HintStatusComponent _outPutDescription;
+
+        /// <summary>
+        /// Only the first two input slots get begin handlers, so _input must hold at least two
+        /// entries. Each handler shows the output item in the shared hint and hides the slot's own
+        /// description.
+        /// </summary>
+        public void Listen(Action onBack, Action onCook)
+        {
+            _input[0].OnBeginAction = () =>
+            {
+                SetDescription(_output.Model);
+                
+                _output.Description.gameObject.SetActive(false);
+            };
+            _input[1].OnBeginAction = () =>
+            {
+                SetDescription(_output.Model);
+                
+                _output.Description.gameObject.SetActive(false);
+            };      
+            
+            _output.OnBeginAction = () =>
+            {
+                SetDescription(_output.Model);
+
+                var status = GetOutPutDescription();
+                
+                if(status)
+                    status.Model = _output.Model;
+                
+                _output.Description.gameObject.SetActive(false);
+            };
+            
+            // Clearing the hint model when the output press stops keeps the shared hint from
+            // showing a stale item.
+            _output.OnStopAction = () =>
+            {
+                var status = GetOutPutDescription();
+                
+                if(status)
+                    status.Model = null;
+                
+                _output.Description.gameObject.SetActive(false);
+            };            
+            
+            _back.Listen(onBack);
+            _cook.Listen(onCook);
+
+            // Effect views get their description service here and again in SetEffects, so both
+            // paths work whichever runs first.
+            foreach (var effect in _effectViews)
+            {
+                effect.Description = _di.Resolve<DescriptionService>();
+            }
+        }
+
+        public void Unlisten()
+        {
+            _back.Unlisten();
+            _cook.Unlisten();
+        }
+        
+        /// <summary>
+        /// recipe.Input.Count must not exceed _input.Length, or SetInput indexes past the array.
+        /// </summary>
+        public void SetRecipe(StationRecipe recipe, StackContainer container, List<WindowView> effects)
+        {
+            for (var i = 0; i < recipe.Input.Count; i++)
+            {
+                SetInput(i, recipe, container);
+            }
+            
+            SetEffects(effects);
+            
+            // The duration is shown as a whole number through ToInteger.
+            _duration.text = recipe.Duration.ToInteger().ToString();
+
+            _output.Set(recipe.Output.Stack.Model);
+        }
+
+        private void SetDescription(Item item)
+        {
+            var status = GetOutPutDescription();
+                
+            if(status)
+                status.Model = item;
+        }
+
+        /// <summary>
+        /// Looks the hint component up once and caches it. A missing component leaves the cache
+        /// null, so the lookup repeats and callers rely on the Unity bool check.
+        /// </summary>
+        private Survival.Views.HintStatus.HintStatusComponent GetOutPutDescription()
+        {
+            if (_outPutDescription != null)
+                return _outPutDescription;
+            
+            return _outPutDescription =
+                _output.Description.DescribingService.GetComponent<Survival.Views.HintStatus.HintStatusComponent>();
+        }
+
+        /// <summary>
+        /// Views at index effects.Count and above are hidden. With 3 views and 2 effects, view 2 is
+        /// hidden and views 0 and 1 are filled.
+        /// </summary>
+        private void SetEffects(List<WindowView> effects)
+        {
+            _effectContent.SetActive(true);
+            
+            for (var i = _effectViews.Length - 1; i >= 0; i--)
+            {
+                _effectViews[i].Description = _di.Resolve<DescriptionService>();
+                
+                if (effects.Count <= i)
+                {
+                    _effectViews[i].gameObject.SetActive(false);
+                    continue;
+                }
+                
+                _effectViews[i].gameObject.SetActive(true);
+                _effectViews[i].Set(effects[i], i);
+            }
+        }
+        
+        /// <summary>
+        /// An input is marked as required-met only when the container has a matching slot; stack
+        /// counts are not compared here.
+        /// </summary>
+        private void SetInput(int index, StationRecipe recipe, StackContainer container)
+        {
+            var slot = container.GetSlot((Stack) recipe.Input[index].Stack);
+
+            _input[index].Set(recipe.Input[index].Stack.Model);
+            _input[index].Require(slot != null);
+        }
+             
+        public void FocusButton(bool flashing)
+        {
+            _cook.SetFlashEnabled(flashing);
+        }
+
+        public void SetTimer(string time)
+        {
+            _cook.Text = time;
+        }
+    }
+}

@@ -1,0 +1,32 @@
+using Acme.Gui.Abstractions;
+using Acme.Gui.Interfaces;
+using Survival.Messages;
+using Survival.Views;
+
+namespace Survival.Windows
+{
+    /// <summary>
+    /// Exit confirmation popup for the map; it implements IPopUp, and all of its handlers have
+    /// empty bodies.
+    /// </summary>
+    public class ExitFromGameManagerForMap : AbstractWindowManager, IPopUp
+    {
+        private readonly UIView.UIExitFromGameView _view;
+    
+      
+    
+        public override void Listen()
+        {
+        }
+    
+
+        private void OnClose()
+        {
+        }
+
+
+        private void OnBack()
+        {
+        }
+    }
+}

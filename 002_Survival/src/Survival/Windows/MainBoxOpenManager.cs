@@ -1,0 +1,166 @@
+using System.Collections.Generic;
+using Acme.Gui.Abstractions;
+using Acme.Gui.Interfaces;
+using Acme.Gui.Signals;
+using Advertising.Enums;
+using Boxes;
+using DefaultNamespace;
+using Dublons.Signals;
+using DropContainers;
+using DropContainers.Models;
+using Installers;
+using Spreadsheets;
+using Spreadsheets.Documents.Resources.DropSettings;
+using Spreadsheets.Extensions;
+using Statistics.Signals;
+using Statistics.Signals.Enums;
+using Survival.Controllers;
+using Survival.Documents.Resources.Settings;
+using Survival.Signals;
+using Survival.Utils;
+using Survival.Views.UIView;
+using Things;
+using Things.Models;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Survival.Windows
+{
+    /// <summary>
+    /// Window for a main box: on an ad it hands out the prize for the current step; without one it
+    /// restores the buttons.
+    /// </summary>
+    public class MainBoxOpenManager : AbstractWindowManager, IOpen<Container>
+    {
+        public class Transitions
+        {
+            public readonly OnBack Back;
+            public readonly OpenSignal<MainBoxPrizeOpenManager, MainBoxPrizeOpenManager.PrizeForMainBox> OpenPrize;
+        }
+        
+        private class PrizeItem
+        {
+            public Item Item;
+            public int Count;
+        }
+
+        private readonly UIMainBoxOpenView _view;
+        private readonly AdvertiseShow _advertise;
+        private readonly Transitions _transitions;
+        private readonly DublonSignals _dublonSignals;
+        private readonly BoxSetting _setting;
+        private readonly AddItemGroup _addItems;
+        private readonly DestroyDropContainer _destroyDropContainer;
+        private readonly RemoveDropContainer _removeDropContainer;
+        private readonly StatisticsInc _statisticsInc;
+
+        private int _stepOpenPrize;
+        private List<PrizeItem> _prizeItems;
+        private Container _container;
+        private bool _isListen;
+        public override void Show()
+        {
+            _view.gameObject.SetActive(true);
+            CreateWindow();
+        }
+
+        public override void Listen()
+        {
+        }
+
+        private void ShowButtons()
+        {
+            _view.ButtonVideo.onClick.AddListener(OnVideo);
+            _view.ButtonClose.onClick.AddListener(OnClose);
+            _isListen = true;
+        }
+
+        /// <summary>
+        /// _isListen makes this run once, so repeated Show calls do not stack listeners on the
+        /// buttons.
+        /// </summary>
+        private void CreateWindow()
+        {
+            if (_isListen)
+            {
+                return;
+            }
+            ShowButtons();
+        }
+
+        private bool IsNewContainer()
+        {
+            var res = CheckNewContainer.IsNewContainer(_container, _removeDropContainer,  _destroyDropContainer);
+            return res;
+        }
+
+        private PrizeItem CreateItem(int index)
+        {
+            
+            var prizeForBox = _prizeItems[index];
+            
+            return prizeForBox;
+        }
+
+        private void OnClose()
+        {
+            _signals.Execute<OnBack>();
+        }
+
+        public void ListenWindow()
+        {
+        }
+
+        public void UnlistenWindow()
+        {
+        }         
+
+        private void OnVideo()
+        {
+            foreach (var image in _view.ImagePrizes)
+            {
+                image.gameObject.SetActive(true);
+            }
+            
+            _advertise.Show(AdvertiseType.Interstitial, AdMobID.BoxVideo, OnOpen);
+        }
+
+        /// <summary>
+        /// Only a shown video gives a prize; any other result puts the video listener back, clears
+        /// Back and sets the title.
+        /// </summary>
+        private void OnOpen(Result result)
+        {
+            if (result.IsVideo())
+            {
+                const int index = 3;
+                // _stepOpenPrize counts from 1, so step 1 maps to list index 0; at step 0 this
+                // reads index -1 and throws.
+                var itemForGive = CreateItem(_stepOpenPrize - 1);
+                OnSpaceEnough(itemForGive, index);
+
+                return;
+            }
+
+            const int standardCount = 1;
+            _view.ButtonVideo.onClick.AddListener(OnVideo);
+ 
+            _view.ButtonBack.onClick.RemoveAllListeners();
+            _view.TextPrize.text = LocalizationUtils.LocalizeMainBox($"TitlePrize{standardCount}");
+        }
+
+        private void OnSpaceEnough(PrizeItem itemForGive, int index)
+        {
+        }
+
+        private int GetIndexPrize()
+        {
+            return default;
+        }
+
+        public void Open(Container value)
+        {
+            _container = value;
+        }
+    }
+}

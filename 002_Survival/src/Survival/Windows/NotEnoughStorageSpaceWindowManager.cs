@@ -1,0 +1,44 @@
+using System;
+using Acme.Gui.Abstractions;
+using Acme.Gui.Interfaces;
+using Acme.Localization.Controllers;
+using Survival.Views.UIView;
+
+namespace Survival.Windows
+{
+	/// <summary>
+	/// One-button popup reporting that storage lacks room for an item.
+	/// </summary>
+	public class NotEnoughStorageSpaceWindowManager : AbstractWindowManager, IOpen<
+		NotEnoughStorageSpaceWindowManager.Data>
+	{
+		private readonly UIPopupWindow1Button _view;
+		private readonly LocalizationManager _localizationManager;
+		private NotEnoughStorageSpaceWindowManager.Data _data;
+
+		public override void Listen()
+		{
+		}
+
+		public void Open(NotEnoughStorageSpaceWindowManager.Data value)
+		{
+		}
+
+		private void OnClose()
+		{
+		}
+
+		public class Data
+		{
+			/// <summary>
+			/// Identifier of the item that did not fit.
+			/// </summary>
+			public string Uid;
+			/// <summary>
+			/// Amount of space the item needs.
+			/// </summary>
+			public int NeedSpace;
+			public Action OnClose;
+		}
+	}
+}

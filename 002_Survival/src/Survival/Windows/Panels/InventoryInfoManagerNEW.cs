@@ -1,0 +1,455 @@
+using System;
+using System.Collections.Generic;
+using Acme.Gui.Interfaces;
+using Acme.Gui.Signals;
+using Containers;
+using Containers.Controllers;
+using Containers.Models;
+using DisplayArchives.Signals;
+using DisplayArchives.Views;
+using MapCamera;
+using Matryoshka.Stats.Models;
+using Newtonsoft.Json;
+using Other;
+using Packages.Panels.AddObjectsInfo.Signals;
+using Packages.Panels.PuzzleInfo.Signals;
+using Packages.Panels.StatusAdd.Signals;
+using Player3d;
+using Save;
+using Save.Models;
+using Signals;
+using Survival.Buttons;
+using Survival.Controllers;
+using Survival.Data.Status;
+using Survival.Data.Status.Types;
+using Survival.Drag.PlayerBackpacks;
+using Survival.HintAdd.Signals;
+using Survival.HintAdd.Views.HintStatus;
+using Survival.Models;
+using Survival.Player3d;
+using Survival.Signals;
+using Survival.Views.Hints;
+using Survival.Views.Panels;
+using Survival.Widgets;
+using Survival.Windows.Hints;
+using Things.Controllers;
+using Things.Models;
+using Things.Views.UI;
+using UI;
+using UnityEngine;
+using Windows.Signals;
+using Zenject;
+using Label = Survival.Widgets.Label;
+
+namespace Survival.Windows.Panels
+{
+	/// <summary>
+	/// Inventory panel that checks drags between belt, backpack and equipment, and sorts the
+	/// player's things into free slots.
+	/// </summary>
+	public class InventoryInfoManagerNEW : IInitializable, IBackpack, IPanel
+	{
+		private readonly UIInventoryInfoPanelNEW _view;
+
+		private readonly PlayerManager _playerManager;
+
+		private readonly PlayerStatus _status;
+
+		private readonly SelectionManager _selectionManager;
+
+		private readonly UIDragItem _dragItem;
+
+		private readonly IStorage _equipment;
+
+		private readonly IStorage _backpack;
+
+		private readonly IStorage _belt;
+
+		private readonly HudBeltManager _beltManager;
+
+		private readonly Player3dManager _player3DManager;
+
+		private readonly PlayerBackpackActivate _backpackActivate;
+
+		private readonly PlayerBackpacksManager _playerBackpacksManager;
+
+		private readonly Survival.Views.HintStatus.HintStatusManager _hintStatusManager;
+
+		private readonly AddItemGroup _addItemGroup;
+
+		private readonly PlayerBackpackActivate _playerBackpackActivate;
+
+		private readonly Survival.Signals.PutInPlayer _putInPlayer;
+
+		private readonly InventoryInfoManagerNEW.Transitions _transitions;
+
+		private readonly AudioPlayer _audioPlayer;
+
+		private PlayerJson _player;
+
+		private bool _isListen;
+
+		public string Uid
+		{
+			get
+			{
+				return "inventory_info_panel";
+			}
+		}
+
+		public void Initialize()
+		{
+			this._view.SelectState();
+			this._view.Filter = this.Filter;
+			this._beltManager.OpenInventory();
+		}
+
+		private bool Filter(Cell cell, int index, CellContainer container)
+		{
+			bool result = true;
+			// The belt check applies only while the panel is listening; otherwise every cell
+			// passes.
+			bool flag = this._isListen && container.Uid == "inventory_info_panel.belt";
+			if (flag)
+			{
+				// An empty belt slot is rejected unless the FREE_HAND body part is present in the
+				// player's equipment.
+				result = !((container.Storage as Storage).Items[index].Empty && !this._status.HasBody(IconUids.FREE_HAND, this._player.Equipment));
+			}
+			return result;
+		}
+
+		private void ShowHintNoSpace()
+		{
+			AbstractHint result = this._hintStatusManager.Create("lack_space_inventory");
+			this._hintStatusManager.SetVisible(HintStatusType.RIGHT_MIDDLE, result);
+		}
+
+		private bool CheckBackpacks(Cell dragCell, Cell toCell)
+		{
+			bool result = true;
+			// Blocks a move to another storage when no backpack is selected, and blocks a move
+			// from "player.backpack" into an empty belt slot; both show the no-space hint.
+			if ((string.IsNullOrEmpty(this._view.SelectionManager.CurrentBackpackUid) && dragCell.Storage != toCell.Storage) || ((dragCell.Storage != toCell.Storage || dragCell.Index != toCell.Index) && dragCell.Uid == "player.backpack" && toCell.Uid == "inventory_info_panel.belt" && toCell.Item.Empty))
+			{
+				result = false;
+				this.ShowHintNoSpace();
+			}
+			return result;
+		}
+
+		private bool PutFilter(SelectionManager.PutFilterData data)
+		{
+			bool flag = data.Storage.Uid == "inventory_info_panel.backpack";
+			bool flag2 = data.Storage.Uid == "player.backpack";
+			bool flag3 = data.Storage.Uid == "inventory_info_panel.belt";
+			bool flag4 = data.Storage.Uid == "belt" && !this._player.UnlockedIndex[0];
+			// An item whose StoragePriority is above the selected backpack's priority is refused
+			// for the backpack storages and for a locked "belt".
+			bool flag5 = (flag || flag2 || flag4) && data.DragCell.Item.StoragePriority > this._view.SelectionManager.CurrentStoragePriority;
+			bool result;
+			if (flag5)
+			{
+				this._hintStatusManager.SetVisible(HintStatusType.RIGHT_MIDDLE, this._hintStatusManager.Create("can_not_put_in_this_backpack"));
+				result = false;
+			}
+			else
+			{
+				// A locked "belt" (UnlockedIndex[0] false) refuses anything that passed the
+				// priority check.
+				bool flag6 = flag4;
+				if (flag6)
+				{
+					this._hintStatusManager.SetVisible(HintStatusType.RIGHT_MIDDLE, this._hintStatusManager.Create("cant_be_on_belt"));
+					result = false;
+				}
+				else
+				{
+					// With the bucket icon active, a belt target of equal priority that is not at
+					// full capacity refuses the drop.
+					bool flag7 = this._selectionManager.CurrentIcon == IconUids.BUCKET_USE && flag3 && data.ToCell.Item.StoragePriority == data.DragCell.Item.StoragePriority && data.ToCell.Item.Stat.CurrentCapacity != data.ToCell.Item.Stat.MaximumCapacity;
+					result = !flag7;
+				}
+			}
+			return result;
+		}
+
+		public void Attach(Transform parent)
+		{
+			this._view.transform.SetParent(parent, false);
+			this._view.gameObject.name = this.Uid;
+			this._view.gameObject.SetActive(true);
+			this.Refresh();
+		}
+
+		public void Detach()
+		{
+			this._view.transform.SetParent(null, false);
+			this._view.gameObject.hideFlags = HideFlags.HideInHierarchy;
+			this._view.gameObject.SetActive(false);
+		}
+
+		public void Listen()
+		{
+			this._view.DataUpdate();
+			this._view.OnEquipment += this.OnInventory;
+			this._view.OnBackpack += this.OnInventory;
+			this._view.OnBelt += this.OnInventory;
+			this._playerBackpacksManager.OnPlayer += this.OnInventory;
+			this._view.OnBeltDrag += this.OnInventoryDrag;
+			this._view.OnBackpackDrag += this.OnInventoryDrag;
+			this._beltManager.OnClickSlot += this.OnBeltClick;
+			this._view.OnBeltEditName += this.ChangeName;
+			this._view.OnBeltDrag += this.OnBeltDrag;
+			this._putInPlayer.Listen(new Action(this.PutInPlayer));
+			// Set last, so Filter's belt check starts only after every handler is subscribed.
+			this._isListen = true;
+		}
+
+		public void Unlisten()
+		{
+			this._view.OnEquipment -= this.OnInventory;
+			this._view.OnBackpack -= this.OnInventory;
+			this._view.OnBelt -= this.OnInventory;
+			this._playerBackpacksManager.OnPlayer -= this.OnInventory;
+			this._view.OnBeltDrag -= this.OnInventoryDrag;
+			this._view.OnBackpackDrag -= this.OnInventoryDrag;
+			this._beltManager.OnClickSlot -= this.OnBeltClick;
+			this._view.OnBeltEditName -= this.ChangeName;
+			this._view.OnBeltDrag -= this.OnBeltDrag;
+			this._view.Unlisten();
+			this._putInPlayer.Unlisten();
+			this._isListen = false;
+		}
+
+		private void OnInventory(int index, IStorage storage)
+		{
+			this._beltManager.OnHud(false);
+		}
+
+		private void OnInventoryDrag(int index, IStorage storage)
+		{
+			this._beltManager.OnHud(true);
+		}
+
+		private void OnBeltClick(int index, IStorage storage)
+		{
+		}
+
+		private void ChangeName()
+		{
+		}
+
+		private void OnBeltDrag(int index, IStorage storage)
+		{
+		}
+
+		private void PutInPlayer()
+		{
+			this.DistributionItemsInRightPlaces();
+		}
+
+		public bool DistributionItemsInRightPlaces()
+		{
+			bool flag = true;
+			// Runs from the end of the list, since placing an item may take it out of Things.
+			for (int i = this._player.Things.Count - 1; i >= 0; i--)
+			{
+				Item item = this._player.Things[i];
+				bool flag2 = !this.DistributionItem(item);
+				if (flag2)
+				{
+					// Only an armor container, clothes, a backpack or a tool that cannot be placed
+					// stops the loop and makes the result false; other types are skipped.
+					bool flag3 = item.Type == ThingTypes.ARMOR_CONTAINER || item.Type == ThingTypes.CLOTHES || item.Type == ThingTypes.BACKPACK || item.Type == ThingTypes.TOOLS;
+					if (flag3)
+					{
+						flag = false;
+						break;
+					}
+				}
+			}
+			return flag;
+		}
+
+		public bool DistributionItem(Item item)
+		{
+			// Each type has one placement route; any other type returns false.
+			return item.Type == ThingTypes.CLOTHES && this.TryPutCloth(item) || ((item.Type == ThingTypes.ARMOR_CONTAINER || item.Type == ThingTypes.BACKPACK) && this.TryPutBackpack(item) || (item.Type == ThingTypes.TOOLS && this.TryPutTools(item)));
+		}
+
+		private bool TryPutBackpack(Item item)
+		{
+			bool result = false;
+			foreach (Cell cell in this._backpack.Cells)
+			{
+				bool flag = cell.Empty;
+				if (flag)
+				{
+					cell.Item.Pull(item);
+					result = true;
+					break;
+				}
+			}
+			// Falls back to the belt only when the backpack had no empty cell and the belt storage
+			// is not empty.
+			bool flag2 = !result && !this._belt.Empty;
+			if (flag2)
+			{
+				foreach (Cell cell2 in this._belt.Cells)
+				{
+					bool flag3 = cell2.Empty;
+					if (flag3)
+					{
+						cell2.Item.Pull(item);
+						result = true;
+						break;
+					}
+				}
+			}
+			return result;
+		}
+
+		private bool TryPutCloth(Item item)
+		{
+			string bodyByUid = this._status.GetBodyByUid(item.Icon);
+			string text = bodyByUid;
+			bool result;
+			// Only the seven clothing body parts listed go on to the belt; any other body part
+			// returns false.
+			if (text != IconUids.BELT)
+			{
+				if (text != IconUids.BOOTS)
+				{
+					if (text != IconUids.GLOVES)
+					{
+						if (text != IconUids.HAT)
+						{
+							if (text != IconUids.HOOD)
+							{
+								if (text != IconUids.PANTS)
+								{
+									if (text != IconUids.SHIRT)
+									{
+										result = false;
+										return result;
+									}
+								}
+							}
+						}
+					}
+				}
+			}
+			return this.DistributionItemOnBelt(item);
+		}
+
+		public bool DistributionItemOnBelt(Item item)
+		{
+			foreach (Cell cell in this._belt.Cells)
+			{
+				// A cell counts only if it is empty and either sits in the "belt" storage or has
+				// its index unlocked in UnlockedIndex.
+				bool flag = cell.Empty && (cell.Storage.Uid == "belt" || this._player.UnlockedIndex[cell.Index]);
+				if (flag)
+				{
+					cell.Item.Pull(item);
+					return true;
+				}
+			}
+			return false;
+		}
+
+		private bool TryPutTools(Item item)
+		{
+			// The storage label picks the route: "belt" uses the belt rule, "backpack" uses
+			// TryPutBackpack, and any other label returns false.
+			string storageLabelById = this._status.GetStorageLabelById(item.Type);
+			string text = storageLabelById;
+			bool result;
+			if (text != "belt")
+			{
+				if (text != "backpack")
+				{
+					return false;
+				}
+				result = this.TryPutBackpack(item);
+			}
+			else
+			{
+				foreach (Cell cell in this._belt.Cells)
+				{
+					bool flag = cell.Empty && (cell.Storage.Uid == "belt" || this._player.UnlockedIndex[cell.Index]);
+					if (flag)
+					{
+						cell.Item.Pull(item);
+						return true;
+					}
+				}
+				result = false;
+			}
+			return result;
+		}
+
+		private void Refresh()
+		{
+			this.RefreshPlayerBackpack();
+			// Quest and extra belt unlocks are used once: each opens its slot and then clears the
+			// flag. This runs before RefreshBelt rebuilds the belt view.
+			bool flag = this._player.UnlockQuestBelt;
+			if (flag)
+			{
+				this._beltManager.UnlockBelt();
+				this._player.UnlockQuestBelt = false;
+			}
+			bool flag2 = this._player.UnlockAddBelt;
+			if (flag2)
+			{
+				this._beltManager.OpenNewSlot();
+				this._player.UnlockAddBelt = false;
+			}
+			this.RefreshBelt();
+			this.RefreshEquipment();
+		}
+
+		private void RefreshBelt()
+		{
+			this._view.SetBack(new Func<Cell, IList<Cell>>(this._playerBackpacksManager.GetList));
+			this._view.SetBelt(new Func<Cell, IList<Cell>>(this._playerBackpacksManager.GetList));
+			this._view.SelectionManager.UnlockedIndexs[0].Done(new Action<bool>(this._beltManager.UnlockBelt));
+			this._view.SelectionManager.UnlockedIndexs[1].Done(new Action<bool>(this._beltManager.OpenNewSlot));
+			this._beltManager.Container.OnSetStorage.Put(this._view.SelectionManager.Belt);
+		}
+
+		private void RefreshPlayerBackpack()
+		{
+			this._player3DManager.OnBackpackEquip();
+			IPlayer3d currentPlayer = this._player3DManager.CurrentPlayer;
+			bool flag = currentPlayer != null;
+			if (flag)
+			{
+				this._view.UpdatePlayerView(currentPlayer.Backpack);
+				this._view.SetPlayer(currentPlayer.Backpack);
+			}
+		}
+
+		private void RefreshEquipment()
+		{
+			foreach (Item item in this._equipment.Items)
+			{
+				Item item2 = item;
+				bool empty = item2.Empty;
+				if (!empty)
+				{
+					// The second argument is true when the item's current storage is not the
+					// backpack.
+					this._player3DManager.UpdateBody(item2.Icon, item2.CurrentStorageUid != this._backpack.Uid);
+				}
+			}
+		}
+
+		public class Transitions
+		{
+			public readonly OpenSignal<ChangeNamePopupManager> ChangeName;
+		}
+	}
+}

@@ -1,0 +1,27 @@
+using System.Collections.Generic;
+using System.Linq;
+using DG.Tweening;
+using Survival.Models;
+using UnityEngine;
+
+namespace Survival.Windows.Panels.NewStations.Burner.FuelData
+{
+    [CreateAssetMenu(fileName = "FuelSettings", menuName = "ScriptableObjects/Survival/Stations/FuelSettings")]
+    public class FuelSettings : DownloadableScriptableObject
+    {
+        [SerializeField]
+        private int _max;
+        [SerializeField]
+        private List<FuelValue> _res;
+        
+
+        public int GetMax() => _max;
+        
+        /// <summary>
+        /// An item with no entry gives 0 fuel. If an item appears more than once, the first entry
+        /// wins.
+        /// </summary>
+        public int GetFuel(string itemUid) =>
+            _res.FirstOrDefault(x => x.key == itemUid)?.value ?? 0;
+    }
+}

@@ -1,0 +1,17 @@
+namespace Survival.Windows
+{
+    /// <summary>
+    /// None is 0. Adding members at the end keeps the values of existing ones stable.
+    /// </summary>
+    public enum ScreenState
+    {
+        None,
+        Backpack,
+        Crafting,
+        Pause,
+        Swimming,
+        Station,
+        Opening,
+        Map
+    }
+}

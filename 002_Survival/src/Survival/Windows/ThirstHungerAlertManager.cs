@@ -1,0 +1,67 @@
+using Acme.Gui.Abstractions;
+using Acme.Gui.Signals;
+using Construct.Replace.Signals;
+using Survival.Models;
+using Survival.Signals;
+using Survival.Views.UIView;
+using Things;
+using Things.Models;
+using UIView;
+using Things.Mines;
+
+namespace Survival.Windows{
+    /// <summary>
+    /// Окно с сообщением о нехватке воды и еды
+    /// </summary>
+    public class ThirstHungerAlertManager : AbstractWindowManager {
+        private readonly UIThirstHungerAlertView _view;
+        private readonly OnBack _onBack;
+        private readonly PlayerStatus _status;
+        private readonly OpenStation _openStation;
+        private readonly PauseSettings _pauseSettings;
+        private readonly ReplaceSignals _replaceSignals;
+
+        public override void Listen() {
+            _onBack.AddListener(delegate {
+                // All Back listeners are removed before closing, so a repeated press cannot run
+                // OnClose twice.
+                if (!_view.gameObject.activeSelf) return;
+                _onBack.RemoveListenerAll();
+                OnClose();
+            });
+        }
+        
+        private void OnClose() {
+            Hide(delegate {
+                _onBack.RemoveListenerAll();
+            });
+        }
+        
+        private void OnNet() {
+            Hide(delegate {
+                OpenStation(ThingTypes.NetMine);
+            });
+        }
+        
+        private void OnRain() {
+            Hide(delegate {
+                OpenStation(ThingTypes.CollectorRainWater);
+            });
+        }
+
+        private void OpenStation(string uid) {
+            // If the construction check does not pass, it is handed this same call to retry later,
+            // and the station is not opened now.
+            if (!_replaceSignals.CheckConstructionController(delegate { OpenStation(uid); })) {
+                return;
+            }
+            _openStation.Dispatch(uid);
+        }
+
+        public override void Show() {
+            base.Show();
+            // Showing the alert pauses the game.
+            _pauseSettings.IsPaused = true;
+        }
+    }
+}

@@ -1,0 +1,25 @@
+namespace Things.Enums
+{
+    /// <summary>
+    /// Resource.Types uses this enum. None is 0 and is what an unset Types field holds.
+    /// </summary>
+    public enum ThingUse
+    {
+        None,
+        Hammer,
+        MetalHammer,
+        Spear,
+        Axe,
+        Hook,
+        MetalHook,
+        FishingRod,
+        PickAxe,
+        Consume,
+        NonThing,
+        Weapon,
+        LongrangeWeapon,
+        Bow,
+        Pistol,
+        Bait
+    }
+}

@@ -1,0 +1,19 @@
+using App;
+using UI.Things;
+using UI.Things.Hints;
+using UI.Things.Sorting;
+using UnityEngine;
+using Zenject;
+
+namespace Things.Installers
+{
+    /// <summary>
+    /// Zenject installer that registers the inventory bindings; as written it binds nothing.
+    /// </summary>
+    public class InventoryInstaller : MonoInstaller
+    {
+        public override void InstallBindings()
+        {
+        }
+    }
+}

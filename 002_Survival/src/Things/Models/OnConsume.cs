@@ -1,0 +1,17 @@
+using System;
+
+namespace Things.Models
+{
+    [Serializable]
+    public class OnConsume
+    {
+        /// <summary>
+        /// Health, Thirst and Hunger are signed ints, so one item can raise one meter and lower
+        /// another.
+        /// </summary>
+        public bool Remove;
+        public int Health;
+        public int Thirst;
+        public int Hunger;
+    }
+}

@@ -1,0 +1,33 @@
+using UnityEngine;
+using System;
+using Things.Enums;
+
+namespace Things.Models
+{
+    [Serializable]
+    public class Recipe
+    {
+        public string Uid;
+        public string Icon;
+        public RecipeClass Kind;
+        public int Level;
+        public int Rate;
+        public Ingredient Result;
+        /// <summary>
+        /// Unity serialization leaves these arrays empty, not null, when none are listed. Other
+        /// deserializers may leave them null.
+        /// </summary>
+        public ThingType[] Tools;
+        public Ingredient[] Ingredients;
+        public bool IsVisible;
+        public int Order;
+        public string Requirement;
+        public int Time;
+        public int SpeedUpTime;
+        public int UnlockCost;
+        public int Exp;
+        public int Rating;
+
+        public string Type;
+    }
+}

@@ -1,0 +1,17 @@
+using System;
+using DefaultNamespace.TimeOffers;
+using UnityEngine;
+
+namespace TimeOffers.TimeOfferWindows
+{
+    public interface ITimeOfferWindow
+    {
+        TimeOffer Offer { get; }
+        void Hide(Action onComplete);
+        void Unlisten();
+        /// <summary>
+        /// Lowercase name, so a MonoBehaviour satisfies it with its inherited Component.gameObject.
+        /// </summary>
+        GameObject gameObject { get; }
+    }
+}
