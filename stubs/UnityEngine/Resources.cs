@@ -1,0 +1,188 @@
+// Stand-in for UnityEngine.Resources and prefab instancing (Unity engine). Prefabs and art are not
+// here: Load gives a blank placeholder of the asked type, whose serialized reference fields
+// (Placeholders.Fill) get new blank objects of their types, so views run; numbers stay 0, lists empty.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+
+namespace UnityEngine
+{
+    public static class Resources
+    {
+        static readonly Dictionary<(string, Type), Object> Loaded = new Dictionary<(string, Type), Object>();
+
+        public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
+        public static Object Load(string path) { return Load(path, typeof(Object)); }
+        public static Object Load(string path, Type type)
+        {
+            if (Loaded.TryGetValue((path, type), out var asset)) return asset;
+            var name = path.Substring(path.LastIndexOf('/') + 1);
+            asset = Placeholders.Asset(type == typeof(Object) ? typeof(GameObject) : type, name);
+            Loaded[(path, type)] = asset;
+            return asset;
+        }
+        public static T[] LoadAll<T>(string path) where T : Object { return new T[0]; }
+        public static Object[] LoadAll(string path) { return new Object[0]; }
+        public static Object[] LoadAll(string path, Type type) { return new Object[0]; }
+        public static ResourceRequest LoadAsync<T>(string path) where T : Object { return new ResourceRequest { asset = Load<T>(path) }; }
+        public static ResourceRequest LoadAsync(string path) { return new ResourceRequest { asset = Load(path) }; }
+        public static void UnloadAsset(Object assetToUnload) { }
+        public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation(); }
+    }
+
+    public class ResourceRequest : AsyncOperation
+    {
+        public Object asset { get; internal set; }
+    }
+
+    /// <summary>Blank stand-ins for prefabs and art that aren't here.</summary>
+    public static class Placeholders
+    {
+        const int Depth = 3;
+        static int _depth;
+        internal static bool Filling { get { return _depth > 0 && _depth <= Depth; } }
+
+        /// <summary>A blank asset of the type: a GameObject (with the component), a ScriptableObject or plain art object.</summary>
+        public static Object Asset(Type type, string name)
+        {
+            if (typeof(GameObject) == type || typeof(Component).IsAssignableFrom(type))
+            {
+                if (type.IsAbstract || type.IsInterface) return null;
+                var go = new GameObject(name) { IsAsset = true };
+                if (type == typeof(GameObject)) return go;
+                return go.AddComponent(type);
+            }
+            return Blank(type, null, name);
+        }
+
+        static Object Blank(Type type, GameObject owner, string name)
+        {
+            if (type.IsAbstract || type.IsInterface || type.ContainsGenericParameters) return null;
+            if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
+            {
+                if (owner == null) return Asset(type, name);
+                var go = new GameObject(name) { IsAsset = owner.IsAsset };
+                go.transform.SetParent(owner.transform, false);
+                if (type == typeof(GameObject)) return go;
+                return go.AddComponent(type);
+            }
+            if (typeof(ScriptableObject).IsAssignableFrom(type))
+            {
+                var so = ScriptableObject.CreateInstance(type);
+                Fill(so);
+                return so;
+            }
+            if (type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) == null) return null;
+            var art = (Object)Activator.CreateInstance(type, true);
+            art.name = name;
+            return art;
+        }
+
+        /// <summary>Fills the serialized fields of a component or asset that are still null with blank objects.</summary>
+        public static void Fill(object target)
+        {
+            if (target == null || _depth >= Depth) return;
+            _depth++;
+            try
+            {
+                var owner = (target as Component)?.gameObject;
+                foreach (var f in SerializedFields(target.GetType()))
+                {
+                    if (f.GetValue(target) != null) continue;
+                    var value = BlankValue(f.FieldType, owner, f.Name);
+                    if (value != null) f.SetValue(target, value);
+                }
+            }
+            finally { _depth--; }
+        }
+
+        static object BlankValue(Type type, GameObject owner, string name)
+        {
+            if (type == typeof(string)) return "";
+            if (type.IsArray) return Array.CreateInstance(type.GetElementType(), 0);
+            if (typeof(Object).IsAssignableFrom(type)) return Blank(type, owner, name);
+            if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>)) return Activator.CreateInstance(type);
+            if (type.IsClass && !type.IsAbstract && type.IsSerializable && !typeof(Delegate).IsAssignableFrom(type)
+                && type.GetConstructor(Type.EmptyTypes) != null && _depth < Depth)
+            {
+                var value = Activator.CreateInstance(type);
+                Fill(value);
+                return value;
+            }
+            return null;
+        }
+
+        internal static IEnumerable<FieldInfo> SerializedFields(Type type)
+        {
+            for (var t = type; t != null && t != typeof(MonoBehaviour) && t != typeof(ScriptableObject) && t != typeof(Component) && t != typeof(object); t = t.BaseType)
+                foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    if (!f.IsNotSerialized && !f.IsInitOnly && (f.IsPublic || f.IsDefined(typeof(SerializeField), true)))
+                        yield return f;
+        }
+    }
+
+    /// <summary>Instantiate's copy of a GameObject tree: new objects, components of the same types, fields copied
+    /// and references inside the tree pointed at the copies.</summary>
+    static class Cloner
+    {
+        public static GameObject Clone(GameObject original)
+        {
+            var map = new Dictionary<Object, Object>();
+            var copy = Copy(original, null, map, original.name + "(Clone)");
+            foreach (var pair in map.ToList())
+                if (pair.Key is Component c && !(c is Transform)) CopyFields(c, pair.Value, c.GetType(), map);
+            if (copy.activeInHierarchy) EngineLoop.Activate(copy);
+            return copy;
+        }
+
+        static GameObject Copy(GameObject source, Transform parent, Dictionary<Object, Object> map, string name)
+        {
+            var go = new GameObject(name) { tag = source.tag, layer = source.layer };
+            if (!source.activeSelf) go.SetActive(false);
+            map[source] = go;
+            var t = go.AddComponent(source.transform.GetType()) as Transform;
+            t.SetParent(parent, false);
+            t.localPosition = source.transform.localPosition;
+            t.localRotation = source.transform.localRotation;
+            t.localScale = source.transform.localScale;
+            map[source.transform] = t;
+            foreach (var c in source.Components.Skip(1))
+            {
+                var cc = (Component)Activator.CreateInstance(c.GetType(), true);
+                cc.Attach(go);
+                go.Components.Add(cc);
+                map[c] = cc;
+            }
+            foreach (var child in source.transform.Children.ToList()) Copy(child.gameObject, t, map, child.name);
+            return go;
+        }
+
+        static void CopyFields(object from, object to, Type type, Dictionary<Object, Object> map)
+        {
+            for (var t = type; t != null && t != typeof(Component) && t != typeof(object); t = t.BaseType)
+                foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    if (!(t == typeof(MonoBehaviour) || t == typeof(Behaviour)))
+                        f.SetValue(to, Remap(f.GetValue(from), map));
+            if (from is Behaviour b) ((Behaviour)to).enabledField = b.enabled;
+        }
+
+        static object Remap(object value, Dictionary<Object, Object> map)
+        {
+            switch (value)
+            {
+                case Object o: return map.TryGetValue(o, out var copy) ? copy : o;
+                case Array a when a.GetType().GetElementType() is Type e && typeof(Object).IsAssignableFrom(e):
+                    var arr = Array.CreateInstance(e, a.Length);
+                    for (var i = 0; i < a.Length; i++) arr.SetValue(Remap(a.GetValue(i), map), i);
+                    return arr;
+                case IList l when value.GetType().IsGenericType && value.GetType().GetGenericTypeDefinition() == typeof(List<>):
+                    var list = (IList)Activator.CreateInstance(value.GetType());
+                    foreach (var item in l) list.Add(Remap(item, map));
+                    return list;
+                default: return value;
+            }
+        }
+    }
+}
