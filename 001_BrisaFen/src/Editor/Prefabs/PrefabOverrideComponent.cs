@@ -26,6 +26,11 @@ namespace BrisaFen.Editor.Prefabs
 
 		#endregion
 
+		public PrefabOverrideComponent(string typeName)
+		{
+			_typeName = typeName;
+		}
+
 		#region Public properties
 		
 		/// <summary>
@@ -51,7 +56,7 @@ namespace BrisaFen.Editor.Prefabs
 		/// <summary>
 		/// Gets the type name of the target element.
 		/// </summary>
-		public string TypeName => _typeName;
+		public string ComponentType => _typeName;
 
 		/// <summary>
 		/// The array of property overrides the patch function will run over.

@@ -218,7 +218,7 @@ namespace BrisaFen.Editor.Prefabs
 
                     foreach (var component in overrideObject.Components)
                     {
-                        var componentOverride = new ComponentOverride(component.Instance, ComponentIndexOf(component.Instance));
+                        var componentOverride = new ComponentOverride(component.Target, ComponentIndexOf(component.Target));
 
                         foreach (var property in component.Properties)
                             componentOverride.Add(property);

@@ -10,6 +10,7 @@ namespace BrisaFen.Editor.Prefabs
   public sealed class ReferenceCollection : IReferenceCollection
   {
     public Prefab Prefab { get; private set; }
+    public static ReferenceCollection None => new ReferenceCollection { _collection = new List<GameObject>() };
 
     /// <summary>
     /// Never created here, so every member needs the list to be assigned, by serialization for

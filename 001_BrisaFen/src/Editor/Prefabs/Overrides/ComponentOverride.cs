@@ -18,6 +18,14 @@ namespace BrisaFen.Editor.Prefabs.Overrides
         [SerializeField] private bool _isOverridden;
         [SerializeField] private List<PropertyOverride> _properties;
 
+        public ComponentOverride(Object target, int index)
+        {
+            _target = target;
+            _type = target.GetType().ToString();
+            _index = index;
+            _isOverridden = true;
+        }
+
         public Object Target
         {
             get { return _target; }
