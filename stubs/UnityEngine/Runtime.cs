@@ -7,7 +7,7 @@ using System.Globalization;
 
 namespace UnityEngine
 {
-    public static class Time
+    public static partial class Time
     {
         public const float Step = 1f / 30f;
         public static float timeScale { get; set; } = 1f;
@@ -76,7 +76,7 @@ namespace UnityEngine
     public enum SystemLanguage { English = 10, Russian = 30, Unknown = 42 }
     public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
 
-    public static class Application
+    public static partial class Application
     {
         public static readonly string Root = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "survival-standin");
         public static bool isPlaying { get { return true; } }
@@ -103,6 +103,10 @@ namespace UnityEngine
             System.IO.Directory.CreateDirectory(path);
             return path;
         }
+        /// <summary>No scene streams here: a level is loaded through SceneManager, which the start follows.</summary>
+        public static bool CanStreamedLevelBeLoaded(string levelName) { return false; }
+        public static void LoadLevel(string name) { UnityEngine.SceneManagement.SceneManager.LoadScene(name); }
+        public static AsyncOperation LoadLevelAsync(string name) { return UnityEngine.SceneManagement.SceneManager.LoadSceneAsync(name); }
         public static void OpenURL(string url) { Debug.Log("OpenURL " + url); }
         public static void Quit() { Debug.Log("Application.Quit"); }
         public static event Action<string, string, LogType> logMessageReceived;
@@ -110,7 +114,7 @@ namespace UnityEngine
         public static event Action quitting;
     }
 
-    public static class PlayerPrefs
+    public static partial class PlayerPrefs
     {
         static readonly Dictionary<string, object> Values = new Dictionary<string, object>();
         public static bool HasKey(string key) { return Values.ContainsKey(key); }
@@ -128,7 +132,7 @@ namespace UnityEngine
         public static string GetString(string key, string defaultValue) { return Values.TryGetValue(key, out var v) && v is string s ? s : defaultValue; }
     }
 
-    public static class Caching
+    public static partial class Caching
     {
         public static bool ClearCache() { return true; }
         public static bool ready { get { return true; } }
