@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Linq;
 using BrisaFen;
 using BrisaFen.Editor.Prefabs;
@@ -15,8 +14,6 @@ namespace Game.Tests.Library
     [Collection("Console")]
     public class LibraryTests
     {
-        readonly int _from = Debug.Lines.Count;
-
         public LibraryTests()
         {
             Console.PriorityFilter = Console.Priority.Low;
@@ -24,18 +21,17 @@ namespace Game.Tests.Library
             Prefab.GetAssetForPrefab = null;
         }
 
-        List<string> Logged() { return Debug.Lines.Skip(_from).ToList(); }
-
         [Fact]
         public void L1_Console_writes_every_kind_through_Debug_with_the_indent()
         {
+            using var log = new ThreadLog();
             Console.Indent = 2;
             Console.Log("log");
             Console.LogWarning("warning");
             Console.LogErrorFormat("error {0}", 7);
             Console.LogException(new System.InvalidOperationException("broken"));
 
-            var lines = Logged();
+            var lines = log.Lines;
             Assert.Contains("  log", lines);
             Assert.Contains("Warning:   warning", lines);
             Assert.Contains("Error:   error 7", lines);
@@ -45,12 +41,13 @@ namespace Game.Tests.Library
         [Fact]
         public void L2_Trace_reports_a_null_argument_by_index_and_name_and_passes_set_ones()
         {
+            using var log = new ThreadLog();
             Trace.AssertArgumentNotNull("a", "first", new object(), "second", 3, "third");
-            Assert.Empty(Logged());
+            Assert.Empty(log.Lines);
 
             Trace.AssertArgumentNotNull("a", "first", new object(), "second", (string)null, "third");
 
-            var errors = Logged().Where(l => l.StartsWith("Error: ")).ToList();
+            var errors = log.Lines.Where(l => l.StartsWith("Error: ")).ToList();
             Assert.Equal(new[]
             {
                 "Error: ArgumentException: \nIndex : 2\nType : System.String",
@@ -105,6 +102,7 @@ namespace Game.Tests.Library
         [Fact]
         public void Named_check_of_a_null_logs_the_indexed_and_the_named_error_and_leaves_the_filter_Low()
         {
+            using var log = new ThreadLog();
             Console.PriorityFilter = Console.Priority.High;
 
             Trace.AssertArgumentNotNull<GameObject>(null, "target");
@@ -113,13 +111,14 @@ namespace Game.Tests.Library
             {
                 "Error: ArgumentException: \nIndex : -1\nType : UnityEngine.GameObject",
                 "Error: ArgumentNullException: \nName: target"
-            }, Logged());
+            }, log.Lines);
             Assert.Equal(Console.Priority.Low, Console.PriorityFilter);
         }
 
         [Fact]
         public void Unnamed_check_of_a_null_leaves_the_filter_Medium_so_later_Low_messages_drop()
         {
+            using var log = new ThreadLog();
             Trace.AssertArgumentNotNull<GameObject>(null);
             Console.Log("after the check");
 
@@ -127,16 +126,17 @@ namespace Game.Tests.Library
             {
                 "PriorityFilter Low",
                 "Error: ArgumentException: \nIndex : -1\nType : UnityEngine.GameObject"
-            }, Logged());
+            }, log.Lines);
             Assert.Equal(Console.Priority.Medium, Console.PriorityFilter);
         }
 
         [Fact]
         public void An_empty_name_is_reported_and_skips_the_named_null_errors()
         {
+            using var log = new ThreadLog();
             Trace.AssertArgumentNotNull("a", "", (object)null, "second");
 
-            var errors = Logged().Where(l => l.StartsWith("Error: ")).ToList();
+            var errors = log.Lines.Where(l => l.StartsWith("Error: ")).ToList();
             Assert.Equal(2, errors.Count);
             Assert.StartsWith("Error: ArgumentException: \nIndex : 1", errors[0]);
             Assert.StartsWith("Error: ArgumentException: \nNames should not be Null or Empty", errors[1]);
@@ -145,6 +145,7 @@ namespace Game.Tests.Library
         [Fact]
         public void Console_drops_messages_below_the_filter_and_indents_every_line()
         {
+            using var log = new ThreadLog();
             Console.PriorityFilter = Console.Priority.Medium;
             Console.Log("low");
             Console.LogFormat("low {0}", 1);
@@ -152,7 +153,7 @@ namespace Game.Tests.Library
             Console.Indent = 4;
             Console.LogError("a\nb", Console.Priority.High);
 
-            Assert.Equal(new[] { "Warning: medium", "Error:     a\n    b" }, Logged());
+            Assert.Equal(new[] { "Warning: medium", "Error:     a\n    b" }, log.Lines);
         }
 
         [Fact]

@@ -1,4 +1,3 @@
-using System.Linq;
 using BrisaFen;
 using BrisaFen.Editor.Prefabs;
 using UnityEngine;
@@ -18,7 +17,7 @@ namespace Game.Tests.Library
         {
             Console.PriorityFilter = Console.Priority.Low;
             Console.Indent = 0;
-            var from = Debug.Lines.Count;
+            using var log = new ThreadLog();
 
             // README "## Library example", from here:
             var root = new GameObject("Root");
@@ -50,7 +49,7 @@ namespace Game.Tests.Library
                 "Error: ArgumentNullException: \nName: door",
                 "Door: m_LocalPosition",
                 "{\"references\": {}}"
-            }, Debug.Lines.Skip(from));
+            }, log.Lines);
         }
     }
 }
