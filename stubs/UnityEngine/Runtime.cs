@@ -43,7 +43,7 @@ namespace UnityEngine
         static void Write(LogType type, object message)
         {
             var text = (type == LogType.Log ? "" : type + ": ") + (message ?? "Null");
-            Lines.Add(text);
+            lock (Lines) Lines.Add(text);
             System.Console.WriteLine(text);
             Logged?.Invoke(text, type);
         }
