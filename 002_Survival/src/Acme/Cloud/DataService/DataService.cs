@@ -1,0 +1,99 @@
+using System.Collections.Generic;
+using System.Text.Json;
+using Acme.Cloud.Client;
+using Acme.Cloud.DataService.Interfaces;
+
+namespace Acme.Cloud.DataService
+{
+    /// <summary>
+    /// The player's data: values kept by key as text (objects as JSON), loaded from the cloud
+    /// storage client at start and written back to it on Save.
+    /// </summary>
+    public class DataService : IDataService
+    {
+        private static readonly JsonSerializerOptions Json = new JsonSerializerOptions { IncludeFields = true };
+
+        private readonly CloudStorageClient _cloud;
+
+        private readonly Dictionary<string, string> _values;
+
+        public DataService() : this(new CloudStorageClient())
+        {
+        }
+
+        public DataService(CloudStorageClient cloud)
+        {
+            _cloud = cloud;
+            _values = new Dictionary<string, string>(_cloud.Download());
+        }
+
+        public bool HasKey(string key) => _values.ContainsKey(key);
+
+        public bool Has(string key) => HasKey(key);
+
+        public bool Contains(string key) => HasKey(key);
+
+        public bool ContainsKey(string key) => HasKey(key);
+
+        public T Load<T>(string key) => Load(key, default(T));
+
+        public T Load<T>(string key, T defaultValue)
+        {
+            if (!_values.TryGetValue(key, out var text))
+                return defaultValue;
+            if (typeof(T) == typeof(string))
+                return (T)(object)text;
+            return JsonSerializer.Deserialize<T>(text, Json);
+        }
+
+        public string Load(string key) => Load<string>(key);
+
+        public void Load<T>(string key, out T value) => value = Load<T>(key);
+
+        public T Get<T>(string key) => Load<T>(key);
+
+        public T Get<T>(string key, T defaultValue) => Load(key, defaultValue);
+
+        public string Get(string key) => Load(key);
+
+        public void Get<T>(string key, out T value) => value = Load<T>(key);
+
+        public void Save()
+        {
+            _cloud.Upload(_values);
+        }
+
+        public void Save<T>(string key, T value) => Set(key, value);
+
+        public void Set<T>(string key, T value)
+        {
+            if (value == null)
+                _values.Remove(key);
+            else
+                _values[key] = value is string text ? text : JsonSerializer.Serialize(value, Json);
+        }
+
+        public string GetData(string key) => Load(key);
+
+        public void WriteToStorageAndCloud<T>(string key, T value, bool toCloud)
+        {
+            Set(key, value);
+            if (toCloud)
+                Save();
+        }
+
+        public void SaveData(string key, string value) => Set(key, value);
+
+        public void SaveObject(string key, string value) => Set(key, value);
+
+        public string GetObject(string key) => Load(key);
+
+        public void SaveString(string key, string value) => Set(key, value);
+
+        public void SaveBool(string key, bool value) => Set(key, value);
+
+        public void ClearString(string key) => RemoveKey(key);
+
+        public void RemoveKey(string key) => _values.Remove(key);
+    }
+}

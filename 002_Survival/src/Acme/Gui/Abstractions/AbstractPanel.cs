@@ -1,0 +1,35 @@
+using UnityEngine;
+
+namespace Acme.Gui.Abstractions
+{
+    /// <summary>
+    /// A panel's view: attached under a parent it turns on, detached it stops listening and turns
+    /// off.
+    /// </summary>
+    public abstract class AbstractPanel : MonoBehaviour
+    {
+        public virtual void Attach(Transform parent)
+        {
+            transform.SetParent(parent, false);
+            gameObject.SetActive(true);
+        }
+
+        public virtual void Detach()
+        {
+            Unlisten();
+            gameObject.SetActive(false);
+        }
+
+        public virtual void Listen()
+        {
+        }
+
+        public virtual void Unlisten()
+        {
+        }
+
+        protected virtual void Awake()
+        {
+        }
+    }
+}

@@ -1,0 +1,198 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using Acme.Gui.Controllers;
+using Acme.Gui.Interfaces;
+using Zenject;
+
+namespace Acme.Gui.Abstractions
+{
+    /// <summary>
+    /// A window: its manager holds the view (and, for a panel window view, the panels) in readonly
+    /// fields. Show shows the view, attaches the panels and then listens; Hide unlistens, releases
+    /// what Signal kept, detaches the panels and hides the view. The windows controller keeps the
+    /// open ones.
+    /// </summary>
+    public abstract class AbstractWindowManager : IWindowManager
+    {
+        [Inject] protected WindowsController _windowsController;
+
+        private readonly List<IDisposable> _kept = new List<IDisposable>();
+
+        private AbstractWindowPrefab _view;
+
+        private bool _viewFound;
+
+        public string Name => GetType().Name;
+
+        public bool IsShown { get; private set; }
+
+        /// <summary>
+        /// When set, opening the window while it is open shows it again.
+        /// </summary>
+        public bool IsReload { get; protected set; }
+
+        protected WindowBackground Background => _windowsController.Background;
+
+        protected WindowBackground AnimBackground => _windowsController.AnimBackground;
+
+        /// <summary>
+        /// The first field of the window that holds a window view.
+        /// </summary>
+        protected AbstractWindowPrefab View
+        {
+            get
+            {
+                if (!_viewFound)
+                {
+                    _viewFound = true;
+                    _view = Fields().Select(f => f.GetValue(this)).OfType<AbstractWindowPrefab>().FirstOrDefault();
+                }
+                return _view;
+            }
+        }
+
+        public void EnterTo()
+        {
+            _windowsController.Open(this);
+        }
+
+        public void Enter()
+        {
+            EnterTo();
+        }
+
+        public void Open()
+        {
+            _windowsController.Open(this);
+        }
+
+        public void Close()
+        {
+            Hide();
+        }
+
+        public virtual void Show()
+        {
+            Show(Listen);
+        }
+
+        public virtual void Show(Action listen)
+        {
+            IsShown = true;
+            _windowsController?.Add(this);
+            if (View == null)
+            {
+                AttachPanels();
+                listen?.Invoke();
+                return;
+            }
+            View.Show(delegate
+            {
+                AttachPanels();
+                listen?.Invoke();
+            });
+        }
+
+        /// <summary>
+        /// Shows the view without listening.
+        /// </summary>
+        public virtual void Animate()
+        {
+            View?.Show(null);
+        }
+
+        public virtual void Hide(Action onComplete = null)
+        {
+            if (!IsShown)
+            {
+                onComplete?.Invoke();
+                return;
+            }
+            IsShown = false;
+            Unlisten();
+            foreach (var kept in _kept.ToArray())
+                Unsignal(kept);
+            DetachPanels();
+            _windowsController?.Remove(this);
+            if (View == null)
+                onComplete?.Invoke();
+            else
+                View.Hide(onComplete);
+        }
+
+        public virtual void Listen()
+        {
+        }
+
+        public virtual void Unlisten()
+        {
+        }
+
+        /// <summary>
+        /// Keeps a subscription until Unsignal or until the window hides.
+        /// </summary>
+        protected void Signal(IDisposable subscription)
+        {
+            if (subscription != null && !_kept.Contains(subscription))
+                _kept.Add(subscription);
+        }
+
+        /// <summary>
+        /// Releases a subscription now.
+        /// </summary>
+        protected void Unsignal(IDisposable subscription)
+        {
+            if (subscription == null)
+                return;
+            _kept.Remove(subscription);
+            subscription.Dispose();
+        }
+
+        private void AttachPanels()
+        {
+            if (!(View is AbstractPanelWindowPrefab host))
+                return;
+            foreach (var panel in Panels())
+            {
+                host.Attach(panel);
+                panel.Listen();
+            }
+        }
+
+        private void DetachPanels()
+        {
+            if (!(View is AbstractPanelWindowPrefab host))
+                return;
+            foreach (var panel in Panels())
+            {
+                panel.Unlisten();
+                host.Detach(panel);
+            }
+        }
+
+        /// <summary>
+        /// The panels the window holds, one by one or in lists.
+        /// </summary>
+        private IEnumerable<IPanel> Panels()
+        {
+            foreach (var value in Fields().Select(f => f.GetValue(this)))
+            {
+                if (value is IPanel panel)
+                    yield return panel;
+                else if (value is IEnumerable list && !(value is string))
+                    foreach (var item in list.OfType<IPanel>())
+                        yield return item;
+            }
+        }
+
+        private IEnumerable<FieldInfo> Fields()
+        {
+            for (var type = GetType(); type != null && type != typeof(AbstractWindowManager); type = type.BaseType)
+                foreach (var field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    yield return field;
+        }
+    }
+}

@@ -1,0 +1,43 @@
+using System;
+using UnityEngine;
+
+namespace Acme.Gui.Abstractions
+{
+    /// <summary>
+    /// A window's view. Show turns it on and listens to its controls, then calls back the manager
+    /// so it can listen in turn; Hide unlistens, turns it off and calls back.
+    /// </summary>
+    public abstract class AbstractWindowPrefab : MonoBehaviour
+    {
+        public bool IsShown { get; private set; }
+
+        public virtual void Show()
+        {
+            Show(null);
+        }
+
+        public virtual void Show(Action listen)
+        {
+            IsShown = true;
+            gameObject.SetActive(true);
+            Listen();
+            listen?.Invoke();
+        }
+
+        public virtual void Hide(Action onComplete = null)
+        {
+            IsShown = false;
+            Unlisten();
+            gameObject.SetActive(false);
+            onComplete?.Invoke();
+        }
+
+        public virtual void Listen()
+        {
+        }
+
+        public virtual void Unlisten()
+        {
+        }
+    }
+}

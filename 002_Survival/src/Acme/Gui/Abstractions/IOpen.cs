@@ -1,0 +1,10 @@
+namespace Acme.Gui.Abstractions
+{
+    /// <summary>
+    /// A window opened with a value: Open gets it before the window shows.
+    /// </summary>
+    public interface IOpen<in T>
+    {
+        void Open(T value);
+    }
+}

@@ -1,0 +1,138 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Acme.Gui.Abstractions;
+using Acme.Gui.Interfaces;
+using Zenject;
+
+namespace Acme.Gui.Controllers
+{
+    /// <summary>
+    /// Keeps the windows: each manager once per type (the container's binding when there is one,
+    /// otherwise one made by the container on first use), and the open ones in the order they
+    /// opened, the last on top.
+    /// </summary>
+    public class WindowsController
+    {
+        [Inject] private DiContainer _container;
+
+        private readonly Dictionary<Type, AbstractWindowManager> _windows = new Dictionary<Type, AbstractWindowManager>();
+
+        private readonly List<AbstractWindowManager> _opened = new List<AbstractWindowManager>();
+
+        public WindowBackground Background { get; } = new WindowBackground();
+
+        public WindowBackground AnimBackground { get; } = new WindowBackground();
+
+        /// <summary>
+        /// Fired with each window that closes.
+        /// </summary>
+        public event Action<AbstractWindowManager> OnClose;
+
+        public AbstractWindowManager Current => _opened.LastOrDefault();
+
+        public bool IsAnyWindowOpened => _opened.Count > 0;
+
+        public T Get<T>() where T : AbstractWindowManager
+        {
+            if (_windows.TryGetValue(typeof(T), out var window))
+                return (T)window;
+            T made;
+            try
+            {
+                made = _container.Resolve<T>();
+            }
+            catch (ZenjectException)
+            {
+                made = _container.Instantiate<T>();
+            }
+            _windows[typeof(T)] = made;
+            return made;
+        }
+
+        public bool HasOpen<T>()
+        {
+            return _opened.Any(x => x is T);
+        }
+
+        public bool HasWindow(string name)
+        {
+            return _opened.Any(x => x.Name == name);
+        }
+
+        public void Open<T>() where T : AbstractWindowManager
+        {
+            Open(Get<T>());
+        }
+
+        public void Open<T, TValue>(TValue value) where T : AbstractWindowManager, IOpen<TValue>
+        {
+            var window = Get<T>();
+            window.Open(value);
+            Open(window);
+        }
+
+        /// <summary>
+        /// Shows the window unless it is open already (then only a reloading window shows again).
+        /// </summary>
+        public void Open(AbstractWindowManager window)
+        {
+            _windows.TryAdd(window.GetType(), window);
+            if (window.IsShown && !window.IsReload)
+                return;
+            window.Show();
+        }
+
+        public void Close<T>()
+        {
+            foreach (var window in _opened.Where(x => x is T).Reverse().ToList())
+                window.Hide();
+        }
+
+        public void ClosePopup<T>() where T : IPopUp
+        {
+            Close<T>();
+        }
+
+        public void Close(string name)
+        {
+            _opened.LastOrDefault(x => x.Name == name)?.Hide();
+        }
+
+        /// <summary>
+        /// Closes the top window.
+        /// </summary>
+        public void Close()
+        {
+            Current?.Hide();
+        }
+
+        /// <summary>
+        /// The open window of that name, or with no name the top one.
+        /// </summary>
+        public AbstractWindowManager Find(string name)
+        {
+            return name == null ? Current : _opened.LastOrDefault(x => x.Name == name);
+        }
+
+        /// <summary>
+        /// A window that shows goes on top; a root window closes the root window open before it.
+        /// </summary>
+        public void Add(AbstractWindowManager window)
+        {
+            _windows.TryAdd(window.GetType(), window);
+            if (_opened.Contains(window))
+                return;
+            if (window is IRootWindow)
+                foreach (var root in _opened.Where(x => x is IRootWindow).ToList())
+                    root.Hide();
+            _opened.Add(window);
+        }
+
+        public void Remove(AbstractWindowManager window)
+        {
+            if (_opened.Remove(window))
+                OnClose?.Invoke(window);
+        }
+    }
+}

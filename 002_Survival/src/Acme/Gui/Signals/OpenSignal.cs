@@ -1,0 +1,78 @@
+using Acme.Gui.Abstractions;
+using Acme.Gui.Controllers;
+using Zenject;
+
+namespace Acme.Gui.Signals
+{
+    /// <summary>
+    /// Opens the window TWindow: the windows controller of the container finds (or registers) the
+    /// manager and opens it. Transitions classes hold these as readonly fields, filled by type.
+    /// </summary>
+    public class OpenSignal<TWindow> where TWindow : AbstractWindowManager
+    {
+        [Inject] private DiContainer _container;
+
+        public OpenSignal()
+        {
+        }
+
+        public OpenSignal(DiContainer container)
+        {
+            _container = container;
+        }
+
+        private WindowsController Windows => _container.Resolve<WindowsController>();
+
+        public void Fire() => Windows.Open<TWindow>();
+
+        public void Open() => Fire();
+
+        public void Dispatch() => Fire();
+
+        public void Emit() => Fire();
+
+        public void Invoke() => Fire();
+
+        public void Show() => Fire();
+
+        public void RiseEvent() => Fire();
+
+        public void Close() => Windows.Close<TWindow>();
+    }
+
+    /// <summary>
+    /// Opens the window TWindow with a value: the manager's IOpen&lt;TValue&gt;.Open gets the value
+    /// before the window shows.
+    /// </summary>
+    public class OpenSignal<TWindow, TValue> where TWindow : AbstractWindowManager, IOpen<TValue>
+    {
+        [Inject] private DiContainer _container;
+
+        public OpenSignal()
+        {
+        }
+
+        public OpenSignal(DiContainer container)
+        {
+            _container = container;
+        }
+
+        private WindowsController Windows => _container.Resolve<WindowsController>();
+
+        public void Fire(TValue value) => Windows.Open<TWindow, TValue>(value);
+
+        public void Open(TValue value) => Fire(value);
+
+        public void Dispatch(TValue value) => Fire(value);
+
+        public void Emit(TValue value) => Fire(value);
+
+        public void Invoke(TValue value) => Fire(value);
+
+        public void Trigger(TValue value) => Fire(value);
+
+        public void TryOpen(TValue value) => Fire(value);
+
+        public void Close() => Windows.Close<TWindow>();
+    }
+}

@@ -1,0 +1,85 @@
+using System;
+using Acme.Localization.Enums;
+using Acme.Localization.Interfaces;
+using Acme.Localization.Signals;
+using Zenject;
+
+namespace Acme.Localization.Controllers
+{
+    /// <summary>
+    /// Looks texts up by key in the loaded data for the current language; a key with no text
+    /// gives the key back.
+    /// </summary>
+    public class LocalizationManager : ILocalizationLanguage
+    {
+        [Inject] private PlainLocalizationData _data;
+
+        [Inject(Optional = true)] private LocalizationSignal.OnLanguageChanged _languageChanged;
+
+        public Language Language { get; private set; }
+
+        public bool IsLoaded { get; private set; }
+
+        /// <summary>
+        /// Fired when the texts are loaded and each time the language changes.
+        /// </summary>
+        public event Action OnChanged;
+
+        public string GetText(string key)
+        {
+            return TryGetValue(key, out var value) ? value : key;
+        }
+
+        public string Get(string key) => GetText(key);
+
+        public string GetString(string key) => GetText(key);
+
+        public string Localize(string key) => GetText(key);
+
+        public string GetValueByKey(string key) => GetText(key);
+
+        public string GetLocalization(string key) => GetText(key);
+
+        public string GetValue(string key) => GetText(key);
+
+        public string Translate(string key) => GetText(key);
+
+        public bool Has(string key) => TryGetValue(key, out _);
+
+        public bool TryGetValue(string key, out string value)
+        {
+            value = null;
+            return key != null && _data != null && _data.TryGet(Language, key, out value);
+        }
+
+        public void SetLanguage(Language language)
+        {
+            Language = language;
+            Changed();
+        }
+
+        /// <summary>
+        /// The handler of OnLocalizationLoaded.
+        /// </summary>
+        public void OnLoaded()
+        {
+            IsLoaded = true;
+            Changed();
+        }
+
+        /// <summary>
+        /// The handler of OnLocalizationChanged: moves to the next language.
+        /// </summary>
+        public void ChangeLanguage()
+        {
+            var count = Enum.GetValues(typeof(Language)).Length;
+            SetLanguage((Language)(((int)Language + 1) % count));
+        }
+
+        private void Changed()
+        {
+            OnChanged?.Invoke();
+            _languageChanged?.Fire();
+        }
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace Acme.Localization
+{
+    public class LanguageGroups : ScriptableObject
+    {
+    }
+}
