@@ -17,13 +17,17 @@ namespace Installers
         /// <summary>
         /// Runs the four abstract install steps that subclasses must provide.
         /// </summary>
-        public override void InstallBindings() { }
-        private void BindInterfaceWindow<T>(T prefab) where T : UnityEngine.Object { }
-        private void BindControllWindow<T>(T prefab) where T : UnityEngine.Object { }
+        public override void InstallBindings() { InstallSignals(); InstallWindows(); InstallManagers(); InstallOthers(); }
+        private void BindInterfaceWindow<T>(T prefab) where T : UnityEngine.Object { Container.Bind<T>().FromComponentInNewPrefab(prefab).UnderTransformGroup("Interface").AsSingle(); }
+        private void BindControllWindow<T>(T prefab) where T : UnityEngine.Object { Container.Bind<T>().FromComponentInNewPrefab(prefab).UnderTransformGroup("Controls").AsSingle(); }
         /// <summary>
         /// Binds a window by prefab name, using the interface or the control binding as type
         /// selects.
         /// </summary>
-        protected void BindWindow<T>(string prefabName, BaseMonoInstaller.WindowType type) where T : UnityEngine.Object { }
+        protected void BindWindow<T>(string prefabName, BaseMonoInstaller.WindowType type) where T : UnityEngine.Object
+        {
+            var prefab = UnityEngine.Resources.Load<T>(prefabName);
+            if (type == WindowType.Interface) BindInterfaceWindow(prefab); else BindControllWindow(prefab);
+        }
     }
 }
