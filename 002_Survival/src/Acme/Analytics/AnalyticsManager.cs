@@ -1,0 +1,60 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+
+namespace Acme.Analytics
+{
+    /// <summary>
+    /// The game's analytics: each event is kept with its parameters and logged; nothing is sent.
+    /// </summary>
+    public class AnalyticsManager
+    {
+        public readonly List<KeyValuePair<string, Dictionary<string, object>>> Events = new List<KeyValuePair<string, Dictionary<string, object>>>();
+
+        public void AddEvent(string name) => Keep(name, null);
+
+        public void Event(string name) => Keep(name, null);
+
+        public void AddLogEvent(string name) => Keep(name, null);
+
+        public void LogEvent(string name, params Tuple<string, object>[] parameters)
+        {
+            Keep(name, parameters.ToDictionary(x => x.Item1, x => x.Item2));
+        }
+
+        public void TrackEvent(string name, Dictionary<string, string> parameters)
+        {
+            Keep(name, parameters.ToDictionary(x => x.Key, x => (object)x.Value));
+        }
+
+        public void TrackEvent(string name, string parameter, object value)
+        {
+            Keep(name, new Dictionary<string, object> { { parameter, value } });
+        }
+
+        public void SendEvent(string name, Dictionary<string, object> parameters)
+        {
+            Keep(name, new Dictionary<string, object>(parameters));
+        }
+
+        public void SendNoInternet() => Keep("no_internet", null);
+
+        public void SendFinishedVideo(string place)
+        {
+            Keep("finished_video", new Dictionary<string, object> { { "place", place } });
+        }
+
+        public void SendBuyPayment(int cost)
+        {
+            Keep("buy_payment", new Dictionary<string, object> { { "cost", cost } });
+        }
+
+        private void Keep(string name, Dictionary<string, object> parameters)
+        {
+            parameters ??= new Dictionary<string, object>();
+            Events.Add(new KeyValuePair<string, Dictionary<string, object>>(name, parameters));
+            Debug.Log("Analytics: " + name + (parameters.Count == 0 ? "" : " " + string.Join(", ", parameters.Select(x => x.Key + "=" + x.Value))));
+        }
+    }
+}
