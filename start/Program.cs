@@ -1,12 +1,21 @@
 using System;
+using System.Globalization;
 
 namespace Start
 {
+    /// <summary>
+    /// Plays Unity: loads the first scene, then runs the given number of frames (default 300),
+    /// following the game's scene loads, and prints what the game logged.
+    /// </summary>
     public static class Program
     {
         public static int Main(string[] args)
         {
-            Console.WriteLine("start");
+            var frames = args.Length > 0 ? int.Parse(args[0], CultureInfo.InvariantCulture) : 300;
+            var host = new Host();
+            host.Load(Host.FirstScene);
+            host.Run(frames);
+            Console.WriteLine("-- " + frames + " frames run; scenes loaded: " + string.Join(" > ", host.Loaded));
             return 0;
         }
     }
