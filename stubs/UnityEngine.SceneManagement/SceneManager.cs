@@ -7,7 +7,7 @@ namespace UnityEngine.SceneManagement
 {
     public enum LoadSceneMode { Single, Additive }
 
-    public struct Scene
+    public partial struct Scene
     {
         public string name { get; internal set; }
         public int buildIndex { get; internal set; }
@@ -15,7 +15,7 @@ namespace UnityEngine.SceneManagement
         public bool IsValid() { return name != null; }
     }
 
-    public static class SceneManager
+    public static partial class SceneManager
     {
         static Scene _active;
         static string _requested;

@@ -1,0 +1,12 @@
+// Stand-in for UnityEngine.Video (Unity engine): a VideoPlayer reads as playing from Play until Stop or Pause;
+// nothing is shown.
+namespace UnityEngine.Video
+{
+    public class VideoPlayer : Behaviour
+    {
+        public bool isPlaying { get; private set; }
+        public void Play() { isPlaying = true; }
+        public void Pause() { isPlaying = false; }
+        public void Stop() { isPlaying = false; }
+    }
+}

@@ -1,0 +1,74 @@
+// Stand-in for Unity's Animator and AnimatorStateInfo (Unity engine).
+// Nothing is animated: an Animator keeps its parameters (bools, floats, triggers) and the state last
+// played; the current state reads as a one-second clip started when it was entered.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public struct AnimatorStateInfo
+    {
+        internal int NameHash;
+        internal float Entered;
+        public int shortNameHash { get { return NameHash; } }
+        public int fullPathHash { get { return NameHash; } }
+        public float length { get { return 1f; } }
+        public float speed { get { return 1f; } }
+        public float normalizedTime { get { return (Time.time - Entered) / length; } }
+        public bool loop { get { return false; } }
+        public bool IsName(string name) { return Animator.StringToHash(name) == NameHash; }
+    }
+
+    public class Animator : Behaviour
+    {
+        readonly Dictionary<int, object> _parameters = new Dictionary<int, object>();
+        AnimatorStateInfo _state = new AnimatorStateInfo { NameHash = StringToHash("Entry") };
+
+        public float speed { get; set; } = 1f;
+        public bool keepAnimatorControllerStateOnDisable { get; set; }
+
+        /// <summary>A stable hash of a state or parameter name (FNV-1a).</summary>
+        public static int StringToHash(string name)
+        {
+            unchecked
+            {
+                var h = (int)2166136261;
+                foreach (var ch in name ?? "") h = (h ^ ch) * 16777619;
+                return h;
+            }
+        }
+
+        T Get<T>(int id) { return _parameters.TryGetValue(id, out var v) && v is T t ? t : default; }
+        public void SetBool(string name, bool value) { SetBool(StringToHash(name), value); }
+        public void SetBool(int id, bool value) { _parameters[id] = value; }
+        public bool GetBool(string name) { return GetBool(StringToHash(name)); }
+        public bool GetBool(int id) { return Get<bool>(id); }
+        public void SetFloat(string name, float value) { SetFloat(StringToHash(name), value); }
+        public void SetFloat(int id, float value) { _parameters[id] = value; }
+        public float GetFloat(string name) { return GetFloat(StringToHash(name)); }
+        public float GetFloat(int id) { return Get<float>(id); }
+        /// <summary>A trigger stays set until reset (there are no transitions to use it up).</summary>
+        public void SetTrigger(string name) { SetTrigger(StringToHash(name)); }
+        public void SetTrigger(int id) { _parameters[id] = true; }
+        public void ResetTrigger(string name) { ResetTrigger(StringToHash(name)); }
+        public void ResetTrigger(int id) { _parameters[id] = false; }
+
+        public void Play(string stateName) { Play(StringToHash(stateName)); }
+        public void Play(string stateName, int layer) { Play(StringToHash(stateName)); }
+        public void Play(string stateName, int layer, float normalizedTime) { Play(StringToHash(stateName), layer, normalizedTime); }
+        public void Play(int stateNameHash) { Play(stateNameHash, 0, 0f); }
+        public void Play(int stateNameHash, int layer) { Play(stateNameHash, layer, 0f); }
+        public void Play(int stateNameHash, int layer, float normalizedTime)
+        {
+            _state = new AnimatorStateInfo { NameHash = stateNameHash, Entered = Time.time - normalizedTime * _state.length };
+        }
+        public void CrossFade(string stateName, float normalizedTransitionDuration) { Play(stateName); }
+        public void CrossFade(string stateName, float normalizedTransitionDuration, int layer) { Play(stateName); }
+        public void CrossFade(int stateHashName, float normalizedTransitionDuration) { Play(stateHashName); }
+
+        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return _state; }
+        public bool IsInTransition(int layerIndex) { return false; }
+        public void Rebind() { _parameters.Clear(); }
+        public void StopPlayback() { }
+        public void Update(float deltaTime) { }
+    }
+}

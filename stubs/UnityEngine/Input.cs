@@ -1,0 +1,33 @@
+// Stand-in for Unity's Screen and Input (Unity engine): a fixed 1920x1080 screen, and input that answers as
+// a device nobody touches: no touches, keys or mouse buttons down, axes at 0, the pointer at the corner.
+namespace UnityEngine
+{
+    public enum ScreenOrientation { Portrait = 1, PortraitUpsideDown = 2, LandscapeLeft = 3, LandscapeRight = 4, AutoRotation = 5 }
+    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum KeyCode { None = 0, Escape = 27, Space = 32, E = 101, F1 = 282 }
+
+    public static class Screen
+    {
+        public static int width { get { return 1920; } }
+        public static int height { get { return 1080; } }
+        public static Rect safeArea { get { return new Rect(0, 0, width, height); } }
+    }
+
+    public struct Touch
+    {
+        public int fingerId { get; set; }
+        public Vector2 position { get; set; }
+        public TouchPhase phase { get; set; }
+    }
+
+    public static class Input
+    {
+        public static Vector3 mousePosition { get { return Vector3.zero; } }
+        public static Touch[] touches { get { return new Touch[0]; } }
+        public static float GetAxis(string axisName) { return 0f; }
+        public static bool GetKeyDown(KeyCode key) { return false; }
+        public static bool GetMouseButton(int button) { return false; }
+        public static bool GetMouseButtonDown(int button) { return false; }
+        public static bool GetMouseButtonUp(int button) { return false; }
+    }
+}
