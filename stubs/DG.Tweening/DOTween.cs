@@ -280,6 +280,11 @@ namespace DG.Tweening
             return new ValuePlugin<Color>((a, b) => a + b, (a, b) => new Color(0f, 0f, 0f, a.a - b.a), (a, f) => a * f);
         }
 
+        public static TweenerCore<float, float, FloatOptions> DOFade(this CanvasGroup target, float endValue, float duration)
+        {
+            return On<float, FloatOptions>(target, () => target.alpha, x => target.alpha = x, endValue, duration, ValuePlugins.Float);
+        }
+
         public static TweenerCore<float, float, FloatOptions> DOFillAmount(this Image target, float endValue, float duration)
         {
             return On<float, FloatOptions>(target, () => target.fillAmount, x => target.fillAmount = x, Mathf.Clamp01(endValue), duration, ValuePlugins.Float);

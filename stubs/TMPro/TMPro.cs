@@ -45,6 +45,6 @@ namespace TMPro
     public static class TMP_TextUtilities
     {
         /// <summary>Nothing is drawn, so no link lies under the position: -1.</summary>
-        public static int FindIntersectingLink(TMP_Text text, Vector3 position, Object camera) { return -1; }
+        public static int FindIntersectingLink(TMP_Text text, Vector3 position, Camera camera) { return -1; }
     }
 }

@@ -12,6 +12,8 @@ namespace UnityEngine.UI
         public virtual Material material { get; set; }
         public bool raycastTarget { get; set; } = true;
         public RectTransform rectTransform { get { return transform as RectTransform; } }
+        /// <summary>The nearest Canvas up the hierarchy.</summary>
+        public Canvas canvas { get { return GetComponentInParent<Canvas>(); } }
         public virtual void SetAllDirty() { }
         public virtual void SetNativeSize() { }
         protected virtual void OnPopulateMesh(VertexHelper vh) { }

@@ -5,7 +5,10 @@ using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
-    public abstract class LayoutGroup : UIBehaviour { }
+    public abstract class LayoutGroup : UIBehaviour
+    {
+        public TextAnchor childAlignment { get; set; }
+    }
 
     public abstract class HorizontalOrVerticalLayoutGroup : LayoutGroup
     {
