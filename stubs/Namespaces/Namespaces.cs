@@ -4,8 +4,8 @@
 // Picker, Hellmade Sound, PoolManager (PathologicalGames), Fluid behavior tree and blackboard, UnityHFSM,
 // Standard Assets image effects, Boo.Lang, RestClient (Proyecto26) and its promises (RSG), Solid
 // Utilities, Easy Character Movement (ECM), Particle Image (AssetKits), GameToolkit's Google Play IAP,
-// Chronos, CodeControl, UniTask (Cysharp.Threading.Tasks), MiniJSON and the Voodoo SDK. A marker keeps each
-// namespace; nothing more is called.
+// Chronos, CodeControl, UniTask (Cysharp.Threading.Tasks), MiniJSON, Ninject and the Voodoo SDK. A
+// marker keeps each namespace; nothing more is called.
 namespace Dreamteck.Splines { static class NamespaceMarker { } }
 namespace Dreamteck.Utilities { static class NamespaceMarker { } }
 namespace Cinemachine { static class NamespaceMarker { } }
@@ -42,3 +42,4 @@ namespace Voodoo { static class NamespaceMarker { } }
 namespace VoodooSound { static class NamespaceMarker { } }
 namespace Cysharp.Threading.Tasks { static class NamespaceMarker { } }
 namespace MiniJSON { static class NamespaceMarker { } }
+namespace Ninject { static class NamespaceMarker { } }
