@@ -160,6 +160,7 @@ namespace Zenject
         object FromAsset(Object asset, DiContainer container, object[] args, bool newComponent)
         {
             var type = Binding.Concrete;
+            if (asset == null) throw new ZenjectException("Prefab for '" + type + "' is null");
             if (!(asset is GameObject || asset is Component) || !(type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type) || type.IsInterface))
                 return asset;
             return (container ?? Container).PrefabComponent(asset, type, Binding.Group, args, newComponent);
