@@ -17,6 +17,7 @@ namespace UnityEngine
 
     public partial class Transform
     {
+        public void Rotate(float xAngle, float yAngle, float zAngle, Space relativeTo) { Rotate(new Vector3(xAngle, yAngle, zAngle), relativeTo); }
         public Vector3 InverseTransformVector(Vector3 v)
         {
             var s = lossyScale;

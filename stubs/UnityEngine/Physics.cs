@@ -199,9 +199,10 @@ namespace UnityEngine
                 var local = LocalBox;
                 var scale = t.lossyScale;
                 var half = Vector3.Scale(local.extents, new Vector3(Math.Abs(scale.x), Math.Abs(scale.y), Math.Abs(scale.z)));
-                var b = new Bounds(t.TransformPoint(local.center), Vector3.zero);
+                var center = t.TransformPoint(local.center);
+                var b = new Bounds(center, Vector3.zero);
                 for (var i = 0; i < 8; i++)
-                    b.Encapsulate(b.center + t.rotation * new Vector3((i & 1) == 0 ? -half.x : half.x, (i & 2) == 0 ? -half.y : half.y, (i & 4) == 0 ? -half.z : half.z));
+                    b.Encapsulate(center + t.rotation * new Vector3((i & 1) == 0 ? -half.x : half.x, (i & 2) == 0 ? -half.y : half.y, (i & 4) == 0 ? -half.z : half.z));
                 return b;
             }
         }

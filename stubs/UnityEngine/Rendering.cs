@@ -50,11 +50,8 @@ namespace UnityEngine
 
     public class MaterialPropertyBlock
     {
-        readonly Dictionary<string, object> _values = new Dictionary<string, object>();
-        public void SetInt(string name, int value) { _values[name] = value; }
-        public void SetFloat(string name, float value) { _values[name] = value; }
-        public void SetColor(string name, Color value) { _values[name] = value; }
-        public void Clear() { _values.Clear(); }
+        readonly Dictionary<int, object> _values = new Dictionary<int, object>();
+        public void SetInt(int nameID, int value) { _values[nameID] = value; }
     }
 
     public class Renderer : Component
@@ -99,7 +96,6 @@ namespace UnityEngine
             }
         }
         public void SetPropertyBlock(MaterialPropertyBlock properties) { _block = properties; }
-        public void GetPropertyBlock(MaterialPropertyBlock properties) { }
     }
 
     public class MeshRenderer : Renderer { }
