@@ -11,8 +11,8 @@ namespace UnityEngine.Networking
     {
         public enum Result { InProgress, Success, ConnectionError, ProtocolError, DataProcessingError }
 
-        public const string kHttpVerbGET = "GET";
-        public const string kHttpVerbPOST = "POST";
+        internal const string kHttpVerbGET = "GET";
+        internal const string kHttpVerbPOST = "POST";
 
         public UnityWebRequest(string url, string method) { this.url = url; this.method = method; }
 
@@ -44,7 +44,7 @@ namespace UnityEngine.Networking
                 responseCode = 200;
                 downloadHandler?.Receive(File.ReadAllBytes(local));
             }
-            return new UnityWebRequestAsyncOperation { webRequest = this };
+            return new UnityWebRequestAsyncOperation();
         }
 
         void Fail(string message)
@@ -65,10 +65,7 @@ namespace UnityEngine.Networking
         public void Dispose() { downloadHandler?.Dispose(); }
     }
 
-    public class UnityWebRequestAsyncOperation : AsyncOperation
-    {
-        public UnityWebRequest webRequest { get; internal set; }
-    }
+    public class UnityWebRequestAsyncOperation : AsyncOperation { }
 
     public abstract class DownloadHandler : IDisposable
     {

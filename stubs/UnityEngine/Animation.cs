@@ -9,8 +9,6 @@ namespace UnityEngine
     {
         internal int NameHash;
         internal float Entered;
-        public int shortNameHash { get { return NameHash; } }
-        public int fullPathHash { get { return NameHash; } }
         public float length { get { return 1f; } }
         public float speed { get { return 1f; } }
         public float normalizedTime { get { return (Time.time - Entered) / length; } }
@@ -62,8 +60,6 @@ namespace UnityEngine
             _state = new AnimatorStateInfo { NameHash = stateNameHash, Entered = Time.time - normalizedTime * _state.length };
         }
         public void CrossFade(string stateName, float normalizedTransitionDuration) { Play(stateName); }
-        public void CrossFade(string stateName, float normalizedTransitionDuration, int layer) { Play(stateName); }
-        public void CrossFade(int stateHashName, float normalizedTransitionDuration) { Play(stateHashName); }
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return _state; }
         public bool IsInTransition(int layerIndex) { return false; }

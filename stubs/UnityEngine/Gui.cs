@@ -19,16 +19,10 @@ namespace UnityEngine
     public class CanvasGroup : Behaviour
     {
         public float alpha { get; set; } = 1f;
-        public bool interactable { get; set; } = true;
         public bool blocksRaycasts { get; set; } = true;
     }
 
-    public struct UIVertex
-    {
-        public Vector3 position;
-        public Color32 color;
-        public Vector4 uv0;
-    }
+    public struct UIVertex { }
 
     public class GUIStyleState
     {

@@ -35,7 +35,6 @@ namespace UnityEngine
         static readonly Dictionary<string, object> Globals = new Dictionary<string, object>();
         public static void EnableKeyword(string keyword) { Keywords.Add(keyword); }
         public static void DisableKeyword(string keyword) { Keywords.Remove(keyword); }
-        public static bool IsKeywordEnabled(string keyword) { return Keywords.Contains(keyword); }
         public static void SetGlobalColor(string name, Color value) { Globals[name] = value; }
         public static void SetGlobalFloat(string name, float value) { Globals[name] = value; }
     }
@@ -45,7 +44,6 @@ namespace UnityEngine
         public void SetTextureOffset(string name, Vector2 value) { _values[name + "_ST.offset"] = value; }
         public Vector2 GetTextureOffset(string name) { return _values.TryGetValue(name + "_ST.offset", out var v) ? (Vector2)v : Vector2.zero; }
         public void SetTextureScale(string name, Vector2 value) { _values[name + "_ST.scale"] = value; }
-        public Vector2 GetTextureScale(string name) { return _values.TryGetValue(name + "_ST.scale", out var v) ? (Vector2)v : Vector2.one; }
     }
 
     public class MaterialPropertyBlock
@@ -66,7 +64,6 @@ namespace UnityEngine
             get { return _shared.Length > 0 ? _shared[0] : null; }
             set { _shared = new[] { value }; _ownCopies = false; }
         }
-        public Material[] sharedMaterials { get { return _shared.ToArray(); } set { _shared = value?.ToArray() ?? new Material[0]; _ownCopies = false; } }
         public Material material
         {
             get { return materials.FirstOrDefault(); }
@@ -157,12 +154,7 @@ namespace UnityEngine
     {
         Particle[] _particles = new Particle[0];
 
-        public struct Particle
-        {
-            public Vector3 position { get; set; }
-            public Vector3 velocity { get; set; }
-            public float remainingLifetime { get; set; }
-        }
+        public struct Particle { }
 
         public struct MinMaxCurve
         {
@@ -195,8 +187,6 @@ namespace UnityEngine
         public void SetParticles(Particle[] particles, int size) { _particles = particles.Take(Math.Min(size, _max)).ToArray(); }
     }
 
-    public enum GradientMode { Blend, Fixed }
-
     public struct GradientColorKey
     {
         public Color color;
@@ -214,31 +204,29 @@ namespace UnityEngine
     [Serializable]
     public class Gradient
     {
-        public GradientColorKey[] colorKeys { get; set; } = { new GradientColorKey(Color.white, 0f), new GradientColorKey(Color.white, 1f) };
-        public GradientAlphaKey[] alphaKeys { get; set; } = { new GradientAlphaKey(1f, 0f), new GradientAlphaKey(1f, 1f) };
-        public GradientMode mode { get; set; }
+        GradientColorKey[] _colorKeys = { new GradientColorKey(Color.white, 0f), new GradientColorKey(Color.white, 1f) };
+        GradientAlphaKey[] _alphaKeys = { new GradientAlphaKey(1f, 0f), new GradientAlphaKey(1f, 1f) };
 
         public void SetKeys(GradientColorKey[] colorKeys, GradientAlphaKey[] alphaKeys)
         {
-            this.colorKeys = colorKeys.OrderBy(k => k.time).ToArray();
-            this.alphaKeys = alphaKeys.OrderBy(k => k.time).ToArray();
+            _colorKeys = colorKeys.OrderBy(k => k.time).ToArray();
+            _alphaKeys = alphaKeys.OrderBy(k => k.time).ToArray();
         }
 
         public Color Evaluate(float time)
         {
-            var c = Blend(colorKeys.Select(k => (k.time, new Vector4(k.color.r, k.color.g, k.color.b, 0f))).ToArray(), time);
-            var a = Blend(alphaKeys.Select(k => (k.time, new Vector4(k.alpha, 0f, 0f, 0f))).ToArray(), time);
+            var c = Blend(_colorKeys.Select(k => (k.time, new Vector4(k.color.r, k.color.g, k.color.b, 0f))).ToArray(), time);
+            var a = Blend(_alphaKeys.Select(k => (k.time, new Vector4(k.alpha, 0f, 0f, 0f))).ToArray(), time);
             return new Color(c.x, c.y, c.z, a.x);
         }
 
-        Vector4 Blend((float time, Vector4 value)[] keys, float t)
+        static Vector4 Blend((float time, Vector4 value)[] keys, float t)
         {
             if (keys.Length == 0) return Vector4.one;
             if (t <= keys[0].time) return keys[0].value;
             for (var i = 1; i < keys.Length; i++)
             {
                 if (t > keys[i].time) continue;
-                if (mode == GradientMode.Fixed) return keys[i].value;
                 var span = keys[i].time - keys[i - 1].time;
                 var f = span > 0f ? (t - keys[i - 1].time) / span : 1f;
                 return keys[i - 1].value + (keys[i].value - keys[i - 1].value) * f;
@@ -277,10 +265,8 @@ namespace UnityEngine
 
     public static class QualitySettings
     {
-        public static int GetQualityLevel() { return _level; }
-        public static void SetQualityLevel(int index) { _level = index; }
-        public static void SetQualityLevel(int index, bool applyExpensiveChanges) { _level = index; }
         static int _level;
+        public static void SetQualityLevel(int index, bool applyExpensiveChanges) { _level = index; }
     }
 
     public class TextMesh : Component
@@ -289,9 +275,5 @@ namespace UnityEngine
         public Color color { get; set; } = Color.white;
     }
 
-    public class WindZone : Component
-    {
-        public float windMain { get; set; }
-        public float windTurbulence { get; set; }
-    }
+    public class WindZone : Component { }
 }
