@@ -1,9 +1,7 @@
 using Zenject;
 using System;
-using Acme.Gui.Windows;
 using Object = UnityEngine.Object;
 using Construct.Replace.Signals;
-using DefaultNamespace.ModernQuestsSystem.Signals;
 using Statistics;
 using UnityEngine;
 using Survival.Signals;

@@ -1,5 +1,4 @@
 using System;
-using Survival.Items.Views.Components;
 using UnityEngine;
 using Random = UnityEngine.Random;
 

@@ -1,10 +1,7 @@
 using System;
-using Other.ParticlePool;
 using Zenject;
 using Random = UnityEngine.Random;
-using Survival.Tools;
 using UnityEngine;
-using Acme.Pools;
 using Other;
 using Sirenix.Utilities;
 using System.CodeDom;

@@ -1,6 +1,4 @@
 using System;
-using DefaultNamespace.Administration;
-using DefaultNamespace.Audio;
 using DefaultNamespace.Data;
 using Doozy.Engine.Progress;
 using Fluid.BehaviorTree;
@@ -8,7 +6,6 @@ using Survival.Ai.Components;
 using Survival.Ai.Components.Interfaces;
 using Survival.Ai.Enemy.Models;
 using Survival.Ai.Targets.TargetRealisations;
-using Survival.Audio;
 using UnityEngine;
 using Zenject;
 

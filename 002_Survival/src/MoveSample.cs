@@ -1,5 +1,4 @@
 using DG.Tweening;
-using Game.AI;
 using UnityEngine;
 
 public class MoveSample : MonoBehaviour

@@ -1,5 +1,4 @@
 using Extentons.Advertising.AdSDK.Controllers;
-using Extentons.Advertising.AdSDK.Enums;
 using UnityEngine;
 using VoodooSound;
 using Zenject;

@@ -1,6 +1,4 @@
 using System.IO;
-using Vector.Constants;
-using Vector.Platform;
 
 namespace AssetBundleLoader
 {

@@ -5,10 +5,7 @@ using AssetBundleLoader.FileDownloader;
 using AssetBundleLoader.ManifestGetter;
 using AssetBundleLoader.SizeGetter;
 using AssetBundleLoader.SpaceManager;
-using DefaultNamespace.ModernQuestsSystem.Signals;
 using Installers;
-using InternetManagment;
-using LoadLevelManager.Signals;
 using Survival.Windows;
 using Zenject;
 

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Survival.Datas;
 
 namespace DefaultNamespace {
     /// <summary>

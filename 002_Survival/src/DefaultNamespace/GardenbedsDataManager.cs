@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using HelperTools.LogE;
 using Newtonsoft.Json;
 using Acme.Cloud.DataService.Interfaces;
 

@@ -1,4 +1,3 @@
-using Acme.Tools;
 using UnityEngine;
 
 namespace DefaultNamespace {

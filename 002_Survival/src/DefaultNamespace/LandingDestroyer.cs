@@ -1,5 +1,4 @@
 using DefaultNamespace.Preview.Finders;
-using Statistics.Signals;
 using Survival.Components;
 using Survival.Controllers;
 using Survival.Signals;

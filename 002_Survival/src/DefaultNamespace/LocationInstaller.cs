@@ -4,7 +4,6 @@ using DG.Tweening;
 using Zenject;
 using UnityEngine;
 using Data.Location.Data;
-using Signals;
 
 namespace DefaultNamespace {
     public partial class LocationInstaller : MonoInstaller {

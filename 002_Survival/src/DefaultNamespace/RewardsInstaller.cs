@@ -1,7 +1,5 @@
-using Acme.Gui.Inits;
 using Acme.Gui.Interfaces;
 using Acme.Gui.Signals;
-using LoadLevelManager.Signals;
 using Zenject;
 using UnityEngine;
 

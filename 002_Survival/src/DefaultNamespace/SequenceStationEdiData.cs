@@ -1,10 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using Markers.WinkSystem.StationProgress;
-using Survival.BuildingsSystem;
-using Survival.Inventory;
 using Survival.Models;
-using Survival.SurvivalExtensions;
 using UnityEngine;
 
 namespace DefaultNamespace

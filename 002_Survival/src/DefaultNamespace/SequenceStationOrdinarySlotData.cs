@@ -1,8 +1,4 @@
-using Survival.Data.Models;
-using Survival.Inventory;
 using Survival.Models;
-using Survival.Shop;
-using Survival.SurvivalExtensions;
 
 namespace DefaultNamespace
 {

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
-using DataWorkers.Saver;
 using UnityEngine;
-using Utils;
 using Random = UnityEngine.Random;
 
 namespace DefaultNamespace

@@ -1,13 +1,7 @@
 using Acme.Cloud.DataService.Interfaces;
 using Acme.Gui.Controllers;
-using Acme.Gui.Destroyers;
-using Acme.Gui.Presenters;
-using Acme.Gui.Providers;
-using Acme.Gui.Services.ResourcesSchedulingLoader;
 using Acme.Localization.Controllers;
 using DefaultNamespace.ModernShop.Mail;
-using Survival.Views.Common;
-using Things.Controllers;
 using Things.Models;
 using UnityEngine;
 using UnityEngine.UI;

@@ -2,13 +2,9 @@ using System;
 using System.Collections.Generic;
 using Acme.Gui.Abstractions;
 using Acme.Gui.Controllers;
-using Acme.Gui.Inits;
 using Acme.Gui.Interfaces;
-using Acme.Gui.Services.WindowDataProvider;
 using Acme.Gui.Signals;
-using Acme.Gui.Windows;
 using Acme.Localization.Controllers;
-using Survival.Models.UnlockModel;
 using Zenject;
 
 namespace DefaultNamespace

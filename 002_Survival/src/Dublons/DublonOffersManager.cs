@@ -8,10 +8,7 @@ namespace Dublons
     using Acme.Gui.Signals;
     using DefaultNamespace.AdvancedShop.Offers.Data;
     using DefaultNamespace.AdvancedShop.AdvancedShopWorker;
-    using Dublons.Offers;
     using Dublons.Signals;
-    using Saves.SaveFiles;
-    using Survival.Gui.Windows;
     using UnityEngine;
 
     public class DublonOffersManager : IDisposable

@@ -1,9 +1,7 @@
 namespace Dublons
 {
-    using Dublons.Infrastructures;
     using Dublons.Signals;
     using Acme.Gui.Controllers;
-    using Adrvertise.Backbone.Gui.Signals;
     using Zenject;
 
     public class DublonsInstaller : MonoInstaller

@@ -1,4 +1,3 @@
-using EnvironmentMobile.Data;
 using Setting.Models;
 using UnityEngine;
 

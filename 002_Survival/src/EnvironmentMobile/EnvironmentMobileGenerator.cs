@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using Acme.Gui.Signals;
-using CoreAssets.Pool;
-using EnvironmentMobile.Data;
 using Survival.Signals;
 using UnityEngine;
 using Zenject;

@@ -3,14 +3,6 @@
 using Acme.Gui.Interfaces;
 using Containers.Controllers;
 using Other;
-using UI.Creating;
-using UI.Drag;
-using UI.Drag.Edit;
-using UI.Drag.Interfaces;
-using UI.Localization.Controllers;
-using UI.PopUp.Controllers;
-using UI.PopUp.Drag;
-using UI.Sorts;
 using Zenject;
 
 #endregion

@@ -1,6 +1,5 @@
 #region
 
-using Acme.Extensions;
 using Acme.Gui.Signals;
 using Advertising;
 using Advertising.Enums;

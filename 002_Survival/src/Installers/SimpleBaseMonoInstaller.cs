@@ -1,5 +1,3 @@
-using Content.UI.Members;
-using Game2048;
 using UnityEngine;
 using Zenject;
 

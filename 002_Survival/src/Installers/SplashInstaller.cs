@@ -1,5 +1,4 @@
 using Survival.Hints;
-using Survival.Utils;
 using UnityEngine;
 using Zenject;
 

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
-using Acme.Settings;
 using Acme.Signals;
-using Elements.PickUps;
 using InteractableInterface.StandartView;
 using Survival.GlobalMap.MapView.MapGenerator;
 using UnityEngine;

@@ -1,5 +1,4 @@
 using System;
-using LoadLevelManager;
 using UnityEngine;
 
 namespace AssetBundleLoader.ManifestGetter

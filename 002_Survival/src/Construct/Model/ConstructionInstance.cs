@@ -1,12 +1,4 @@
-using Construct.Gui.Popups;
-using Construct.Power;
-using Construct.State;
-using Definitions.Enums;
-using Localization;
-using gs.Common.Ids;
 using Survival;
-using Survival.Windows.HighLighting;
-using Units;
 using UnityEngine;
 using Zenject;
 

@@ -1,17 +1,9 @@
 using Acme.Localization.Controllers;
-using Interfaces.ModelInterfaces;
-using Modules.Saves;
-using Survival.AppliedItems;
 using Survival.Helpers;
 using Survival.Models;
-using Survival.ScriptableObjects._3._Game;
 using Survival.Signals;
-using Survival.Controllers.DayBonuses;
-using Survival.ErrorCorrection;
-using Survival.ScriptableObjects._3._Game.Player;
 using Survival.Controllers;
 using Survival.Ai.Enemy.Models;
-using Survival.Ui.Helpers;
 using Survival.Views;
 using UnityEngine;
 using Zenject;

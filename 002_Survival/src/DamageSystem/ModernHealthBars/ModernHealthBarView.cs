@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Acme.Extensions;
 using Acme.Gui.Abstractions;
 using DefaultNamespace.Noise.Helper;
 using DG.Tweening;

@@ -1,9 +1,6 @@
 using Installers;
-using Modules.Core._3._Processing;
 using Survival.Helpers;
 using Survival.Models;
-using Survival.ScriptableObjects._2._Configs;
-using Survival.ScriptableObjects._3._Game.Player;
 using Survival.Signals;
 using Zenject;
 

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using DefaultNamespace.LocationDrop.LocationWithHouses;
-using DefaultNamespace.Stat;
-using DefaultNamespace.UI;
 using Pathfinding.Util;
 using UnityEngine;
 using Zenject;

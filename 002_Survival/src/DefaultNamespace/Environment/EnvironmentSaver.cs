@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Acme.Cloud.DataService.Interfaces;
-using DefaultNamespace.UI;
 using UnityEngine;
 using Zenject;
 

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using DefaultNamespace.Places.NewPlaces.BuildingBoxPlaces;
 using DefaultNamespace.Places.NewPlaces.Data;
 
 

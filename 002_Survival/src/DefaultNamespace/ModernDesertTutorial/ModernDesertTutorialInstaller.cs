@@ -1,5 +1,3 @@
-using DefaultNamespace.ModernDesertTutorial.ModernDesertTutorial;
-using DefaultNamespace.MyLocalization;
 using DefaultNamespace.ModernQuestsSystem;
 using Acme.Localization;
 using Acme.Localization.Controllers;

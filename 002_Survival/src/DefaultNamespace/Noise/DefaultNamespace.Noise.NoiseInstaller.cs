@@ -1,11 +1,6 @@
 using System.Collections.Generic;
-using Acme.CrtSystem;
-using Acme.Extensions;
-using Acme.Trigger.Manager;
-using Acme.Trigger.Signals;
 using DefaultNamespace.Noise.Data;
 using DefaultNamespace.Noise.Indicator;
-using Game.Reefs;
 using Installers;
 using UnityEngine;
 using Zenject;

@@ -1,6 +1,5 @@
 using System;
 using Acme.Gui.Abstractions;
-using State.Entities;
 using Survival.Widgets.UI.Button;
 using UnityEngine;
 

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using State.Entities;
 using UnityEngine;
 
 namespace DefaultNamespace.TimeOffers

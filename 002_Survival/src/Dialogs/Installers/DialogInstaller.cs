@@ -2,7 +2,6 @@ using Dialogs.Managers;
 using Dialogs.Signals;
 using Dialogs.Views;
 using Installers;
-using Survival.Models.Settings;
 using Survival.Signals;
 using UnityEngine;
 using Zenject;

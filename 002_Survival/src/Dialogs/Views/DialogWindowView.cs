@@ -2,7 +2,6 @@ using System;
 
 using Survival.Controllers;
 using Survival.Views.UIView;
-using Survival.Models.Settings;
 using UnityEngine;
 
 namespace Dialogs.Views

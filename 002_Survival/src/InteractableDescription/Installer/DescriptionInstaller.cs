@@ -1,8 +1,5 @@
 using InteractableDescription.Abstracts;
-using InteractableDescription.Conditions;
 using InteractableDescription.Enums;
-using InteractableDescription.Factories;
-using InteractableDescription.Interfaces.Condition;
 using InteractableDescription.Managers;
 using InteractableDescription.Views;
 using Installers;

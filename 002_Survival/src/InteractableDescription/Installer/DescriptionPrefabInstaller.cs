@@ -1,13 +1,9 @@
 using InteractableDescription.Component;
 using InteractableDescription.Enums;
-using InteractableDescription.Inputs;
 using InteractableDescription.Managers;
-using InteractableDescription.Signals;
 using InteractableDescription.Views;
 using Installers;
-using Localization;
 using LocalPushNotification.StationPush;
-using UI.HintSystem;
 using UnityEngine;
 using Zenject;
 

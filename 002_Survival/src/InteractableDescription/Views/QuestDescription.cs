@@ -5,7 +5,6 @@ using Other.UISupport;
 using Survival.Controllers;
 using Survival.Models;
 using Survival.Widgets.UI.Button;
-using InteractableDescription.Configs;
 using InteractableDescription.Enums;
 using InteractableDescription.Views.Helpers;
 using UnityEngine;

@@ -1,7 +1,5 @@
 using System;
-using Helpers.Extensions;
 using InteractableInterface.Interfaces;
-using Panels.Interfaces;
 using UnityEngine;
 using Zenject;
 

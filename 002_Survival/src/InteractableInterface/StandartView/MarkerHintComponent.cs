@@ -1,5 +1,4 @@
 using DG.Tweening;
-using Helpers.Extensions;
 using Markers.WinkSystem.Data;
 using Markers.WinkSystem.View;
 using UnityEngine;

@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using Acme.Localization;
 using DropContainers;
-using Plugins.DLCloader.Scripts.Staff.Interfaces;
 using Survival.Models;
-using Survival.Values;
 using UnityEngine;
 
 namespace InteractionObjects.LongUnlock

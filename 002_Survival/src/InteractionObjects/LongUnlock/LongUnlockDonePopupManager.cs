@@ -1,9 +1,7 @@
 using Acme.Gui.Abstractions;
-using Acme.Gui.Enums;
 using Acme.Gui.Interfaces;
 using Acme.Gui.Signals;
 using CodeControl;
-using Survival.Views.Stress.View;
 using UnityEngine;
 using Zenject;
 

@@ -1,9 +1,6 @@
 using System;
 using Containers;
 using Containers.Models;
-using Engine.Managers.Audio;
-using Resources;
-using Survival.Views.Effects;
 using Survival.Widgets;
 using UnityEngine;
 using UnityEngine.EventSystems;

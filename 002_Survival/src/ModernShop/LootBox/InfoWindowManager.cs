@@ -2,8 +2,6 @@ using Acme.Gui.Abstractions;
 using Acme.Gui.Interfaces;
 using Acme.Gui.Signals;
 using ModernShop.LootBox.Data;
-using PlayableUnit.Views;
-using SELVENIX.Audio;
 
 namespace ModernShop.LootBox
 {

@@ -8,18 +8,10 @@ using DefaultNamespace.AdvancedShop.AdvancedShopPurchasePopup;
 using DefaultNamespace.AdvancedShop.AdvancedShopWorker;
 using DefaultNamespace.ModernShop.Mail;
 using DefaultNamespace.Survival.GameOver;
-using Rewards.Data;
 using Acme.Localization;
 using Acme.Localization.Controllers;
-using Acme.Modules;
-using Acme.Utils.Constants;
-using CytaRix.StringExtension;
 using Doozy.Engine;
 using ModernShop.LootBox.Data;
-using ModernShop.LootBox.Generator;
-using ModernShop.LootBox.Generator.CreatorFromLootbox;
-using ModernShop.LootBox.Generator.Loader;
-using ModernShop.LootBox.Generator.StaticMonoBehaviour;
 using UnityEngine;
 using Random = System.Random;
 

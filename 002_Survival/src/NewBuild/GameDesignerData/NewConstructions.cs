@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using Acme.Cloud.DataService.Interfaces;
-using Offer.Interfaces;
 using Survival.Models;
 using Things.Models;
 using UnityEngine;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Zenject;
-using Utilities;
 using Debug = UnityEngine.Debug;
 
 namespace Other.UISupport

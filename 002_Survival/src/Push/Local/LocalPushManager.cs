@@ -1,4 +1,3 @@
-using Acme.DataBase.Data;
 using Acme.Localization.Controllers;
 using DefaultNamespace;
 using UnityEngine;

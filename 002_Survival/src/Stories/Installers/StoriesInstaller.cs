@@ -1,10 +1,5 @@
 using Acme.Gui.Abstractions;
 using Acme.Gui.Signals;
-using LoadLevelManager.Factories;
-using LoadLevelManager.Managers;
-using LoadLevelManager.Signals;
-using Spreadsheets.Factories;
-using Spreadsheets.Managers;
 using Stories.Managers;
 using Stories.ScriptableObjects;
 using Stories.Signals;

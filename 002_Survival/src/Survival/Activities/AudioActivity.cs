@@ -1,12 +1,8 @@
-using Common.Sounds.Extensions;
-using Common.Sounds.Strategies;
 using DG.Tweening;
 using DG.Tweening.Core;
 using DG.Tweening.Plugins.Options;
 using DG.Tweening.Settings;
-using Game.Sdk.Performance;
 using JetBrains.Annotations;
-using Lang.Extensions;
 using Survival.Models;
 using UnityEngine;
 

@@ -1,6 +1,5 @@
 namespace Survival.Activities
 {
-  using Survival.Audio;
   using UnityEngine;
 
   /// <summary>

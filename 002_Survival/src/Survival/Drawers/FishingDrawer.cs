@@ -3,7 +3,6 @@ using System.Linq;
 using DG.Tweening;
 using DG.Tweening.Plugins.Core;
 using Survival.Activities;
-using Survival.HeroBlock;
 using UnityEngine;
 
 namespace Survival.Drawers

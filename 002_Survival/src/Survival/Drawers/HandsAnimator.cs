@@ -1,7 +1,5 @@
 using System;
-using Models;
 using Survival.Activities;
-using Survival.Enemies;
 using Survival.Models;
 using UnityEngine;
 using Zenject;

@@ -1,9 +1,6 @@
 using System;
 using Acme.Gui.Abstractions;
 using Acme.Gui.Interfaces;
-using Acme.Localization.Services;
-using Survival.Audio;
-using Survival.Tutorial.Analytics;
 using Survival.Widgets.UI.Button;
 using Things.Models;
 using UnityEngine;

@@ -1,5 +1,3 @@
-using Caverns.Models;
-using Caverns.Services.Sound;
 using Containers;
 using Containers.Models;
 using Survival.Widgets.UI;

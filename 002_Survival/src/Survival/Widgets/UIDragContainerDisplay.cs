@@ -1,4 +1,3 @@
-using Caverns.Services.Sound;
 using Containers;
 using Containers.Models;
 using Survival.Widgets.UI;

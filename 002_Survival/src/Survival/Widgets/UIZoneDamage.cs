@@ -1,4 +1,3 @@
-using Caverns.Models;
 using Survival.Views;
 using Survival.Widgets.UI;
 using SolidUtilities.Extensions;

@@ -2,7 +2,6 @@ using Acme.Gui.Abstractions;
 using Acme.Gui.Interfaces;
 using Acme.Gui.Signals;
 using Acme.Localization.Controllers;
-using Acme.Utilities;
 using UnityEngine;
 using Zenject;
 

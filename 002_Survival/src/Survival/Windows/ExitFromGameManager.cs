@@ -1,7 +1,6 @@
 using Acme.Gui.Abstractions;
 using Acme.Gui.Interfaces;
 using Acme.Gui.Signals;
-using Analytics.Helpers;
 using Survival.Controllers;
 using Survival.Views.UIView;
 using UnityEngine;

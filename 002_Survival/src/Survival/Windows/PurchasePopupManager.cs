@@ -1,8 +1,6 @@
 using Acme.Gui.Abstractions;
 using Acme.Gui.Interfaces;
 using Acme.Gui.Signals;
-using Launch.Signals;
-using LoadLevelManager.Signals;
 using Survival.Views.UIView;
 using UnityEngine;
 using Zenject;

@@ -3,16 +3,13 @@ using System.Linq;
 using Acme.Gui.Abstractions;
 using Acme.Gui.Signals;
 using Acme.Localization.Controllers;
-using Game.Helpers;
 using Survival.Helpers;
 using Acme.Analytics;
-using Analytic;
 using Other;
 using Survival.Map;
 using Survival.Views;
 using Survival.Views.UIView;
 using Things;
-using UIView;
 using UnityEngine;
 
 namespace Survival.Windows{

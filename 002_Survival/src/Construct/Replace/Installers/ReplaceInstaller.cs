@@ -1,20 +1,10 @@
-using Construct.Replace.Controllers;
 using Construct.Replace.Signals;
-using Construct.Replace.Utils;
 using Construct.Replace.View;
-using Construct.Replace.Windows;
-using Construct.Replace.Windows.Confirm;
-using Construct.Replace.Windows.Help;
-using Definitions.Tools.ColorParameters;
 using Installers;
-using Acme.Gui.Components;
 using Acme.Gui.Signals;
-using Infrastructure.Services.Audio;
-using LoadLevelManager.Signals;
 using Acme.Cloud.DataService.Interfaces;
 using Survival.Signals;
 using Survival.Windows;
-using Survival.Windows.HighLighting;
 using UnityEngine;
 using Zenject;
 

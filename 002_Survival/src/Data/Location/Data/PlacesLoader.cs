@@ -1,8 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using Acme.DataBase.Data;
-using Acme.DataBase.Data.Converters;
-using Acme.DataBase.Data.Resources;
 using UnityEngine;
 
 namespace Data.Location.Data

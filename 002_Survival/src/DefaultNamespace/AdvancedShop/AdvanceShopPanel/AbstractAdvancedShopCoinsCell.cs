@@ -1,4 +1,3 @@
-using Survival.Save;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Data.Location.Data;
 using DefaultNamespace.Places.NewPlaces;
-using DefaultNamespace.Stat;
 using UnityEngine;
 using Random = UnityEngine.Random;
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Survival.Models;
-using Survival.Widgets.ResourceManager;
 using UnityEngine;
 
 namespace DefaultNamespace.ModernDialogs.Data

@@ -1,5 +1,4 @@
 using Acme.Cloud.DataService.Interfaces;
-using Survival.Boot.Data;
 
 namespace DefaultNamespace.ModernShop.Mail
 {

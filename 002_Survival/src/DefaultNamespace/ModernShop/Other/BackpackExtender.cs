@@ -1,7 +1,6 @@
 using Containers;
 using Containers.Controllers;
 using Survival.Drag;
-using Survival.Models.Account;
 using Zenject;
 
 namespace DefaultNamespace.ModernShop.Other

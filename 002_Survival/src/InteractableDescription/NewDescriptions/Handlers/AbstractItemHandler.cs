@@ -1,7 +1,6 @@
 using Acme.Localization.Controllers;
 using System.Linq;
 using Survival.Scales.DataBase;
-using SurvivalLocalization;
 using UnityEngine;
 
 namespace InteractableDescription.NewDescriptions.Handlers

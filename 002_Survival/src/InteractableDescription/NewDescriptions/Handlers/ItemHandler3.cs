@@ -1,6 +1,5 @@
 using Acme.Localization.Controllers;
 using Survival.Scales.DataBase;
-using SurvivalLocalization;
 using UnityEngine;
 
 namespace InteractableDescription.NewDescriptions.Handlers

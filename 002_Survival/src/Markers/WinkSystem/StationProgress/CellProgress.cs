@@ -1,5 +1,4 @@
 using Containers.Models;
-using Markers.WinkSystem.View.Containers;
 using System;
 
 namespace Markers.WinkSystem.StationProgress

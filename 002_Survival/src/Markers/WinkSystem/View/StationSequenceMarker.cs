@@ -1,6 +1,5 @@
 using Markers.WinkSystem.StationProgress;
 using Survival.Models;
-using Survival.Services;
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -1,4 +1,3 @@
-using Spreadsheets;
 using UnityEngine;
 using UnityEngine.UI;
 

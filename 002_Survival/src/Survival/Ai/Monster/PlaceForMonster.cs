@@ -3,7 +3,6 @@ using JetBrains.Annotations;
 using NaughtyAttributes;
 using Survival.Ai.Targets;
 using Survival.Ai.Targets.TargetRealisations;
-using Survival.Datas;
 using Survival.Helpers;
 using Survival.Signals;
 using UnityEngine;

@@ -6,22 +6,7 @@ using Advertising;
 using Containers;
 using Containers.Controllers;
 using DG.Tweening;
-using MibeRio;
-using MibeRio.Audio.Interfaces;
-using MibeRio.Events;
-using MibeRio.Extensions;
-using Survival.Drag.HarnessControllers;
-using Survival.Gui.Views.Signals.Shop;
-using Survival.Mechanics.Localization;
-using Survival.Mechanics.Shop.ValueObject;
-using Survival.Bootstraps;
-using Gui.Windows.Auxiliary;
 using Dublons.Signals;
-using Survival.Drag.Settings;
-using Survival.Main.SaveSystemRefactoring;
-using Survival.Main.SaveSystemRefactoring.ValueObjects;
-using Survival.World.Services;
-using Survival.WorldData.WorldDataEntities.Entity;
 
 namespace Survival.Drag.PlayerBackpacks
 {

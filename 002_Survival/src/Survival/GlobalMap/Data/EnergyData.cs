@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Survival.GlobalMap.Pathway.Data;
 using UnityEngine;
-using Timeline;
 
 namespace Survival.GlobalMap.Data
 {

@@ -1,4 +1,3 @@
-using Survival.Settings;
 using UnityEngine;
 using Zenject;
 

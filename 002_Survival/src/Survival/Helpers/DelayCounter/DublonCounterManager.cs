@@ -1,6 +1,5 @@
 using System;
 using Dublons.Signals;
-using Survival.Settings;
 using UnityEngine;
 using Object = UnityEngine.Object;
 

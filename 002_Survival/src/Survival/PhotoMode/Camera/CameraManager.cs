@@ -1,4 +1,3 @@
-using Acme.Extensions.Extensions;
 using Survival.PhotoMode.Camera.Controllers;
 using Survival.PhotoMode.Helper;
 using Acme.Cloud.DataService.Interfaces;

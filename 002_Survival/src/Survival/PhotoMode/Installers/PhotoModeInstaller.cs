@@ -1,8 +1,5 @@
 using Acme.Gui.Controllers;
 using Acme.Gui.Interfaces;
-using Survival.Common.Installers.Controller;
-using Survival.Common.Installers.Signal;
-using Survival.PhotoMode.Camera.Handlers;
 using Survival.PhotoMode.View;
 using UnityEngine;
 using Zenject;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using DG.Tweening;
 using Fluid.BehaviorTree;
 using Survival.Helpers;
-using Survival.Scales.Characteristic;
 using Survival.Scales.DataBase;
 using Survival.Scales.Interfaces;
 

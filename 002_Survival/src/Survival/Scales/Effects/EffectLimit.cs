@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using DG.Tweening;
-using Survival.Scales.Characteristic;
 using Survival.Scales.DataBase;
 using Survival.Scales.Interfaces;
 

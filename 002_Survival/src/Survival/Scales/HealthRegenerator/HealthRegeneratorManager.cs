@@ -1,5 +1,4 @@
 using Acme.Gui.Signals;
-using Attributes;
 using Observer.Interfaces;
 using Survival.Controllers;
 using Survival.GlobalMap.Data;

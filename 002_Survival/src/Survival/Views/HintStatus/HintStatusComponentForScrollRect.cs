@@ -1,4 +1,3 @@
-using Survival.Other.InputFeature.Architecture.Behaviours.DragSomething;
 using UnityEngine.EventSystems;
 
 namespace Survival.Views.HintStatus

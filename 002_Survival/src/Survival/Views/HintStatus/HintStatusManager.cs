@@ -1,12 +1,10 @@
 using Acme.Localization.Controllers;
-using Survival.Models.Cards;
 using Survival.Views.HintStatus.Data;
 using Survival.Views.HintStatus.Types;
 using Survival.Views.HintStatus.View;
 using System;
 using UnityEngine;
 using Zenject;
-using Survival.Widgets.UI.TextBuilders;
 
 namespace Survival.Views.HintStatus
 {

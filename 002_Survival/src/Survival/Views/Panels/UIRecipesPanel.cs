@@ -6,7 +6,6 @@ using Survival.Widgets;
 using Things.Models;
 using UnityEngine;
 using UnityEngine.UI;
-using Utils;
 using Zenject;
 
 namespace Survival.Views.Panels

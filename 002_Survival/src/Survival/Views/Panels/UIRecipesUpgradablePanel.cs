@@ -7,7 +7,6 @@ using Survival.Models;
 using Survival.Widgets;
 using UnityEngine;
 using UnityEngine.UI;
-using Utils;
 using Zenject;
 
 namespace Survival.Views.Panels

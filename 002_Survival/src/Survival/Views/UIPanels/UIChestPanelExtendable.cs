@@ -1,6 +1,5 @@
 using System;
 using Acme.Gui.Abstractions;
-using Aqua.Animation;
 using Things.Models;
 using Containers;
 using InteractableInterface.StandartView;

@@ -1,8 +1,6 @@
 using System;
 using Acme.Gui.Abstractions;
-using Acme.Language;
 using Survival.Models;
-using Survival.Service;
 using Survival.Views.Panels;
 using Survival.Widgets;
 using Survival.Widgets.UI;

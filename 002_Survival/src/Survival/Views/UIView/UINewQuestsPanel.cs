@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using EventSystemNamespace;
 using Acme.Gui.Abstractions;
 using Survival.Windows.Panels;
 using UnityEngine;

@@ -4,7 +4,6 @@ using Acme.Gui.Interfaces;
 using Save.Models;
 using Survival.Activities;
 using Survival.Controllers;
-using Survival.CrossPlatform;
 using Survival.Scales;
 using UnityEngine;
 using Zenject;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Data.Location.Data;
-using LocationDropAdapter;
 using UnityEngine;
 
 namespace Data.Location.Drops.GetDropInLocation

@@ -1,4 +1,3 @@
-using DefaultNamespace.Compass.Interfaces;
 using UnityEngine;
 
 namespace DefaultNamespace.Compass.Icons.IconViews

@@ -2,8 +2,6 @@ using Acme.Gui.Abstractions;
 using Acme.Gui.Interfaces;
 using Acme.Gui.Signals;
 using Acme.Localization.Controllers;
-using Acme.Localization.Extensions;
-using DefaultNamespace.Diaries.Signals;
 using DefaultNamespace.ModernDialogs.Data;
 using Zenject;
 

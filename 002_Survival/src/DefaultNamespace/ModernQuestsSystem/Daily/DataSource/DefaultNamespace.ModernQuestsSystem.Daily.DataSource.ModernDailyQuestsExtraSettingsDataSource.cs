@@ -1,6 +1,4 @@
 using System.Linq;
-using Acme.Cloud.ProfileDataManager.Interfaces;
-using DefaultNamespace.Realm;
 using UnityEngine;
 using Debug = UnityEngine.Debug;
 

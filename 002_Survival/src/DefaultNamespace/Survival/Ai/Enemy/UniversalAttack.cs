@@ -1,15 +1,9 @@
 using Construct.Model;
-using Construct.Storage;
 using DefaultNamespace.Survival.Ai.Enemy.Interfaces;
 using Survival.Ai.Enemy.Interfaces;
-using Survival.Structure.ModelStructure.Data;
 using System;
 using UnityEngine;
 using Zenject;
-using Construct.Signals;
-using LoadLevelManager.Signals;
-using Survival.Ai.Construction;
-using Survival.Audio.SFX;
 
 namespace DefaultNamespace.Survival.Ai.Enemy
 {

@@ -2,11 +2,8 @@ using Acme.Gui.Abstractions;
 using Acme.Gui.Interfaces;
 using Acme.Gui.Signals;
 using Acme.Localization.Interfaces;
-using Containers.Behaviors;
 using DefaultNamespace.Survival.SequenceStation.StationUpgradePanel;
 using Survival.Models;
-using Survival.Stations.Constants;
-using ZenExtension;
 
 namespace DefaultNamespace.Survival.SequenceStation.CancelProduction
 {

@@ -4,13 +4,8 @@ using System.Linq;
 using Acme.Utils;
 using Containers;
 using Containers.Controllers;
-using Survival.Inventory.StationBlueprints;
-using Survival.ItemsDurability.Comparers;
-using Survival.Keys;
 using Survival.Models;
-using Survival.Stations.Constants;
 using UnityEngine;
-using ZenExtension;
 
 namespace DefaultNamespace.Survival.SequenceStation.Convert
 {

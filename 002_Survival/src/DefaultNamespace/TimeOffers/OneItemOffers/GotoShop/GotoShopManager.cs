@@ -2,7 +2,6 @@ using Acme.Gui.Abstractions;
 using Acme.Gui.Controllers;
 using Acme.Gui.Interfaces;
 using Acme.Gui.Signals;
-using Acme.Gui.WindowMachines.Window.Machines.Degrees.Data;
 
 namespace DefaultNamespace.TimeOffers.OneItemOffers.GotoShop
 {

@@ -1,6 +1,5 @@
 using DG.Tweening;
 using Survival.Ai.Components.Interfaces;
-using UI.NotMenuScene.Controllers;
 using UnityEngine;
 
 namespace Survival.Ai.Components.Behaviour

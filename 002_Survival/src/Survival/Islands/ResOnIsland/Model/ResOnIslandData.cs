@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using DropContainers.Resource;
-using DropContainers.Wood;
 using Survival.Models;
 using UnityEngine;
 using UnityEngine.Serialization;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using Survival.Scales.DataBase;
-using Survival.Scales.Enums;
 using Survival.Scales.Helpers;
 
 namespace Survival.Scales.UI.InCraft

@@ -1,4 +1,3 @@
-using Utils.Extensions;
 using InteractableInterface.StandartView;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,5 +1,4 @@
 using Acme.Utils;
-using Assets.Inputs.Models;
 using Containers.Models;
 using Survival.Weapon.Models;
 using Things.Models;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using DefaultNamespace.AdvancedShop.AdvanceShopPanel.AdditionalClasses.Cells.Container;
 using DefaultNamespace.AdvancedShop.AdvanceShopPanel.AdditionalClasses.Cells.ContainersForCells;
 using DefaultNamespace.AdvancedShop.AdvanceShopPanel.AdditionalPrefabs;
 using DefaultNamespace.AdvancedShop.AdvanceShopPanel.Data;

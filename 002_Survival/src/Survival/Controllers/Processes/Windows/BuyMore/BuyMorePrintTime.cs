@@ -1,6 +1,5 @@
 using Acme.Localization.Controllers;
 using Acme.Utils;
-using Survival.Localization.Database.PluralDatabase;
 using UnityEngine;
 using UnityEngine.UI;
 using Zenject;

@@ -1,9 +1,5 @@
 using Acme.Localization.Controllers;
 using Acme.Utils;
-using Survival.Controllers.Timers.Configs;
-using Survival.Data.Models.Storage.Present;
-using Survival.Localization.Database.PluralDatabase;
-using Survival.View.AnimationControllers;
 using UnityEngine;
 using UnityEngine.UI;
 using Zenject;

@@ -1,11 +1,6 @@
-using _Ark._Scripts.DefaultNamespace.ProcessesExtended;
 using Acme.Gui.Abstractions;
 using Acme.Gui.Interfaces;
 using Acme.Gui.Signals;
-using Opener.Windows;
-using Reloader.Signals;
-using Roomer.Signals;
-using Survival.EventCanceller.Signals;
 
 namespace Survival.Controllers.Processes.Windows.UnblockProcessesWindow
 {

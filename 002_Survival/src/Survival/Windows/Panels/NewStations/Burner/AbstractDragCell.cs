@@ -1,12 +1,9 @@
 using System;
 using System.Linq;
-using Backpacks.Controllers;
-using Backpacks.Interfaces;
 using Containers;
 using InteractionObjects.LongUnlock;
 using Survival.Drag.PlayerBackpacks;
 using Survival.Views.HintStatus;
-using Survival.Windows.Dialog.AlertWindow;
 using Survival.Widgets;
 using Things.Models;
 using UnityEngine;
