@@ -4,7 +4,7 @@ using UnityEngine.UI;
 
 namespace DefaultNamespace.Construct.BeautifulBuild
 {
-    public class ScrollToObject2 : MonoBehaviour
+    public partial class ScrollToObject2 : MonoBehaviour
     {
         /// <summary>
         /// After 0.3 seconds, sets a velocity toward the viewport position that scales with

@@ -12,7 +12,7 @@ namespace DefaultNamespace.Construct.BeautifulBuild
 	/// Vertical list that centers on one active child and reports which child sits nearest the
 	/// scroll middle.
 	/// </summary>
-	public class ScrollToObject2 : MonoBehaviour
+	public partial class ScrollToObject2 : MonoBehaviour
 	{
 		[SerializeField] private Transform _objectsParent;
 		[SerializeField] private float _speed;
