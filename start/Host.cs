@@ -5,27 +5,29 @@ using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Zenject;
-using Object = UnityEngine.Object;
 
 namespace Start
 {
     /// <summary>
-    /// The host's part: each scene's context holds the installers of the table below; loading a scene
-    /// destroys the old scene's objects, puts each installer on the scene, runs the context (bindings,
-    /// NonLazy, Initialize), and the frame loop then runs Update, Tick and LateUpdate.
+    /// The host's part: the project context and each scene's context hold the installers of the table
+    /// below. Loading a scene destroys the old scene's objects, puts each installer on the scene, runs
+    /// the context (bindings, NonLazy, Initialize); the frame loop then runs Update, Tick and LateUpdate.
     /// </summary>
     public class Host
     {
+        public const string Project = "ProjectContext";
         public const string FirstScene = "Splash";
 
-        /// <summary>Scene name → the installers its context holds (decided from what each installer binds and loads).</summary>
+        /// <summary>Context → the installers it holds, decided from what each installer binds, injects and loads.</summary>
         public static readonly Dictionary<string, string[]> Scenes = new Dictionary<string, string[]>
         {
-            // Splash: Loading (bound by GameInstaller) loads "Scene" from its Start.
-            [FirstScene] = new[] { "Installers.SplashInstaller", "Installers.GameInstaller" },
-            // The map scene: MapStarter opens the main screen, whose Play loads "GameScene".
-            ["Scene"] = new[] { "Installers.MapInstaller" },
-            ["GameScene"] = new[] { "Installers.SurvivalInstaller", "Installers.SurvivalSettingsInstaller" },
+            // Kept across scenes: the timer, the splash and Loading (whose Start loads "Scene"), the
+            // window framework, statistics and the game data.
+            [Project] = new[] { "Installers.GameInstaller", "Acme.Gui.GuiInstaller", "Installers.StatisticInstaller", "Installers.GameDataInstaller" },
+            [FirstScene] = new[] { "Installers.SplashInstaller" },
+            // The map scene: MapInstaller's MapStarter opens the main screen, whose Play loads "GameScene".
+            ["Scene"] = new[] { "Installers.MapSettings", "Installers.MapInstaller" },
+            ["GameScene"] = new[] { "Installers.SurvivalSettingsInstaller", "Installers.SurvivalInstaller" },
         };
 
         static readonly Assembly Game = Assembly.Load("Game");
@@ -35,14 +37,24 @@ namespace Start
 
         public void Load(string scene)
         {
+            if (Loaded.Count == 0) Build(Project, ProjectContext.Instance.gameObject);
             EngineLoop.UnloadScene();
-            var names = Scenes.TryGetValue(scene, out var list) ? list : new string[0];
-            if (list == null) Debug.LogWarning("No scene named " + scene);
-            var context = new GameObject("SceneContext").AddComponent<SceneContext>();
-            foreach (var name in names)
+            if (!Scenes.ContainsKey(scene)) Debug.LogWarning("No scene named " + scene);
+            Context = Build(scene, null);
+            Loaded.Add(scene);
+            SceneManager.Loaded(scene, Scenes.Keys.ToList().IndexOf(scene) - 1);
+        }
+
+        static SceneContext Build(string name, GameObject holder)
+        {
+            var context = (holder ?? new GameObject("SceneContext")).AddComponent<SceneContext>();
+            context.ForProject = holder != null;
+            // The scene's objects wake after the context has injected them, as under Zenject's SceneContext.
+            var sleeping = new List<GameObject>();
+            foreach (var typeName in Scenes.TryGetValue(name, out var list) ? list : new string[0])
             {
-                var type = Game.GetType(name);
-                if (type == null) { Debug.LogWarning("Installer not in the build: " + name); continue; }
+                var type = Game.GetType(typeName);
+                if (type == null) { Debug.LogWarning("Installer not in the build: " + typeName); continue; }
                 if (typeof(ScriptableObjectInstaller).IsAssignableFrom(type))
                 {
                     var installer = (ScriptableObjectInstaller)ScriptableObject.CreateInstance(type);
@@ -51,15 +63,18 @@ namespace Start
                 }
                 else
                 {
-                    var installer = (MonoInstaller)new GameObject(type.Name).AddComponent(type);
+                    var go = new GameObject(type.Name);
+                    go.SetActive(false);
+                    sleeping.Add(go);
+                    if (holder != null) go.transform.SetParent(holder.transform);
+                    var installer = (MonoInstaller)go.AddComponent(type);
                     Placeholders.Fill(installer);
                     context.Installers.Add(installer);
                 }
             }
-            Context = context;
             context.Run();
-            Loaded.Add(scene);
-            SceneManager.Loaded(scene, Scenes.Keys.ToList().IndexOf(scene));
+            foreach (var go in sleeping) go.SetActive(true);
+            return context;
         }
 
         /// <summary>Runs frames, loading a scene the game asked for after the frame that asked.</summary>

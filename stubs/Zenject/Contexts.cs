@@ -47,13 +47,16 @@ namespace Zenject
 
         public DiContainer Container { get; private set; }
 
+        /// <summary>Set by the host for the project context's installers: they install into the project's own container.</summary>
+        public bool ForProject;
+
         /// <summary>Builds the scene's container under the project's, runs the installers (ScriptableObject
         /// installers first), injects the scene's objects, resolves NonLazy bindings, calls Initialize on the
         /// IInitializables and hooks the tickables to EngineLoop's Update, LateUpdate and FixedUpdate.</summary>
         public void Run()
         {
-            Container = new DiContainer(ProjectContext.Instance.Container);
-            SignalBusInstaller.Install(Container);
+            Container = ForProject ? ProjectContext.Instance.Container : new DiContainer(ProjectContext.Instance.Container);
+            if (!ForProject) SignalBusInstaller.Install(Container);
             foreach (var installer in ScriptableObjectInstallers.Where(i => i != null))
             {
                 Container.Inject(installer);
