@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace DefaultNamespace.Data
+{
+    public class NewBuildData : ScriptableObject
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace DefaultNamespace.ModernShop
+{
+    public class ModernShopBaseCellView : MonoBehaviour
+    {
+    }
+}

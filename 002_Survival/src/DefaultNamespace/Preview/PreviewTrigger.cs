@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace DefaultNamespace.Preview
+{
+    public class PreviewTrigger : MonoBehaviour
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace Survival.Controllers
+{
+    [Serializable]
+    public class ItemForAdd
+    {
+    }
+}

@@ -1,0 +1,10 @@
+using Survival.Models;
+using UnityEngine;
+
+namespace Things.Models
+{
+    [CreateAssetMenu]
+    public class Items : DownloadableScriptableObject
+    {
+    }
+}
