@@ -2,8 +2,31 @@ using System;
 
 namespace Survival.Controllers
 {
+    /// <summary>
+    /// A number of one thing to hand to the player, with the rules for where it may go.
+    /// </summary>
     [Serializable]
     public class ItemForAdd
     {
+        public string Uid;
+        public int Count;
+        public ForceSettings ForceSettings;
+
+        public ItemForAdd(string uid) : this(uid, 1)
+        {
+        }
+
+        public ItemForAdd(string uid, int count, ForceSettings forceSettings = null)
+        {
+            Uid = uid;
+            Count = count;
+            ForceSettings = forceSettings;
+        }
+
+        public int Num => Count;
+
+        public int Capacity => Count;
+
+        public void SetQuantity(int quantity) => Count = quantity;
     }
 }
