@@ -1,0 +1,11 @@
+using Survival.Signals;
+
+namespace Statistics.Signals
+{
+    /// <summary>
+    /// A statistic event happened: its key and count, heard by quests, dialogs and tutorials.
+    /// </summary>
+    public class StatisticsHappened : Signal<string, int>
+    {
+    }
+}

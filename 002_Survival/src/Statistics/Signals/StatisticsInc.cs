@@ -1,0 +1,11 @@
+using Survival.Signals;
+
+namespace Statistics.Signals
+{
+    /// <summary>
+    /// Adds one to a statistic by key.
+    /// </summary>
+    public class StatisticsInc : Signal<string>
+    {
+    }
+}

@@ -1,0 +1,28 @@
+using UnityEngine;
+
+namespace Survival.GlobalMap.Data
+{
+	/// <summary>
+	/// A point of the global map: its cell (X, Y) and the number of the island or anchor there.
+	/// Number -1 marks an unset point.
+	/// </summary>
+	public struct MapPoint
+	{
+		public static readonly MapPoint DefaultPoint = new MapPoint(name: "Default Point");
+
+		public int X;
+		public int Y;
+		public int Number;
+		public string Name;
+
+		public MapPoint(int x = 0, int y = 0, string name = null)
+		{
+			X = x;
+			Y = y;
+			Number = -1;
+			Name = name;
+		}
+
+		public Vector2Int Position => new Vector2Int(X, Y);
+	}
+}

@@ -1,0 +1,9 @@
+namespace Survival.Signals
+{
+    /// <summary>
+    /// The player died.
+    /// </summary>
+    public class Die : Signal
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using DefaultNamespace.Survival.Ai.Enemy;
+
+namespace Survival.Signals
+{
+    /// <summary>
+    /// The enemy with this uid finished an action.
+    /// </summary>
+    public class EnemyActionDone : Signal<string, TypeEndAction>
+    {
+    }
+}

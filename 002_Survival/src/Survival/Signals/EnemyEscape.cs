@@ -1,0 +1,9 @@
+namespace Survival.Signals
+{
+    /// <summary>
+    /// An enemy escaped.
+    /// </summary>
+    public class EnemyEscape : Signal
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Survival.Signals
+{
+    /// <summary>
+    /// A pickable was taken.
+    /// </summary>
+    public class GetPickable : Signal
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Survival.Signals
+{
+    /// <summary>
+    /// Hides the status hint.
+    /// </summary>
+    public class HideStatus : Signal
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Survival.Signals
+{
+    /// <summary>
+    /// Opens the station with this uid.
+    /// </summary>
+    public class OpenStation : Signal<string>
+    {
+    }
+}

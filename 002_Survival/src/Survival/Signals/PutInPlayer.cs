@@ -1,0 +1,9 @@
+namespace Survival.Signals
+{
+    /// <summary>
+    /// Puts a count of the item with this uid into the player's inventory.
+    /// </summary>
+    public class PutInPlayer : Signal<string, int>
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using Survival.Windows;
+
+namespace Survival.Signals
+{
+    /// <summary>
+    /// The screen changed state (home, opened...).
+    /// </summary>
+    public class ScreenStateChange : Signal<ScreenState>
+    {
+    }
+}

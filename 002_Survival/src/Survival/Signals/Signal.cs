@@ -1,0 +1,159 @@
+using System;
+using System.Collections.Generic;
+
+namespace Survival.Signals
+{
+    /// <summary>
+    /// The game's signals: listeners subscribe with Listen (or AddListener), senders fire with
+    /// Invoke (or Dispatch, Fire); each listener hears every fire until it unlistens.
+    /// </summary>
+    public abstract class Signal
+    {
+        private readonly List<Action> _listeners = new List<Action>();
+
+        public void Listen(Action listener)
+        {
+            if (!_listeners.Contains(listener))
+                _listeners.Add(listener);
+        }
+
+        public void Unlisten(Action listener)
+        {
+            _listeners.Remove(listener);
+        }
+
+        public void AddListener(Action listener) => Listen(listener);
+
+        public void RemoveListener(Action listener) => Unlisten(listener);
+
+        public void Invoke()
+        {
+            foreach (var listener in _listeners.ToArray())
+                listener();
+        }
+
+        public void Dispatch() => Invoke();
+
+        public void Fire() => Invoke();
+    }
+
+    public abstract class Signal<T>
+    {
+        private readonly List<Action<T>> _listeners = new List<Action<T>>();
+
+        public void Listen(Action<T> listener)
+        {
+            if (!_listeners.Contains(listener))
+                _listeners.Add(listener);
+        }
+
+        public void Unlisten(Action<T> listener)
+        {
+            _listeners.Remove(listener);
+        }
+
+        public void AddListener(Action<T> listener) => Listen(listener);
+
+        public void RemoveListener(Action<T> listener) => Unlisten(listener);
+
+        public void Invoke(T value)
+        {
+            foreach (var listener in _listeners.ToArray())
+                listener(value);
+        }
+
+        public void Dispatch(T value) => Invoke(value);
+
+        public void Fire(T value) => Invoke(value);
+    }
+
+    public abstract class Signal<T1, T2>
+    {
+        private readonly List<Action<T1, T2>> _listeners = new List<Action<T1, T2>>();
+
+        public void Listen(Action<T1, T2> listener)
+        {
+            if (!_listeners.Contains(listener))
+                _listeners.Add(listener);
+        }
+
+        public void Unlisten(Action<T1, T2> listener)
+        {
+            _listeners.Remove(listener);
+        }
+
+        public void AddListener(Action<T1, T2> listener) => Listen(listener);
+
+        public void RemoveListener(Action<T1, T2> listener) => Unlisten(listener);
+
+        public void Invoke(T1 first, T2 second)
+        {
+            foreach (var listener in _listeners.ToArray())
+                listener(first, second);
+        }
+
+        public void Dispatch(T1 first, T2 second) => Invoke(first, second);
+
+        public void Fire(T1 first, T2 second) => Invoke(first, second);
+    }
+
+    public abstract class Signal<T1, T2, T3>
+    {
+        private readonly List<Action<T1, T2, T3>> _listeners = new List<Action<T1, T2, T3>>();
+
+        public void Listen(Action<T1, T2, T3> listener)
+        {
+            if (!_listeners.Contains(listener))
+                _listeners.Add(listener);
+        }
+
+        public void Unlisten(Action<T1, T2, T3> listener)
+        {
+            _listeners.Remove(listener);
+        }
+
+        public void AddListener(Action<T1, T2, T3> listener) => Listen(listener);
+
+        public void RemoveListener(Action<T1, T2, T3> listener) => Unlisten(listener);
+
+        public void Invoke(T1 first, T2 second, T3 third)
+        {
+            foreach (var listener in _listeners.ToArray())
+                listener(first, second, third);
+        }
+
+        public void Dispatch(T1 first, T2 second, T3 third) => Invoke(first, second, third);
+
+        public void Fire(T1 first, T2 second, T3 third) => Invoke(first, second, third);
+    }
+
+    public abstract class Signal<T1, T2, T3, T4>
+    {
+        private readonly List<Action<T1, T2, T3, T4>> _listeners = new List<Action<T1, T2, T3, T4>>();
+
+        public void Listen(Action<T1, T2, T3, T4> listener)
+        {
+            if (!_listeners.Contains(listener))
+                _listeners.Add(listener);
+        }
+
+        public void Unlisten(Action<T1, T2, T3, T4> listener)
+        {
+            _listeners.Remove(listener);
+        }
+
+        public void AddListener(Action<T1, T2, T3, T4> listener) => Listen(listener);
+
+        public void RemoveListener(Action<T1, T2, T3, T4> listener) => Unlisten(listener);
+
+        public void Invoke(T1 first, T2 second, T3 third, T4 fourth)
+        {
+            foreach (var listener in _listeners.ToArray())
+                listener(first, second, third, fourth);
+        }
+
+        public void Dispatch(T1 first, T2 second, T3 third, T4 fourth) => Invoke(first, second, third, fourth);
+
+        public void Fire(T1 first, T2 second, T3 third, T4 fourth) => Invoke(first, second, third, fourth);
+    }
+}
