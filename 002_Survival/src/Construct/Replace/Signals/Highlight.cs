@@ -1,0 +1,12 @@
+using UnityEngine;
+using Survival.Signals;
+
+namespace Construct.Replace.Signals
+{
+    /// <summary>
+    /// Highlights (true) or clears (false) a building under the replace cursor.
+    /// </summary>
+    public class Highlight : Signal<bool, GameObject>
+    {
+    }
+}
