@@ -8,7 +8,7 @@ using DefaultNamespace.AdvancedShop.AdvancedShopWorker;
 using DefaultNamespace.AdvancedShop.EmailPanel;
 using DefaultNamespace.AdvancedShop.EmailPanel.Signals;
 using DefaultNamespace.AdvancedShop.Installers;
-using DefaultNamespace.Installers;
+using Installers;
 using DefaultNamespace.ItemsManipulator;
 using Engine.ItemsReceiver;
 using Survival.Controllers;

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using DefaultNamespace.Data;
-using DefaultNamespace.Other;
+using Other;
 using NewBuild.GameDesignerData;
 using UnityEngine;
 

@@ -1,6 +1,6 @@
 using DefaultNamespace.AdvancedShop.Offers.Data;
 using DefaultNamespace.AdvancedShop.Offers.Things.Data;
-using DefaultNamespace.Installers;
+using Installers;
 using UnityEngine;
 using Zenject;
 

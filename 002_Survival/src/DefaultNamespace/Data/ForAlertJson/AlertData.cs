@@ -1,0 +1,12 @@
+using UnityEngine;
+
+namespace DefaultNamespace.Data.ForAlertJson
+{
+    /// <summary>
+    /// The alerts' settings asset, bound by AlertsInstaller when it is set.
+    /// </summary>
+    [CreateAssetMenu(menuName = "Settings/Alerts/Alert data", fileName = nameof(AlertData))]
+    public class AlertData : ScriptableObject
+    {
+    }
+}

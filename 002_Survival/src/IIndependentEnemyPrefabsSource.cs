@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Where the prefabs of independent enemies come from, by uid.
+/// </summary>
+public interface IIndependentEnemyPrefabsSource
+{
+    GameObject Get(string uid);
+}
