@@ -1,0 +1,25 @@
+using System.Collections.Generic;
+using Things.Models;
+
+namespace Survival.Controllers
+{
+	/// <summary>
+	/// A group of items to add to the player's containers: Items[i] comes Quantity[i] times.
+	/// </summary>
+	public class ItemsForAdd
+	{
+		public List<Item> Items = new List<Item>();
+		public List<int> Quantity = new List<int>();
+
+		public ItemsForAdd()
+		{
+		}
+
+		public ItemsForAdd(List<Item> items)
+		{
+			Items = items;
+			foreach (var item in items)
+				Quantity.Add(1);
+		}
+	}
+}

@@ -1,0 +1,11 @@
+using Survival.Controllers;
+
+namespace Survival.Signals
+{
+    /// <summary>
+    /// Adds a group of items to the player's containers.
+    /// </summary>
+    public class AddItemGroup : Signal<ItemsForAdd>
+    {
+    }
+}
