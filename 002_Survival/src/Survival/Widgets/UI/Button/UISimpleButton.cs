@@ -1,0 +1,143 @@
+using System;
+using UnityEngine;
+using UnityEngine.EventSystems;
+
+namespace Survival.Widgets.UI.Button
+{
+    /// <summary>
+    /// The game's plain button. A press shrinks it a little and a release brings it back; a click
+    /// runs the listener set with Listen or OnClick, then onClick and PointerClick. A button that
+    /// is not interactable or is blocked ignores clicks.
+    /// </summary>
+    public class UISimpleButton : MonoBehaviour, IPointerDownHandler, IPointerUpHandler, IPointerClickHandler
+    {
+        public enum State
+        {
+            Normal,
+            Blocked
+        }
+
+        private const float PressedScale = 0.9f;
+        private const float ScaleSpeed = 10f;
+
+        public bool interactable = true;
+        public bool DisableSound;
+
+        public Action onClick;
+        public Action PointerClick;
+
+        protected int _highlightCounter;
+        protected bool _onScale;
+        protected bool _highlightState;
+        protected Vector3 _targetScale = Vector3.one;
+
+        private Action _click;
+        private bool _blocked;
+
+        public virtual void Listen(Action click)
+        {
+            _click = click;
+        }
+
+        public virtual void Unlisten()
+        {
+            _click = null;
+        }
+
+        /// <summary>
+        /// Sets the listener; disposing the result takes it off again.
+        /// </summary>
+        public IDisposable OnClick(Action click)
+        {
+            Listen(click);
+            return new Subscription(this, click);
+        }
+
+        /// <summary>
+        /// Clicks the button from code.
+        /// </summary>
+        public void OnClick()
+        {
+            Click();
+        }
+
+        /// <summary>
+        /// Drops every listener.
+        /// </summary>
+        public void RemoveAll()
+        {
+            Unlisten();
+            onClick = null;
+            PointerClick = null;
+        }
+
+        public virtual void SetBlocked(bool state)
+        {
+            _blocked = state;
+        }
+
+        public void SetVisual(State state)
+        {
+            SetBlocked(state == State.Blocked);
+        }
+
+        public virtual void OnPointerDown(PointerEventData eventData)
+        {
+            if (!interactable || _blocked)
+                return;
+            _onScale = true;
+            _targetScale = Vector3.one * PressedScale;
+        }
+
+        public virtual void OnPointerUp(PointerEventData eventData)
+        {
+            _onScale = true;
+            _targetScale = Vector3.one;
+        }
+
+        public void OnPointerClick(PointerEventData eventData)
+        {
+            Click();
+        }
+
+        protected virtual void Click()
+        {
+            if (!interactable || _blocked)
+                return;
+            _click?.Invoke();
+            onClick?.Invoke();
+            PointerClick?.Invoke();
+        }
+
+        private void Update()
+        {
+            if (!_onScale)
+                return;
+            transform.localScale = Vector3.Lerp(transform.localScale, _targetScale, Time.deltaTime * ScaleSpeed);
+            if ((transform.localScale - _targetScale).sqrMagnitude < 0.0001f)
+            {
+                transform.localScale = _targetScale;
+                _onScale = false;
+            }
+        }
+
+        private sealed class Subscription : IDisposable
+        {
+            private UISimpleButton _button;
+            private readonly Action _click;
+
+            public Subscription(UISimpleButton button, Action click)
+            {
+                _button = button;
+                _click = click;
+            }
+
+            public void Dispose()
+            {
+                if (_button != null && _button._click == _click)
+                    _button.Unlisten();
+                _button = null;
+            }
+        }
+    }
+}
