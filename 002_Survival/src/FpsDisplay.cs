@@ -1,4 +1,3 @@
-using Survival.Common.Interfaces;
 using Survival.Scales.Interfaces;
 using UnityEngine;
 using Zenject;

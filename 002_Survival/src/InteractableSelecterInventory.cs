@@ -2,7 +2,6 @@ using DG.Tweening;
 using DefaultNamespace;
 using UnityEngine;
 using UnityEngine.UI;
-using Survival.Effects;
 
 public class InteractableSelecterInventory : MonoBehaviour
 {

@@ -1,7 +1,5 @@
 using UnityEngine;
 using DefaultNamespace;
-using HelperTools.LogE;
-using Survival.Cloud;
 using Survival.Widgets.UI.Button;
 using UnityEngine.UI;
 

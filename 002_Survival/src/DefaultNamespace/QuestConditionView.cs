@@ -1,5 +1,4 @@
 using Acme.Localization.Controllers;
-using Acme.Localization.Data;
 using UnityEngine;
 using UnityEngine.UI;
 

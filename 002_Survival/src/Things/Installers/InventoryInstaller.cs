@@ -1,7 +1,3 @@
-using App;
-using UI.Things;
-using UI.Things.Hints;
-using UI.Things.Sorting;
 using UnityEngine;
 using Zenject;
 

@@ -1,6 +1,3 @@
-using ContentUnit.Controllers;
-using ContentUnit.Requests.Containers;
-using Survival.Gui;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,5 +1,4 @@
 using System;
-using DefaultNamespace.Survival.Drag.BagForShowReward;
 using Survival.Widgets.UI.Button;
 using UnityEngine;
 using UnityEngine.UI;
