@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using Things.Enums;
 using Things.Models;
+using Cell = Containers.Models.Cell;
 
 namespace Containers.Controllers {
     /// <summary>

@@ -4,6 +4,7 @@ using UnityEngine;
 using Things.Enums;
 using Things.Models;
 using Storage = Containers.Models.Storage;
+using Cell = Containers.Models.Cell;
 
 namespace Containers.Controllers {
 

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Items;
 using Things.Enums;
 using Things.Models;
 using UnityEngine;

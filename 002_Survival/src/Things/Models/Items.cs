@@ -1,10 +1,68 @@
-using Survival.Models;
+using System.Collections.Generic;
 using UnityEngine;
 
 namespace Things.Models
 {
+    /// <summary>
+    /// The database of every item and recipe, looked up by uid. The loaded asset is also reachable
+    /// as Instance for code that is not injected.
+    /// </summary>
     [CreateAssetMenu]
-    public class Items : DownloadableScriptableObject
+    public class Items : ScriptableObject
     {
+        private static Items _instance;
+
+        [SerializeField] private List<Item> _list = new List<Item>();
+        [SerializeField] private List<Recipe> _recipes = new List<Recipe>();
+
+        public static Items Instance => _instance != null ? _instance : _instance = Resources.Load<Items>(nameof(Items));
+
+        public List<Item> AllItems => _list;
+
+        public List<Recipe> Recipes => _recipes;
+
+        public int Count => _list.Count;
+
+        private void OnEnable()
+        {
+            _instance = this;
+        }
+
+        /// <summary>
+        /// The item of the uid; a missing uid is logged and gives null.
+        /// </summary>
+        public Item Get(string uid)
+        {
+            var item = GetOrNull(uid);
+            if (item == null)
+                Debug.LogError($"Items: no item '{uid}'");
+            return item;
+        }
+
+        public Item Get(int index) => index >= 0 && index < _list.Count ? _list[index] : null;
+
+        public Item GetOrNull(string uid)
+        {
+            if (string.IsNullOrEmpty(uid))
+                return null;
+            return _list.Find(x => x != null && x.Uid == uid);
+        }
+
+        public Item Find(string uid) => GetOrNull(uid);
+
+        public Item GetById(string uid) => GetOrNull(uid);
+
+        public Item GetByUid(string uid) => GetOrNull(uid);
+
+        public Item GetItemForId(string uid) => GetOrNull(uid);
+
+        /// <summary>
+        /// How many of the item fit in one cell; an unknown item doesn't stack.
+        /// </summary>
+        public int GetStackSize(string uid)
+        {
+            var item = GetOrNull(uid);
+            return item != null && item.Stackable ? item.StackSize : 1;
+        }
     }
 }
