@@ -1,3 +1,4 @@
+using System;
 using InteractableDescription.Test;
 using Survival.Signals;
 
@@ -8,5 +9,6 @@ namespace InteractableDescription.Signals
     /// </summary>
     public class DescriptionHide : Signal<BaseObjectDescription>
     {
+        public void Unsubscribe(Action<BaseObjectDescription> listener) => Unlisten(listener);
     }
 }

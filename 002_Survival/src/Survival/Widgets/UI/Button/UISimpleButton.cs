@@ -62,6 +62,11 @@ namespace Survival.Widgets.UI.Button
         }
 
         /// <summary>
+        /// Takes the listener off, as when the window holding the button closes.
+        /// </summary>
+        public void Close() => Unlisten();
+
+        /// <summary>
         /// Drops every listener.
         /// </summary>
         public void RemoveAll()
@@ -70,6 +75,8 @@ namespace Survival.Widgets.UI.Button
             onClick = null;
             PointerClick = null;
         }
+
+        public void Clear() => RemoveAll();
 
         public virtual void SetBlocked(bool state)
         {

@@ -1,0 +1,6 @@
+/// <summary>
+/// The settings of one moving environment prefab.
+/// </summary>
+public class EnvironmentMobilePrefabProperties
+{
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace Nordarex.SKYMASTER
+{
+    /// <summary>
+    /// Handles the volumetric shader clouds of the sky.
+    /// </summary>
+    public class CloudHandlerSM : MonoBehaviour
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Skills
+{
+    /// <summary>
+    /// Keeps the values of the player's skills.
+    /// </summary>
+    public class SkillsValueManager
+    {
+    }
+}
