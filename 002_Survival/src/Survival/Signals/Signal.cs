@@ -5,7 +5,7 @@ namespace Survival.Signals
 {
     /// <summary>
     /// The game's signals: listeners subscribe with Listen (or AddListener), senders fire with
-    /// Invoke (or Dispatch, Fire); each listener hears every fire until it unlistens.
+    /// Invoke (or Dispatch, Fire, Send); each listener hears every fire until it unlistens.
     /// </summary>
     public abstract class Signal
     {
@@ -26,6 +26,8 @@ namespace Survival.Signals
 
         public void RemoveListener(Action listener) => Unlisten(listener);
 
+        public void Detach(Action listener) => Unlisten(listener);
+
         public void Invoke()
         {
             foreach (var listener in _listeners.ToArray())
@@ -35,6 +37,8 @@ namespace Survival.Signals
         public void Dispatch() => Invoke();
 
         public void Fire() => Invoke();
+
+        public void Send() => Invoke();
     }
 
     public abstract class Signal<T>
@@ -56,6 +60,8 @@ namespace Survival.Signals
 
         public void RemoveListener(Action<T> listener) => Unlisten(listener);
 
+        public void Detach(Action<T> listener) => Unlisten(listener);
+
         public void Invoke(T value)
         {
             foreach (var listener in _listeners.ToArray())
@@ -65,6 +71,8 @@ namespace Survival.Signals
         public void Dispatch(T value) => Invoke(value);
 
         public void Fire(T value) => Invoke(value);
+
+        public void Send(T value) => Invoke(value);
     }
 
     public abstract class Signal<T1, T2>
@@ -86,6 +94,8 @@ namespace Survival.Signals
 
         public void RemoveListener(Action<T1, T2> listener) => Unlisten(listener);
 
+        public void Detach(Action<T1, T2> listener) => Unlisten(listener);
+
         public void Invoke(T1 first, T2 second)
         {
             foreach (var listener in _listeners.ToArray())
@@ -95,6 +105,8 @@ namespace Survival.Signals
         public void Dispatch(T1 first, T2 second) => Invoke(first, second);
 
         public void Fire(T1 first, T2 second) => Invoke(first, second);
+
+        public void Send(T1 first, T2 second) => Invoke(first, second);
     }
 
     public abstract class Signal<T1, T2, T3>
@@ -116,6 +128,8 @@ namespace Survival.Signals
 
         public void RemoveListener(Action<T1, T2, T3> listener) => Unlisten(listener);
 
+        public void Detach(Action<T1, T2, T3> listener) => Unlisten(listener);
+
         public void Invoke(T1 first, T2 second, T3 third)
         {
             foreach (var listener in _listeners.ToArray())
@@ -125,6 +139,8 @@ namespace Survival.Signals
         public void Dispatch(T1 first, T2 second, T3 third) => Invoke(first, second, third);
 
         public void Fire(T1 first, T2 second, T3 third) => Invoke(first, second, third);
+
+        public void Send(T1 first, T2 second, T3 third) => Invoke(first, second, third);
     }
 
     public abstract class Signal<T1, T2, T3, T4>
@@ -146,6 +162,8 @@ namespace Survival.Signals
 
         public void RemoveListener(Action<T1, T2, T3, T4> listener) => Unlisten(listener);
 
+        public void Detach(Action<T1, T2, T3, T4> listener) => Unlisten(listener);
+
         public void Invoke(T1 first, T2 second, T3 third, T4 fourth)
         {
             foreach (var listener in _listeners.ToArray())
@@ -155,5 +173,7 @@ namespace Survival.Signals
         public void Dispatch(T1 first, T2 second, T3 third, T4 fourth) => Invoke(first, second, third, fourth);
 
         public void Fire(T1 first, T2 second, T3 third, T4 fourth) => Invoke(first, second, third, fourth);
+
+        public void Send(T1 first, T2 second, T3 third, T4 fourth) => Invoke(first, second, third, fourth);
     }
 }

@@ -1,0 +1,11 @@
+using Survival.Signals;
+
+namespace DefaultNamespace.Noise
+{
+    /// <summary>
+    /// The anxiety of the enemies dropped.
+    /// </summary>
+    public class AnxietyDrop : Signal
+    {
+    }
+}

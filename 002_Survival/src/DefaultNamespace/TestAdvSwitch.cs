@@ -1,0 +1,9 @@
+namespace DefaultNamespace
+{
+    /// <summary>
+    /// Switches between the advertising variants under test.
+    /// </summary>
+    public class TestAdvSwitch
+    {
+    }
+}

@@ -1,0 +1,23 @@
+using System.Collections;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+namespace LoadLevelManager
+{
+	/// <summary>
+	/// Loads a level (scene) in the background; IsLoaded turns true once the load is done.
+	/// </summary>
+	public class LevelManager
+	{
+		public bool IsLoaded { get; private set; }
+
+		public IEnumerator LoadLevelAsync(string name)
+		{
+			IsLoaded = false;
+			AsyncOperation operation = SceneManager.LoadSceneAsync(name);
+			while (!operation.isDone)
+				yield return null;
+			IsLoaded = true;
+		}
+	}
+}

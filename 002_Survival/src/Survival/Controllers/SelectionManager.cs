@@ -1,0 +1,9 @@
+namespace Survival.Controllers
+{
+    /// <summary>
+    /// Keeps what the player has selected in the containers.
+    /// </summary>
+    public class SelectionManager
+    {
+    }
+}

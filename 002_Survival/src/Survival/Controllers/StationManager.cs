@@ -1,0 +1,9 @@
+namespace Survival.Controllers
+{
+    /// <summary>
+    /// Keeps the player's stations and their processes.
+    /// </summary>
+    public class StationManager
+    {
+    }
+}

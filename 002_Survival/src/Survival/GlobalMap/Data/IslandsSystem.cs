@@ -1,0 +1,9 @@
+namespace Survival.GlobalMap.Data
+{
+    /// <summary>
+    /// Keeps the islands of the global map and their managers.
+    /// </summary>
+    public class IslandsSystem
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Survival.GlobalMap
+{
+    /// <summary>
+    /// Keeps where the player is on the global map.
+    /// </summary>
+    public class PlayerPositionManager
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Survival.Map
+{
+    /// <summary>
+    /// A view of a location on the map.
+    /// </summary>
+    public interface ILocationView
+    {
+    }
+}

@@ -1,0 +1,38 @@
+using Survival.Signals;
+
+namespace Survival.Map
+{
+    /// <summary>
+    /// The signals of the map screen.
+    /// </summary>
+    public static class MapSignals
+    {
+        /// <summary>
+        /// Zooms the map in on a location.
+        /// </summary>
+        public class ZoomIn : Signal<ILocation>
+        {
+        }
+
+        /// <summary>
+        /// Zooms the map back out.
+        /// </summary>
+        public class ZoomOut : Signal
+        {
+        }
+
+        /// <summary>
+        /// A tap on the map hit no marker.
+        /// </summary>
+        public class Misclick : Signal
+        {
+        }
+
+        /// <summary>
+        /// Turns the map camera to the marker with this uid.
+        /// </summary>
+        public class LookAt : Signal<string>
+        {
+        }
+    }
+}

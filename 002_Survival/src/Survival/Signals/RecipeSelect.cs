@@ -1,0 +1,9 @@
+namespace Survival.Signals
+{
+    /// <summary>
+    /// A recipe was selected.
+    /// </summary>
+    public class RecipeSelect : Signal
+    {
+    }
+}
