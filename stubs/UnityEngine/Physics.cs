@@ -31,6 +31,7 @@ namespace UnityEngine
             Names.Add(layerName);
             return Names.Count - 1;
         }
+        public static string LayerToName(int layer) { return layer >= 0 && layer < Names.Count ? Names[layer] : ""; }
         public static int GetMask(params string[] layerNames)
         {
             var mask = 0;
