@@ -1,0 +1,9 @@
+namespace Survival.Controllers
+{
+    /// <summary>
+    /// Collects the floating items.
+    /// </summary>
+    public class CollectItems
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace Survival.Controllers
+{
+    /// <summary>
+    /// An item floating on the water.
+    /// </summary>
+    public class FloatingItemComponent : MonoBehaviour
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using Survival.Signals;
+
+namespace Survival.GlobalMap
+{
+    /// <summary>
+    /// The player started to swim on the global map.
+    /// </summary>
+    public class StartSwimSingal : Signal
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Survival.Islands.ResOnIsland
+{
+    /// <summary>
+    /// Saves the containers of the islands.
+    /// </summary>
+    public class IslandContainersSaver
+    {
+    }
+}

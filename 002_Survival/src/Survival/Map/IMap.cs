@@ -1,0 +1,9 @@
+namespace Survival.Map
+{
+    /// <summary>
+    /// A panel of the map screen.
+    /// </summary>
+    public interface IMap
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Survival.Map
+{
+    /// <summary>
+    /// Creates the locations of the map.
+    /// </summary>
+    public class LocationFactory
+    {
+    }
+}

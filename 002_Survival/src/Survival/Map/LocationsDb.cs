@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace Survival.Map
+{
+    /// <summary>
+    /// The locations of the map.
+    /// </summary>
+    public class LocationsDb : ScriptableObject
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Survival.Models
+{
+    /// <summary>
+    /// The heat of a station.
+    /// </summary>
+    public class Heat
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Survival.Scales
+{
+    /// <summary>
+    /// Manages the player's effects.
+    /// </summary>
+    public class EffectsManager
+    {
+    }
+}

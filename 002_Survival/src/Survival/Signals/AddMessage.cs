@@ -1,0 +1,9 @@
+namespace Survival.Signals
+{
+    /// <summary>
+    /// Shows a message.
+    /// </summary>
+    public class AddMessage : Signal
+    {
+    }
+}

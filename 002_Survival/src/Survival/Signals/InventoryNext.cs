@@ -1,0 +1,9 @@
+namespace Survival.Signals
+{
+    /// <summary>
+    /// The inventory was extended by its next part.
+    /// </summary>
+    public class InventoryNext : Signal
+    {
+    }
+}

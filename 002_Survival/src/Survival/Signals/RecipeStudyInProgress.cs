@@ -1,0 +1,9 @@
+namespace Survival.Signals
+{
+    /// <summary>
+    /// A recipe is being studied.
+    /// </summary>
+    public class RecipeStudyInProgress : Signal
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Survival.Signals
+{
+    /// <summary>
+    /// Removes an item.
+    /// </summary>
+    public class RemoveItem : Signal
+    {
+    }
+}

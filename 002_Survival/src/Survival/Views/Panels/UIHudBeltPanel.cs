@@ -1,0 +1,11 @@
+using Acme.Gui.Abstractions;
+
+namespace Survival.Views.Panels
+{
+    /// <summary>
+    /// The belt panel of the HUD.
+    /// </summary>
+    public class UIHudBeltPanel : AbstractPanel
+    {
+    }
+}

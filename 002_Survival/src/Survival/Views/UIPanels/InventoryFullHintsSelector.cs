@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace Survival.Views.UIPanels
+{
+    /// <summary>
+    /// Chooses the hint shown when the inventory is full.
+    /// </summary>
+    public class InventoryFullHintsSelector : MonoBehaviour
+    {
+    }
+}

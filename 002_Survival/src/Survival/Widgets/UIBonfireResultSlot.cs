@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace Survival.Widgets
+{
+    /// <summary>
+    /// A result slot of the bonfire.
+    /// </summary>
+    public class UIBonfireResultSlot : MonoBehaviour
+    {
+    }
+}

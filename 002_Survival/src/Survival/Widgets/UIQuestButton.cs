@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace Survival.Widgets
+{
+    /// <summary>
+    /// A quest button of the HUD.
+    /// </summary>
+    public class UIQuestButton : MonoBehaviour
+    {
+    }
+}
