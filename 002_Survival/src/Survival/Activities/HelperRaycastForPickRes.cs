@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using JetBrains.Annotations;
 using Spreadsheets.Stepables;
-using Survival.Infrastructure;
 using Survival.Islands.ResOnIsland;
 using UnityEngine;
 

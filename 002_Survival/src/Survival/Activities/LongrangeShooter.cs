@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using JetBrains.Annotations;
 using UnityEngine;
-using Utils.Extensions;
 using Zenject;
 
 namespace Survival.Activities

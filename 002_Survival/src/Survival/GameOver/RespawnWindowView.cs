@@ -1,8 +1,6 @@
 using System;
 using Acme.Gui;
 using Acme.Gui.Abstractions;
-using Survival.StaticData.GameOverModule;
-using Survival.Widgets.Text;
 using Survival.Widgets.UI.Button;
 using UnityEngine;
 using UnityEngine.UI;

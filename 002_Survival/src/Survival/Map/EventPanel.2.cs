@@ -1,8 +1,6 @@
 namespace Survival.Map
 {
   using Acme.Gui.Abstractions;
-  using Survival.Enums;
-  using Survival.Extensions;
   using TMPro;
   using UnityEngine;
   using UnityEngine.UI;

@@ -1,5 +1,4 @@
 using System;
-using Survival.Tutorial.Analytics;
 using Survival.Widgets.UI.Button;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Acme.Cloud;
-using Acme.Cloud.Storage;
 
 namespace Survival.Models
 {

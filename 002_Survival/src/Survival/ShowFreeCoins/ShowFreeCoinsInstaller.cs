@@ -1,6 +1,5 @@
 using Acme.Gui.Controllers;
 using Zenject;
-using Acme.Gui.Window;
 
 namespace Survival.ShowFreeCoins
 {

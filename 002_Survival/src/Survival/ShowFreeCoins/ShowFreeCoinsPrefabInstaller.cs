@@ -1,4 +1,3 @@
-using Acme.Gui.Window;
 using Installers;
 using UnityEngine;
 using Zenject;

@@ -1,4 +1,3 @@
-using Survival.Controllers.Triggers;
 using UnityEngine;
 
 namespace Survival.Views

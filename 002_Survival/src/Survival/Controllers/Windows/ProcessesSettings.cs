@@ -1,6 +1,4 @@
 using System;
-using DefaultNamespace.SO.Data;
-using Survival.Data.Models.StorageData;
 using UnityEngine;
 using Zenject;
 

@@ -1,5 +1,4 @@
 using Acme.Gui.Controllers;
-using Survival.Gui.TabPanels.Data;
 using Survival.Scales.Interfaces;
 
 namespace Survival.GlobalMap.Energy

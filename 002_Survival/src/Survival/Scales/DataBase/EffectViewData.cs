@@ -1,4 +1,3 @@
-using Survival.Scales.Badges.Data;
 using UnityEngine;
 
 namespace Survival.Scales.DataBase

@@ -1,4 +1,3 @@
-using Survival.UIWindow.WindowView;
 
 namespace Survival.Scales.DataBase
 {

@@ -1,5 +1,3 @@
-using Localizations;
-using Survival.Widgets.Tutorial;
 using Survival.Widgets.UI.Button;
 using UnityEngine;
 using UnityEngine.UI;

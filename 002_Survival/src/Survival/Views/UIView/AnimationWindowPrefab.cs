@@ -1,11 +1,5 @@
 using System.Collections;
-using Acme.Animation;
-using Acme.Core.Controllers;
-using Acme.Extensions;
 using Acme.Gui.Abstractions;
-using Survival.BuildData;
-using Survival.Core;
-using Survival.Prefabs.Ui.View.Worlds;
 using System;
 using UnityEngine;
 

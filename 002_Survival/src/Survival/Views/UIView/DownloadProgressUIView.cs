@@ -3,11 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
 using AssetBundleLoader;
-using Survival.BuildData;
-using Survival.Core;
-using Survival.Managers;
 using Survival.Models;
-using Survival.Prefabs.Ui.View.Panels;
 
 namespace Survival.Views.UIView
 {

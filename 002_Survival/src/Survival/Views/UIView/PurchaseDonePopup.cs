@@ -1,20 +1,11 @@
 using System;
-using Acme.Core.Controllers;
 using Acme.Gui.Abstractions;
-using Survival.Services.BugLogger;
 using Survival.Widgets.UI.Button;
 using UnityEngine;
 using UnityEngine.UI;
-using Survival.Services;
-using Survival.Services.Client;
-using Survival.Core;
-using Survival.Managers;
-using Acme.Gui.Behaviours;
-using Survival.Prefabs.Ui.UI_New.CommonItems;
 using Survival.Helpers;
 using Survival.Models;
 using AssetBundleLoader;
-using Survival.Extensions;
 
 namespace Survival.Views.UIView
 {

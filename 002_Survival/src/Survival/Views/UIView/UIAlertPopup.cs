@@ -1,5 +1,4 @@
 using System;
-using Acme.Tools;
 using DG.Tweening;
 using Survival.Widgets.UI.Button;
 using UnityEngine;

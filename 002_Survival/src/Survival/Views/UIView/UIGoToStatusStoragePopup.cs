@@ -1,6 +1,5 @@
 using System;
 
-using Acme.Tools;
 using DG.Tweening;
 using Survival.Widgets.UI.Button;
 using UnityEngine;

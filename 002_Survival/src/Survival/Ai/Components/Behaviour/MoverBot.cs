@@ -1,7 +1,5 @@
 using Survival.Ai.Components.Interfaces;
-using Survival.Boot;
 using Survival.Controllers;
-using Survival.Movement.Water;
 using UnityEngine;
 using UnityEngine.AI;
 

@@ -1,5 +1,4 @@
 using System;
-using Helpers.Extensions;
 using UnityEngine;
 
 namespace Survival.Ai.Enemy.Models

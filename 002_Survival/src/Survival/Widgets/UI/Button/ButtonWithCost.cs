@@ -1,6 +1,3 @@
-using Acme.Network;
-using CraftBattle;
-using MDB;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,4 +1,3 @@
-using Survival.Widgets.UI.Resources.Setters.Sprite;
 using UnityEngine;
 using UnityEngine.UI;
 

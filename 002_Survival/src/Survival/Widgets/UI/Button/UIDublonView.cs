@@ -1,7 +1,5 @@
 using System;
 using Other;
-using Purchaser;
-using UI.Windows;
 using UnityEngine;
 using UnityEngine.UI;
 using Zenject;

@@ -1,7 +1,5 @@
 using Survival.Islands.Data;
 using UnityEngine;
-using Survival.Islands.Models;      
-using Survival.Value;
 
 namespace Survival.Islands.View.Windows.MapWindows.SwimIsland
 {
