@@ -47,7 +47,7 @@ namespace AssetBundleLoader.Old
         protected void DownloadFile(string url, string path)
         {
             DownloadingPath = path;
-            var request = new UnityWebRequest(url, UnityWebRequest.kHttpVerbGET)
+            var request = new UnityWebRequest(url, "GET")
             {
                 downloadHandler = new DownloadHandlerFile(path)
             };
