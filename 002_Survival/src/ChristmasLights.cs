@@ -1,7 +1,5 @@
 using System;
 using System.Collections;
-using Dreamteck.Utilities;
-using Sirenix.Utilities;
 using UnityEngine;
 using Random = UnityEngine.Random;
 

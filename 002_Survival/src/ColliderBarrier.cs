@@ -1,10 +1,8 @@
-using Acme.Gui.Windows;
 using Zenject;
 using Construct.Replace.Signals;
 using DefaultNamespace;
 using DefaultNamespace.ModernQuestsSystem.Signals;
 using Statistics;
-using Survival.Model;
 using UnityEngine;
 using Survival.Signals;
 

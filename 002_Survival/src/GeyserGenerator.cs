@@ -3,7 +3,6 @@ using Zenject;
 using Random = UnityEngine.Random;
 using UnityEngine;
 using Other;
-using Sirenix.Utilities;
 using System.CodeDom;
 using Survival.Ai.Monster;
 using Debug = UnityEngine.Debug;

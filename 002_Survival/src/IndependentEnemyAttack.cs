@@ -1,7 +1,5 @@
 using System;
 using DefaultNamespace.Data;
-using Doozy.Engine.Progress;
-using Fluid.BehaviorTree;
 using Survival.Ai.Components;
 using Survival.Ai.Components.Interfaces;
 using Survival.Ai.Enemy.Models;

@@ -60,8 +60,5 @@ namespace Pathfinding
     }
 }
 
-namespace Pathfinding.Util { static class NamespaceMarker { } }
 
-namespace Pathfinding.ClipperLib { static class NamespaceMarker { } }
 
-namespace Pathfinding.Astar3.Scripts.Utility.ObjectPools { static class NamespaceMarker { } }

@@ -40,6 +40,4 @@ namespace UniRx
     }
 }
 
-namespace UniRx.Toolkit { static class NamespaceMarker { } }
 
-namespace UniRx.Async { static class NamespaceMarker { } }

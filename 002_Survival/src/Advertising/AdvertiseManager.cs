@@ -1,6 +1,5 @@
 using Extentons.Advertising.AdSDK.Controllers;
 using UnityEngine;
-using VoodooSound;
 using Zenject;
 
 namespace Advertising

@@ -1,7 +1,5 @@
 using Containers;
-using DamageSystem.Bots;
 using DamageSystem.Interfaces;
-using DamageSystem.Signals;
 using DefaultNamespace.Bots;
 using Survival;
 using Survival.Signals;

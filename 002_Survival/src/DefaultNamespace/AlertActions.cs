@@ -3,8 +3,6 @@ using Acme.Gui.Controllers;
 using JetBrains.Annotations;
 using Survival.Ai.Enemy;
 using Survival.Ai.Enemy.Interfaces;
-using Survival.Common.Models;
-using Survival.Craft.Models;
 using Survival.Signals;
 using Survival.Windows;
 using Things.Models;

@@ -1,5 +1,4 @@
 using DefaultNamespace.Data.ForAlertJson;
-using DefaultNamespace.JsonLoad;
 using UnityEngine;
 
 namespace DefaultNamespace

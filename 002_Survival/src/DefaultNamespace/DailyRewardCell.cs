@@ -1,8 +1,6 @@
-using Acme.Controllers.Sounds;
 using Acme.Localization.Controllers;
 using DG.Tweening;
 using Things.Models;
-using Things.Models.Info;
 using Survival.Widgets.UI.Button;
 using UnityEngine;
 using UnityEngine.UI;

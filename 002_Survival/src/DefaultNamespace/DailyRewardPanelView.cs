@@ -3,7 +3,6 @@ using Acme.Gui.Abstractions;
 using Acme.Localization.Controllers;
 using Survival.Controllers;
 using Survival.Models;
-using Survival.Prefabs.Main.Rewards.DailyRewards;
 using Survival.Widgets.UI.Button;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,29 +1,13 @@
 using System;
-using Acme.Controllers.Audio;
-using Acme.Books;
 using Acme.Gui.Interfaces;
 using DefaultNamespace;
 using Survival.Controllers;
 using Survival.Interfaces;
 using Survival.Models;
-using Survival.Models.Info;
 using Survival.Widgets.UI.Button;
 using UnityEngine;
 using Zenject;
-using Survival.Controllers.Audio;
-using Survival.Controllers.Essence;
-using Survival.Prefabs.Main.Store._Coins.CoinsBoughtWindow;
-using Survival.Prefabs.Main.UpgradesWindow;
-using Survival.Prefabs.Main.UpgradesWindow.UpgradesPanel;
-using Survival.Prefabs.Panels.Quests._bases;
-using Survival.Prefabs.Panels.Quests.View;
-using Survival.Widgets.UI.TabButton;
-using Things.Controllers;
-using Things.Items;
-using Things.Items.Actions;
 using Things.Models;
-using Things.Models.Info;
-using Survival.Prefabs.Main.Rewards.DailyRewards;
 using Random = UnityEngine.Random;
 
 namespace DefaultNamespace

@@ -1,16 +1,9 @@
 using System;
-using Acme.Journals;
 using Acme.Localization.Controllers;
 using Acme.Localization.Enums;
-using Acme.MonoBehaviours.Tutorial;
-using Acme.Utilities;
-using Acme.Utilities.Sounds;
-using Diary.Journal;
 using LoadLevelManager.Signals;
-using Statistics.Settings;
 using Statistics.Signals;
 using Survival.Controllers;
-using Survival.Settings;
 using UnityEngine;
 using Zenject;
 

@@ -1,9 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
-using Acme.Utilities.Sounds;
 using Survival.Interfaces;
-using Acme.Audio.Controllers;
-using Acme.Audio.Enums;
 using Acme.Gui.Interfaces;
 using Acme.Localization.Controllers;
 using Acme.Localization.Enums;

@@ -1,5 +1,4 @@
 using System;
-using Plugins.Localization.Controllers;
 using Survival.Views.UIView;
 using UnityEngine;
 using UnityEngine.UI;

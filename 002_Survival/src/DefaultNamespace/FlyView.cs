@@ -4,11 +4,9 @@ using Statistics.Signals;
 using Survival.Components;
 using Survival.Controllers;
 using Survival.Signals;
-using Survival.Signals.Interfaces;
 using UnityEngine;
 using Zenject;
 using Acme.Gui.Signals;
-using Survival.Signals.Interfaces.Implementations;
 
 namespace DefaultNamespace
 {

@@ -2,9 +2,7 @@ using UnityEngine;
 using Survival.Models;
 using Zenject;
 using Survival.Signals;
-using Survival.Signals.Interfaces;
 using Survival.Controllers;
-using Assets.SurvivalEngine.Scripts.Controller;
 
 namespace DefaultNamespace
 {

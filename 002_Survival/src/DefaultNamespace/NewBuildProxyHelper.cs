@@ -4,7 +4,6 @@ using System.Linq;
 using Construct.Model;
 using DG.Tweening;
 using DefaultNamespace.Data;
-using Inventory.Model;
 using NewBuild.GameDesignerData;
 using UnityEngine;
 

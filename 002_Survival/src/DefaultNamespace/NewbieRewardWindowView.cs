@@ -2,17 +2,12 @@ using System.Collections.Generic;
 using Acme.Localization.Controllers;
 using UnityEngine;
 using Survival.Controllers;
-using Survival.ModelsInfoElements;
-using Survival.Prefabs.Main.Rewards.DailyRewards;
 using Survival.Widgets.UI.Button;
 using Survival.Widgets.UI.Button.Interfaces;
-using Things.Controllers;
 using Things.Models;
 using UnityEngine.UI;
 using Zenject;
-using Balance.Controllers;
 using Survival.Views.UIView;
-using Things.Models.Info;
 
 namespace DefaultNamespace
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Data.Location.Places;
 using DefaultNamespace.Places.NewPlaces.Data;
 using JetBrains.Annotations;
-using Places.Destroying;
 using UnityEngine;
 
 namespace DefaultNamespace

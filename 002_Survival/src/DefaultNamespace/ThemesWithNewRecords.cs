@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using DefaultNamespace;
-using Survival.Cloud;
 
 namespace DefaultNamespace
 {

@@ -1,14 +1,9 @@
 using System;
 using Acme.Cloud.DataService.Interfaces;
 using Acme.Gui.Controllers;
-using Acme.Gui.Destroyers;
-using Acme.Gui.Presenters;
-using Acme.Gui.Providers;
-using Acme.Gui.Services.ResourcesSchedulingLoader;
 using Acme.Localization.Controllers;
 using DefaultNamespace.ModernShop.Mail;
 using Survival.Controllers;
-using Things.Controllers;
 using Things.Models;
 using UnityEngine;
 using Zenject;

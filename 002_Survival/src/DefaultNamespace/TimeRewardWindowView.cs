@@ -1,16 +1,10 @@
 using System;
 using System.Collections.Generic;
-using Acme.Gui.Inits;
-using Acme.Gui.Services.ResourcesSchedulingLoader;
 using Acme.Localization.Controllers;
 using Survival.Controllers;
-using Survival.Models.UnlockModel;
-using Survival.Views.Common;
-using Survival.Views.Elements;
 using Survival.Views.UIView;
 using Survival.Widgets.UI.Button;
 using Survival.Widgets.UI.Button.Interfaces;
-using Things.Controllers;
 using Things.Models;
 using TMPro;
 using UnityEngine;

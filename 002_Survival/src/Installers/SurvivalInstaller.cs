@@ -1,12 +1,8 @@
 using System;
 using Acme.Gui.Interfaces;
-using Agava.YandexGames;
-using Appsflyer;
-using Boo.Lang;
 using Construct.Model;
 using DefaultNamespace.Survival.GameOver;
 using DG.Tweening;
-using GameAnalyticsSDK;
 using Installers;
 using Other;
 using Survival.Drawers;

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Audio;
 using DefaultNamespace;
 using JetBrains.Annotations;
-using NaughtyAttributes;
 using Survival;
 using Survival.Ai.Monster;
 using Survival.Signals;

@@ -1,12 +1,9 @@
 using System;
 using System.Collections.Generic;
 using DefaultNamespace;
-using DefaultNamespace.SliderRound;
 using DropContainers;
 using DropContainers.Models;
 using DropContainers.Resource;
-using Gui.PlayerMenu.Items;
-using Signals.Save;
 using UnityEngine;
 using Zenject;
 

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Data.Location.Places;
-using Places.NewPlaces;
-using Places.NewPlaces.Data;
 using UnityEngine;
 
 namespace DefaultNamespace.Environment

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using DefaultNamespace.LocationDrop.LocationWithHouses;
-using Pathfinding.Util;
 using UnityEngine;
 using Zenject;
 using Random = UnityEngine.Random;

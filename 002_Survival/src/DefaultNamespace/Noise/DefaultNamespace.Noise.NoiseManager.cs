@@ -2,8 +2,6 @@ using System;
 using System.Linq;
 using DefaultNamespace.Noise.Data;
 using DefaultNamespace.Noise.Indicator;
-using WelveDor;
-using WelveDor.Core;
 using Survival;
 using Survival.Signals;
 using UnityEngine;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using DefaultNamespace.Data;
-using NewBuild.GameDesignerData.Data.Constructions;
 using UnityEngine;
 
 namespace DefaultNamespace.Preview

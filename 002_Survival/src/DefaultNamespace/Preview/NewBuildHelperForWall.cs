@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using DefaultNamespace.Data;
 using NewBuild.GameDesignerData;
-using NewBuild.GameDesignerData.Data.Constructions;
 using UnityEngine;
 
 namespace DefaultNamespace.Preview

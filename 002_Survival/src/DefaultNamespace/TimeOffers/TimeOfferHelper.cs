@@ -1,5 +1,4 @@
 using Spreadsheets.Time;
-using State.Entities;
 
 namespace DefaultNamespace.TimeOffers
 {

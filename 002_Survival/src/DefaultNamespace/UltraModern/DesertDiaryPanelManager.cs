@@ -3,7 +3,6 @@ using System.Linq;
 using Acme.Gui.Interfaces;
 using Acme.Utils;
 using Installers;
-using Survival.Gui;
 using Survival.Interfaces;
 using UnityEngine;
 

@@ -6,10 +6,8 @@ using Acme.Localization.Controllers;
 using Construct.Replace.Signals;
 using Dialogs.Models;
 using Dialogs.Views;
-using Plugins.Extensions.Acme.Market.Signals;
 using Statistics.Signals;
 using Survival.Controllers;
-using Survival.Models.Settings;
 using UnityEngine;
 
 namespace Dialogs.Managers

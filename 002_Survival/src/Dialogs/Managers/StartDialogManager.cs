@@ -1,7 +1,5 @@
-using Battle.Signals;
 using Dialogs.Models;
 using Dialogs.Signals;
-using Dungeon.Signals;
 using Statistics.Signals;
 using Survival.Controllers;
 using Survival.Signals;
@@ -9,8 +7,6 @@ using Survival.Windows;
 using UnityEngine;
 using Spreadsheets.Stepables;
 using Acme.Gui.Signals;
-using Decor.Events.Interfaces;
-using Decor.Events.Models;
 using LoadLevelManager.Signals;
 
 namespace Dialogs.Managers

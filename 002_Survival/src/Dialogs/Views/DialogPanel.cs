@@ -1,6 +1,5 @@
 using System;
 using Acme.Localization.Controllers;
-using Survival.Models.Settings;
 using Survival.Widgets.UI.Button;
 using Zenject;
 using UnityEngine;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Extentons.Bridge;
-using Extentons.Client;
 using UnityEngine;
 using Zenject;
 

@@ -2,7 +2,6 @@ using Acme.Localization.Controllers;
 using InteractableDescription.Abstracts;
 using InteractableDescription.Enums;
 using Survival.Scales.DataBase;
-using SurvivalLocalization;
 using Things.Models;
 
 namespace InteractableDescription.Managers

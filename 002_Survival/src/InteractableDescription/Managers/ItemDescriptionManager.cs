@@ -1,16 +1,10 @@
 using Acme.Localization.Controllers;
-using Fluid.BehaviorTree;
 using InteractableDescription.Abstracts;
 using InteractableDescription.Enums;
-using InteractableDescription.Utils;
 using LoadLevelManager.Signals;
 using Survival.Controllers;
-using Survival.Controllers.Descriptions;
-using Survival.Descriptions.Structures;
 using Survival.Scales.DataBase;
-using Survival.Scales.Player.Controllers;
 using Survival.Views.HintStatus.Types;
-using SurvivalLocalization;
 using UnityEngine;
 
 namespace InteractableDescription.Managers

@@ -1,7 +1,6 @@
 using InteractableDescription.Abstracts;
 using InteractableDescription.Enums;
 using LoadLevelManager.Signals;
-using SurvivalLocalization;
 
 namespace InteractableDescription.Managers
 {

@@ -1,16 +1,12 @@
 using Acme.Gui.Signals;
 using Acme.Localization.Controllers;
-using Game.Models;
 using InteractableDescription.Abstracts;
 using InteractableDescription.Enums;
 using InteractableDescription.Test;
-using InteractableDescription.Utils;
 using InteractableDescription.Views;
 using Survival.Signals;
 using Survival.Views.UIView;
 using Survival.Windows.Panels;
-using Survival.Windows.Signals;
-using SurvivalLocalization;
 
 namespace InteractableDescription.Managers
 {

@@ -8,12 +8,9 @@ using Survival.Scales.DataBase;
 using Survival.Signals;
 using InteractableDescription.Enums;
 using Survival.Windows.Panels;
-using Things.Controllers;
-using Things.Identifiers;
 using Things.Models;
 using UnityEngine;
 using Zenject;
-using InteractableDescription.Configs;
 
 namespace InteractableDescription.Views
 {

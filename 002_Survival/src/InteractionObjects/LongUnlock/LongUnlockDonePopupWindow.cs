@@ -1,6 +1,5 @@
 using System;
 using Containers.Models;
-using DataModels;
 using Survival.Views.UIView;
 using TMPro;
 using UnityEngine;

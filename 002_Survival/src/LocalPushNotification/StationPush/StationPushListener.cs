@@ -1,12 +1,10 @@
 using Acme.Localization.Controllers;
-using Data.Stations.Push;
 using DefaultNamespace;
 using Newtonsoft.Json;
 using Push.Local;
 using Spreadsheets.Time;
 using Survival;
 using Survival.Controllers;
-using Survival.Helpers.Progress;
 using Survival.Models;
 using Survival.Scales.Interfaces;
 using Survival.Windows.Panels;

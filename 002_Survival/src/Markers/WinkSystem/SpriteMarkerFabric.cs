@@ -1,5 +1,3 @@
-using Bonfire.PostSceneloadFurnace.Modules.ReactionWheelModule.Data;
-using Bonfire.PostSceneloadFurnace.Modules.ReactionWheelModule.Scripts;
 using Markers.WinkSystem.Data;
 using Markers.WinkSystem.Interfaces;
 using Markers.WinkSystem.View;

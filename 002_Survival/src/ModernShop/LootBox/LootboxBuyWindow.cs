@@ -1,14 +1,11 @@
 using System;
 using System.Collections.Generic;
 using Acme.Localization;
-using Acme.Modules;
-using Survival.PreGameScreanes;
 using Survival.Views.UIView;
 using Survival.Widgets.UI.Button;
 using UnityEngine;
 using UnityEngine.UI;
 using DefaultNamespace.Survival.GameOver.WatchBuy;
-using Survival.PreGameScreanes.GarageWindow;
 
 namespace ModernShop.LootBox
 {

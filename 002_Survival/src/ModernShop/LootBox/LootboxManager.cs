@@ -10,7 +10,6 @@ using DefaultNamespace.ModernShop.Mail;
 using DefaultNamespace.Survival.GameOver;
 using Acme.Localization;
 using Acme.Localization.Controllers;
-using Doozy.Engine;
 using ModernShop.LootBox.Data;
 using UnityEngine;
 using Random = System.Random;

@@ -1,14 +1,7 @@
 using System;
 using System.Collections.Generic;
-using Anapi.UI.SlidingWindows;
 using DG.Tweening;
 using ModernShop.LootBox.Data;
-using ModernShop.LootBox.Item;
-using Survival.Utils;
-using Survival.Views.Buy;
-using Survival.Views.Currency;
-using Survival.Widgets.Buy;
-using Survival.Widgets.Currency;
 using Survival.Widgets.UI.Button;
 using Survival.Widgets.UI.Cells_Controllers;
 using UnityEngine;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using UnityStandardAssets.ImageEffects;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 

@@ -1,5 +1,4 @@
 using System;
-using Data.Stations.Push;
 using Spreadsheets.Time;
 using UnityEngine;
 

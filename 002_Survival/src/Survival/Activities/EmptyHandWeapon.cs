@@ -1,9 +1,7 @@
 using Containers.Models;
-using Survival.Effects.Effects;
 using Survival.Interfaces;
 using Things.Enums;
 using Things.Models;
-using Things.View.Interactions;
 using UnityEngine;
 
 namespace Survival.Activities {

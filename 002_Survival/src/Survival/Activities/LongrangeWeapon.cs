@@ -1,25 +1,12 @@
 using Containers.Controllers;
 using Containers.Models;
-using Doors;
-using DrtllDigEnemy_Auto;
-using Effects.AssetRealizations;
-using Effects.Enums;
-using Billing;
-using Acme.SkinShop;
-using Acme.SkinShop.Models;
-using Acme.SkinShop.Effects;
 using Installers;
-using Survival.Ammo;
 using Survival.Drag.PlayerBackpacks;
-using Survival.Effects;
-using Survival.Effects.Effects;
 using Survival.Interfaces;
 using Survival.Signals;
-using Tasks;
 using Things.Enums;
 using Things.Models;
 using UnityEngine;
-using Weapons;
 using static DefaultNamespace.Noise.NoiseHappened;
 
 namespace Survival.Activities {

@@ -1,5 +1,4 @@
 using DefaultNamespace.Noise;
-using Effects.Effects.Sound;
 using Survival.Interfaces;
 using Things.Enums;
 using Things.Models;

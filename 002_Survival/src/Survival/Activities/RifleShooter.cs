@@ -1,9 +1,7 @@
 using FX;
 using JetBrains.Annotations;
-using Survival.Mobs.Stats.Effects;
 using UnityEngine;
 using Zenject;
-using Utils.Extensions;
 
 namespace Survival.Activities
 {

@@ -4,7 +4,6 @@ using Other;
 using Statistics.Signals;
 using Survival.Signals;
 using Things.Models;
-using Things.Models.Plan;
 using UnityEngine;
 
 namespace Survival.Controllers;

@@ -1,19 +1,12 @@
 using System;
 using Acme.Joys;
-using Adrvertise;
-using DefaultNamespace.Boats;
 using DefaultNamespace.Noise;
-using DefaultNamespace.Tutorial;
 using DG.Tweening;
-using Survival.Boats;
-using Survival.Extensions;
 using Statistics.Signals;
 using Survival.Signals;
 using Survival.Views;
 using Survival.Windows;
-using Signals;
 using Spreadsheets.Stepables;
-using Survival.InteractableHandlers;
 using UnityEngine;
 
 namespace Survival.Controllers

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using Models;
 using Installers;
 using Other;
 using Survival.Models;

@@ -2,9 +2,6 @@ using System;
 using Acme.Gui.Abstractions;
 
 using DG.Tweening;
-using Survival.Gardenbed;
-using Survival.Map.Controllers;
-using Survival.Modules.Map.Signals;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using Zenject;

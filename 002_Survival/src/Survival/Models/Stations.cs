@@ -2,7 +2,6 @@ using Things.Models;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Acme.Cloud.DataService.Real;
 using UnityEngine;
 using UnityEngine.Serialization;
 

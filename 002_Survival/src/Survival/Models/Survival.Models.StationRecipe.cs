@@ -1,7 +1,6 @@
 using System;
 using Containers.Models;
 using DG.Tweening;
-using Spreadsheets.Configs;
 using Things.Models;
 using UnityEngine;
 

@@ -2,7 +2,6 @@ using System;
 using Acme.Gui.Abstractions;
 using Acme.Gui.Interfaces;
 using Acme.Joys;
-using Acme.Spine;
 using Survival.PhotoMode.Camera.Controllers;
 using Survival.Widgets.UI.Controll;
 using UnityEngine;

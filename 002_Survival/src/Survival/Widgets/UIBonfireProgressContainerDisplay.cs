@@ -1,7 +1,5 @@
-using Caverns.Services.Sound;
 using Survival.Models;
 using Survival.Widgets.UI;
-using Survival.Widgets.UI.Buttons_Controllers;
 using System;
 using Things.Models;
 using UnityEngine;

@@ -1,6 +1,5 @@
 using Survival.Views;
 using Survival.Widgets.UI;
-using SolidUtilities.Extensions;
 using DG.Tweening;
 using UnityEngine;
 using Zenject;

@@ -5,28 +5,10 @@ using Acme.Gui.Controllers;
 using Acme.Gui.Interfaces;
 using Acme.Gui.Signals;
 using Advertising.Enums;
-using Advertising.Signals;
-using Champions.Signals;
-using Creatures.Signals;
-using Creatures.Tools;
 using DefaultNamespace;
-using DefaultNamespace.NPC.Signals;
-using DefaultNamespace.PersonalOffer.Signals;
 using DefaultNamespace.Survival.SequenceStation.StationUpgradePanel;
-using DefaultNamespace.Tutorials.Enums;
-using DefaultNamespace.Tutorials.Signals;
 using DropContainers;
 using DropContainers.Resource;
-using Historical.Entities;
-using Historical.Scriptables;
-using Historical.Signals;
-using Message.Signals;
-using Plugins.BoardMessage.Signals;
-using Raft;
-using RandomBox.Controllers;
-using RandomBox.Scriptables;
-using RandomBox.Signals;
-using Statistics.Entities;
 using Statistics.Signals;
 using Survival.Controllers;
 using Survival.Helpers;
@@ -34,7 +16,6 @@ using Survival.Signals;
 using Survival.Views;
 using Survival.Views.UIView;
 using Survival.Widgets;
-using Tutorials.Signals;
 
 namespace Survival.Windows
 {   

@@ -1,21 +1,14 @@
 using System;
 using System.Threading.Tasks;
-using Acme.Audio;
 using Acme.Gui.Abstractions;
-using Acme.Gui.Extensions;
 using Acme.Gui.Interfaces;
 using Acme.Gui.Signals;
-using Acme.Unity.AudioAdapters.Interfaces.Sources;
-using Overflow.Features.Game.Controllers;
 using Save.Models;
 using Spreadsheets.Stepables;
 using Survival.Controllers;
 using Survival.Signals;
-using Survival.Utilities;
 using Survival.Views.Panels;
 using Survival.Views.UIView;
-using UI.Controller;
-using Utils;
 using Zenject;
 
 namespace Survival.Windows;

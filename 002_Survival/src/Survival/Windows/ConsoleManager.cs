@@ -7,10 +7,7 @@ using Spreadsheets.Stepables;
 using Survival.Signals;
 using Survival.Views;
 using Things.Models;
-using UI.Controller;
-using UI.Others;
 using UnityEngine;
-using Utils;
 
 namespace Survival.Windows;
 

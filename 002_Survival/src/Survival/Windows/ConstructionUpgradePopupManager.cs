@@ -6,7 +6,6 @@ using Acme.Gui.Signals;
 using Acme.Localization.Controllers;
 using Containers.Controllers;
 using Things.Models;
-using Utils;
 
 namespace Survival.Windows;
 

@@ -5,17 +5,12 @@ using Acme.Gui.Interfaces;
 using Acme.Gui.Signals;
 using DefaultNamespace;
 using DefaultNamespace.Survival.SequenceStation.StationUpgradePanel;
-using DoublePoints;
 using Installers;
 using JetBrains.Annotations;
 using RateUs;
 using Statistics.Signals;
 using Survival.Controllers;
-using Survival.UI.TabButton;
 using Survival.Views;
-using Survival.Windows.WorkbenchInfoPanel;
-using Survival.Windows.WorkbenchRecepts;
-using Survival.Windows.WorkbenchTabs;
 using UnityEngine;
 using ICrafting = Survival.Interfaces.ICrafting;
 

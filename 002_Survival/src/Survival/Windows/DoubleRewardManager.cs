@@ -5,18 +5,13 @@ using Acme.Gui.Signals;
 using Advertising.Enums;
 using DefaultNamespace;
 using DropContainers;
-using DropContainers.Helpers;
 using DropContainers.Models;
-using DublonsChest;
 using Installers;
-using Statistics.Events.ShowEvent.Factory;
 using Statistics.Signals;
 using Survival.Helpers;
 using Survival.Signals;
 using Survival.Views.UIView;
 using JetBrains.Annotations;
-using Survival.Abstractions;
-using Sound;
 
 namespace Survival.Windows
 {

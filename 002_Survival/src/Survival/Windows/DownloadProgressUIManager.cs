@@ -5,13 +5,11 @@ using AssetBundleLoader.DownloadManager;
 using AssetBundleLoader.ProgressView;
 using JetBrains.Annotations;
 using Survival.Controllers;
-using Survival.Localization;
 using Survival.Models;
 using Survival.Signals;
 using Survival.Views.UIView;
 using Survival.Widgets.UI.Button;
 using UnityEngine;
-using UnityEngine.Assertions;
 
 namespace Survival.Windows
 {

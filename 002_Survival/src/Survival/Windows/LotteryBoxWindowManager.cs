@@ -14,11 +14,9 @@ using Spreadsheets;
 using Spreadsheets.Stepables;
 using Spreadsheets.Time;
 using Statistics.Signals;
-using Statistics.Signals.Enums;
 using Survival.Controllers;
 using Survival.Models;
 using Survival.Signals;
-using Survival.Utils;
 using Survival.Views.UIView;
 using Things.Models;
 

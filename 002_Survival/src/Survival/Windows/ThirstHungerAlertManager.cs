@@ -6,8 +6,6 @@ using Survival.Signals;
 using Survival.Views.UIView;
 using Things;
 using Things.Models;
-using UIView;
-using Things.Mines;
 
 namespace Survival.Windows{
     /// <summary>

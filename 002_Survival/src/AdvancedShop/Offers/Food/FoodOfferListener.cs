@@ -4,16 +4,7 @@ namespace AdvancedShop.Offers.Food
     using Acme.Gui.Controllers;
     using Acme.Gui.Signals;
     using AdvancedShop.Offers.Food.Window;
-    using Containers.Controllers.Views.Syncs.ThingCount;
-    using ContentUnit;
-    using DefaultNamespace.AdvancedShop.Offers.Food;
-    using Survive;
     using Survival.Controllers;
-    using Survival.Level.Data;
-    using Survival.Level.Data.Balance.Factories;
-    using Survival.Level.Data.Models.Thing;
-    using Survival.Scenes;
-    using Thingis.Controllers;
     using UnityEngine;
     using Zenject;
 

@@ -1,20 +1,12 @@
-using Construct.Replace.Utils;
-using Infrastructure.Services.Audio;
 using InteractableInterface;
 using InteractableInterface.StandartView;
-using NaughtyAttributes;
-using Sirenix.OdinInspector;
 using Survival.Widgets.UI.Button;
 using Survival.Widgets.UI.Button.Interfaces;
 using UnityEngine;
 using Acme.Gui.Abstractions;
-using gs.AnimTweenSystem;
-using Gui.Panels;
-using Localization;
 using Survival;
 using Survival.Drawers;
 using Survival.Widgets;
-using Survival.Widgets.UI.Texts;
 using System;
 
 namespace Construct.Replace.View

@@ -1,10 +1,8 @@
 using System;
 using DG.Tweening;
 using Survival.Signals;
-using Survival.Util;
 using Survival.Widgets.UI.Button;
 using Things;
-using Things.ItemPrefabs;
 using Things.Models;
 using UnityEngine;
 using UnityEngine.UI;

@@ -5,34 +5,17 @@ using Acme.Gui.Signals;
 using Acme.Localization.Controllers;
 using DefaultNamespace.AdvancedShop.AdvancedShopMailPanel.Filters;
 using DefaultNamespace.AdvancedShop.AdvancedShopWorker;
-using DefaultNamespace.Configs;
 using DefaultNamespace.ModernShop.Mail;
 using Survival.Controllers;
 using Survival.Signals;
 using System.Collections.Generic;
 using System.Linq;
-using Types.Items;
 using Things.Models;
 using UnityEngine;
 using Things.Enums;
-using DefaultNamespace.RewardPanel;
 using DefaultNamespace.Helpers;
 using Survival;
-using Types.Internal;
-using Types.Other.Reward;
-using Types.Reward;
-using Types;
-using DefaultNamespace.NoviceReward.Model;
-using DefaultNamespace.Win.Dungeon.Signals;
-using Utils.Types;
-using Level;
-using Types.Signals;
-using DefaultNamespace.RequestProvider;
-using Survival.Common.Tutorial.Signals;
-using Survival.Common.Tutorial;
-using Survival.Common;
 using Zenject;
-using Types.Extensions;
 
 namespace DefaultNamespace.AdvancedShop.AdvancedShopMailPanel
 {

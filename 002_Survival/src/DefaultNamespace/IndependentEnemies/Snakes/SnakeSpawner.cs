@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Data.Location.Places;
 using DefaultNamespace.IndependentEnemies.Fabric;
-using Generator.Mono.Models;
 using Other;
 using UnityEngine;
 

@@ -4,7 +4,6 @@ using DefaultNamespace.ModernQuestsSystem.Data;
 using DefaultNamespace.ModernQuestsSystem.Signals;
 using Dublons.Signals;
 using Survival.Signals;
-using Survival.Windows.Bank;
 using Things.Models;
 
 namespace DefaultNamespace.ModernQuestsDesertInterface.GiveQuestPrize {

@@ -1,6 +1,4 @@
 using System;
-using DefaultNamespace.ModernQuestsSystem.Data.Requirements;
-using DefaultNamespace.Realm;
 using Statistics.Signals;
 using Zenject;
 

@@ -1,6 +1,4 @@
 using System;
-using Plugins.TsvReader;
-using Survival.Items;
 using Survival.Widgets.UI.Button;
 using Things.Models;
 using UnityEngine;

@@ -1,18 +1,8 @@
 using System.Collections.Generic;
 using System.Linq;
-using Acme.AnalyticsManager.Signals;
 using Acme.Cloud.DataService.Interfaces;
-using Facebook.MiniJSON;
-using Plugins.Gui;
-using Plugins.TsvReader;
-using Story.Model;
-using Story.Signals;
-using Survival.Boot.Data;
 using Survival.Controllers;
-using Survival.Extension;
-using Survival.Gui.Signals;
 using Things.Models;
-using Things.Signals;
 using UnityEngine;
 
 namespace DefaultNamespace.ModernShop.Mail

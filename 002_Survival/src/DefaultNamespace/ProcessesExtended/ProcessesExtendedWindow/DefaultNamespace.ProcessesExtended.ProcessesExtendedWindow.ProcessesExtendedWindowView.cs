@@ -1,11 +1,6 @@
 using System;
 using DefaultNamespace.ProcessesExtended.ProcessesExtendedWindow;
 using DG.Tweening;
-using GameToolkit.GooglePlayIapUnity.Common;
-using Survival.Canvases.Canvases.UIMoney.Uis;
-using Survival.Data.DomainModel.Common.High;
-using Survival.Data.DomainModel.Common.High.Abstractions;
-using Survival.Data.Entities.Remotes.Inventory.Robots.Processes;
 using Survival.Views.UIView;
 using Survival.Widgets.UI.Button;
 using UnityEngine;

@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using DG.Tweening;
-using InteractableDescription.Utils;
 using InteractableDescription.Views.Helpers;
 using Survival.Scales.DataBase;
 using Survival.Views.HintStatus.Types;

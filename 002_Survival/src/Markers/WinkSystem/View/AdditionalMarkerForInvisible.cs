@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Survival.Routes;
 using Survival.Views.Panels;
 using UnityEngine;
 using UnityEngine.UI;

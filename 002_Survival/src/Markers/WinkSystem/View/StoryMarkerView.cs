@@ -1,6 +1,5 @@
 using System;
 using DG.Tweening;
-using Survival.Services;
 using UnityEngine;
 using UnityEngine.UI;
 

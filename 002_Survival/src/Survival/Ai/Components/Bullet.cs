@@ -2,7 +2,6 @@ using Il2CppDummyDll;
 using Survival.Ai.Components.Checkers;
 using Survival.Ai.Components.Interfaces;
 using Survival.Ai.Enemy.Models;
-using Survival.Ai.Player.Components;
 using Survival.Signals;
 using UnityEngine;
 using Zenject;

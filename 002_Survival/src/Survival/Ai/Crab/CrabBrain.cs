@@ -2,7 +2,6 @@ using Survival.Ai.Components;
 using Survival.Ai.Components.Behaviour;
 using Survival.Ai.Components.Interfaces;
 using Survival.Ai.Enemy.Interfaces;
-using Survival.BattleSystem;
 using UnityEngine;
 
 namespace Survival.Ai.Crab

@@ -1,20 +1,14 @@
 using DropContainers;
-using ItemManipulation;
 using Survival.Ai.Components.Interfaces;
 using Survival.Ai.Enemy.Interfaces;
 using Survival.Ai.Enemy.Models;
 using Survival.Signals;
-using Survival.StateLocations;
 using UnityEngine;
 using Zenject;
 
 namespace Survival.Ai.Crab
 {
     using Acme.Analytics;
-    using DataManager.Models.Interfaces;
-    using ItemManipulation_;
-    using Reprodution;
-    using RunProcess;
     using Signals;
 
     public class CrabManager : IEnemyManager

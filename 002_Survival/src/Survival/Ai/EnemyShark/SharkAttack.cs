@@ -1,7 +1,5 @@
 using Construct.Model;
 using DefaultNamespace.Survival.Ai.Enemy.Interfaces;
-using Constructs;
-using Controllers.Model;
 using Pathfinding;
 using Setting.Models;
 using Survival.Signals;

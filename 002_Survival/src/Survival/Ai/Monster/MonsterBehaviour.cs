@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using CleverCrow.Fluid.BTs.Tasks;
-using CleverCrow.Fluid.BTs.TaskParents.Composites;
 using CleverCrow.Fluid.BTs.Trees;
 using DG.Tweening;
 using Survival.Ai.Components;
@@ -10,7 +9,6 @@ using Survival.Ai.Targets;
 using Survival.Ai.Targets.TargetRealisations;
 using Survival.Models;
 using Survival.Signals;
-using UI.Utilities.Timers;
 using UnityEngine;
 using UnityEngine.AI;
 using Zenject;

@@ -5,15 +5,8 @@ using Survival.Ai.Components.Behaviour;
 using Survival.Ai.Components.Interfaces;
 using Survival.Ai.Enemy.Interfaces;
 using Survival.Ai.Enemy.Models;
-using Survival.Ai.Medusa;
-using Survival.Installers;
 using Survival.Signals;
-using Survival.Utilities;
 using System;
-using UI.Models;
-using UI.Models.WindowsModels;
-using UI.Models.WindowsModels.Battle;
-using UI.Signals;
 using UnityEngine;
 using Zenject;
 

@@ -1,6 +1,5 @@
 using System.Linq;
 using JetBrains.Annotations;
-using NaughtyAttributes;
 using Survival.Ai.Targets;
 using Survival.Ai.Targets.TargetRealisations;
 using Survival.Helpers;

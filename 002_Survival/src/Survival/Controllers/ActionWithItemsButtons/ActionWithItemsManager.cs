@@ -4,8 +4,6 @@ using Containers;
 using Containers.Models;
 using DefaultNamespace;
 using Survival.Drag.PlayerBackpacks;
-using Drawers;
-using Flyover.Drawers;
 using Spreadsheets.Stepables;
 using Survival.Controllers.Processes;
 using Survival.Signals;

@@ -1,15 +1,8 @@
-using _Ark._Scripts.DefaultNamespace.ProcessesExtended;
 using Acme.Gui.Controllers;
-using Acme.Gui.Models;
 using Acme.Gui.Signals;
-using Opener.Windows;
-using Reloader.Signals;
-using Roomer.Signals;
 using Statistics.Signals;
 using Survival.Controllers.Processes.Windows.UnblockProcessesWindow;
 using Survival.Controllers.Windows;
-using Survival.Data;
-using Survival.EventCanceller.Signals;
 using Survival.Signals;
 using Things.Models;
 using UnityEngine;

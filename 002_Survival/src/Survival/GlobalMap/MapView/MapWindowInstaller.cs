@@ -1,14 +1,11 @@
 namespace Survival.GlobalMap.MapView {
-    using Survival.GlobalMap.Core;
     using Survival.GlobalMap.Data;
-    using Survival.GlobalMap.MapView.CodeGenerator;
     using Survival.GlobalMap.MapView.MapComplex;
     using Survival.GlobalMap.MapView.MapGenerator;
     using Survival.GlobalMap.MapView.MapPin;
     using Survival.GlobalMap.MapView.MapWindowInterface;
     using Survival.GlobalMap.MapView.Other;
     using Survival.GlobalMap.Pathway.Data;
-    using Survival.GlobalMap.Signals;
     using UnityEngine;
     using Zenject;
     using Object = UnityEngine.Object;

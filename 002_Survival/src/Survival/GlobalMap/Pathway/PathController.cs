@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Survival.GlobalMap.Data;
-using Survival.GlobalMap.DebugSystem.DevLog;
 using Survival.GlobalMap.Energy;
 using Survival.GlobalMap.Pathway.Data;
 using Survival.GlobalMap.Pathway.View;

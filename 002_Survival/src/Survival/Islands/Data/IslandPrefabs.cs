@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Tools;
 using Things.Models;
 using UnityEngine;
 

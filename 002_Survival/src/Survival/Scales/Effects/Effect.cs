@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using DG.Tweening;
-using Fluid.BehaviorTree;
 using Survival.Helpers;
 using Survival.Scales.DataBase;
 using Survival.Scales.Interfaces;

@@ -1,10 +1,7 @@
 using Acme.Gui.Controllers;
 using Acme.Gui.Signals;
-using Observer.Controllers;
 using Observer.Interfaces;
 using LoadLevelManager.Signals;
-using Survival.ScriptableObjects.CrossConfigurations;
-using Survival.ScriptableObjects.WindowManger;
 using Survival.Views.Panels;
 using Survival.Views.UIPanels;
 using Survival.Windows;

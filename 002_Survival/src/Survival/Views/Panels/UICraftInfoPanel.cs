@@ -1,7 +1,6 @@
 using Acme.Gui;
 using Acme.Gui.Abstractions;
 using Acme.Localization.Controllers;
-using Sounds.Controllers;
 using Survival.Widgets.Craft;
 using System;
 using System.Collections;
@@ -12,9 +11,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Zenject;
 using InteractableDescription.Views;
-using InteractableInterface.Controllers;
 using InteractableInterface.StandartView;
-using UI.Popups;
 
 namespace Survival.Views.Panels
 {

@@ -1,12 +1,8 @@
 using System;
 using System.Collections.Generic;
-using Accessibility;
 using Acme.Gui.Abstractions;
 using InteractableInterface.StandartView;
-using Localizations;
 using Other;
-using Survival.Services.Itemtypes;
-using Survival.Services.Przestrzenie;
 using Survival.Widgets;
 using Survival.Widgets.UI.Button;
 using UnityEngine;

@@ -5,7 +5,6 @@ using Survival.Widgets;
 using Survival.Widgets.UI.Cells_Controllers;
 using UnityEngine;
 using UnityEngine.UI;
-using Utils;
 using Zenject;
 
 namespace Survival.Views.Panels

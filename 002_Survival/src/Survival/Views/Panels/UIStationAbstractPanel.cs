@@ -11,7 +11,6 @@ using Survival.Widgets.UI.Button;
 using Survival.Widgets.UI.Cells_Controllers;
 using UnityEngine;
 using UnityEngine.UI;
-using Utils;
 using Zenject;
 
 namespace Survival.Views.Panels

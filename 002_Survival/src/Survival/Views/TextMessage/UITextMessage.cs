@@ -1,7 +1,6 @@
 using Acme.Gui.Controllers;
 using Acme.Localization.Controllers;
 using Acme.Localization.Signals;
-using Core.Dependencies.Progress.TextMessages;
 using DG.Tweening;
 using LoadLevelManager.Signals;
 using UnityEngine;

@@ -1,6 +1,5 @@
 using System;
 using Acme.Gui.Abstractions;
-using Survival.Service;
 using Survival.Widgets;
 using Survival.Widgets.UI.Button;
 using UnityEngine;

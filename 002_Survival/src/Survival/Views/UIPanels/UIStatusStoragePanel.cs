@@ -2,7 +2,6 @@ using System;
 using Acme.Gui.Abstractions;
 using Containers.Controllers;
 using Survival.Models;
-using Survival.Service;
 using Survival.Windows.Panels.NewStations;
 using Survival.Widgets.UI.Button;
 using Things.Models;

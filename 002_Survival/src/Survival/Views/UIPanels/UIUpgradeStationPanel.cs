@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Acme.Gui.Abstractions;
 using Containers.Controllers;
 using Survival.Models;
-using Survival.Service;
 using Survival.Windows;
 using Survival.Windows.Panels.NewStations;
 using Survival.Widgets.UI;

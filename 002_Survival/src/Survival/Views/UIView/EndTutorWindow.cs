@@ -1,7 +1,6 @@
 using System;
 using Acme.Gui.Abstractions;
 using Acme.Localization.Controllers;
-using Coffee.UIEffects;
 using DG.Tweening;
 using Survival.Models;
 using Survival.Widgets.UI;

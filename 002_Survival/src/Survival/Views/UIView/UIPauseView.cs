@@ -1,17 +1,11 @@
 namespace Survival.Views.UIView
 {
 	using Acme;
-	using Acme.Support;
 	using UnityEngine;
 	using System;
 	using System.Collections;
 	using Acme.Gui.Abstractions;
-	using Survival.Game.Audio;
-	using Survival.Game.CrazySdk;
-	using Survival.Game.Facebook;
-	using Survival.Game.Sdk;
 	using Survival.Widgets.UI.Button;
-	using Survival.Widgets.UI.CommonWindow;
 	using UnityEngine.UI;
 
 	/// <summary>

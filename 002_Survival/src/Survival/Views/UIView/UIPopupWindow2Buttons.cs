@@ -2,8 +2,6 @@ namespace Survival.Views.UIView
 {
 	using System;
 	using Acme.Gui.Abstractions;
-	using Survival.Game.Audio;
-	using Survival.Widgets.UI.CommonWindow;
 	using UnityEngine;
 
 	/// <summary>

@@ -1,7 +1,6 @@
 using System;
 using Survival.Widgets.UI.Button;
 using UnityEngine.UI;
-using Survival.Views.Controllers;
 using UnityEngine;
 
 namespace Survival.Views.UIView

@@ -1,4 +1,3 @@
-using SolidUtilities.Extensions;
 using DG.Tweening;
 using UnityEngine;
 

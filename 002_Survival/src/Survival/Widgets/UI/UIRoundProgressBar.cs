@@ -1,6 +1,5 @@
 using System.Collections;
 using DG.Tweening;
-using SolidUtilities.Extensions;
 using UnityEngine;
 using UnityEngine.UI;
 

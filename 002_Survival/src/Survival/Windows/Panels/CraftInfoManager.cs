@@ -1,36 +1,28 @@
 using System.Collections.Generic;
 using System.Linq;
 using Acme.Analytics;
-using Acme.Analytics.Signals;
 using Acme.Gui.Interfaces;
 using Acme.Gui.Signals;
 using Acme.Localization.Controllers;
 using Containers.Controllers;
 using Containers.Models;
-using Containers.Signals;
 using DefaultNamespace;
 using Observer;
 using Observer.Models;
 using Save.Models;
 using Statistics.Models;
 using Statistics.Signals;
-using Survival.Constants;
 using Survival.Controllers;
 using Survival.Drag.PlayerBackpacks;
 using Survival.Interfaces;
 using Survival.Models;
 using Survival.Signals;
-using Survival.State;
-using Survival.Tasks;
-using Survival.Utils;
 using Survival.Views.Panels;
 using Survival.Widgets;
-using Things.Crafting.View;
 using Things.Models;
 using Things;
 using UnityEngine;
 using UnityEngine.UI;
-using Utils.Signals;
 
 namespace Survival.Windows.Panels
 {

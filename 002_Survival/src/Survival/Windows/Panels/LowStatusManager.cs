@@ -2,23 +2,17 @@ using System;
 using System.Collections.Generic;
 using Acme.Gui.Signals;
 using DefaultNamespace;
-using Echo;
 using LoadLevelManager.Signals;
 using Observer;
 using Observer.Interfaces;
 using Save;
-using Signals;
 using Spreadsheets.Stepables;
 using Survival.Controllers;
-using Survival.Data.Status;
 using Survival.Models;
 using Survival.Scales;
 using Survival.Scales.Interfaces;
 using Survival.Signals;
 using Things.Models;
-using Things.Models.Data.Events;
-using Things.Views.UI;
-using UI;
 using Zenject;
 
 namespace Survival.Windows.Panels

@@ -9,8 +9,6 @@ using Statistics.Signals;
 using Survival.Controllers;
 using Survival.Scales.Interfaces;
 using Survival.Models;
-using Survival.Playables;
-using Survival.Things;
 using Survival.Views.UIPanels;
 using Things.Models;
 using UnityEngine;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Acme.Extensions;
 using Acme.Gui.Abstractions;
 using Acme.Gui.Interfaces;
 using Acme.Gui.Signals;
@@ -20,14 +19,8 @@ using Things.Models;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
-using Acme.Gui.Signals.Event;
 using AdvancedShop.Offers.Things;
-using Containers.Models.Implementation;
 using Statistics.Signals;
-using SurvivalAPI.Mediators.Localization;
-using SurvivalAPI.Models;
-using SurvivalAPI.Models.Sync;
-using SurvivalAPI.TradingStation;
 using Zenject;
 
 namespace Survival.Windows.Panels

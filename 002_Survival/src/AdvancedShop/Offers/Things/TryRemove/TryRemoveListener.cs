@@ -4,19 +4,12 @@ namespace AdvancedShop.Offers.Things.TryRemove
     using Acme.Gui.Controllers;
     using Acme.Gui.Signals;
     using Containers.Controllers;
-    using Containers.Controllers.Views.Syncs.ThingCount;
-    using ContentUnit;
     using DefaultNamespace.AdvancedShop.Offers.Things;
     using DefaultNamespace.AdvancedShop.Offers.Things.TryRemove;
     using Dublons;
     using Dublons.Signals;
-    using Thingis.Controllers;
     using global::Things.Models;
     using Survival.Drag.PlayerBackpacks;
-    using Survival.Drag.PlayerBackpacks.Interfaces;
-    using Survival.Gui;
-    using Survival.Steper.Interfaces;
-    using Survival.Widgets.Steper;
     using UnityEngine;
     using Zenject;
 

@@ -1,4 +1,3 @@
-using DefaultNamespace.AdvancedShop.LogicController;
 using Survival.Controllers;
 using Survival.Views.HintStatus;
 using Things.Models;

@@ -3,7 +3,6 @@ using UnityEngine;
 using Zenject;
 using System;
 using Acme.Localization.Controllers;
-using Types.Models;
 using UnityEngine.UI;
 namespace DefaultNamespace.AdvancedShop.AdvancedShopMailPanel.Filters
 {

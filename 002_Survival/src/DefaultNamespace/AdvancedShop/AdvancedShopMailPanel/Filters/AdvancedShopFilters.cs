@@ -5,7 +5,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using Zenject;
 using Acme.Localization.Controllers;
-using Types.Models;
 namespace DefaultNamespace.AdvancedShop.AdvancedShopMailPanel.Filters
 {
 	public class AdvancedShopFilters : MonoBehaviour

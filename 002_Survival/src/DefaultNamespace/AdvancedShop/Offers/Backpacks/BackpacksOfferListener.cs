@@ -3,7 +3,6 @@ using Containers.Controllers;
 using DefaultNamespace.AdvancedShop.AdvancedShopWorker;
 using DefaultNamespace.AdvancedShop.Offers.Backpacks.BigBackpackWindow;
 using DefaultNamespace.AdvancedShop.Offers.Data;
-using DefaultNamespace.Survival.DeliveryToPlayer.Purchaser;
 using Survival;
 using Survival.Drag.PlayerBackpacks;
 using System;

@@ -1,7 +1,6 @@
 using System.Runtime.InteropServices;
 using Acme.Localization.Controllers;
 using DefaultNamespace.AdvancedShop.AdvanceShopPanel;
-using Survival.Gui.DefaultTexts;
 using Survival.Views.UIView;
 using Survival.Widgets.UI.Button;
 using UnityEngine;

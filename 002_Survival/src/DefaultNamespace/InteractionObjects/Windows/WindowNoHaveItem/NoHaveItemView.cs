@@ -2,7 +2,6 @@ using System;
 using Acme.Localization.Controllers;
 using Survival.Views.UIView;
 using Survival.Widgets.UI.Button;
-using Survival.Widgets.UI.Slots;
 using Things.Models;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,12 +1,9 @@
 using System;
-using Acme.Audio.Signals;
 using Acme.Gui.Abstractions;
-using Acme.Gui.Enums;
 using Survival.Views.UIView;
 using Survival.Widgets.UI.Button;
 using Acme.Gui.Signals;
 using Acme.Localization.Controllers;
-using Acme.Localization.Extensions;
 using DefaultNamespace.ModernQuestsSystem.Data;
 using UnityEngine;
 using UnityEngine.UI;

@@ -8,17 +8,10 @@ using Survival.Ai.Enemy.Models;
 using UnityEngine;
 using Zenject;
 using System;
-using Acme.Observer;
-using Acme.Timer;
-using Cinemachine;
 using Construct.Model;
 using DropContainers;
 using Pathfinding;
-using Survival.Ai.Enemy.Systems.BehaviorTree;
 using Survival.Ai.EnemyShark;
-using Survival.Ai.Experience.Signals;
-using Survival.Audio.SFX;
-using Construct.Signals;
 using Survival.Controllers;
 using Survival.Signals;
 

@@ -1,5 +1,4 @@
 using System;
-using Survival.Extensions;
 using Survival.Signals;
 using Survival.Views.UIView;
 using Survival.Widgets.UI.Button;

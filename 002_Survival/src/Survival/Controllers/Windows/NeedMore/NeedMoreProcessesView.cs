@@ -1,12 +1,6 @@
 using System;
 using Acme.Gui.Interfaces;
 using Acme.Localization.Controllers;
-using Acme.Localization.Database.LocalizationData;
-using Survival.Configs.Parameters;
-using Survival.Configs.UIConfigs;
-using Survival.Controllers.Timers.Configs;
-using Survival.Data.Models.EntityData;
-using Survival.Data.Models.StorageData;
 using Survival.Views.UIView;
 using Survival.Widgets.UI.Button;
 using UnityEngine;

@@ -1,13 +1,10 @@
 using System.Collections.Generic;
 using System.Linq;
-using InteractableDescription.Otto;
 using InteractableDescription.Views.Helpers;
 using Survival.Scales.DataBase;
-using Survival.Scales.Enums;
 using Survival.Scales.Interfaces;
 using Survival.Weapon.Models;
 using Things.Models;
-using UI;
 using UnityEngine;
 using Zenject;
 

@@ -1,5 +1,4 @@
 using System;
-using Survival.Logic.Ad;
 using Survival.Views.HintStatus.Data;
 using Survival.Views.HintStatus.Types;
 using Survival.Widgets.UI.Button;

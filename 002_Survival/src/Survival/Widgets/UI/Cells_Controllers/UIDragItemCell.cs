@@ -6,12 +6,7 @@ using UnityEngine.UI;
 using UnityEngine;
 using Zenject;
 using Survival.Weapon.Models;
-using Survival.Weapon.Settings;
-using Towers.Models;
-using API.Analytics;
-using Towers.Backpack.Models;
 using Survival.Windows.Panels.NewStations.Burner;
-using Survival.EnemyLoot.Models;
 using InteractableDescription.Views;
 
 namespace Survival.Widgets.UI.Cells_Controllers

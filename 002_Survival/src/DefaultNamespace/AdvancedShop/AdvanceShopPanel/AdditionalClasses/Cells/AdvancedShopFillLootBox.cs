@@ -6,7 +6,6 @@ using ModernShop.LootBox.Data;
 using Survival.Controllers;
 using Things.Enums;
 using Things.Models;
-using Things.Phrases;
 
 namespace DefaultNamespace.AdvancedShop.AdvanceShopPanel.AdditionalClasses.Cells
 {

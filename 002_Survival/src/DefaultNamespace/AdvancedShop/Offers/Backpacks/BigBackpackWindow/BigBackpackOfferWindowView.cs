@@ -1,5 +1,4 @@
 using Survival;
-using Survival.Options;
 using Survival.Views.UIView;
 using Survival.Widgets.UI.Button;
 using System;

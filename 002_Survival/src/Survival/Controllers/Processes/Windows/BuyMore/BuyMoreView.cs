@@ -1,17 +1,9 @@
 using System;
 using Acme.Gui.Interfaces;
 using Acme.Localization.Controllers;
-using Acme.Localization.Database.LocalizationData;
 using Acme.Utils;
-using Survival.Configs.Parameters;
-using Survival.Configs.UIConfigs;
-using Survival.Controllers.Timers.Configs;
 using Survival.Controllers.Windows;
 using Survival.Controllers.Windows.NeedMore;
-using Survival.Data.Models.StorageData;
-using Survival.Localization.Models;
-using Survival.SceneContext;
-using Survival.View.UI;
 using Survival.Views;
 using Survival.Views.UIView;
 using Survival.Widgets.UI.Button;

@@ -1,11 +1,9 @@
 using Acme.Localization.Controllers;
 using Acme.Utils;
-using Construct.Processes.Controllers;
 using Spreadsheets.Stepables;
 using Survival.Controllers.Processes;
 using Survival.Controllers.Processes.Windows.UnblockProcessesWindow;
 using Survival.Controllers.Windows.NeedMore;
-using Survival.Localization.Database.LocalizationData;
 using UnityEngine;
 using Zenject;
 

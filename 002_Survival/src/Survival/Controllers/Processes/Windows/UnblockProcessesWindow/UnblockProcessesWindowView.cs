@@ -1,10 +1,7 @@
 using System;
 using Acme.Gui.Interfaces;
 using Acme.Utils;
-using Survival.Configs.UIConfigs;
 using Survival.Controllers.Windows.NeedMore;
-using Survival.Data.Models.StorageData;
-using Survival.Localization.Models;
 using Survival.Views.UIView;
 using Survival.Widgets.UI.Button;
 using UnityEngine;

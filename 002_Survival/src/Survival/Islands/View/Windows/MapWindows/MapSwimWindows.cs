@@ -5,7 +5,6 @@ using Survival.GlobalMap.Data;
 using Survival.GlobalMap.Energy;
 using Survival.GlobalMap.Pathway;
 using Survival.GlobalMap.Pathway.Data;
-using Survival.Rafts.Models;
 
 namespace Survival.Islands.View.Windows.MapWindows
 {
