@@ -3,11 +3,11 @@ using System;
 namespace Spreadsheets.Time
 {
     /// <summary>
-    /// The clock the game's timers read: the device's current time.
+    /// The clock GameTimer reads: Now is the current moment in UTC.
     /// </summary>
-    public class DateTimeProvider
+    public class DateTimeProvider : BaseTimeProvider
     {
-        public DateTime Now => DateTime.UtcNow;
+        public DateTime Now => CurrentDateTime;
     }
 
     public static class DateTimeMilliseconds

@@ -1,10 +1,6 @@
-using Acme.Abstractions.Controllers;
 using DefaultNamespace;
 using DefaultNamespace.Survival;
 using Plugins.Extensions.Acme.Market.Controllers;
-using Plugins.Extensions.Acme.Market.Signals;
-using Slime.Delegates;
-using Survival.StaticActions.Combat;
 using Zenject;
 
 namespace Survival.Helpers

@@ -95,5 +95,19 @@ namespace Acme.Cloud.DataService
         public void ClearString(string key) => RemoveKey(key);
 
         public void RemoveKey(string key) => _values.Remove(key);
+
+        /// <summary>
+        /// Keeps the setting's value under its key, as Set does.
+        /// </summary>
+        public void Change(Settings settings) => Set(settings.Key, settings.Value);
+
+        /// <summary>
+        /// The value kept under the key, or 0, null and false when there is none.
+        /// </summary>
+        public int TryGetInt(string key) => Load(key, 0);
+
+        public string TryGetString(string key) => Load<string>(key);
+
+        public bool TryGetBool(string key) => Load(key, false);
     }
 }

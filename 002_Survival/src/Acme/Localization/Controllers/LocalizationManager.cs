@@ -30,6 +30,13 @@ namespace Acme.Localization.Controllers
             return TryGetValue(key, out var value) ? value : key;
         }
 
+        public string this[string key] => GetText(key);
+
+        /// <summary>
+        /// The key's text with {0}, {1}... filled in from the arguments.
+        /// </summary>
+        public string Format(string key, params object[] args) => string.Format(GetText(key), args);
+
         public string Get(string key) => GetText(key);
 
         public string GetString(string key) => GetText(key);

@@ -52,5 +52,13 @@ namespace Acme.Cloud.DataService.Interfaces
         void ClearString(string key);
 
         void RemoveKey(string key);
+
+        void Change(Settings settings);
+
+        int TryGetInt(string key);
+
+        string TryGetString(string key);
+
+        bool TryGetBool(string key);
     }
 }

@@ -1,0 +1,33 @@
+using System;
+using System.Collections.Generic;
+using Acme.Merchant;
+
+namespace Acme.Market
+{
+    /// <summary>
+    /// A product of the store as the game's data describes it: its market uid, the slot it is sold
+    /// in, what the buyer gets, its default price and its discounts.
+    /// </summary>
+    [Serializable]
+    public class IAPItem
+    {
+        public string Uid;
+        public IAPsType Type;
+        public List<Valuable> Rewards = new List<Valuable>();
+
+        /// <summary>
+        /// The price shown while the store gives none, e.g. "0.99".
+        /// </summary>
+        public string Price;
+
+        public PriceData ValueData = new PriceData();
+        public Stocks Stocks;
+
+        [Serializable]
+        public class PriceData
+        {
+            public float Value;
+            public string Currency;
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Acme.Market
+{
+    public enum ResponseType
+    {
+        Success,
+        Unsuccess,
+        Error
+    }
+}

@@ -1,0 +1,21 @@
+using System;
+
+namespace Acme.Market
+{
+    /// <summary>
+    /// A subscription the store holds for the player: the product and when it runs out.
+    /// </summary>
+    public class Subscription
+    {
+        public string uid;
+        public DateTime expires_date;
+
+        public string Name => uid;
+
+        public string ProductId => uid;
+
+        public string ProductType => "subs";
+
+        public string Status => expires_date > DateTime.UtcNow ? "active" : "expired";
+    }
+}

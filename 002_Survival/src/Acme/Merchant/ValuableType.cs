@@ -1,0 +1,10 @@
+namespace Acme.Merchant
+{
+    public enum ValuableType
+    {
+        Item,
+        Backpack,
+        Dublons,
+        Experience
+    }
+}

@@ -1,0 +1,67 @@
+using System;
+using System.Collections.Generic;
+using Acme.Billing.Client;
+using Acme.Market;
+using UnityEngine;
+using Zenject;
+
+namespace Plugins.Extensions.Acme.Market.Controllers
+{
+    /// <summary>
+    /// The game's way to the store: finds a product in the game's list, shows its price and buys
+    /// it through the store client. A purchase goes through only when the store answers that it
+    /// was paid.
+    /// </summary>
+    public class MarketProxy
+    {
+        [Inject] private IAPsDataBase _iaps;
+        [Inject(Optional = true)] private StoreClient _store;
+
+        private readonly Dictionary<string, Goods> _goods = new Dictionary<string, Goods>();
+
+        private StoreClient Store => _store ??= new StoreClient();
+
+        /// <summary>
+        /// The goods for a product uid, or null for a uid the list does not hold. The same goods
+        /// object is handed out each time, so a change made to it holds for the next Buy.
+        /// </summary>
+        public Goods GetGoods(string uid)
+        {
+            if (_goods.TryGetValue(uid, out var goods))
+                return goods;
+
+            var item = _iaps.GetMarketUid(uid);
+            if (item == null)
+                return null;
+
+            goods = new Goods(item, GetFormattedPrice(uid));
+            _goods[uid] = goods;
+            return goods;
+        }
+
+        /// <summary>
+        /// The store's price; while the store gives none, the product's default price.
+        /// </summary>
+        public string GetFormattedPrice(string uid)
+        {
+            return Store.GetPrice(uid) ?? _iaps.GetMarketUid(uid)?.Price;
+        }
+
+        /// <summary>
+        /// Asks the store for the product and hands the goods and the store's answer to
+        /// onComplete; an unknown uid is answered with an Error at once.
+        /// </summary>
+        public void Buy(string uid, Action<Goods, Response> onComplete)
+        {
+            var goods = GetGoods(uid);
+            if (goods == null)
+            {
+                Debug.LogError("Market: no product " + uid);
+                onComplete?.Invoke(null, new Response(ResponseType.Error, "No product " + uid));
+                return;
+            }
+
+            Store.Purchase(goods.ProductId, code => onComplete?.Invoke(goods, new Response(code)));
+        }
+    }
+}
