@@ -1,0 +1,6 @@
+namespace Acme.AbTest
+{
+    public class AbTestManager
+    {
+    }
+}
