@@ -12,6 +12,10 @@ namespace Acme.Analytics
     {
         public readonly List<KeyValuePair<string, Dictionary<string, object>>> Events = new List<KeyValuePair<string, Dictionary<string, object>>>();
 
+        private RateUsWindowEvents _rateUsWindow;
+
+        public RateUsWindowEvents RateUsWindow => _rateUsWindow ??= new RateUsWindowEvents(this);
+
         public void AddEvent(string name) => Keep(name, null);
 
         public void Event(string name) => Keep(name, null);

@@ -27,6 +27,8 @@ namespace Acme.Cloud.DataService
             _values = new Dictionary<string, string>(_cloud.Download());
         }
 
+        public HardDrive HardDrive { get; } = new HardDrive();
+
         public bool HasKey(string key) => _values.ContainsKey(key);
 
         public bool Has(string key) => HasKey(key);
@@ -53,6 +55,8 @@ namespace Acme.Cloud.DataService
         public T Get<T>(string key) => Load<T>(key);
 
         public T Get<T>(string key, T defaultValue) => Load(key, defaultValue);
+
+        public T GetValue<T>(string key) => Load<T>(key);
 
         public string Get(string key) => Load(key);
 

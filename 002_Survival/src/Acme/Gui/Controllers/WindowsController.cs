@@ -72,6 +72,19 @@ namespace Acme.Gui.Controllers
             Open(window);
         }
 
+        public void Show<T>() where T : AbstractWindowManager
+        {
+            Open<T>();
+        }
+
+        /// <summary>
+        /// Opens the window with the action it takes (the one it calls when it closes).
+        /// </summary>
+        public void Show<T>(Action value) where T : AbstractWindowManager, IOpen<Action>
+        {
+            Open<T, Action>(value);
+        }
+
         /// <summary>
         /// Shows the window unless it is open already (then only a reloading window shows again).
         /// </summary>

@@ -10,7 +10,7 @@ namespace Acme.Localization.Controllers
     /// Looks texts up by key in the loaded data for the current language; a key with no text
     /// gives the key back.
     /// </summary>
-    public class LocalizationManager : ILocalizationLanguage
+    public class LocalizationManager : ILocalizationLanguage, ILocalizationInternal
     {
         [Inject] private PlainLocalizationData _data;
 

@@ -5,6 +5,11 @@ namespace Acme.Cloud.DataService.Interfaces
     /// </summary>
     public interface IDataService
     {
+        /// <summary>
+        /// The device's own storage, beside the data kept for the cloud.
+        /// </summary>
+        HardDrive HardDrive { get; }
+
         bool HasKey(string key);
 
         bool Has(string key);
@@ -24,6 +29,8 @@ namespace Acme.Cloud.DataService.Interfaces
         T Get<T>(string key);
 
         T Get<T>(string key, T defaultValue);
+
+        T GetValue<T>(string key);
 
         string Get(string key);
 

@@ -1,9 +1,0 @@
-namespace Acme.Gui.Interfaces
-{
-    /// <summary>
-    /// Marks a panel of the backpack window.
-    /// </summary>
-    public interface IBackpack
-    {
-    }
-}
