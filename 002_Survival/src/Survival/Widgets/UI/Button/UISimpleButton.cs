@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using UnityEngine.Events;
 using UnityEngine.EventSystems;
 
 namespace Survival.Widgets.UI.Button
@@ -25,6 +26,7 @@ namespace Survival.Widgets.UI.Button
 
         public Action onClick;
         public Action PointerClick;
+        public UnityEvent onPointerUp = new UnityEvent();
 
         protected int _highlightCounter;
         protected bool _onScale;
@@ -43,6 +45,11 @@ namespace Survival.Widgets.UI.Button
         {
             _click = null;
         }
+
+        /// <summary>
+        /// Adds a listener beside the one already set.
+        /// </summary>
+        public void AddClick(Action click) => _click += click;
 
         /// <summary>
         /// Sets the listener; disposing the result takes it off again.
@@ -78,6 +85,8 @@ namespace Survival.Widgets.UI.Button
 
         public void Clear() => RemoveAll();
 
+        public void ForgetAll() => RemoveAll();
+
         public virtual void SetBlocked(bool state)
         {
             _blocked = state;
@@ -100,6 +109,8 @@ namespace Survival.Widgets.UI.Button
         {
             _onScale = true;
             _targetScale = Vector3.one;
+            if (interactable && !_blocked)
+                onPointerUp.Invoke();
         }
 
         public void OnPointerClick(PointerEventData eventData)
