@@ -1,0 +1,10 @@
+using System;
+
+/// <summary>
+/// One entry of the descriptions base, found by its Id.
+/// </summary>
+[Serializable]
+public class Description
+{
+    public string Id;
+}

@@ -1,0 +1,9 @@
+namespace Other
+{
+    /// <summary>
+    /// Corrects the player's health when skill effects change it.
+    /// </summary>
+    public class HpCorrection
+    {
+    }
+}
