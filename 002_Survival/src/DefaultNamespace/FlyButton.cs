@@ -6,6 +6,7 @@ using Survival.Components;
 using Survival.Controllers;
 using Survival.Signals.Interfaces;
 using Survival.Views;
+using HintStatus = Survival.Views.HintStatus;
 using Survival.Widgets.UI;
 using Survival.Widgets.UI.Button;
 using Survival.Windows.Panels.NewStations.Burner;

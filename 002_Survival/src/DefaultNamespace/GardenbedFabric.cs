@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Survival.Islands;
+using ResOnIsland = Survival.Islands.ResOnIsland;
 using Zenject;
 
 namespace DefaultNamespace
