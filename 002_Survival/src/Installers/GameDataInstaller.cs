@@ -15,6 +15,11 @@ namespace Installers
         /// <summary>
         /// Binds the three serialized data assets for injection.
         /// </summary>
-        public override void InstallBindings() { }
+        public override void InstallBindings()
+        {
+            Container.BindInstance(_items);
+            Container.BindInstance(_settings);
+            Container.BindInstance(_eventsSetting);
+        }
     }
 }

@@ -7,9 +7,9 @@ namespace Installers
 	{
 		public override void InstallBindings()
 		{
-			// NonLazy plus a fresh GameObject means the statistics manager exists as soon as this
-			// context starts, even if nothing asks for it.
-			Container.Bind<StatisticManager>().FromNewComponentOnNewGameObject().AsSingle().NonLazy();
+			// NonLazy means the statistics manager exists as soon as this context starts, even if
+			// nothing asks for it.
+			Container.BindInterfacesAndSelfTo<StatisticsManager>().AsSingle().NonLazy();
 		}
 	}
 }

@@ -1,17 +1,10 @@
 using System;
 using System.Collections.Generic;
 using LoadLevelManager.Signals;
-using Leaderboards.Models.Core;
-using Leaderboards.Server;
-using Leaderboards.Signals;
 using LoadLevelManager;
-using Place.Managers;
 using Quests.Enums;
-using Settings.Scripts.UI;
-using Survival.Data;
 using Statistics.Signals;
 using Statistics.Models;
-using Synchronization.Signals;
 using UnityEngine;
 using Zenject;
 
@@ -173,6 +166,15 @@ namespace Statistics
 		public void AddPlayerTime(int time)
 		{
 			OnAdd("playtime", time);
+		}
+
+		/// <summary>
+		/// Counts a statistics event, e.g. ("run", "mainscreen") under "run_mainscreen", through the
+		/// add path.
+		/// </summary>
+		public void Send(string key, string value)
+		{
+			OnInc($"{key}_{value}");
 		}
 	}
 }

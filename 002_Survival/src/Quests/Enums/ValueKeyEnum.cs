@@ -16,5 +16,9 @@ namespace Quests.Enums {
 		Count = 2,
 		[Token(Token = "0x4000393")]
 		Last = 3,
+		/// <summary>
+		/// The key the launch count is kept under (StatisticsManager.LaunchCount).
+		/// </summary>
+		LAUNCH = 4,
 	}
 }

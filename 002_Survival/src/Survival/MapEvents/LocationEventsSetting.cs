@@ -23,7 +23,7 @@ namespace Survival.MapEvents
         
         public EventSetting Get(string uid)
         {
-            return _events.FirstOrDefault(f => f.UID == uid);
+            return _events.FirstOrDefault(f => f.Uid == uid);
         }
 
         public int GetRandomEventTime()
