@@ -9,11 +9,10 @@ using Cyvifen.Managers;
 using Survival.Map;
 using Survival.StaticData;
 using UI;
-using UI.Localization.Controllers;
 using UI.Sound;
 using UnityEngine;
 using Zenject;
-using MainScreenWindowManager = MainScreen.MainScreenWindowManager;
+using MainScreenWindowManager = DefaultNamespace.MainScreen.MainScreenWindowManager;
 
 #endregion
 
@@ -54,6 +53,7 @@ namespace Installers
             BindWindow<MainScreenCanvas>("MainScreenCanvas");
             BindWindow<IntroOverlay>("IntroOverlays");
             Container.Bind<MainScreenWindowManager>().AsSingle();
+            Container.BindInterfacesTo<MapStarter>().AsSingle();
             Container.Bind<IHideNeedRest>().To<CampingViewModel>().AsSingle();
             // EnterTo resolves the manager at once, so its binding must come before this call.
             EnterTo<MainScreenWindowManager>();

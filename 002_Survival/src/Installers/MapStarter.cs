@@ -20,7 +20,7 @@ namespace Installers
     {
         public class Transitions
         {
-            public readonly OpenSignal<MainScreenWindowManager2> Mainscreen;
+            public readonly OpenSignal<DefaultNamespace.MainScreen.MainScreenWindowManager> Mainscreen;
         }
 
         private readonly Transitions    _transitions;

@@ -7,5 +7,9 @@ namespace Survival.Map
     /// </summary>
     public class SidePanel : MonoBehaviour
     {
+        /// <summary>
+        /// The storage the map scene's store is made over.
+        /// </summary>
+        public Transform ReallyStorage;
     }
 }

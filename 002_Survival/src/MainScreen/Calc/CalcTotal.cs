@@ -1,0 +1,11 @@
+using Acme.Gui.Abstractions;
+
+namespace MainScreen.Calc
+{
+    /// <summary>
+    /// The totals window of the main screen, entered by MapInstaller.
+    /// </summary>
+    public class CalcTotal : AbstractWindowManager
+    {
+    }
+}

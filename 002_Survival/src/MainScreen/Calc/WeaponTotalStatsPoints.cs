@@ -1,0 +1,9 @@
+namespace MainScreen.Calc
+{
+    /// <summary>
+    /// One of the total stats MapInstaller binds to IntTotalStat.
+    /// </summary>
+    public class WeaponTotalStatsPoints : IntTotalStat
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Survival.StaticData
+{
+    /// <summary>
+    /// A helper of the map scene, bound by MapInstaller as a single instance.
+    /// </summary>
+    public class SpriteHolder
+    {
+    }
+}

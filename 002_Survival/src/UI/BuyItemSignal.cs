@@ -1,0 +1,9 @@
+namespace UI
+{
+    /// <summary>
+    /// A signal MapInstaller declares on the map scene's signal bus.
+    /// </summary>
+    public class BuyItemSignal
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace UI
+{
+    /// <summary>
+    /// A map scene window prefab, loaded from Resources by MapInstaller and bound as a new copy.
+    /// </summary>
+    public class PopupCanvas : MonoBehaviour
+    {
+    }
+}
