@@ -1,11 +1,6 @@
-using Acme.GameCommons.Extentions;
 using Acme.Gui.Abstractions;
 using Acme.Joys;
-using Acme.Joys.Components;
 using Acme.Localization.Controllers;
-using Acme.Localization.UI;
-using Acme.Remote.Config;
-using Survival.Settings;
 using Survival.Widgets.UI.Button;
 using Survival.Widgets.UI.Controll;
 using UnityEngine;

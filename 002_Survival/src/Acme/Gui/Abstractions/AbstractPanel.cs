@@ -8,6 +8,14 @@ namespace Acme.Gui.Abstractions
     /// </summary>
     public abstract class AbstractPanel : MonoBehaviour
     {
+        /// <summary>
+        /// Turns the panel on where it stands.
+        /// </summary>
+        public virtual void Attach()
+        {
+            gameObject.SetActive(true);
+        }
+
         public virtual void Attach(Transform parent)
         {
             transform.SetParent(parent, false);

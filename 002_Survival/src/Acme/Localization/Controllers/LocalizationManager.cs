@@ -16,6 +16,16 @@ namespace Acme.Localization.Controllers
 
         [Inject(Optional = true)] private LocalizationSignal.OnLanguageChanged _languageChanged;
 
+        /// <summary>
+        /// The manager made last, for views that are not injected.
+        /// </summary>
+        public static LocalizationManager Instance { get; private set; }
+
+        public LocalizationManager()
+        {
+            Instance = this;
+        }
+
         public Language Language { get; private set; }
 
         public bool IsLoaded { get; private set; }

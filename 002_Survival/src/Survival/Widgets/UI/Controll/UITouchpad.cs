@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.Events;
 
 namespace Survival.Widgets.UI.Controll
 {
@@ -7,5 +8,14 @@ namespace Survival.Widgets.UI.Controll
     /// </summary>
     public class UITouchpad : MonoBehaviour
     {
+        /// <summary>
+        /// Fired when a drag on the touchpad starts.
+        /// </summary>
+        public UnityEvent onStart = new UnityEvent();
+
+        /// <summary>
+        /// Fired when the drag ends.
+        /// </summary>
+        public UnityEvent onStop = new UnityEvent();
     }
 }
