@@ -1,16 +1,16 @@
 using System;
-using Survival.Signals;
+using Acme.Signals;
 using UnityEngine;
 using Zenject;
 
 namespace Installers
 {
     /// <summary>
-    /// A game timer with this id ended; the flag is the timer's NotSavedTimer. It also keeps the
-    /// game clock (DeltaTime, in seconds) that runs while the game is not stopped by Stop, and the
-    /// session's end signal.
+    /// Fired by GameTimer when one of its timers runs out, with the timer's id and whether it was
+    /// a timer kept out of the save. It also keeps the game clock (DeltaTime, in seconds) that
+    /// runs while the game is not stopped by Stop, and the session's end signal.
     /// </summary>
-    public class EndGameTimer : Signal<int, bool>, ITickable
+    public class EndGameTimer : AbstractSignal<int, bool>, ITickable
     {
         private bool _stopped;
 
@@ -52,7 +52,7 @@ namespace Installers
             DeltaTime += Time.deltaTime;
         }
 
-        public class SessionTimer : Signal<int>
+        public class SessionTimer : AbstractSignal<int>
         {
         }
     }
