@@ -58,6 +58,14 @@ namespace Acme.Cloud.DataService
 
         public void Get<T>(string key, out T value) => value = Load<T>(key);
 
+        public bool GetValueById<T>(string key, out T value)
+        {
+            value = Load<T>(key);
+            return HasKey(key);
+        }
+
+        public void SetValueById<T>(string key, T value) => Set(key, value);
+
         public void Save()
         {
             _cloud.Upload(_values);

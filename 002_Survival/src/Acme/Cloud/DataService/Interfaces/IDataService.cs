@@ -29,6 +29,13 @@ namespace Acme.Cloud.DataService.Interfaces
 
         void Get<T>(string key, out T value);
 
+        /// <summary>
+        /// The value kept under the key; false (and the default) when none is kept.
+        /// </summary>
+        bool GetValueById<T>(string key, out T value);
+
+        void SetValueById<T>(string key, T value);
+
         void Save();
 
         void Save<T>(string key, T value);

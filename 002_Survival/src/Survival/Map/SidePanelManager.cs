@@ -1,0 +1,29 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Survival.Map
+{
+    /// <summary>
+    /// The side panel the main screen's info panels share: Show sets what it holds, Refresh puts
+    /// that on the panel (also while the panel is hidden, so it is current when it shows).
+    /// </summary>
+    public class SidePanelManager : MonoBehaviour
+    {
+        [SerializeField] private Text _text;
+
+        private SidePanelType _type;
+        private string _message;
+
+        public void Show(SidePanelType type, string message)
+        {
+            _type = type;
+            _message = message;
+        }
+
+        public void Refresh()
+        {
+            if (_type == SidePanelType.Text)
+                _text.text = _message;
+        }
+    }
+}

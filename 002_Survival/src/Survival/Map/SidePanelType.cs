@@ -1,0 +1,10 @@
+namespace Survival.Map
+{
+    /// <summary>
+    /// What the side panel shows.
+    /// </summary>
+    public enum SidePanelType
+    {
+        Text
+    }
+}
