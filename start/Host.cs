@@ -72,7 +72,9 @@ namespace Start
                     context.Installers.Add(installer);
                 }
             }
-            context.Run();
+            // As in Unity, an exception while a context installs is logged and the scene goes on.
+            try { context.Run(); }
+            catch (Exception e) { Debug.LogException(e); }
             foreach (var go in sleeping) go.SetActive(true);
             return context;
         }
