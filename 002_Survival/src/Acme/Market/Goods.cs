@@ -8,14 +8,22 @@ namespace Acme.Market
     /// </summary>
     public class Goods
     {
+        private int _count;
+
         public Goods(IAPItem item, string price)
         {
+            Item = item;
             Uid = item.Uid;
             ProductId = item.Uid;
             TypeId = item.Type.ToString();
             Rewards = item.Rewards.ToArray();
             PriceOne = price;
         }
+
+        /// <summary>
+        /// The product as the game's data describes it.
+        /// </summary>
+        public IAPItem Item { get; }
 
         public string Uid { get; }
 
@@ -37,5 +45,23 @@ namespace Acme.Market
         public string PriceOne { get; }
 
         public GoodsSource Source { get; set; } = GoodsSource.STORE;
+
+        /// <summary>
+        /// Whether the goods run out: limited goods have a count that buying lowers.
+        /// </summary>
+        public Availability Availability { get; set; }
+
+        /// <summary>
+        /// True once limited goods have none left; unlimited goods are never empty.
+        /// </summary>
+        public bool IsEmpty => Availability != Availability.Unlimited && _count <= 0;
+
+        /// <summary>
+        /// Adds to (or, with a negative change, takes from) the count left; it never goes below 0.
+        /// </summary>
+        public void ChangeCount(int change)
+        {
+            _count = System.Math.Max(0, _count + change);
+        }
     }
 }

@@ -13,6 +13,8 @@ namespace Acme.Market
 
         public List<IAPItem> GetItems() => Items;
 
+        public List<IAPItem> IAPItems => Items;
+
         /// <summary>
         /// The product with this market uid, or null.
         /// </summary>

@@ -70,6 +70,34 @@ namespace Acme.Cloud.DataService
 
         public void SetValueById<T>(string key, T value) => Set(key, value);
 
+        public bool GetForKey<T>(string key, out T value) => GetValueById(key, out value);
+
+        public T TryGetValue<T>(string key, T defaultValue) => Load(key, defaultValue);
+
+        public void SetValue<T>(string key, T value) => Set(key, value);
+
+        public void Update<T>(string key, T value) => Set(key, value);
+
+        public long GetLong(string key) => Load(key, 0L);
+
+        public void SetLong(string key, long value) => Set(key, value);
+
+        public void LoadFromCloud(string key)
+        {
+            if (_cloud.Download().TryGetValue(key, out var text))
+                _values[key] = text;
+        }
+
+        public void SaveOnCloud(string key)
+        {
+            var cloud = new Dictionary<string, string>(_cloud.Download());
+            if (_values.TryGetValue(key, out var text))
+                cloud[key] = text;
+            else
+                cloud.Remove(key);
+            _cloud.Upload(cloud);
+        }
+
         public void Save()
         {
             _cloud.Upload(_values);

@@ -20,6 +20,8 @@ namespace Acme.Gui.Controllers
 
         private readonly List<AbstractWindowManager> _opened = new List<AbstractWindowManager>();
 
+        private readonly Dictionary<Type, WindowEvents> _events = new Dictionary<Type, WindowEvents>();
+
         public WindowBackground Background { get; } = new WindowBackground();
 
         public WindowBackground AnimBackground { get; } = new WindowBackground();
@@ -96,6 +98,26 @@ namespace Acme.Gui.Controllers
             window.Show();
         }
 
+        public void ShowPopUp<T>() where T : AbstractWindowManager, IPopUp
+        {
+            Open<T>();
+        }
+
+        public void ShowPopup<T, TValue>(TValue value) where T : AbstractWindowManager, IOpen<TValue>
+        {
+            Open<T, TValue>(value);
+        }
+
+        /// <summary>
+        /// The events of every window of type T (and of the types made from it).
+        /// </summary>
+        public WindowEvents WhenAll<T>() where T : AbstractWindowManager
+        {
+            if (!_events.TryGetValue(typeof(T), out var events))
+                _events[typeof(T)] = events = new WindowEvents();
+            return events;
+        }
+
         public void Close<T>()
         {
             foreach (var window in _opened.Where(x => x is T).Reverse().ToList())
@@ -144,8 +166,11 @@ namespace Acme.Gui.Controllers
 
         public void Remove(AbstractWindowManager window)
         {
-            if (_opened.Remove(window))
-                OnClose?.Invoke(window);
+            if (!_opened.Remove(window))
+                return;
+            OnClose?.Invoke(window);
+            foreach (var events in _events.Where(x => x.Key.IsInstanceOfType(window)).Select(x => x.Value).ToList())
+                events.Close();
         }
     }
 }

@@ -61,6 +61,26 @@ namespace Acme.Localization.Controllers
 
         public string Translate(string key) => GetText(key);
 
+        public string GetStr(string key) => GetText(key);
+
+        public string GetLocalizedText(string key) => GetText(key);
+
+        public string GetTranslate(string key) => GetText(key);
+
+        public string GetTextById(string key) => GetText(key);
+
+        public string Text(string key) => GetText(key);
+
+        public string GetAllWords(string key) => GetText(key);
+
+        /// <summary>
+        /// The key's text read as a whole number (a count kept in the texts), or 0 when it is none.
+        /// </summary>
+        public int GetInt(string key)
+        {
+            return TryGetValue(key, out var value) && int.TryParse(value, out var number) ? number : 0;
+        }
+
         public bool Has(string key) => TryGetValue(key, out _);
 
         public bool TryGetValue(string key, out string value)

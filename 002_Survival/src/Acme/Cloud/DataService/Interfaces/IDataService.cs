@@ -43,6 +43,31 @@ namespace Acme.Cloud.DataService.Interfaces
 
         void SetValueById<T>(string key, T value);
 
+        /// <summary>
+        /// The value kept under the key; false (and the default) when none is kept.
+        /// </summary>
+        bool GetForKey<T>(string key, out T value);
+
+        T TryGetValue<T>(string key, T defaultValue);
+
+        void SetValue<T>(string key, T value);
+
+        void Update<T>(string key, T value);
+
+        long GetLong(string key);
+
+        void SetLong(string key, long value);
+
+        /// <summary>
+        /// Takes the key's value from the cloud, when the cloud keeps one.
+        /// </summary>
+        void LoadFromCloud(string key);
+
+        /// <summary>
+        /// Writes the key's value to the cloud (or removes it there when none is kept).
+        /// </summary>
+        void SaveOnCloud(string key);
+
         void Save();
 
         void Save<T>(string key, T value);
