@@ -51,5 +51,24 @@ namespace Game.Tests.Acme
             Assert.False(window.Listening);
             Assert.False(view.gameObject.activeSelf);
         }
+
+        [Fact]
+        public void WhenAllTellsEachCloseOfTheWindowType()
+        {
+            var container = new DiContainer();
+            GuiInstaller.Install(container);
+            container.BindWindow<NoteWindow, NoteView>("Windows/Note");
+            var windows = container.Resolve<WindowsController>();
+            var closed = 0;
+            windows.WhenAll<NoteWindow>().OnClose += () => closed++;
+
+            windows.ShowPopup<NoteWindow, string>("first");
+            container.Resolve<OnBack>().Dispatch();
+            windows.ShowPopup<NoteWindow, string>("second");
+            windows.ClosePopup<NoteWindow>();
+
+            Assert.Equal(2, closed);
+            Assert.Equal("second", container.Resolve<NoteWindow>().Text);
+        }
     }
 }

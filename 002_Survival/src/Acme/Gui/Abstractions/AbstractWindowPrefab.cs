@@ -11,6 +11,11 @@ namespace Acme.Gui.Abstractions
     {
         public bool IsShown { get; private set; }
 
+        /// <summary>
+        /// Whether the view's object is turned on.
+        /// </summary>
+        public bool IsActive => gameObject.activeSelf;
+
         public virtual void Show()
         {
             Show(null);
