@@ -4,7 +4,7 @@ using UnityEngine;
 
 namespace DefaultNamespace.AdvancedShop.AdvanceShopPanel.Data
 {
-    public class AdditionalCellData
+    public partial class AdditionalCellData
     {
         /// <summary>
         /// Prices are preformatted strings ready for display; Discount is a separate integer.
