@@ -85,6 +85,10 @@ namespace Survival.Views
 
 		private IEnumerator ShowElements()
 		{
+			// Starts on the next frame, so Show has kept the running coroutine before the end of the
+			// loop clears it.
+			yield return null;
+
 			while (_list.Count > 0)
 			{
 				var element = GetFreePoint();
@@ -110,7 +114,7 @@ namespace Survival.Views
 					? $"{_lable}{item.Message}: {_red}{item.Count}"
 					: $"{_lable}{item.Message}";
 
-				element.Element.Show(item.Icon, message, item.Background);
+				element.Element.Show(element.transform.position, item.Icon, message, item.Background, null);
 			}
 
 			// Cleared so the next Show starts a fresh coroutine once the queue has drained.
