@@ -11,6 +11,11 @@ namespace Acme.Gui.Signals
     {
         public bool IsPause { get; private set; }
 
+        /// <summary>
+        /// The pause's state now: true while the game is paused.
+        /// </summary>
+        public bool Cond => IsPause;
+
         public override void Fire(bool value)
         {
             IsPause = value;
