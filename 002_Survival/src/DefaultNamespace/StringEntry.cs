@@ -8,7 +8,7 @@ namespace DefaultNamespace
         /// <summary>
         /// A serializable key/value pair, which stands in for a dictionary Unity cannot serialize.
         /// </summary>
-        public string Key;
-        public string Value;
+        public string key;
+        public string value;
     }
 }

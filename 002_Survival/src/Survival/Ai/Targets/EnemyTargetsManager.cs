@@ -21,7 +21,7 @@ namespace Survival.Ai.Targets
         {
             _targets.Add(target);
             // Targets remove themselves from the list when destroyed.
-            target.OnDestroy += OnDestroy;
+            target.ListenOnDestroy(OnDestroy);
         }
 
         private void OnDestroy(IEnemyTarget target)

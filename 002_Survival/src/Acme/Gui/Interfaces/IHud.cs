@@ -1,9 +1,0 @@
-namespace Acme.Gui.Interfaces
-{
-    /// <summary>
-    /// Marks a panel of the HUD window.
-    /// </summary>
-    public interface IHud : IPanel
-    {
-    }
-}
