@@ -34,7 +34,7 @@ namespace RateUs
 
         public void SetVariant(int index, bool state)
         {
-            _variants[index].SetStatus(state);
+            _variants[index].SetCheckImage(state);
         }
 
         public override void Unlisten()

@@ -32,5 +32,13 @@ namespace Survival.Views.UIView
 		private void SetCurrentCanvas()
 		{
 		}
+
+		/// <summary>
+		/// Slides the window back out.
+		/// </summary>
+		public void Return()
+		{
+			Hide();
+		}
 	}
 }

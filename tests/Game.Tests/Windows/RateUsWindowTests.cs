@@ -1,0 +1,50 @@
+using System.Reflection;
+using Acme.Analytics;
+using Acme.Gui;
+using Acme.Gui.Controllers;
+using Acme.Gui.Signals;
+using RateUs;
+using Survival.Widgets.UI.Button;
+using Xunit;
+using Zenject;
+
+namespace Game.Tests.Windows
+{
+    public class RateUsWindowTests
+    {
+        static UISimpleButton Button(RateUsWindowView view, string name) =>
+            (UISimpleButton)typeof(RateUsWindowView).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
+
+        [Fact]
+        public void TheRateButtonRunsTheCallbackAndBackClosesTheWindow()
+        {
+            var container = new DiContainer();
+            GuiInstaller.Install(container);
+            container.Bind<AnalyticsManager>().AsSingle();
+            container.BindWindow<RateUsWindowManager, RateUsWindowView>("Gui/Prefabs/Windows/RateUs");
+            var windows = container.Resolve<WindowsController>();
+            var view = container.Resolve<RateUsWindowView>();
+            var rated = 0;
+
+            new OpenSignal<RateUsWindowManager, System.Action>(container).Fire(() => rated++);
+
+            Assert.IsType<RateUsWindowManager>(windows.Current);
+            Assert.True(view.gameObject.activeSelf);
+            Assert.True(container.Resolve<PauseSettings>().IsPause);
+
+            Button(view, "_rate").OnPointerClick(null);
+
+            Assert.Equal(1, rated);
+            Assert.False(windows.IsAnyWindowOpened);
+            Assert.False(view.gameObject.activeSelf);
+            Assert.False(container.Resolve<PauseSettings>().IsPause);
+
+            new OpenSignal<RateUsWindowManager, System.Action>(container).Fire(() => rated++);
+            container.Resolve<OnBack>().Dispatch();
+
+            Assert.Equal(1, rated);
+            Assert.False(windows.IsAnyWindowOpened);
+            Assert.Equal("reject", container.Resolve<AnalyticsManager>().Events[^1].Value["action"]);
+        }
+    }
+}
