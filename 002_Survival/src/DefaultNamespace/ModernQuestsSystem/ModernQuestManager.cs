@@ -109,7 +109,7 @@ namespace DefaultNamespace.ModernQuestsSystem {
             FireStartQuests();
             StartFirstQuestIfNeed();
             _modernQuestSaver.Save();
-            _eventsSourceForQuests.OnCommonEvent += OnEvents;
+            _eventsSourceForQuests.ListenOnEvents(OnEvents);
             FireQuestsChange();
         }
 

@@ -96,6 +96,10 @@ namespace Survival.Signals
 
         public void Detach(Action<T1, T2> listener) => Unlisten(listener);
 
+        public void AfterListener(Action<T1, T2> listener) => Listen(listener);
+
+        public void ClearListener(Action<T1, T2> listener) => Unlisten(listener);
+
         public void Invoke(T1 first, T2 second)
         {
             foreach (var listener in _listeners.ToArray())

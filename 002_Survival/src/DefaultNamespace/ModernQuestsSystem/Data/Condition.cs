@@ -5,12 +5,15 @@ using UnityEngine;
 namespace DefaultNamespace.ModernQuestsSystem.Data
 {
     /// <summary>
-    /// Met once Event has happened Count times.
+    /// Met once RequiredEvent has happened RequiredValue times; Value counts the times so far.
     /// </summary>
     [Serializable]
     public class Condition
     {
-        public string Event;
-        public int Count;
+        public string RequiredEvent;
+        public int RequiredValue;
+        public int Value;
+
+        public Condition Clone() => (Condition)MemberwiseClone();
     }
 }

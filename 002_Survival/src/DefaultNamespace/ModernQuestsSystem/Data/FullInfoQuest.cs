@@ -17,6 +17,11 @@ namespace DefaultNamespace.ModernQuestsSystem.Data
             SaveValue = saveValue;
         }
 
+        /// <summary>
+        /// The player's saved state of the quest.
+        /// </summary>
+        public ModernQuestSaveValue InstanceQuestData => SaveValue;
+
         public ModernQuest Config => ModernQuest;
 
         public ModernQuest Quest => ModernQuest;
@@ -27,23 +32,13 @@ namespace DefaultNamespace.ModernQuestsSystem.Data
 
         public bool IsDoubled => SaveValue != null && SaveValue.IsDoubled;
 
-        public bool IsCompleted => SaveValue != null && SaveValue.State == ModernQuestState.Completed;
+        public bool IsCompleted => SaveValue != null && SaveValue.ModernQuestState == ModernQuestState.COMPLETE;
 
-        public bool IsActive => SaveValue != null && SaveValue.State == ModernQuestState.Run;
+        public bool IsActive => SaveValue != null && SaveValue.ModernQuestState == ModernQuestState.IN_PROGRESS;
 
         /// <summary>
-        /// Progress made so far: what the end conditions asked for less what still remains.
+        /// Progress made so far on the saved end conditions.
         /// </summary>
-        public int Value
-        {
-            get
-            {
-                if (ModernQuest?.EndConditions == null)
-                    return 0;
-                var need = ModernQuest.EndConditions.Sum(c => c.Count);
-                var remaining = SaveValue?.Remaining == null ? need : SaveValue.Remaining.Sum(c => c.Count);
-                return need - remaining;
-            }
-        }
+        public int Value => SaveValue?.EndСonditions == null ? 0 : SaveValue.EndСonditions.Sum(c => c.Value);
     }
 }

@@ -16,7 +16,11 @@ namespace DefaultNamespace.ModernQuestsSystem.Data
         public ModernQuestKindByReward KindByReward;
         public ModernQuestType Type;
         public string StartEvent;
-        public List<Condition> EndConditions;
+        public int DayIndex;
+        public int WeekIndex;
+        public int TotalCount;
+        public List<Condition> StartConditions;
+        public List<Condition> EndСonditions;
         public List<Reward> Rewards;
         public string Icon;
         public string LocalizationName;
@@ -38,6 +42,8 @@ namespace DefaultNamespace.ModernQuestsSystem.Data
         Normal,
         Daily,
         Achievement,
-        Diary
+        Diary,
+        BONUS,
+        MAIN_DAILIES
     }
 }

@@ -11,8 +11,12 @@ namespace DefaultNamespace.ModernQuestsSystem.Data
     public class ModernQuestSaveValue
     {
         public string Uid;
-        public ModernQuestState State;
-        public List<Condition> Remaining;
+        public int DayIndex;
+        public int WeekIndex;
+        public int TotalCount;
+        public ModernQuestState ModernQuestState;
+        public List<Condition> StartConditions;
+        public List<Condition> EndСonditions;
         public bool IsDoubled;
         public bool IsTookReward;
     }

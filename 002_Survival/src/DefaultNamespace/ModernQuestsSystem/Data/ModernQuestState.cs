@@ -5,8 +5,8 @@ namespace DefaultNamespace.ModernQuestsSystem.Data
     /// </summary>
     public enum ModernQuestState
     {
-        PendingStart,
-        Run,
-        Completed
+        NOT_STARTED,
+        IN_PROGRESS,
+        COMPLETE
     }
 }
