@@ -22,23 +22,23 @@ using Zenject;
 
 namespace DefaultNamespace.TimeOffers
 {
-    /// <summary>
-    /// Persisted state: the storage guid and the time of the last offer spawn in milliseconds,
-    /// where 0 means reset.
-    /// </summary>
-    [Serializable]
-    public class TimeOffersData : TObBase
-    {
-        public string TimeOffersGuid;
-        public long LastSpawnTime = 0;
-
-        public TimeOffersData(string g) : base(g)
-        {
-        }
-    }
-
     public class TimeOffersManager : ITickable
     {
+        /// <summary>
+        /// Persisted state: the storage guid and the time of the last offer spawn in milliseconds,
+        /// where 0 means reset.
+        /// </summary>
+        [Serializable]
+        public class TimeOffersData : TObBase
+        {
+            public string TimeOffersGuid;
+            public long LastSpawnTime = 0;
+
+            public TimeOffersData(string g) : base(g)
+            {
+            }
+        }
+
         private const string SAVE_KEY = "time.offers.save";
 
         private readonly TimeOffersData _data;
