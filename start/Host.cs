@@ -21,9 +21,9 @@ namespace Start
         /// <summary>Context → the installers it holds, decided from what each installer binds, injects and loads.</summary>
         public static readonly Dictionary<string, string[]> Scenes = new Dictionary<string, string[]>
         {
-            // Kept across scenes: the timer, the splash and Loading (whose Start loads "Scene"), the
-            // window framework, statistics and the game data.
-            [Project] = new[] { "Installers.GameInstaller", "Acme.Gui.GuiInstaller", "Installers.StatisticInstaller", "Installers.GameDataInstaller" },
+            // Kept across scenes: the services the timer and Loading inject, the timer, the splash and
+            // Loading (whose Start loads "Scene"), the window framework, statistics and the game data.
+            [Project] = new[] { "Installers.ProjectInstaller", "Installers.GameInstaller", "Acme.Gui.GuiInstaller", "Installers.StatisticInstaller", "Installers.GameDataInstaller" },
             [FirstScene] = new[] { "Installers.SplashInstaller" },
             // The map scene: MapInstaller's MapStarter opens the main screen, whose Play loads "GameScene".
             ["Scene"] = new[] { "Installers.MapSettings", "Installers.MapInstaller" },

@@ -1,8 +1,7 @@
 #region
 
 using Acme.Utils;
-using Containers.Controllers;
-using Containers.Models.Storage;
+using static Containers.Models.Storage;
 using DefaultNamespace;
 using Other;
 using UnityEngine;

@@ -11,6 +11,11 @@ namespace LoadLevelManager
 	{
 		public bool IsLoaded { get; private set; }
 
+		/// <summary>
+		/// Whether the player runs in the loaded level; Loading.Run turns it on.
+		/// </summary>
+		public bool IsPlayerProcessed { get; private set; }
+
 		public IEnumerator LoadLevelAsync(string name)
 		{
 			IsLoaded = false;
@@ -18,6 +23,11 @@ namespace LoadLevelManager
 			while (!operation.isDone)
 				yield return null;
 			IsLoaded = true;
+		}
+
+		public void ProcessPlayer(bool process)
+		{
+			IsPlayerProcessed = process;
 		}
 	}
 }

@@ -47,11 +47,11 @@ namespace Containers.Models
                 return;
             }
 
-            if (_thing.Id != item.Id) return;
+            if (_thing.Uid != item.Uid) return;
             if (_quantity + count > _stackSize) return;
             // A nonzero durability argument replaces the sum; zero adds one item's config
             // durability whatever the count.
-            Set(item, _quantity + count, durability != 0 ? durability : _durability + item.Config.durability);
+            Set(item, _quantity + count, durability != 0 ? durability : _durability + item.Durability);
         }
 
         /// <summary>
@@ -86,7 +86,7 @@ namespace Containers.Models
         /// </summary>
         public void Repair()
         {
-            _durability = _quantity * _thing.Config.durability;
+            _durability = _quantity * _thing.Durability;
         }
 
         public void UseItem(int value = 1)
@@ -100,7 +100,7 @@ namespace Containers.Models
 
         public bool Contains(ThingType thing)
         {
-            return _thing != null && _thing.Config.thingType == thing;
+            return _thing != null && _thing.Uid == thing;
         }
 
         public bool Contains(string thing)
@@ -118,7 +118,7 @@ namespace Containers.Models
         {
             // Durability grows only when more than one is added; with no item the expression gives
             // 0.
-            Set(_thing, _quantity + count, count > 1 ? _durability + _thing?.Config.durability ?? 0 : _durability);
+            Set(_thing, _quantity + count, count > 1 ? _durability + _thing?.Durability ?? 0 : _durability);
         }
 
         public void SafeAdd(int count)
@@ -169,7 +169,7 @@ namespace Containers.Models
         public bool EqualByThingClass(ThingUse thingUse)
         {
             // An empty slot matches every use.
-            return _thing != null ? Thing.Config.thingUse == thingUse : true;
+            return _thing != null ? Thing.Use == thingUse : true;
         }
     }
 }

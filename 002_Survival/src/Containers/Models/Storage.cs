@@ -18,6 +18,19 @@ namespace Containers.Models
             public int Size;
             public bool Resizable;
             public int UnblockedCells;
+
+            public Settings()
+            {
+            }
+
+            /// <summary>
+            /// Settings of size slots, e.g. the belt's 3, under the given uid.
+            /// </summary>
+            public Settings(string uid, int size)
+            {
+                Uid = uid;
+                Size = size;
+            }
         }
 
         public string Uid { get; private set; }

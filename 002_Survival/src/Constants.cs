@@ -1,0 +1,66 @@
+/// <summary>
+/// The game's fixed names and numbers, grouped by what they name.
+/// </summary>
+public static class Constants
+{
+    public static class Tags
+    {
+        public static class Stations
+        {
+            public const string CACHIER = "cachier";
+        }
+
+        public static class Items
+        {
+            public const string STORAGE = "storage";
+            public const string BACKPACK_1 = "backpack_1";
+            public const string BACKPACK_2 = "backpack_2";
+        }
+    }
+
+    public static class Localization
+    {
+        public static class Keys
+        {
+            public static class Windows
+            {
+                public static class Premium
+                {
+                    public const string FIRST = "windows.premium.first";
+                    public const string BEFORE_DISCOUNT_TEXT = "windows.premium.before_discount_text";
+                    public const string AFTER_DISCOUNT_TEXT = "windows.premium.after_discount_text";
+                }
+            }
+        }
+    }
+
+    /// <summary>
+    /// The container layouts share one atlas; each layout's settings are bound under its own id.
+    /// </summary>
+    public static class Atlases
+    {
+        public const string CONTAINERS_ATLAS = "containers";
+        public const string BELT_ATLAS = "belt";
+        public const string BACKPACK_ATLAS = "backpack";
+        public const string EQUIPMENT_ATLAS = "equipment";
+    }
+
+    public static class Enemies
+    {
+        public const string ARCTIC_SHRAK = "arctic_shark";
+        /// <summary>
+        /// Resources folder of the enemy prefabs, followed by the enemy's uid.
+        /// </summary>
+        public const string PREFAB = "Enemies/";
+    }
+
+    public static class Secs
+    {
+        public const int MINUTE = 60;
+    }
+
+    public static class Ads
+    {
+        public const string ADS_INTERSTITIAL = "interstitial";
+    }
+}
