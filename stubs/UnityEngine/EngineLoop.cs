@@ -8,7 +8,7 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-    public static class EngineLoop
+    public static partial class EngineLoop
     {
         static readonly List<GameObject> Objects = new List<GameObject>();
         static readonly HashSet<GameObject> Kept = new HashSet<GameObject>();
