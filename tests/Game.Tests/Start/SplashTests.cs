@@ -1,3 +1,4 @@
+using System.Linq;
 using Start;
 using UnityEngine;
 using Xunit;
@@ -14,10 +15,14 @@ namespace Game.Tests.Start
         [Fact]
         public void ProjectContextAndSplashInstallAndLoadingLoadsTheMapScene()
         {
+            var logged = Debug.Lines.Count;
             var host = new Host();
             host.Load(Host.FirstScene);
-            host.Run(3);
+            var exceptions = Debug.Lines.Skip(logged).Where(l => l.StartsWith("Exception")).ToList();
 
+            host.Run(1);
+
+            Assert.Empty(exceptions);
             Assert.Equal(new[] { Host.FirstScene, "Scene" }, host.Loaded);
         }
     }
