@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using Acme.Cloud.DataService.Interfaces;
 using Survival.Controllers;
-using Survival.Datas;
 using UnityEngine;
 using Zenject;
 

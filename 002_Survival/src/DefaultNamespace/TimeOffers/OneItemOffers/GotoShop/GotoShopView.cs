@@ -1,6 +1,4 @@
 using System;
-using Survival.Views.Common.Localization;
-using Survival.Views.Menu;
 using Survival.Views.UIView;
 using Survival.Widgets.UI.Button;
 using UnityEngine;

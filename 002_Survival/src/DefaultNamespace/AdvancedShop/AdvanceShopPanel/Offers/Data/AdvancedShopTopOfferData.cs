@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using DefaultNamespace.Survival.Attributes;
 using UnityEngine;
 
 namespace DefaultNamespace.AdvancedShop.AdvanceShopPanel.Offers.Data
