@@ -13,7 +13,7 @@ using UI.Localization.Controllers;
 using UI.Sound;
 using UnityEngine;
 using Zenject;
-using MainScreenWindowManager = MainScreen.MainScreenWindowManager;
+using MainScreenWindowManager = DefaultNamespace.MainScreen.MainScreenWindowManager;
 
 #endregion
 

@@ -22,7 +22,7 @@ namespace InteractionObjects.LongUnlock
 		/// Exposed so other code can reach the built cells.
 		/// </summary>
 		public readonly List<UICellForLock> Cells;
-		private List<ItemObjectDescription> _descriptions;
+		private List<ItemObjectFindDescription> _descriptions;
 		[Inject]
 		private DiContainer _di;
 		private Transform _container;
