@@ -16,6 +16,16 @@ namespace Acme.Localization.Controllers
 
         [Inject(Optional = true)] private LocalizationSignal.OnLanguageChanged _languageChanged;
 
+        /// <summary>
+        /// The manager made last, for views that are not injected.
+        /// </summary>
+        public static LocalizationManager Instance { get; private set; }
+
+        public LocalizationManager()
+        {
+            Instance = this;
+        }
+
         public Language Language { get; private set; }
 
         public bool IsLoaded { get; private set; }
@@ -29,6 +39,13 @@ namespace Acme.Localization.Controllers
         {
             return TryGetValue(key, out var value) ? value : key;
         }
+
+        public string this[string key] => GetText(key);
+
+        /// <summary>
+        /// The key's text with {0}, {1}... filled in from the arguments.
+        /// </summary>
+        public string Format(string key, params object[] args) => string.Format(GetText(key), args);
 
         public string Get(string key) => GetText(key);
 
