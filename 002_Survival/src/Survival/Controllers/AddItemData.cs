@@ -1,8 +1,4 @@
 using System;
-using Database;
-using Database.Items.InventoryItem;
-using Database.Items.LootBox;
-using Survival.User.inventory;
 
 namespace Survival.Controllers
 {

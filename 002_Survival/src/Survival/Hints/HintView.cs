@@ -2,7 +2,6 @@ using Acme.Cloud.DataService.Interfaces;
 using Acme.Localization.Controllers;
 using Acme.Localization.Interfaces;
 using System.Collections;
-using Survival.Hints.Core;
 using UnityEngine;
 using UnityEngine.UI;
 using Zenject;

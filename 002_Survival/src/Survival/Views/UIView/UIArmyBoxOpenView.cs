@@ -4,7 +4,6 @@ using Acme.Gui.Abstractions;
 using Acme.Gui.Interfaces;
 using DG.Tweening;
 using Survival.Controllers;
-using Survival.Global;
 using Survival.Widgets.UI.Button;
 using Things.Models;
 using UnityEngine;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Acme.Gui.Abstractions;
-using Survival.Blueprints.Models;
 using Survival.Widgets.UI.Button;
 using Things.Models;
 using UnityEngine;

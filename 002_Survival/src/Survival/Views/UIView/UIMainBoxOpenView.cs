@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Acme.Gui.Abstractions;
-using Acme.Gui.Extensions;
 using Survival.Widgets.UI.Button;
-using Survival.Widgets.UI.ScrollView;
 using Things.Models;
 using UnityEngine;
 using UnityEngine.UI;

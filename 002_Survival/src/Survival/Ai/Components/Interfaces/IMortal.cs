@@ -2,7 +2,7 @@ using UnityEngine;
 
 namespace Survival.Ai.Components.Interfaces
 {
-	public interface IMortal : IDamage, IDestroy, Enemy.Interfaces.IEnemyModel, Enemy.Interfaces.IEnemyHealth
+	public interface IMortal : IDamage, IDestroy, IEnemyModel, IEnemyHealth
 	{
 		void Initialize(IMortalAnimation animator);
 
