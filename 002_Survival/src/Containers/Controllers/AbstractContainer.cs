@@ -8,7 +8,7 @@ namespace Containers.Controllers {
     /// <summary>
     /// Base for controllers that read and edit one storage's cells.
     /// </summary>
-    public abstract class AbstractContainer {
+    public abstract partial class AbstractContainer {
         public readonly IStorage Storage;
         protected readonly Items _database = Items.Instance;
 

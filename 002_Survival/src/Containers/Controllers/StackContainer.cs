@@ -9,7 +9,7 @@ namespace Containers.Controllers
     using System.Collections.Generic;
     using System.Linq;
  
-    public class StackContainer : AbstractContainer
+    public partial class StackContainer : AbstractContainer
     {
 
     
@@ -189,7 +189,7 @@ namespace Containers.Controllers
                        
                     }
                     removed+= item.Value.Value.Quantity;
-                    item.Value.Remove();
+                    item.Value.Remove(item.Value.Value.Quantity);
                 }
             }
             result = removed == count;

@@ -10,7 +10,7 @@ namespace Containers.Models
     /// flags.
     /// </summary>
     [Serializable]
-    public class Cell
+    public partial class Cell
     {
         [SerializeField] private Item _thing;
 #pragma warning disable

@@ -7,7 +7,7 @@ using UnityEngine;
 namespace Containers.Models
 {
     [Serializable]
-    public class Storage : IStorage
+    public partial class Storage : IStorage
     {
         private readonly string _saveKey;
         private readonly List<Action> _listeners;

@@ -20,6 +20,9 @@ namespace Things.Enums
         LongrangeWeapon,
         Bow,
         Pistol,
-        Bait
+        Bait,
+        Resource,
+        Ammo,
+        Consumable
     }
 }

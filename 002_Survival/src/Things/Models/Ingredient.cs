@@ -3,7 +3,7 @@ using System;
 namespace Things.Models
 {
     [Serializable]
-    public class Ingredient
+    public partial class Ingredient
     {
         public ThingType Thing;
         /// <summary>

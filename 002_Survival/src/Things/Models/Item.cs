@@ -5,14 +5,14 @@ using UnityEngine;
 namespace Things.Models
 {
     [Serializable]
-    public class Item : ISerializationCallbackReceiver
+    public partial class Item : ISerializationCallbackReceiver
     {
         public static ThingType None;
 
-        public ThingType Uid { get; private set; }
+        public ThingType Uid { get => _uid; private set => _uid = value; }
 
         /// <summary>
-        /// Serialized string form of Uid; Uid itself has no backing field Unity serializes.
+        /// Serialized string form of Uid.
         /// </summary>
         [SerializeField] private string _uid;
 
@@ -50,9 +50,6 @@ namespace Things.Models
             return Uid == thingType;
         }
 
-        /// <summary>
-        /// Both serialization callbacks are empty, so Uid is not rebuilt from the string on load.
-        /// </summary>
         public void OnBeforeSerialize()
         {
         }

@@ -7,7 +7,7 @@ namespace Things.Models
     /// same when their uids are; a uid string converts to and from it.
     /// </summary>
     [Serializable]
-    public struct ThingType : IEquatable<ThingType>
+    public partial struct ThingType : IEquatable<ThingType>
     {
         public string Value;
 

@@ -1,0 +1,113 @@
+using System;
+using Things.Models;
+
+namespace Containers.Models
+{
+    public partial class Cell
+    {
+        [NonSerialized] private CellContent _value;
+
+        /// <summary>
+        /// The uid of the storage the cell belongs to.
+        /// </summary>
+        public string Uid;
+
+        /// <summary>
+        /// The cell's place in its storage.
+        /// </summary>
+        public int Index;
+
+        public Cell()
+        {
+        }
+
+        public Cell(string uid, int index)
+        {
+            Uid = uid;
+            Index = index;
+        }
+
+        public Item Item => _thing;
+
+        public int Count { get => _quantity; set => _quantity = value; }
+
+        /// <summary>
+        /// An activated cell is one that is not blocked.
+        /// </summary>
+        public bool IsActivated { get => !_isBlocked; set => _isBlocked = !value; }
+
+        public bool IsSelected => Selected;
+
+        public CellContent Value => _value ??= new CellContent(this);
+
+        public bool IsFull() => !IsEmpty();
+
+        public void Select() => Selected = true;
+
+        public void Deselect() => Selected = false;
+
+        /// <summary>
+        /// One more of the item the cell holds; false when the cell is empty or its stack is full.
+        /// </summary>
+        public bool Put()
+        {
+            if (IsEmpty()) return false;
+            var quantity = _quantity;
+            Put(_thing, 1);
+            return _quantity != quantity;
+        }
+
+        /// <summary>
+        /// Puts count of the thing of the items database; an empty cell takes the thing's stack
+        /// size. False when nothing was put (another thing, a full stack or an unknown uid).
+        /// </summary>
+        public bool Put(ThingType thing, int count = 1, int durability = 0)
+        {
+            var item = Items.Instance.GetOrNull(thing);
+            if (item == null) return false;
+            if (IsEmpty())
+            {
+                Reset();
+                SetStackSize(thing.MaxQuantity);
+            }
+            var before = _thing;
+            var quantity = _quantity;
+            Put(item, count, durability);
+            return _thing != before || _quantity != quantity;
+        }
+
+        public void Remove() => Remove(1);
+
+        public static explicit operator Item(Cell cell) => cell?._thing;
+    }
+
+    /// <summary>
+    /// What a cell holds, as the containers compare it: an empty cell reads as the uid "empty".
+    /// </summary>
+    public class CellContent
+    {
+        private readonly Cell _cell;
+
+        /// <summary>
+        /// Set where the cell stands for a recipe's resource: the storage holds enough of it.
+        /// </summary>
+        public bool IsEnoughResources;
+
+        public CellContent(Cell cell)
+        {
+            _cell = cell;
+        }
+
+        public string Uid => _cell.IsEmpty() ? "empty" : _cell.Thing.Uid;
+
+        public ThingType ThingType => _cell.Thing?.Uid ?? default;
+
+        public int Quantity => _cell.Quantity;
+
+        public int Durability => _cell.Durability;
+
+        public bool IsEmpty => _cell.IsEmpty();
+
+        public string Placement => _cell.Thing?.Placement;
+    }
+}
