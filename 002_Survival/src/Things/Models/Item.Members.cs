@@ -1,5 +1,3 @@
-using Things.Enums;
-
 namespace Things.Models
 {
     public partial class Item
@@ -14,22 +12,8 @@ namespace Things.Models
         /// </summary>
         public string Placement;
 
-        public string Id => Uid;
-
         public ThingType Type => Uid;
 
-        /// <summary>
-        /// The item's settings as the cells read them: durability of one item, its type and use.
-        /// </summary>
-        public ItemConfig Config => new ItemConfig { durability = Durability, thingType = Uid, thingUse = Use };
-
         internal Item Copy() => (Item)MemberwiseClone();
-    }
-
-    public class ItemConfig
-    {
-        public int durability;
-        public ThingType thingType;
-        public ThingUse thingUse;
     }
 }
