@@ -1,0 +1,19 @@
+namespace Things.Models
+{
+    public partial class Item
+    {
+        /// <summary>
+        /// Text the item is found by in a container (AbstractContainer.Contains(string)).
+        /// </summary>
+        public string Description;
+
+        /// <summary>
+        /// Where the item may be put; a thing placed as "all" does not go into a stack container.
+        /// </summary>
+        public string Placement;
+
+        public ThingType Type => Uid;
+
+        internal Item Copy() => (Item)MemberwiseClone();
+    }
+}
