@@ -60,7 +60,7 @@ namespace DG.Tweening
         public static int Complete(object targetOrId)
         {
             var list = TweenManager.All.Where(t => t.Active && (Equals(t.target, targetOrId) || Equals(t.id, targetOrId))).ToList();
-            foreach (var t in list) t.Complete();
+            foreach (var t in list) t.DoComplete();
             return list.Count;
         }
 
@@ -157,6 +157,9 @@ namespace DG.Tweening
     public static class TweenExtensions
     {
         public static bool IsActive(this Tween t) { return t != null && t.Active; }
+
+        /// <summary>Ends the tween at its end value; nothing for a null tween.</summary>
+        public static void Complete(this Tween t) { t?.DoComplete(); }
     }
 
     /// <summary>The DOxxx shortcuts: a tween whose target is the component it changes.</summary>

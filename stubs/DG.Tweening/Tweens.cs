@@ -111,14 +111,14 @@ namespace DG.Tweening
         public void Kill(bool complete = false)
         {
             if (!Active) return;
-            if (complete) Complete();
+            if (complete) DoComplete();
             if (Parent == null) DoKill(); else Active = false;
             OnKilled();
         }
 
         internal virtual void OnKilled() { }
 
-        public void Complete()
+        internal void DoComplete()
         {
             if (!Active || Completed) return;
             Advance(FullDuration);

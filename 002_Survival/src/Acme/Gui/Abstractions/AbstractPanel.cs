@@ -22,6 +22,18 @@ namespace Acme.Gui.Abstractions
             gameObject.SetActive(true);
         }
 
+        /// <summary>
+        /// Attaches at that place among the parent's children; a negative index puts it last.
+        /// </summary>
+        public virtual void Attach(Transform parent, int index)
+        {
+            Attach(parent);
+            if (index < 0)
+                transform.SetAsLastSibling();
+            else
+                transform.SetSiblingIndex(index);
+        }
+
         public virtual void Detach()
         {
             Unlisten();
