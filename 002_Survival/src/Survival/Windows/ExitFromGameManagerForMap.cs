@@ -1,6 +1,5 @@
 using Acme.Gui.Abstractions;
 using Acme.Gui.Interfaces;
-using Survival.Messages;
 using Survival.Views;
 
 namespace Survival.Windows
@@ -11,7 +10,7 @@ namespace Survival.Windows
     /// </summary>
     public class ExitFromGameManagerForMap : AbstractWindowManager, IPopUp
     {
-        private readonly UIView.UIExitFromGameView _view;
+        private readonly Views.UIView.UIExitFromGameView _view;
     
       
     

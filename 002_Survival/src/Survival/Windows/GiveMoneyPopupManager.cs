@@ -2,14 +2,13 @@ using System;
 using Acme.Gui.Abstractions;
 using Acme.Gui.Interfaces;
 using Acme.Gui.Signals;
-using Survival.Messages;
 using Survival.Views;
 
 namespace Survival.Windows
 {
     public class GiveMoneyPopupManager : AbstractWindowManager, IPopUp, IOpen<Action>
     {
-        private readonly UIView.UIGiveMoneyPopup _view;
+        private readonly Views.UIView.UIGiveMoneyPopup _view;
         private readonly OnBack _back;
         
 

@@ -2,7 +2,6 @@ using Acme.Gui.Abstractions;
 using Acme.Gui.Interfaces;
 using Acme.Gui.Signals;
 using Acme.Localization.Controllers;
-using Survival.Messages;
 using Survival.Views;
 
 
@@ -11,7 +10,7 @@ namespace Survival.Windows
     public class GoToStatusStoragePopupManager : AbstractWindowManager, IOpen<string>, IPopUp
     {
         private readonly   Controllers.StationManager _stationManager;
-    	private readonly UIView.UIGoToStatusStoragePopup _view;
+    	private readonly Views.UIView.UIGoToStatusStoragePopup _view;
         private readonly OnBack _onBack;
         private readonly LocalizationManager _localization;
         private readonly Transitions _transitions;        

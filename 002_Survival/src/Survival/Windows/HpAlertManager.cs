@@ -2,7 +2,6 @@ using Acme.Gui.Abstractions;
 using Acme.Gui.Signals;
 using DefaultNamespace;
 using Survival.Controllers;
-using Survival.Messages;
 using Survival.Models;
 using Survival.Views;
 using Construct.Replace.Signals;
@@ -16,7 +15,7 @@ namespace Survival.Windows
     /// </summary>
     public class HpAlertManager : AbstractWindowManager
     {
-        private readonly UIView.UIHpAlertView _view;
+        private readonly Views.UIView.UIHpAlertView _view;
         private readonly OnBack _onBack;
         private readonly PlayerStatus _status;
         private readonly Transitions _transitions;

@@ -3,7 +3,6 @@ using Acme.Gui.Interfaces;
 using Acme.Gui.Signals;
 using Acme.Localization.Controllers;
 using Things.Models;
-using Survival.Messages;
 using Survival.Views;
 
 namespace Survival.Windows
@@ -13,7 +12,7 @@ namespace Survival.Windows
     /// </summary>
     public class ItemFindOnMapPopupManager : AbstractWindowManager, IOpen<Item>, IPopUp
     {
-        private readonly UIView.UIItemFindOnMapPopup _view;
+        private readonly Views.UIView.UIItemFindOnMapPopup _view;
         private readonly OnBack _onBack;
         private readonly LocalizationManager _localization;
 

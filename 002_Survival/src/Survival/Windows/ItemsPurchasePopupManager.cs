@@ -2,7 +2,6 @@ using System;
 using Acme.Gui.Abstractions;
 using Acme.Gui.Interfaces;
 using Acme.Gui.Signals;
-using Survival.Messages;
 using Survival.Views;
 
 namespace Survival.Windows
@@ -12,7 +11,7 @@ namespace Survival.Windows
     /// </summary>
     public class ItemsPurchasePopupManager : AbstractWindowManager, IOpen<ItemsPurchasePopupManager.Data>, IPopUp
     {
-        private readonly UIView.UIItemsPurchasePopup _view;
+        private readonly Views.UIView.UIItemsPurchasePopup _view;
         private readonly OnBack _onBack;
 
         /// <summary>

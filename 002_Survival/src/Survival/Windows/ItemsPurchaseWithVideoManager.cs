@@ -4,7 +4,6 @@ using Acme.Gui.Abstractions;
 using Acme.Gui.Interfaces;
 using Acme.Gui.Signals;
 using Acme.Localization.Controllers;
-using Survival.Messages;
 using Survival.Views;
 using Category = Things.Types.Category;
 using Things.Models;
@@ -17,7 +16,7 @@ namespace Survival.Windows
     /// </summary>
     public class ItemsPurchaseWithVideoManager : AbstractWindowManager, IOpen<ItemsPurchaseWithVideoManager.Data>, IPopUp
     {
-        private readonly UIView.UIItemPurchseWithVideoPopup _view;
+        private readonly Views.UIView.UIItemPurchseWithVideoPopup _view;
         private readonly LocalizationManager _localization;
         private readonly Transitions _transitions;
 
