@@ -10,7 +10,7 @@ namespace Acme.Localization.Controllers
     /// Looks texts up by key in the loaded data for the current language; a key with no text
     /// gives the key back.
     /// </summary>
-    public class LocalizationManager : ILocalizationLanguage
+    public class LocalizationManager : ILocalizationLanguage, ILocalizationInternal
     {
         [Inject] private PlainLocalizationData _data;
 
@@ -60,6 +60,26 @@ namespace Acme.Localization.Controllers
         public string GetValue(string key) => GetText(key);
 
         public string Translate(string key) => GetText(key);
+
+        public string GetStr(string key) => GetText(key);
+
+        public string GetLocalizedText(string key) => GetText(key);
+
+        public string GetTranslate(string key) => GetText(key);
+
+        public string GetTextById(string key) => GetText(key);
+
+        public string Text(string key) => GetText(key);
+
+        public string GetAllWords(string key) => GetText(key);
+
+        /// <summary>
+        /// The key's text read as a whole number (a count kept in the texts), or 0 when it is none.
+        /// </summary>
+        public int GetInt(string key)
+        {
+            return TryGetValue(key, out var value) && int.TryParse(value, out var number) ? number : 0;
+        }
 
         public bool Has(string key) => TryGetValue(key, out _);
 
