@@ -1,6 +1,7 @@
 using System;
 using Acme.Analytics;
 using Acme.Gui.Abstractions;
+using Acme.Gui.Interfaces;
 using Acme.Gui.Signals;
 using Advertising.Enums;
 using DefaultNamespace;

@@ -1,3 +1,4 @@
+using Acme.Gui.Interfaces;
 using Acme.Gui.Abstractions;
 using Acme.Gui.Controllers;
 using Zenject;

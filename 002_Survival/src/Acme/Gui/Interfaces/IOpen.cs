@@ -1,4 +1,4 @@
-namespace Acme.Gui.Abstractions
+namespace Acme.Gui.Interfaces
 {
     /// <summary>
     /// A window opened with a value: Open gets it before the window shows.
