@@ -9,7 +9,7 @@ using Stories.Views;
 
 namespace Stories.Managers
 {
-	public class StorieWindowManager : AbstractWindowManager, IOpen<string>, Acme.Gui.Interfaces.IPopUp
+	public class StorieWindowManager : AbstractWindowManager, Acme.Gui.Interfaces.IOpen<string>, Acme.Gui.Interfaces.IPopUp
 	{
 		private readonly StorieWindowView _view;
 		private readonly OnBack _onBack;
