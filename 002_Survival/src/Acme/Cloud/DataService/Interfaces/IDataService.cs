@@ -5,6 +5,11 @@ namespace Acme.Cloud.DataService.Interfaces
     /// </summary>
     public interface IDataService
     {
+        /// <summary>
+        /// The device's own storage, beside the data kept for the cloud.
+        /// </summary>
+        HardDrive HardDrive { get; }
+
         bool HasKey(string key);
 
         bool Has(string key);
@@ -25,6 +30,8 @@ namespace Acme.Cloud.DataService.Interfaces
 
         T Get<T>(string key, T defaultValue);
 
+        T GetValue<T>(string key);
+
         string Get(string key);
 
         void Get<T>(string key, out T value);
@@ -35,6 +42,31 @@ namespace Acme.Cloud.DataService.Interfaces
         bool GetValueById<T>(string key, out T value);
 
         void SetValueById<T>(string key, T value);
+
+        /// <summary>
+        /// The value kept under the key; false (and the default) when none is kept.
+        /// </summary>
+        bool GetForKey<T>(string key, out T value);
+
+        T TryGetValue<T>(string key, T defaultValue);
+
+        void SetValue<T>(string key, T value);
+
+        void Update<T>(string key, T value);
+
+        long GetLong(string key);
+
+        void SetLong(string key, long value);
+
+        /// <summary>
+        /// Takes the key's value from the cloud, when the cloud keeps one.
+        /// </summary>
+        void LoadFromCloud(string key);
+
+        /// <summary>
+        /// Writes the key's value to the cloud (or removes it there when none is kept).
+        /// </summary>
+        void SaveOnCloud(string key);
 
         void Save();
 
