@@ -1,17 +1,18 @@
+using Advertising.Enums;
 using Extentons.Advertising.AdSDK.Controllers;
 using UnityEngine;
 using Zenject;
 
 namespace Advertising
 {
-    public class AdvertiseManager : IInitializable
+    public partial class AdvertiseManager : IInitializable
     {
         public readonly AdMobController Controller;
 
         public void Initialize()
         {
             // The banner is shown once, when the manager is initialized.
-            Controller.Banner().Show();
+            Controller.Banner().Show(BannerPosition.BOTTOM);
         }
     }
 }

@@ -15,5 +15,6 @@ namespace Advertising.Enums
         Loading,
         Ready,
         NotReady,
+        DEFAULT = Idle, PRELOADED = Loading, LOADED = Ready, SHOW, CLOSE,
     }
 }

@@ -14,6 +14,7 @@ namespace Advertising.Enums
         Banner,
         Interstitital,
         Video,
-        Native
+        Native,
+        Interstitial = Interstitital
     }
 }

@@ -14,6 +14,7 @@ namespace Advertising.Enums
         HorizontalTopCenter,
         HorizontalBottomCenter,
         VerticalLeftCenter,
-        VerticalRightCenter
+        VerticalRightCenter,
+        TOP = HorizontalTopCenter, BOTTOM = HorizontalBottomCenter, CENTER
     }
 }

@@ -13,6 +13,7 @@ namespace Advertising.Enums
         NoInternet,
         NoAdvertise,                
         Fail,
-        GlobalError
+        GlobalError,
+        SUCCESS = Success, CompleteWatching = Success, FAILURE = Fail, Error = Fail
     }
 }

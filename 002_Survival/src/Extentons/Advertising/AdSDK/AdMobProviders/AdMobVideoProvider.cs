@@ -121,7 +121,10 @@ namespace Extentons.Advertising.AdSDK.AdMobProviders
             UnityEngine.Debug.LogError($"RewardedAd IsRewarded {isRewarded}");
             
             if(isRewarded)
+            {
                 _onShowResult?.Invoke(Result.SUCCESS);
+                _onShowResult = null;
+            }
             else
             {
                 _onShowResult?.Invoke(Result.FAILURE);

@@ -4,7 +4,6 @@ using Extentons.Advertising.AdSDK.Enums;
 using Extentons.Advertising.AdSDK.Providers;
 using GoogleMobileAds.Api;
 using UnityEngine;
-using VoodooSound;
 using Zenject;
 
 #pragma warning disable CS0618
