@@ -123,7 +123,7 @@ namespace DefaultNamespace
             // The waiting start time is recorded only when online, because the FailedListener
             // reads a nonzero value as permission to raise the unavailable popup after 3 seconds.
             if (!NoInternet() && _isWaitingVideo)
-                _waitingVideoTime = _timeProvider.GetTime().Ticks;
+                _waitingVideoTime = _timeProvider.CurrentDateTime.Ticks;
             else
                 _waitingVideoTime = 0;
             
@@ -142,7 +142,7 @@ namespace DefaultNamespace
             NoInternet() &&
             (
                 !_dataService.ContainsKey(VIDEO_UNAVAILABLE_COUNTER) ||
-                _timeProvider.GetTime().Ticks - _dataService.Load<VideoUnavailableCounter>(VIDEO_UNAVAILABLE_COUNTER)
+                _timeProvider.CurrentDateTime.Ticks - _dataService.Load<VideoUnavailableCounter>(VIDEO_UNAVAILABLE_COUNTER)
                     .TimeStamp > TimeSpan.FromMinutes(30).Ticks ||
                 _dataService.Load<VideoUnavailableCounter>(VIDEO_UNAVAILABLE_COUNTER).Counter < 3
             );
@@ -168,25 +168,25 @@ namespace DefaultNamespace
                 if (_dataService.ContainsKey(VIDEO_UNAVAILABLE_COUNTER))
                 {
                     if (
-                        _timeProvider.GetTime().Ticks - _dataService.Load<VideoUnavailableCounter>(VIDEO_UNAVAILABLE_COUNTER)
+                        _timeProvider.CurrentDateTime.Ticks - _dataService.Load<VideoUnavailableCounter>(VIDEO_UNAVAILABLE_COUNTER)
                             .TimeStamp > TimeSpan.FromMinutes(30).Ticks)
                         _dataService.Update(VIDEO_UNAVAILABLE_COUNTER, new VideoUnavailableCounter
                         {
                             Counter = 1,
-                            TimeStamp = _timeProvider.GetTime().Ticks
+                            TimeStamp = _timeProvider.CurrentDateTime.Ticks
                         });
                     else
                         _dataService.Update(VIDEO_UNAVAILABLE_COUNTER, new VideoUnavailableCounter
                         {
                             Counter = _dataService.Load<VideoUnavailableCounter>(VIDEO_UNAVAILABLE_COUNTER).Counter + 1,
-                            TimeStamp = _timeProvider.GetTime().Ticks
+                            TimeStamp = _timeProvider.CurrentDateTime.Ticks
                         });
                 }
                 else
                     _dataService.Save(VIDEO_UNAVAILABLE_COUNTER, new VideoUnavailableCounter
                     {
                         Counter = 1,
-                        TimeStamp = _timeProvider.GetTime().Ticks
+                        TimeStamp = _timeProvider.CurrentDateTime.Ticks
                     });
             }
 
@@ -296,7 +296,7 @@ namespace DefaultNamespace
                 // The popup is raised only if a wait was started while online and at least 3
                 // seconds have passed.
                 if (_waitingVideoTime > 0 &&
-                    _timeProvider.GetTime().Ticks - _waitingVideoTime >= TimeSpan.FromSeconds(3).Ticks)
+                    _timeProvider.CurrentDateTime.Ticks - _waitingVideoTime >= TimeSpan.FromSeconds(3).Ticks)
                 {
                     _transitions.VideoUnavailable.RiseEvent();
                     _loading.HideBlock();

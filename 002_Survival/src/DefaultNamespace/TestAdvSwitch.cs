@@ -3,7 +3,7 @@ namespace DefaultNamespace
     /// <summary>
     /// Switches between the advertising variants under test.
     /// </summary>
-    public class TestAdvSwitch
+    public partial class TestAdvSwitch
     {
     }
 }

@@ -5,7 +5,7 @@ using Zenject;
 
 namespace Other
 {
-	public class Loading : MonoBehaviour
+	public partial class Loading : MonoBehaviour
 	{
 		[Inject] LevelManager _levelManager;
 		

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Survival;
 using Survival.Views;
+using DefaultNamespace;
 
 namespace DropContainers.Models
 {

@@ -7,7 +7,7 @@ namespace Acme.Gui.Signals
     /// The game's pause: fired with true when the game pauses and false when it goes on; IsPause
     /// holds the last value fired.
     /// </summary>
-    public class Pause : AbstractSignal<bool>
+    public partial class Pause : AbstractSignal<bool>
     {
         public bool IsPause { get; private set; }
 

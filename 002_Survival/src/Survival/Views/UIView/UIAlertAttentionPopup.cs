@@ -10,7 +10,7 @@ namespace Survival.Views.UIView
     /// Sliding alert with separate header, attention and description texts. It differs from
     /// UIAlertPopup by the extra attention line.
     /// </summary>
-    public class UIAlertAttentionPopup : SlidingWindowPrefab
+    public partial class UIAlertAttentionPopup : SlidingWindowPrefab
     {
         [SerializeField]
         private Text _header;

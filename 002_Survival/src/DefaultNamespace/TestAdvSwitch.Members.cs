@@ -1,0 +1,8 @@
+namespace DefaultNamespace
+{
+    public partial class TestAdvSwitch
+    {
+        /// <summary>Ads are on unless a test variant switches them off.</summary>
+        public bool IsAdvEnable { get; set; } = true;
+    }
+}
