@@ -1,6 +1,6 @@
 namespace Dublons.Signals
 {
-    public class DublonSignals
+    public partial class DublonSignals
     {
         /// <summary>
         /// The three readonly fields can only be set in a constructor or initializer.

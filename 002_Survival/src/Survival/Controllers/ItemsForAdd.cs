@@ -6,7 +6,7 @@ namespace Survival.Controllers
 	/// <summary>
 	/// A group of items to add to the player's containers: Items[i] comes Quantity[i] times.
 	/// </summary>
-	public class ItemsForAdd
+	public partial class ItemsForAdd
 	{
 		public List<Item> Items = new List<Item>();
 		public List<int> Quantity = new List<int>();

@@ -5,7 +5,7 @@ namespace Survival.Signals
     /// <summary>
     /// Adds a group of items to the player's containers.
     /// </summary>
-    public class AddItemGroup : Signal<ItemsForAdd>
+    public partial class AddItemGroup : Signal<ItemsForAdd>
     {
     }
 }

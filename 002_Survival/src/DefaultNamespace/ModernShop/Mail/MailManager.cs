@@ -7,7 +7,7 @@ using UnityEngine;
 
 namespace DefaultNamespace.ModernShop.Mail
 {
-    public class MailManager
+    public partial class MailManager
     {
         private const string SAVE_KEY = "mail.messages.data";
 
