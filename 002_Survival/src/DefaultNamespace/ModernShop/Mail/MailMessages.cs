@@ -9,6 +9,6 @@ namespace DefaultNamespace.ModernShop.Mail
     [Serializable]
     public class MailMessages
     {
-        public List<MailMessage> Messages;
+        public List<MailMessage> Messages = new List<MailMessage>();
     }
 }
