@@ -15,6 +15,11 @@ namespace Stories.Views
 		[SerializeField] private UISimpleButton _continue;
 
 		/// <summary>
+		/// Fired when the window has finished coming on screen.
+		/// </summary>
+		public UnityEngine.Events.UnityEvent onTransitionFinish = new UnityEngine.Events.UnityEvent();
+
+		/// <summary>
 		/// Next and continue both route to onNext; the manager decides whether that advances or
 		/// closes, so the view keeps no step state.
 		/// </summary>
@@ -23,6 +28,12 @@ namespace Stories.Views
 			_next.onPointerUp.AddListener(() => onNext());
 			_continue.onPointerUp.AddListener(() => onNext());
 			_close.onPointerUp.AddListener(() => onClose());
+		}
+
+		public override void Show(System.Action listen)
+		{
+			base.Show(listen);
+			onTransitionFinish.Invoke();
 		}
 
 		public override void Unlisten()
