@@ -1,13 +1,10 @@
 using Acme.Cloud.DataService.Interfaces;
 using Dublons.Signals;
-using Installers.UnitInterfaces;
 using System;
 using Survival.Windows;
 using UniRx;
 using Zenject;
 using Install = Installers;
-using UI = Survival.UI;
-using Model = Survival.Model;
 
 /// <summary>
 /// Grants a free premium-currency gift at most once per calendar day, tracked by the stored date

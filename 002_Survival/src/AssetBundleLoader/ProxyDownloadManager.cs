@@ -4,19 +4,12 @@ using AssetBundleLoader.DownloadManager;
 using AssetBundleLoader.FileDownloader;
 using AssetBundleLoader.SpaceManager;
 using DefaultNamespace.ModernQuestsSystem.Signals;
-using Installers.Quest.Assets;
 using LoadLevelManager.Signals;
-using LongTermSave;
-using LongTermSave.Keys;
-using Scripts.Services.AssetBundleLoader.Analytics;
 using Survival.Signals;
 using Survival.Windows;
 using UnityEngine;
-using Vector.Constants;
-using Vector.GUI.Core;
 using Acme.Gui.Signals;
 using Zenject;
-using AssetsLoadingDone = Signals.AssetsLoadingDone;
 
 namespace AssetBundleLoader
 {

@@ -5,7 +5,6 @@ using Adrvertise;
 using Advertising;
 using Advertising.Enums;
 using Acme.Gui.Signals;
-using Boo.Lang;
 using Other;
 using Spreadsheets.Stepables;
 using Spreadsheets.Time;

@@ -8,7 +8,6 @@ using Survival.Windows.Panels;
 using Acme.Localization.Controllers;
 using Acme.Gui.Signals;
 using Acme.Localization;
-using HelperTools.LogE;
 
 namespace DefaultNamespace
 {

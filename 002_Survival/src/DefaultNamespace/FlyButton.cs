@@ -4,7 +4,6 @@ using DefaultNamespace.Data;
 using Statistics.Signals;
 using Survival.Components;
 using Survival.Controllers;
-using Survival.Signals.Interfaces;
 using Survival.Views;
 using HintStatus = Survival.Views.HintStatus;
 using Survival.Widgets.UI;

@@ -1,5 +1,4 @@
 using Acme.Cloud.DataService.Interfaces;
-using Acme.Cloud.DataService.ServiceContainer;
 using Acme.Market;
 using Installers;
 

@@ -1,9 +1,7 @@
 using System;
 using Acme.Gui.Controllers;
 using Acme.Gui.Signals;
-using Acme.Gui.Windows;
 using Acme.Localization.Controllers;
-using Diary.Journal;
 using LoadLevelManager.Signals;
 using Statistics.Signals;
 using UnityEngine;

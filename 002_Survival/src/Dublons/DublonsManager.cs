@@ -7,8 +7,6 @@ namespace Dublons
     using Save.Models;
     using SimpleJSON;
     using Survival.Controllers;
-    using Survival.Dialogs;
-    using Survival.Dialogs.Info;
     using Zenject;
 
     public class DublonsManager : IInitializable, IDisposable

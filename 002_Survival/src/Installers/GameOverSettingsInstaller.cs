@@ -4,15 +4,10 @@ using System.Collections.Generic;
 using Acme.Gui.Interfaces;
 using Acme.Interfaces;
 using Acme.Utils;
-using Creation;
-using Entities.Events;
-using Entities.Sorts;
 using Other;
 using Survival.Models;
-using UI.Sorts;
 using UnityEngine;
 using Zenject;
-using IObject = Acme.Interfaces.IObject;
 using Object = UnityEngine.Object;
 
 #endregion

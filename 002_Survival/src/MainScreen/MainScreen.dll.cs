@@ -14,16 +14,10 @@ using MainScreen.Premium;
 using Other;
 using Spreadsheets.Stepables;
 using Survival.Controllers;
-using Survival.Data.Installers;
-using Survival.Helpers.Utils;
 using Survival.Map;
-using Survival.ResourceManagers.Controllers;
-using Survival.ResourceManagers.Installers;
 using Survival.Views.UIView;
 using Survival.Widgets.UI.Button;
 using Survival.Windows;
-using Survival.Windows.Installers;
-using Survival.Windows.Signals;
 using UnityEngine;
 using UnityEngine.UI;
 

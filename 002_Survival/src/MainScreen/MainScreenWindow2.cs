@@ -1,8 +1,5 @@
 using System;
 using Acme.Gui.Abstractions;
-using Base.Service;
-using BlackMagicManager;
-using BlackMagicManager.Modes;
 using DG.Tweening;
 using Survival.Map;
 using UnityEngine;

@@ -1,7 +1,5 @@
-using Acme.Events;
 using Acme.Gui.Controllers;
 using Acme.Gui.Interfaces;
-using Acme.Gui.Models;
 using Markers.Models;
 using Survival;
 using Survival.Interfaces;
@@ -10,7 +8,6 @@ using UnityEngine;
 using Markers.Signals;
 using Spreadsheets.Stepables;
 using Spreadsheets.Time;
-using Survival.Models.Data;
 using Zenject;
 
 namespace Markers

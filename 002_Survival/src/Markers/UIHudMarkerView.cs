@@ -7,13 +7,10 @@ using Acme.Gui.Abstractions;
 using Survival.Views.UIView;
 using Survival.GlobalMap.Data;
 using Survival.Ai.Enemy.Models;
-using Survival.GlobalMap.Models;
-using Survival.Models.Data;
 using Observer;
 using UnityEngine;
 using Observer.Interfaces;
 using Spreadsheets.Time;
-using Spreadsheets.Time.Interfaces;
 using Survival.Views.Panels;
 using Color = UnityEngine.Color;
 

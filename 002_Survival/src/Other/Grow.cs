@@ -1,13 +1,7 @@
-using Acme.Builder;
 using DG.Tweening;
-using Elements;
-using Elements.PickUps;
 using JetBrains.Annotations;
-using Signals;
-using Survival.Data;
 using UnityEngine;
 using Zenject;
-using BuildData = Data.BuildData;
 
 namespace Other
 {

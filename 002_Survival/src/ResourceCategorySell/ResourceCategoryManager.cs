@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Plugins.Extensions.Acme.Market.Controllers;
 using System.Linq;
-using Plugins.Extensions.Acme.Market.Signals;
 using Things.Models;
 using UnityEngine;
 using Acme.Market;

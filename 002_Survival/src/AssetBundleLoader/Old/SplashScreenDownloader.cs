@@ -8,10 +8,6 @@ using Acme.Analytics;
 using Acme.Cloud.DataService.Interfaces;
 using Acme.Localization.Controllers;
 using Acme.Market;
-using Acme.Platform.Interfaces;
-using Acme.Services.Social.Data;
-using Acme.Windows.Levels;
-using GamepadInput;
 using GoogleMobileAds.Api;
 using LoadLevelManager;
 using Survival.Views.UIView;
@@ -20,7 +16,6 @@ using UnityEngine.Networking;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Zenject;
-using Debug = FFLogger.Debug;
 
 namespace AssetBundleLoader.Old
 {

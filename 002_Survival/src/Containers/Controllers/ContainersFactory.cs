@@ -4,14 +4,12 @@ using System.Linq;
 using Acme.Cloud.DataService.Interfaces;
 using Adrvertise;
 using Containers.Models;
-using Containers.Models.StorageParts;
 using DefaultNamespace;
 using Save.Models;
 using Survival.Models;
 using Things.Enums;
 using Things.Models;
 using UnityEngine.AI;
-using Storage = Containers.Models.StorageParts.Storage;
 
 namespace Containers.Controllers {
    public class ContainersFactory{

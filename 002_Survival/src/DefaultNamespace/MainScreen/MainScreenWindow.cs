@@ -5,7 +5,6 @@ using Acme.Localization.Controllers;
 using Acme.Market;
 using CommonScripts;
 using Survival.Map;
-using Survival.SimpleEvents;
 using Survival.Widgets.UI.Button;
 using TMPro;
 using UnityEngine;

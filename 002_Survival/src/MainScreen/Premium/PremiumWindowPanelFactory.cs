@@ -1,7 +1,6 @@
 using System;
 using Acme.Localization.Controllers;
 using UnityEngine;
-using Resources = Acme.Constants.Resources;
 
 namespace MainScreen.Premium
 {

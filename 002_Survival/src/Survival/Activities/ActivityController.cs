@@ -1,17 +1,12 @@
 using Survival.Interfaces;
 using Survival.Drawers;
-using Things.Manager;
 using Things.Models;
 using Things.Enums;
 using System;
-using Survival.Data.Arms;
-using Survival.Loads;
-using Logger = Survival.Loads.Logger;
 using Containers;
 using Survival.Ai;
 using System.Collections.Generic;
 using System.Linq;
-using Survival.Analytics;
 using Spreadsheets;
 using Spreadsheets.Stepables;
 

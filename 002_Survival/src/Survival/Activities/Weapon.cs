@@ -1,39 +1,18 @@
-using Acme.Ads;
-using Acme.Ads.Interfaces;
 using Acme.Billing;
-using Acme.Billing.Abstract;
 using Acme.Utils;
-using Audio.Abstractions;
-using Audio.AssetRealizations;
-using Audio.Classes;
-using Audio.Enums;
-using Captures;
 using Containers.Controllers;
 using Containers.Models;
 using DamageSystem;
 using DefaultNamespace;
 using DefaultNamespace.Noise;
-using DrtllDigEnemy_Auto;
-using Effects.Abstractions;
-using Effects.Enums;
-using Environment;
-using Environments;
-using Fluid.BehaviorTree.TaskParent;
 using FX;
 using Installers;
-using RoomControllers;
-using Sound;
-using Survival.Ads;
-using Survival.Ads.Rewarded.Models;
-using Survival.Booms.Managers;
 using Survival.Drawers;
-using Survival.Effects;
 using Survival.Interfaces;
 using Survival.Weapon.Models;
 using Things.Enums;
 using Things.Models;
 using UnityEngine;
-using IItem = Survival.Drag.Interface.IItem;
 
 namespace Survival.Activities {
     /// <summary>

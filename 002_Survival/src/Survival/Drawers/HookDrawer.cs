@@ -1,12 +1,10 @@
 using System;
 using System.Collections.Generic;
 using DG.Tweening;
-using Fluid.Blackboard;
 using Survival.Components;
 using Survival.Controllers;
 using Survival.Signals;
 using Survival.Utils;
-using Survival.Utils.Rx;
 using Survival.Views;
 using UnityEngine;
 using Zenject;

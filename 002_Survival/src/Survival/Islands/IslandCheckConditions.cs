@@ -1,11 +1,9 @@
 using Acme.Gui.Controllers;
-using Acme.Gui.Windows;
 using Containers.Controllers;
 using Survival.Islands.Data;
 using Survival.Helpers;
 using Survival.Windows;
 using Things.Models;
-using Time = Acme.Core.Services.Time;
 
 namespace Survival.Islands
 {

@@ -1,20 +1,15 @@
 using System;
 using Acme.Analytics;
-using Acme.Core;
-using Acme.Core.Services;
 using Acme.Gui.Controllers;
 using Acme.Utils;
 using Adrvertise;
 using Construct.Replace.Signals;
-using ManySiders;
 using Markers;
 using Markers.Models;
 using Markers.Signals;
-using Markers.Views;
 using Observer;
 using Observer.Interfaces;
 using Other;
-using Survival.Ai.Effects;
 using Survival.Controllers;
 using Survival.Helpers;
 using Survival.Ai.Enemy;
@@ -24,18 +19,10 @@ using Survival.Islands.ResOnIsland;
 using Survival.Islands.View;
 using Survival.Islands.View.Windows.MapWindows;
 using Survival.Signals;
-using Survival.UI;
 using Survival.Windows;
-using Survival.Wpd;
-using Statistics.Core;
-using Statistics.Data;
-using Statistics.Items;
-using Statistics.ResourcesType.Movements;
-using Statistics.Scale;
 using Statistics.Signals;
 using UnityEngine;
 using Zenject;
-using Time = Acme.Core.Services.Time;
 
 namespace Survival.Islands
 {

@@ -1,19 +1,10 @@
 using System.Collections.Generic;
 using DG.Tweening;
-using Acme.GameCommons.Extentions;
 using Acme.Gui.Interfaces;
 using Acme.Localization.Controllers;
-using Acme.Localization.ValueObject;
-using Acme.WebLogger;
-using Survival.Settings;
 using UnityEngine;
-using Survival.Installers;
-using LocationData = Survival.Installers.LocationData;
-using Logger = Acme.WebLogger.Logger;
 using Survival.Signals;
-using Acme.Localization.UI;
 using Survival.Windows;
-using Survival.Windows.Options;
 
 
 namespace Survival.Map

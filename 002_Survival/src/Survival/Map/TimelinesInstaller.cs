@@ -1,9 +1,6 @@
-using The_End.Files;
-using Acme.WebLogger;
 using UnityEngine;
 using UnityEngine.Timeline;
 using Zenject;
-using ILogger = Acme.WebLogger.ILogger;
 
 
 namespace Survival.Map

@@ -8,7 +8,6 @@ using Statistics;
 using System;
 using System.Collections.Generic;
 using Acme.Gui.Controllers;
-using Acme.Gui.Window;
 using Construct.Replace.Signals;
 using Zenject;
 

@@ -1,11 +1,5 @@
 using Acme.Gui.Abstractions;
 using Acme.Gui.Interfaces;
-using Acme.Gui.Views;
-using Islands.Entities;
-using Raft.Enums;
-using Statistics.Controllers;
-using Statistics.Entities;
-using Statistics.Scriptables;
 using Statistics.Signals;
 using Survival.Helpers;
 using Survival.Views.UIView;

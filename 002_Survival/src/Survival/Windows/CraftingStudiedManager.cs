@@ -8,26 +8,16 @@ using Acme.Gui.Interfaces;
 using Acme.Gui.Signals;
 using Construct.Replace.Signals;
 using DefaultNamespace.AdvancedShop.AdvancedShopCraftPanel;
-using DoublePoints;
 using Installers;
 using JetBrains.Annotations;
 using RateUs;
-using Statistics.Events.ShowEvent.Factory;
-using Statistics.Events.WhatNewShow.Factory;
-using Statistics.Events.WhatNewShow.Models;
 using Statistics.Signals;
 using Survival.Controllers;
 using Survival.Interfaces;
 using Survival.Models;
 using Survival.Signals;
-using Survival.UI.TabButton;
 using Survival.Views;
-using Survival.Windows.WorkbenchInfoPanel;
-using Survival.Windows.WorkbenchRecepts;
-using Survival.Windows.WorkbenchTabs;
-using UI.WhatsNew.Controllers;
 using UnityEngine;
-using AnalyticsFields = Statistics.Events.ShowEvent.Factory.AnalyticsFields;
 using Recipe = Things.Models.Recipe;
 
 namespace Survival.Windows

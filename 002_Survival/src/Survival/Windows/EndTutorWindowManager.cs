@@ -1,23 +1,11 @@
 using Acme.Gui.Abstractions;
 using Acme.Gui.Interfaces;
-using Acme.Gui.Models;
 using Acme.Gui.Signals;
-using Acme.Gui.ViewModels;
-using Acme.Gui.Views;
-using Acme.Gui.Views.PopUps;
-using Assets.Scripts.Other;
-using Assets.Scripts.Survival.GameOver.ScoreItemsForGameOver;
-using Construct.Inventories;
 using Construct.Replace.Signals;
 using Containers.Controllers;
-using Doors;
-using Effects.AssetRealizations;
 using Survival.Signals;
-using Survival.Quests.Signals;
-using Tasks;
 using Things.Models;
 using UnityEngine;
-using Location = Survival.Signals.Location;
 
 namespace Survival.Windows {
     /// <summary>

@@ -2,10 +2,8 @@ using Acme.Analytics;
 using Acme.Gui.Abstractions;
 using Acme.Gui.Signals;
 using Adrvertise;
-using Launch.Signals;
 using LoadLevelManager.Signals;
 using Save;
-using Setting.Signals;
 using Survival.Views;
 using UnityEngine;
 

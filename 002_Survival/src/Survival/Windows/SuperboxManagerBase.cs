@@ -10,18 +10,14 @@ using DefaultNamespace.AdvancedShop;
 using DefaultNamespace.AdvancedShop.AdvanceShopPanel.AdditionalPrefabs;
 using DropContainers.Resource;
 using Dublons.Signals;
-using DublonsView;
 using Statistics.Signals;
 using Survival.Helpers;
 using Survival.Views;
 using Spreadsheets.Stepables;
 using Spreadsheets.Time;
 using Things.Models;
-using UIView;
 using UnityEngine;
 using UnityEngine.UI;
-using Transition = Survival.Views.Transition;
-using DotweenExtensions;
 
 namespace Survival.Windows{
     /// <summary>

@@ -9,7 +9,6 @@ using Survival.Models;
 using Survival.Views.UIView;
 using Things;
 using Things.Models;
-using UIView;
 using Adrvertise;
 
 namespace Survival.Windows{

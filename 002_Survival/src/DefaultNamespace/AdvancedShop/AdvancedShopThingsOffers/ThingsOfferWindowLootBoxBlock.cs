@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 using Acme.Market;
-using Commands.Commands;
 using DefaultNamespace.AdvancedShop.AdvanceShopPanel.AdditionalClasses.Cells;
 using DefaultNamespace.AdvancedShop.AdvanceShopPanel.AdditionalPrefabs;
-using Engine.ItemsReceiver;
 using Survival.Controllers;
 using Survival.Models;
 using UnityEngine;

@@ -3,11 +3,8 @@ using Acme.Gui.Interfaces;
 using Acme.Gui.Signals;
 using Acme.Market;
 using Adrvertise;
-using Commands.Commands;
 using DefaultNamespace.AdvancedShop.AdvancedShopWorker;
-using DefaultNamespace.AdvancedShop.AdvancedShopWorker.ItemManager;
 using DefaultNamespace.AdvancedShop.AdvanceShopPanel.AdditionalClasses.Cells;
-using Engine.ItemsReceiver;
 using Survival.Controllers;
 
 namespace DefaultNamespace.AdvancedShop.AdvancedShopThingsOffers

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using Acme.Market;
-using Commands.Commands;
-using Engine.ItemsReceiver;
 using Survival.Controllers;
 
 namespace DefaultNamespace.AdvancedShop.AdvancedShopThingsOffers

@@ -1,9 +1,6 @@
-using Data.Place.PlaceCreated;
 using DropContainers;
-using Generator.Mono.Models;
 using UnityEngine;
 using Zenject;
-using IDamagable = Survival.Ai.Components.Interfaces.IDamagable;
 using IEnemyDropContainer = Survival.Ai.Components.Interfaces.IEnemyDropContainer;
 
 namespace DefaultNamespace.IndependentEnemies.StandardComponents

@@ -1,13 +1,6 @@
-using DefaultNamespace.Diary.Journal;
 using DefaultNamespace.ModernDialogs.Data;
-using DefaultNamespace.ModernDialogs.Signals;
 using System.Collections.Generic;
-using DefaultNamespace.Diaries.PlayerLogic;
-using DefaultNamespace.Diaries.Settings;
-using Diaries.Journal;
 using UnityEngine;
-using Utility = DefaultNamespace.Utils.Utility;
-using Acme.Helpers.Functions;
 using Acme.Localization.Controllers;
 
 namespace DefaultNamespace.ModernDialogs.Interface

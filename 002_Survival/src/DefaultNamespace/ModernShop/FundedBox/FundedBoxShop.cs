@@ -5,17 +5,11 @@ using Acme.Gui.Controllers;
 using Acme.Gui.Interfaces;
 using Acme.Localization.Controllers;
 using Acme.Market;
-using Containers.Extensions;
 using DefaultNamespace.AdvancedShop.AdvancedShopWorker;
 using DefaultNamespace.ModernShop.Mail;
 using Plugins.Extensions.Acme.Market.Controllers;
-using Story.Signals;
-using Survival.Boot.Data;
-using Survival.Extension;
-using Survival.Widgets.UI.Window;
 using UnityEngine;
 using Zenject;
-using IPlayer = Survival.Monetization.IPlayer;
 
 namespace DefaultNamespace.ModernShop.FundedBox
 {

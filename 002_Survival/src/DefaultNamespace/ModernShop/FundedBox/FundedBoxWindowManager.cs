@@ -1,10 +1,7 @@
 using System;
 using Containers;
 using DefaultNamespace.Exp;
-using DefaultNamespace.Instruments;
-using Facebook.MiniJSON;
 using Survival.Controllers;
-using Survival.Gui;
 using Survival.Widgets;
 using Survival.Widgets.UI;
 using UnityEngine;

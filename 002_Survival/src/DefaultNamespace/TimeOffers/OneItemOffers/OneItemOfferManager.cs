@@ -4,15 +4,7 @@ using Acme.Gui.Abstractions;
 using Acme.Gui.Controllers;
 using Acme.Gui.Interfaces;
 using Acme.Gui.Signals;
-using Acme.Gui.WindowMachines;
-using Acme.Gui.WindowMachines.Animations;
-using Acme.Gui.WindowMachines.Animations.Views;
-using Acme.Gui.WindowMachines.Window;
-using Acme.Gui.WindowMachines.Window.Machines;
-using Acme.Gui.WindowMachines.Window.Machines.Degrees.Data;
-using Acme.Gui.WindowMachines.Window.Machines.Degrees.Machines;
 using DefaultNamespace.ModernShop;
-using DefaultNamespace.Purchase;
 using Plugins.Extensions.Acme.Market.Controllers;
 using Things.Models;
 

@@ -5,7 +5,6 @@ using Acme.Gui.Controllers;
 using Acme.Gui.Signals;
 using Adrvertise;
 using DefaultNamespace.ModernShop;
-using SuperData;
 using Things.Models;
 
 namespace DefaultNamespace.TimeOffers.OneItemOffers

@@ -4,31 +4,18 @@ using System.Linq;
 using AdvancedShop.Offers.Things.TryRemove;
 using InteractableInterface.Signals;
 using InteractionObjects.Windows.View;
-using Containers.Components;
 using Containers.Controllers;
 using Containers.Models;
-using Tabs.Actions;
 using Acme.Gui.Interfaces;
 using Survival.Views.UIPanels;
-using Acme.Localization.Columns;
-using Survival.Library.Popup.Info;
 using Acme.Localization.Controllers;
 using Survival;
-using Survival.Location.Management;
 using Survival.Signals;
-using Survival.Signals.UI;
-using Things.Controllers;
 using Things.Models;
 using UnityEngine;
 using UnityEngine.UI;
 using Acme.Gui.Signals;
 using Containers;
-using Survival.Global;
-using Survival.Inventory.Models;
-using Survival.Widgets.UI.Scroll;
-using Survival.Widgets.UI.Scroll.Models;
-using Survival.Widgets.UI.Scroll.Signals;
-using Survival.Widgets.UI.Scroll.Utils;
 
 namespace InteractionObjects.Windows.Managers
 {

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using Acme.Market;
-using Offer.Interfaces;
 using Survival.Models;
 using Things.Models;
 using UnityEngine;

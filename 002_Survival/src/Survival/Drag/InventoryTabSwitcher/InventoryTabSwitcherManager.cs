@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using Acme.AbTest;
-using Acme.Filtering;
 using Acme.Gui.Controllers;
 using Acme.Gui.Signals;
 using Containers;

@@ -5,9 +5,6 @@ using Acme.Cloud.DataService.Interfaces;
 using Acme.Market;
 using Containers;
 using Containers.Controllers;
-using Survival.Drag.ItemsDataBase.Services;
-using Survival.Drag.Tools;
-using Survival.Tutorial.Signals;
 using UnityEngine;
 
 namespace Survival.Drag.PlayerBackpacks

@@ -1,17 +1,11 @@
 using System;
 using Acme.Gui.Abstractions;
-using InteractableInterface.Controllers;
 using Zenject;
-using Interfaces;
-using Notifications.Views.Panels;
-using Sounds.Controllers;
 using Survival.Models;
 using Survival.Widgets;
 using Survival.Widgets.UI.Button;
-using UI.Cells;
 using UnityEngine;
 using UnityEngine.UI;
-using InteractableType = InteractableInterface.Controllers.InteractableType;
 
 namespace Survival.Views.Panels
 {

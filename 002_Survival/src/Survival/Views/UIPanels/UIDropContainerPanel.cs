@@ -6,7 +6,6 @@ using DefaultNamespace;
 using InteractableDescription.Views;
 using Survival.Widgets;
 using Survival.Widgets.UI.Button;
-using Survival.Widgets.UI.CellHint;
 
 using System;
 using System.Collections.Generic;

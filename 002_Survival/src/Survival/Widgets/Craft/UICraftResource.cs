@@ -7,11 +7,8 @@ using Containers.Controllers;
 using Survival.Models;
 using Survival.Scales.DataBase;
 using Things.Models;
-using Things.Views.DataBase;
 using UI;
-using UI.Hint.Models;
 using Zenject;
-using Button = UI.Buttons.Button;
 using Object = System.Object;
 
 namespace Survival.Widgets.Craft

@@ -1,23 +1,12 @@
 using System;
-using Acme.Alerts;
 using Acme.Analytics;
 using Acme.Gui.Interfaces;
-using Construct.Helpers;
-using Construct.Hud.Signals;
-using Save.Settings;
-using Spreadsheets.Models;
 using Spreadsheets.Time;
 using Statistics;
-using Statistics.Shortcuts;
-using Survival.Common;
-using Survival.Signal;
 using Survival.Signals;
-using Survival.Utilities;
 using Survival.Views.Panels;
-using Survival.Views.Panels.Utils;
 using Survival.Views.UIView;
 using Zenject;
-using Analytics = Assets.Game.Scripts.Common.Analytics.Scripts.Analytics;
 
 namespace Survival.Windows.Panels
 {

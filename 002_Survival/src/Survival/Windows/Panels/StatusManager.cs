@@ -1,7 +1,5 @@
-using Survival.Bodies;
 using Survival.Controllers;
 using Survival.GlobalMap.Data;
-using Survival.Logic.Behaviours.Stations.Tasks;
 using Survival.Signals;
 using Survival.Views.Panels;
 

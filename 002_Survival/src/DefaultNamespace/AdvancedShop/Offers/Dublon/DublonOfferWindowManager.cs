@@ -1,4 +1,3 @@
-using Acme.Common.Signals;
 using Acme.Gui.Abstractions;
 using Acme.Gui.Controllers;
 using Acme.Gui.Interfaces;

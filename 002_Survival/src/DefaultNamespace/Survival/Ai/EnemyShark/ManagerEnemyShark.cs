@@ -12,12 +12,9 @@ using Survival.Ai.Enemy.Models;
 using Survival.GlobalMap.Data;
 using Survival.Signals;
 using Zenject;
-using Acme.Observer;
 using Installers;
 using Observer.Interfaces;
-using Survival.Structure.ModelStructure.Signals;
 using UnityEngine;
-using Survival.Ai.Experience.Signals;
 using System;
 
 namespace DefaultNamespace.Survival.Ai.EnemyShark

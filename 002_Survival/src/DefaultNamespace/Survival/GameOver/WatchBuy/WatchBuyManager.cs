@@ -3,13 +3,9 @@ using Acme.Cloud.DataService.Interfaces;
 using Acme.Gui.Abstractions;
 using Acme.Gui.Signals;
 using Acme.Market;
-using Acme.Services.Abstractions;
 using Plugins.Extensions.Acme.Market.Controllers;
-using Survival.Gameplay.Controllers;
-using Survival.Gameplay.Models;
 using Survival.Models;
 using Survival.Signals;
-using Survival.UI.ShopWindow.Views;
 using UnityEngine;
 
 namespace DefaultNamespace.Survival.GameOver.WatchBuy

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using DefaultNamespace.AdvancedShop.AdvanceShopPanel.Data;
-using ModernShop.Launcher;
 using Survival.Controllers;
 
 namespace DefaultNamespace.AdvancedShop.AdvanceShopPanel.AdditionalClasses.Cells

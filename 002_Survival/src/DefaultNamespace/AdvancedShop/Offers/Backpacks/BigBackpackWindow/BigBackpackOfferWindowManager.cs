@@ -5,12 +5,7 @@ using Adrvertise;
 using Containers.Controllers;
 using DefaultNamespace.AdvancedShop.AdvancedShopWorker;
 using DefaultNamespace.AdvancedShop.Offers.Data;
-using DefaultNamespace.Snitch.Model.PurchaseRelatedKeys;
 using Survival.Drag.PlayerBackpacks;
-using Survival.Money;
-using Survival.Profile;
-using Survival.Quests;
-using Survival.Save;
 
 namespace DefaultNamespace.AdvancedShop.Offers.Backpacks.BigBackpackWindow
 {

@@ -8,18 +8,11 @@ using Survival.GlobalMap.Pathway;
 using UnityEngine;
 using Zenject;
 using UnityEngine.UI;
-using Acme.Timers;
-using Global.Net;
-using Acme.Gui.Controllers.Prompts;
-using Survival.Components.Hurry.Controllers;
 using DefaultNamespace;
 using Adrvertise;
-using Acme.Advertising.Abstractions;
 using InteractableInterface.Signals;
 using Dublons.Signals;
-using Acme.Dublons;
 using Survival.Controllers;
-using Survival.Rafts.Controllers;
 
 namespace Survival.Islands.View.Windows.View
 {

@@ -1,45 +1,22 @@
 using System.Linq;
-using DefaultNamespace.CaveSystem;
 using Zenject;
 
 using Acme.Gui.Interfaces;
 
 using Survival.Islands.ResOnIsland.Model;
-using Survival.Islands.ResOnIsland.Views;
-using Survival.Weather.HeroQuest.Enums;
 
-using Survival.Value;
 
 using Survival.Controllers;
-using Survival.Currency.Data;
 using Survival.Islands.Data;
 using Survival.Islands.Data.Enemies;
 using Survival.Ai.Enemy.Models;
 using Survival.GlobalMap.Data;
-using Survival.GlobalMap.Model;
-using Survival.GlobalMap.Signals;
-using Survival.Config;
-using Survival.Input.Signals;
-using Survival.Offers.Data;
-using Survival.Offers.Model;
-using Survival.Path;
-using Survival.RecipeS;
 using Survival.Signals;
-using Survival.Tree;
-using Survival.User;
-using Scripts.Root.SailOut;
 using UnityEngine;
 
-using Survival.Currency.Models;
-using Survival.Islands.Models;
 
-using Dublons.Models;
-using GameAnalyticsSDK;
-using Character;
 using Statistics;
 using Statistics.Signals;
-using Survival.Gachapon.Managers;
-using Survival.Tutorial.Signals;
 
 namespace Survival.Islands.View.Windows.MapWindows.SwimIsland
 {
