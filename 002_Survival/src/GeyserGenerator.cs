@@ -1,12 +1,8 @@
 using System;
-using Other.ParticlePool;
 using Zenject;
 using Random = UnityEngine.Random;
-using Survival.Tools;
 using UnityEngine;
-using Acme.Pools;
 using Other;
-using Sirenix.Utilities;
 using System.CodeDom;
 using Survival.Ai.Monster;
 using Debug = UnityEngine.Debug;

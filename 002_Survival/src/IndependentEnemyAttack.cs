@@ -1,14 +1,9 @@
 using System;
-using DefaultNamespace.Administration;
-using DefaultNamespace.Audio;
 using DefaultNamespace.Data;
-using Doozy.Engine.Progress;
-using Fluid.BehaviorTree;
 using Survival.Ai.Components;
 using Survival.Ai.Components.Interfaces;
 using Survival.Ai.Enemy.Models;
 using Survival.Ai.Targets.TargetRealisations;
-using Survival.Audio;
 using UnityEngine;
 using Zenject;
 

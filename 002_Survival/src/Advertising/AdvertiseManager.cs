@@ -1,7 +1,5 @@
 using Extentons.Advertising.AdSDK.Controllers;
-using Extentons.Advertising.AdSDK.Enums;
 using UnityEngine;
-using VoodooSound;
 using Zenject;
 
 namespace Advertising

@@ -1,7 +1,5 @@
-using Caverns.Models;
 using Survival.Views;
 using Survival.Widgets.UI;
-using SolidUtilities.Extensions;
 using DG.Tweening;
 using UnityEngine;
 using Zenject;

@@ -1,9 +1,7 @@
 using System.Linq;
 using JetBrains.Annotations;
-using NaughtyAttributes;
 using Survival.Ai.Targets;
 using Survival.Ai.Targets.TargetRealisations;
-using Survival.Datas;
 using Survival.Helpers;
 using Survival.Signals;
 using UnityEngine;

@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using UnityEngine.Events;
 using UnityEngine.EventSystems;
 
 namespace Survival.Widgets.UI.Button
@@ -25,6 +26,7 @@ namespace Survival.Widgets.UI.Button
 
         public Action onClick;
         public Action PointerClick;
+        public UnityEvent onPointerUp = new UnityEvent();
 
         protected int _highlightCounter;
         protected bool _onScale;
@@ -45,6 +47,11 @@ namespace Survival.Widgets.UI.Button
         }
 
         /// <summary>
+        /// Adds a listener beside the one already set.
+        /// </summary>
+        public void AddClick(Action click) => _click += click;
+
+        /// <summary>
         /// Sets the listener; disposing the result takes it off again.
         /// </summary>
         public IDisposable OnClick(Action click)
@@ -62,6 +69,11 @@ namespace Survival.Widgets.UI.Button
         }
 
         /// <summary>
+        /// Takes the listener off, as when the window holding the button closes.
+        /// </summary>
+        public void Close() => Unlisten();
+
+        /// <summary>
         /// Drops every listener.
         /// </summary>
         public void RemoveAll()
@@ -70,6 +82,10 @@ namespace Survival.Widgets.UI.Button
             onClick = null;
             PointerClick = null;
         }
+
+        public void Clear() => RemoveAll();
+
+        public void ForgetAll() => RemoveAll();
 
         public virtual void SetBlocked(bool state)
         {
@@ -93,6 +109,8 @@ namespace Survival.Widgets.UI.Button
         {
             _onScale = true;
             _targetScale = Vector3.one;
+            if (interactable && !_blocked)
+                onPointerUp.Invoke();
         }
 
         public void OnPointerClick(PointerEventData eventData)
