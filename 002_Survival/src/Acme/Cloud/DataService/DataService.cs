@@ -27,6 +27,8 @@ namespace Acme.Cloud.DataService
             _values = new Dictionary<string, string>(_cloud.Download());
         }
 
+        public HardDrive HardDrive { get; } = new HardDrive();
+
         public bool HasKey(string key) => _values.ContainsKey(key);
 
         public bool Has(string key) => HasKey(key);
@@ -54,6 +56,8 @@ namespace Acme.Cloud.DataService
 
         public T Get<T>(string key, T defaultValue) => Load(key, defaultValue);
 
+        public T GetValue<T>(string key) => Load<T>(key);
+
         public string Get(string key) => Load(key);
 
         public void Get<T>(string key, out T value) => value = Load<T>(key);
@@ -65,6 +69,34 @@ namespace Acme.Cloud.DataService
         }
 
         public void SetValueById<T>(string key, T value) => Set(key, value);
+
+        public bool GetForKey<T>(string key, out T value) => GetValueById(key, out value);
+
+        public T TryGetValue<T>(string key, T defaultValue) => Load(key, defaultValue);
+
+        public void SetValue<T>(string key, T value) => Set(key, value);
+
+        public void Update<T>(string key, T value) => Set(key, value);
+
+        public long GetLong(string key) => Load(key, 0L);
+
+        public void SetLong(string key, long value) => Set(key, value);
+
+        public void LoadFromCloud(string key)
+        {
+            if (_cloud.Download().TryGetValue(key, out var text))
+                _values[key] = text;
+        }
+
+        public void SaveOnCloud(string key)
+        {
+            var cloud = new Dictionary<string, string>(_cloud.Download());
+            if (_values.TryGetValue(key, out var text))
+                cloud[key] = text;
+            else
+                cloud.Remove(key);
+            _cloud.Upload(cloud);
+        }
 
         public void Save()
         {
