@@ -1,29 +1,20 @@
-using GUI.Debug;
 using System.Collections.Generic;
 using UnityEngine;
 using Zenject;
 using Acme.Gui;
-using Acme.Gui.Windows;
 using Acme.Market;
 using Acme.Gui.Abstractions;
 using Acme.Cloud.DataService.Interfaces;
-using Utils.Extentions;
 using System;
-using Survival.UI;
 using Other;
 using TMPro;
-using static Survival.UI.Market.SubscribeInfo;
-using Voodoo;
 using Survival.Signals;
-using Survival.Disposables;
-using Booster;
-using Installers.UnitInterfaces;
 using Survival.Widgets.UI.Button;
 
 /// <summary>
 /// Tracks premium state from stored subscription expiry dates, one entry per period key.
 /// </summary>
-public class SubscriptionManager : IInitializable
+public partial class SubscriptionManager : IInitializable
 {
     public enum SubscriptionPeriod
     {
@@ -115,7 +106,7 @@ public class SubscriptionManager : IInitializable
 
     public void Unsubscribe(string uid)
     {
-        _dataService.Remove(SUBSCRIPTION_KEY + uid);
+        _dataService.RemoveKey(SUBSCRIPTION_KEY + uid);
         _isInitialize = true;
         UpdateIsPremium();
     }

@@ -17,5 +17,24 @@ namespace Other
         {
             gameObject.SetActive(false);
         }
+
+        /// <summary>Shows the loading screen for the named step, calls onLoaded after the seconds given.</summary>
+        public void StartLoad(string key, float seconds, Action onLoaded)
+        {
+            gameObject.SetActive(true);
+            StartCoroutine(WaitLoad(seconds, onLoaded));
+        }
+
+        private System.Collections.IEnumerator WaitLoad(float seconds, Action onLoaded)
+        {
+            yield return new UnityEngine.WaitForSeconds(seconds);
+            onLoaded?.Invoke();
+        }
+
+        /// <summary>Hides the loading screen (at once, or animated when the view has an animation).</summary>
+        public void Close(bool animated)
+        {
+            gameObject.SetActive(false);
+        }
     }
 }

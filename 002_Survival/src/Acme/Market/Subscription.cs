@@ -12,6 +12,9 @@ namespace Acme.Market
 
         public string Name => uid;
 
+        /// <summary>The end date in Unix seconds.</summary>
+        public long Date => (long)(expires_date - DateTime.UnixEpoch).TotalSeconds;
+
         public string ProductId => uid;
 
         public string ProductType => "subs";

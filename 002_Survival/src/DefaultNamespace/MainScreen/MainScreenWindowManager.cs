@@ -69,7 +69,7 @@ namespace DefaultNamespace.MainScreen
                 _view.EnableSandboxButton(IsSandboxBuy());
             }
 
-            if (_subscriptionManager.IsPremium())
+            if (SubscriptionManager.IsPremium)
             {
                 _view.PremiumRefresh();
             }

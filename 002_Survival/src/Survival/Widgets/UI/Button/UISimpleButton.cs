@@ -69,6 +69,11 @@ namespace Survival.Widgets.UI.Button
         }
 
         /// <summary>
+        /// Lets the button take clicks or not.
+        /// </summary>
+        public void Interactable(bool value) => interactable = value;
+
+        /// <summary>
         /// Takes the listener off, as when the window holding the button closes.
         /// </summary>
         public void Close() => Unlisten();

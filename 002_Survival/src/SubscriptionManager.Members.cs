@@ -1,0 +1,50 @@
+using System;
+using Acme.Market;
+
+public partial class SubscriptionManager
+{
+    /// <summary>
+    /// Buys the product as a subscription; its end date is kept only when the store answered paid.
+    /// </summary>
+    public void Buy(string productId, Action<Subscription, Response> onComplete)
+    {
+        _marketController.BuySubscription(productId, (x, y) =>
+        {
+            if (y.Success)
+                _dataService.Set(SUBSCRIPTION_KEY + productId, x.expires_date);
+            onComplete?.Invoke(x, y);
+            UpdateIsPremium();
+        });
+    }
+
+    /// <summary>
+    /// Buys a one-time product; onSuccess is called only when the store answered paid.
+    /// </summary>
+    public void BuyOneType(string productId, Action onSuccess)
+    {
+        _marketController.BuySubscription(productId, (x, y) =>
+        {
+            if (!y.Success)
+                return;
+            _dataService.Set(SUBSCRIPTION_KEY + productId, x.expires_date);
+            onSuccess?.Invoke();
+        });
+    }
+
+    /// <summary>
+    /// Whether the unlimited sandbox is bought and has not run out.
+    /// </summary>
+    public bool IsUnlimited()
+    {
+        _dataService.Get(SUBSCRIPTION_KEY + SubscriptionMarket.SANDBOX_INFINITY_ID, out DateTime day);
+        return day.Ticks > DateTime.Now.Ticks;
+    }
+
+    /// <summary>
+    /// The subscription last found active, with its end date.
+    /// </summary>
+    public Subscription GetSubscription()
+    {
+        return new Subscription { uid = GetKey(_currentSubscription), expires_date = GetPremiumExpired() };
+    }
+}
