@@ -10,7 +10,7 @@ namespace DefaultNamespace.TimeOffers
         {
             // Milliseconds left: unlock time plus duration minus now. Goes negative once the offer
             // has expired, e.g. 1000 + 500 - 1700 = -200.
-            return offer.UnlockTime + offer.Duration - _timeProvider.GetConvertedTimestampMilliseconds();
+            return offer.ActivateTime + offer.Duration - _timeProvider.GetConvertedTimestampMilliseconds();
         }
     }
 }

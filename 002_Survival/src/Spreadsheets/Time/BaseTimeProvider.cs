@@ -14,5 +14,8 @@ namespace Spreadsheets.Time
         {
             return DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
         }
+
+        /// <summary>The game's time as a Unix timestamp in milliseconds, the same as GetTime.</summary>
+        public long GetConvertedTimestampMilliseconds() => GetTime();
     }
 }
