@@ -22,7 +22,7 @@ namespace Installers
     /// Binds the main screen windows, signals, helpers and purchase popup. DontDestroyOnLoad keeps
     /// this installer's object alive across scene loads.
     /// </summary>
-    public class MapInstaller : MonoInstaller
+    public partial class MapInstaller : MonoInstaller
     {
         [SerializeField] private PremiumWindowSettings _premiumWindowSettings;
         [SerializeField] private SidePanel             _sidePanel;

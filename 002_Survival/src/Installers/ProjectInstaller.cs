@@ -1,7 +1,13 @@
 using Acme.Cloud.DataService;
 using Acme.Cloud.DataService.Interfaces;
+using Cyvifen.Managers;
+using DefaultNamespace.MainScreen;
 using LoadLevelManager;
+using MainScreen.Calc;
+using Other;
 using Spreadsheets.Time;
+using Survival.Map;
+using UI;
 using Zenject;
 
 namespace Installers
@@ -9,7 +15,9 @@ namespace Installers
     /// <summary>
     /// The project context's services that the components GameInstaller binds inject (GameTimer:
     /// the data service, the time provider and the end-of-timer signal; Loading: the level
-    /// manager) and that no other installer binds; one of each for the whole game.
+    /// manager) and that no other installer binds; one of each for the whole game. Also what the map
+    /// scene's MapInstaller resolves from a parent or enters, and what its main screen injects: the
+    /// prefabs (placeholders from Resources, by class name), the window managers and the subscriptions.
     /// </summary>
     public class ProjectInstaller : MonoInstaller
     {
@@ -19,6 +27,17 @@ namespace Installers
             Container.Bind<DateTimeProvider>().AsSingle();
             Container.BindInterfacesAndSelfTo<EndGameTimer>().AsSingle();
             Container.Bind<LevelManager>().AsSingle();
+            Container.Bind<Trofy>().FromResource("Trofy").AsSingle();
+            Container.Bind<RatingPanel>().FromResource("RatingPanel").AsSingle();
+            Container.Bind<Headless.Merchant>().FromResource("Merchant").AsSingle();
+            Container.Bind<FullScreen>().FromResource("FullScreen").AsSingle();
+            Container.Bind<FloatObject>().FromResource("FloatObject").AsSingle();
+            Container.Bind<CalcTotal>().AsSingle();
+            Container.Bind<FullScreenManager>().AsSingle();
+            Container.Bind<FloatObjectManager>().AsSingle();
+            Container.Bind<MainScreenWindow>().FromResource("MainScreenWindow").AsSingle();
+            Container.Bind<SidePanelManager>().FromResource("SidePanelManager").AsSingle();
+            Container.BindInterfacesAndSelfTo<SubscriptionManager>().AsSingle();
         }
     }
 }
