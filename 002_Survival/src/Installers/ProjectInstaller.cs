@@ -1,5 +1,7 @@
 using Acme.Cloud.DataService;
 using Acme.Cloud.DataService.Interfaces;
+using Acme.Localization;
+using Acme.Localization.Controllers;
 using Cyvifen.Managers;
 using DefaultNamespace.MainScreen;
 using LoadLevelManager;
@@ -17,7 +19,8 @@ namespace Installers
     /// the data service, the time provider and the end-of-timer signal; Loading: the level
     /// manager) and that no other installer binds; one of each for the whole game. Also what the map
     /// scene's MapInstaller resolves from a parent or enters, and what its main screen injects: the
-    /// prefabs (placeholders from Resources, by class name), the window managers and the subscriptions.
+    /// prefabs (placeholders from Resources, by class name), the window managers, the subscriptions
+    /// and the texts (the game's concrete localization installer is not in the project).
     /// </summary>
     public class ProjectInstaller : MonoInstaller
     {
@@ -38,6 +41,8 @@ namespace Installers
             Container.Bind<MainScreenWindow>().FromResource("MainScreenWindow").AsSingle();
             Container.Bind<SidePanelManager>().FromResource("SidePanelManager").AsSingle();
             Container.BindInterfacesAndSelfTo<SubscriptionManager>().AsSingle();
+            Container.Bind<PlainLocalizationData>().FromResource("PlainLocalizationData").AsSingle();
+            Container.BindInterfacesAndSelfTo<LocalizationManager>().AsSingle();
         }
     }
 }
