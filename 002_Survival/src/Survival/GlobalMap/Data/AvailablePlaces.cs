@@ -4,6 +4,7 @@ using System.Linq;
 using System.Text;
 using Survival.GlobalMap.Data.Interfaces;
 using Survival.Islands.Data;
+using Index = Survival.Islands.Data.Index;
 using UnityEngine;
 
 namespace Survival.GlobalMap.Data

@@ -1,5 +1,6 @@
 using System;
 using Survival.Helpers;
+using Range = Survival.Helpers.Range;
 
 namespace Survival.Islands.Data.Drop
 {
