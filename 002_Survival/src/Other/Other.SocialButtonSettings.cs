@@ -8,7 +8,7 @@ namespace Other
 	/// that submenu.
 	/// </summary>
 	[CreateAssetMenu(fileName = "SocialButtonSettings", menuName = "UI/SocialButtonSettings", order = 0)]
-	public class SocialButtonSettings : ScriptableObject
+	public class SocialButtonSettings : UnityEngine.ScriptableObject
 	{
 		/// <summary>
 		/// Public list, so Unity serializes it and shows it in the asset inspector.

@@ -7,7 +7,7 @@ namespace Other
     /// Holds the two mixers; each must expose a parameter named "Volume".
     /// </summary>
     [CreateAssetMenu(fileName = "AudioMixer.asset", menuName = "Raft/AudioMixer")]
-    public class RaftAudioMixer : ScriptableObject
+    public class RaftAudioMixer : UnityEngine.ScriptableObject
     {
         public AudioMixer Sounds;
         public AudioMixer Music;
