@@ -8,7 +8,7 @@ namespace Survival.GlobalMap.Pathway.Data {
 
         public PathViewSettingsData GetViewSetting(PathType type) {
             // Returns null when no entry has the type; for duplicates the first entry wins.
-            return _data.Find(d => d.type == type);
+            return _data.Find(d => d.Type == type);
         }
     }
 }
