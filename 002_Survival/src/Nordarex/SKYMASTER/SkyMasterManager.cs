@@ -65,6 +65,14 @@ namespace Nordarex.SKYMASTER
 		{
 		}
 
+		/// <summary>
+		/// Sets the hour of the day the sky shows (the demo scene's start hour).
+		/// </summary>
+		public void SET_TIME(float time)
+		{
+			Current_Time = time;
+		}
+
 		// Token: 0x06003CE3 RID: 15587 RVA: 0x00F87D8C File Offset: 0x00F87D8C
 		public void OnDrawGizmos()
 		{
