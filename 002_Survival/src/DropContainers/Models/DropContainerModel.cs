@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using DefaultNamespace;
 using Survival;
 using Survival.Views;
+using DefaultNamespace;
 
 namespace DropContainers.Models
 {
