@@ -5,7 +5,6 @@ using Acme.Gui.Interfaces;
 using Acme.Gui.Signals;
 using Acme.Localization.Controllers;
 using Survival.Views;
-using Category = Things.Types.Category;
 using Things.Models;
 
 namespace Survival.Windows
