@@ -1,12 +1,10 @@
 using Zenject;
 using UnityEngine;
 using Acme.Market;
-using UnityEngine.Purchasing;
 using Acme.MessageBrokers;
 using UniRx;
 using Game.Abstractions;
 using Acme.Cloud.DataService.Interfaces;
-using Boo.Lang;
 using Survival.Model;
 using Survival.UI;
 using Acme.Gui.Abstractions;

@@ -13,7 +13,6 @@ using Survival.UI;
 using Other;
 using TMPro;
 using static Survival.UI.Market.SubscribeInfo;
-using Voodoo;
 using Survival.Signals;
 using Survival.Disposables;
 using Booster;

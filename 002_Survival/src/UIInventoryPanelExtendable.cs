@@ -8,7 +8,6 @@ using Survival.UI;
 using Zenject;
 using Construct.Controllers;
 using Construct.View.Refresh;
-using Dreamteck.Splines;
 using Construct.Model;
 using InteractableInterface.Helpers;
 using Containers;

@@ -5,7 +5,6 @@ using Zenject;
 using DefaultNamespace.Worlds;
 using DefaultNamespace.Data;
 using Acme.Gui.Signals;
-using UnityEngine.Profiling;
 
 namespace DefaultNamespace.WorldBorder
 {

@@ -12,7 +12,6 @@ using Survival.Views;
 using Survival.Views.Panels;
 using UnityEngine;
 using Zenject;
-using NaughtyAttributes;
 using Survival.Configs.Biome;
 using Buildings;
 using Dev;

@@ -21,7 +21,6 @@ using Things.Controllers;
 using Things.Enums;
 using Things.Models;
 using Transition.Factories;
-using UniRx.Async;
 using UnityEngine;
 
 namespace Survival.Activities

@@ -21,7 +21,6 @@ using Animation = Acme.Animation.Animation;
 using Acme.Gui.Interfaces;
 using Acme.Utility;
 using Other;
-using UnityHFSM;
 using Zenject;
 
 namespace Survival.Windows

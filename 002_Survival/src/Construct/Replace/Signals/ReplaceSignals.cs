@@ -13,8 +13,6 @@ using InteractableInterface.Signals;
 using InteractableInterface.StandartView;
 using InteractableInterface.Views;
 using LoadLevelManager.Signals;
-using NaughtyAttributes;
-using Sirenix.OdinInspector;
 using Survival;
 using Survival.Alerts;
 using Survival.Drawers;

@@ -16,7 +16,6 @@ namespace Survival.Windows.Panels
     using Dublons.Signals;
     using Graph.Helpers;
     using Graph.Signals;
-    using Lean.Pool;
     using Main;
     using Models;
     using Regions;

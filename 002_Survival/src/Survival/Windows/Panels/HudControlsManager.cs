@@ -5,7 +5,6 @@ using Acme.Alerts;
 using Acme.Joys.Commands;
 using Acme.Joys;
 using Acme.Gui.Interfaces;
-using Agava.YandexGames;
 using ABTests.Models;
 using Audio.Signals;
 using Construct.Helpers;
