@@ -15,7 +15,6 @@ namespace Il2CppDummyDll
     {
         public string RVA;
         public string Offset;
-        public string VA;
         public string Slot;
     }
 

@@ -16,8 +16,6 @@ namespace TMPro
         public TMP_TextInfo textInfo { get { return new TMP_TextInfo(_text); } }
     }
 
-    public class TextMeshProUGUI : TMP_Text { }
-
     public class TMP_TextInfo
     {
         static readonly Regex Link = new Regex("<link=\"?([^\">]*)\"?>(.*?)</link>", RegexOptions.Singleline);
@@ -39,7 +37,6 @@ namespace TMPro
         readonly string _text;
         public TMP_LinkInfo(string id, string text) { _id = id; _text = text; }
         public string GetLinkID() { return _id; }
-        public string GetLinkText() { return _text; }
     }
 
     public static class TMP_TextUtilities
