@@ -51,23 +51,14 @@ namespace DG.Tweening.Core
             if (LoopType == LoopType.Incremental && loop > 0) from = _plugin.Add(from, _plugin.Scale(_changeValue, loop));
             _setter(_plugin.Evaluate(from, _changeValue, easedTime));
         }
-
-        public TweenerCore<T1, T2, TPlugOptions> ChangeEndValue(T1 newEndValue, bool snapStartValue = false)
-        {
-            endValue = newEndValue;
-            if (Started) { if (snapStartValue) startValue = _getter(); _changeValue = _plugin.Sub(endValue, startValue); }
-            return this;
-        }
     }
 }
 
 namespace DG.Tweening.Plugins.Options
 {
-    public struct NoOptions { }
     public struct FloatOptions { }
     public struct VectorOptions { }
     public struct ColorOptions { }
-    public struct QuaternionOptions { }
 }
 
 namespace DG.Tweening.Plugins.Core

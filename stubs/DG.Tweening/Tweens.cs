@@ -126,7 +126,6 @@ namespace DG.Tweening
 
         public void Play() { if (Active && !Playing) { Playing = true; onPlay?.Invoke(); } }
         public void Pause() { if (Active && Playing) { Playing = false; onPause?.Invoke(); } }
-        public void TogglePause() { if (Playing) Pause(); else Play(); }
         public void Restart(bool includeDelay = true)
         {
             if (!Active) return;
@@ -135,7 +134,6 @@ namespace DG.Tweening
             Playing = true;
             onPlay?.Invoke();
         }
-        public void Rewind(bool includeDelay = true) { if (Active) { Reset(); Playing = false; } }
         public bool IsPlaying() { return Active && Playing && !Completed; }
         public bool IsComplete() { return Completed; }
     }
@@ -238,7 +236,6 @@ namespace DG.Tweening
                 catch (Exception e) { Debug.LogWarning("DOTween: a tween's target failed and the tween was killed: " + e.Message); t.Kill(); }
             }
         }
-
     }
 
     static class Easing

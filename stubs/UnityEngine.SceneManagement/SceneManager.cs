@@ -11,7 +11,6 @@ namespace UnityEngine.SceneManagement
     {
         public string name { get; internal set; }
         public int buildIndex { get; internal set; }
-        public bool isLoaded { get { return name != null; } }
         public bool IsValid() { return name != null; }
     }
 
@@ -24,8 +23,6 @@ namespace UnityEngine.SceneManagement
         public static event Action<Scene, LoadSceneMode> sceneLoaded;
         public static event Action<Scene> sceneUnloaded;
         public static event Action<Scene, Scene> activeSceneChanged;
-        public static int sceneCount { get { return 1; } }
-        public static int sceneCountInBuildSettings { get; set; }
 
         public static Scene GetActiveScene() { return _active; }
         public static void LoadScene(string sceneName) { _requested = sceneName; }
@@ -39,7 +36,6 @@ namespace UnityEngine.SceneManagement
             return _pending;
         }
         public static AsyncOperation LoadSceneAsync(int sceneBuildIndex) { return LoadSceneAsync("#" + sceneBuildIndex); }
-        public static AsyncOperation UnloadSceneAsync(string sceneName) { return new AsyncOperation(); }
 
         /// <summary>The host's side: the scene asked for since the last call, or null.</summary>
         public static string TakeRequest()

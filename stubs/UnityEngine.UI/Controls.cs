@@ -38,8 +38,6 @@ namespace UnityEngine.UI
     {
         public Sprite highlightedSprite { get; set; }
         public Sprite pressedSprite { get; set; }
-        public Sprite selectedSprite { get; set; }
-        public Sprite disabledSprite { get; set; }
     }
 
     public class Selectable : UIBehaviour, IPointerDownHandler, IPointerUpHandler, IPointerEnterHandler, IPointerExitHandler
@@ -83,7 +81,6 @@ namespace UnityEngine.UI
             set { _group?.Toggles.Remove(this); _group = value; _group?.Toggles.Add(this); }
         }
         public bool isOn { get { return _isOn; } set { Set(value, true); } }
-        public void SetIsOnWithoutNotify(bool value) { Set(value, false); }
 
         void Set(bool value, bool notify)
         {
@@ -102,9 +99,7 @@ namespace UnityEngine.UI
     public class ToggleGroup : UIBehaviour
     {
         internal readonly List<Toggle> Toggles = new List<Toggle>();
-        public bool allowSwitchOff { get; set; }
         internal void NotifyToggleOn(Toggle on) { foreach (var t in Toggles.ToArray()) if (t != on) t.isOn = false; }
-        public void SetAllTogglesOff() { foreach (var t in Toggles.ToArray()) t.isOn = false; }
     }
 
     public class Slider : Selectable
@@ -122,7 +117,6 @@ namespace UnityEngine.UI
             get { return Mathf.Approximately(_minValue, _maxValue) ? 0f : Mathf.InverseLerp(_minValue, _maxValue, _value); }
             set { this.value = Mathf.Lerp(_minValue, _maxValue, value); }
         }
-        public virtual void SetValueWithoutNotify(float input) { Set(input, false); }
 
         protected virtual void Set(float input, bool sendCallback)
         {
@@ -180,7 +174,6 @@ namespace UnityEngine.UI
             get { return _normalizedPosition.y; }
             set { normalizedPosition = new Vector2(_normalizedPosition.x, value); }
         }
-        public virtual void StopMovement() { velocity = Vector2.zero; }
         public virtual void OnBeginDrag(PointerEventData eventData) { velocity = Vector2.zero; }
         public virtual void OnDrag(PointerEventData eventData) { }
         public virtual void OnEndDrag(PointerEventData eventData) { }
@@ -190,11 +183,9 @@ namespace UnityEngine.UI
     public class InputField : Selectable
     {
         [Serializable] public class OnChangeEvent : UnityEvent<string> { }
-        [Serializable] public class SubmitEvent : UnityEvent<string> { }
 
         string _text = "";
         public OnChangeEvent onValueChanged { get; set; } = new OnChangeEvent();
-        public SubmitEvent onEndEdit { get; set; } = new SubmitEvent();
         public int characterLimit { get; set; }
         public Graphic placeholder { get; set; }
         public Text textComponent { get; set; }
