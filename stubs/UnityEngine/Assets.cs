@@ -40,9 +40,7 @@ namespace UnityEngine
         internal Material() { }
         public Shader shader { get; set; }
         public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
-        public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
         public int renderQueue { get; set; }
-        public bool HasProperty(string name) { return _values.ContainsKey(name); }
         public void SetColor(string name, Color value) { _values[name] = value; }
         public Color GetColor(string name) { return _values.TryGetValue(name, out var v) ? (Color)v : Color.white; }
         public void SetFloat(string name, float value) { _values[name] = value; }
@@ -50,12 +48,9 @@ namespace UnityEngine
         public void SetInt(string name, int value) { _values[name] = value; }
         public int GetInt(string name) { return _values.TryGetValue(name, out var v) ? (int)v : 0; }
         public void SetVector(string name, Vector4 value) { _values[name] = value; }
-        public Vector4 GetVector(string name) { return _values.TryGetValue(name, out var v) ? (Vector4)v : Vector4.zero; }
-        public void SetTexture(string name, Texture value) { _values[name] = value; }
         public Texture GetTexture(string name) { return _values.TryGetValue(name, out var v) ? (Texture)v : null; }
         public void EnableKeyword(string keyword) { _values["#" + keyword] = true; }
         public void DisableKeyword(string keyword) { _values.Remove("#" + keyword); }
-        public bool IsKeywordEnabled(string keyword) { return _values.ContainsKey("#" + keyword); }
     }
 
     public partial class Mesh : Object

@@ -37,7 +37,6 @@ namespace UnityEngine
         public T[] GetComponentsInParent<T>(bool includeInactive) { return gameObject.GetComponentsInParent<T>(includeInactive); }
         public void SendMessage(string methodName) { gameObject.SendMessage(methodName); }
         public void SendMessage(string methodName, SendMessageOptions options) { gameObject.SendMessage(methodName); }
-        public void BroadcastMessage(string methodName) { gameObject.BroadcastMessage(methodName); }
 
         internal override void OnDestroyed()
         {
@@ -71,7 +70,6 @@ namespace UnityEngine
         internal bool Awoken, Started;
         internal readonly List<Coroutine> Coroutines = new List<Coroutine>();
 
-        public bool useGUILayout { get; set; }
         public static void print(object message) { Debug.Log(message); }
 
         public Coroutine StartCoroutine(IEnumerator routine)
@@ -92,12 +90,7 @@ namespace UnityEngine
         public void StopAllCoroutines() { foreach (var c in Coroutines.ToArray()) c.Stop(); }
 
         public void Invoke(string methodName, float time) { EngineLoop.After(time, () => EngineLoop.Send(this, methodName)); }
-        public void InvokeRepeating(string methodName, float time, float repeatRate)
-        {
-            EngineLoop.Repeat(this, methodName, time, repeatRate);
-        }
         public void CancelInvoke() { EngineLoop.CancelInvoke(this, null); }
         public void CancelInvoke(string methodName) { EngineLoop.CancelInvoke(this, methodName); }
-        public bool IsInvoking(string methodName) { return EngineLoop.IsInvoking(this, methodName); }
     }
 }

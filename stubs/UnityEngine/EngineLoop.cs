@@ -94,7 +94,6 @@ namespace UnityEngine
         {
             Timers.RemoveAll(t => t.Owner == owner && (method == null || t.Method == method));
         }
-        internal static bool IsInvoking(MonoBehaviour owner, string method) { return Timers.Any(t => t.Owner == owner && t.Method == method); }
 
         /// <summary>One frame: Start for new behaviours, FixedUpdate, Update, coroutines, timed calls, LateUpdate.</summary>
         public static void Frame()

@@ -29,7 +29,6 @@ namespace UnityEngine
         public GameObject gameObject { get { return this; } }
         public string tag { get; set; } = "Untagged";
         public int layer { get; set; }
-        public bool isStatic { get; set; }
         public bool activeSelf { get { return _activeSelf; } }
         public bool activeInHierarchy
         {
@@ -115,7 +114,6 @@ namespace UnityEngine
 
         public void SendMessage(string methodName) { foreach (var c in Components) EngineLoop.Send(c, methodName); }
         public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName); }
-        public void BroadcastMessage(string methodName) { foreach (var c in GetComponentsInChildren<Component>(true)) EngineLoop.Send(c, methodName); }
 
         public static GameObject Find(string name)
         {

@@ -14,13 +14,9 @@ namespace UnityEngine
         public static float deltaTime { get; private set; } = Step;
         public static float unscaledDeltaTime { get { return Step; } }
         public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static float fixedUnscaledDeltaTime { get { return fixedDeltaTime; } }
-        public static float smoothDeltaTime { get { return deltaTime; } }
         public static float time { get; private set; }
         public static float unscaledTime { get; private set; }
-        public static float timeSinceLevelLoad { get { return time; } }
         public static float realtimeSinceStartup { get { return unscaledTime; } }
-        public static double timeAsDouble { get { return time; } }
         public static int frameCount { get; private set; }
         internal static void Advance()
         {
@@ -88,13 +84,7 @@ namespace UnityEngine
         public static NetworkReachability internetReachability { get { return NetworkReachability.NotReachable; } }
         public static string version { get { return "1.0"; } }
         public static string identifier { get { return "com.survival.game"; } }
-        public static string productName { get { return "Survival"; } }
-        public static string companyName { get { return "Acme"; } }
-        public static string unityVersion { get { return "2019.4"; } }
-        public static int targetFrameRate { get; set; } = 30;
-        public static bool runInBackground { get; set; }
         public static string persistentDataPath { get { return Folder("persistent"); } }
-        public static string temporaryCachePath { get { return Folder("cache"); } }
         public static string streamingAssetsPath { get { return Folder("streaming"); } }
         public static string dataPath { get { return Folder("data"); } }
         static string Folder(string name)
@@ -108,9 +98,7 @@ namespace UnityEngine
         public static void LoadLevel(string name) { UnityEngine.SceneManagement.SceneManager.LoadScene(name); }
         public static AsyncOperation LoadLevelAsync(string name) { return UnityEngine.SceneManagement.SceneManager.LoadSceneAsync(name); }
         public static void OpenURL(string url) { Debug.Log("OpenURL " + url); }
-        public static void Quit() { Debug.Log("Application.Quit"); }
         public static event Action<string, string, LogType> logMessageReceived;
-        public static event Action<bool> focusChanged;
         public static event Action quitting;
     }
 
