@@ -3,6 +3,7 @@ using Acme.Analytics;
 using Acme.Gui.Interfaces;
 using Spreadsheets.Time;
 using Statistics;
+using Survival.Common;
 using Survival.Signals;
 using Survival.Views.Panels;
 using Survival.Views.UIView;
