@@ -3,7 +3,7 @@ using DefaultNamespace;
 using Survival.Ai.Enemy.Models;
 using Xunit;
 
-namespace Game.Tests.G8
+namespace Game.Tests.Enemies
 {
     public class EnemyDataTests
     {

@@ -3,7 +3,7 @@ using Survival.Islands.Data;
 using UnityEngine;
 using Xunit;
 
-namespace Game.Tests.G12
+namespace Game.Tests.Map
 {
     public class AvailablePlacesTests
     {

@@ -1,7 +1,7 @@
 using Markers.WinkSystem.StationProgress;
 using Xunit;
 
-namespace Game.Tests.G13
+namespace Game.Tests.Markers
 {
     public class StationProgressTests
     {

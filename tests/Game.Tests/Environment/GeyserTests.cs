@@ -2,7 +2,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-namespace Game.Tests.G17
+namespace Game.Tests.Environment
 {
     public class GeyserTests
     {

@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 using Zenject;
 
-namespace Game.Tests.G7
+namespace Game.Tests.Player
 {
     public class NoiseStepTests
     {
