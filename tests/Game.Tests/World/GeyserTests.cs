@@ -2,7 +2,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-namespace Game.Tests.Environment
+namespace Game.Tests.World
 {
     public class GeyserTests
     {
