@@ -4,7 +4,6 @@ using System.Linq;
 using System.Text;
 using Survival.GlobalMap.Data.Interfaces;
 using Survival.Islands.Data;
-using Index = Survival.Islands.Data.Index;
 using UnityEngine;
 
 namespace Survival.GlobalMap.Data

@@ -1,6 +1,5 @@
 using System;
 using Survival.Islands.Data;
-using Index = Survival.Islands.Data.Index;
 using UnityEngine;
 
 namespace Survival.GlobalMap.Data

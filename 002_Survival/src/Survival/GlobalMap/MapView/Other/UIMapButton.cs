@@ -1,7 +1,6 @@
 using System;
 using Il2CppDummyDll;
 using Survival.Islands.Data;
-using Index = Survival.Islands.Data.Index;
 using UnityEngine;
 
 namespace Survival.GlobalMap.MapView.Other
