@@ -30,10 +30,6 @@ namespace Zenject
         readonly DiContainer _container;
         internal BindSignalToBinder(DiContainer container) { _container = container; }
 
-        public BindSignalFromBinder<TObject> ToMethod<TObject>(Func<TObject, Action<TSignal>> handler)
-        {
-            return new BindSignalFromBinder<TObject>(_container, typeof(TSignal), (o, s) => handler(o)((TSignal)s));
-        }
         public BindSignalFromBinder<TObject> ToMethod<TObject>(Func<TObject, Action> handler)
         {
             return new BindSignalFromBinder<TObject>(_container, typeof(TSignal), (o, s) => handler(o)());
@@ -119,15 +115,10 @@ namespace Zenject
 
         public void Fire<TSignal>() { Fire(typeof(TSignal), New(typeof(TSignal)), true); }
         public void Fire<TSignal>(TSignal signal) { Fire(typeof(TSignal), signal, true); }
-        public void TryFire<TSignal>() { Fire(typeof(TSignal), New(typeof(TSignal)), false); }
         public void TryFire<TSignal>(TSignal signal) { Fire(typeof(TSignal), signal, false); }
 
         public void Subscribe<TSignal>(Action callback) { Declaration(typeof(TSignal)).Handlers.Add(new KeyValuePair<object, Action<object>>(callback, s => callback())); }
-        public void Subscribe<TSignal>(Action<TSignal> callback) { Declaration(typeof(TSignal)).Handlers.Add(new KeyValuePair<object, Action<object>>(callback, s => callback((TSignal)s))); }
-        public void Unsubscribe<TSignal>(Action callback) { Remove(typeof(TSignal), callback, true); }
-        public void Unsubscribe<TSignal>(Action<TSignal> callback) { Remove(typeof(TSignal), callback, true); }
-        public void TryUnsubscribe<TSignal>(Action callback) { Remove(typeof(TSignal), callback, false); }
-        public void TryUnsubscribe<TSignal>(Action<TSignal> callback) { Remove(typeof(TSignal), callback, false); }
+        public void Unsubscribe<TSignal>(Action callback) { Remove(typeof(TSignal), callback); }
 
         static object New(Type type)
         {
@@ -159,12 +150,12 @@ namespace Zenject
             foreach (var handler in declaration.Handlers.ToList()) handler.Value(signal);
         }
 
-        void Remove(Type type, object callback, bool mustBeSubscribed)
+        void Remove(Type type, object callback)
         {
             var declaration = _container.FindSignal(type, null);
             var index = declaration?.Handlers.FindIndex(h => Equals(h.Key, callback)) ?? -1;
             if (index >= 0) declaration.Handlers.RemoveAt(index);
-            else if (mustBeSubscribed) throw new ZenjectException("Called unsubscribe for signal '" + type + "' but could not find the subscription");
+            else throw new ZenjectException("Called unsubscribe for signal '" + type + "' but could not find the subscription");
         }
     }
 }
