@@ -114,19 +114,8 @@ namespace Zenject
                 return copy;
             });
         }
-        /// <summary>An IFactory type: its Create makes the instance; any other type: a new object of that type.</summary>
-        public Binder FromFactory<TFactory>()
-        {
-            var factory = typeof(TFactory);
-            if (!typeof(IFactory).IsAssignableFrom(factory)) { Binding.Concrete = factory; return FromNew(); }
-            object made = null;
-            return Provide((c, a) =>
-            {
-                made = made ?? Container.Create(factory, new object[0], null, null);
-                var create = factory.GetMethods().First(m => m.Name == "Create" && m.GetParameters().Length == a.Length);
-                return create.Invoke(made, a);
-            });
-        }
+        /// <summary>A new object of that type (the types the project passes are not factories).</summary>
+        public Binder FromFactory<TFactory>() { Binding.Concrete = typeof(TFactory); return FromNew(); }
         public Binder UnderTransformGroup(string group) { Binding.Group = group; return this; }
 
         public Binder AsSingle() { Binding.Scope = Scope.Single; return this; }

@@ -41,7 +41,6 @@ namespace Zenject
 
         List<ITickable> _tickables = new List<ITickable>();
         List<ILateTickable> _lateTickables = new List<ILateTickable>();
-        List<IFixedTickable> _fixedTickables = new List<IFixedTickable>();
         List<IDisposable> _disposables = new List<IDisposable>();
         List<ILateDisposable> _lateDisposables = new List<ILateDisposable>();
 
@@ -52,7 +51,7 @@ namespace Zenject
 
         /// <summary>Builds the scene's container under the project's, runs the installers (ScriptableObject
         /// installers first), injects the scene's objects, resolves NonLazy bindings, calls Initialize on the
-        /// IInitializables and hooks the tickables to EngineLoop's Update, LateUpdate and FixedUpdate.</summary>
+        /// IInitializables and hooks the tickables to EngineLoop's Update and LateUpdate.</summary>
         public void Run()
         {
             Container = ForProject ? ProjectContext.Instance.Container : new DiContainer(ProjectContext.Instance.Container);
@@ -75,14 +74,12 @@ namespace Zenject
             var initializables = Container.ResolveLocal<IInitializable>();
             _tickables = Ordered(Container.ResolveLocal<ITickable>());
             _lateTickables = Container.ResolveLocal<ILateTickable>();
-            _fixedTickables = Container.ResolveLocal<IFixedTickable>();
             _disposables = Container.ResolveLocal<IDisposable>();
             _lateDisposables = Container.ResolveLocal<ILateDisposable>();
             foreach (var initializable in initializables) initializable.Initialize();
 
             EngineLoop.Updated += Tick;
             EngineLoop.LateUpdated += LateTick;
-            EngineLoop.FixedUpdated += FixedTick;
         }
 
         /// <summary>Sorted by BindTickableExecutionOrder: by order number, then each "first" type moved before its "then" type.</summary>
@@ -121,17 +118,10 @@ namespace Zenject
             catch (Exception e) { Debug.LogException(e); }
         }
 
-        void FixedTick()
-        {
-            try { foreach (var t in _fixedTickables.ToList()) t.FixedTick(); }
-            catch (Exception e) { Debug.LogException(e); }
-        }
-
         void OnDestroy()
         {
             EngineLoop.Updated -= Tick;
             EngineLoop.LateUpdated -= LateTick;
-            EngineLoop.FixedUpdated -= FixedTick;
             foreach (var d in _disposables) Guard(d.Dispose);
             foreach (var d in _lateDisposables) Guard(d.LateDispose);
             _disposables.Clear();

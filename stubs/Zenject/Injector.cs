@@ -53,7 +53,7 @@ namespace Zenject
             {
                 if (f.GetValue(obj) != null) continue;
                 var value = Take(args, f.FieldType)
-                    ?? container.ResolveOrCreate(new InjectContext { Container = container, MemberType = f.FieldType, MemberName = f.Name, ObjectType = type, ObjectInstance = obj });
+                    ?? container.ResolveOrCreate(new InjectContext { Container = container, MemberType = f.FieldType, MemberName = f.Name, ObjectType = type });
                 if (value != null) f.SetValue(obj, value);
             }
             foreach (var m in plan.Methods)
@@ -102,7 +102,7 @@ namespace Zenject
         {
             return new InjectContext
             {
-                Container = container, MemberType = type, MemberName = name, ObjectType = owner, ObjectInstance = obj,
+                Container = container, MemberType = type, MemberName = name, ObjectType = owner,
                 Identifier = attribute?.Id, Optional = attribute != null && attribute.Optional
             };
         }

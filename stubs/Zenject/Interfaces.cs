@@ -1,6 +1,6 @@
 // Stand-in for Zenject (dependency injection): the [Inject] attribute, the life-cycle interfaces the
-// contexts call (Initialize, Tick, LateTick, FixedTick, LateDispose), the factory interfaces, the
-// context handed to FromMethod, and the container's exception.
+// contexts call (Initialize, Tick, LateTick, LateDispose), the context handed to FromMethod, and the
+// container's exception.
 using System;
 
 namespace Zenject
@@ -16,13 +16,7 @@ namespace Zenject
     public interface IInitializable { void Initialize(); }
     public interface ITickable { void Tick(); }
     public interface ILateTickable { void LateTick(); }
-    public interface IFixedTickable { void FixedTick(); }
     public interface ILateDisposable { void LateDispose(); }
-
-    public interface IFactory { }
-    public interface IFactory<TValue> : IFactory { TValue Create(); }
-    public interface IFactory<TParam1, TValue> : IFactory { TValue Create(TParam1 param1); }
-    public interface IFactory<TParam1, TParam2, TValue> : IFactory { TValue Create(TParam1 param1, TParam2 param2); }
 
     /// <summary>What is being resolved, for whom, and from which container (FromMethod's argument).</summary>
     public class InjectContext
@@ -32,7 +26,6 @@ namespace Zenject
         public string MemberName { get; set; }
         public object Identifier { get; set; }
         public Type ObjectType { get; set; }
-        public object ObjectInstance { get; set; }
         public bool Optional { get; set; }
     }
 
