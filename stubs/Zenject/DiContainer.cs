@@ -74,8 +74,7 @@ namespace Zenject
 
         // ---- resolving ----
 
-        public T Resolve<T>() { return (T)Resolve(typeof(T)); }
-        public object Resolve(Type type) { return Resolve(new InjectContext { Container = this, MemberType = type }); }
+        public T Resolve<T>() { return (T)Resolve(new InjectContext { Container = this, MemberType = typeof(T) }); }
 
         internal object Resolve(InjectContext context)
         {
@@ -181,7 +180,6 @@ namespace Zenject
         public void Inject(object injectable) { Inject(injectable, new object[0]); }
         internal void Inject(object injectable, object[] args) { Injector.Inject(this, injectable, args.ToList()); }
 
-        public GameObject InstantiatePrefab(Object prefab) { return InstantiatePrefab(prefab, null); }
         public GameObject InstantiatePrefab(Object prefab, Transform parent)
         {
             var copy = CopyInactive(prefab, parent, out var active);
