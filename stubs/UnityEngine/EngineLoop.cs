@@ -18,8 +18,8 @@ namespace UnityEngine
 
         class Timed { public float At; public float Repeat; public Action Call; public MonoBehaviour Owner; public string Method; }
 
-        /// <summary>Every frame's Update, LateUpdate and FixedUpdate also reach these (the start's tick hooks).</summary>
-        public static event Action Updated, LateUpdated, FixedUpdated;
+        /// <summary>Every frame's Update and LateUpdate also reach these (the contexts' tick hooks).</summary>
+        public static event Action Updated, LateUpdated;
 
         internal static void Register(GameObject go) { Objects.Add(go); }
         internal static void Unregister(GameObject go) { Objects.Remove(go); Kept.Remove(go); }
@@ -104,7 +104,6 @@ namespace UnityEngine
             foreach (var m in starting) if (!m.Destroyed && !m.Started && m.isActiveAndEnabled) { m.Started = true; Send(m, "Start"); }
             var live = Live();
             foreach (var m in live) if (m.isActiveAndEnabled) Send(m, "FixedUpdate");
-            FixedUpdated?.Invoke();
             foreach (var m in live) if (m.isActiveAndEnabled) Send(m, "Update");
             Updated?.Invoke();
             foreach (var m in live) foreach (var c in m.Coroutines.ToList()) if (m.isActiveAndEnabled) c.Step();
