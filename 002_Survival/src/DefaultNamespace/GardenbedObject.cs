@@ -11,6 +11,7 @@ namespace DefaultNamespace
     {
         public string Uid;
         public string Prefab;
+        public string PrefabName => Prefab;
         public List<string> Tools;
         public int Quantity;
         public List<ResWithProbality> Res;

@@ -9,7 +9,7 @@ namespace DefaultNamespace
     /// the serialized list.
     /// </summary>
     [CreateAssetMenu(menuName = "Data/GardenbedObjectsData")]
-    public class GardenbedObjectsData : Survival.Models.DownloadableScriptableObject
+    public class GardenbedObjectsData : global::Survival.Models.DownloadableScriptableObject
     {
         [SerializeField] private List<GardenbedObject> _res;
 
