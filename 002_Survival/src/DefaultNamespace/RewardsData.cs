@@ -44,7 +44,7 @@ namespace DefaultNamespace
             // Built once from _weekly and cached, so later edits to _weekly are not reflected.
             // Returns null while _weekly is null.
             if (_weeklyRewards == null && _weekly != null)
-                _weeklyRewards = _weekly.Select(t => t._reward).ToList();
+                _weeklyRewards = _weekly.Select(t => t.Item).ToList();
 
             return _weeklyRewards;
         }
@@ -57,7 +57,7 @@ namespace DefaultNamespace
         public int GetWeeklyMaxDay()
         {
             // Throws if _weekly is empty.
-            return _weekly.Max(t => t._days);
+            return _weekly.Max(t => t.Time);
         }
     }
 }
