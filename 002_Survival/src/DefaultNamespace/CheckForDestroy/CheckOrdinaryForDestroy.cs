@@ -8,7 +8,7 @@ namespace DefaultNamespace.CheckForDestroy
     {
         private readonly NewBuildSettings _settings;
 
-        public bool IsCan(Data.NewBuildValue value, NewBuild.GameDesignerData.NewConstructionsValue construction, UnityEngine.GameObject building)
+        public bool IsCan(Data.NewBuildValue value, global::NewBuild.GameDesignerData.NewConstructionsValue construction, UnityEngine.GameObject building)
         {
             return default;
         }
