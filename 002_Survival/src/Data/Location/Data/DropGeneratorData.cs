@@ -16,6 +16,6 @@ namespace Data.Location.Data
         /// <summary>
         /// Returns the first entry with this UID, or null when none matches.
         /// </summary>
-        public DropGeneratorValue Get(string uid) => _data.Find(x => x.UID == uid);
+        public DropGeneratorValue Get(string uid) => _data.Find(x => x.LocationUid == uid);
     }
 }
