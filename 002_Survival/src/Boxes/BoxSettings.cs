@@ -15,6 +15,6 @@ namespace Boxes
         /// <summary>
         /// Returns null when no setting has the uid; with duplicate uids the first one wins.
         /// </summary>
-        public BoxSetting Get(string uid) => _settings.ToList().Find(x => x.uid == uid);
+        public BoxSetting Get(string uid) => _settings.ToList().Find(x => x.Uid == uid);
     }
 }
