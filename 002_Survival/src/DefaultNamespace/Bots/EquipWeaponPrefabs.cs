@@ -9,7 +9,7 @@ namespace DefaultNamespace.Bots {
         private List<EquipWeaponPrefab> _prefabs;
 
         public GameObject GetWeapon(string uid) {
-            return _prefabs.FirstOrDefault(x => x.uid == uid)?.prefab;
+            return _prefabs.FirstOrDefault(x => x.Uid == uid)?.WeaponPrefab;
         }
     }
 }
