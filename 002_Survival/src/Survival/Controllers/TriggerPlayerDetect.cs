@@ -21,14 +21,14 @@ namespace Survival.Controllers
             // Objects tagged "EditorOnly" count as the player too; any other tag is ignored on
             // both enter and exit.
             if(other.tag == "Player" || other.tag == "EditorOnly") {
-                _detect.Invoke(true);   
+                _detect.PlayerDetect(true);   
             }
         }
 
         private void OnTriggerExit(Collider other)
         {
             if(other.tag == "Player" || other.tag == "EditorOnly") {
-                _detect.Invoke(false);   
+                _detect.PlayerDetect(false);   
             }
         }
     }
