@@ -32,7 +32,7 @@ namespace Survival.Islands.Data
 
         public int GetNeedLevel(Index index)
         {
-            var result = GetRequirements(index).NeedPlayerLvl;
+            var result = GetRequirements(index).NeedPlayerLevel;
 
             return result;
         }
