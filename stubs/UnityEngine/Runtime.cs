@@ -34,14 +34,12 @@ namespace UnityEngine
         /// <summary>Every line the program logged, in order (the start prints them).</summary>
         public static readonly List<string> Lines = new List<string>();
         public static bool isDebugBuild { get { return true; } }
-        public static event Action<string, LogType> Logged;
 
         static void Write(LogType type, object message)
         {
             var text = (type == LogType.Log ? "" : type + ": ") + (message ?? "Null");
             lock (Lines) Lines.Add(text);
             System.Console.WriteLine(text);
-            Logged?.Invoke(text, type);
         }
         public static void Log(object message) { Write(LogType.Log, message); }
         public static void Log(object message, Object context) { Write(LogType.Log, message); }

@@ -24,7 +24,7 @@ namespace Game.Tests.Library
         [Fact]
         public void L1_Console_writes_every_kind_through_Debug_with_the_indent()
         {
-            using var log = new ThreadLog();
+            using var log = new LogSince();
             Console.Indent = 2;
             Console.Log("log");
             Console.LogWarning("warning");
@@ -41,7 +41,7 @@ namespace Game.Tests.Library
         [Fact]
         public void L2_Trace_reports_a_null_argument_by_index_and_name_and_passes_set_ones()
         {
-            using var log = new ThreadLog();
+            using var log = new LogSince();
             Trace.AssertArgumentNotNull("a", "first", new object(), "second", 3, "third");
             Assert.Empty(log.Lines);
 
@@ -102,7 +102,7 @@ namespace Game.Tests.Library
         [Fact]
         public void Named_check_of_a_null_logs_the_indexed_and_the_named_error_and_leaves_the_filter_Low()
         {
-            using var log = new ThreadLog();
+            using var log = new LogSince();
             Console.PriorityFilter = Console.Priority.High;
 
             Trace.AssertArgumentNotNull<GameObject>(null, "target");
@@ -118,7 +118,7 @@ namespace Game.Tests.Library
         [Fact]
         public void Unnamed_check_of_a_null_leaves_the_filter_Medium_so_later_Low_messages_drop()
         {
-            using var log = new ThreadLog();
+            using var log = new LogSince();
             Trace.AssertArgumentNotNull<GameObject>(null);
             Console.Log("after the check");
 
@@ -133,7 +133,7 @@ namespace Game.Tests.Library
         [Fact]
         public void An_empty_name_is_reported_and_skips_the_named_null_errors()
         {
-            using var log = new ThreadLog();
+            using var log = new LogSince();
             Trace.AssertArgumentNotNull("a", "", (object)null, "second");
 
             var errors = log.Lines.Where(l => l.StartsWith("Error: ")).ToList();
@@ -145,7 +145,7 @@ namespace Game.Tests.Library
         [Fact]
         public void Console_drops_messages_below_the_filter_and_indents_every_line()
         {
-            using var log = new ThreadLog();
+            using var log = new LogSince();
             Console.PriorityFilter = Console.Priority.Medium;
             Console.Log("low");
             Console.LogFormat("low {0}", 1);

@@ -17,7 +17,7 @@ namespace Game.Tests.Library
         {
             Console.PriorityFilter = Console.Priority.Low;
             Console.Indent = 0;
-            using var log = new ThreadLog();
+            using var log = new LogSince();
 
             // README "## Library example", from here:
             var root = new GameObject("Root");
