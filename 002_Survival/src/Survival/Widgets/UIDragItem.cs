@@ -1,10 +1,7 @@
 using Acme.Gui.Abstractions;
 using Acme.Gui.Interfaces;
-using Extensions;
 using Observer;
-using Observer.Attributes;
 using Observer.Interfaces;
-using Observer.Signals;
 using Survival.Windows;
 using UnityEngine;
 using UnityEngine.UI;

@@ -8,6 +8,8 @@ namespace Acme.Gui.Abstractions
     /// </summary>
     public abstract class AbstractPanel : MonoBehaviour
     {
+        public virtual string Uid => name;
+
         /// <summary>
         /// Turns the panel on where it stands.
         /// </summary>

@@ -16,6 +16,8 @@ namespace Acme.Gui.Abstractions
         /// </summary>
         public bool IsActive => gameObject.activeSelf;
 
+        public virtual GameObject GameObject => gameObject;
+
         public virtual void Show()
         {
             Show(null);

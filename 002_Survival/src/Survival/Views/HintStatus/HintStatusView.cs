@@ -1,7 +1,6 @@
 using Acme.Localization.Controllers;
 using Survival.Signals;
 using Survival.Views.HintStatus.Data;
-using Survival.Views.HintStatus.Hint;
 using Survival.Views.HintStatus.Types;
 using Survival.Views.HintStatus.View;
 using Survival.Views.UIView;
