@@ -11,7 +11,7 @@ namespace Survival.Views.UIView
     /// Sliding alert with a header and a description. The OK and close buttons are both serialized,
     /// but Listen takes only one close callback.
     /// </summary>
-    public class UIAlertPopup : SlidingWindowPrefab
+    public partial class UIAlertPopup : SlidingWindowPrefab
     {
         [SerializeField]
         private Text _header;

@@ -6,7 +6,7 @@ namespace Survival.Windows.InfoWindow
     /// Serializable so Unity can edit Header and Text in the inspector and store them in assets.
     /// </summary>
     [Serializable]
-    public class SimpleAlertValue
+    public partial class SimpleAlertValue
     {
         public string Header;
         public string Text;

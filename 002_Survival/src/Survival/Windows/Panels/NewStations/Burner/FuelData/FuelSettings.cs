@@ -22,6 +22,6 @@ namespace Survival.Windows.Panels.NewStations.Burner.FuelData
         /// wins.
         /// </summary>
         public int GetFuel(string itemUid) =>
-            _res.FirstOrDefault(x => x.key == itemUid)?.value ?? 0;
+            _res.FirstOrDefault(x => x.ItemUid == itemUid)?.Time ?? 0;
     }
 }

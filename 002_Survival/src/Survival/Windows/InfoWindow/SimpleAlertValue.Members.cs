@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace Survival.Windows.InfoWindow
+{
+    public partial class SimpleAlertValue
+    {
+        public Sprite Icon;
+    }
+}
