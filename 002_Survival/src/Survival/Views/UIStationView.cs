@@ -20,7 +20,7 @@ namespace Survival.Views
 
 		public void Listen(Action onClose)
 		{
-			_close.OnClick.Subscribe(onClose);
+			_close.OnClick(onClose);
 		}
 
 		public override void Unlisten()

@@ -25,15 +25,15 @@ namespace Survival.Views
 
 		public void Listen(Action onBack, Action onMore)
 		{
-			_close.OnClick.Subscribe(onBack);
-			_more.OnClick.Subscribe(onMore);
+			_close.OnClick(onBack);
+			_more.OnClick(onMore);
 		}
 		
 		public override void Unlisten()
 		{
 			// Clears both button handlers so a later Listen does not stack callbacks.
-			_close.OnClick.Unsubscribe();
-			_more.OnClick.Unsubscribe();
+			_close.Unlisten();
+			_more.Unlisten();
 		}
 		
 		#endregion

@@ -52,7 +52,7 @@ namespace Survival.Views.TextMessage
         private void Start()
         {
             OnLanguage();
-            _languageChanged.OnLanguageChanged += OnLanguage;
+            _languageChanged.AddListener(OnLanguage);
         }
 
         /// <summary>

@@ -71,10 +71,10 @@ namespace Survival.Views.UIPanels
 
 		public void InventoryFull(bool isFull)
 		{
-			this._video.self.interactable = !isFull;
+			this._video.interactable = !isFull;
 			// Extending is offered only when the inventory is full; the video button only when it
 			// is not.
-			this._extend.self.interactable = isFull;
+			this._extend.interactable = isFull;
 		}
 	}
 }

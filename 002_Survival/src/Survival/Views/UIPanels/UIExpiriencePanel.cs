@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
+using Acme.Localization.Controllers;
 
 namespace Survival.Views.UIPanels
 {
@@ -20,7 +21,7 @@ namespace Survival.Views.UIPanels
         
         public void Show(string amount)
         {
-            string text = amount + " " + LocalizationManager.GetText("Messages_text_Experience");
+            string text = amount + " " + LocalizationManager.Instance.GetText("Messages_text_Experience");
             
             // Restarting replays every queued message from the first, since the list is kept until
             // the sequence finishes.

@@ -19,9 +19,9 @@ namespace Survival.Views.UIView
 
         public void Listen(Action onYes, Action onNo)
         {
-            _yesButton.Listen((_) => onYes());
-            _closeButton.Listen((_) => onNo());
-            _noButton.Listen((_) => onNo());
+            _yesButton.Listen(() => onYes());
+            _closeButton.Listen(() => onNo());
+            _noButton.Listen(() => onNo());
         }
 
         public override void Unlisten()
