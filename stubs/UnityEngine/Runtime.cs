@@ -21,7 +21,7 @@ namespace UnityEngine
         internal static void Advance()
         {
             frameCount++;
-            deltaTime = Step * timeScale;
+            deltaTime = (captureDeltaTime > 0f ? captureDeltaTime : Step) * timeScale;
             time += deltaTime;
             unscaledTime += Step;
         }

@@ -22,7 +22,7 @@ namespace Survival.Widgets.UI.Button
                 _highlightState = false;
             }
             
-            _selecter.Activate(show);
+            _selecter.SetVisible(show);
         }
 
         /// <summary>

@@ -1,4 +1,5 @@
 using Acme.Utils;
+using Survival.Widgets.UI.Button;
 using UnityEngine.UI;
 using UnityEngine;
 using DG.Tweening;
