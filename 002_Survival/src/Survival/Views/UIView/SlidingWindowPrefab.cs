@@ -27,6 +27,8 @@ namespace Survival.Views.UIView
 		/// </summary>
 		public override void Show(Action listen)
 		{
+			SetCurrentCanvas();
+			base.Show(listen);
 		}
 
 		private void SetCurrentCanvas()
