@@ -2,10 +2,13 @@ using Survival.Signals;
 
 namespace Construct.Replace.Signals
 {
-    /// <summary>
-    /// Opens the craft of the selected building.
-    /// </summary>
-    public class Craft : Signal
+    public partial class ReplaceSignals
     {
+        /// <summary>
+        /// Opens the craft of the selected building.
+        /// </summary>
+        public class Craft : Signal
+        {
+        }
     }
 }

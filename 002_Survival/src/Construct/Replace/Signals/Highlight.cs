@@ -3,10 +3,13 @@ using Survival.Signals;
 
 namespace Construct.Replace.Signals
 {
-    /// <summary>
-    /// Highlights (true) or clears (false) a building under the replace cursor.
-    /// </summary>
-    public class Highlight : Signal<bool, GameObject>
+    public partial class ReplaceSignals
     {
+        /// <summary>
+        /// Highlights (true) or clears (false) a building under the replace cursor.
+        /// </summary>
+        public class Highlight : Signal<bool, GameObject>
+        {
+        }
     }
 }

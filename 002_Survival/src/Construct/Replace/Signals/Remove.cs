@@ -3,10 +3,13 @@ using Survival.Signals;
 
 namespace Construct.Replace.Signals
 {
-    /// <summary>
-    /// Removes the selected building.
-    /// </summary>
-    public class Remove : Signal<GameObject>
+    public partial class ReplaceSignals
     {
+        /// <summary>
+        /// Removes the selected building.
+        /// </summary>
+        public class Remove : Signal<GameObject>
+        {
+        }
     }
 }

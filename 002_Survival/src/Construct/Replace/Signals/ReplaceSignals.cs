@@ -1,27 +1,14 @@
-using Infrastructure;
-using Infrastructure.Services.Audio;
-using Gui.Windows;
-using Construct.Replace.Utils;
 using Construct.Replace.View;
-using Construct.Replace.Windows;
-using Definitions.Enums;
-using Definitions.Tools.ColorParameters;
-using Localization;
 using Acme.Gui.Signals;
 using InteractableInterface;
 using InteractableInterface.Signals;
 using InteractableInterface.StandartView;
-using InteractableInterface.Views;
 using LoadLevelManager.Signals;
 using Survival;
-using Survival.Alerts;
 using Survival.Drawers;
-using Survival.Essence.View;
 using Acme.Cloud.DataService.Interfaces;
 using Survival.Signals;
-using Survival.Units;
 using Survival.Windows;
-using Survival.Windows.HighLighting;
 using UnityEngine;
 using Zenject;
 

@@ -2,10 +2,13 @@ using Survival.Signals;
 
 namespace Construct.Replace.Signals
 {
-    /// <summary>
-    /// Leaves replace mode.
-    /// </summary>
-    public class Reset : Signal
+    public partial class ReplaceSignals
     {
+        /// <summary>
+        /// Leaves replace mode.
+        /// </summary>
+        public class Reset : Signal
+        {
+        }
     }
 }

@@ -2,10 +2,13 @@ using Survival.Signals;
 
 namespace Construct.Replace.Signals
 {
-    /// <summary>
-    /// Rotates the building being replaced.
-    /// </summary>
-    public class Rotate : Signal
+    public partial class ReplaceSignals
     {
+        /// <summary>
+        /// Rotates the building being replaced.
+        /// </summary>
+        public class Rotate : Signal
+        {
+        }
     }
 }

@@ -2,10 +2,13 @@ using Survival.Signals;
 
 namespace Construct.Replace.Signals
 {
-    /// <summary>
-    /// Upgrades the selected building.
-    /// </summary>
-    public class Upgrade : Signal
+    public partial class ReplaceSignals
     {
+        /// <summary>
+        /// Upgrades the selected building.
+        /// </summary>
+        public class Upgrade : Signal
+        {
+        }
     }
 }
