@@ -9,7 +9,7 @@ namespace DefaultNamespace
 	/// Designer asset; one instance feeds both building and replacing.
 	/// </summary>
 	[CreateAssetMenu(fileName = "NewBuildingSettings", menuName = "Building/New Building Settings")]
-	public class NewBuildSettings : ScriptableObject
+	public partial class NewBuildSettings : ScriptableObject
 	{
 		/// <summary>
 		/// Allowed rotation steps per construction type; GetAngles reads from this list.

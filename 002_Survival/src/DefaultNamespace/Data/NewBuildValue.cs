@@ -8,7 +8,7 @@ namespace DefaultNamespace.Data
     /// Saved state of one placed construction; Position and Angle are world-space vectors.
     /// </summary>
     [Serializable]
-    public class NewBuildValue
+    public partial class NewBuildValue
     {
         public int InstanceId;
         public string Uid;

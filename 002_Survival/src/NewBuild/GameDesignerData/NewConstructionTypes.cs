@@ -13,6 +13,7 @@ namespace NewBuild.GameDesignerData
         WallDecor,
         FloorHalf,
         Ladder,
-        SupportFloor
+        SupportFloor,
+        Foundation
     }
 }

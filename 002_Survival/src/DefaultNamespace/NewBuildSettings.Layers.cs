@@ -1,0 +1,20 @@
+using UnityEngine;
+
+namespace DefaultNamespace
+{
+	public partial class NewBuildSettings
+	{
+		/// <summary>
+		/// Layers of the pieces a preview must not overlap.
+		/// </summary>
+		public LayerMask ExpectLayers;
+
+		public LayerMask ExpectLayersFoundation;
+
+		public LayerMask ExpectLayersWall;
+
+		public LayerMask ExpectLayersLadder;
+
+		public LayerMask ExpectLayersFloor;
+	}
+}
