@@ -41,6 +41,6 @@ namespace DefaultNamespace.AdvancedShop.AdvanceShopPanel
 		/// <summary>
 		/// The stop timer component follows the cell uid given here.
 		/// </summary>
-		public void SetStopTimer(string uid) => _stopTimer.SetUID(uid);
+		public void SetStopTimer(string uid) => _stopTimer.SetUid(uid);
 	}
 }
