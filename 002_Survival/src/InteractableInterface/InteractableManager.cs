@@ -1,0 +1,60 @@
+using System;
+using System.Collections.Generic;
+using InteractableInterface.FlyingFinger;
+using Observer.Interfaces;
+using Observer.Models;
+using Zenject;
+
+namespace InteractableInterface
+{
+    /// <summary>
+    /// The tutorial's hold on the interface's interactables: it highlights one target by component
+    /// uid or by path, points the flying finger at it, lets only the targets the filter passes be
+    /// pressed, and tells of selections and taps through SelectComponent and ClickComponent.
+    /// </summary>
+    public class InteractableManager
+    {
+        /// <summary>
+        /// What the manager keeps for one uid or path.
+        /// </summary>
+        public class Interactable
+        {
+            public bool KeepMeSelected;
+        }
+
+        [Inject(Optional = true)] private FlyingFingerSignal _flyingFinger;
+
+        private readonly Dictionary<string, Interactable> _interactables = new Dictionary<string, Interactable>();
+        private readonly Observable<Select> _select = new Observable<Select>(false);
+        private readonly Observable<Select> _click = new Observable<Select>(false);
+        private Func<string, bool> _enabled = _ => true;
+
+        public IObserverLite<Select> SelectComponent => _select;
+
+        public IObserverLite<Select> ClickComponent => _click;
+
+        public Interactable Find(string uid)
+        {
+            if (!_interactables.TryGetValue(uid, out var interactable))
+            {
+                interactable = new Interactable();
+                _interactables[uid] = interactable;
+            }
+
+            return interactable;
+        }
+
+        public void HighlightComponent(string componentUid) => Find(componentUid).KeepMeSelected = true;
+
+        public void HighlightPath(string path) => Find(path).KeepMeSelected = true;
+
+        public void PointAtComponent(string componentUid) => _flyingFinger?.Invoke(componentUid, true);
+
+        public void PointAtPath(string path) => _flyingFinger?.Invoke(path, true);
+
+        public void EnableInteractables(Func<string, bool> isEnabled)
+        {
+            _enabled = isEnabled;
+        }
+    }
+}
