@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using DefaultNamespace.Markers.WinkSystem;
+using Markers.WinkSystem;
 using Gardenbed.GardenbedMarkerActions;
 using Survival.Islands;
 using Zenject;
