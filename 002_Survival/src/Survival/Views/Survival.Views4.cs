@@ -20,7 +20,7 @@ namespace Survival.Views
 		public void CreateCell(string icon, int amount)
 		{
 			SuperboxReceivePrizeCell superboxReceivePrizeCell = Object.Instantiate<SuperboxReceivePrizeCell>(this._cellPrefab, this._placeForCells);
-			superboxReceivePrizeCell.SetThingIcon(icon, amount);
+			superboxReceivePrizeCell.Set(icon, amount);
 			this._cells.Add(superboxReceivePrizeCell);
 		}
 
@@ -81,7 +81,7 @@ namespace Survival.Views
 			int index = 0;
 			for (int i = this._cells.Count - 1; i >= 0; i--)
 			{
-				if (string.Equals(this._cells[i].icon, item) && this._cells[i].count == amount)
+				if (string.Equals(this._cells[i].GetIcon(), item) && this._cells[i].GetAmount() == amount)
 				{
 					index = i;
 					break;
@@ -149,7 +149,7 @@ namespace Survival.Views
 		/// </summary>
 		public void EndRotate(string icon, int quantity, string name)
 		{
-			this._takeCell.SetThingIcon(icon, quantity);
+			this._takeCell.Set(icon, quantity);
 			this._nameTakeItemText.text = string.Concat(new object[]
 			{
 				name,

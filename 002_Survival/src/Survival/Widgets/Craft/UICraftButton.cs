@@ -39,7 +39,7 @@ namespace Survival.Widgets.Craft
 
             var isBlock = IsBlock;
 
-            _button.interactable = true;
+            interactable = true;
             _image.sprite = _active;
             _label.color = _activeColor;
 
@@ -52,7 +52,7 @@ namespace Survival.Widgets.Craft
 
             var isBlock = IsBlock;
 
-            _button.interactable = false;
+            interactable = false;
             _image.sprite = _deactive;
             _label.color = _inactiveColor;
 

@@ -97,6 +97,15 @@ namespace Survival.Widgets.UI.Button
             _blocked = state;
         }
 
+        /// <summary>
+        /// Whether the button is blocked and ignores clicks.
+        /// </summary>
+        public bool IsBlock
+        {
+            get => _blocked;
+            set => SetBlocked(value);
+        }
+
         public void SetVisual(State state)
         {
             SetBlocked(state == State.Blocked);
