@@ -13,6 +13,9 @@ namespace Survival.Views.UIView
 	/// </summary>
 	public class SlidingWindowPrefab : AbstractWindowPrefab
 	{
+		[SerializeField]
+		protected UIWindowAnimator _animator;
+
 		/// <summary>
 		/// Overridden here and again in EndTutorWindow and PurchaseDonePopup, so those overrides
 		/// are expected to chain to this one.
@@ -31,6 +34,14 @@ namespace Survival.Views.UIView
 
 		private void SetCurrentCanvas()
 		{
+		}
+
+		/// <summary>
+		/// Turns the window off at once.
+		/// </summary>
+		protected void Deactivate()
+		{
+			gameObject.SetActive(false);
 		}
 
 		/// <summary>

@@ -41,6 +41,20 @@ namespace Survival.Widgets.UI.Button
             _click = click;
         }
 
+        /// <summary>
+        /// Sets the listener; a click plays the given sound first unless the button's sound is
+        /// disabled.
+        /// </summary>
+        public void Listen(Action sound, Action click)
+        {
+            Listen(() =>
+            {
+                if (!DisableSound)
+                    sound?.Invoke();
+                click?.Invoke();
+            });
+        }
+
         public virtual void Unlisten()
         {
             _click = null;
