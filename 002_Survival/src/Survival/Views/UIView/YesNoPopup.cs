@@ -8,7 +8,7 @@ namespace Survival.Views.UIView
     /// <summary>
     /// Two-choice confirmation popup. The close button is serialized but Listen never binds it.
     /// </summary>
-    public class YesNoPopup : SlidingWindowPrefab
+    public partial class YesNoPopup : SlidingWindowPrefab
     {
         [SerializeField] private Text _description;
         [SerializeField] private Text _header;

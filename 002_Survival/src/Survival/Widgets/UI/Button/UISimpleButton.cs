@@ -23,6 +23,10 @@ namespace Survival.Widgets.UI.Button
 
         public bool interactable = true;
         public bool DisableSound;
+        /// <summary>
+        /// Shows the button greyed, pressed down; it still takes clicks.
+        /// </summary>
+        public bool Down;
 
         public Action onClick;
         public Action PointerClick;
