@@ -17,5 +17,12 @@ namespace Spreadsheets.Time
 
         /// <summary>The game's time as a Unix timestamp in milliseconds, the same as GetTime.</summary>
         public long GetConvertedTimestampMilliseconds() => GetTime();
+
+        public DateTime GetCurrentTime() => CurrentDateTime;
+
+        /// <summary>The moment a delay in seconds from now ends.</summary>
+        public DateTime ToDate(long delay) => GetCurrentTime().AddSeconds(delay);
+
+        public long GetTicks(DateTime date) => date.Ticks;
     }
 }
