@@ -23,7 +23,7 @@ namespace AssetBundleLoader
             // Picks the highest threshold not above percent. With thresholds 0, 50, 90 and percent
             // 60 it gives 50. It throws if no entry is at or below percent.
             var text = Texts.First(x => x.Percent <= percent);
-            return text.Key;
+            return text.LocalizationKey;
         }
     }
 }

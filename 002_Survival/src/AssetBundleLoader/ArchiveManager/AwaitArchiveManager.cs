@@ -78,7 +78,7 @@ namespace AssetBundleLoader.ArchiveManager
 			// CurrentExtracted is never advanced on the extract-all path, so every event here
 			// reports 0 of the total.
 			Debug.LogWarning(this.CurrentExtracted.ToString() + "/" + this.TotalExtract.ToString() + " - " + item);
-			this.ExtractProgressCallback(new ArchiveExtractState(this.CurrentExtracted, this.TotalExtract));
+			this.ExtractProgressCallback(ArchiveExtractState.ExtractInProgress);
 		}
 
 		public bool ExtractFile(string archivePath, string fileName, string extractDirectory)

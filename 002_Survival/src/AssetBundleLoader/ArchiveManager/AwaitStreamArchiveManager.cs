@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using Acme.Utilities;
 using Ionic.Zip;
 using Other;
 using UnityEngine;
@@ -47,7 +46,7 @@ namespace AssetBundleLoader.ArchiveManager
 							zipEntry.Extract(extractDirectory, ExtractExistingFileAction.OverwriteSilently);
 							this.CurrentExtracted++;
 							Debug.Log("Extract file " + zipEntry.FileName);
-							this.ExtractProgressCallback(new ArchiveExtractState(this.CurrentExtracted, this.TotalExtract));
+							this.ExtractProgressCallback(ArchiveExtractState.ExtractInProgress);
 							yield return null;
 						}
 						Debug.Log("Extract done!");
@@ -70,7 +69,7 @@ namespace AssetBundleLoader.ArchiveManager
 								bool flag = this.ExtractFile(archivePath, text, extractDirectory);
 								this.CurrentExtracted++;
 								Debug.Log("Extract file " + text + " res: " + flag.ToString());
-								this.ExtractProgressCallback(new ArchiveExtractState(this.CurrentExtracted, this.TotalExtract));
+								this.ExtractProgressCallback(ArchiveExtractState.ExtractInProgress);
 								yield return null;
 							}
 						}
