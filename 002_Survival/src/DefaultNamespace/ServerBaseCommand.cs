@@ -41,12 +41,12 @@ namespace DefaultNamespace
                 // The flag is cleared before the callback, so a callback that starts another
                 // request is not blocked by this one.
                 _isRequest = false;
-                result.CallSafety($"{www.result} {www.error} ! {path}", TopTableIOResult.ERROR);
+                result.CallSafety($"{www.result} {www.error} ! {path}", TopTableIOResult.Error);
                 yield break;
             }
             
             // On success the callback gets the response body; on failure it gets the error text.
-            result.CallSafety(www.downloadHandler.text, TopTableIOResult.SUCCESS);
+            result.CallSafety(www.downloadHandler.text, TopTableIOResult.Ok);
             
             // Here the flag is cleared only after the callback, so a request started inside it
             // waits one extra frame.
@@ -74,11 +74,11 @@ namespace DefaultNamespace
             {
                 Debug.LogWarning($"{www.result} {www.error} ! {path} Path");
                 _isRequest = false;
-                result.CallSafety(TopTableIOResult.ERROR);
+                result.CallSafety(TopTableIOResult.Error);
                 yield break;
             }
             
-            result.CallSafety(TopTableIOResult.SUCCESS);
+            result.CallSafety(TopTableIOResult.Ok);
             _isRequest = false;
         }
     }
