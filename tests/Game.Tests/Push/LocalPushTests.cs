@@ -1,0 +1,80 @@
+using System;
+using System.Collections.Generic;
+using Acme.Localization;
+using Acme.Localization.Controllers;
+using Acme.Localization.Enums;
+using Push.Local;
+using Spreadsheets.Time;
+using UnityEngine;
+using Xunit;
+using Zenject;
+
+namespace Game.Tests.Push
+{
+    public class LocalPushTests
+    {
+        // The device's notification service: keeps what it is asked to show and to cancel.
+        private class TestNotifications : IPushProvider
+        {
+            public readonly List<(int Id, string Title, string Message, long Delay)> Sent = new List<(int, string, string, long)>();
+            public readonly List<int> Cancelled = new List<int>();
+            public bool AllCancelled;
+
+            public void SendPush(int id, string title, string message, long startDelay, long repeatDelay, int repeatCount) =>
+                Sent.Add((id, title, message, startDelay));
+
+            public void CancelPush(int id) => Cancelled.Add(id);
+
+            public void CancelAllPush() => AllCancelled = true;
+        }
+
+        private static (LocalPushManager, LocalPushController, TestNotifications) Build()
+        {
+            var texts = ScriptableObject.CreateInstance<PlainLocalizationData>();
+            texts.Tables.Add(new PlainLocalizationData.Table { Language = Language.En, Entries = { new PlainLocalizationData.Entry { Key = "PushNotification.Abandoned.1", Value = "Your camp misses you" } } });
+            var notifications = new TestNotifications();
+            var container = new DiContainer();
+            container.Bind<PlainLocalizationData>().FromInstance(texts).AsSingle();
+            container.BindInterfacesAndSelfTo<LocalizationManager>().AsSingle();
+            container.Bind<LocalPushManager.Settings>().FromInstance(new LocalPushManager.Settings { PushCount = 1 }).AsSingle();
+            container.Bind<BaseTimeProvider>().AsSingle();
+            container.Bind<IPushProvider>().FromInstance(notifications).AsSingle();
+            container.Bind<LocalPushController>().AsSingle();
+            container.Bind<LocalPushManager>().AsSingle();
+            return (container.Resolve<LocalPushManager>(), container.Resolve<LocalPushController>(), notifications);
+        }
+
+        [Fact]
+        public void ALocalNotificationIsScheduledWithItsTextAndCancelled()
+        {
+            var (manager, _, notifications) = Build();
+
+            manager.CreateRandomPush(200, 3600);
+
+            var push = Assert.Single(notifications.Sent);
+            Assert.Equal(200, push.Id);
+            Assert.Equal(string.Empty, push.Title);
+            Assert.Equal("Your camp misses you", push.Message);
+            Assert.InRange(push.Delay, 3590, 3600);
+
+            manager.CancelPush(200);
+            manager.CancelAllPush();
+            Assert.Equal(new[] { 200 }, notifications.Cancelled);
+            Assert.True(notifications.AllCancelled);
+        }
+
+        [Fact]
+        public void RepeatsShareTheIdAndFollowEachOtherByTheRepeatDelay()
+        {
+            var (_, controller, notifications) = Build();
+
+            controller.SendRepeatPush(5, "t", "m", 600, 300, 3);
+
+            Assert.All(notifications.Sent, p => Assert.Equal(5, p.Id));
+            Assert.Collection(notifications.Sent,
+                p => Assert.InRange(p.Delay, 590, 600),
+                p => Assert.InRange(p.Delay, 890, 900),
+                p => Assert.InRange(p.Delay, 1190, 1200));
+        }
+    }
+}
