@@ -29,7 +29,7 @@ namespace AssetBundleLoader.ProgressView.Windows
 		public void Tick()
 		{
 			// Progress is read on every tick, before the active and throttle checks.
-			ProgressInfo progressInfo = this._downloadManager.ProgressInfo();
+			ProgressInfo progressInfo = this._downloadManager.Info;
 			// The check short-circuits, so the throttle counter only advances while the panel is
 			// active.
 			if (!this.CheckIfActive() || !this.MayUpdate())
