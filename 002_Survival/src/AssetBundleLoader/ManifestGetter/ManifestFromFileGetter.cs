@@ -35,7 +35,7 @@ namespace AssetBundleLoader.ManifestGetter
 			// Callbacks add up. A listener that arrives after loading has finished is called at
 			// once with the current state.
 			this._getManifestCallback = (Action<ManifestGetState>)Delegate.Combine(this._getManifestCallback, getManifestProgressCallback);
-			if (this._currentState != ManifestGetState.Loading)
+			if (this._currentState != ManifestGetState.GetInProgress)
 			{
 				this.GetManifestProgressCallback();
 			}
