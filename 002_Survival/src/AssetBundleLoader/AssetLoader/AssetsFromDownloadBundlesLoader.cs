@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using Acme.Utilities;
 using UnityEngine;
 
 namespace AssetBundleLoader.AssetLoader
@@ -11,12 +10,9 @@ namespace AssetBundleLoader.AssetLoader
 		{
 			get
 			{
-				AssetLoadState result;
-				result.Max = this.TotalLoad;
 				// Reported state is rebuilt from the counter on every read, clamped to
 				// 0..TotalLoad; the stored _currentState is never read back.
-				result.Current = Mathf.Clamp(this._currentLoaded, 0, this.TotalLoad);
-				return result;
+				return Mathf.Clamp(this._currentLoaded, 0, this.TotalLoad) < this.TotalLoad ? AssetLoadState.LoadInProgress : AssetLoadState.LoadDone;
 			}
 			set
 			{

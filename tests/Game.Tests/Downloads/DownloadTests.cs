@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
 using AssetBundleLoader.ArchiveManager;
+using AssetBundleLoader.AssetLoader;
 using Ionic.Zip;
 using Other;
 using UnityEngine;
@@ -9,7 +10,7 @@ using Zenject;
 
 namespace Game.Tests.Downloads
 {
-    public class ArchiveExtractTests
+    public class DownloadTests
     {
         [Fact]
         public void TheDownloadedArchiveIsUnpackedFileByFileWithProgress()
@@ -44,6 +45,29 @@ namespace Game.Tests.Downloads
             Assert.Equal("level data", File.ReadAllText(Path.Combine(target, "data")));
             Assert.True(File.Exists(Path.Combine(target, "resources.assets")));
             Assert.False(File.Exists(Path.Combine(target, "notes.txt")));
+            Directory.Delete(dir, true);
+        }
+
+        [Fact]
+        public void BundlesLoadFromTheirLocalFilesOneAfterAnotherAndReportEachStep()
+        {
+            EngineLoop.Reset();
+            var dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(dir);
+            var bundles = new[] { Path.Combine(dir, "materialbundle.unity3d"), Path.Combine(dir, "spritebundle.unity3d") };
+            foreach (var bundle in bundles)
+                File.WriteAllText(bundle, "bundle");
+
+            var loader = new GameObject("Loader").AddComponent<AssetsFromDownloadBundlesLoader>();
+            var states = new List<AssetLoadState>();
+            loader.Listen(states.Add);
+            loader.LoadAssets(bundles);
+            for (var i = 0; i < 300 && states.Count < 2; i++)
+                EngineLoop.Frame();
+
+            Assert.Equal(new[] { AssetLoadState.LoadInProgress, AssetLoadState.LoadDone }, states);
+            Assert.Equal(2, loader.CurrentLoaded);
+            Assert.Equal(2, loader.TotalLoad);
             Directory.Delete(dir, true);
         }
     }
