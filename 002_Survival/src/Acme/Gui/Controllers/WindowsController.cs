@@ -98,6 +98,16 @@ namespace Acme.Gui.Controllers
             window.Show();
         }
 
+        /// <summary>
+        /// Opens the known window of that name; a name no window has opens nothing.
+        /// </summary>
+        public void Open(string name)
+        {
+            var window = _windows.Values.FirstOrDefault(x => x.Name == name);
+            if (window != null)
+                Open(window);
+        }
+
         public void ShowPopUp<T>() where T : AbstractWindowManager, IPopUp
         {
             Open<T>();

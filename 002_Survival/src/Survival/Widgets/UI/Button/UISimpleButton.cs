@@ -27,6 +27,7 @@ namespace Survival.Widgets.UI.Button
         public Action onClick;
         public Action PointerClick;
         public UnityEvent onPointerUp = new UnityEvent();
+        public Action onUp;
 
         protected int _highlightCounter;
         protected bool _onScale;
@@ -114,8 +115,10 @@ namespace Survival.Widgets.UI.Button
         {
             _onScale = true;
             _targetScale = Vector3.one;
-            if (interactable && !_blocked)
-                onPointerUp.Invoke();
+            if (!interactable || _blocked)
+                return;
+            onPointerUp.Invoke();
+            onUp?.Invoke();
         }
 
         public void OnPointerClick(PointerEventData eventData)

@@ -9,7 +9,7 @@ namespace DefaultNamespace.AdvancedShop.AdvanceShopPanel.Offers.TopOfferClicks
 	{
 		private readonly WindowsController _windows;
 		
-		public AdvancedShopTopOfferType Type => AdvancedShopTopOfferType.OnProVersion;
+		public AdvancedShopTopOfferType Type => AdvancedShopTopOfferType.ProVersion;
 		
 		/// <summary>
 		/// The uid is not used; this handler only logs.

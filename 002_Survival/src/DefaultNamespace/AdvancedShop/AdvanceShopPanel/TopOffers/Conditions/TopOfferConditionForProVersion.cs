@@ -8,7 +8,7 @@ namespace DefaultNamespace.AdvancedShop.AdvanceShopPanel.TopOffers.Conditions
 	/// </summary>
 	public class TopOfferConditionForProVersion : ITopOfferCondition
 	{
-		public AdvancedShopTopOfferType Type => AdvancedShopTopOfferType.OnProVersion;
+		public AdvancedShopTopOfferType Type => AdvancedShopTopOfferType.ProVersion;
 		public bool IsDisable(string uid)
 		{
 			Debug.Log("TOP OF CONDITION: ON PRO VERSION");
