@@ -13,6 +13,9 @@ namespace Survival.Views.UIView
 	/// </summary>
 	public class SlidingWindowPrefab : AbstractWindowPrefab
 	{
+		[SerializeField]
+		protected UIWindowAnimator _animator;
+
 		/// <summary>
 		/// Overridden here and again in EndTutorWindow and PurchaseDonePopup, so those overrides
 		/// are expected to chain to this one.
@@ -27,10 +30,20 @@ namespace Survival.Views.UIView
 		/// </summary>
 		public override void Show(Action listen)
 		{
+			SetCurrentCanvas();
+			base.Show(listen);
 		}
 
 		private void SetCurrentCanvas()
 		{
+		}
+
+		/// <summary>
+		/// Turns the window off at once.
+		/// </summary>
+		protected void Deactivate()
+		{
+			gameObject.SetActive(false);
 		}
 
 		/// <summary>

@@ -42,6 +42,20 @@ namespace Survival.Widgets.UI.Button
             _click = click;
         }
 
+        /// <summary>
+        /// Sets the listener; a click plays the given sound first unless the button's sound is
+        /// disabled.
+        /// </summary>
+        public void Listen(Action sound, Action click)
+        {
+            Listen(() =>
+            {
+                if (!DisableSound)
+                    sound?.Invoke();
+                click?.Invoke();
+            });
+        }
+
         public virtual void Unlisten()
         {
             _click = null;
@@ -96,6 +110,15 @@ namespace Survival.Widgets.UI.Button
         public virtual void SetBlocked(bool state)
         {
             _blocked = state;
+        }
+
+        /// <summary>
+        /// Whether the button is blocked and ignores clicks.
+        /// </summary>
+        public bool IsBlock
+        {
+            get => _blocked;
+            set => SetBlocked(value);
         }
 
         public void SetVisual(State state)
