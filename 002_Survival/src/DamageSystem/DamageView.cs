@@ -3,8 +3,6 @@ using Survival.Ai.Enemy;
 using Survival.Ai.Enemy.Models;
 using Survival.Helpers;
 using Survival.Models;
-using Survival.Ui.Installer;
-using Survival.Ui.Signals;
 using UnityEngine;
 using Zenject;
 using MarkerManager = Markers.WinkSystem.MarkerManager;

@@ -83,7 +83,7 @@ namespace Survival.Ai.Components.Behaviour
         {
             yield return new WaitForSeconds(_reaction);
             _attacking = true;
-            _animation.StartAttack();
+            _animation.Attack();
             yield return new WaitForSeconds(_attackDelay);
             // Checked after the delay, so a death during the wind-up cancels the sound and the
             // hit.

@@ -3,7 +3,7 @@ using Il2CppDummyDll;
 namespace Survival.Ai.Components.Interfaces {
 	// Namespace: Survival.Ai.Components.Interfaces
 	[Token(Token = "0x200078B")]
-	public interface IAlive
+	public partial interface IAlive
 	{
 		// Properties
 		[Token(Token = "0x17000330")]

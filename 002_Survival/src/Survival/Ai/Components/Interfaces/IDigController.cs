@@ -3,7 +3,7 @@ using Il2CppDummyDll;
 namespace Survival.Ai.Components.Interfaces {
 	// Namespace: Survival.Ai.Components.Interfaces
 	[Token(Token = "0x2000794")]
-	public interface IDigController
+	public partial interface IDigController
 	{
 		// Methods
 		[Token(Token = "0x6002B33")]

@@ -1,6 +1,6 @@
 namespace Survival.Ai.Components.Interfaces
 {
-	public interface ILocatorController
+	public partial interface ILocatorController
 	{
 		bool Locate { get; set; }
 

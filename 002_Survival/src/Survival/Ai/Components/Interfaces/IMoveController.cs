@@ -1,6 +1,6 @@
 namespace Survival.Ai.Components.Interfaces
 {
-	public interface IMoveController
+	public partial interface IMoveController
 	{
 		bool InMove { set; }
 
