@@ -52,6 +52,9 @@ namespace UnityEngine.UI
         {
             if (sprite != null && rectTransform != null) rectTransform.sizeDelta = new Vector2(sprite.rect.width, sprite.rect.height);
         }
+        /// <summary>Keeps the block of material values the image draws with (a renderer's call the game makes on an image).</summary>
+        public void SetPropertyBlock(MaterialPropertyBlock properties) { _block = properties; }
+        MaterialPropertyBlock _block;
     }
 
     public class RawImage : MaskableGraphic

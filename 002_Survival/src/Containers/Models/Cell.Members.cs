@@ -17,6 +17,13 @@ namespace Containers.Models
         /// </summary>
         public int Index;
 
+        /// <summary>
+        /// The resource a station cell is producing (its icon's name), and when that started.
+        /// </summary>
+        public string ResourceForProduce;
+
+        public long StartProduce;
+
         public Cell()
         {
         }

@@ -12,6 +12,9 @@ namespace InteractableDescription.Enums
         Item,
         Food,
         ItemFind,
-        Cloth
+        Cloth,
+        Popup,
+        DescriptionWindow,
+        HintWindow
     }
 }

@@ -8,6 +8,8 @@ namespace InteractableDescription.NewDescriptions
 		// Token: 0x040009BA RID: 2490
 		Up,
 		// Token: 0x040009BB RID: 2491
-		Drag
+		Drag,
+		Long,
+		Start
 	}
 }

@@ -8,13 +8,15 @@ namespace InteractableDescription.NewDescriptions {
         private readonly List<IDescriptionHandler> _handlers;
 
         /// <summary>
-        /// Handlers are tried in list order and the first whose Init returns true stops the search;
+        /// Handlers are tried in list order and the first whose Check returns true acts and stops the search;
         /// if none accepts, the click is ignored.
         /// </summary>
         private void OnStart(GameObject go, ClickType clickType) {
             foreach (var handler in _handlers) {
-                if(handler.Init(go, clickType))
+                if(handler.Check(go)) {
+                    handler.Act(go, clickType);
                     break;
+                }
             }
         }
     }

@@ -14,6 +14,7 @@ namespace InteractableInterface.Models
 		// Token: 0x0400091C RID: 2332
 		Down,
 		// Token: 0x0400091D RID: 2333
-		FromParentCenter
+		FromParentCenter,
+		MustRight
 	}
 }

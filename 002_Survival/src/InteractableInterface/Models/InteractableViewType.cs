@@ -10,6 +10,9 @@ namespace InteractableInterface.Models
 		// Token: 0x04000922 RID: 2338
 		RoundSquare,
 		// Token: 0x04000923 RID: 2339
-		Empty
+		Empty,
+		None,
+		Belt,
+		Inventory
 	}
 }

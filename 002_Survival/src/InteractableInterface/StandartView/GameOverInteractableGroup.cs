@@ -53,10 +53,10 @@ namespace InteractableInterface.StandartView
 
         private IEnumerator ListenClicks()
         {
-            _tapButton.onClick.AddListener(OnButton);
+            _tapButton.onClick += OnButton;
             // Keeps the tap listener until the done callback is cleared by Next or Reset.
             yield return new WaitUntil(() => _onTutorialDone == null);
-            _tapButton.onClick.RemoveListener(OnButton);
+            _tapButton.onClick -= OnButton;
         }
 
         private void Reset()
@@ -83,7 +83,7 @@ namespace InteractableInterface.StandartView
             {
                 _onTutorialDone?.Invoke();
                 _onTutorialDone = null;
-                _tapButton.onClick.RemoveListener(OnButton);
+                _tapButton.onClick -= OnButton;
             }
         }
 

@@ -8,7 +8,7 @@ namespace Survival.Map
     /// Holds the map markers passed in by the caller and forwards listen, unlisten and visibility
     /// to each one.
     /// </summary>
-    public class LocationsView : AbstractPanel
+    public partial class LocationsView : AbstractPanel
     {
         private List<MarkerView> _markers;
         

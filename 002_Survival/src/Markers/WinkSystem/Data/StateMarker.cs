@@ -6,6 +6,7 @@ namespace Markers.WinkSystem.Data
     public enum StateMarker
     {
         Initial,
-        Extended
+        Extended,
+        None
     }
 }

@@ -19,17 +19,17 @@ namespace Survival.Islands.IslandDrop
         /// </summary>
         public int GetMaxResByType(string islandIndex, ResType type)
         {
-            var value = _list.Where(x => x.IslandIndex == islandIndex).First().Resources.First(x => x.Type == type).Max;
+            var value = _list.Where(x => x.IslandIndex == islandIndex).First().Res.First(x => x.ResType == type).ResAmount;
             return value;
         }
 
         /// <summary>
-        /// One container name per resource entry, in list order; duplicates are kept.
+        /// The island's container names, in list order; duplicates are kept.
         /// </summary>
         public List<string> GetDropContainers(string islandIndex)
         {
-            var list = _list.Where(x => x.IslandIndex == islandIndex).First().Resources;
-            var result = list.Select(res => res.Container).ToList();
+            var list = _list.Where(x => x.IslandIndex == islandIndex).First().DropContainers;
+            var result = list.ToList();
             return result;
         }
     }

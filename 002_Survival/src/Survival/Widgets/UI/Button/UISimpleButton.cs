@@ -92,6 +92,23 @@ namespace Survival.Widgets.UI.Button
 
         public void ForgetAll() => RemoveAll();
 
+        /// <summary>
+        /// Adds a listener beside those already set; UnregisterOnClick takes them off.
+        /// </summary>
+        public void RegisterOnClick(Action click) => AddClick(click);
+
+        public void UnregisterOnClick() => Unlisten();
+
+        /// <summary>
+        /// The UI button on the same object (added when missing).
+        /// </summary>
+        public UnityEngine.UI.Button Button => GetComponent<UnityEngine.UI.Button>() ?? gameObject.AddComponent<UnityEngine.UI.Button>();
+
+        /// <summary>
+        /// The canvas on the same object (added when missing), whose sorting order lifts the button.
+        /// </summary>
+        public Canvas Canvas => GetComponent<Canvas>() ?? gameObject.AddComponent<Canvas>();
+
         public virtual void SetBlocked(bool state)
         {
             _blocked = state;

@@ -1,7 +1,7 @@
 using System;
 using UnityEngine;
 namespace Survival.Widgets.UI.Button {
-	public class UIWorldButton : MonoBehaviour, Survival.Widgets.UI.Button.Interfaces.IWorldButton {
+	public partial class UIWorldButton : MonoBehaviour, Survival.Widgets.UI.Button.Interfaces.IWorldButton {
 		private Action _onClick;
 
 		public void Listen(Action onClick) {
