@@ -34,8 +34,8 @@ namespace Survival.Islands.View.Windows.View
             Action onBuild
         )
         {
-            _close.Onclick = onClose;
-            _build.Onclick = onBuild;
+            _close.onClick = onClose;
+            _build.onClick = onBuild;
         }
 
         /// <summary>
@@ -43,8 +43,8 @@ namespace Survival.Islands.View.Windows.View
         /// </summary>
         public override void Unlisten()
         {
-            _close.Onclick = null;
-            _build.Onclick = null;
+            _close.onClick = null;
+            _build.onClick = null;
         }
     }
 }

@@ -7,7 +7,7 @@ namespace DefaultNamespace.Survival.Islands.View.Windows.View
     /// <summary>
     /// Public fields are serialized, so these references can be wired in the Inspector.
     /// </summary>
-    public class IslandConditionCell : MonoBehaviour
+    public partial class IslandConditionCell : MonoBehaviour
     {
         public Image   Image;
         public Text    Description;

@@ -26,15 +26,15 @@ namespace Survival.Islands.View.Windows.MapWindows.AddEnergy
         /// </summary>
         public void Listen(System.Action onVideo, System.Action onMoney, System.Action onClose) 
         {
-            _videoButton.OnButton += onVideo;
-            _moneyButton.OnButton += onMoney;
-            _closeButton.OnButton += onClose;
+            _videoButton.onClick += onVideo;
+            _moneyButton.onClick += onMoney;
+            _closeButton.onClick += onClose;
         }
         public override void Unlisten() 
         {
-            _videoButton.OnButton = null;
-            _moneyButton.OnButton = null;
-            _closeButton.OnButton = null;
+            _videoButton.onClick = null;
+            _moneyButton.onClick = null;
+            _closeButton.onClick = null;
         }
     }
 }
