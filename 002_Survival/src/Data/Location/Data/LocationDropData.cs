@@ -23,7 +23,7 @@ namespace Data.Location.Data
         /// <summary>
         /// Returns null when no entry matches the location.
         /// </summary>
-        public LocationWithHousesDropValue Get(string location) => _data.Find(x => x.Location == location);
+        public LocationWithHousesDropValue Get(string location) => _data.Find(x => x.LocationName == location);
 
         public List<string> GetHouseNames() => _houseNames;
 
@@ -33,8 +33,8 @@ namespace Data.Location.Data
         /// </summary>
         public List<string> GetNeedHousesByType(LocationHouseType type)
         {
-            var house = _houses.Find(x => x.Type == type);
-            return house == null ? new List<string>() : house.Houses;
+            var house = _houses.Find(x => x.HouseType == type);
+            return house == null ? new List<string>() : house.HouseNames;
         }
 
         /// <summary>
@@ -42,8 +42,8 @@ namespace Data.Location.Data
         /// </summary>
         public List<string> GetUniqueDropByType(LocationHouseType type)
         {
-            var house = _houses.Find(x => x.Type == type);
-            return house == null ? new List<string>() : house.Drops.Distinct().ToList();
+            var house = _houses.Find(x => x.HouseType == type);
+            return house == null ? new List<string>() : house.DropUids.Distinct().ToList();
         }
 
         /// <summary>
@@ -53,8 +53,8 @@ namespace Data.Location.Data
         public List<string> GetRightNamesGameObjectsForDrop(string drop)
         {
             foreach (var prefab in _prefabs)
-                if (prefab.Drop == drop)
-                    return prefab.Names;
+                if (prefab.PrefabName == drop)
+                    return prefab.DropUids;
 
             return new List<string>();
         }
@@ -66,7 +66,7 @@ namespace Data.Location.Data
         {
             var result = new List<string>();
             foreach (var prefab in _prefabs)
-                result.Add(prefab.Drop);
+                result.Add(prefab.PrefabName);
             return result;
         }
     }

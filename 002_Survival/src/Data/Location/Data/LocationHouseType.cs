@@ -11,6 +11,9 @@ namespace Data.Location.Data
         [Il2CppDummyDll.Token(Token = "0x40007C6")]Weapon = 2,
         [Il2CppDummyDll.Token(Token = "0x40007C7")]Resources = 3,
         [Il2CppDummyDll.Token(Token = "0x40007C8")]Simple = 4,
-        [Il2CppDummyDll.Token(Token = "0x40007C9")]None = 5
+        [Il2CppDummyDll.Token(Token = "0x40007C9")]None = 5,
+        Vegetable = 6,
+        Chest = 7,
+        Grave = 8
     }
 }
