@@ -65,7 +65,7 @@ namespace DefaultNamespace
 			      _list.Add(new LocationValue
 			                {
 				                  InstanceId = location.GetInstanceID(), Transform = location.transform, Name = location.name, Center = location.transform.localPosition, Size = location.GetComponent<PlaceSize>().Size,
-				                  Type = _locationData[location.name].Type
+				                  Type = _locationData.GetTypeLocation(location.name)
 			                });
 		    }
 
