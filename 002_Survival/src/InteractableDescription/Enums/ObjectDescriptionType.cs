@@ -16,6 +16,7 @@ namespace InteractableDescription.Enums
 		// Token: 0x04000A00 RID: 2560
 		Food,
 		// Token: 0x04000A01 RID: 2561
-		ItemFind
+		ItemFind,
+		InteractableObject
 	}
 }

@@ -1,5 +1,4 @@
 using InteractableDescription.Enums;
-using LocalPushNotification.StationPush;
 using UnityEngine;
 using Zenject;
 
@@ -10,7 +9,7 @@ namespace InteractableDescription.Views
     /// lifetime.
     /// </summary>
     [RequireComponent(typeof(CanvasGroup))]
-    public abstract class BaseDescription : MonoBehaviour
+    public abstract partial class BaseDescription : MonoBehaviour
     {
         [SerializeField] protected CanvasGroup _canvasGroup;
         [SerializeField] protected RectTransform _arrow;

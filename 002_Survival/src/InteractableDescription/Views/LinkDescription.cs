@@ -26,7 +26,7 @@ namespace InteractableDescription.Views
         public void Init(string title, string text, Transform target, Action onHide = null, bool moveable = false)
         {
             _title.text = title;
-            _text.text = text;
+            _text.Text = text;
 
             _onHide = onHide;
             _movable = moveable;

@@ -25,7 +25,7 @@ namespace InteractableDescription.Views
         public void Init(string title, string text, RectTransform target, Action onHide = null, bool moveable = false)
         {
             _title.text = title;
-            _text.text = text;
+            _text.Text = text;
 
             _onHide = onHide;
             _movable = moveable;

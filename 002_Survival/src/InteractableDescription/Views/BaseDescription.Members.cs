@@ -1,0 +1,17 @@
+using UnityEngine;
+
+namespace InteractableDescription.Views
+{
+    public abstract partial class BaseDescription
+    {
+        /// <summary>
+        /// The container the card sits in; its own BaseDescription runs the close animation.
+        /// </summary>
+        protected Transform Parent => transform.parent;
+
+        /// <summary>
+        /// Places the card beside its target's position; moveable follows the target on each Draw.
+        /// </summary>
+        protected void SetPosition(RectTransform target, bool moveable) => Init(target.position, moveable);
+    }
+}
