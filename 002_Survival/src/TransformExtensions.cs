@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Shortcuts on a transform's local values.
+/// Shortcuts on an object's transform.
 /// </summary>
 public static class TransformExtensions
 {
@@ -11,5 +11,13 @@ public static class TransformExtensions
     public static void SetLocalEulerAngles2(this Transform transform, float x, float y, float z)
     {
         transform.localEulerAngles = new Vector3(x, y, z);
+    }
+
+    /// <summary>
+    /// The object's transform as a UI rect.
+    /// </summary>
+    public static UnityEngine.RectTransform RectTransform(this GameObject gameObject)
+    {
+        return (UnityEngine.RectTransform)gameObject.transform;
     }
 }

@@ -111,7 +111,7 @@ namespace InteractableInterface.StandartView
                 // For markers of type 1 the pointer position is raised by 100 pixels before the
                 // callback runs. Only the event data is changed, and the callback itself receives
                 // just the uid.
-                if (_marker.Type == 1)
+                if ((int)_marker.MarkerType == 1)
                 {
                     eventData.position = new Vector2(eventData.position.x,
                         eventData.position.y + 100);

@@ -7,7 +7,7 @@ namespace InteractableInterface.StandartView
 	/// <summary>
 	/// Shows the caption text on a background rect next to an object.
 	/// </summary>
-	public class InteractableText : MonoBehaviour
+	public partial class InteractableText : MonoBehaviour
 	{
 		[SerializeField]
 		private Text _text;

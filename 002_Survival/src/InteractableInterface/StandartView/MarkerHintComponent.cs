@@ -51,7 +51,7 @@ namespace InteractableInterface.StandartView {
         /// </summary>
         private void Start() {
             _marker = GetComponentInParent<AbstractListenMarker>();
-            _marker.AddCompanion(StateChange);
+            _marker.ListenStateChange(StateChange);
         }
 
         /// <summary>

@@ -7,6 +7,8 @@ namespace Markers.WinkSystem.Data
     {
         Initial,
         Extended,
-        None
+        None,
+        GearState,
+        ActiveState
     }
 }
