@@ -31,6 +31,7 @@ namespace Survival.Widgets.UI.Button
         public Action onClick;
         public Action PointerClick;
         public UnityEvent onPointerUp = new UnityEvent();
+        public Action onUp;
 
         protected int _highlightCounter;
         protected bool _onScale;
@@ -110,6 +111,23 @@ namespace Survival.Widgets.UI.Button
 
         public void ForgetAll() => RemoveAll();
 
+        /// <summary>
+        /// Adds a listener beside those already set; UnregisterOnClick takes them off.
+        /// </summary>
+        public void RegisterOnClick(Action click) => AddClick(click);
+
+        public void UnregisterOnClick() => Unlisten();
+
+        /// <summary>
+        /// The UI button on the same object (added when missing).
+        /// </summary>
+        public UnityEngine.UI.Button Button => GetComponent<UnityEngine.UI.Button>() ?? gameObject.AddComponent<UnityEngine.UI.Button>();
+
+        /// <summary>
+        /// The canvas on the same object (added when missing), whose sorting order lifts the button.
+        /// </summary>
+        public Canvas Canvas => GetComponent<Canvas>() ?? gameObject.AddComponent<Canvas>();
+
         public virtual void SetBlocked(bool state)
         {
             _blocked = state;
@@ -141,8 +159,10 @@ namespace Survival.Widgets.UI.Button
         {
             _onScale = true;
             _targetScale = Vector3.one;
-            if (interactable && !_blocked)
-                onPointerUp.Invoke();
+            if (!interactable || _blocked)
+                return;
+            onPointerUp.Invoke();
+            onUp?.Invoke();
         }
 
         public void OnPointerClick(PointerEventData eventData)
