@@ -26,7 +26,7 @@ namespace Dialogs
 
         public Character GetCharacter(string uid)
         {
-            return _characters.FirstOrDefault(x => x.UID == uid);
+            return _characters.FirstOrDefault(x => x.Uid == uid);
         }
 
         public Dialog GetDialog(int index)
@@ -40,7 +40,7 @@ namespace Dialogs
         /// </summary>
         public Dialog GetDialog(string @event)
         {
-            return _dialogs.FirstOrDefault(x => x.StartEvent == @event);
+            return _dialogs.FirstOrDefault(x => x.Event == @event);
         }
 
         public override void Clear()
