@@ -30,13 +30,13 @@ namespace Other
         private float _currentTime
         {
             get => _observableCurrentTime.Value;
-            set => _observableCurrentTime.Value = value;
+            set => _observableCurrentTime.SetValue(value);
         }
 
         private float _liveTime
         {
             get => _observableTotalPlayerTime.Value;
-            set => _observableTotalPlayerTime.Value = value;
+            set => _observableTotalPlayerTime.SetValue(value);
         } 
 
 #endregion
@@ -45,8 +45,8 @@ namespace Other
 
         public void SetTime(PlayerJson player)
         {
-            _currentTime = player.Time;
-            _liveTime = player.LiveTime;
+            _currentTime = player.CurrentWorldTime;
+            _liveTime = player.TotalPlayerTime;
         }
 
         /// <summary>

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public partial class SampleInfo
+{
+	public GameObject toTap;
+	public GameObject toTouch;
+}
