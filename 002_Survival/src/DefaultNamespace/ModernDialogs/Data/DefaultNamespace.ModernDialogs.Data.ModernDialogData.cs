@@ -21,7 +21,7 @@ namespace DefaultNamespace.ModernDialogs.Data
 		/// </summary>
 		public ModernDialogValue Get(string key)
 		{
-			return _data.Find(x => x.Name == key);
+			return _data.Find(x => x.StartKey == key);
 		}
 		
 		public ModernDialogCharacter GetCharacter(string uid)
