@@ -11,7 +11,7 @@ namespace DefaultNamespace.ModernQuestsDesertInterface.Button {
     private void Start() {
       // Listen is assumed to deliver updates; the badge stays as set in the scene until a count
       // arrives.
-      _questsCounter.Count.Listen(OnChange);
+      _questsCounter.Listen(OnChange);
     }
 
     private void OnChange(int count) {
@@ -22,7 +22,7 @@ namespace DefaultNamespace.ModernQuestsDesertInterface.Button {
 
     private void OnDestroy() {
       // Must match Start's listener, or the counter keeps calling into a destroyed object.
-      _questsCounter.Count.ForgetListener(OnChange);
+      _questsCounter.UnListen(OnChange);
     }
   }
 }

@@ -14,8 +14,8 @@ namespace DefaultNamespace.ModernQuestsDesertInterface.Button {
         private System.Action<int> _onChangeCount;
         private void OnChange(List<FullInfoQuest> quests) {
             CurrentCount = quests
-                .Where(q => q.ModernQuest.ModernQuestKind == ModernQuestKind.BONUS)
-                .Where(q => q.InstanceQuestData.ModernQuestState == ModernQuestState.READY_TO_TAKE)
+                .Where(q => q.ModernQuest.Kind == ModernQuestKind.BONUS)
+                .Where(q => q.InstanceQuestData.ModernQuestState == ModernQuestState.COMPLETE)
                 .ToList()
                 .Count();
             // Listeners get the new count on every change, even when it is the same as before.
