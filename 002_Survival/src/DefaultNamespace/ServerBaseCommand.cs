@@ -7,7 +7,7 @@ using Debug = UnityEngine.Debug;
 
 namespace DefaultNamespace
 {
-    public class ServerBaseCommand
+    public partial class ServerBaseCommand
     {
         readonly UnityHelper _helper;
         readonly ExtraSettings _extraSettings;
