@@ -51,7 +51,7 @@ namespace Survival.Views.Panels
             _speedUpForGold.gameObject.SetActive(false);
             _disableSpeedUp.SetActive(true);
             
-            _disableTimerCounter = _timeProvider.Time + Spreadsheets.Time.TimeProvider.GetTicksForSeconds(DISABLE_SECONDS);
+            _disableTimerCounter = _timeProvider.GetTime() + Spreadsheets.Time.TimeProvider.GetTicksForSeconds(DISABLE_SECONDS);
         }
         
         public void Unlisten()
@@ -91,7 +91,7 @@ namespace Survival.Views.Panels
             // The active state of the cooldown overlay acts as the cooldown flag.
             if (_disableSpeedUp.activeSelf)
             {
-                long remainigTime = _disableTimerCounter - _timeProvider.Time;
+                long remainigTime = _disableTimerCounter - _timeProvider.GetTime();
                 
                 // When the cooldown ends, the video button is shown regardless of the 20-second
                 // rule, until the next Set call.
