@@ -6,6 +6,9 @@ namespace Markers.WinkSystem.Data
     public enum StateMarker
     {
         Initial,
-        Extended
+        Extended,
+        None,
+        GearState,
+        ActiveState
     }
 }
