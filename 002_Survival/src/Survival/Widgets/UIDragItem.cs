@@ -26,9 +26,8 @@ namespace Survival.Widgets {
 			// of that size.
 			_size = _icon.rectTransform.sizeDelta.x;
 			
-			_screenObserver = new ObserverLite<ScreenState>();
-			_screenObserver.onUpdate.Append(ScreenObserverOnUpdate);
-			_observerManager.Screen.Add(_screenObserver);
+			_screenObserver = _observerManager.GetObserver<ScreenState>("Screen");
+			_screenObserver.Update += ScreenObserverOnUpdate;
 		}
 
 		private void ScreenObserverOnUpdate(ScreenState screenState) {

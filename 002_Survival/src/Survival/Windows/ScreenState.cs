@@ -12,6 +12,7 @@ namespace Survival.Windows
         Swimming,
         Station,
         Opening,
-        Map
+        Map,
+        Drag
     }
 }
