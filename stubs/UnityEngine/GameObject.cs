@@ -63,6 +63,9 @@ namespace UnityEngine
                 Components[0] = replacement;
                 return replacement;
             }
+            foreach (RequireComponent r in componentType.GetCustomAttributes(typeof(RequireComponent), true))
+                foreach (var required in r.Required.Where(t => t != null && !t.IsAbstract && GetComponent(t) == null))
+                    AddComponent(required);
             var c = (Component)Activator.CreateInstance(componentType, true);
             c.Attach(this);
             Components.Add(c);

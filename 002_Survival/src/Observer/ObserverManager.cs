@@ -8,7 +8,7 @@ namespace Observer
     public class ObserverManager
     {
         private readonly LoadLevelManager.Signals.UnloadLevel _unLoadLevel;
-        private Dictionary<Type, Dictionary<string, object>> _typesObservable;
+        private Dictionary<Type, Dictionary<string, object>> _typesObservable = new Dictionary<Type, Dictionary<string, object>>();
         private Action _remove;
 
         /// <summary>
@@ -55,9 +55,7 @@ namespace Observer
 
             var obj = new Observable<T>(true);
             obj.Listen(_unLoadLevel, Remove<T>);
-            // The new observable is registered under its own Uid rather than the uid asked for, so
-            // the two must match for later lookups to find it.
-            values.Add(obj.Uid, obj);
+            values.Add(uid, obj);
             return obj;
         }
 
