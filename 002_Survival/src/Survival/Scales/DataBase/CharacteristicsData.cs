@@ -4,7 +4,6 @@ using System.Linq;
 using Survival.Data;
 using Survival.Helpers;
 using Survival.Models;
-using Survival.Scales.Characteristic;
 using Survival.Scales.Interfaces;
 using UnityEngine;
 using Range = Survival.Helpers.Range;
@@ -66,8 +65,8 @@ namespace Survival.Scales.DataBase
             new RangeName
             {
                 Name = Name,
-                MinValue = MinValue,
-                MaxValue = MaxValue
+                Min = Min,
+                Max = Max
             };
     }
 }
