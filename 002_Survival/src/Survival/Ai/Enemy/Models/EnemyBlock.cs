@@ -7,7 +7,7 @@ namespace Survival.Ai.Enemy.Models
 	/// Groups several enemy models under one Uid. Unity can serialize it in assets.
 	/// </summary>
 	[Serializable]
-	public class EnemyBlock
+	public partial class EnemyBlock
 	{
 		public string Uid;
 		public List<EnemyModel> Models;

@@ -4,7 +4,7 @@ using UnityEngine;
 namespace Survival.Ai.Enemy.Models
 {
 	[Serializable]
-	public class EnemyModel
+	public partial class EnemyModel
 	{
 		/// <summary>
 		/// Level and the PlayerLevelMin/PlayerLevelMax pair are authored per tier, so a block can
