@@ -6,7 +6,7 @@ namespace DefaultNamespace.Noise.Helper
     /// <summary>
     /// Bar segment whose width is a fraction of its grandparent's width.
     /// </summary>
-    public class FillLine : MonoBehaviour
+    public partial class FillLine : MonoBehaviour
     {
         private float _max;
         private RectTransform _rect;
