@@ -97,6 +97,15 @@ namespace Acme.Gui.Abstractions
         }
 
         /// <summary>
+        /// Shows the window the base way (view, panels, Listen), for an override of Show that
+        /// does more after it.
+        /// </summary>
+        protected void UpdateWithBase()
+        {
+            Show(Listen);
+        }
+
+        /// <summary>
         /// Shows the view without listening.
         /// </summary>
         public virtual void Animate()
