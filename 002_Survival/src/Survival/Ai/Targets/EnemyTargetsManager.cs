@@ -8,7 +8,7 @@ using Zenject;
 
 namespace Survival.Ai.Targets
 {
-    public class EnemyTargetsManager : IEnemyTargetsManager, IDisposable
+    public partial class EnemyTargetsManager : IEnemyTargetsManager, IDisposable
     {
         [Inject] private readonly EnemyTargetCreate _enemyTargetCreate;
         

@@ -3,7 +3,7 @@ using Survival.Ai.Targets.TargetRealisations;
 
 namespace Survival.Ai.Targets
 {
-	public interface IEnemyTargetsManager
+	public partial interface IEnemyTargetsManager
 	{
 		IEnemyTarget GetMorePriority();
 
