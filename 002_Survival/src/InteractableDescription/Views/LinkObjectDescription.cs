@@ -1,6 +1,6 @@
 namespace InteractableDescription.Views
 {
-    public class LinkObjectDescription : InteractableDescription.Test.BaseObjectDescription
+    public partial class LinkObjectDescription : InteractableDescription.Test.BaseObjectDescription
     {
         /// <summary>
         /// Injected by Zenject after construction, so it is not set yet when a constructor runs.
