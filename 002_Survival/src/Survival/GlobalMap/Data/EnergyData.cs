@@ -45,9 +45,9 @@ namespace Survival.GlobalMap.Data
 		{
 			switch (owner)
 			{
-				case PathOwner.Raft: return (long) (length / (speedUp ? SpeedUp : SpeedRaft) * TimeManager.TIME_INTERVAL);
+				case PathOwner.PlayerRaft: return (long) (length / (speedUp ? SpeedUp : SpeedRaft) * TimeManager.TIME_INTERVAL);
 				
-				case PathOwner.Character: return (long) (length
+				case PathOwner.Player: return (long) (length
 				                                         / (speedUp ? SpeedUp : Speed) * TimeManager.TIME_INTERVAL);
 				
 				// Fast travel takes no time.

@@ -3,11 +3,12 @@ using UnityEngine;
 namespace Survival.GlobalMap.Pathway.Data
 {
     /// <summary>
-    /// Who is travelling a path: the player alone or the player on the raft.
+    /// Who is travelling a path: the player alone, the player on the raft, or a fast trip that takes no time.
     /// </summary>
     public enum PathOwner
 	{
 		Player,
-		PlayerRaft
+		PlayerRaft,
+		Fast
 	}
 }
