@@ -1,6 +1,3 @@
-using GlobalMap.Pathway;
-using Signals;
-using Survival.GlobalMap.MapView.MapLocation.Data;
 using UnityEngine;
 
 namespace Survival.GlobalMap.Pathway.Data
