@@ -7,7 +7,7 @@ namespace Survival.GlobalMap.Pathway.Data
 	/// Serialized so the look of each path type can be set in the inspector.
 	/// </summary>
 	[Serializable]
-	public class PathViewSettingsData
+	public partial class PathViewSettingsData
 	{
 		public PathType Type;
 		public Material Material;

@@ -15,7 +15,7 @@ namespace Survival.GlobalMap.Pathway.View {
             _lineRenderer.positionCount = path.Count;
             _lineRenderer.SetPositions(path.ToArray());
             _lineRenderer.widthCurve = settings.WidthCurve;
-            _lineRenderer.colorGradient = settings.ColorGradient;
+            _lineRenderer.colorGradient = settings.Gradient;
             _lineRenderer.textureMode = settings.TextureMode;
             _lineRenderer.sharedMaterial = settings.Material;
             // Reading material gives this renderer its own copy, so the mirrored scale touches
@@ -28,7 +28,7 @@ namespace Survival.GlobalMap.Pathway.View {
         /// </summary>
         public void Change(PathViewSettingsData settings) {
             _lineRenderer.widthCurve = settings.WidthCurve;
-            _lineRenderer.colorGradient = settings.ColorGradient;
+            _lineRenderer.colorGradient = settings.Gradient;
             _lineRenderer.textureMode = settings.TextureMode;
         }
 
