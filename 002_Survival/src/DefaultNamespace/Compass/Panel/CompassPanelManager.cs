@@ -3,7 +3,6 @@ using Acme.Gui.Interfaces;
 using DefaultNamespace.Compass.Icons;
 using DefaultNamespace.Compass.Icons.IconViews;
 using DefaultNamespace.Survival.AdditionalPanel;
-using Rewards.Environment.RaftObjects;
 using Survival;
 using UnityEngine;
 using Zenject;
