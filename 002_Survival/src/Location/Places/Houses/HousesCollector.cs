@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using Data.Location.Places;
 using DefaultNamespace;
-using DefaultNamespace.PlaceChecker;
+using static DefaultNamespace.PlaceChecker;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
