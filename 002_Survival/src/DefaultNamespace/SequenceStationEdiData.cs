@@ -50,7 +50,7 @@ namespace DefaultNamespace
         {
             return new LongEntry()
             {
-                key = key
+                Key = key
             };
         }
 
