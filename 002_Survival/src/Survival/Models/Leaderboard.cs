@@ -21,13 +21,13 @@ namespace Survival.Models
         {
             // Overwrite one random rival's score with the player's score, so the player takes a
             // random slot before ranking.
-            Entries[UnityEngine.Random.Range(0, Entries.Length)].Score = score;
+            Entries[UnityEngine.Random.Range(0, Entries.Length)].Score = (int)score;
 
             // Sort by descending score, so index 0 holds the highest score.
             Array.Sort(Entries, (x, y) => y.Score.CompareTo(x.Score));
             // Reassign Index after sorting so each entry's Index matches its rank.
             for (int i = 0; i < Entries.Length; ++i)
-                Entries[i].Index = i;
+                Entries[i].Position = i;
 
             Save();
         }
