@@ -12,6 +12,11 @@ namespace Survival.Models
         HookDrop,
         Fishing,
         PickUp,
-        None
+        None,
+        Item,
+        ItemMelee,
+        ItemPunching,
+        Cast,
+        Hand
     }
 }

@@ -16,6 +16,9 @@ namespace Survival.Models
         Hammer,
         Pickaxe = 9,
         Pistol = 7,
-        Rifle
+        Rifle,
+        Spray = 10,
+        Melee,
+        Punching
     }
 }
