@@ -43,7 +43,7 @@ namespace DefaultNamespace
         /// earlier click action too.
         /// </summary>
         public void Listen(System.Action onClick) =>
-            _button.Action += onClick;
+            _button.AddClick(onClick);
 
         public void Hide() =>
             gameObject.SetActive(false);
