@@ -22,5 +22,13 @@ namespace Installers
 		{
 			Container.Bind<T>().FromResourceCache(prefabName).AsCached().WhenInjectedInto<Window2048>().NonLazy();
 		}
+
+		/// <summary>
+		/// Binds a signal as one instance shared by all who listen to it or fire it.
+		/// </summary>
+		protected void BindSignal<T>()
+		{
+			Container.Bind<T>().AsSingle();
+		}
 	}
 }
