@@ -47,7 +47,7 @@ namespace Setting.Models
             {
                 // The mixer may not exist yet, so the audio change waits until it does, while the
                 // stored value and save happen at once.
-                Invoker.Instance.WaitWhile(() => _mixer == null, _ => _mixer.SetAudioValue(value));
+                Invoker.Instance.WaitWhile(() => _mixer == null, _ => _mixer.SetMusicVolume(value));
                 _settings.Volume = value;
                 Save();
             }
@@ -58,7 +58,7 @@ namespace Setting.Models
             get => _settings.Volume2;
             set
             {
-                Invoker.Instance.WaitWhile(() => _mixer == null, _ => _mixer.SetEffectsAudioValue(value));
+                Invoker.Instance.WaitWhile(() => _mixer == null, _ => _mixer.SetSoundsVolume(value));
                 _settings.Volume2 = value;
                 Save();
             }

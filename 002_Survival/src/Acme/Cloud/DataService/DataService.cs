@@ -128,6 +128,8 @@ namespace Acme.Cloud.DataService
 
         public string GetObject(string key) => Load(key);
 
+        public string GetObject(string key, string defaultValue) => Load(key, defaultValue);
+
         public void SaveString(string key, string value) => Set(key, value);
 
         public void SaveBool(string key, bool value) => Set(key, value);

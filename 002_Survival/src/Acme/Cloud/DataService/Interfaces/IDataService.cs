@@ -84,6 +84,11 @@ namespace Acme.Cloud.DataService.Interfaces
 
         string GetObject(string key);
 
+        /// <summary>
+        /// The text kept under the key, or the fallback given when none is kept.
+        /// </summary>
+        string GetObject(string key, string defaultValue);
+
         void SaveString(string key, string value);
 
         void SaveBool(string key, bool value);
