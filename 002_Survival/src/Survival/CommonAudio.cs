@@ -21,6 +21,21 @@ namespace Survival
             Play("Close");
         }
 
+        public static void PlayFps()
+        {
+            Play("Fps");
+        }
+
+        public static void PlayMusic()
+        {
+            Play("Music");
+        }
+
+        public static void PlaySound()
+        {
+            Play("Sound");
+        }
+
         private static void Play(string clip)
         {
             if (_source == null)

@@ -3,7 +3,7 @@ using UnityEngine.EventSystems;
 
 namespace Survival.Widgets.UI.Button
 {
-    public class UIButton : UISimpleButton
+    public partial class UIButton : UISimpleButton
     {
         /// <summary>
         /// Clears any scale animation and snaps back to full size before the base release handling.

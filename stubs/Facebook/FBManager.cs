@@ -1,0 +1,5 @@
+// Stand-in for the Facebook SDK wrapper (FBManager): no sign-in and no consent is ever given here.
+public static class FBManager
+{
+    public static bool ConsentStatus() => false;
+}
