@@ -19,7 +19,7 @@ namespace Survival.Ai.Components.Behaviour
         public new void Initialize(IAlive alive, IAttackAnimation animation, EnemyModel model, float reaction, bool onIsland)
         {
             base.Initialize(alive, animation, model, reaction, onIsland);
-            _name = model.NameKey;
+            _name = model.SquadName;
         }
 
         protected override void DoAttack()
