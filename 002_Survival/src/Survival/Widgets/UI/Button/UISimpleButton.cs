@@ -23,10 +23,15 @@ namespace Survival.Widgets.UI.Button
 
         public bool interactable = true;
         public bool DisableSound;
+        /// <summary>
+        /// Shows the button greyed, pressed down; it still takes clicks.
+        /// </summary>
+        public bool Down;
 
         public Action onClick;
         public Action PointerClick;
         public UnityEvent onPointerUp = new UnityEvent();
+        public Action onUp;
 
         protected int _highlightCounter;
         protected bool _onScale;
@@ -39,6 +44,20 @@ namespace Survival.Widgets.UI.Button
         public virtual void Listen(Action click)
         {
             _click = click;
+        }
+
+        /// <summary>
+        /// Sets the listener; a click plays the given sound first unless the button's sound is
+        /// disabled.
+        /// </summary>
+        public void Listen(Action sound, Action click)
+        {
+            Listen(() =>
+            {
+                if (!DisableSound)
+                    sound?.Invoke();
+                click?.Invoke();
+            });
         }
 
         public virtual void Unlisten()
@@ -92,9 +111,35 @@ namespace Survival.Widgets.UI.Button
 
         public void ForgetAll() => RemoveAll();
 
+        /// <summary>
+        /// Adds a listener beside those already set; UnregisterOnClick takes them off.
+        /// </summary>
+        public void RegisterOnClick(Action click) => AddClick(click);
+
+        public void UnregisterOnClick() => Unlisten();
+
+        /// <summary>
+        /// The UI button on the same object (added when missing).
+        /// </summary>
+        public UnityEngine.UI.Button Button => GetComponent<UnityEngine.UI.Button>() ?? gameObject.AddComponent<UnityEngine.UI.Button>();
+
+        /// <summary>
+        /// The canvas on the same object (added when missing), whose sorting order lifts the button.
+        /// </summary>
+        public Canvas Canvas => GetComponent<Canvas>() ?? gameObject.AddComponent<Canvas>();
+
         public virtual void SetBlocked(bool state)
         {
             _blocked = state;
+        }
+
+        /// <summary>
+        /// Whether the button is blocked and ignores clicks.
+        /// </summary>
+        public bool IsBlock
+        {
+            get => _blocked;
+            set => SetBlocked(value);
         }
 
         public void SetVisual(State state)
@@ -114,8 +159,10 @@ namespace Survival.Widgets.UI.Button
         {
             _onScale = true;
             _targetScale = Vector3.one;
-            if (interactable && !_blocked)
-                onPointerUp.Invoke();
+            if (!interactable || _blocked)
+                return;
+            onPointerUp.Invoke();
+            onUp?.Invoke();
         }
 
         public void OnPointerClick(PointerEventData eventData)
