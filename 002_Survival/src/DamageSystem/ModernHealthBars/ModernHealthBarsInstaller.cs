@@ -13,6 +13,8 @@ namespace DamageSystem.ModernHealthBars
         /// </summary>
         public override void InstallBindings()
         {
+            Container.BindInterfacesAndSelfTo<ModernHealthBarManager>().AsSingle();
+            Container.BindInterfacesAndSelfTo<ModernHealthBarEnemyChecker>().AsSingle();
         }
     }
 }
