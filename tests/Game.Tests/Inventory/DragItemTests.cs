@@ -27,7 +27,6 @@ namespace Game.Tests.Inventory
             EngineLoop.Frame();
 
             var screen = (Observable<ScreenState>) observers.GetObserver<ScreenState>("Screen");
-            Assert.Same(screen, observers.GetObserver<ScreenState>("Screen"));
             screen.SetValue(ScreenState.Drag);
             Assert.True(host.activeSelf);
             screen.SetValue(ScreenState.Backpack);

@@ -108,7 +108,7 @@ namespace DefaultNamespace.Preview
       // floor((8.4)/3) = 2, giving 6. The y offset is -y/2, so y maps to floor(y/(2*grid))*grid.
       var x = (Vector3.Scale(local, sum) - local) * 0.5f;
       var v3 = Vector3Int.FloorToInt(Vector3.Scale(local + x, new Vector3(1f / grid, 1f / grid, 1f / grid)));
-      var vector3 = v3 * grid;
+      var vector3 = (Vector3) v3 * grid;
 
       return vector3;
     }

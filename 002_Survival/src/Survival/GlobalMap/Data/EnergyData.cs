@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Survival.GlobalMap.Pathway.Data;
 using UnityEngine;
+using Timeline;
 
 namespace Survival.GlobalMap.Data
 {

@@ -3,8 +3,8 @@ namespace DefaultNamespace.AdvancedShop.AdvancedShopMailPanel.Filters
 	public static class AdvancedShopFilterHelper
 	{
 		/// <summary>
-		/// The localization key of a filter's name, e.g. "UI.Store.Mail.Filter.Weapon".
+		/// A filter's uid, its name; the buttons look its text up by it.
 		/// </summary>
-		public static string GetUid(AdvancedShopFilterName name) => $"UI.Store.Mail.Filter.{name}";
+		public static string GetUid(AdvancedShopFilterName name) => name.ToString();
 	}
 }

@@ -1,6 +1,6 @@
 using System;
 
-namespace Survival.GlobalMap.Data
+namespace Timeline
 {
 	/// <summary>
 	/// The map's travel time unit: path times are counted in ticks, TIME_INTERVAL to a second.
