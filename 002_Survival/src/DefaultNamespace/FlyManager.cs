@@ -5,10 +5,8 @@ using UnityEngine;
 using Zenject;
 using Statistics.Signals;
 using DefaultNamespace.Preview;
-using DefaultNamespace.Worlds;
 using Acme.Gui.Signals;
 using Survival.Controllers;
-using Watermark;
 using Survival.Signals;
 
 namespace DefaultNamespace

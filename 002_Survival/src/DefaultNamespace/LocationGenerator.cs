@@ -2,7 +2,6 @@ using System;
 using DefaultNamespace.ModernQuestsSystem.Data;
 using DefaultNamespace.ModernQuestsSystem.Signals;
 using DefaultNamespace.Places;
-using Signals;
 using Zenject;
 
 namespace DefaultNamespace {

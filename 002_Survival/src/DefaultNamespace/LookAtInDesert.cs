@@ -1,4 +1,3 @@
-using Construct.Components;
 using Construct.Controllers;
 using DefaultNamespace.Preview;
 using JetBrains.Annotations;

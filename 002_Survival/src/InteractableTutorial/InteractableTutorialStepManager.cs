@@ -9,7 +9,6 @@ using Observer.Interfaces;
 using Quests;
 using Survival.Signals;
 using UnityEngine;
-using Object = Quests.Object;
 
 namespace InteractableTutorial
 {

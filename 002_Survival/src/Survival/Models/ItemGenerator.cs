@@ -4,10 +4,7 @@ using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.Serialization;
-using Survival.Constants;
-using Acme.Extensions.Extensions;
 using Acme.Cloud;
-using Acme.Cloud.Storage;
 
 
 namespace Survival.Models

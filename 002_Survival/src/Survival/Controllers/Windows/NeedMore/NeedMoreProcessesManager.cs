@@ -1,13 +1,9 @@
 using Acme.Gui.Abstractions;
 using Acme.Gui.Interfaces;
 using Acme.Gui.Signals;
-using Construct.Processes.Controllers;
 using Construct.Replace.Signals;
 using Survival.Controllers.Processes.Windows.BuyMore;
-using Survival.Core.Signals;
-using Survival.Data.Models.EntityData;
 using Survival.Signals;
-using Survival.Stage.Units.States.Stages;
 using Survival.Views;
 using Survival.Views.UIView;
 using UnityEngine;
