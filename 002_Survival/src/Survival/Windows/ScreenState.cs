@@ -13,6 +13,11 @@ namespace Survival.Windows
         Station,
         Opening,
         Map,
-        Drag
+        Drag,
+        Start,
+        /// <summary>
+        /// No flag: every state has it (HasFlag(Any) is always true).
+        /// </summary>
+        Any = None
     }
 }
