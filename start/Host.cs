@@ -27,7 +27,21 @@ namespace Start
             [FirstScene] = new[] { "Installers.SplashInstaller" },
             // The map scene: MapInstaller's MapStarter opens the main screen, whose Play loads "GameScene".
             ["Scene"] = new[] { "Installers.MapSettings", "Installers.MapInstaller" },
-            ["GameScene"] = new[] { "Installers.SurvivalSettingsInstaller", "Installers.SurvivalInstaller" },
+            // The game world: the survival installers with the feature installers whose classes the world's
+            // managers and views inject (descriptions, stories, alerts, compass, health bars, location,
+            // enemies, quests, inventory, interactables, music, skills, environment, free coins, pushes).
+            ["GameScene"] = new[] { "Installers.SurvivalSettingsInstaller", "Installers.SurvivalInstaller",
+                "InteractableDescription.Installer.DescriptionInstaller", "Stories.Installers.StoriesInstaller",
+                "DefaultNamespace.AlertsInstaller", "DefaultNamespace.Compass.CompassInstaller",
+                "DamageSystem.ModernHealthBars.ModernHealthBarsInstaller", "DefaultNamespace.LocationInstaller",
+                "Survival.Ai.Targets.EnemyTargetsInstaller",
+                "DefaultNamespace.IndependentEnemies.IndependentEnemyInstaller",
+                "DefaultNamespace.ModernQuestsSystem.ModernQuestsInstaller", "Things.Installers.InventoryInstaller",
+                "InteractableInterface.FlyingFinger.FlyingFingerInstaller",
+                "InteractableInterface.Installer.InteractableInterfaceInstaller", "DefaultNamespace.MusicInstaller",
+                "DefaultNamespace.SkillsInstaller", "DefaultNamespace.EnvironmentMobileInstaller",
+                "Survival.ShowFreeCoins.ShowFreeCoinsInstaller",
+                "Survival.ShowFreeCoins.ShowFreeCoinsPrefabInstaller", "Installers.LocalPushSettingsInstaller" },
         };
 
         static readonly Assembly Game = Assembly.Load("Game");

@@ -1,0 +1,27 @@
+using System.Linq;
+using Start;
+using Stories.Managers;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests.Start
+{
+    public class GameSceneTests
+    {
+        public GameSceneTests()
+        {
+            EngineLoop.Reset();
+        }
+
+        [Fact]
+        public void TheGameWorldsFeatureInstallersBindAndInitialize()
+        {
+            var logged = Debug.Lines.Count;
+            var host = new Host();
+            host.Load("GameScene");
+
+            Assert.Empty(Debug.Lines.Skip(logged).Where(l => l.StartsWith("Exception")));
+            Assert.NotNull(host.Context.Container.Resolve<StorieWindowManager>());
+        }
+    }
+}
