@@ -1,4 +1,5 @@
 using System;
+using Acme.Localization.Components;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
@@ -37,6 +38,8 @@ namespace Survival.Widgets.UI.Button
         protected bool _onScale;
         protected bool _highlightState;
         protected Vector3 _targetScale = Vector3.one;
+
+        [SerializeField] private TextLocalization _text;
 
         private Action _click;
         private bool _blocked;
@@ -108,6 +111,18 @@ namespace Survival.Widgets.UI.Button
         }
 
         public void Clear() => RemoveAll();
+
+        public void RemoveAllListeners() => RemoveAll();
+
+        /// <summary>
+        /// Adds a listener beside those already set; RemoveAllListeners takes them off.
+        /// </summary>
+        public void AddListenerHandler(Action click) => AddClick(click);
+
+        /// <summary>
+        /// Shows the text of that localization key on the button.
+        /// </summary>
+        public void SetText(string key) => _text.Key = key;
 
         public void ForgetAll() => RemoveAll();
 

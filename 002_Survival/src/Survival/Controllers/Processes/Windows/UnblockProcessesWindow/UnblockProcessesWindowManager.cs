@@ -13,8 +13,7 @@ namespace Survival.Controllers.Processes.Windows.UnblockProcessesWindow
 
         public override void Listen()
         {
-            _view.unblockButton.onClick = OnUnblock;
-            _view.closeButton.onClick = OnClose;
+            _view.Listen(OnUnblock, OnClose);
         }
 
         private void OnUnblock()
@@ -22,7 +21,7 @@ namespace Survival.Controllers.Processes.Windows.UnblockProcessesWindow
             // The window closes before the callback runs, because the callback may reopen this
             // same window.
             Close();
-            _value.onBuySuccess.Invoke();
+            _value.OnUnblock.Invoke();
             // The back-button handler is removed on both exit paths so it does not fire for a
             // closed window.
             _onBack.Remove(OnClose);
