@@ -34,7 +34,7 @@ namespace Survival.Drag.InventoryTabSwitcher
         {
             _value = value;
             _view.SetCost(value.Cost);
-            _view.Open();
+            base.Open();
         }
         
         public class InventoryTabOpenValue

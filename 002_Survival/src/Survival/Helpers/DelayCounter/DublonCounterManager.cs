@@ -18,7 +18,7 @@ namespace Survival.Helpers.DelayCounter
         /// DelayCounterView finds this counter by matching this Type against its own serialized
         /// type.
         /// </summary>
-        public TypeDelayCounter Type => TypeDelayCounter.Dublon;
+        public TypeDelayCounter Type => TypeDelayCounter.Dublons;
 
         private void OnDublonRefresh(int oldDublons, int newDublons)
         {
@@ -44,6 +44,6 @@ namespace Survival.Helpers.DelayCounter
         /// Removes the OnDublonRefresh listener so the signal no longer calls back into a disposed
         /// manager.
         /// </summary>
-        public void Dispose() => _dublonSignals.OnDublonsRefresh.RemoveListener(OnDublonRefresh);
+        public void Dispose() => _dublonSignals.Refresh.RemoveListener(OnDublonRefresh);
     }
 }
