@@ -83,6 +83,15 @@ namespace Acme.Localization.Controllers
 
         public bool Has(string key) => TryGetValue(key, out _);
 
+        /// <summary>
+        /// The key's text in the given language, whatever the current one; a key with no text
+        /// gives the key back.
+        /// </summary>
+        public string ReturnText(string key, Language language)
+        {
+            return key != null && _data != null && _data.TryGet(language, key, out var value) ? value : key;
+        }
+
         public bool TryGetValue(string key, out string value)
         {
             value = null;

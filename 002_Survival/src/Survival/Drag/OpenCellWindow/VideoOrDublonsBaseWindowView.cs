@@ -57,7 +57,7 @@ namespace Survival.Drag.OpenCellWindow
 
             _currentBlock.SetCost(cost);
             // Label text is always taken from the Russian localization, followed by "count/max".
-            _currentBlock.SetVideoWatch($"{_localization.ReturnText("watch_video", Languages.Ru)} {countVideo}/{maxVideo}");
+            _currentBlock.SetVideoWatch($"{_localization.ReturnText("watch_video", Acme.Localization.Enums.Language.Ru)} {countVideo}/{maxVideo}");
         }
 
         public void EnableVideoButton(bool isEnable)
