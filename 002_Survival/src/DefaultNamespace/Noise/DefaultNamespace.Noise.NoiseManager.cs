@@ -55,7 +55,7 @@ namespace DefaultNamespace.Noise
         {
             if (!IsInHouse()) return;
             if (IsShoot(type)) return;
-            if (!_noiseSettings.NoiseUpValues.Any(x => x.NoiseType == type)) return;
+            if (!_noiseSettings.NoiseUp.Any(x => x.Type == type)) return;
             if (_isStealth) return;
 
             NoiseShow();
@@ -84,7 +84,7 @@ namespace DefaultNamespace.Noise
         {
             // Safe only because OnHappened checked that a matching entry exists; First throws
             // otherwise.
-            return _noiseSettings.NoiseUpValues.First(x => x.NoiseType == type).ValueWithAnxiety;
+            return _noiseSettings.NoiseUp.First(x => x.Type == type).Up;
         }
 
         public void Tick()
@@ -102,13 +102,13 @@ namespace DefaultNamespace.Noise
             if (_currentNoise <= 0) return;
             
             bool timeIsNoNoiseDownOverride = Time.realtimeSinceStartup - _timeLastNoise <
-                                           _noiseSettings.TimeNoiseNoDown;
+                                           _noiseSettings.TimeCalmTillNoiseDown;
             
             if (timeIsNoNoiseDownOverride) return;
 
             // Uses scaled deltaTime, so a paused timescale stops decay while the real-time delay
             // keeps counting.
-            _currentNoise -= _noiseSettings.NoiseDown * Time.deltaTime;
+            _currentNoise -= _noiseSettings.DecreaseNoisePerSecond * Time.deltaTime;
             NoiseChange();
         }
 
@@ -139,11 +139,11 @@ namespace DefaultNamespace.Noise
         {
             _lastTimeForAnxietyUp = Time.realtimeSinceStartup;
 
-            bool isNotMax = _currentAnxiety < _noiseSettings.AnxietyMax;
+            bool isNotMax = _currentAnxiety < _noiseSettings.MaxAnxiety;
 
             if (isNotMax == false)
             {
-                _currentAnxiety = _noiseSettings.AnxietyMax;
+                _currentAnxiety = _noiseSettings.MaxAnxiety;
             }
 
             // Zero is treated as unset, so the first level starts at one Step instead of zero.
@@ -156,7 +156,7 @@ namespace DefaultNamespace.Noise
                 _lastAnxietyBeforeIncrease + _noiseSettings.Step)
             {
                 _lastAnxietyBeforeIncrease += _noiseSettings.Step;
-                _lastAnxietyBeforeDecrease = _lastAnxietyBeforeIncrease - _noiseSettings.AnxietyDown;
+                _lastAnxietyBeforeDecrease = _lastAnxietyBeforeIncrease - _noiseSettings.AnxietyDecreasePerSecond;
 
                 _indicator.ShowAnxiety(_lastAnxietyBeforeIncrease);
             }
@@ -176,7 +176,7 @@ namespace DefaultNamespace.Noise
             
             if (_currentAnxiety <= 0) return;
 
-            _currentAnxiety -= _noiseSettings.AnxietyDown * Time.deltaTime;
+            _currentAnxiety -= _noiseSettings.AnxietyDecreasePerSecond * Time.deltaTime;
 
             // Moves the shown level down one Step when anxiety drops below the threshold derived
             // from the last rise.

@@ -61,9 +61,9 @@ namespace DefaultNamespace.Noise.Indicator
                 _view.ShowEndAnimation(isFirstNoise);
             }
 
-            bool isNotMax = currentNoise < _noiseSettings.NoiseMax;
+            bool isNotMax = currentNoise < _noiseSettings.MaxNoise;
             // For example, noise 30 with NoiseMax 100 fills 0.3 of the lines.
-            float result = currentNoise / _noiseSettings.NoiseMax;
+            float result = currentNoise / _noiseSettings.MaxNoise;
 
             bool isNotFirst = currentNoise != 0;
             
@@ -74,7 +74,7 @@ namespace DefaultNamespace.Noise.Indicator
             if (isNotMax && isNotFirst)
                 _view.ShowNoise(result);
 
-            bool isMax = currentNoise >= _noiseSettings.NoiseMax;
+            bool isMax = currentNoise >= _noiseSettings.MaxNoise;
 
             if (isMax && _isShowEndAnimation == false)
             {
@@ -86,7 +86,7 @@ namespace DefaultNamespace.Noise.Indicator
         public void ShowAnxiety(float currentAnxiety)
         {
             // Not clamped; values above AnxietyMax would overfill the lines.
-            float result = currentAnxiety / _noiseSettings.AnxietyMax;
+            float result = currentAnxiety / _noiseSettings.MaxAnxiety;
 
             _view.ShowAnxiety(result);
         }
