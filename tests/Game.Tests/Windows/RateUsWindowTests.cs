@@ -3,8 +3,11 @@ using Acme.Analytics;
 using Acme.Gui;
 using Acme.Gui.Controllers;
 using Acme.Gui.Signals;
+using Acme.Localization;
+using Acme.Localization.Controllers;
 using RateUs;
 using Survival.Widgets.UI.Button;
+using UnityEngine;
 using Xunit;
 using Zenject;
 
@@ -21,6 +24,8 @@ namespace Game.Tests.Windows
             var container = new DiContainer();
             GuiInstaller.Install(container);
             container.Bind<AnalyticsManager>().AsSingle();
+            container.Bind<PlainLocalizationData>().FromInstance(ScriptableObject.CreateInstance<PlainLocalizationData>()).AsSingle();
+            container.BindInterfacesAndSelfTo<LocalizationManager>().AsSingle();
             container.BindWindow<RateUsWindowManager, RateUsWindowView>("Gui/Prefabs/Windows/RateUs");
             var windows = container.Resolve<WindowsController>();
             var view = container.Resolve<RateUsWindowView>();

@@ -1,9 +1,11 @@
 using Acme.Gui;
 using Acme.Gui.Controllers;
 using Acme.Gui.Signals;
+using Acme.Localization;
 using Acme.Localization.Controllers;
 using Survival.Views.UIView;
 using Survival.Windows;
+using UnityEngine;
 using Xunit;
 using Zenject;
 
@@ -16,6 +18,7 @@ namespace Game.Tests.Windows
         {
             var container = new DiContainer();
             GuiInstaller.Install(container);
+            container.Bind<PlainLocalizationData>().FromInstance(ScriptableObject.CreateInstance<PlainLocalizationData>()).AsSingle();
             container.BindInterfacesAndSelfTo<LocalizationManager>().AsSingle();
             container.BindWindow<YesNoPopupManager, YesNoPopup>("Popups/YesNo");
             var windows = container.Resolve<WindowsController>();
