@@ -14,7 +14,7 @@ namespace DefaultNamespace.Helpers
     {
         public float ShiftZ;
         public SideType Side;
-        public List<TransformJson> List;
+        public List<TransformJson> list;
         
     }
 }

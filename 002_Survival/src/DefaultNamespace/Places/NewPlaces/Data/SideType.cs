@@ -7,6 +7,8 @@ namespace DefaultNamespace.Places.NewPlaces.Data
     {
         Random,
         OnlyLeft,
-        OnlyRight
+        OnlyRight,
+        Top,
+        Bottom
     }
 }
