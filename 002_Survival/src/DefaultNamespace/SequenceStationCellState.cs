@@ -9,6 +9,8 @@ namespace DefaultNamespace
         Disabled,
         Empty,
         Waiting,
-        Ready
+        Ready,
+        Lock,
+        Resourced
     }
 }
