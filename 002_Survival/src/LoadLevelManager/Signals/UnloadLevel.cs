@@ -22,27 +22,9 @@ namespace LoadLevelManager.Signals
 
         public bool IsWriting() => _working;
 
-        public event Action On
-        {
-            add => Listen(value);
-            remove => Unlisten(value);
-        }
-
-        public event Action OnEvent
-        {
-            add => Listen(value);
-            remove => Unlisten(value);
-        }
-
-        public void Add(Action listener) => Listen(listener);
-
-        public void Append(Action listener) => Listen(listener);
-
         public void Handle(Action listener) => Listen(listener);
 
         public void IfEvent(Action listener) => Listen(listener);
-
-        public void Remove(Action listener) => Unlisten(listener);
 
         public void Dispose() => _working = false;
 

@@ -1,5 +1,3 @@
-using System;
-
 namespace Survival.Signals
 {
     /// <summary>
@@ -7,6 +5,5 @@ namespace Survival.Signals
     /// </summary>
     public class LevelUpSignal : Signal<int>
     {
-        public void Remove(Action<int> listener) => Unlisten(listener);
     }
 }

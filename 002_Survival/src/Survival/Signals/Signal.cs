@@ -4,8 +4,9 @@ using System.Collections.Generic;
 namespace Survival.Signals
 {
     /// <summary>
-    /// The game's signals: listeners subscribe with Listen (or AddListener), senders fire with
-    /// Invoke (or Dispatch, Fire, Send); each listener hears every fire until it unlistens.
+    /// The game's signals: listeners subscribe with Listen (or AddListener, Add, Append, the Event,
+    /// On and OnEvent events), senders fire with Invoke (or Dispatch, Fire, Send); each listener
+    /// hears every fire until it unlistens. A one-value signal keeps the last fired Value.
     /// </summary>
     public abstract class Signal
     {
@@ -27,6 +28,30 @@ namespace Survival.Signals
         public void RemoveListener(Action listener) => Unlisten(listener);
 
         public void Detach(Action listener) => Unlisten(listener);
+
+        public void Add(Action listener) => Listen(listener);
+
+        public void Append(Action listener) => Listen(listener);
+
+        public void Remove(Action listener) => Unlisten(listener);
+
+        public event Action Event
+        {
+            add => Listen(value);
+            remove => Unlisten(value);
+        }
+
+        public event Action On
+        {
+            add => Listen(value);
+            remove => Unlisten(value);
+        }
+
+        public event Action OnEvent
+        {
+            add => Listen(value);
+            remove => Unlisten(value);
+        }
 
         public void Invoke()
         {
@@ -62,8 +87,36 @@ namespace Survival.Signals
 
         public void Detach(Action<T> listener) => Unlisten(listener);
 
+        public void Add(Action<T> listener) => Listen(listener);
+
+        public void Append(Action<T> listener) => Listen(listener);
+
+        public void Remove(Action<T> listener) => Unlisten(listener);
+
+        public event Action<T> Event
+        {
+            add => Listen(value);
+            remove => Unlisten(value);
+        }
+
+        public event Action<T> On
+        {
+            add => Listen(value);
+            remove => Unlisten(value);
+        }
+
+        public event Action<T> OnEvent
+        {
+            add => Listen(value);
+            remove => Unlisten(value);
+        }
+
+        /// <summary>The value of the last fire (default until the first).</summary>
+        public T Value { get; private set; }
+
         public void Invoke(T value)
         {
+            Value = value;
             foreach (var listener in _listeners.ToArray())
                 listener(value);
         }
@@ -99,6 +152,24 @@ namespace Survival.Signals
         public void AfterListener(Action<T1, T2> listener) => Listen(listener);
 
         public void ClearListener(Action<T1, T2> listener) => Unlisten(listener);
+
+        public event Action<T1, T2> Event
+        {
+            add => Listen(value);
+            remove => Unlisten(value);
+        }
+
+        public event Action<T1, T2> On
+        {
+            add => Listen(value);
+            remove => Unlisten(value);
+        }
+
+        public event Action<T1, T2> OnEvent
+        {
+            add => Listen(value);
+            remove => Unlisten(value);
+        }
 
         public void Invoke(T1 first, T2 second)
         {
