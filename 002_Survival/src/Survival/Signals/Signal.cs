@@ -153,6 +153,10 @@ namespace Survival.Signals
 
         public void ClearListener(Action<T1, T2> listener) => Unlisten(listener);
 
+        public void Subscribe(Action<T1, T2> listener) => Listen(listener);
+
+        public void SelfUnsubscribe(Action<T1, T2> listener) => Unlisten(listener);
+
         public event Action<T1, T2> Event
         {
             add => Listen(value);
