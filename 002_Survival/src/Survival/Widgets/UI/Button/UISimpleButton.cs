@@ -39,8 +39,6 @@ namespace Survival.Widgets.UI.Button
         protected bool _highlightState;
         protected Vector3 _targetScale = Vector3.one;
 
-        [SerializeField] private TextLocalization _text;
-
         private Action _click;
         private bool _blocked;
 
@@ -120,9 +118,10 @@ namespace Survival.Widgets.UI.Button
         public void AddListenerHandler(Action click) => AddClick(click);
 
         /// <summary>
-        /// Shows the text of that localization key on the button.
+        /// Shows the text of that localization key on the button's label (added when missing).
         /// </summary>
-        public void SetText(string key) => _text.Key = key;
+        public void SetText(string key) =>
+            (GetComponentInChildren<TextLocalization>(true) ?? gameObject.AddComponent<TextLocalization>()).Key = key;
 
         public void ForgetAll() => RemoveAll();
 
