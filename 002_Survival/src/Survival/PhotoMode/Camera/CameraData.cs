@@ -21,5 +21,25 @@ namespace Survival.PhotoMode.Camera
         /// Only Sphere exists, so every saved camera uses it.
         /// </summary>
         public CameraControllers Controller;
+
+        /// <summary>
+        /// The shoulder offset is kept between these bounds; setting both to one value pins it.
+        /// </summary>
+        public float MinRadius;
+        public float MaxRadius;
+
+        public float Clamp(float value) => Mathf.Clamp(value, MinRadius, MaxRadius);
+
+        public void SetPitch(float pitch)
+        {
+            var angles = Rotation.eulerAngles;
+            Rotation = Quaternion.Euler(pitch, angles.y, angles.z);
+        }
+
+        public void AddYaw(float yaw)
+        {
+            var angles = Rotation.eulerAngles;
+            Rotation = Quaternion.Euler(angles.x, angles.y + yaw, angles.z);
+        }
     }
 }
