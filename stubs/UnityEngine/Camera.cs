@@ -9,7 +9,7 @@ namespace UnityEngine
     [Flags]
     public enum DepthTextureMode { None = 0, Depth = 1, DepthNormals = 2, MotionVectors = 4 }
 
-    public class Camera : Behaviour
+    public partial class Camera : Behaviour
     {
         const float FieldOfView = 60f;
 

@@ -27,7 +27,7 @@ namespace UnityEngine
     }
 
     public class Cubemap : Texture { }
-    public class RenderTexture : Texture { }
+    public partial class RenderTexture : Texture { }
 
     public partial class Shader
     {
