@@ -2,6 +2,7 @@ using Zenject;
 using System;
 using Object = UnityEngine.Object;
 using Construct.Replace.Signals;
+using DefaultNamespace.ModernQuestsSystem.Signals;
 using Statistics;
 using UnityEngine;
 using Survival.Signals;

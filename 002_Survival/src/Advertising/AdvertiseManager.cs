@@ -1,5 +1,6 @@
 using Advertising.Enums;
 using Extentons.Advertising.AdSDK.Controllers;
+using Extentons.Advertising.AdSDK.Enums;
 using UnityEngine;
 using Zenject;
 

@@ -5,7 +5,9 @@ using AssetBundleLoader.FileDownloader;
 using AssetBundleLoader.ManifestGetter;
 using AssetBundleLoader.SizeGetter;
 using AssetBundleLoader.SpaceManager;
+using DefaultNamespace.ModernQuestsSystem.Signals;
 using Installers;
+using LoadLevelManager.Signals;
 using Survival.Windows;
 using Zenject;
 

@@ -1,4 +1,5 @@
 using DefaultNamespace.Preview.Finders;
+using Statistics.Signals;
 using Survival.Components;
 using Survival.Controllers;
 using Survival.Signals;

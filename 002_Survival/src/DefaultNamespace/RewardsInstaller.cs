@@ -1,5 +1,6 @@
 using Acme.Gui.Interfaces;
 using Acme.Gui.Signals;
+using LoadLevelManager.Signals;
 using Zenject;
 using UnityEngine;
 

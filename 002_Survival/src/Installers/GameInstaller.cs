@@ -1,6 +1,7 @@
 #region
 
 using Acme.Utils;
+using Containers.Controllers;
 using static Containers.Models.Storage;
 using DefaultNamespace;
 using Other;

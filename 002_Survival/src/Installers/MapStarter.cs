@@ -1,4 +1,5 @@
 #region
+using Acme.Extensions;
 
 using Acme.Gui.Signals;
 using Advertising;

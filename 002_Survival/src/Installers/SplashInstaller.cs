@@ -1,4 +1,5 @@
 using Survival.Hints;
+using Survival.Utils;
 using UnityEngine;
 using Zenject;
 

@@ -6,6 +6,7 @@ using DG.Tweening;
 using Installers;
 using Other;
 using Survival.Drawers;
+using Survival.Utils;
 using Survival.Views.UIView;
 using UnityEngine;
 using Zenject;

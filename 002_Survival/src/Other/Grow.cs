@@ -1,5 +1,6 @@
 using DG.Tweening;
 using JetBrains.Annotations;
+using Survival.Data;
 using UnityEngine;
 using Zenject;
 

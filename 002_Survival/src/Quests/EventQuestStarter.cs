@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Acme.Cloud.DataService.Interfaces;
+using Acme.Extensions;
 using Acme.Gui.Controllers;
 using LoadLevelManager.Signals;
 using Quests.Enums;

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using LoadLevelManager.Signals;
 using LoadLevelManager;
 using Quests.Enums;
+using Survival.Data;
 using Statistics.Signals;
 using Statistics.Models;
 using UnityEngine;

@@ -1,4 +1,5 @@
 using System;
+using LoadLevelManager;
 using UnityEngine;
 
 namespace AssetBundleLoader.ManifestGetter

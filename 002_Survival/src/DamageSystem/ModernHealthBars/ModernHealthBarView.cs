@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Acme.Extensions;
 using Acme.Gui.Abstractions;
 using DefaultNamespace.Noise.Helper;
 using DG.Tweening;

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Acme.Extensions;
 using DefaultNamespace.Noise.Data;
 using DefaultNamespace.Noise.Indicator;
 using Installers;

@@ -1,4 +1,5 @@
 using Spreadsheets.Time;
+using State.Entities;
 
 namespace DefaultNamespace.TimeOffers
 {

@@ -1,5 +1,6 @@
 using System;
 using Acme.Gui.Abstractions;
+using State.Entities;
 using Survival.Widgets.UI.Button;
 using UnityEngine;
 

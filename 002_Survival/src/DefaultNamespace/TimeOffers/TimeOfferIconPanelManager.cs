@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Acme.Gui.Interfaces;
+using State.Entities;
 using Survival;
 using Survival.Widgets.UI.Button;
 using UnityEngine;

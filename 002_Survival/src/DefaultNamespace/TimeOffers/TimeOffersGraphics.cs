@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using State.Entities;
 using UnityEngine;
 
 namespace DefaultNamespace.TimeOffers

@@ -1,6 +1,7 @@
 using InteractableDescription.Component;
 using InteractableDescription.Enums;
 using InteractableDescription.Managers;
+using InteractableDescription.Signals;
 using InteractableDescription.Views;
 using Installers;
 using LocalPushNotification.StationPush;

@@ -7,6 +7,7 @@ using InteractableDescription.Views.Helpers;
 using Survival.Controllers;
 using Survival.Scales.DataBase;
 using Survival.Widgets.UI.Button;
+using UI;
 using UnityEngine;
 using UnityEngine.UI;
 using Zenject;

@@ -3,6 +3,7 @@ using Acme.Localization.Controllers;
 using InteractableDescription.Enums;
 using Survival.Controllers;
 using Survival.Widgets.UI.Button;
+using UI;
 using UnityEngine;
 using UnityEngine.UI;
 using Zenject;

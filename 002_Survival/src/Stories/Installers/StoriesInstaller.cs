@@ -1,5 +1,6 @@
 using Acme.Gui.Abstractions;
 using Acme.Gui.Signals;
+using LoadLevelManager.Signals;
 using Stories.Managers;
 using Stories.ScriptableObjects;
 using Stories.Signals;

@@ -1,5 +1,6 @@
 using System;
 using Acme.Joys;
+using Adrvertise;
 using DefaultNamespace.Noise;
 using DG.Tweening;
 using Statistics.Signals;

@@ -99,12 +99,6 @@ namespace Survival.Signals
             remove => Unlisten(value);
         }
 
-        public event Action<T> On
-        {
-            add => Listen(value);
-            remove => Unlisten(value);
-        }
-
         public event Action<T> OnEvent
         {
             add => Listen(value);
@@ -156,12 +150,6 @@ namespace Survival.Signals
         public void Subscribe(Action<T1, T2> listener) => Listen(listener);
 
         public void SelfUnsubscribe(Action<T1, T2> listener) => Unlisten(listener);
-
-        public event Action<T1, T2> Event
-        {
-            add => Listen(value);
-            remove => Unlisten(value);
-        }
 
         public event Action<T1, T2> On
         {

@@ -7,6 +7,7 @@ using Acme.Gui.Abstractions;
 using Acme.Gui.Interfaces;
 using Acme.Localization;
 using Acme.Localization.Controllers;
+using Adrvertise;
 using Advertising;
 using Advertising.Enums;
 using Advertising.Interfaces;

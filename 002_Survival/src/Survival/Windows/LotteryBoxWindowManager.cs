@@ -17,6 +17,7 @@ using Statistics.Signals;
 using Survival.Controllers;
 using Survival.Models;
 using Survival.Signals;
+using Survival.Utils;
 using Survival.Views.UIView;
 using Things.Models;
 

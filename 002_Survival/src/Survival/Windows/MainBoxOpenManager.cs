@@ -13,6 +13,7 @@ using Spreadsheets;
 using Statistics.Signals;
 using Survival.Controllers;
 using Survival.Signals;
+using Survival.Utils;
 using Survival.Views.UIView;
 using Things;
 using Things.Models;

@@ -3,6 +3,7 @@ using Acme.Gui.Abstractions;
 using Acme.Gui.Controllers;
 using Acme.Gui.Interfaces;
 using Acme.Gui.Signals;
+using LoadLevelManager.Signals;
 using MainScreen.Premium;
 using Survival.Signals;
 using Survival.Views.UIView;

@@ -1,6 +1,7 @@
 using Acme.Gui.Abstractions;
 using Acme.Gui.Interfaces;
 using Acme.Gui.Signals;
+using LoadLevelManager.Signals;
 using Survival.Views.UIView;
 using UnityEngine;
 using Zenject;

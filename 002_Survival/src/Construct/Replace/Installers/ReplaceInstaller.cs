@@ -2,6 +2,7 @@ using Construct.Replace.Signals;
 using Construct.Replace.View;
 using Installers;
 using Acme.Gui.Signals;
+using LoadLevelManager.Signals;
 using Acme.Cloud.DataService.Interfaces;
 using Survival.Signals;
 using Survival.Windows;

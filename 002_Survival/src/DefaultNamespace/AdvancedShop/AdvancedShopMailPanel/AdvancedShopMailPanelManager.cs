@@ -15,6 +15,7 @@ using UnityEngine;
 using Things.Enums;
 using DefaultNamespace.Helpers;
 using Survival;
+using Survival.Common;
 using Zenject;
 
 namespace DefaultNamespace.AdvancedShop.AdvancedShopMailPanel

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using Acme.Gui.Controllers;
 using Acme.Gui.Interfaces;
 using Acme.Localization.Controllers;
+using Acme.Market;
 using DefaultNamespace.ModernShop.Mail;
 using ModernShop.LootBox;
 using ModernShop.LootBox.Data;

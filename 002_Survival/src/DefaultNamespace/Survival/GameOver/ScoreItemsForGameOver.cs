@@ -3,6 +3,7 @@ using Acme.Cloud.DataService;
 using Acme.Cloud.DataService.Interfaces;
 using Containers.Controllers;
 using Containers.Models;
+using Plugins.Extensions.Acme.Market.Controllers;
 using Survival.Controllers;
 using Survival.Drag.PlayerBackpacks;
 using Survival.Models;

@@ -1,3 +1,4 @@
+using Spreadsheets;
 using UnityEngine;
 using UnityEngine.UI;
 

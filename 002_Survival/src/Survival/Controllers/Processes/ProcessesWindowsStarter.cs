@@ -3,6 +3,7 @@ using Acme.Gui.Signals;
 using Statistics.Signals;
 using Survival.Controllers.Processes.Windows.UnblockProcessesWindow;
 using Survival.Controllers.Windows;
+using Survival.Data;
 using Survival.Signals;
 using Things.Models;
 using UnityEngine;

@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using Acme.Localization.Controllers;
+using Survival.Utils;
 using Survival.Views;
 using Survival.Views.UIView;
 using Survival.Widgets.UI.Button;

@@ -1,4 +1,5 @@
 using System.Collections;
+using Acme.Extensions;
 using Acme.Gui.Abstractions;
 using System;
 using UnityEngine;

@@ -1,4 +1,5 @@
 using System;
+using Acme.Extensions;
 using Acme.Gui.Abstractions;
 using Survival.Models;
 using Survival.Widgets.UI.Button;

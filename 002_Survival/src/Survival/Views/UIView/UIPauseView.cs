@@ -5,6 +5,10 @@ namespace Survival.Views.UIView
 	using System;
 	using System.Collections;
 	using Acme.Gui.Abstractions;
+	using Survival.Game.Audio;
+	using Survival.Game.CrazySdk;
+	using Survival.Game.Facebook;
+	using Survival.Game.Sdk;
 	using Survival.Widgets.UI.Button;
 	using UnityEngine.UI;
 

@@ -2,6 +2,7 @@ namespace Survival.Views.UIView
 {
 	using System;
 	using Acme.Gui.Abstractions;
+	using Survival.Game.Audio;
 	using UnityEngine;
 
 	/// <summary>

@@ -3,6 +3,7 @@ namespace Survival.Views.UIView
 	using System;
 	using Acme;
 	using Acme.Gui.Abstractions;
+	using Survival.Game.Audio;
 	using Survival.Widgets.UI.Button;
 	using UnityEngine;
 

@@ -17,6 +17,7 @@ using Survival.Drag.PlayerBackpacks;
 using Survival.Interfaces;
 using Survival.Models;
 using Survival.Signals;
+using Survival.Utils;
 using Survival.Views.Panels;
 using Survival.Widgets;
 using Things.Models;

@@ -13,6 +13,7 @@ using Survival.Scales;
 using Survival.Scales.Interfaces;
 using Survival.Signals;
 using Things.Models;
+using UI;
 using Zenject;
 
 namespace Survival.Windows.Panels

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Acme.Cloud.DataService.Interfaces;
+using Acme.Extensions;
 using Acme.Gui.Interfaces;
 using Acme.Gui.Signals;
 using Containers.Models;

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Acme.Extensions;
 using Acme.Gui.Interfaces;
 using Observer;
 using Observer.Interfaces;

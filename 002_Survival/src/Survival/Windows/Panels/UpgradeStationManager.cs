@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Acme.Extensions;
 using Acme.Gui.Abstractions;
 using Acme.Gui.Interfaces;
 using Acme.Gui.Signals;

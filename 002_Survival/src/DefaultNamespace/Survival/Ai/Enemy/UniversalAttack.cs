@@ -4,6 +4,7 @@ using Survival.Ai.Enemy.Interfaces;
 using System;
 using UnityEngine;
 using Zenject;
+using LoadLevelManager.Signals;
 
 namespace DefaultNamespace.Survival.Ai.Enemy
 {

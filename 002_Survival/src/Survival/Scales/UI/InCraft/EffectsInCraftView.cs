@@ -5,6 +5,7 @@ using Survival.Scales.DataBase;
 using Survival.Scales.Interfaces;
 using Survival.Weapon.Models;
 using Things.Models;
+using UI;
 using UnityEngine;
 using Zenject;
 

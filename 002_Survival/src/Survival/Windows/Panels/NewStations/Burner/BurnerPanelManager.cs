@@ -6,6 +6,7 @@ using System.Linq;
 using Acme.Cloud.DataService.Interfaces;
 using Containers;
 using Helpers;
+using Adrvertise;
 using Statistics;
 using Statistics.Signals;
 using Things;

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-namespace Survival
+namespace Survival.Game.Audio
 {
     /// <summary>
     /// The interface's common sounds (a click, a window closing), played by buttons before their

@@ -1,5 +1,0 @@
-// Stand-in for the CrazyGames SDK's manager: the game never runs on that portal here, so none exists.
-public class CrazyManager
-{
-    public static bool IsCrazyExists => false;
-}

@@ -1,5 +1,0 @@
-// Stand-in for the Facebook SDK wrapper (FBManager): no sign-in and no consent is ever given here.
-public static class FBManager
-{
-    public static bool ConsentStatus() => false;
-}
