@@ -8,6 +8,7 @@ namespace Survival.Ai.Targets
         {
             // One shared manager, so every consumer sees the same target list.
             Container.Bind<IEnemyTargetsManager>().To<EnemyTargetsManager>().AsSingle();
+            Container.Bind<EnemyTargetCreate>().AsSingle();
         }
     }
 }
