@@ -25,14 +25,6 @@ namespace Acme.Billing.Client
         }
 
         /// <summary>
-        /// Test-only: the store holds an active subscription to this product until the date given.
-        /// </summary>
-        public void SetSubscription(string productId, DateTime expires)
-        {
-            _subscriptions[productId] = expires;
-        }
-
-        /// <summary>
         /// Answers at once: Ok for a product a test set as paid (used up by this purchase), else
         /// BillingUnavailable.
         /// </summary>

@@ -146,34 +146,10 @@ namespace UnityEngine.UI
     {
         [Serializable] public class ScrollRectEvent : UnityEvent<Vector2> { }
 
-        Vector2 _normalizedPosition;
         public RectTransform content { get; set; }
         public RectTransform viewport { get; set; }
-        public bool horizontal { get; set; } = true;
-        public bool vertical { get; set; } = true;
         public Vector2 velocity { get; set; }
         public ScrollRectEvent onValueChanged { get; set; } = new ScrollRectEvent();
-        public Vector2 normalizedPosition
-        {
-            get { return _normalizedPosition; }
-            set
-            {
-                var v = new Vector2(Mathf.Clamp01(value.x), Mathf.Clamp01(value.y));
-                if (_normalizedPosition == v) return;
-                _normalizedPosition = v;
-                onValueChanged.Invoke(v);
-            }
-        }
-        public float horizontalNormalizedPosition
-        {
-            get { return _normalizedPosition.x; }
-            set { normalizedPosition = new Vector2(value, _normalizedPosition.y); }
-        }
-        public float verticalNormalizedPosition
-        {
-            get { return _normalizedPosition.y; }
-            set { normalizedPosition = new Vector2(_normalizedPosition.x, value); }
-        }
         public virtual void OnBeginDrag(PointerEventData eventData) { velocity = Vector2.zero; }
         public virtual void OnDrag(PointerEventData eventData) { }
         public virtual void OnEndDrag(PointerEventData eventData) { }
@@ -187,7 +163,6 @@ namespace UnityEngine.UI
         string _text = "";
         public OnChangeEvent onValueChanged { get; set; } = new OnChangeEvent();
         public int characterLimit { get; set; }
-        public Graphic placeholder { get; set; }
         public Text textComponent { get; set; }
         public string text
         {

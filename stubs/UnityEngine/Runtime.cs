@@ -96,8 +96,6 @@ namespace UnityEngine
         public static void LoadLevel(string name) { UnityEngine.SceneManagement.SceneManager.LoadScene(name); }
         public static AsyncOperation LoadLevelAsync(string name) { return UnityEngine.SceneManagement.SceneManager.LoadSceneAsync(name); }
         public static void OpenURL(string url) { Debug.Log("OpenURL " + url); }
-        public static event Action<string, string, LogType> logMessageReceived;
-        public static event Action quitting;
     }
 
     public static partial class PlayerPrefs
@@ -121,7 +119,6 @@ namespace UnityEngine
     public static partial class Caching
     {
         public static bool ClearCache() { return true; }
-        public static bool ready { get { return true; } }
     }
 
     public partial class ScriptableObject : Object
