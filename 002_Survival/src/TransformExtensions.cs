@@ -20,4 +20,13 @@ public static class TransformExtensions
     {
         return (UnityEngine.RectTransform)gameObject.transform;
     }
+
+    /// <summary>
+    /// Maps each direct child of the root, in child order.
+    /// </summary>
+    public static System.Collections.Generic.IEnumerable<T> Transform<T>(this Transform root, System.Func<Transform, T> select)
+    {
+        for (var i = 0; i < root.childCount; i++)
+            yield return select(root.GetChild(i));
+    }
 }

@@ -11,5 +11,18 @@ namespace DefaultNamespace.ModernShop.Other
         {
             _txt.text = mark < 99 ? mark.ToString() : "99+";
         }
+
+        /// <summary>
+        /// The mark is shown while the bar that holds it listens.
+        /// </summary>
+        public void Listen()
+        {
+            gameObject.SetActive(true);
+        }
+
+        public void Unlisten()
+        {
+            gameObject.SetActive(false);
+        }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using Other.UISupport;
 using Survival.Signals;
 using Survival.Views.UIView;
 using Survival.Widgets.UI.Button;
@@ -23,7 +24,7 @@ namespace DefaultNamespace.Survival.SequenceStation.CancelProduction
 
         public void SetIcon(string icon)
         {
-            _icon.Image(icon);
+            _icon.SetSprite(icon);
         }
         
         /// <summary>
