@@ -24,14 +24,14 @@ namespace DefaultNamespace
 		/// </summary>
 		public void Listen(Action onClose, Action onBuy)
 		{
-			_closeButton.onClick.AddListener(() => onClose());
-			_buyButton.onClick.AddListener(() => onBuy());
+			_closeButton.onClick += () => onClose();
+			_buyButton.onClick += () => onBuy();
 		}
 
 		public override void Unlisten()
 		{
-			_closeButton.onClick.RemoveAllListeners();
-			_buyButton.onClick.RemoveAllListeners();
+			_closeButton.onClick = null;
+			_buyButton.onClick = null;
 			base.Unlisten();
 		}
 

@@ -17,12 +17,12 @@ namespace MainScreen.Premium
 
         public void Listen(Action onButton)
         {
-            _button.Click += onButton;
+            _button.onClick += onButton;
         }
 
         public void Unlisten()
         {
-            _button.Click = null;
+            _button.onClick = null;
         }
 
         public void Set(string header, string text, Sprite rightImge, Sprite leftImage, string buttonText, float textInterval)

@@ -151,5 +151,9 @@ namespace Acme.Cloud.DataService
         public string TryGetString(string key) => Load<string>(key);
 
         public bool TryGetBool(string key) => Load(key, false);
+
+        public T Get<T>(T defaultValue, string key, bool cloud) => Load(key, defaultValue);
+
+        public void Save<T>(T value, string key, bool cloud) => WriteToStorageAndCloud(key, value, cloud);
     }
 }

@@ -17,12 +17,12 @@ namespace DefaultNamespace.AdvancedShop.AdvancedShopPurchasePopup
         /// </summary>
         public void Listen(Action onClose)
         {
-            _okButton.onClick.AddListener(() => { onClose(); });
+            _okButton.onClick += () => { onClose(); };
         }
 
         public void Unlisten()
         {
-            _okButton.onClick.RemoveAllListeners();
+            _okButton.onClick = null;
         }
     }
 }

@@ -12,7 +12,7 @@ namespace DefaultNamespace.AdvancedShop.AdvancedShopPurchasePopup
         /// </summary>
         public override void Set(AdvancedShopPurchasePopupValue value)
         {
-            _description.text = value.MainText;
+            _description.text = value.Description;
         }
     }
 }

@@ -13,7 +13,7 @@ namespace DefaultNamespace.AdvancedShop.AdvancedShopPurchasePopup
         /// </summary>
         public override void Set(AdvancedShopPurchasePopupValue value)
         {
-            _description.text = value.MainText;
+            _description.text = value.Description;
         }
     }
 }

@@ -96,7 +96,7 @@ namespace DefaultNamespace.AdvancedShop.AdvancedShopWorker
             {
                 Type = AdvancedShopPurchasePopupType.Fail,
                 Header = _localization["UI.Store.Purchase.Unsuccessful.Title"],
-                MainText = str
+                Description = str
             };
 
             _windows.Open<AdvancedShopPurchasePopupManager, AdvancedShopPurchasePopupValue>(value);
@@ -125,7 +125,7 @@ namespace DefaultNamespace.AdvancedShop.AdvancedShopWorker
                         Type = AdvancedShopPurchasePopupType.Ordinary,
                         Header = _localization["Thing.Name_" + _helper.GetIapItem(_currentUid).Rewards[0].Name],
                         Icon = _items.GetThing(valuable.Name).Icon,
-                        MainText = _localization["Thing." + valuable.Name]
+                        Description = _localization["Thing." + valuable.Name]
                     };
                 case ValuableType.Dublons:
                     return new AdvancedShopPurchasePopupValue()
@@ -133,7 +133,7 @@ namespace DefaultNamespace.AdvancedShop.AdvancedShopWorker
                         Type = AdvancedShopPurchasePopupType.Ordinary,
                         Header = _localization["Thing.Name_dublon"],
                         Icon = "DublonSpriteAtlas",
-                        MainText = _localization["UI.Store.ModernShop.Dublons"]
+                        Description = _localization["UI.Store.ModernShop.Dublons"]
                     };
                 case ValuableType.Experience:
                     return new AdvancedShopPurchasePopupValue()
@@ -141,7 +141,7 @@ namespace DefaultNamespace.AdvancedShop.AdvancedShopWorker
                         Type = AdvancedShopPurchasePopupType.Ordinary,
                         Header = _localization["UI.Store.ModernShop.Experience"],
                         Icon = "ExpSpriteAtlas",
-                        MainText = "<" + _localization["UI.Store.ModernShop.Experience"] + " " +
+                        Description = "<" + _localization["UI.Store.ModernShop.Experience"] + " " +
                                    valuable.Amount + ">"
                     };
                 default:
@@ -173,7 +173,7 @@ namespace DefaultNamespace.AdvancedShop.AdvancedShopWorker
                 Type = AdvancedShopPurchasePopupType.Ordinary,
                 Header = name,
                 Icon = icon,
-                MainText = mainText,
+                Description = mainText,
                 OnClose = onClose
             };
 
@@ -187,7 +187,7 @@ namespace DefaultNamespace.AdvancedShop.AdvancedShopWorker
                 Type = AdvancedShopPurchasePopupType.Ordinary,
                 Header = str,
                 Icon = icon,
-                MainText = _localization.Format("UI.Store.Gift.Received"),
+                Description = _localization.Format("UI.Store.Gift.Received"),
                 OnClose = onClose
             };
 

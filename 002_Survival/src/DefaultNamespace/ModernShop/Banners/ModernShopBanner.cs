@@ -15,7 +15,7 @@ namespace DefaultNamespace.ModernShop.Banners
         public virtual void Listen(Action<ModernShopBannerType> onClick)
         {
             _click = onClick;
-            _button.OnClick += OnClick;
+            _button.onClick += OnClick;
         }
         
         private void OnClick()
@@ -26,7 +26,7 @@ namespace DefaultNamespace.ModernShop.Banners
         private void OnDestroy()
         {
             if (_button != null)
-                _button.OnClick = null;
+                _button.onClick = null;
         }
     }
 }

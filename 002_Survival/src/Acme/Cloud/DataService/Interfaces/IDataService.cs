@@ -104,5 +104,15 @@ namespace Acme.Cloud.DataService.Interfaces
         string TryGetString(string key);
 
         bool TryGetBool(string key);
+
+        /// <summary>
+        /// The value kept under the key, or the default given (the flag tells whether the value is kept for the cloud).
+        /// </summary>
+        T Get<T>(T defaultValue, string key, bool cloud);
+
+        /// <summary>
+        /// Keeps the value under the key, writing it to the cloud as well when the flag says so.
+        /// </summary>
+        void Save<T>(T value, string key, bool cloud);
     }
 }

@@ -50,7 +50,7 @@ namespace DefaultNamespace.AdvancedShop.AdvanceShopPanel.AdditionalClasses
         /// </summary>
         public void Listen(Action<string> onClick)
         {
-            _rubricViews.ForEach(x => x.OnUISimpleButtonClick += () =>
+            _rubricViews.ForEach(x => x.onClick += () =>
             {
                 // Highlighting happens before the callback, so the callback sees the new
                 // selection.

@@ -26,7 +26,7 @@ namespace DefaultNamespace.AdvancedShop.AdvanceShopPanel.AdditionalPrefabs
         /// </summary>
         public ContainerForShopCells GetContainer(AdvancedShopCellType type)
         {
-            return _containers.Find(x => x.Type == type);
+            return _containers.Find(x => x.ForCells.Contains(type));
         }
 
         public GameObject GetRibbonPrefab(AdvancedShopRibbonType type)

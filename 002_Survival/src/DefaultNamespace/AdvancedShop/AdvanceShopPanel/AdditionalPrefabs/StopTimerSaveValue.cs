@@ -10,5 +10,10 @@ namespace DefaultNamespace.AdvancedShop.AdvanceShopPanel.AdditionalPrefabs
         /// </summary>
         public string Uid;
         public long Time;
+
+        /// <summary>
+        /// The timer's length in seconds, as GetTime and GetCurrentTime count it.
+        /// </summary>
+        public long HoursDuration;
     }
 }

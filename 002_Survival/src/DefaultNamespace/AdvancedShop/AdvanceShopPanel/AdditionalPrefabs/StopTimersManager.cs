@@ -20,13 +20,13 @@ namespace DefaultNamespace.AdvancedShop.AdvanceShopPanel.AdditionalPrefabs
         {
             RemoveTime(new StopTimerSaveValue
             {
-                UidTrigger = uid
+                Uid = uid
             });
             
             _list.Add(new StopTimerSaveValue
             {
-                SetTime = TimeManager.UTCProviderUnixSec,
-                UidTrigger = uid,
+                Time = TimeManager.UTCProviderUnixSec,
+                Uid = uid,
             });
         }
 
@@ -36,11 +36,11 @@ namespace DefaultNamespace.AdvancedShop.AdvanceShopPanel.AdditionalPrefabs
         /// </summary>
         public long GetCurrentTime(string uid)
         {
-            var find = _list.Find(x => x.UidTrigger == uid);
+            var find = _list.Find(x => x.Uid == uid);
             if (find == null) return 0;
             var value = find.HoursDuration;
             
-            var setTime = find.SetTime;
+            var setTime = find.Time;
             var currentTime = TimeManager.UTCProviderUnixSec;
 
             var difference =   (value -(currentTime - setTime));
@@ -60,7 +60,7 @@ namespace DefaultNamespace.AdvancedShop.AdvanceShopPanel.AdditionalPrefabs
             for (int i = _list.Count - 1; i >= 0; i--)
             {
                 var item = _list[i];
-                if (item.UidTrigger == value.UidTrigger)
+                if (item.Uid == value.Uid)
                 {
                     _list.Remove(item);
                 }
@@ -69,7 +69,7 @@ namespace DefaultNamespace.AdvancedShop.AdvanceShopPanel.AdditionalPrefabs
 
         public bool IsStart(string uid)
         {
-            return _list.Exists(x => x.UidTrigger == uid);
+            return _list.Exists(x => x.Uid == uid);
         }
 
         private void Load()

@@ -15,7 +15,7 @@ namespace DefaultNamespace.AdvancedShop.AdvanceShopPanel.AdditionalPrefabs
         /// </summary>
         public long GetTime(string uid)
         {
-            var find = _nonStandardTimerTicks.Find(x => x.UidTrigger == uid);
+            var find = _nonStandardTimerTicks.Find(x => x.Uid == uid);
             return find?.HoursDuration ?? _standardTimerHours * 3600;
         }
     }

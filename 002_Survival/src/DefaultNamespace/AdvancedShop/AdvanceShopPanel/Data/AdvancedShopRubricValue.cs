@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using UnityEngine;
 
 namespace DefaultNamespace.AdvancedShop.AdvanceShopPanel.Data
 {
@@ -27,5 +28,10 @@ namespace DefaultNamespace.AdvancedShop.AdvanceShopPanel.Data
 				Cells.Add(clone);
 			}
 		}
+
+		/// <summary>
+		/// The sprite of the Icon path.
+		/// </summary>
+		public Sprite Sprite => Resources.Load<Sprite>(Icon);
 	}
 }

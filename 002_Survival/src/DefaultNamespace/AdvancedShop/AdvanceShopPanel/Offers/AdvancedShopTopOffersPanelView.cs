@@ -54,7 +54,7 @@ namespace DefaultNamespace.AdvancedShop.AdvanceShopPanel.Offers
 		public void ListenBlocks(System.Action<AdvancedShopTopOfferValue> onBlockClick)
 		{
 			foreach (var block in _blocks)
-				block.onClick.AddListener(() => onBlockClick(block.Value));
+				block.onClick += () => onBlockClick(block.Value);
 		}
 	}
 }

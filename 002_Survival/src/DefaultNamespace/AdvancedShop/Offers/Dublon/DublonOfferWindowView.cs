@@ -23,8 +23,8 @@ namespace DefaultNamespace.AdvancedShop.Offers.Dublon
         /// </summary>
         public void Listen(System.Action onBuy, System.Action onClose)
         {
-            _buyButton.onClick = x => onBuy();
-            _closeButton.onClick = x => onClose();
+            _buyButton.onClick = () => onBuy();
+            _closeButton.onClick = () => onClose();
         }
 
         public override void Unlisten()
@@ -40,7 +40,7 @@ namespace DefaultNamespace.AdvancedShop.Offers.Dublon
         /// </summary>
         public void SetPrice(string price, [Optional] string oldPrice, int discount = 0)
         {
-            _priceSetter.SetPrice(price, oldPrice, discount);
+            _priceSetter.Set(price, oldPrice, discount);
         }
 
         public void SetCoins(int count)

@@ -205,6 +205,11 @@ namespace Survival.Widgets.UI.Button
             }
         }
 
+        /// <summary>
+        /// Shows the button's object.
+        /// </summary>
+        public void Show() => gameObject.SetActive(true);
+
         private sealed class Subscription : IDisposable
         {
             private UISimpleButton _button;

@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.UI;
 
 namespace Survival.Widgets.UI.Button
 {
@@ -7,5 +8,16 @@ namespace Survival.Widgets.UI.Button
     /// </summary>
     public class UIUpgradableResultSlot : MonoBehaviour
     {
+        [SerializeField] private Image _icon;
+        [SerializeField] private Text _count;
+
+        /// <summary>
+        /// Shows the item's icon (from CraftedItems) and the quantity.
+        /// </summary>
+        public void Set(string icon, int quantity)
+        {
+            _icon.sprite = Resources.Load<Sprite>($"CraftedItems/{icon}");
+            _count.text = quantity.ToString();
+        }
     }
 }

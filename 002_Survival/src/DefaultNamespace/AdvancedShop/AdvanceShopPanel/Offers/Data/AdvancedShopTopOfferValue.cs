@@ -1,4 +1,5 @@
 using System;
+using UnityEngine;
 
 namespace DefaultNamespace.AdvancedShop.AdvanceShopPanel.Offers.Data
 {
@@ -13,5 +14,10 @@ namespace DefaultNamespace.AdvancedShop.AdvanceShopPanel.Offers.Data
         public string Image;
         public string Header;
         public string Description;
+
+        /// <summary>
+        /// The sprite of the Image path.
+        /// </summary>
+        public Sprite Icon => Resources.Load<Sprite>(Image);
     }
 }

@@ -9,5 +9,7 @@ namespace DefaultNamespace.AdvancedShop.AdvanceShopPanel.Offers.Data
         /// Uid of a top offer kept in the save.
         /// </summary>
         public string Uid;
+
+        public AdvancedShopTopOfferType Type;
     }
 }

@@ -32,8 +32,8 @@ namespace DefaultNamespace.AdvancedShop.Offers.Backpacks.BigBackpackWindow
 		/// </summary>
 		public void Listen(Action onClose, Action onBuy)
 		{
-			_closeButton.onClick.AddListener(() => onClose());
-			_buyButton.onClick.AddListener(() => onBuy());
+			_closeButton.onClick += () => onClose();
+			_buyButton.onClick += () => onBuy();
 		}
 
 		/// <summary>
@@ -41,8 +41,8 @@ namespace DefaultNamespace.AdvancedShop.Offers.Backpacks.BigBackpackWindow
 		/// </summary>
 		public override void Unlisten()
 		{
-			_closeButton.onClick.RemoveAllListeners();
-			_buyButton.onClick.RemoveAllListeners();
+			_closeButton.onClick = null;
+			_buyButton.onClick = null;
 		}
 
 		public void SetCost(string cost)

@@ -65,7 +65,7 @@ namespace DefaultNamespace.AdvancedShop.Offers.Keys.Window
             for (var i = 0; i < _blocks.Count; i++)
             {
                 var index = i;
-                _blocks[i].onClick = button =>
+                _blocks[i].onClick = () =>
                 {
                     onBuy(iaps[index].Uid);
                 };
@@ -74,7 +74,7 @@ namespace DefaultNamespace.AdvancedShop.Offers.Keys.Window
         
         public void Listen(Action onClose)
         {
-            _closeButton.onClick = value => onClose();
+            _closeButton.onClick = () => onClose();
         }
 
         /// <summary>
