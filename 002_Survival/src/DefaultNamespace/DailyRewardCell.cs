@@ -2,6 +2,7 @@ using Acme.Localization.Controllers;
 using DG.Tweening;
 using Things.Models;
 using Survival.Widgets.UI.Button;
+using Survival.Game.Audio;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -22,7 +23,7 @@ namespace DefaultNamespace
         /// </summary>
         public void Set(Item item, int quantity)
         {
-            Set(item._icon.name, quantity);
+            Set(item.Icon, quantity);
         }
 
         /// <summary>
@@ -81,7 +82,7 @@ namespace DefaultNamespace
             base.Listen(click);
 
             // Adds another click-sound handler on each Listen call.
-            PointerDown += () => AcmeAudio.PlayButtonClickSound();
+            PointerDown += () => CommonAudio.PlayClick();
         }
     }
 }

@@ -92,13 +92,13 @@ namespace DefaultNamespace
                 {
                     // Set resets alpha and check marks, so the taken/active state from the first
                     // loop is cleared for every filled cell.
-                    _cells[i].Set(_items.Get(t.item), t.value);
+                    _cells[i].Set(_items.Get(t.Uid), t.Count);
                 }
 
                 if (tab == 1)
                 {
-                    _cells[i].Set(_items.Get(t.item), t.value);
-                    _cells[i].SetHint(_localization.Localize(_items.Get(t.item).Name));
+                    _cells[i].Set(_items.Get(t.Uid), t.Count);
+                    _cells[i].SetHint(_localization.Localize(_items.Get(t.Uid).Name));
                 }
 
                 // On the weekly tab this one prefab is always shown at full opacity.

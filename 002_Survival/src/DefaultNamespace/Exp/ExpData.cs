@@ -16,29 +16,29 @@ namespace DefaultNamespace.Exp
         /// </summary>
         public int LevelMax()
         {
-            return _res.Max(x => x.lvl);
+            return _res.Max(x => x.Level);
         }
 
         private ExpValue GetValue(int level)
         {
             // Throws InvalidOperationException when no entry has this level, so the null check in
             // ExpForType is never reached through this path.
-            return _res.First(x => x.lvl == level);
+            return _res.First(x => x.Level == level);
         }
 
         public int ForLevel(int level)
         {
-            return GetValue(level).exp;
+            return GetValue(level).ForLevel;
         }
 
         public int HpOnLevel(int level)
         {
-            return GetValue(level).hp;
+            return GetValue(level).Hp;
         }
         
         public int ArmorOnLevel(int level)
         {
-            return GetValue(level).armor;
+            return GetValue(level).Armor;
         }
 
         public int ExpForType(ExpType type, int level)
@@ -51,7 +51,7 @@ namespace DefaultNamespace.Exp
 
         public float GetTimeHpRegen(int level)
         {
-            return GetValue(level).timeRegenHP;
+            return GetValue(level).TimeHpRegen;
         }
 
         /// <summary>
@@ -77,13 +77,13 @@ namespace DefaultNamespace.Exp
         public int ExpForLevel(int playerLevel, int difference)
         {
             // If playerLevel is missing, the index starts at -1 before the offset is added.
-            var index = _res.FindIndex(x => x.lvl == playerLevel);
+            var index = _res.FindIndex(x => x.Level == playerLevel);
             index += difference;
             
             index = Mathf.Max(0, index);
             index = Mathf.Min(index, LevelMax() - 1);
 
-            return _res[index].exp;
+            return _res[index].ForLevel;
         }
     }
 }

@@ -29,7 +29,7 @@ namespace DefaultNamespace.ModernShop
         }
         
         private void ScoreRedMark(){
-            int countMail = _mailManager.GetMessages().Length;
+            int countMail = _mailManager.GetMessages().Count;
             ScoreMarked = countMail;
         }
     }
@@ -81,7 +81,7 @@ namespace DefaultNamespace.ModernShop
 
         public void SetRibbon(TypeRibbon type)
         {
-            _ribbon.SetRibbon(type);
+            _ribbon.Set(type);
         }
 
         public void SetSoon(string soonText)

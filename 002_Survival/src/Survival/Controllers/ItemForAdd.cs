@@ -28,5 +28,10 @@ namespace Survival.Controllers
         public int Capacity => Count;
 
         public void SetQuantity(int quantity) => Count = quantity;
+
+        /// <summary>
+        /// The prefab a reward list names for the thing (a reward window shows some prefabs apart).
+        /// </summary>
+        public string Prefab;
     }
 }

@@ -15,5 +15,10 @@ namespace Things.Models
         public ThingType Type => Uid;
 
         internal Item Copy() => (Item)MemberwiseClone();
+
+        /// <summary>
+        /// The thing's name: its uid, which the "Thing." localization keys use.
+        /// </summary>
+        public string Name => _uid;
     }
 }

@@ -167,6 +167,7 @@ namespace Survival.Widgets.UI.Button
                 return;
             _onScale = true;
             _targetScale = Vector3.one * PressedScale;
+            PointerDown?.Invoke();
         }
 
         public virtual void OnPointerUp(PointerEventData eventData)
@@ -209,6 +210,16 @@ namespace Survival.Widgets.UI.Button
         /// Shows the button's object.
         /// </summary>
         public void Show() => gameObject.SetActive(true);
+
+        /// <summary>
+        /// Fired when the button is pressed down (if it takes clicks).
+        /// </summary>
+        public Action PointerDown;
+
+        /// <summary>
+        /// Lets the button take clicks or not, as Interactable does.
+        /// </summary>
+        public void SetEnable(bool isEnable) => interactable = isEnable;
 
         private sealed class Subscription : IDisposable
         {
