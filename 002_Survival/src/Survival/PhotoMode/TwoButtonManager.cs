@@ -36,7 +36,7 @@ namespace Survival.PhotoMode
 			_view.SetImage(this._sprite);
 		}
 		
-		private void OnClose() => this._onBack();
+		private void OnClose() => this._onBack.Invoke();
 		
 		private void OnSave()
 		{

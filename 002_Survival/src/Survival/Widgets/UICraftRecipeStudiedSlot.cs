@@ -12,7 +12,7 @@ namespace Survival.Widgets
 		/// </summary>
 		public void Set(bool isHide)
 		{
-			slot.SetActive(!isHide);
+			gameObject.SetActive(!isHide);
 		}
 
 		/// <summary>

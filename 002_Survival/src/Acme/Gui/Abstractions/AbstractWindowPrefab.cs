@@ -46,5 +46,10 @@ namespace Acme.Gui.Abstractions
         public virtual void Unlisten()
         {
         }
+
+        /// <summary>
+        /// Gathers what takes off the listeners the view's buttons got through SetAction.
+        /// </summary>
+        protected Action _interface;
     }
 }

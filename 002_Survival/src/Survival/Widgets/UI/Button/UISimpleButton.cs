@@ -223,5 +223,22 @@ namespace Survival.Widgets.UI.Button
                 _button = null;
             }
         }
+
+        /// <summary>
+        /// Sets the listener and adds its removal to the given unlisten chain.
+        /// </summary>
+        public void SetAction(Action click, ref Action unlisten)
+        {
+            Listen(click);
+            unlisten += Unlisten;
+        }
+
+        /// <summary>
+        /// The cost the button stands for: -1 free, 0 a video, 1 the premium currency (as
+        /// ButtonWithCost's CostType). A plain button only keeps it.
+        /// </summary>
+        public void SetType(int type) => _costType = type;
+
+        private int _costType;
     }
 }
