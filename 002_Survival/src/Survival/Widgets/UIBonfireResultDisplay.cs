@@ -32,8 +32,8 @@ namespace Survival.Widgets
         /// </summary>
         public void SetRecipe(StationRecipe recipe)
         {
-            _input.SetItem(recipe.Input);
-            _output.SetItem(recipe.Output);
+            _input.SetItem(recipe.Consume);
+            _output.SetItem(recipe.Result);
         }
     }
 }

@@ -26,7 +26,7 @@ namespace Survival.Widgets
         public void Initialize(IStorage storage)
         {
             _storage = storage;
-            Build(_storage.Count);
+            Build(_storage.Length);
         }
 
         /// <summary>
@@ -104,13 +104,13 @@ namespace Survival.Widgets
         /// </summary>
         public void Refresh()
         {
-            Build(_storage.Count);
+            Build(_storage.Length);
 
-            for (int i = 0; i < _storage.Count; i++)
+            for (int i = 0; i < _storage.Length; i++)
             {
                 var cells = _storage.Cells;
                 var cell = _cells[i];
-                cell.Set(cells[i], i, _storage);
+                cell.Set(cells[i]);
             }
         }
 
@@ -122,7 +122,7 @@ namespace Survival.Widgets
             var count = _cells.Count(x => x.gameObject.activeInHierarchy);
             for (int i = 0; i < count; i++)
             {
-                _cells[i].Listen(onClick);
+                _cells[i].Listen(i, onClick);
             }
         }
 

@@ -76,5 +76,10 @@ public class UIItemCell : MonoBehaviour, IPointerClickHandler {
     public virtual void Select() { }
 
     public virtual void Deselect() { }
+
+    /// <summary>
+    /// Where the cell is parked while its display has no use for it.
+    /// </summary>
+    public Transform _container;
 }
 }

@@ -240,5 +240,15 @@ namespace Survival.Widgets.UI.Button
         public void SetType(int type) => _costType = type;
 
         private int _costType;
+
+        /// <summary>
+        /// Gives the button its normal look.
+        /// </summary>
+        public void ShowEnabled() => Down = false;
+
+        /// <summary>
+        /// Gives the button its greyed, pressed-down look.
+        /// </summary>
+        public void ShowDisabled() => Down = true;
     }
 }
