@@ -39,5 +39,13 @@ namespace Survival.Widgets
 			_icon.sprite = Json.GetSprite(icon);
 			_outline.sprite = Json.GetSprite(icon);
 		}
+
+		/// <summary>
+		/// Plays the hint out again.
+		/// </summary>
+		public void Close()
+		{
+			_animator.SetBool(_show, false);
+		}
 	}
 }

@@ -21,5 +21,10 @@ namespace Things.Models
         public ThingUse Use => Items.Instance.GetOrNull(Value)?.Use ?? ThingUse.None;
 
         public ThingUse Uses => Use;
+
+        /// <summary>
+        /// The thing's name as the views show it: its uid.
+        /// </summary>
+        public string Name => Value;
     }
 }

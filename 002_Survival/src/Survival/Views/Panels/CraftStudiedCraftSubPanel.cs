@@ -71,9 +71,9 @@ namespace Survival.Views.Panels
             // Starts true for free crafts. Otherwise it becomes true once any single ingredient is
             // present in the required count.
             bool buttonEnabled = freeCraft;
-            for (var i = 0; i < recipe.Ingredients.Count; i++)
+            for (var i = 0; i < recipe.Ingredients.Length; i++)
             {
-                _slots[i].Show(recipe.Ingredients[i].Thing.Name, recipe.Ingredients[i].Count, container.GetCountThings(recipe.Ingredients[i].Thing));
+                _slots[i].Show(recipe.Ingredients[i].Thing.Name, recipe.Ingredients[i].Count, container.Count(recipe.Ingredients[i].Thing));
 
                 if (!buttonEnabled && container.IsContainsCount(recipe.Ingredients[i].Thing, recipe.Ingredients[i].Count))
                 {

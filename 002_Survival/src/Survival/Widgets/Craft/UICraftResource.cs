@@ -29,7 +29,7 @@ namespace Survival.Widgets.Craft
         /// </summary>
         public void Set(string sprite, string background, int require, int total)
         {
-            var view = Resource.Load<SpriteView>(sprite);
+            var view = Resources.Load<SpriteView>(sprite);
 
             _icon.sprite = view.Sprite;
             _icon.SetNativeSize();
@@ -38,7 +38,7 @@ namespace Survival.Widgets.Craft
             {
                 _background.gameObject.SetActive(true);
 
-                view = Resource.Load<SpriteView>(background);
+                view = Resources.Load<SpriteView>(background);
 
                 _background.sprite = view.Sprite;
                 _background.SetNativeSize();

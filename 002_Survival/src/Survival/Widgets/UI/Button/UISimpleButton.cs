@@ -250,5 +250,10 @@ namespace Survival.Widgets.UI.Button
         /// Gives the button its greyed, pressed-down look.
         /// </summary>
         public void ShowDisabled() => Down = true;
+
+        /// <summary>
+        /// Marks the button highlighted (a tutorial's focus on it) or not.
+        /// </summary>
+        public void Focus(bool focus) => _highlightState = focus;
     }
 }

@@ -1,4 +1,6 @@
+using Things.Models;
 using UnityEngine;
+using UnityEngine.UI;
 
 namespace Survival.Widgets.UI.Button
 {
@@ -7,5 +9,17 @@ namespace Survival.Widgets.UI.Button
     /// </summary>
     public class UIUpgradableResultSlot : MonoBehaviour
     {
+        [SerializeField] private Image _icon;
+        [SerializeField] private Text _count;
+
+        /// <summary>
+        /// Shows the thing's icon and how many there are against how many are needed ("have/need").
+        /// </summary>
+        public void Show(string thing, int need, int have)
+        {
+            var icon = Items.Instance.GetOrNull(thing)?.Icon;
+            _icon.sprite = icon == null ? null : Resources.Load<Sprite>($"CraftedItems/{icon}");
+            _count.text = $"{have}/{need}";
+        }
     }
 }
