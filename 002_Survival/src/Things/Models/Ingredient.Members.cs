@@ -16,5 +16,7 @@ namespace Things.Models
         public string Id => Thing;
 
         public int Count => Amount;
+
+        public string Uid => Thing;
     }
 }

@@ -9,8 +9,7 @@ using System.Linq;
 namespace Survival.Views.UIView
 {
     /// <summary>
-    /// Popup that buys an item with a video ad, with coins or through the shop. Each button
-    /// callback ignores the button's argument.
+    /// Popup that buys an item with a video ad, with coins or through the shop.
     /// </summary>
     public class UIItemPurchseWithVideoPopup : SlidingWindowPrefab
     {
@@ -26,11 +25,11 @@ namespace Survival.Views.UIView
 
         public void Listen(Action onVideo, Action onCoins, Action onClose, Action onShop, Action onBuy)
         {
-            _videoButton.Listen((_) => onVideo());
-            _coinsButton.Listen((_) => onCoins());
-            _shopButton.Listen((_) => onShop());
-            _buyButton.Listen((_) => onBuy());
-            _closeButton.Listen((_) => onClose());
+            _videoButton.Listen(() => onVideo());
+            _coinsButton.Listen(() => onCoins());
+            _shopButton.Listen(() => onShop());
+            _buyButton.Listen(() => onBuy());
+            _closeButton.Listen(() => onClose());
         }
 
         public override void Unlisten()

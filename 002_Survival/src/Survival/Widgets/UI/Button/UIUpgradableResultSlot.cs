@@ -21,5 +21,24 @@ namespace Survival.Widgets.UI.Button
             _icon.sprite = icon == null ? null : Resources.Load<Sprite>($"CraftedItems/{icon}");
             _count.text = $"{have}/{need}";
         }
+
+        /// <summary>
+        /// Shows the thing's icon and the amount.
+        /// </summary>
+        public void Init(string thing, int amount)
+        {
+            var icon = Items.Instance.GetOrNull(thing)?.Icon;
+            _icon.sprite = icon == null ? null : Resources.Load<Sprite>($"CraftedItems/{icon}");
+            _count.text = amount.ToString();
+        }
+
+        /// <summary>
+        /// Empties the slot.
+        /// </summary>
+        public void Clean()
+        {
+            _icon.sprite = null;
+            _count.text = "";
+        }
     }
 }
