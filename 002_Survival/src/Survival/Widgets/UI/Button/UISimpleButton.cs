@@ -239,5 +239,37 @@ namespace Survival.Widgets.UI.Button
                 _button = null;
             }
         }
+
+        /// <summary>
+        /// Sets the listener and adds its removal to the given unlisten chain.
+        /// </summary>
+        public void SetAction(Action click, ref Action unlisten)
+        {
+            Listen(click);
+            unlisten += Unlisten;
+        }
+
+        /// <summary>
+        /// The cost the button stands for: -1 free, 0 a video, 1 the premium currency (as
+        /// ButtonWithCost's CostType). A plain button only keeps it.
+        /// </summary>
+        public void SetType(int type) => _costType = type;
+
+        private int _costType;
+
+        /// <summary>
+        /// Gives the button its normal look.
+        /// </summary>
+        public void ShowEnabled() => Down = false;
+
+        /// <summary>
+        /// Gives the button its greyed, pressed-down look.
+        /// </summary>
+        public void ShowDisabled() => Down = true;
+
+        /// <summary>
+        /// Marks the button highlighted (a tutorial's focus on it) or not.
+        /// </summary>
+        public void Focus(bool focus) => _highlightState = focus;
     }
 }
