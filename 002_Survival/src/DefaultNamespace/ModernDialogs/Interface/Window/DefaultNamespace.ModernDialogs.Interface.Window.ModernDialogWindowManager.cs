@@ -37,8 +37,8 @@ namespace DefaultNamespace.ModernDialogs.Interface.Window
 		{
 			// With no character, the name is blank and the picture is cleared.
 			_view.SetName(value.Character != null ? _localization.GetTranslate(value.Character.Uid): "");
-			_view.SetDescription(_localization.GetTranslate(value.Uid));
-			_view.SetPicture(value.Character?.Image);
+			_view.SetDescription(_localization.GetTranslate(value.Text));
+			_view.SetPicture(value.Character?.Picture);
 			_view.ShowLast(value.IsLast);
 		}
 	}

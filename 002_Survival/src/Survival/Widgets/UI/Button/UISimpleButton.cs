@@ -223,5 +223,13 @@ namespace Survival.Widgets.UI.Button
                 _button = null;
             }
         }
+
+        /// <summary>
+        /// The button as its click event: AddListener adds a listener beside those already set,
+        /// RemoveAllListeners drops them all.
+        /// </summary>
+        public UISimpleButton jButtonEvent => this;
+
+        public void AddListener(Action click) => AddClick(click);
     }
 }
