@@ -271,5 +271,13 @@ namespace Survival.Widgets.UI.Button
         /// Marks the button highlighted (a tutorial's focus on it) or not.
         /// </summary>
         public void Focus(bool focus) => _highlightState = focus;
+
+        /// <summary>
+        /// The button as its click event: AddListener adds a listener beside those already set,
+        /// RemoveAllListeners drops them all.
+        /// </summary>
+        public UISimpleButton jButtonEvent => this;
+
+        public void AddListener(Action click) => AddClick(click);
     }
 }
