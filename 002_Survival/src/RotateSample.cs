@@ -8,4 +8,7 @@ public partial class RotateSample : MonoBehaviour
 		// Reading material gives this renderer its own copy, so only this mesh fades to zero.
 		this.skinnedMeshRenderer.material.DOFade(0f, 10f);
 	}
+
+	[SerializeField]
+	private SkinnedMeshRenderer skinnedMeshRenderer;
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Zenject;
 
@@ -48,6 +49,8 @@ namespace FX
 			public AudioClip[] Clips;
 
 			public ParticleSystem[] Particles;
+
+			public GameObject Prefab;
 		}
 
 		private class FxDataMini
@@ -55,6 +58,20 @@ namespace FX
 			public AudioClip[] Clips;
 
 			public ParticleSystem[] Particles;
+		}
+
+		/// <summary>
+		/// The entries by uid; an unknown uid gives null.
+		/// </summary>
+		public SourceMap Sources => new SourceMap(_fxData);
+
+		public class SourceMap
+		{
+			private readonly FxData[] _data;
+
+			public SourceMap(FxData[] data) => _data = data;
+
+			public FxData this[string uid] => _data?.FirstOrDefault(x => x.Uid == uid);
 		}
 	}
 }

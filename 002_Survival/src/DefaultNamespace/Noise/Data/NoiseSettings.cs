@@ -28,5 +28,9 @@ namespace DefaultNamespace.Noise.Data
         public float MaxAnxiety;
         public float AnxietyIncreasePerSecond;
         public float AnxietyDecreasePerSecond;
+        /// <summary>
+        /// How far noise or anxiety must move before the indicator shows a new mark.
+        /// </summary>
+        public float Step;
     }
 }
