@@ -16,4 +16,9 @@ public static class VectorExtensions
     /// The downward direction, for a ray cast from this point.
     /// </summary>
     public static Vector3 Down(this Vector3 vector) => Vector3.down;
+
+    /// <summary>
+    /// The component at that index: 0 x, 1 y, 2 z.
+    /// </summary>
+    public static float GetByIndex(this Vector3 vector, int index) => vector[index];
 }

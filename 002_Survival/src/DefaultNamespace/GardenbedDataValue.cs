@@ -18,5 +18,10 @@ namespace DefaultNamespace
         /// </summary>
         [KeyValue]
         public List<GardebedPart> Parts;
+
+        /// <summary>
+        /// Rolls the bed's chance: true with Probality percent.
+        /// </summary>
+        public bool IsProbability => UnityEngine.Random.Range(0, 100) < Probality;
     }
 }

@@ -39,5 +39,26 @@ namespace DefaultNamespace
             base.OnBeginDrag(eventData);
             _beginDrag?.Invoke();
         }
+
+        /// <summary>
+        /// The end-drag listener as an event; a Listen call still replaces it.
+        /// </summary>
+        public event Action OnEndMove
+        {
+            add => _endDrag += value;
+            remove => _endDrag -= value;
+        }
+
+        /// <summary>
+        /// The axis the list scrolls along, as a vector index: 1 for vertical, 0 for horizontal.
+        /// </summary>
+        public int GetScrollIndex() => vertical ? 1 : 0;
+
+        public Vector3 GetVelocity() => velocity;
+
+        /// <summary>
+        /// Stops the inertia so the list stays where it was centred.
+        /// </summary>
+        public void DisableScrollAnimator() => velocity = Vector2.zero;
     }
 }

@@ -155,5 +155,7 @@ namespace Acme.Cloud.DataService
         public T Get<T>(T defaultValue, string key, bool cloud) => Load(key, defaultValue);
 
         public void Save<T>(T value, string key, bool cloud) => WriteToStorageAndCloud(key, value, cloud);
+
+        public string GetData(string key, bool cloud, string defaultValue) => Get(defaultValue, key, cloud);
     }
 }

@@ -114,5 +114,10 @@ namespace Acme.Cloud.DataService.Interfaces
         /// Keeps the value under the key, writing it to the cloud as well when the flag says so.
         /// </summary>
         void Save<T>(T value, string key, bool cloud);
+
+        /// <summary>
+        /// The text kept under the key, or the fallback given when none is kept (the flag tells whether it is kept for the cloud).
+        /// </summary>
+        string GetData(string key, bool cloud, string defaultValue);
     }
 }

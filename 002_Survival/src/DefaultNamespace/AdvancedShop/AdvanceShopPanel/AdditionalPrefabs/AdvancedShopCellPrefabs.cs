@@ -34,5 +34,14 @@ namespace DefaultNamespace.AdvancedShop.AdvanceShopPanel.AdditionalPrefabs
             // Find yields null when no ribbon matches, so reading Prefab then throws.
             return _ribbons.Find(x => x.Type == type).Prefab;
         }
+
+        /// <summary>
+        /// Prefabs whose heights size the rubrics of the build list.
+        /// </summary>
+        public GameObject RubricPrefab;
+        public GameObject WeaponPreCell;
+        public GameObject ClothesPrefab;
+        public GameObject SructurePrefab;
+        public GameObject IAPPrefab;
     }
 }
