@@ -11,9 +11,9 @@ namespace Construct.Model
     {
         [SerializeField] private Section _section;
 
-        public string Uid => _section.info.uid;
+        public string Uid => _section.Uid;
 
-        public string Element => _section.info.element;
+        public string Element => _section.Element;
 
         public Section Section => _section;
 
@@ -41,6 +41,6 @@ namespace Construct.Model
         {
         }
 
-        public int Level => _section.info.level;
+        public int Level => _section.Level;
     }
 }
