@@ -35,11 +35,11 @@ namespace DefaultNamespace
 
             Post(URL, form, (result) => 
             {
-                if (result == TopTableIOResult.SUCCESS)
+                if (result == TopTableIOResult.Ok)
                 {
                     // The POST path returns only a status and no body, so "{}" is parsed here:
                     // name and password come out null and id is 0.
-                    OnResult("{}", TopTableIOResult.SUCCESS);
+                    OnResult("{}", TopTableIOResult.Ok);
                 }
                 else
                 {
@@ -51,13 +51,13 @@ namespace DefaultNamespace
 
         void OnResult(string resultString, TopTableIOResult result)
         {
-            if (result == TopTableIOResult.SUCCESS)
+            if (result == TopTableIOResult.Ok)
             {
                 var dict = JsonUtility
                     .FromJson<JsonAnswer>(resultString);
                 
-                var userData = new UserData(dict.name, dict.id);
-                _onCreate.CallSafety(userData, dict.password, TopTableIOResult.SUCCESS);
+                var userData = new UserData { Id = dict.id, Password = dict.password };
+                _onCreate.CallSafety(userData, dict.password, TopTableIOResult.Ok);
             }
             else
             {

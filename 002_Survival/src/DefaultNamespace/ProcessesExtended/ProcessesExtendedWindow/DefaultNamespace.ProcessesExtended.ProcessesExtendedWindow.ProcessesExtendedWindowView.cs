@@ -27,20 +27,20 @@ namespace DefaultNamespace.ProcessesExtended.ProcessesExtendedWindow
       /// </summary>
       public void Listen(Action onBuyDublons, Action onBuyVideo,Action onPro, Action onClose)
       {
-	      _closeButton.onClick.AddListener(onClose.Invoke);
-	      _dublonsBuyButton.onClick.AddListener(onBuyDublons.Invoke);
-	      _videoBuyButton.onClick.AddListener(onBuyVideo.Invoke);
-	      _proVersionButton.onClick.AddListener(onPro.Invoke);
+	      _closeButton.onClick += onClose.Invoke;
+	      _dublonsBuyButton.onClick += onBuyDublons.Invoke;
+	      _videoBuyButton.onClick += onBuyVideo.Invoke;
+	      _proVersionButton.onClick += onPro.Invoke;
       }
       /// <summary>
       /// Removes every listener on these buttons, including any added outside Listen.
       /// </summary>
       public override void Unlisten()
       {
-	      _closeButton.onClick.RemoveAllListeners();
-	      _dublonsBuyButton.onClick.RemoveAllListeners();
-	      _videoBuyButton.onClick.RemoveAllListeners();
-	      _proVersionButton.onClick.RemoveAllListeners();
+	      _closeButton.RemoveAllListeners();
+	      _dublonsBuyButton.RemoveAllListeners();
+	      _videoBuyButton.RemoveAllListeners();
+	      _proVersionButton.RemoveAllListeners();
       }
 
 		public void SetItem(string icon) => _recipeSlot.Set(icon);

@@ -19,5 +19,21 @@ namespace Survival.Widgets.UI.Button
             _icon.sprite = Resources.Load<Sprite>($"CraftedItems/{icon}");
             _count.text = quantity.ToString();
         }
+
+        /// <summary>
+        /// Shows the item's icon alone, without a quantity.
+        /// </summary>
+        public void Set(string icon)
+        {
+            _icon.sprite = Resources.Load<Sprite>($"CraftedItems/{icon}");
+        }
+
+        /// <summary>
+        /// Shows or hides the item in the slot.
+        /// </summary>
+        public void EnableResult(bool isEnable)
+        {
+            _icon.gameObject.SetActive(isEnable);
+        }
     }
 }

@@ -1,0 +1,10 @@
+namespace DefaultNamespace
+{
+    /// <summary>
+    /// The colour an alert's text is shown in.
+    /// </summary>
+    public enum AlertColor
+    {
+        Orange
+    }
+}
