@@ -1,7 +1,6 @@
 using System;
 using InteractableInterface.Interfaces;
 using InteractableInterface.Models;
-using Survival.Items.Code.StationEffects;
 using Survival.Widgets.UI.Cells_Controllers;
 using UnityEngine;
 using UnityEngine.EventSystems;

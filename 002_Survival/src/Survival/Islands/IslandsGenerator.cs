@@ -8,21 +8,12 @@ using Helpers;
 using System.Collections;
 using UniRx;
 using Survival.Islands.View;
-using GameSystem.Services.DatabaseModels;
-using Survival.Ai.Enemy.Manager;
 using Survival.GlobalMap.Data;
-using NJ.PopUp.CustomEvents;
-using Survival.Events.MapItemPanel;
 using Zenject;
 using DefaultNamespace;
 using UnityEngine.AI;
 using Survival.GlobalMap.MapView;
-using Survival.Sound;
 using Survival.GlobalMap;
-using Survival.GlobalMap.MapView.FindItemsInChunks;
-using Survival.Inventar.Data;
-using Survival.Inventar.Dialogs;
-using Survival.Inventar.Drag;
 
 namespace Survival.Islands
 {
