@@ -12,6 +12,7 @@ using InteractionObjects.Gui;
 using Survival;
 using Survival.Controllers;
 using Survival.Widgets;
+using Survival.Widgets.UI.Button;
 using UnityEngine;
 using UnityEngine.UI;
 using Zenject;

@@ -279,5 +279,10 @@ namespace Survival.Widgets.UI.Button
         public UISimpleButton jButtonEvent => this;
 
         public void AddListener(Action click) => AddClick(click);
+
+        /// <summary>
+        /// The click listener as an event: += adds one beside those set, = null drops them all.
+        /// </summary>
+        public Action OnButton { get => _click; set => _click = value; }
     }
 }

@@ -65,5 +65,13 @@ namespace Survival.Widgets.UI.Button
         {
             _icon.gameObject.SetActive(isEnable);
         }
+
+        /// <summary>
+        /// Shows the item's icon and its amount.
+        /// </summary>
+        public void Set(Item item)
+        {
+            Set(item.Icon, item.Amount);
+        }
     }
 }

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using Survival.Widgets.UI.Button;
 using Things.Models;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,0 +1,28 @@
+using System;
+
+namespace Survival
+{
+    /// <summary>
+    /// Time texts of the windows.
+    /// </summary>
+    public static class Texts
+    {
+        /// <summary>
+        /// A count of seconds as a time span.
+        /// </summary>
+        public static TimeSpan DeltaTime(int seconds)
+        {
+            return TimeSpan.FromSeconds(seconds);
+        }
+
+        /// <summary>
+        /// "mm:ss" under an hour, "h:mm:ss" from an hour on: 75 seconds read "01:15".
+        /// </summary>
+        public static string TimeSpanToString(TimeSpan time)
+        {
+            return time.TotalHours >= 1
+                ? string.Format("{0}:{1:00}:{2:00}", (int)time.TotalHours, time.Minutes, time.Seconds)
+                : string.Format("{0:00}:{1:00}", time.Minutes, time.Seconds);
+        }
+    }
+}
