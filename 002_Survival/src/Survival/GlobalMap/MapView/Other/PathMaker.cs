@@ -170,7 +170,7 @@ namespace Survival.GlobalMap.MapView.Other {
                 var index = island.GetComponent<MarkerButton>().GetIndex();
                 // Index2 is set to 0 before use as a key; two islands with the same remaining
                 // index make Add throw.
-                index.Island = 0;
+                index.Arcipelago = 0;
                 _islandsDictionary.Add(index, points.First());
 
                 for (var i = 0; i < points.Count(); i++) {
