@@ -32,7 +32,7 @@ namespace Survival.GameOver
     /// The time label and the time value arrive as ready strings. This is an overload, not the base
     /// Show.
     /// </summary>
-    public void Show(string gameTimeLocalization, string gameTime, Data[] datas, Action onTutorialDone) { }
+    public void Show(string gameTimeLocalization, string gameTime, InteractableInterface.StandartView.Data[] datas, Action onTutorialDone) { }
 
     /// <summary>
     /// The free and paid handlers are separate and correspond to _freeButton and _paidButton.
