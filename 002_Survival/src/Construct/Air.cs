@@ -23,7 +23,26 @@ namespace Construct
         /// <summary>
         /// OnBorder is bit 1024 and can be combined with any position.
         /// </summary>
-        [Il2CppDummyDll.Token(Token = "0x4000CF8")]OnBorder = 1024
+        [Il2CppDummyDll.Token(Token = "0x4000CF8")]OnBorder = 1024,
+        /// <summary>
+        /// The compass names the construction model reads: the same bits, north being the top.
+        /// </summary>
+        West = Left,
+        East = Right,
+        North = Top,
+        South = Bottom,
+        NorthWest = TopLeft,
+        NorthEast = TopRight,
+        SouthWest = BottomLeft,
+        SouthEast = BottomRight,
+        W = Left,
+        E = Right,
+        N = Top,
+        S = Bottom,
+        /// <summary>
+        /// A piece on the border between cells stands on the two-by-two cells around it.
+        /// </summary>
+        Middle = OnBorder
     }
 
     /// <summary>
