@@ -10,11 +10,11 @@ namespace Dublons
         {
             // Signals are a single shared instance, so DublonsManager and DublonOffersManager see
             // the same events.
-            this.Bind<DublonSignals>().AsSingle();
+            Container.Bind<DublonSignals>().AsSingle();
             // Binding the interfaces lets Zenject call Initialize and Dispose.
-            this.BindInterfacesAndSelfTo<DublonsManager>().AsSingle();
+            Container.BindInterfacesAndSelfTo<DublonsManager>().AsSingle();
             
-            this.Bind<DublonOffersManager>().AsSingle();
+            Container.Bind<DublonOffersManager>().AsSingle();
         }
     }
 }

@@ -20,5 +20,10 @@ namespace Things.Models
         /// The thing's name: its uid, which the "Thing." localization keys use.
         /// </summary>
         public string Name => _uid;
+
+        /// <summary>
+        /// The item's small icon (CraftedItems/Icon).
+        /// </summary>
+        public UnityEngine.Sprite SmallIcon => UnityEngine.Resources.Load<UnityEngine.Sprite>($"CraftedItems/{Icon}");
     }
 }

@@ -31,7 +31,7 @@ namespace DefaultNamespace.AdvancedShop.AdvancedShopWorker
 
             if (iap.Rewards[0].Type == ValuableType.Item)
             {
-                Thing thing = _items.GetThing(iap.Rewards[0].Name);
+                Item thing = _items.Get(iap.Rewards[0].Name);
                 return thing.Icon;
             }
 
@@ -58,7 +58,7 @@ namespace DefaultNamespace.AdvancedShop.AdvancedShopWorker
 
             if (iap.Rewards[0].Type == ValuableType.Item)
             {
-                Thing thing = _items.GetThing(iap.Rewards[0].Name);
+                Item thing = _items.Get(iap.Rewards[0].Name);
                 return thing.SmallIcon;
             }
 
@@ -101,7 +101,7 @@ namespace DefaultNamespace.AdvancedShop.AdvancedShopWorker
         {
             IAPItem iap = _iaPsData.GetMarketUid(marketUid);
 
-            Thing item = _items.GetThing(iap.Rewards[0].Name);
+            Item item = _items.Get(iap.Rewards[0].Name);
 
             return _localization["Thing.Name_" + item.Uid];
         }
@@ -146,7 +146,8 @@ namespace DefaultNamespace.AdvancedShop.AdvancedShopWorker
             {
                 if (valuable.Type == ValuableType.Item)
                 {
-                    itemsForAdd.Items.Add(new AddItemData(valuable.Name, valuable.Amount));
+                    itemsForAdd.Items.Add(_items.Get(valuable.Name));
+                    itemsForAdd.Quantity.Add(valuable.Amount);
                     continue;
                 }
 
