@@ -1,3 +1,4 @@
+using Things.Models;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -18,6 +19,35 @@ namespace Survival.Widgets.UI.Button
         {
             _icon.sprite = Resources.Load<Sprite>($"CraftedItems/{icon}");
             _count.text = quantity.ToString();
+        }
+
+        /// <summary>
+        /// Shows the thing's icon and how many there are against how many are needed ("have/need").
+        /// </summary>
+        public void Show(string thing, int need, int have)
+        {
+            var icon = Items.Instance.GetOrNull(thing)?.Icon;
+            _icon.sprite = icon == null ? null : Resources.Load<Sprite>($"CraftedItems/{icon}");
+            _count.text = $"{have}/{need}";
+        }
+
+        /// <summary>
+        /// Shows the thing's icon and the amount.
+        /// </summary>
+        public void Init(string thing, int amount)
+        {
+            var icon = Items.Instance.GetOrNull(thing)?.Icon;
+            _icon.sprite = icon == null ? null : Resources.Load<Sprite>($"CraftedItems/{icon}");
+            _count.text = amount.ToString();
+        }
+
+        /// <summary>
+        /// Empties the slot.
+        /// </summary>
+        public void Clean()
+        {
+            _icon.sprite = null;
+            _count.text = "";
         }
     }
 }
