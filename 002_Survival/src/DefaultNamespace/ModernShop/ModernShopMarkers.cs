@@ -93,5 +93,13 @@ namespace DefaultNamespace.ModernShop
         {
             _redMarkImage.SetActive(isRedMark);
         }
+
+        /// <summary>
+        /// Shows the rubric's icon.
+        /// </summary>
+        private void Set(string icon)
+        {
+            _icon.sprite = Resources.Load<Sprite>(icon);
+        }
     }
 }

@@ -11,7 +11,7 @@ namespace DefaultNamespace.AdvancedShop.AdvanceShopPanel
 	{
 		[SerializeField] protected List<UISimpleCell> _slots;
 
-		public virtual void SetSlots(List<Survival.Controllers.ItemForAdd> items) =>
+		public virtual void SetSlots(List<global::Survival.Controllers.ItemForAdd> items) =>
 			UICellHelper.SetSlots(_slots, items);
 	}
 }

@@ -12,7 +12,7 @@ namespace DefaultNamespace.AdvancedShop.AdvancedShopThingsOffers
 	/// <summary>
 	/// View for the offer pop-up; one block per IAP type is active at a time.
 	/// </summary>
-	public class ThingsOfferWindowView : Survival.Views.UIView.SlidingWindowPrefab
+	public class ThingsOfferWindowView : global::Survival.Views.UIView.SlidingWindowPrefab
 	{
 		[SerializeField] private UISimpleButton _closeButton;
 		[SerializeField] private UISimpleButton _buyButton;
