@@ -49,5 +49,21 @@ namespace Survival.Widgets.UI.Button
             _icon.sprite = null;
             _count.text = "";
         }
+
+        /// <summary>
+        /// Shows the item's icon alone, without a quantity.
+        /// </summary>
+        public void Set(string icon)
+        {
+            _icon.sprite = Resources.Load<Sprite>($"CraftedItems/{icon}");
+        }
+
+        /// <summary>
+        /// Shows or hides the item in the slot.
+        /// </summary>
+        public void EnableResult(bool isEnable)
+        {
+            _icon.gameObject.SetActive(isEnable);
+        }
     }
 }
