@@ -41,7 +41,8 @@ namespace Start
                 "InteractableInterface.Installer.InteractableInterfaceInstaller", "DefaultNamespace.MusicInstaller",
                 "DefaultNamespace.SkillsInstaller", "DefaultNamespace.EnvironmentMobileInstaller",
                 "Survival.ShowFreeCoins.ShowFreeCoinsInstaller",
-                "Survival.ShowFreeCoins.ShowFreeCoinsPrefabInstaller", "Installers.LocalPushSettingsInstaller" },
+                "Survival.ShowFreeCoins.ShowFreeCoinsPrefabInstaller", "Installers.LocalPushSettingsInstaller",
+                "DefaultNamespace.AdvancedShop.AdvanceShopPanel.AdditionalPrefabs.StopTimersInstaller" },
         };
 
         static readonly Assembly Game = Assembly.Load("Game");

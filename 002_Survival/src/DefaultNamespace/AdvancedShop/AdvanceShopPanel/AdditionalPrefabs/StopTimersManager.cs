@@ -13,6 +13,13 @@ namespace DefaultNamespace.AdvancedShop.AdvanceShopPanel.AdditionalPrefabs
 
         private List<StopTimerSaveValue> _list;
 
+        public StopTimersManager(IDataService dataService, StopTimersSettings settings)
+        {
+            _dataService = dataService;
+            _settings = settings;
+            Load();
+        }
+
         /// <summary>
         /// Any earlier entry for the uid is dropped first, so each uid keeps at most one entry.
         /// </summary>
