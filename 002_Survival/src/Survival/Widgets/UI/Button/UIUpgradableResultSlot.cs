@@ -13,12 +13,20 @@ namespace Survival.Widgets.UI.Button
         [SerializeField] private Text _count;
 
         /// <summary>
+        /// Shows the item's icon (from CraftedItems) and the quantity.
+        /// </summary>
+        public void Set(string icon, int quantity)
+        {
+            _icon.sprite = Resources.Load<Sprite>($"CraftedItems/{icon}");
+            _count.text = quantity.ToString();
+        }
+
+        /// <summary>
         /// Shows the thing's icon and how many there are against how many are needed ("have/need").
         /// </summary>
         public void Show(string thing, int need, int have)
         {
-            var icon = Items.Instance.GetOrNull(thing)?.Icon;
-            _icon.sprite = icon == null ? null : Resources.Load<Sprite>($"CraftedItems/{icon}");
+            Init(thing, have);
             _count.text = $"{have}/{need}";
         }
 
@@ -27,9 +35,7 @@ namespace Survival.Widgets.UI.Button
         /// </summary>
         public void Init(string thing, int amount)
         {
-            var icon = Items.Instance.GetOrNull(thing)?.Icon;
-            _icon.sprite = icon == null ? null : Resources.Load<Sprite>($"CraftedItems/{icon}");
-            _count.text = amount.ToString();
+            Set(Items.Instance.GetOrNull(thing)?.Icon, amount);
         }
 
         /// <summary>
