@@ -28,7 +28,7 @@ namespace Survival.Widgets
         }
 
         /// <summary>
-        /// Recipe must not be null; Input and Output are passed to the slots as they are.
+        /// Recipe must not be null; Consume and Result are passed to the slots as they are.
         /// </summary>
         public void SetRecipe(StationRecipe recipe)
         {
