@@ -26,8 +26,7 @@ namespace Survival.Widgets.UI.Button
         /// </summary>
         public void Show(string thing, int need, int have)
         {
-            var icon = Items.Instance.GetOrNull(thing)?.Icon;
-            _icon.sprite = icon == null ? null : Resources.Load<Sprite>($"CraftedItems/{icon}");
+            Init(thing, have);
             _count.text = $"{have}/{need}";
         }
 
@@ -36,9 +35,7 @@ namespace Survival.Widgets.UI.Button
         /// </summary>
         public void Init(string thing, int amount)
         {
-            var icon = Items.Instance.GetOrNull(thing)?.Icon;
-            _icon.sprite = icon == null ? null : Resources.Load<Sprite>($"CraftedItems/{icon}");
-            _count.text = amount.ToString();
+            Set(Items.Instance.GetOrNull(thing)?.Icon, amount);
         }
 
         /// <summary>
