@@ -42,7 +42,11 @@ namespace Construct
         /// <summary>
         /// A piece on the border between cells stands on the two-by-two cells around it.
         /// </summary>
-        Middle = OnBorder
+        Middle = OnBorder,
+        /// <summary>
+        /// No bits: what Section compares with to find a position with nothing set.
+        /// </summary>
+        Null = 0
     }
 
     /// <summary>

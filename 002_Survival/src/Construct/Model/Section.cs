@@ -76,7 +76,7 @@ namespace Construct.Model
             RemoveInnerAir(ref air, _wallAir);
             // With no wall direction left after filtering, the piece collapses to its own single
             // cell.
-            if (air == 0)
+            if (air == Air.Null)
                 return new SectionChild[] {WallChild(X, Y, Z)};
             var child = new List<SectionChild>();
             for (var y = Y; y <= Y + 2; y++)
@@ -147,7 +147,7 @@ namespace Construct.Model
             var result = new List<SectionChild>();
             result.Add(GroundChild(X, Y - 1, Z));
             // Ground-only or empty orientation needs nothing beyond the cell below.
-            if (air == Air.Ground || air == 0)
+            if (air == Air.Ground || air == Air.Null)
                 return result.ToArray();
             if (air.HasFlag(Air.Middle))
                 for (var z = Z; z <= Z + 1; z++)
@@ -180,7 +180,7 @@ namespace Construct.Model
             var air = Orientation;
             RemoveInnerAir(ref air, _groundAir);
             // Returns an empty array, never null, when no direction applies.
-            if (air == Air.Ground || air == 0)
+            if (air == Air.Ground || air == Air.Null)
                 return new SectionChild[] { };
             var result = new List<SectionChild>();
             if (air.HasFlag(Air.West)) result.Add(new SectionChild(X - 1, Y, Z, Air.West));
@@ -204,7 +204,7 @@ namespace Construct.Model
             RemoveInnerAir(ref air, _wallAir);
             var result = new List<SectionChild>();
             // No wall flags means no supports at all, not even its own column.
-            if (air == 0)
+            if (air == Air.Null)
                 return result.ToArray();
             result.Add(WallChild(X, Y, Z));
             result.Add(WallChild(X, Y + 1, Z));

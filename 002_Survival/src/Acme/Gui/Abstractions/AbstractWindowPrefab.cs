@@ -45,6 +45,8 @@ namespace Acme.Gui.Abstractions
 
         public virtual void Unlisten()
         {
+            _interface?.Invoke();
+            _interface = null;
         }
 
         /// <summary>
