@@ -292,6 +292,15 @@ namespace Construct.Model
         /// Ordering is delegated to GlobalPosition.CompareGroundRoomWall.
         /// </summary>
         public int CompareTo(Section other) => GlobalPosition.CompareGroundRoomWall(this, other);
+
+        /// <summary>
+        /// Drops the inner flags (Ground, Center) the kept one is not, so the directions stay with
+        /// the kept flag.
+        /// </summary>
+        private static void RemoveInnerAir(ref Air air, Air keep)
+        {
+            air &= ~((Air.Ground | Air.Center) & ~keep);
+        }
     }
 
     /// <summary>
