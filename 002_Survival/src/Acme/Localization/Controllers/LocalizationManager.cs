@@ -127,5 +127,9 @@ namespace Acme.Localization.Controllers
             OnChanged?.Invoke();
             _languageChanged?.Fire();
         }
+        /// <summary>
+        /// The text telling the player's level is below a place's (key "YourLvlIsLess").
+        /// </summary>
+        public string GetYourLvlIsLessText() => GetText("YourLvlIsLess");
     }
 }
