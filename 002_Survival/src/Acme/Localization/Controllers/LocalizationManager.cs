@@ -127,6 +127,7 @@ namespace Acme.Localization.Controllers
             OnChanged?.Invoke();
             _languageChanged?.Fire();
         }
+
         /// <summary>
         /// The text telling the player's level is below a place's (key "YourLvlIsLess").
         /// </summary>
