@@ -10,6 +10,7 @@ namespace Survival.Scales.DataBase
         down,
         maxLimit,
         minLimit,
-        increment
+        increment,
+        Add
     }
 }
