@@ -28,12 +28,12 @@ namespace Survival.Widgets
         }
 
         /// <summary>
-        /// Recipe must not be null; Input and Output are passed to the slots as they are.
+        /// Recipe must not be null; Consume and Result are passed to the slots as they are.
         /// </summary>
         public void SetRecipe(StationRecipe recipe)
         {
-            _input.SetItem(recipe.Input);
-            _output.SetItem(recipe.Output);
+            _input.SetItem(recipe.Consume);
+            _output.SetItem(recipe.Result);
         }
     }
 }

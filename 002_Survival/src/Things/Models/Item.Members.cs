@@ -15,5 +15,15 @@ namespace Things.Models
         public ThingType Type => Uid;
 
         internal Item Copy() => (Item)MemberwiseClone();
+
+        /// <summary>
+        /// The thing's name: its uid, which the "Thing." localization keys use.
+        /// </summary>
+        public string Name => _uid;
+
+        /// <summary>
+        /// The item's small icon (CraftedItems/Icon).
+        /// </summary>
+        public UnityEngine.Sprite SmallIcon => UnityEngine.Resources.Load<UnityEngine.Sprite>($"CraftedItems/{Icon}");
     }
 }

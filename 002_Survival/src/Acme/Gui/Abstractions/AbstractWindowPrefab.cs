@@ -45,6 +45,13 @@ namespace Acme.Gui.Abstractions
 
         public virtual void Unlisten()
         {
+            _interface?.Invoke();
+            _interface = null;
         }
+
+        /// <summary>
+        /// Gathers what takes off the listeners the view's buttons got through SetAction.
+        /// </summary>
+        protected Action _interface;
     }
 }

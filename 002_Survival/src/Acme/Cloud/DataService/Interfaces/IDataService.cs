@@ -104,5 +104,20 @@ namespace Acme.Cloud.DataService.Interfaces
         string TryGetString(string key);
 
         bool TryGetBool(string key);
+
+        /// <summary>
+        /// The value kept under the key, or the default given (the flag tells whether the value is kept for the cloud).
+        /// </summary>
+        T Get<T>(T defaultValue, string key, bool cloud);
+
+        /// <summary>
+        /// Keeps the value under the key, writing it to the cloud as well when the flag says so.
+        /// </summary>
+        void Save<T>(T value, string key, bool cloud);
+
+        /// <summary>
+        /// The text kept under the key, or the fallback given when none is kept (the flag tells whether it is kept for the cloud).
+        /// </summary>
+        string GetData(string key, bool cloud, string defaultValue);
     }
 }

@@ -167,6 +167,7 @@ namespace Survival.Widgets.UI.Button
                 return;
             _onScale = true;
             _targetScale = Vector3.one * PressedScale;
+            PointerDown?.Invoke();
         }
 
         public virtual void OnPointerUp(PointerEventData eventData)
@@ -205,6 +206,21 @@ namespace Survival.Widgets.UI.Button
             }
         }
 
+        /// <summary>
+        /// Shows the button's object.
+        /// </summary>
+        public void Show() => gameObject.SetActive(true);
+
+        /// <summary>
+        /// Fired when the button is pressed down (if it takes clicks).
+        /// </summary>
+        public Action PointerDown;
+
+        /// <summary>
+        /// Lets the button take clicks or not, as Interactable does.
+        /// </summary>
+        public void SetEnable(bool isEnable) => interactable = isEnable;
+
         private sealed class Subscription : IDisposable
         {
             private UISimpleButton _button;
@@ -223,5 +239,45 @@ namespace Survival.Widgets.UI.Button
                 _button = null;
             }
         }
+
+        /// <summary>
+        /// Sets the listener and adds its removal to the given unlisten chain.
+        /// </summary>
+        public void SetAction(Action click, ref Action unlisten)
+        {
+            Listen(click);
+            unlisten += Unlisten;
+        }
+
+        /// <summary>
+        /// The cost the button stands for: -1 free, 0 a video, 1 the premium currency (as
+        /// ButtonWithCost's CostType). A plain button only keeps it.
+        /// </summary>
+        public void SetType(int type) => _costType = type;
+
+        private int _costType;
+
+        /// <summary>
+        /// Gives the button its normal look.
+        /// </summary>
+        public void ShowEnabled() => Down = false;
+
+        /// <summary>
+        /// Gives the button its greyed, pressed-down look.
+        /// </summary>
+        public void ShowDisabled() => Down = true;
+
+        /// <summary>
+        /// Marks the button highlighted (a tutorial's focus on it) or not.
+        /// </summary>
+        public void Focus(bool focus) => _highlightState = focus;
+
+        /// <summary>
+        /// The button as its click event: AddListener adds a listener beside those already set,
+        /// RemoveAllListeners drops them all.
+        /// </summary>
+        public UISimpleButton jButtonEvent => this;
+
+        public void AddListener(Action click) => AddClick(click);
     }
 }

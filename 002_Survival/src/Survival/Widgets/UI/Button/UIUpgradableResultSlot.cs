@@ -1,4 +1,6 @@
+using Things.Models;
 using UnityEngine;
+using UnityEngine.UI;
 
 namespace Survival.Widgets.UI.Button
 {
@@ -7,5 +9,58 @@ namespace Survival.Widgets.UI.Button
     /// </summary>
     public class UIUpgradableResultSlot : MonoBehaviour
     {
+        [SerializeField] private Image _icon;
+        [SerializeField] private Text _count;
+
+        /// <summary>
+        /// Shows the item's icon (from CraftedItems) and the quantity.
+        /// </summary>
+        public void Set(string icon, int quantity)
+        {
+            _icon.sprite = Resources.Load<Sprite>($"CraftedItems/{icon}");
+            _count.text = quantity.ToString();
+        }
+
+        /// <summary>
+        /// Shows the thing's icon and how many there are against how many are needed ("have/need").
+        /// </summary>
+        public void Show(string thing, int need, int have)
+        {
+            Init(thing, have);
+            _count.text = $"{have}/{need}";
+        }
+
+        /// <summary>
+        /// Shows the thing's icon and the amount.
+        /// </summary>
+        public void Init(string thing, int amount)
+        {
+            Set(Items.Instance.GetOrNull(thing)?.Icon, amount);
+        }
+
+        /// <summary>
+        /// Empties the slot.
+        /// </summary>
+        public void Clean()
+        {
+            _icon.sprite = null;
+            _count.text = "";
+        }
+
+        /// <summary>
+        /// Shows the item's icon alone, without a quantity.
+        /// </summary>
+        public void Set(string icon)
+        {
+            _icon.sprite = Resources.Load<Sprite>($"CraftedItems/{icon}");
+        }
+
+        /// <summary>
+        /// Shows or hides the item in the slot.
+        /// </summary>
+        public void EnableResult(bool isEnable)
+        {
+            _icon.gameObject.SetActive(isEnable);
+        }
     }
 }
