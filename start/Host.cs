@@ -42,7 +42,7 @@ namespace Start
                 "DefaultNamespace.SkillsInstaller", "DefaultNamespace.EnvironmentMobileInstaller",
                 "Survival.ShowFreeCoins.ShowFreeCoinsInstaller",
                 "Survival.ShowFreeCoins.ShowFreeCoinsPrefabInstaller", "Installers.LocalPushSettingsInstaller",
-                "DefaultNamespace.AdvancedShop.AdvanceShopPanel.AdditionalPrefabs.StopTimersInstaller" },
+                "DefaultNamespace.AdvancedShop.AdvanceShopPanel.AdditionalPrefabs.StopTimersInstaller", "FX.FxInstaller" },
         };
 
         static readonly Assembly Game = Assembly.Load("Game");

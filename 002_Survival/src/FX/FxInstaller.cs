@@ -11,7 +11,7 @@ namespace FX
         {
             // Binds FxSpawner under its interfaces so Zenject calls its Initialize; a single
             // instance receives the serialized database.
-            Container.BindInterfacesTo<FxSpawner>()
+            Container.BindInterfacesAndSelfTo<FxSpawner>()
                 .AsSingle()
                 .WithArguments(_database);
         }
