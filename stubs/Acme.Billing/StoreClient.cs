@@ -15,6 +15,7 @@ namespace Acme.Billing.Client
 
         private readonly HashSet<string> _paid = new HashSet<string>();
         private readonly Dictionary<string, DateTime> _subscriptions = new Dictionary<string, DateTime>();
+        private readonly HashSet<string> _owned = new HashSet<string>();
 
         /// <summary>
         /// Test-only: the next purchase of this product goes through.
@@ -30,8 +31,16 @@ namespace Acme.Billing.Client
         /// </summary>
         public void Purchase(string productId, Action<int> onResult)
         {
-            onResult?.Invoke(_paid.Remove(productId) ? Ok : BillingUnavailable);
+            var paid = _paid.Remove(productId);
+            if (paid)
+                _owned.Add(productId);
+            onResult?.Invoke(paid ? Ok : BillingUnavailable);
         }
+
+        /// <summary>
+        /// The products the store holds as bought: only those whose purchase went through here.
+        /// </summary>
+        public IReadOnlyCollection<string> Owned => _owned;
 
         /// <summary>
         /// The subscription's end date, or null when the store holds none (the default).

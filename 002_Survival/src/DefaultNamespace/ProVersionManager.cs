@@ -43,7 +43,7 @@ namespace DefaultNamespace
 
         private void Save()
         {
-            _dataService.BoolRegisterValue(_dataService.Get(SAVE_KEY), IsProVersionPurchased);
+            _dataService.BoolRegisterValue(SAVE_KEY, IsProVersionPurchased);
         }
 
         private void OnInitMarket(bool state)

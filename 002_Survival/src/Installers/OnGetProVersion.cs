@@ -7,5 +7,9 @@ namespace Installers
     /// </summary>
     public class OnGetProVersion : Signal<bool>
     {
+        /// <summary>
+        /// Tells the pro version status to the listeners.
+        /// </summary>
+        public void Get(bool isPro) => Invoke(isPro);
     }
 }

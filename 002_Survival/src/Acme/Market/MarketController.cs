@@ -48,5 +48,26 @@ namespace Acme.Market
         {
             return Store.GetPrice(productId);
         }
+
+        private MarketInitState _initState;
+
+        public MarketInitState InitState => _initState ??= new MarketInitState();
+
+        /// <summary>
+        /// The callback waits for InitState.Proceed.
+        /// </summary>
+        public void Init(Action<bool> onInit)
+        {
+            InitState.Add(onInit);
+        }
+
+        /// <summary>
+        /// Asks the store for the purchases it holds: true only when it holds a product bought
+        /// through it; false when it holds none.
+        /// </summary>
+        public void BuyValidate(Action<bool> onValidate)
+        {
+            onValidate?.Invoke(Store.Owned.Count > 0);
+        }
     }
 }

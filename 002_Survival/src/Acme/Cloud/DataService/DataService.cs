@@ -157,5 +157,11 @@ namespace Acme.Cloud.DataService
         public void Save<T>(T value, string key, bool cloud) => WriteToStorageAndCloud(key, value, cloud);
 
         public string GetData(string key, bool cloud, string defaultValue) => Get(defaultValue, key, cloud);
+
+        public bool BoolGet(string key) => Load(key, false);
+
+        public void BoolRegisterValue(string key, bool value) => Set(key, value);
+
+        public bool IsNewYear => Load("IsNewYear", false);
     }
 }

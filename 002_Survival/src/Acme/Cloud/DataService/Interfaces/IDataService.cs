@@ -119,5 +119,17 @@ namespace Acme.Cloud.DataService.Interfaces
         /// The text kept under the key, or the fallback given when none is kept (the flag tells whether it is kept for the cloud).
         /// </summary>
         string GetData(string key, bool cloud, string defaultValue);
+
+        /// <summary>
+        /// The flag kept under the key, or false when none is kept.
+        /// </summary>
+        bool BoolGet(string key);
+
+        void BoolRegisterValue(string key, bool value);
+
+        /// <summary>
+        /// The holiday flag of the player's data (set by the cloud's data); false when none is kept.
+        /// </summary>
+        bool IsNewYear { get; }
     }
 }
