@@ -104,14 +104,14 @@ namespace DefaultNamespace.TimeOffers
         public void Refresh(List<TimeOffer> activeOffers)
         {
             var old = _buttons
-                .Where(x => activeOffers.All(y => y.Uid != x.Offer.Uid))
+                .Where(x => activeOffers.All(y => y.ShopUid != x.Offer.ShopUid))
                 .ToList();
             old.ForEach(x => _buttons.Remove(x));
             // These stale buttons are destroyed without an Unlisten call, unlike in
             // DestroyButtons.
             old.ForEach(x => _panel.RemoveButton(x));
 
-            var newOffers = activeOffers.Where(x => _buttons.All(y => y.Offer.Uid != x.Uid)).ToList();
+            var newOffers = activeOffers.Where(x => _buttons.All(y => y.Offer.ShopUid != x.ShopUid)).ToList();
 
             foreach (var offer in newOffers)
                 AddButton(offer, null);

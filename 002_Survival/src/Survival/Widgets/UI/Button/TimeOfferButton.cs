@@ -1,4 +1,6 @@
+using System;
 using Acme.Utils;
+using DefaultNamespace.TimeOffers;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -24,5 +26,33 @@ namespace Survival.Widgets.UI.Button
             // time.Time() comes from Acme.Utils and does the formatting.
             _timer.text = time.Time();
         }
+
+        private string _uid;
+        private Action<string> _onClick;
+
+        /// <summary>
+        /// The offer the button stands for.
+        /// </summary>
+        public TimeOffer Offer { get; private set; }
+
+        /// <summary>
+        /// Shows the offer's icon; the button stands for the offer's shop uid.
+        /// </summary>
+        public void SetOffer(TimeOffer offer)
+        {
+            Offer = offer;
+            _uid = offer.ShopUid;
+            SetIcon(offer.Icon);
+        }
+
+        /// <summary>
+        /// Keeps the handler that Listen hands the offer's uid to.
+        /// </summary>
+        public void SetAction(Action<string> onClick) => _onClick = onClick;
+
+        /// <summary>
+        /// A click hands the offer's uid to the handler kept by SetAction.
+        /// </summary>
+        public void Listen() => Listen(() => _onClick?.Invoke(_uid));
     }
 }
