@@ -1,9 +1,9 @@
 using System;
 
-namespace Survival
+namespace Survival.Islands
 {
     /// <summary>
-    /// Time texts of the windows.
+    /// Time texts of the island windows (kept out of namespace Survival.Texts, which EventPanel imports).
     /// </summary>
     public static class Texts
     {
