@@ -15,7 +15,6 @@ namespace Acme.Billing.Client
 
         private readonly HashSet<string> _paid = new HashSet<string>();
         private readonly Dictionary<string, DateTime> _subscriptions = new Dictionary<string, DateTime>();
-        private readonly HashSet<string> _owned = new HashSet<string>();
 
         /// <summary>
         /// Test-only: the next purchase of this product goes through.
@@ -31,16 +30,8 @@ namespace Acme.Billing.Client
         /// </summary>
         public void Purchase(string productId, Action<int> onResult)
         {
-            var paid = _paid.Remove(productId);
-            if (paid)
-                _owned.Add(productId);
-            onResult?.Invoke(paid ? Ok : BillingUnavailable);
+            onResult?.Invoke(_paid.Remove(productId) ? Ok : BillingUnavailable);
         }
-
-        /// <summary>
-        /// The products the store holds as bought: only those whose purchase went through here.
-        /// </summary>
-        public IReadOnlyCollection<string> Owned => _owned;
 
         /// <summary>
         /// The subscription's end date, or null when the store holds none (the default).

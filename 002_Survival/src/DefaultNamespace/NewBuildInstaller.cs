@@ -31,12 +31,5 @@ namespace DefaultNamespace
 			var limit = new LimitChecker(limits, _settings);
 			Container.Bind<ILimitChecker>().FromInstance(limit);
 		}
-
-		/// <summary>
-		/// Puts a building up now; the building facade and the proxy builder hold it.
-		/// </summary>
-		public class BuildNow
-		{
-		}
 	}
 }

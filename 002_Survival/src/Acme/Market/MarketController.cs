@@ -62,12 +62,11 @@ namespace Acme.Market
         }
 
         /// <summary>
-        /// Asks the store for the purchases it holds: true only when it holds a product bought
-        /// through it; false when it holds none.
+        /// Asks the store whether it holds a running subscription: true only then.
         /// </summary>
         public void BuyValidate(Action<bool> onValidate)
         {
-            onValidate?.Invoke(Store.Owned.Count > 0);
+            onValidate?.Invoke(Store.Subscriptions.Values.Any(expires => expires > DateTime.UtcNow));
         }
     }
 }

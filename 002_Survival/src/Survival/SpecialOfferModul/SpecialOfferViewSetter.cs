@@ -31,7 +31,7 @@ namespace Survival.SpecialOfferModul
             // _amountTexts must be as long as _itemImages, or indexing throws.
             for (int i = 0; i < _itemImages.Length; i++)
             {
-                _itemImages[i].sprite = Resources.Load<Sprite>($"CraftedItems/{items[i].Icon}");
+                _itemImages[i].sprite = Resources.Load<Sprite>(items[i].Icon);
                 _amountTexts[i].text = amount[i].ToString();
             }
         }

@@ -12,17 +12,20 @@ namespace DefaultNamespace.ModernShop.Other
             _txt.text = mark < 99 ? mark.ToString() : "99+";
         }
 
-        /// <summary>
-        /// The mark is shown while the bar that holds it listens.
-        /// </summary>
-        public void Listen()
-        {
-            gameObject.SetActive(true);
-        }
+        private bool _listening;
 
-        public void Unlisten()
+        /// <summary>
+        /// While the bar that holds it listens, the mark shows the shop's mail count
+        /// (RedMarkerForShop.ScoreMarked, counted each second).
+        /// </summary>
+        public void Listen() => _listening = true;
+
+        public void Unlisten() => _listening = false;
+
+        private void Update()
         {
-            gameObject.SetActive(false);
+            if (_listening)
+                Show(RedMarkerForShop.ScoreMarked);
         }
     }
 }

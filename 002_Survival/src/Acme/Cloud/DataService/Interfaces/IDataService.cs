@@ -128,7 +128,7 @@ namespace Acme.Cloud.DataService.Interfaces
         void BoolRegisterValue(string key, bool value);
 
         /// <summary>
-        /// The holiday flag of the player's data (set by the cloud's data); false when none is kept.
+        /// The holiday flag kept under "IsNewYear"; false when none is kept.
         /// </summary>
         bool IsNewYear { get; }
     }
