@@ -1,4 +1,5 @@
 using System.Linq;
+using DefaultNamespace.AdvancedShop.AdvanceShopPanel.AdditionalPrefabs;
 using Start;
 using Stories.Managers;
 using UnityEngine;
@@ -22,6 +23,9 @@ namespace Game.Tests.Start
 
             Assert.Empty(Debug.Lines.Skip(logged).Where(l => l.StartsWith("Exception")));
             Assert.NotNull(host.Context.Container.Resolve<StorieWindowManager>());
+            // The rifle and ammo inject the FX spawner by class; the shop's timers load their saved list.
+            Assert.NotNull(host.Context.Container.Resolve<FX.FxSpawner>());
+            Assert.False(host.Context.Container.Resolve<IStopTimers>().IsStart("offer"));
         }
     }
 }
