@@ -13,6 +13,7 @@ namespace Acme.Market
     public class MarketController
     {
         [Inject(Optional = true)] private StoreClient _store;
+        private MarketInitState _initState;
 
         private StoreClient Store => _store ??= new StoreClient();
 
@@ -48,8 +49,6 @@ namespace Acme.Market
         {
             return Store.GetPrice(productId);
         }
-
-        private MarketInitState _initState;
 
         public MarketInitState InitState => _initState ??= new MarketInitState();
 

@@ -7,12 +7,12 @@ namespace DefaultNamespace.ModernShop.Other
     {
         [SerializeField] private Text _txt;
 
+        private bool _listening;
+
         public void Show(int mark)
         {
             _txt.text = mark < 99 ? mark.ToString() : "99+";
         }
-
-        private bool _listening;
 
         /// <summary>
         /// While the bar that holds it listens, the mark shows the shop's mail count

@@ -14,6 +14,9 @@ namespace Survival.Widgets.UI.Button
         [SerializeField] private Image _icon;
         [SerializeField] private Text _timer;
 
+        private string _uid;
+        private Action<string> _onClick;
+
         public string Uid => _uid;
 
         public void SetIcon(string icon)
@@ -26,9 +29,6 @@ namespace Survival.Widgets.UI.Button
             // time.Time() comes from Acme.Utils and does the formatting.
             _timer.text = time.Time();
         }
-
-        private string _uid;
-        private Action<string> _onClick;
 
         /// <summary>
         /// The offer the button stands for.

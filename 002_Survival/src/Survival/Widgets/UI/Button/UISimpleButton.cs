@@ -41,6 +41,7 @@ namespace Survival.Widgets.UI.Button
 
         private Action _click;
         private bool _blocked;
+        private int _costType;
 
         public virtual void Listen(Action click)
         {
@@ -254,8 +255,6 @@ namespace Survival.Widgets.UI.Button
         /// ButtonWithCost's CostType). A plain button only keeps it.
         /// </summary>
         public void SetType(int type) => _costType = type;
-
-        private int _costType;
 
         /// <summary>
         /// Gives the button its normal look.

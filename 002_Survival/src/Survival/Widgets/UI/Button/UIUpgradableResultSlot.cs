@@ -17,7 +17,7 @@ namespace Survival.Widgets.UI.Button
         /// </summary>
         public void Set(string icon, int quantity)
         {
-            _icon.sprite = Resources.Load<Sprite>($"CraftedItems/{icon}");
+            Set(icon);
             _count.text = quantity.ToString();
         }
 
