@@ -18,11 +18,21 @@ namespace Nordarex.SKYMASTER
 		// Token: 0x06003CD9 RID: 15577 RVA: 0x00F628B0 File Offset: 0x00F628B0
 		private void Start()
 		{
+			// The weather the scene starts with shows at once.
+			Apply_Weather(1f);
 		}
 
 		// Token: 0x06003CDA RID: 15578 RVA: 0x00F872D0 File Offset: 0x00F872D0
 		private void Awake()
 		{
+			if (Hero == null && Tag_based_player)
+			{
+				var hero = GameObject.FindGameObjectWithTag(Player_tag);
+				if (hero != null)
+					Hero = hero.transform;
+			}
+			if (SUN_LIGHT != null)
+				MAIN = SUN_LIGHT.GetComponent<Light>();
 		}
 
 		// Token: 0x06003CDB RID: 15579 RVA: 0x00F87388 File Offset: 0x00F87388
@@ -43,26 +53,138 @@ namespace Nordarex.SKYMASTER
 		// Token: 0x06003CDE RID: 15582 RVA: 0x00F875EC File Offset: 0x00F875EC
 		private void Make_Fog_Dissappear(float speed)
 		{
+			RenderSettings.fogDensity = Mathf.MoveTowards(RenderSettings.fogDensity, 0f, speed);
+			if (RenderSettings.fogDensity <= 0f)
+				RenderSettings.fog = false;
 		}
 
 		// Token: 0x06003CDF RID: 15583 RVA: 0x00F8642C File Offset: 0x00F8642C
 		private void Make_Fog_Appear(Color Fog_Color, float density, FogMode mode, float speed, int Season)
 		{
+			RenderSettings.fog = Use_fog;
+			RenderSettings.fogMode = mode;
+			RenderSettings.fogColor = Color.Lerp(RenderSettings.fogColor, Fog_Color, speed);
+			RenderSettings.fogDensity = Mathf.MoveTowards(RenderSettings.fogDensity, density * Fog_Density_Mult, speed);
 		}
 
 		// Token: 0x06003CE0 RID: 15584 RVA: 0x00F876AC File Offset: 0x00F876AC
 		private void Make_Appear(GameObject Particle_OBJ, ParticleSystem[] ParticleOBJ_Ps, ParticleSystem ParticleOBJ_P, int max_particles, bool reset_pcount, int rate)
 		{
+			if (Particle_OBJ != null && !Particle_OBJ.activeSelf)
+				Particle_OBJ.SetActive(true);
 		}
 
 		// Token: 0x06003CE1 RID: 15585 RVA: 0x00F87AA8 File Offset: 0x00F87AA8
 		private void Make_Dissappear(GameObject Particle_OBJ, ParticleSystem[] ParticleOBJ_Ps, ParticleSystem ParticleOBJ_P, int min_particles, int rate, bool pull_downward, bool on_lowest)
 		{
+			if (Particle_OBJ != null && Particle_OBJ.activeSelf)
+				Particle_OBJ.SetActive(false);
 		}
 
 		// Token: 0x06003CE2 RID: 15586 RVA: 0x00F66D58 File Offset: 0x00F66D58
 		private void Update()
 		{
+			// The clock runs SPEED hours a second; past midnight the day, and after days_per_month days
+			// the month, moves on.
+			if (Auto_Cycle_Sky && Application.isPlaying)
+				Current_Time += Time.deltaTime * SPEED;
+			if (Current_Time >= 24f)
+			{
+				Current_Time -= 24f;
+				Current_Day++;
+				days_since_last_month_inc++;
+			}
+			if (days_since_last_month_inc >= days_per_month)
+			{
+				days_since_last_month_inc = 0;
+				Current_Month = Current_Month % 12 + 1;
+			}
+			// Seasons 1 to 4: spring from March, summer from June, autumn from September, winter from December.
+			if (Seasonal_change_auto)
+				Season = (Current_Month + 9) % 12 / 3 + 1;
+
+			Run_Weather_Events();
+			Apply_Weather(Time.deltaTime * DawnAppearSpeed);
+
+			if (SunSystem != null && (!LimitSunUpdateRate || Time.time - last_sun_update >= Update_sun_every))
+			{
+				last_sun_update = Time.time;
+				// Noon puts the sun overhead (90 degrees), six in the morning on the horizon.
+				SunSystem.transform.eulerAngles = new Vector3((Current_Time - 6f) / 24f * 360f + Rot_Sun_X, Rot_Sun_Y, Rot_Sun_Z);
+			}
+			if (MAIN != null)
+			{
+				var day = Current_Time > 6f && Current_Time < 18f;
+				MAIN.intensity = Mathf.MoveTowards(MAIN.intensity, day ? Max_sun_intensity : Min_sun_intensity,
+					Time.deltaTime * (day ? To_max_intensity_speed : To_min_intensity_speed));
+			}
+		}
+
+		/// <summary>
+		/// An event starts its weather while the date and hour are inside its window (once its chance is
+		/// met) and hands over to its follow-up weather when the window ends; an event that doesn't loop
+		/// runs once.
+		/// </summary>
+		private void Run_Weather_Events()
+		{
+			if (WeatherEvents == null)
+				return;
+			foreach (var weatherEvent in WeatherEvents.ToArray())
+			{
+				var inside = Current_Month >= weatherEvent.EventStartMonth && Current_Month <= weatherEvent.EventEndMonth
+					&& Current_Day >= weatherEvent.EventStartDay && Current_Day <= weatherEvent.EventEndDay
+					&& Current_Time >= weatherEvent.EventStartHour && Current_Time <= weatherEvent.EventEndHour;
+				if (inside && !weatherEvent.is_activated && (weatherEvent.concurrent || !WeatherEvents.Exists(e => e.is_activated))
+					&& UnityEngine.Random.value < weatherEvent.Chance)
+				{
+					weatherEvent.is_activated = true;
+					currentWeatherName = (Volume_Weather_types)weatherEvent.Weather_type;
+				}
+				else if (!inside && weatherEvent.is_activated)
+				{
+					weatherEvent.is_activated = false;
+					currentWeatherName = (Volume_Weather_types)weatherEvent.FollowUpWeather;
+					if (!weatherEvent.loop)
+						WeatherEvents.Remove(weatherEvent);
+				}
+			}
+		}
+
+		/// <summary>
+		/// Fog and rain follow the current weather, fog in the season's colour of the hour.
+		/// </summary>
+		private void Apply_Weather(float speed)
+		{
+			var night = Current_Time < 6f || Current_Time > 20f;
+			var dusk = !night && Current_Time > 17f;
+			var fog = Season == 1 ? (night ? Spring_fog_night : dusk ? Spring_fog_dusk : Spring_fog_day)
+				: Season == 3 ? (night ? Autumn_fog_night : dusk ? Autumn_fog_dusk : Autumn_fog_day)
+				: Season == 4 ? (night ? Winter_fog_night : dusk ? Winter_fog_dusk : Winter_fog_day)
+				: (night ? Summer_fog_night : dusk ? Summer_fog_dusk : Summer_fog_day);
+			switch (currentWeatherName)
+			{
+				case Volume_Weather_types.Foggy:
+				case Volume_Weather_types.RollingFog:
+					Make_Fog_Appear(fog, 0.01f * WeatherSeverity, FogMode.ExponentialSquared, speed, Season);
+					break;
+				case Volume_Weather_types.HeavyFog:
+				case Volume_Weather_types.SnowStorm:
+				case Volume_Weather_types.FreezeStorm:
+					Make_Fog_Appear(fog, 0.03f * WeatherSeverity, FogMode.ExponentialSquared, speed, Season);
+					break;
+				default:
+					Make_Fog_Dissappear(speed * Fog_Density_Speed);
+					break;
+			}
+			var rain = currentWeatherName == Volume_Weather_types.Rain;
+			var storm = currentWeatherName == Volume_Weather_types.HeavyStorm || currentWeatherName == Volume_Weather_types.HeavyStormDark
+				|| currentWeatherName == Volume_Weather_types.LightningStorm;
+			if (rain) Make_Appear(Rain_Mild, Mild_Rain_P, null, Real_cloud_max_part, false, 1);
+			else Make_Dissappear(Rain_Mild, Mild_Rain_P, null, 0, 1, false, false);
+			if (storm) Make_Appear(Rain_Heavy, Heavy_Rain_P, null, Storm_cloud_max_part, false, 1);
+			else Make_Dissappear(Rain_Heavy, Heavy_Rain_P, null, 0, 1, false, false);
+			if (currentWeatherName == Volume_Weather_types.SnowStorm) Make_Appear(SnowStorm_OBJ, SnowStorm_P, null, Snow_max_part, false, 1);
+			else Make_Dissappear(SnowStorm_OBJ, SnowStorm_P, null, 0, 1, false, false);
 		}
 
 		/// <summary>
