@@ -4,6 +4,9 @@ using DG.Tweening;
 using Zenject;
 using UnityEngine;
 using Data.Location.Data;
+using Data.Location.Places;
+using DataWorkers.Saver;
+using DefaultNamespace.Places;
 
 namespace DefaultNamespace {
     public partial class LocationInstaller : MonoInstaller {
@@ -25,6 +28,12 @@ namespace DefaultNamespace {
         /// Zenject calls this while the scene container is being built.
         /// </summary>
         public override void InstallBindings() {
+            Container.BindInstance(_locationSettings);
+            InstallDrop();
+            InstallPlaces();
+            InstallEnvironment();
+            InstallGardenbeds();
+            InstallEnemies();
         }
 
         /// <summary>
@@ -32,15 +41,28 @@ namespace DefaultNamespace {
         /// garden beds and enemies.
         /// </summary>
         private void InstallDrop(){
+            Container.BindInstance(_dropGeneratorData);
+            Container.Bind<DropGeneratorSaver>().AsSingle();
         }
 
         private void InstallPlaces() {
+            Container.BindInstance(_locationData);
+            Container.Bind<PlaceCreated>().AsSingle();
+            Container.Bind<PlaceDestroyed>().AsSingle();
+            Container.Bind<PlaceSaver>().AsSingle();
+            Container.BindInterfacesAndSelfTo<global::Data.Location.PlaceManager>().AsSingle();
+            Container.BindInterfacesAndSelfTo<PlaceGenerator>().AsSingle();
+            Container.Bind<NewPlaceCreatedListSaver>().AsSingle();
+            Container.BindInterfacesAndSelfTo<NewPlaceManager>().AsSingle();
+            Container.BindInterfacesAndSelfTo<PlaceChecker>().AsSingle();
         }
 
         private void InstallEnvironment() {
         }
 
         private void InstallGardenbeds() {
+            Container.BindInstance(_gardenbedData);
+            Container.BindInstance(_gardenbedObjectsData);
         }
 
         private void InstallEnemies() {

@@ -1,3 +1,4 @@
+using DefaultNamespace.Places.NewPlaces.Data;
 using Il2CppDummyDll;
 using Survival.Helpers;
 using UnityEngine;
@@ -31,5 +32,11 @@ namespace DefaultNamespace
         /// </summary>
         public Range NextLocationX;
         public Range LocationWidthCoridor;
+
+        /// <summary>
+        /// The locations the places are made from, and the name of the object that holds the places.
+        /// </summary>
+        public NewLocationData Data;
+        public string LocationViewName = "Location";
     }
 }

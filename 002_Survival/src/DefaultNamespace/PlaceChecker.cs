@@ -4,13 +4,14 @@ using Data.Location.Places;
 using DefaultNamespace.Places.NewPlaces.Data;
 using JetBrains.Annotations;
 using UnityEngine;
+using Zenject;
 
 namespace DefaultNamespace
 {
 	  /// <summary>
 	  /// Tracks the bounds of each live area, so a point can be matched to the area that holds it.
 	  /// </summary>
-	  public class PlaceChecker : IDisposable
+	  public class PlaceChecker : IInitializable, IDisposable
 	  {
 		    public class LocationValue
 		    {
@@ -79,8 +80,16 @@ namespace DefaultNamespace
 			      _list.Remove(location);
 		    }
 
+		    public void Initialize()
+		    {
+			      _placeCreated.AddListener(OnPlaceCreated);
+			      _placeDestroyed.AddListener(OnPlaceDestroyed);
+		    }
+
 		    public void Dispose()
 		    {
+			      _placeCreated.RemoveListener(OnPlaceCreated);
+			      _placeDestroyed.RemoveListener(OnPlaceDestroyed);
 		    }
 	  }
 }

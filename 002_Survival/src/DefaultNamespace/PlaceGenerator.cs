@@ -1,14 +1,12 @@
 using System;
 using System.Collections.Generic;
 using DataWorkers.Saver;
-using Places.Generators;
 
 namespace DefaultNamespace
 {
-	  using Data.Location;
-	  using Data.Location.Places;
+	  using global::Data.Location;
+	  using global::Data.Location.Places;
 	  using UnityEngine;
-	  using Utils;
 
 	  /// <summary>
 	  /// Places area prefabs at fixed z offsets, saves them, then raises the creation signal so
@@ -24,6 +22,7 @@ namespace DefaultNamespace
 
 		    private Transform _view;
 		    private readonly List<GameObject> _objects = new List<GameObject>();
+		    private Action _onEndLoadGeneration;
 
 		    /// <summary>
 		    /// The saver is cleared first, so a first generation never mixes with a previously
@@ -35,7 +34,7 @@ namespace DefaultNamespace
 			      GenerateFirst();
 			      Save();
 			      // Raised only after Save, so listeners see a map that is already stored.
-			      _placeCreated();
+			      _objects.ForEach(_placeCreated.Invoke);
 		    }
 
 		    /// <summary>
@@ -67,7 +66,7 @@ namespace DefaultNamespace
 
 		    private GameObject GeneratePlace(int x)
 		    {
-			      var place  = _placeManager.GetPrefab(x);
+			      var place  = _placeManager.GetVillageForLength(x);
 			      return place == null ? null : place.gameObject;
 		    }
 
@@ -101,22 +100,37 @@ namespace DefaultNamespace
 
 		    public void ListenOnEndLoadGeneration(Action onEnd)
 		    {
+			      _onEndLoadGeneration += onEnd;
 		    }
 
 		    public void UnListen(Action oneEnd)
 		    {
+			      _onEndLoadGeneration -= oneEnd;
 		    }
 
 		    public void DestroyAll()
 		    {
+			      Destroy(new List<GameObject>(_objects));
 		    }
 
 		    public void EndGenerationInvoke()
 		    {
+			      _onEndLoadGeneration?.Invoke();
 		    }
 
+		    /// <summary>
+		    /// The places up to 10 units past the current tile go, and one more area is placed about 30
+		    /// units beyond the last one.
+		    /// </summary>
 		    public void Regeneration(int currentTile)
 		    {
+			      DestroyUnnecessary(currentTile * _settings.CELL_SIZE);
+			      var count = _objects.Count;
+			      var last = count == 0 ? currentTile * _settings.CELL_SIZE : (int) _objects[count - 1].transform.localPosition.z;
+			      Generate(last + 30);
+			      Save();
+			      for (var i = count; i < _objects.Count; i++)
+				        _placeCreated.Invoke(_objects[i]);
 		    }
 
 		    /// <summary>
@@ -155,10 +169,12 @@ namespace DefaultNamespace
 
 		    private void GenerateDropOnPlace(GameObject go, int unique)
 		    {
+			      _dropGeneratorForPlaces.Generate(go, GetUnique(unique));
 		    }
 
 		    private void DestroyDropOnPlace(GameObject go)
 		    {
+			      _dropGeneratorForPlaces.Destroy(go, GetUnique((int) go.transform.localPosition.z));
 		    }
 
 		    private string GetUnique(int unique)

@@ -2,10 +2,11 @@ using System.Collections.Generic;
 using System.Linq;
 using DefaultNamespace;
 using UnityEngine;
+using Zenject;
 
 namespace Data.Location
 {
-    public class PlaceManager
+    public class PlaceManager : IInitializable
     {
         private readonly LocationSettings _settings;
         private static readonly List<string> _namePlaces = new () { "Boat", "Village", "Boat", "30", $"{LocationType.START}" };
@@ -14,15 +15,17 @@ namespace Data.Location
         private int _lastX;
         private int _currentNamePlace;
 
-        private void Initialize()
+        public void Initialize()
         {
             _placesData = _settings.Data.GetData()
                 .ToDictionary(item => item.Key, item => new Data.PlacesLoader(item.Key));
+            foreach (var uid in _placesData.Keys)
+                InitialPlace(uid);
         }
 
         private void InitialPlace(string uid)
         {
-            _placesData[uid].Initialize();
+            _placesData[uid].LoadPlaces();
         }
 
         public void SetLastX(int x)
@@ -46,17 +49,17 @@ namespace Data.Location
 
         public GameObject GetVillage(string uid)
         {
-            return _placesData[uid].GetPlace();
+            return _placesData[uid].GetFirst();
         }
         
         private GameObject GetRandomVillage()
         {
-            return _placesData[_namePlaces[_currentNamePlace]].GetRandomPlace();
+            return _placesData[_namePlaces[_currentNamePlace]].GetRandom();
         }
         
         private GameObject GetFirstVillage()
         {
-            return _placesData[_namePlaces[0]].GetPlace();
+            return _placesData[_namePlaces[0]].GetFirst();
         }
 
         private Data.PlacesLoader GetCurrentPlaces()

@@ -19,5 +19,10 @@ namespace Data.Location.Data
         /// </summary>
         [Il2CppDummyDll.Token(Token = "0x40007D0")][Il2CppDummyDll.FieldOffset(Offset = "0x20")][HideInInspector]
         public bool IsEstablished;
+        /// <summary>
+        /// A row of the places sheet: the place's uid and the name of its prefab.
+        /// </summary>
+        public string UID;
+        public string Prefab;
     }
 }

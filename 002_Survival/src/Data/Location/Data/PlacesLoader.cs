@@ -16,6 +16,24 @@ namespace Data.Location.Data
         private List<GameObject> _villages = new List<GameObject>();
         private List<PlaceComponent> _places = new List<PlaceComponent>();
 
+        public PlacesLoader(string uid)
+        {
+            _uid = uid;
+        }
+
+        /// <summary>
+        /// The bounds of this place, from its first prefab's PlaceSize.
+        /// </summary>
+        public Vector3 Size
+        {
+            get
+            {
+                var place = _places.Count == 0 ? null : GetFirst();
+                var size = place == null ? null : place.GetComponent<global::Data.Location.Places.PlaceSize>();
+                return size == null ? Vector3.zero : size.Size;
+            }
+        }
+
         public GameObject GetPlace(string uid)
         {
             var index = _places.FindIndex(x => x.UID == uid);
@@ -46,13 +64,13 @@ namespace Data.Location.Data
         /// <summary>
         /// The row list is cleared before each load so rows are not added twice.
         /// </summary>
-        private void LoadPlaces()
+        public void LoadPlaces()
         {
             _places.Clear();
             
             _villages = Resources.LoadAll<GameObject>("Data/Locations/Places").ToList();
 
-            var pathForSpreadsheet = _resourceType.GetName() + "/Places";
+            var pathForSpreadsheet = _resourceType.ToString() + "/Places";
             var path = DataDownloader.DownloadJson(pathForSpreadsheet, typeof(PlaceComponent));
             _places.AddRange(JsonConverter.Deserialize<PlaceComponent>(path));
         }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using Data.Survider.Story;
 using Survival.Models;
 using UnityEngine;
@@ -25,73 +26,119 @@ namespace DefaultNamespace.Places.NewPlaces.Data
 
         public List<NewLocationValue> GetAllOrdinary()
         {
-            return null;
+            return _data.Where(x => x.Type != NewLocationsType.Story).SelectMany(x => x.Locations).ToList();
         }
 
         /// <summary>
-        /// Returns 0 for any location as written, including unknown or null ids.
+        /// Returns 0 for unknown or null ids.
         /// </summary>
         public int GetNextDistance(string location)
         {
-            return 0;
+            var ordinary = GetAllOrdinary().Find(x => x.Uid == location);
+            if (ordinary != null)
+                return ordinary.NextLocationDistance;
+            var story = _story.Find(x => x.Uid == location);
+            return story == null ? 0 : story.NextLocationDistance;
         }
 
         /// <summary>
-        /// Every lookup in this asset currently returns null, zero or the default type, so callers
-        /// receive no locations until these are filled in.
+        /// A permitted ordinary location, its type drawn first; null when none is permitted.
         /// </summary>
         public string GetRandomLocation(List<string> permittedLocations)
         {
-            return null;
+            var permitted = GetOnlyPermitted(permittedLocations);
+            if (permitted.Count == 0)
+                return null;
+            return GetRandomLocation(GetRandomType(permitted), permitted);
         }
 
         private List<NewLocationValue> GetOnlyPermitted(List<string> permittedLocations)
         {
-            return null;
+            return GetAllOrdinary().Where(x => permittedLocations.Contains(x.Uid)).ToList();
         }
 
+        /// <summary>
+        /// A type is drawn by its TypeChance among the types that hold a location of fromData.
+        /// </summary>
         private NewLocationsType GetRandomType(List<NewLocationValue> fromData)
         {
-            return default;
+            var types = _data.Where(x => x.Type != NewLocationsType.Story && IsValueNotEmpty(x.Locations, fromData)).ToList();
+            var roll = UnityEngine.Random.Range(0, types.Sum(x => x.TypeChance));
+            foreach (var type in types)
+            {
+                if (roll < type.TypeChance)
+                    return type.Type;
+                roll -= type.TypeChance;
+            }
+            return types.Count == 0 ? default : types[types.Count - 1].Type;
         }
 
         private bool IsValueNotEmpty(List<NewLocationValue> data, List<NewLocationValue> permittedData)
         {
-            return false;
+            return data != null && data.Any(permittedData.Contains);
         }
 
         /// <summary>
         /// Overload taking an explicit type and source list, unlike the permitted-id overload
         /// above.
         /// </summary>
+        /// <summary>
+        /// A location of the type, among fromData, drawn by its SpawnChance; null when the type holds none.
+        /// </summary>
         public string GetRandomLocation(NewLocationsType type, List<NewLocationValue> fromData)
         {
-            return null;
+            var locations = _data.Where(x => x.Type == type).SelectMany(x => x.Locations).Where(fromData.Contains).ToList();
+            var roll = UnityEngine.Random.Range(0, locations.Sum(x => x.SpawnChance));
+            foreach (var location in locations)
+            {
+                if (roll < location.SpawnChance)
+                    return location.Uid;
+                roll -= location.SpawnChance;
+            }
+            return locations.Count == 0 ? null : locations[locations.Count - 1].Uid;
         }
 
         public int GetRepeatChance(string uid)
         {
-            return 0;
+            var location = GetAllOrdinary().Find(x => x.Uid == uid);
+            return location == null ? 0 : location.RepeatChance;
         }
 
         public List<string> GetOrdinaryLocationsWithCondition(string condition)
         {
-            return null;
+            return GetAllOrdinary().Where(x => x.Condition == condition).Select(x => x.Uid).ToList();
         }
 
         public List<NewStoryLocationValue> GetStoryWithStartCondition(string condition)
         {
-            return null;
+            return _story.Where(x => x.StartCondition == condition).ToList();
         }
 
         public List<NewStoryLocationValue> GetStoryWithEndCondition(string condition)
         {
-            return null;
+            return _story.Where(x => x.EndCondition == condition).ToList();
+        }
+
+        /// <summary>
+        /// Every location (ordinary and story) by uid, with its type.
+        /// </summary>
+        public Dictionary<string, NewLocationsType> GetData()
+        {
+            var data = new Dictionary<string, NewLocationsType>();
+            foreach (var type in _data)
+                foreach (var location in type.Locations)
+                    data[location.Uid] = type.Type;
+            foreach (var story in _story)
+                data[story.Uid] = NewLocationsType.Story;
+            return data;
         }
 
         public NewLocationsType GetTypeLocation(string uid)
         {
-            return default;
+            if (_story.Exists(x => x.Uid == uid))
+                return NewLocationsType.Story;
+            var type = _data.Find(x => x.Locations != null && x.Locations.Exists(l => l.Uid == uid));
+            return type == null ? default : type.Type;
         }
     }
 }
