@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using DefaultNamespace;
 using Survival;
 using Survival.Views;
@@ -36,7 +37,10 @@ namespace DropContainers.Models
             /// </summary>
             public List<Survival.Models.ItemEntry> GetEntries(int playerLevel)
             {
-                return null;
+                var result = new List<Survival.Models.ItemEntry>();
+                foreach (var drop in DropByTypes)
+                    result.AddRange(SetEntries(drop.Items, GetAttempts(drop.Type), playerLevel));
+                return result;
             }
 
             /// <summary>
@@ -44,18 +48,45 @@ namespace DropContainers.Models
             /// </summary>
             private int GetAttempts(DropType type)
             {
-                return 0;
+                var drop = DropByTypes.Find(x => x.Type == type);
+                return drop == null ? 0 : UnityEngine.Random.Range(drop.MinCommon, drop.MaxCommon + 1);
             }
 
+            /// <summary>
+            /// Each attempt draws one of the items the player's level allows; a thing worn or held
+            /// (a tool, weapon, piece of clothing or backpack) drops once at most.
+            /// </summary>
             private List<Survival.Models.ItemEntry> SetEntries(
                 List<Survival.Models.ItemEntry> enterItems, int attempts, int playerLevel)
             {
-                return null;
+                var result = new List<Survival.Models.ItemEntry>();
+                var items = enterItems.FindAll(x => x.MinPlayerLevel <= playerLevel);
+                for (var i = 0; i < attempts && items.Count > 0; i++)
+                {
+                    var index = GetItemIndexForAdd(items, items.Sum(x => x.Chance));
+                    result.Add(items[index]);
+                    if (IsSingletonKind(items[index].Kind))
+                        items.RemoveAt(index);
+                }
+                return result;
             }
 
             private bool IsSingletonKind(Things.Enums.ThingClass kind)
             {
-                return false;
+                switch (kind)
+                {
+                    case Things.Enums.ThingClass.Tools:
+                    case Things.Enums.ThingClass.Weapon:
+                    case Things.Enums.ThingClass.LongrangedWeapon:
+                    case Things.Enums.ThingClass.Hat:
+                    case Things.Enums.ThingClass.Cape:
+                    case Things.Enums.ThingClass.Pants:
+                    case Things.Enums.ThingClass.Boots:
+                    case Things.Enums.ThingClass.Backpack:
+                        return true;
+                    default:
+                        return false;
+                }
             }
 
             /// <summary>
@@ -64,7 +95,14 @@ namespace DropContainers.Models
             /// </summary>
             private int GetItemIndexForAdd(List<Survival.Models.ItemEntry> items, float sumChance)
             {
-                return 0;
+                var roll = UnityEngine.Random.Range(0f, sumChance);
+                for (var i = 0; i < items.Count; i++)
+                {
+                    if (roll < items[i].Chance)
+                        return i;
+                    roll -= items[i].Chance;
+                }
+                return items.Count - 1;
             }
 
             /// <summary>

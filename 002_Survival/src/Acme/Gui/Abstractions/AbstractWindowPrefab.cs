@@ -1,4 +1,7 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
+using Acme.Gui.Interfaces;
 using UnityEngine;
 
 namespace Acme.Gui.Abstractions
@@ -53,5 +56,12 @@ namespace Acme.Gui.Abstractions
         /// Gathers what takes off the listeners the view's buttons got through SetAction.
         /// </summary>
         protected Action _interface;
+
+        /// <summary>
+        /// The panels among the view's children, gathered by AttachPanels.
+        /// </summary>
+        protected List<IPanel> Panels = new List<IPanel>();
+
+        protected void AttachPanels() => Panels = GetComponentsInChildren<IPanel>(true).ToList();
     }
 }

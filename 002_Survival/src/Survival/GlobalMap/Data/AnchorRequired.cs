@@ -12,10 +12,10 @@ namespace Survival.GlobalMap.Data
         [SerializeField, FormerlySerializedAs("_anchors")]
         private List<AnchorRequiredModel> _anchors;
         
-        public AnchorRequiredModel.Requirement GetRequirements(int anchor) {
+        public List<AnchorRequiredModel.Requirement> GetRequirements(int anchor) {
             // Returns the requirements of the first entry with a matching anchor, or null when
             // none matches.
-            return _anchors.Find(a => a.Anchor == anchor)?.Requirements;
+            return _anchors.Find(a => a.Uid == anchor)?.Requirements;
         }
 
         /// <summary>

@@ -1,9 +1,12 @@
+using Survival.GlobalMap.MapView;
+using UnityEngine;
+
 namespace Survival.GlobalMap.Data
 {
     /// <summary>
     /// Keeps the islands of the global map and their managers.
     /// </summary>
-    public class IslandsSystem
+    public class IslandsSystem : ScriptableObject, IControlWindow
     {
     }
 }

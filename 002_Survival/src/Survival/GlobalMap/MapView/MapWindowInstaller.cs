@@ -37,6 +37,7 @@ namespace Survival.GlobalMap.MapView {
             BindInterfaceWindow(_mapPanel);
             BindInterfaceWindow(_mapStatusBar);
             BindInterfaceWindow(_pinPanel);
+            Container.BindInterfacesAndSelfTo<PinSystem>().AsSingle();
 
             InstallSignals();
 

@@ -5,7 +5,7 @@ using UnityEngine;
 
 namespace Survival.GlobalMap.MapView.MapComplex
 {
-    public class MapComplexView : AbstractWindowPrefab
+    public class MapComplexView : AbstractWindowPrefab, IInterfaceWindow
     {
         [SerializeField]
         private Transform _main;

@@ -4,7 +4,7 @@ using UnityEngine;
 
 namespace Survival.GlobalMap.MapView.MapComplex
 {
-    public class MapPanelView : AbstractPanel
+    public class MapPanelView : AbstractPanel, IInterfaceWindow
     {
         [SerializeField]
         private UISimpleButton _settings;

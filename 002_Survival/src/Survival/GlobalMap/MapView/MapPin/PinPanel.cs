@@ -7,7 +7,7 @@ using UnityEngine;
 namespace Survival.GlobalMap.MapView.MapPin
 {
 	// Token: 0x02000701 RID: 1793
-	public class PinPanel : AbstractPanel
+	public class PinPanel : AbstractPanel, IInterfaceWindow
 	{
 		public Rect GetZoneForPin()
 		{
@@ -23,7 +23,7 @@ namespace Survival.GlobalMap.MapView.MapPin
 			{
 				return null;
 			}
-			PinUIData pinUIData = this._pinDB.GetPUIData(data.type);
+			PinUIData pinUIData = this._pinDB.GetPUIData(data.Type);
 			if (pinUIData.Prefab == null)
 			{
 				return null;
@@ -79,7 +79,7 @@ namespace Survival.GlobalMap.MapView.MapPin
 					// processed.
 					return;
 				}
-				PinUIData pinUIData = this._pinDB.GetPUIData(data.type);
+				PinUIData pinUIData = this._pinDB.GetPUIData(data.Type);
 				if (pinUIData.Prefab == null)
 				{
 					return;
@@ -90,9 +90,12 @@ namespace Survival.GlobalMap.MapView.MapPin
 			}
 		}
 
+		/// <summary>
+		/// A pin needs a point of the world to follow.
+		/// </summary>
 		private bool IsNotOkForCreate(PinData data)
 		{
-			return default(bool);
+			return data == null || data.Point == null;
 		}
 
 		// Token: 0x04001E3F RID: 7743

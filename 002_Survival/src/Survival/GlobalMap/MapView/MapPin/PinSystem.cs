@@ -23,47 +23,71 @@ namespace Survival.GlobalMap.MapView.MapPin
 
         public PinHooks CreatePin(PinData data)
         {
-            return null;
+            var view = _uiFactory.Create(data);
+            if (view == null)
+                return null;
+            var hook = new PinHooks { Data = data, ViewUI = view };
+            _pinHooks.Add(hook);
+            ListenPin(data, view);
+            return hook;
         }
 
         public void DestroyPin(PinType type)
         {
-            
+            foreach (var hook in _pinHooks.FindAll(p => p.Data.Type == type))
+            {
+                _uiFactory.Destroy(hook.ViewUI);
+                _pinHooks.Remove(hook);
+            }
         }
 
+        /// <summary>
+        /// Pins follow their points as the map's camera sees them, inside the panel's zone for pins
+        /// (the whole screen when the zone is empty).
+        /// </summary>
         public void Initial(Camera camera)
         {
-            
+            _mapCamera = camera;
+            _pinHooks = new List<PinHooks>();
+            var zone = _uiFactory.GetZoneForPin();
+            if (zone.width <= 0f || zone.height <= 0f)
+                zone = new Rect(0f, 0f, Screen.width, Screen.height);
+            _minScreen = new Vector3(zone.xMin, zone.yMin);
+            _maxScreen = new Vector3(zone.xMax, zone.yMax);
+            _center = (_minScreen + _maxScreen) / 2f;
         }
 
         public void LateTick()
         {
-            
+            if (_mapCamera == null)
+                return;
+            foreach (var hook in _pinHooks)
+                CalculatePin(hook);
         }
 
         public void RefreshPin(PinType type)
         {
             // First throws if no pin of this type is registered, so refresh only types that have
             // been created.
-            var hook = _pinHooks.First(p => p.Data.Config.Type == type);
+            var hook = _pinHooks.First(p => p.Data.Type == type);
             CalculatePin(hook);
         }
 
         private void CalculatePin(PinHooks hook)
         {
-            Transform transform = hook.ViewTransform;
+            Transform transform = hook.Data.Point;
             Vector3 worldPoint = transform.position;
             Vector3 screenPoint = this.WorldToScreenPoint(worldPoint);
             // Negative z means the target is behind the camera; the pin is parked at the origin
             // instead of mirrored.
             if(screenPoint.z < 0f)
             {
-                this.MoveTo(hook.Pin, new Vector3(0, 0, 1));
+                this.MoveTo(hook.ViewUI, new Vector3(0, 0, 1));
             }
             else if (this.InX(screenPoint.x) & this.InY(screenPoint.y))
             {
-                this.Rotate(hook.Pin, hook.Rotation.forward);
-                this.MoveTo(hook.Pin, screenPoint);
+                this.Rotate(hook.ViewUI, hook.Data.Point.forward);
+                this.MoveTo(hook.ViewUI, screenPoint);
             }
             else
             {
@@ -72,7 +96,7 @@ namespace Survival.GlobalMap.MapView.MapPin
                 // takes the blocked path.
                 if (Mathf.Approximately(screenPoint.z, newPosition.z))
                 {
-                    hook.Pin.Blocked();
+                    hook.ViewUI.Blocked();
                 }
                 else
                 {
@@ -90,8 +114,8 @@ namespace Survival.GlobalMap.MapView.MapPin
                         }
                     }
 
-                    this.Rotate(hook.Pin, lookDirection);
-                    this.MoveTo(hook.Pin, newPosition);
+                    this.Rotate(hook.ViewUI, lookDirection);
+                    this.MoveTo(hook.ViewUI, newPosition);
                 }
             }
         }
@@ -103,7 +127,7 @@ namespace Survival.GlobalMap.MapView.MapPin
 
         private void ListenPin(PinData data, UIPin view)
         {
-            
+            view.Listen(data.OnClick);
         }
         
         private void MoveTo(UIPin pin, Vector3 point)

@@ -10,7 +10,7 @@ using Zenject;
 namespace Survival.GlobalMap.MapView.MapWindowInterface
 {
 	// Token: 0x020006FE RID: 1790
-	public class UIMapStatusBar : AbstractPanel
+	public class UIMapStatusBar : AbstractPanel, IInterfaceWindow
 	{
 		public void Listen(Action onEnergy)
 		{

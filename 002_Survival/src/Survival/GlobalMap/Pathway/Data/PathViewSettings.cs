@@ -3,7 +3,7 @@ namespace Survival.GlobalMap.Pathway.Data {
     using UnityEngine;
 
     [CreateAssetMenu(fileName = "PathSettings", menuName = "Data/PathSettings", order = 0)]
-    public class PathViewSettings : ScriptableObject {
+    public class PathViewSettings : ScriptableObject, MapView.IControlWindow {
         [SerializeField] private List<PathViewSettingsData> _data;
 
         public PathViewSettingsData GetViewSetting(PathType type) {

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 namespace Survival.GlobalMap.MapView.MapPin.Data
@@ -19,6 +20,20 @@ namespace Survival.GlobalMap.MapView.MapPin.Data
             return _pins.Find(p => p.Type == type)?.Pin;
         }
         
+        /// <summary>
+        /// The prefab of the type's pin; the pin is made under the panel it is asked from.
+        /// </summary>
+        public PinUIData GetPUIData(PinType type)
+        {
+            var pin = GetPinPrefab(type);
+            return new PinUIData { Prefab = pin == null ? null : pin.gameObject };
+        }
+
+        /// <summary>
+        /// A pin of each type the base holds.
+        /// </summary>
+        public PinData[] Data => _pins.Select(p => new PinData { Type = p.Type }).ToArray();
+
         [Serializable]
         private class PinTypePrefab
         {
