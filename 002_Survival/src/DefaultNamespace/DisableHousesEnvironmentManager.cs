@@ -10,7 +10,7 @@ namespace DefaultNamespace
     /// Keeps a list of house environment components reported by created places, and checks on them
     /// at most every 10 frames.
     /// </summary>
-    public class DisableHousesEnvironmentManager : IDisposable, ITickable
+    public class DisableHousesEnvironmentManager : IInitializable, IDisposable, ITickable
     {
         [Inject] private readonly PlaceCreated _placeCreated;
         
@@ -35,9 +35,14 @@ namespace DefaultNamespace
             _components.Remove(component);
         }
 
+        public void Initialize()
+        {
+            _placeCreated.OnEvent += OnPlaceCreated;
+        }
+
         public void Dispose()
         {
-            _placeCreated.September -= OnPlaceCreated;
+            _placeCreated.OnEvent -= OnPlaceCreated;
         }
         
         private long _pause = 0;
@@ -53,8 +58,16 @@ namespace DefaultNamespace
             _pause = Time.frameCount;
         }
 
+        /// <summary>
+        /// Each house's scenery shows only near the camera.
+        /// </summary>
         private void CheckDistances()
         {
+            var camera = Camera.main;
+            if (camera == null)
+                return;
+            foreach (var component in _components)
+                component.Show(camera.transform.position);
         }
     }
 }

@@ -18,19 +18,28 @@ namespace DefaultNamespace {
         /// The callback passes this component back, so one handler can serve many houses.
         /// </summary>
         public void ListenDestroy(System.Action<HouseEnvironmentComponent> onDestroy) {
+            _onDestroy += onDestroy;
         }
 
         private void OnDestroy() {
+            _onDestroy?.Invoke(this);
         }
 
         public void Show(Vector3 camPosition) {
+            Show(Check(camPosition));
         }
 
+        /// <summary>
+        /// The scenery is the component's children; the component itself stays on to check again.
+        /// </summary>
         private void Show(bool isShow) {
+            foreach (Transform child in transform)
+                if (child.gameObject.activeSelf != isShow)
+                    child.gameObject.SetActive(isShow);
         }
 
         private bool Check(Vector3 camPosition) {
-            return false;
+            return Vector3.Distance(transform.position, camPosition) <= _visibleDistance;
         }
     }
 }

@@ -58,6 +58,7 @@ namespace DefaultNamespace {
         }
 
         private void InstallEnvironment() {
+            Container.BindInterfacesTo<DisableHousesEnvironmentManager>().AsSingle();
         }
 
         private void InstallGardenbeds() {

@@ -82,6 +82,14 @@ namespace DropContainers.Resource {
         public class ItemWithQuantity {
             public string Item;
             public int Quantity;
+
+            public ItemWithQuantity() {
+            }
+
+            public ItemWithQuantity(string item, int quantity) {
+                Item = item;
+                Quantity = quantity;
+            }
         }
     }
 }

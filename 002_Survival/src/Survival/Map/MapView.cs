@@ -26,7 +26,8 @@ namespace Survival.Map
 
         public override void Unlisten()
         {
-            
+            base.Unlisten();
+            _onExit = null;
         }
 
         public void Attach(IPanel panel)

@@ -17,5 +17,29 @@ namespace Acme.Gui.Interfaces
         void Listen();
 
         void Unlisten();
+
+        /// <summary>
+        /// The panel's place on the screen, for a panel that is a scene object (none otherwise).
+        /// </summary>
+        PanelTransformation Transformation => this is Component component ? new PanelTransformation(component.transform) : null;
+    }
+
+    /// <summary>
+    /// A panel's transform as its window sets it.
+    /// </summary>
+    public class PanelTransformation
+    {
+        private readonly Transform _transform;
+
+        public PanelTransformation(Transform transform)
+        {
+            _transform = transform;
+        }
+
+        public Vector3 Scale
+        {
+            get => _transform.localScale;
+            set => _transform.localScale = value;
+        }
     }
 }

@@ -12,5 +12,10 @@ namespace Survival.Islands.ResOnIsland
         public int Min;
         public int Max;
         public int Probality;
+
+        /// <summary>
+        /// A count from Min to Max, both included.
+        /// </summary>
+        public int Quantity => UnityEngine.Random.Range(Min, Max + 1);
     }
 }

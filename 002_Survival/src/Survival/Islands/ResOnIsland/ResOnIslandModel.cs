@@ -12,5 +12,9 @@ namespace Survival.Islands.ResOnIsland
         public int TimeLive;
         public List<Model.Res> Resources;
         public List<string> ShowItems;
+        /// <summary>
+        /// The chance (out of 100) that the island gets this set of resources.
+        /// </summary>
+        public int ProcentFromThis;
     }
 }

@@ -30,13 +30,13 @@ namespace Survival.Islands.ResOnIsland.Model
             var mainProcent = Random.Range(0, SummaryResForTake);
             foreach (var res in Drops)
             {
-                var fromRes = intForRandom - res.ProcentFromThis;
+                var fromRes = intForRandom - res.Probality;
                 // The upper edge of each band is itself random, so a roll inside a band can still
                 // miss it and fall through to later entries.
                 var procentFromThis = Random.Range(fromRes, intForRandom);
                 if (mainProcent >= fromRes && mainProcent <= procentFromThis)
                 {
-                    return new DropContainersData.ItemWithQuantity(res.Id, res.Quantity);
+                    return new DropContainersData.ItemWithQuantity(res.Item, res.Quantity);
                 }
                 else
                 {
@@ -65,13 +65,13 @@ namespace Survival.Islands.ResOnIsland.Model
         {
             var intForRandom = 100;
             var mainProcent = Random.Range(0, intForRandom);
-            foreach (var res in _res.Where(x => x.Index == islandIndex))
+            foreach (var res in _res.Where(x => x.IslandIndex == islandIndex))
             {
                 var fromRes = intForRandom - res.ProcentFromThis;
                 var procentFromThis = Random.Range(fromRes, intForRandom);
                 if (mainProcent >= fromRes && mainProcent <= procentFromThis)
                 {
-                    return res.Res;
+                    return res.Resources;
                 }
 
                 intForRandom = fromRes;
@@ -79,7 +79,7 @@ namespace Survival.Islands.ResOnIsland.Model
 
 
             // Falls back to the last matching entry; throws if no entry matches the island.
-            return _res.Last(x => x.Index == islandIndex).Res;
+            return _res.Last(x => x.IslandIndex == islandIndex).Resources;
         }
 
 
@@ -87,13 +87,13 @@ namespace Survival.Islands.ResOnIsland.Model
         {
             // Only the first matching entry supplies the regeneration time; throws when the island
             // has none.
-            return _res.First(x => x.Index == islandIndex).TimetToRegenerate;
+            return _res.First(x => x.IslandIndex == islandIndex).TimeLive;
         }
 
 
         public List<string> GetShowInWindowResForIsland(string islandIndex)
         {
-            return _res.First(x => x.Index == islandIndex).ShowInWindow;
+            return _res.First(x => x.IslandIndex == islandIndex).ShowItems;
         }
     }
 }
