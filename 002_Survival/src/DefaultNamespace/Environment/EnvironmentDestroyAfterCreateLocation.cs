@@ -2,13 +2,14 @@ using System;
 using System.Collections.Generic;
 using Data.Location.Places;
 using UnityEngine;
+using Zenject;
 
 namespace DefaultNamespace.Environment
 {
     /// <summary>
     /// Removes scenery objects that overlap a newly created place.
     /// </summary>
-    public class EnvironmentDestroyAfterCreateLocation : IDisposable
+    public class EnvironmentDestroyAfterCreateLocation : IInitializable, IDisposable
     {
         private readonly PlaceCreated _placeCreated;
         private readonly EnvironmentGenerator _environmentGenerator;
@@ -16,14 +17,14 @@ namespace DefaultNamespace.Environment
         private void OnPlaceCreated(GameObject place)
         {
             var destroys = new List<GameObject>();
-            var placeComponent = place.GetComponent<Place>();
+            var placeComponent = place.GetComponent<PlaceSize>();
             var placePosition = placeComponent.transform.position;
             var placeSize = placeComponent.Size;
             foreach (var environmentObject in _environmentGenerator.Objects)
             {
-                if (IsObjectInLocation(environmentObject.gameObject, placePosition, placeSize))
+                if (IsObjectInLocation(environmentObject.Object, placePosition, placeSize))
                 {
-                    destroys.Add(environmentObject.gameObject);
+                    destroys.Add(environmentObject.Object);
                 }
             }
             
@@ -50,9 +51,14 @@ namespace DefaultNamespace.Environment
             (Mathf.Abs(pos1.y - pos2.y) * 2 < (size1.y + size2.y)) &&
             (Mathf.Abs(pos1.z - pos2.z) * 2 < (size1.z + size2.z));
 
+        public void Initialize()
+        {
+            _placeCreated.OnEvent += OnPlaceCreated;
+        }
+
         public void Dispose()
         {
-            _placeCreated.OnCreate -= OnPlaceCreated;
+            _placeCreated.OnEvent -= OnPlaceCreated;
         }
     }
 }
