@@ -4,6 +4,7 @@ using System.Linq;
 using Construct.Model;
 using Zenject;
 using UnityEngine;
+using UnityEngine.UI;
 
 public class UIBuildingHighlight : MonoBehaviour
 {
@@ -23,12 +24,12 @@ public class UIBuildingHighlight : MonoBehaviour
 
     private void OnInit()
     {
-        _replaceSignals.Init.AddListener(OnReset);
+        _replaceSignals.InitReplace.AddListener(OnReset);
     }
 
     private void OnReset()
     {
-        _replaceSignals.ResetCtrl.AddListener(OnReset);
+        _replaceSignals.ResetReplace.AddListener(OnReset);
     }
 
     private void OnReset(ConstructionInstance instance)

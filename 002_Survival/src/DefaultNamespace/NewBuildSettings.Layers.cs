@@ -16,5 +16,14 @@ namespace DefaultNamespace
 		public LayerMask ExpectLayersLadder;
 
 		public LayerMask ExpectLayersFloor;
+
+		public LayerMask ExpectLayersGround;
+
+		public LayerMask ExpectLayersCollide;
+
+		/// <summary>
+		/// The shift, in grid cells, from a piece to where the piece above it stands.
+		/// </summary>
+		public Vector3 PosShift;
 	}
 }

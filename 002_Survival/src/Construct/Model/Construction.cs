@@ -33,6 +33,11 @@ namespace Construct.Model {
         /// </summary>
         public Upgrade[] Upgrades;
 
+        /// <summary>
+        /// The ghost shown while the construction is being placed.
+        /// </summary>
+        public GameObject Preview;
+
         public ConstructionKind Kind => default;
         public int MaxLevel => default;
 

@@ -13,5 +13,10 @@ namespace Construct.Model {
         /// Adds a collider so the preview can be hit by builder casts.
         /// </summary>
         private void AddBuilderPreviewCollider(GameObject instance) { }
+
+        /// <summary>
+        /// The height of the boat where the player stands; previews are shown at it.
+        /// </summary>
+        public float BoatPositionByPlayer;
     }
 }

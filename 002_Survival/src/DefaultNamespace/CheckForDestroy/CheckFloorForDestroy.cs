@@ -16,7 +16,9 @@ namespace DefaultNamespace.CheckForDestroy
 
         public bool IsCan(NewBuildValue value, NewConstructionsValue construction, GameObject building)
         {
-            return default;
+            if (IsFoundationMoreThanOne(_data.Type(NewConstructionTypes.Foundation))) return true;
+
+            return _freeObjectsChecker.CanBeDeleted(value, construction);
         }
 
         /// <summary>
@@ -24,7 +26,7 @@ namespace DefaultNamespace.CheckForDestroy
         /// </summary>
         private bool IsFoundationMoreThanOne(System.Collections.Generic.List<NewBuildValue> list)
         {
-            return default;
+            return list.FindAll(x => x.Type == (int)NewConstructionTypes.Foundation).Count > 1;
         }
     }
 }

@@ -11,7 +11,8 @@ namespace DefaultNamespace.CheckForDestroy
 
         public bool IsCan(Data.NewBuildValue value, NewBuild.GameDesignerData.NewConstructionsValue construction, UnityEngine.GameObject building)
         {
-            return default;
+            // Nothing rests on the step above, or the piece is free to remove.
+            return _data.IsEmpty(value.Position + _settings.Grid * UnityEngine.Vector3.up) || _freeObjectsChecker.CanBeDeleted(value, construction);
         }
     }
 }

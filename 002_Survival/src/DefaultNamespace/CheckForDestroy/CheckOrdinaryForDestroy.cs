@@ -10,7 +10,7 @@ namespace DefaultNamespace.CheckForDestroy
 
         public bool IsCan(Data.NewBuildValue value, global::NewBuild.GameDesignerData.NewConstructionsValue construction, UnityEngine.GameObject building)
         {
-            return default;
+            return _settings.NoDestroyBuilding == null || System.Array.IndexOf(_settings.NoDestroyBuilding, value.Uid) < 0;
         }
     }
 }

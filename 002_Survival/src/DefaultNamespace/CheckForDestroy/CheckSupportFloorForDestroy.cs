@@ -38,7 +38,7 @@ namespace DefaultNamespace.CheckForDestroy
 
       // Removal is refused only when neither a free neighbouring foundation nor a path through the
       // floor map remains.
-      if (!CheckOnGroundFloor(position, value.Size) && !_freeObjectsChecker.CanBeDeleted(value, construction)) return false;
+      if (!CheckOnGroundFloor(position, value.Scale) && !_freeObjectsChecker.CanBeDeleted(value, construction)) return false;
 
       return true;
     }
@@ -87,7 +87,7 @@ namespace DefaultNamespace.CheckForDestroy
     {
       for (var i = 0; i < _near.Length; i++)
       {
-        var vector3 = new Vector3(foundation.Size.x / 5f, foundation.Size.y / 3f, foundation.Size.z / 5f);
+        var vector3 = new Vector3(foundation.Scale.x / 5f, foundation.Scale.y / 3f, foundation.Scale.z / 5f);
         Collider[] collideSide = Physics.OverlapBox(posSupport + _settings.Grid * _near[i],
           vector3, Quaternion.identity, _settings.ExpectLayers);
 

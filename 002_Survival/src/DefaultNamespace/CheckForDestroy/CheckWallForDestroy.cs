@@ -18,7 +18,7 @@ namespace DefaultNamespace.CheckForDestroy
     public bool IsCan(NewBuildValue value, NewConstructionsValue construction, GameObject building)
     {
       var position = value.Position;
-      var size = value.Size;
+      var size = value.Scale;
 
       var keys = _newBuildData.Keys();
       var key = keys.Find((x) => x == value);
@@ -77,9 +77,9 @@ namespace DefaultNamespace.CheckForDestroy
         if (x.Type != (int)NewConstructionTypes.Decor) return false;
         var pos = x.Position;
         return pos.x <= building.transform.position.x &&
-               building.transform.position.x <= pos.x + x.Size.x &&
-               pos.y <= building.transform.position.y && building.transform.position.y <= pos.y + x.Size.y &&
-               pos.z <= building.transform.position.z && building.transform.position.z <= pos.z + x.Size.z;
+               building.transform.position.x <= pos.x + x.Scale.x &&
+               pos.y <= building.transform.position.y && building.transform.position.y <= pos.y + x.Scale.y &&
+               pos.z <= building.transform.position.z && building.transform.position.z <= pos.z + x.Scale.z;
       });
 
       foreach (var deco in listForDecor)
@@ -87,7 +87,7 @@ namespace DefaultNamespace.CheckForDestroy
         var kdd = deco.GameObject.GetComponentsInChildren<Renderer>();
 
         // A decor without renderers falls back to its size y as its top.
-        float topSize = kdd.Length == 0 ? deco.Size.y : kdd.Max((x) => x.bounds.max.y);
+        float topSize = kdd.Length == 0 ? deco.Scale.y : kdd.Max((x) => x.bounds.max.y);
 
         UnityEngine.Debug.Log($"top size> {topSize} is pos in top> {posTopWall.y <= topSize}" +
                               $" {deco.GameObject.name}");
@@ -105,7 +105,7 @@ namespace DefaultNamespace.CheckForDestroy
     {
       // The probe is twice as wide in x and z as the piece, so pieces in the neighbouring cells
       // above are found too.
-      var sizeBuilding = new Vector3(value.Size.x * 2f, value.Size.y, value.Size.z * 2f);
+      var sizeBuilding = new Vector3(value.Scale.x * 2f, value.Scale.y, value.Scale.z * 2f);
 
       var colliders = Physics.OverlapBox(value.Position + _settings.Grid * Vector3.up, sizeBuilding / 2f,
         Quaternion.identity, _settings.ExpectLayersCollide);

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 
 namespace DefaultNamespace.Data
@@ -15,5 +16,14 @@ namespace DefaultNamespace.Data
         public Vector3 Scale;
 
         public Vector3 VectorPosition => Position;
+
+        /// <summary>
+        /// The scene object the construction stands as (its key in NewCache), or null when it isn't placed.
+        /// </summary>
+        public GameObject GameObject => NewCache.AllNewBuilds.FirstOrDefault(x => x.Value == this).Key;
+
+        public AABB AABB1 => new AABB { Position = Position, Scale = Scale };
+
+        public string ToPrint() => $"{Uid} type {Type} at {Position} size {Scale}";
     }
 }

@@ -133,5 +133,38 @@ namespace DefaultNamespace.Preview
     {
       return IsDataCollideWithResult(mySize, pos, out collide, type);
     }
+
+    /// <summary>
+    /// The preview the helper was given: its object, transform and scale, the construction's size
+    /// and the preview's id.
+    /// </summary>
+    protected Transform transform => _trigger.transform;
+
+    protected GameObject gameObject => _trigger.gameObject;
+
+    protected Vector3 scale => transform.localScale;
+
+    protected Vector3 size => _trigger.ConstructionsValue.Size;
+
+    protected int id => _trigger.id;
+
+    /// <summary>
+    /// Tolerance of the size comparisons.
+    /// </summary>
+    protected const float Value = 0.01F;
+
+    protected bool CheckForSize(Vector3 scale) => scale.Equal(size);
+
+    /// <summary>
+    /// A floor a grid step below the piece's box blocks it.
+    /// </summary>
+    protected virtual bool CheckOnLowFloor(Vector3 position, Vector3 size) =>
+      Physics.OverlapBox(position + _settings.Grid * Vector3.down, size / 2, Quaternion.identity, _settings.ExpectLayersFloor).Length > 0;
+
+    /// <summary>
+    /// A floor a grid step above the piece's box blocks it.
+    /// </summary>
+    protected virtual bool CheckOnHighFloor(Vector3 position, Vector3 size) =>
+      Physics.OverlapBox(position + _settings.Grid * Vector3.up, size / 2, Quaternion.identity, _settings.ExpectLayersFloor).Length > 0;
   }
 }

@@ -74,7 +74,7 @@ namespace DefaultNamespace.Preview
       return false;
     }
 
-    protected virtual bool CheckOnHighFloor(Vector3 position, Vector3 size)
+    protected override bool CheckOnHighFloor(Vector3 position, Vector3 size)
     {
       Collider[] cWall = Physics.OverlapBox(position + _settings.Grid * Vector3.down, Vector3.one * _settings.Grid / 2,
         Quaternion.identity, _settings.ExpectLayersWall);

@@ -145,7 +145,7 @@ namespace DefaultNamespace.Preview
                     NewBuildManager.Instance.AABBs.Remove(building.AABB1);
                     // Destroy is deferred to the end of the frame, but the AABB is removed right
                     // away so later checks ignore it.
-                    GameObject.Destroy(building.Object);
+                    GameObject.Destroy(building.GameObject);
                 }
 
                 if (buildings.Count == 0)
@@ -197,7 +197,7 @@ namespace DefaultNamespace.Preview
             _resetGameObjects = new List<GameObject>();
             foreach (var building in buildings)
             {
-                var componentInChildren = building.Object.GetComponentInChildren<SpriteRenderer>(true);
+                var componentInChildren = building.GameObject.GetComponentInChildren<SpriteRenderer>(true);
                 var drawGizmoPosition = _drawGizmo.transform.position;
                 var gameObject = componentInChildren.gameObject;
                 

@@ -14,11 +14,9 @@ namespace DefaultNamespace.Preview
     {
         private List<Vector3> _points;
         
-        /// <summary>
-        /// The trigger argument is ignored; the helper uses its own _trigger.
-        /// </summary>
         public override void Init(PreviewTrigger trigger)
         {
+            base.Init(trigger);
             gameObject.SetActive(true);
             InitPillars();
         }
@@ -45,7 +43,7 @@ namespace DefaultNamespace.Preview
             var position = transform.position;
             var y = position.y;
             var localScale = _trigger.transform.localScale;
-            var scale = new Vector3(localScale.x, _trigger.ConstructionsValue.size.y, localScale.z);
+            var scale = new Vector3(localScale.x, _trigger.ConstructionsValue.Size.y, localScale.z);
             
             // Lowered by 0.01 so a floor exactly at the pillar height counts as below.
             y -= 0.01F;
@@ -71,7 +69,7 @@ namespace DefaultNamespace.Preview
                     .Where(_ => _data.FloorDataWithScale(_, scale).All(__ => __ > y))
                     .ForAll(vector => _data.SetAABBRenderer(_ => 
                         vector.Equal(_.Position) && _.Scale.Equal(new Vector3(
-                            radius * 2, _trigger.ConstructionsValue.size.y, radius * 2))));
+                            radius * 2, _trigger.ConstructionsValue.Size.y, radius * 2))));
                 
                 return;
             }
@@ -82,7 +80,7 @@ namespace DefaultNamespace.Preview
             _points.Where(_ => _data.FloorDataWithScale(_, scale).All(__ => __ > y))
                 .ForAll(vector => _data.SetAABBRenderer(_ => vector.Equal(_.Position) 
                                                              && _.Scale.Equal(new Vector3(radius * 2, 
-                                                                 _trigger.ConstructionsValue.size.y, radius * 2))));
+                                                                 _trigger.ConstructionsValue.Size.y, radius * 2))));
         }
 
         /// <summary>
@@ -98,14 +96,14 @@ namespace DefaultNamespace.Preview
             var position = transform.position;
             var y = position.y;
             var localScale = _trigger.transform.localScale;
-            var newScale = new Vector3(localScale.x, _trigger.ConstructionsValue.size.y, localScale.z);
+            var newScale = new Vector3(localScale.x, _trigger.ConstructionsValue.Size.y, localScale.z);
             var rotY = transform.eulerAngles.y;
 
             void SetAABBForHalf(Vector3 vector, bool isMid = true)
             {
                 if (_trigger.GridType == GridType.Half)
                 {
-                    var rotatedScale = new Vector3(radius * 2, _trigger.ConstructionsValue.size.y, radius * 2);
+                    var rotatedScale = new Vector3(radius * 2, _trigger.ConstructionsValue.Size.y, radius * 2);
                     var vector1 = isMid 
                         ? VectorHelper.AdjustCuttingVector(vector + new Vector3(radius, 0, radius), rotY, scaleV, id)
                         : VectorHelper.AdjustCuttingVector(vector, rotY, scaleV, id);
@@ -122,7 +120,7 @@ namespace DefaultNamespace.Preview
                     // Box corner is offset by r on x/z and lowered 0.01 to match stored positions.
                     vector -= new Vector3(radius, 0.01F, radius);
                     // Одинарный столб с AABB 30х30
-                    var rotatedScale = new Vector3(radius * 4, _trigger.ConstructionsValue.size.y, radius * 4);
+                    var rotatedScale = new Vector3(radius * 4, _trigger.ConstructionsValue.Size.y, radius * 4);
                     _data.SetAABBRenderer(_ => vector.Equal(_.Position)
                                                && Mathf.Abs(newScale.y - _.Scale.y) < 0.01F
                                                && _.Scale.Equal(newScale));

@@ -32,6 +32,7 @@ namespace DefaultNamespace.Preview
 
         public override void Init(PreviewTrigger trigger)
         {
+            base.Init(trigger);
             gameObject.SetActive(true);
             Init();
         }
@@ -109,9 +110,9 @@ namespace DefaultNamespace.Preview
                 {
                     return !position.Equal(new Vector3(pos1.x, position.y, pos1.z))
                         || !position.Equal(new Vector3(pos2.x, position.y, pos2.z))
-                        || !CheckForSize(new Vector3(pos1.x, _trigger.ConstructionsValue.size.y, pos1.z))
-                        || !CheckForSize(new Vector3(pos2.x, _trigger.ConstructionsValue.size.y, pos2.z))
-                        || !CheckForSize(new Vector3(pos3.x, _trigger.ConstructionsValue.size.y, pos3.z));
+                        || !CheckForSize(new Vector3(pos1.x, _trigger.ConstructionsValue.Size.y, pos1.z))
+                        || !CheckForSize(new Vector3(pos2.x, _trigger.ConstructionsValue.Size.y, pos2.z))
+                        || !CheckForSize(new Vector3(pos3.x, _trigger.ConstructionsValue.Size.y, pos3.z));
                 }
                 
                 GetFirst(_points, out pos);
@@ -174,8 +175,8 @@ namespace DefaultNamespace.Preview
                 {
                     return !position.Equal(new Vector3(pos1.x, position.y, pos1.z))
                         || !position.Equal(new Vector3(pos2.x, position.y, pos2.z))
-                        || !CheckForSize(new Vector3(pos1.x, _trigger.ConstructionsValue.size.y, pos1.z))
-                        || !CheckForSize(new Vector3(pos2.x, _trigger.ConstructionsValue.size.y, pos2.z));
+                        || !CheckForSize(new Vector3(pos1.x, _trigger.ConstructionsValue.Size.y, pos1.z))
+                        || !CheckForSize(new Vector3(pos2.x, _trigger.ConstructionsValue.Size.y, pos2.z));
                 }
 
                 if (CheckInput(_normalHalfPoints[0], _normalHalfPoints[1]) && CheckInput(_rotatedHalfPoints[0], _rotatedHalfPoints[1]))

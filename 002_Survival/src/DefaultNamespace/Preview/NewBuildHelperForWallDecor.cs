@@ -17,6 +17,7 @@ namespace DefaultNamespace.Preview
 
         public override void Init(PreviewTrigger trigger)
         {
+            base.Init(trigger);
             gameObject.SetActive(true);
             InitPoints();
         }

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using NewBuild.GameDesignerData;
 using UnityEngine;
 
 namespace DefaultNamespace.Preview
@@ -43,5 +44,17 @@ namespace DefaultNamespace.Preview
         private void OnTriggerExit(Collider other) => _inside.Remove(other);
 
         private void OnDisable() => _inside.Clear();
+
+        /// <summary>
+        /// The construction previewed, the grid it snaps to, its instance id and where the cursor
+        /// hits, set by the preview that shows it.
+        /// </summary>
+        public NewConstructionsValue ConstructionsValue;
+
+        public GridType GridType;
+
+        public int id;
+
+        public Vector3 CursorOffset;
     }
 }

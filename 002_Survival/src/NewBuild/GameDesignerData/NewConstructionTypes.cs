@@ -14,6 +14,9 @@ namespace NewBuild.GameDesignerData
         FloorHalf,
         Ladder,
         SupportFloor,
-        Foundation
+        Foundation,
+        Roof,
+        Decor,
+        Stairs
     }
 }

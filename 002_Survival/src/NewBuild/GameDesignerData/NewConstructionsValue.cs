@@ -14,5 +14,15 @@ namespace NewBuild.GameDesignerData
         public NewConstructionTypes Type;
 
         public Vector3 Size;
+
+        /// <summary>
+        /// The grid cells a hit point is divided into, per axis.
+        /// </summary>
+        public float nodeSize;
+
+        /// <summary>
+        /// The piece's width (a quarter of it is the corner offset) and height.
+        /// </summary>
+        public float scale;
     }
 }

@@ -1,5 +1,4 @@
 using Construct.Replace.Signals;
-using Construct.Replace.View;
 using Installers;
 using Acme.Gui.Signals;
 using LoadLevelManager.Signals;
@@ -18,6 +17,16 @@ namespace Construct.Replace.Installers
     {
         protected override void InstallSignals()
         {
+            Container.Bind<ReplaceSignals.Init>().AsSingle();
+            Container.Bind<ReplaceSignals.Choose>().AsSingle();
+            Container.Bind<ReplaceSignals.Replace>().AsSingle();
+            Container.Bind<ReplaceSignals.Highlight>().AsSingle();
+            Container.Bind<ReplaceSignals.Reset>().AsSingle();
+            Container.Bind<ReplaceSignals.Rotate>().AsSingle();
+            Container.Bind<ReplaceSignals.Upgrade>().AsSingle();
+            Container.Bind<ReplaceSignals.Remove>().AsSingle();
+            Container.Bind<ReplaceSignals.Craft>().AsSingle();
+            Container.BindInterfacesAndSelfTo<ReplaceSignals>().AsSingle().NonLazy();
         }
 
         protected override void InstallWindows()

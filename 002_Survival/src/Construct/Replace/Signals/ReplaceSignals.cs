@@ -1,4 +1,3 @@
-using Construct.Replace.View;
 using Acme.Gui.Signals;
 using InteractableInterface;
 using InteractableInterface.Signals;
@@ -14,7 +13,7 @@ using Zenject;
 
 namespace Construct.Replace.Signals
 {
-    public partial class ReplaceSignals
+    public partial class ReplaceSignals : IInitializable
     {
         /// <summary>
         /// Shared replace signals. IsReplace is static and is reset both on reset and on level
@@ -41,5 +40,12 @@ namespace Construct.Replace.Signals
         private void OnResetReplace() => IsReplace = false;
 
         private void OnUnloadLevel() => IsReplace = false;
+
+        public void Initialize()
+        {
+            InitReplace.AddListener(OnInitReplace);
+            ResetReplace.AddListener(OnResetReplace);
+            _unloadLevel.AddListener(OnUnloadLevel);
+        }
     }
 }
