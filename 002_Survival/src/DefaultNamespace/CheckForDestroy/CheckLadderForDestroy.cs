@@ -9,7 +9,7 @@ namespace DefaultNamespace.CheckForDestroy
         private readonly NewBuildSettings _settings;
         private readonly FreeObjectsChecker _freeObjectsChecker;
 
-        public bool IsCan(Data.NewBuildValue value, NewBuild.GameDesignerData.NewConstructionsValue construction, UnityEngine.GameObject building)
+        public bool IsCan(Data.NewBuildValue value, global::NewBuild.GameDesignerData.NewConstructionsValue construction, UnityEngine.GameObject building)
         {
             // Nothing rests on the step above, or the piece is free to remove.
             return _data.IsEmpty(value.Position + _settings.Grid * UnityEngine.Vector3.up) || _freeObjectsChecker.CanBeDeleted(value, construction);

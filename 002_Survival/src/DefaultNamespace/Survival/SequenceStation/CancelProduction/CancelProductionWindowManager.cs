@@ -27,12 +27,12 @@ namespace DefaultNamespace.Survival.SequenceStation.CancelProduction
         }
 
         /// <summary>
-        /// Stops the sender's upgrade before closing the popup, so the stop event still fires if
-        /// closing tears the window down.
+        /// Runs the opener's OK (stopping its upgrade) before closing the popup, so it still runs
+        /// if closing tears the window down.
         /// </summary>
         private void OnOk()
         {
-            _value.Sender.Event.Invoke(StationConstants.UpgradeStop, _value.Sender.Uid);
+            _value.OnOk?.Invoke();
             _onBack.Invoke();
         }
 
@@ -43,7 +43,7 @@ namespace DefaultNamespace.Survival.SequenceStation.CancelProduction
         public void Open(CancelProductionWindowValue value)
         {
             SetIcon("stations");
-            base.Open(value);
+            base.Open();
             _value = value;
         }
 

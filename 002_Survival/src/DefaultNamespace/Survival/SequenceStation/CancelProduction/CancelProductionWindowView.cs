@@ -37,6 +37,16 @@ namespace DefaultNamespace.Survival.SequenceStation.CancelProduction
             _cancel.Listen(onCancel);
         }
 
+        /// <summary>
+        /// The close button, which goes back.
+        /// </summary>
+        public UISimpleButton BackFast => _close;
+
+        public void SubscribeBackButton(UISimpleButton button, Acme.Gui.Signals.OnBack onBack)
+        {
+            button.Listen(onBack.Invoke);
+        }
+
         public override void Unlisten()
         {
             _ok.Close();
