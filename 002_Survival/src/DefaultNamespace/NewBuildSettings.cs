@@ -62,7 +62,7 @@ namespace DefaultNamespace
 
 		public List<float> GetAngles(NewConstructionTypes type)
 		{
-			return default(List<float>);
+			return _angles?.Find(x => x.Type == type)?.Angles ?? new List<float>();
 		}
 
 		/// <summary>
@@ -70,7 +70,7 @@ namespace DefaultNamespace
 		/// </summary>
 		public bool IsGroundFloor(Vector3 position)
 		{
-			return default(bool);
+			return position.y < Height;
 		}
 
 		[Serializable]
