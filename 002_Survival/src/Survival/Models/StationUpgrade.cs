@@ -15,6 +15,8 @@ namespace Survival.Models
 
         public void Inject(Items db)
         {
+            foreach (var ingredient in Ingredients)
+                ingredient.Item = db.Get(ingredient.Thing);
         }
         
         [Serializable]

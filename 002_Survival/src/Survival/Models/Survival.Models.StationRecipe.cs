@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Containers.Models;
 using DG.Tweening;
 using Things.Models;
@@ -70,12 +71,15 @@ namespace Survival.Models
 
         private Ingredient[] CloneIngredients(Ingredient[] ingredients)
         {
-            return null;
+            return ingredients == null ? null : Array.ConvertAll(ingredients, x => x.Clone());
         }
 
         public void Inject(Items db)
         {
-            
+            foreach (var ingredient in Consume)
+                ingredient.Item = db.Get(ingredient.Thing);
+            foreach (var ingredient in Result)
+                ingredient.Item = db.Get(ingredient.Thing);
         }
 
         /// <summary>
@@ -83,7 +87,7 @@ namespace Survival.Models
         /// </summary>
         public bool CanCreate(Cell[] cells)
         {
-            return false;
+            return Array.TrueForAll(Consume, x => cells.Where(c => c.Contains(x.Thing)).Sum(c => c.Quantity) >= x.Amount);
         }
     }
 }
