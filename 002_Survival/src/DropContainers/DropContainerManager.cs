@@ -10,5 +10,10 @@ namespace DropContainers
         public Container CurrentContainer { get; set; }
 
         public bool IsConfirmed { get; set; }
+
+        /// <summary>
+        /// The drop containers placed in the scene, by uid.
+        /// </summary>
+        public System.Collections.Generic.Dictionary<string, Container> Containers { get; } = new System.Collections.Generic.Dictionary<string, Container>();
     }
 }

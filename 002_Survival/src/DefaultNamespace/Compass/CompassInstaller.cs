@@ -2,7 +2,10 @@ using DefaultNamespace.Compass.Icons;
 using DefaultNamespace.Compass.Icons.IconSources;
 using DefaultNamespace.Compass.Icons.IconViews;
 using DefaultNamespace.Compass.Panel;
+using DefaultNamespace.Compass.PlayerCurrentPlace;
+using Compass.Icons.ObjectsSources;
 using Installers;
+using Location.Places.Houses;
 using Survival;
 using UnityEngine;
 using Zenject;
@@ -19,18 +22,32 @@ namespace DefaultNamespace.Compass
         
         public override void InstallBindings()
         {
+            InstallIcons();
+            InstallObjectsSource();
+            InstallPanel();
+            Container.BindInterfacesAndSelfTo<CompassManager>().AsSingle();
         }
 
         private void InstallIcons()
         {
+            Container.Bind<IconViewsPrefabs>().FromInstance(_iconPrefabs).AsSingle();
         }
 
         private void InstallObjectsSource()
         {
+            Container.BindInterfacesAndSelfTo<HousesCollector>().AsSingle();
+            Container.Bind<DefinePlayerPlace>().AsSingle();
+            Container.Bind<CompassObjectsCollector>().AsSingle();
+            Container.Bind<ICompassObjectsSource>().To<ObjectSourceForLocations>().AsSingle();
+            Container.Bind<ICompassObjectsSource>().To<ObjectSourceForDropOnLocation>().AsSingle();
+            Container.Bind<ICompassObjectsSource>().To<ObjectSourceForDropInHouse>().AsSingle();
         }
 
         private void InstallPanel()
         {
+            Container.Bind<CompassPanelView>().FromNewComponentOnNewPrefabResource("CompassPanel").AsSingle();
+            Container.Bind<CheckPriorityCross>().AsSingle();
+            Container.BindInterfacesAndSelfTo<CompassPanelManager>().AsSingle();
         }
     }
 
@@ -44,6 +61,7 @@ namespace DefaultNamespace.Compass
 
         public void Tick()
         {
+            _panel.Show(_collector.Get());
         }
     }
 }

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace DefaultNamespace.ModernQuestsSystem
 {
     /// <summary>
@@ -10,5 +12,7 @@ namespace DefaultNamespace.ModernQuestsSystem
         void QuestTakeReward(string uid);
         void ForcedStartQuest(string uid);
         void ForcedStopQuest(string uid);
+        List<string> GetStartedQuests();
+        void TryToStartQuest(string uid);
     }
 }

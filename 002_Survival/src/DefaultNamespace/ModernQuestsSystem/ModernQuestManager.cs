@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using DefaultNamespace.ModernQuestsSystem.Data;
 using DefaultNamespace.ModernQuestsSystem.EventsSource;
 using DefaultNamespace.ModernQuestsSystem.Signals;
@@ -106,6 +107,7 @@ namespace DefaultNamespace.ModernQuestsSystem {
         /// them, and events are subscribed only after that.
         /// </summary>
         public void Initialize() {
+            _modernQuestSaver.Load();
             FireStartQuests();
             StartFirstQuestIfNeed();
             _modernQuestSaver.Save();
@@ -190,6 +192,18 @@ namespace DefaultNamespace.ModernQuestsSystem {
             _modernQuestComplete.Fire(quest);
             _modernQuestSaver.Save();
             FireQuestsChange();
+        }
+
+        public List<string> GetStartedQuests() =>
+            _modernQuestSaver.GetFullInfo().Where(q => q.IsActive).Select(q => q.Uid).ToList();
+
+        /// <summary>
+        /// Starts the quest unless it is unknown or already started or done.
+        /// </summary>
+        public void TryToStartQuest(string uid) {
+            var quest = _modernQuestSaver.Get(uid);
+            if (quest != null && quest.InstanceQuestData.ModernQuestState == ModernQuestState.NOT_STARTED)
+                ForcedStartQuest(uid);
         }
     }
 }

@@ -1,22 +1,37 @@
+using DefaultNamespace.ModernQuestsSystem.Daily;
 using DefaultNamespace.ModernQuestsSystem.Data;
+using DefaultNamespace.ModernQuestsSystem.EventsSource;
+using DefaultNamespace.ModernQuestsSystem.Signals;
+using ModernQuestsSystem.Daily.Saver;
 using UnityEngine;
 using Zenject;
 
 namespace DefaultNamespace.ModernQuestsSystem {
     /// <summary>
-    /// Binds the quest system into the container; every install step is currently empty, so nothing
-    /// is bound here.
+    /// Binds the quest system into the container: its database, signals, saver, events source and
+    /// manager, and the daily quests.
     /// </summary>
     public class ModernQuestsInstaller : MonoInstaller {
         [SerializeField] private ModernQuestsDb _db;
         public override void InstallBindings() {
+            Container.Bind<ModernQuestsDb>().FromInstance(_db).AsSingle();
             InstallSignals();
             InstallTutorial();
             InstallPrizeSequence();
             InstallDailyQuests();
+            Container.Bind<QuestsChangerAfterLoad>().AsSingle();
+            Container.Bind<IModernQuestSaver>().To<ModernQuestSaver>().AsSingle();
+            Container.BindInterfacesTo<StatisticsEventsSourceForQuests>().AsSingle();
+            Container.BindInterfacesAndSelfTo<ModernQuestManager>().AsSingle();
         }
 
         private void InstallSignals() {
+            Container.Bind<ModernQuestsChange>().AsSingle();
+            Container.Bind<ModernQuestStart>().AsSingle();
+            Container.Bind<ModernQuestComplete>().AsSingle();
+            Container.Bind<ModernQuestGivePrize>().AsSingle();
+            Container.Bind<ScreenMessage>().AsSingle();
+            Container.Bind<TutorialDone>().AsSingle();
         }
 
         private void InstallTutorial() {
@@ -26,6 +41,9 @@ namespace DefaultNamespace.ModernQuestsSystem {
         }
 
         private void InstallDailyQuests() {
+            Container.Bind<IModernDailyQuestsSaver>().To<ModernDailyQuestsSaver>().AsSingle();
+            Container.Bind<IModernDailyPullQuestsSaver>().To<ModernDailyPullQuestsSaver>().AsSingle();
+            Container.Bind<IModernDailyQuests>().To<ModernDailyQuestsManager>().AsSingle();
         }
     }
 }

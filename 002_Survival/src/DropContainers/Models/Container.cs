@@ -66,5 +66,11 @@ namespace DropContainers.Models
         {
             return null;
         }
+
+        /// <summary>
+        /// The container's object in the scene and the drop objects lying in it.
+        /// </summary>
+        public UnityEngine.GameObject dropContainer;
+        public List<UnityEngine.GameObject> dropObject = new List<UnityEngine.GameObject>();
     }
 }

@@ -23,7 +23,7 @@ namespace Compass.Icons.ObjectsSources
             var compassObjectForDropInHouse = new CompassObjectForDropInHouse
             {
                 // do not draw target if in my floor
-                Position = myFloor.Count <= 0 ? GetNearDrop(dropInHouse) : null,
+                Transform = myFloor.Count <= 0 ? GetNearDrop(dropInHouse) : null,
                 IsOnMyFloor = myFloor.Count > 0,
                 DropInHouse = myFloor
             };
@@ -40,7 +40,7 @@ namespace Compass.Icons.ObjectsSources
         private List<DropInHouse> GetMyFloor(List<DropInHouse> dropInHouse) =>
             dropInHouse.FindAll(x =>
             {
-                var y1 = _housesCollector.CurrentHouse.Main.position.y;
+                var y1 = _housesCollector.GetLastHouse().GetCenter().y;
                 var y2 = x.Go.transform.position.y;
 
                 return y1 - 0.5f <= y2 && y2 <= y1 + 1.5f;
@@ -62,7 +62,7 @@ namespace Compass.Icons.ObjectsSources
         private List<DropInHouse> GetDropInCurrentHouse()
         {
             var result = new List<DropInHouse>();
-            var home = _housesCollector.CurrentHouse;
+            var home = _housesCollector.GetLastHouse();
             // No current house gives an empty list, so Get reports no loot.
             if (home == null)
                 return new List<DropInHouse>();

@@ -1,6 +1,8 @@
 using System.Collections.Generic;
+using System.Linq;
 using DefaultNamespace;
 using DefaultNamespace.Compass.Icons;
+using DefaultNamespace.Places.NewPlaces.Data;
 
 namespace Compass.Icons.ObjectsSources
 {
@@ -13,7 +15,15 @@ namespace Compass.Icons.ObjectsSources
         
         public List<CompassObject> Get(DefaultNamespace.Compass.PlayerCurrentPlace.PlayerPlaceType playerPlace)
         {
-            return null;
+            // The places are pointed at from outside them.
+            if (playerPlace != DefaultNamespace.Compass.PlayerCurrentPlace.PlayerPlaceType.OutLocation)
+                return new List<CompassObject>();
+
+            return _placeChecker.GetAll().Select(x => new CompassObject
+            {
+                Type = x.Type == NewLocationsType.Small ? CompassIconType.SmallLocation : CompassIconType.Location,
+                Transform = x.Transform
+            }).ToList();
         }
     }
 }

@@ -17,12 +17,31 @@ namespace DefaultNamespace.Compass.Icons
 
         public List<CompassObject> Get()
         {
-            return default;
+            var place = _definePlayerPlace.GetCurrentPlace();
+            var objects = new List<CompassObject>();
+            foreach (var source in _objectsSources)
+            {
+                foreach (var obj in source.Get(place))
+                {
+                    if (obj.Transform != null)
+                        obj.MyAngle = GetAngle(obj.Transform.position);
+                    objects.Add(obj);
+                }
+            }
+
+            return objects;
         }
 
+        /// <summary>
+        /// Angle on the ground plane from the player's facing to the object, negative to the left.
+        /// </summary>
         private float GetAngle(Vector3 objectPosition)
         {
-            return default;
+            var player = _movement.transform;
+            var forward = player.forward - GetVectorProjectionOfThis(player.forward, Vector3.up);
+            var direction = objectPosition - player.position;
+            direction -= GetVectorProjectionOfThis(direction, Vector3.up);
+            return Vector3.SignedAngle(forward, direction, Vector3.up);
         }
         
         /// <summary>
@@ -30,7 +49,7 @@ namespace DefaultNamespace.Compass.Icons
         /// </summary>
         private Vector3 GetVectorProjectionOfThis(Vector3 sourceVec, Vector3 ontoTargetVec)
         {
-            return default;
+            return Vector3.Dot(sourceVec, ontoTargetVec) / ontoTargetVec.sqrMagnitude * ontoTargetVec;
         }
     }
 }

@@ -32,15 +32,29 @@ namespace DefaultNamespace.Compass.Panel
         /// </summary>
         public void Show(List<CompassObject> objects)
         {
+            if (!ShowPanel())
+                return;
+
+            DisableAll();
+            EnableAndShow(objects);
+            _priorityCross.CheckCross(_views);
         }
 
+        /// <summary>
+        /// The strip is drawn only while its panel is on.
+        /// </summary>
         private bool ShowPanel()
         {
-            return default;
+            return _view.isActiveAndEnabled;
         }
         
         private void DisableAll()
         {
+            foreach (var icon in _views)
+            {
+                icon.IsUse = false;
+                icon.View.gameObject.SetActive(false);
+            }
         }
         
         /// <summary>
@@ -48,19 +62,40 @@ namespace DefaultNamespace.Compass.Panel
         /// </summary>
         private void EnableAndShow(List<CompassObject> objects)
         {
-        }
-        
-        private CompassIcon CreateIcon(CompassObject compassObject)
-        {
-            return default;
+            foreach (var obj in objects)
+            {
+                var icon = _views.Find(x => !x.IsUse && x.View.Type == obj.Type) ?? CreateIcon(obj);
+                if (icon == null)
+                    continue;
+
+                icon.IsUse = true;
+                icon.View.gameObject.SetActive(true);
+                icon.View.Show(obj);
+                icon.View.SetPosition(GetPositionFromAngle(obj));
+            }
         }
         
         /// <summary>
-        /// Turns an object's angle into an offset along the strip.
+        /// Null when no prefab shows objects of that type.
+        /// </summary>
+        private CompassIcon CreateIcon(CompassObject compassObject)
+        {
+            var prefab = _viewsPrefabs.IconViews.Find(x => x.Type == compassObject.Type);
+            if (prefab == null)
+                return null;
+
+            var icon = new CompassIcon { View = _di.InstantiatePrefabForComponent<AbstractCompassIconView>(prefab, _view.Place) };
+            _views.Add(icon);
+            return icon;
+        }
+        
+        /// <summary>
+        /// Turns an object's angle into an offset along the strip: the strip spans from 90 degrees
+        /// to the left to 90 degrees to the right, and an object behind stays at its edge.
         /// </summary>
         private float GetPositionFromAngle(CompassObject obj)
         {
-            return default;
+            return Mathf.Clamp(obj.MyAngle, -90f, 90f) / 90f * _view.GetMySize() / 2f;
         }
     }
 }

@@ -3,6 +3,7 @@ using UnityEngine;
 
 namespace DefaultNamespace.Compass.Panel
 {
+    [RequireComponent(typeof(RectTransform))]
     public class CompassPanelView : AbstractPanel
     {
         public Transform Place;
@@ -10,6 +11,7 @@ namespace DefaultNamespace.Compass.Panel
 
         private void Awake()
         {
+            _size = GetComponent<RectTransform>().sizeDelta.x;
         }
 
         /// <summary>
@@ -17,7 +19,7 @@ namespace DefaultNamespace.Compass.Panel
         /// </summary>
         public float GetMySize()
         {
-            return default;
+            return _size;
         }
     }
 }

@@ -17,7 +17,10 @@ namespace DefaultNamespace.Compass.PlayerCurrentPlace
         /// </summary>
         public PlayerPlaceType GetCurrentPlace()
         {
-            return default;
+            var position = _movement.transform.position;
+            if (_housesCollector.IsInHouse(position))
+                return PlayerPlaceType.House;
+            return _placeChecker.IsPointInLocation(position) ? PlayerPlaceType.Location : PlayerPlaceType.OutLocation;
         }
     }
 }

@@ -42,6 +42,7 @@ namespace DefaultNamespace.ModernQuestsSystem.Daily
 
 		public void Save()
 		{
+			this._dataService.SetValue(SAVE_KEY, JsonConvert.SerializeObject(this._value));
 		}
 	}
 }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using DefaultNamespace.ModernQuestsSystem.Data;
+using DefaultNamespace.ModernQuestsSystem.Daily.Data;
 using DefaultNamespace.ModernQuestsSystem.Daily.DataSource;
 using DefaultNamespace.ModernQuestsSystem.Signals;
 using ModernQuestsSystem.Daily.Saver;
@@ -19,7 +20,7 @@ namespace DefaultNamespace.ModernQuestsSystem.Daily
 		private readonly ModernQuestsDb _db;
 		private readonly ModernQuestsChange _modernQuestsChange;
 		private readonly IModernQuestManager _modernQuestManager;
-		private ModernDailyQuestData _dataInit;
+		private ModernDailyQuestSaveValue _dataInit;
 		private readonly IModernDailyPullQuestsSaver _pullSaver;
 		
 		/// <summary>
@@ -41,12 +42,12 @@ namespace DefaultNamespace.ModernQuestsSystem.Daily
 
 			// The day counter and the saved set change together, and only when the next day has a
 			// set; otherwise progress stays on the current day.
-			if (IsAllQuestComplete(_dataInit.LastRunQuests, quests))
+			if (IsAllQuestComplete(_dataInit.CurrentQuests, quests))
 			{
 				var partQuests = GetNewPartQuests(_dataInit.Day + 1);
 				if (partQuests != null)
 				{
-					_dataInit.LastRunQuests = partQuests;
+					_dataInit.CurrentQuests = partQuests;
 					_dataInit.Day += 1;
 					_saver.Save();
 				}
@@ -64,8 +65,8 @@ namespace DefaultNamespace.ModernQuestsSystem.Daily
 				return 0L;
 			}
 
-			DateTime now = Time.NowTime();
-			DateTime endTime = new DateTime(_dataInit.EndTime);
+			DateTime now = DateTime.Now;
+			DateTime endTime = new DateTime(_dataInit.EndWaitTime);
 			TimeSpan timeSpan = endTime - now;
 			return (long)timeSpan.TotalSeconds;
 		}
@@ -81,7 +82,7 @@ namespace DefaultNamespace.ModernQuestsSystem.Daily
 		/// </summary>
 		private bool IsAllQuestComplete(List<string> startedQuests, List<FullInfoQuest> quests)
 		{
-			foreach (var startedQuest in startedQuests.Where(startedQuest => quests.Any(x=> x.Quest.Id == startedQuest)))
+			foreach (var startedQuest in startedQuests.Where(startedQuest => quests.Any(x=> x.Quest.Uid == startedQuest)))
 			{
 				return false;
 			}
@@ -95,10 +96,13 @@ namespace DefaultNamespace.ModernQuestsSystem.Daily
 		/// </summary>
 		public void Init(int playerLevel)
 		{
+			_saver.Load();
+			_pullSaver.Load();
+			_modernQuestsChange.Listen(OnQuestChange);
 			_dataInit = _saver.Get();
 			if (_dataInit == null)
 			{
-				DateTime now = Time.NowTime();
+				DateTime now = DateTime.Now;
 				long ticks = now.Ticks;
 
 				TimeSpan ts;
@@ -117,17 +121,17 @@ namespace DefaultNamespace.ModernQuestsSystem.Daily
 
 				var quests = GetNewPartQuests(0);
 
-				_dataInit = new ModernDailyQuestData()
+				_dataInit = new ModernDailyQuestSaveValue()
 				{
-					LastRunQuests = quests,
+					CurrentQuests = quests,
 					Day = 0,
-					EndTime = ticks + ts.Ticks
+					EndWaitTime = ticks + ts.Ticks
 				};
-				_saver.Save();
+				_saver.Save(_dataInit);
 			}
 			else
 			{
-				RunQuests(_dataInit.LastRunQuests);
+				RunQuests(_dataInit.CurrentQuests);
 			}
 		}
 		
@@ -146,7 +150,8 @@ namespace DefaultNamespace.ModernQuestsSystem.Daily
 		{
 			var allQuests = _pullSaver.Get();
 
-			return allQuests?.Quests.FirstOrDefault(x => x.Day == day)?.Quests;
+			var quests = allQuests?.AvailableQuests.Where(x => x.DayIndex == day).Select(x => x.Uid).ToList();
+			return quests?.Count > 0 ? quests : null;
 		}
 		
 		private void GetAvailableQuests(ModernQuestType questType, List<ModernQuest> fromDb, ref List<ModernQuest> availableQuests)
@@ -154,7 +159,7 @@ namespace DefaultNamespace.ModernQuestsSystem.Daily
 			var alreadyAdded = availableQuests;
 			// Skips quests already in availableQuests, so repeated calls for other types never add
 			// an id twice.
-			var quests = fromDb.Where(x=> alreadyAdded.All(y=> y.Id != x.Id)).Where(x=> x.LocalType  == questType).ToList();
+			var quests = fromDb.Where(x=> alreadyAdded.All(y=> y.Uid != x.Uid)).Where(x=> x.Type  == questType).ToList();
 
 			if (quests.Count == 0)
 			{

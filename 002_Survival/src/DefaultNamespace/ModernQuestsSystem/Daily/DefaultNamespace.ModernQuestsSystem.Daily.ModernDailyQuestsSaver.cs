@@ -42,6 +42,13 @@ namespace DefaultNamespace.ModernQuestsSystem.Daily
 
 		public void Save()
 		{
+			this._dataService.SetValue(SAVE_KEY, JsonConvert.SerializeObject(this._value));
+		}
+
+		public void Save(ModernDailyQuestSaveValue value)
+		{
+			this._value = value;
+			Save();
 		}
 	}
 }

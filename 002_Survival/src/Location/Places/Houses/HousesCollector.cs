@@ -5,10 +5,11 @@ using DefaultNamespace;
 using static DefaultNamespace.PlaceChecker;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using Zenject;
 
 namespace Location.Places.Houses
 {
-    public class HousesCollector : IDisposable
+    public class HousesCollector : IInitializable, IDisposable
     {
         private readonly PlaceCreated _placeCreated;
         private readonly PlaceDestroyed _placeDestroyed;
@@ -104,9 +105,16 @@ namespace Location.Places.Houses
             _placesWithHouses.Remove(instanceId);
         }
 
+        public void Initialize()
+        {
+            _placeCreated.AddListener(OnPlaceCreated);
+            _placeDestroyed.AddListener(OnPlaceDestroyed);
+        }
+
         public void Dispose()
         {
-            
+            _placeCreated.RemoveListener(OnPlaceCreated);
+            _placeDestroyed.RemoveListener(OnPlaceDestroyed);
         }
     }
 }

@@ -7,10 +7,18 @@ namespace Markers.WinkSystem.View
 	{
 		private void Awake()
 		{
+			_transform = transform;
+			_movement = GameObject.FindWithTag(TAG).GetComponent<Movement>();
 		}
 
+		/// <summary>
+		/// Turns about the vertical axis so that the marker's face is toward the player.
+		/// </summary>
 		private void Update()
 		{
+			_forward = _transform.position - _movement.transform.position;
+			_forward.y = 0f;
+			_transform.forward = _forward;
 		}
 
 		/// <summary>

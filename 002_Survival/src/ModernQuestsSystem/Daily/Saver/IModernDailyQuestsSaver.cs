@@ -9,6 +9,8 @@ namespace ModernQuestsSystem.Daily.Saver
     {
         void Save();
 
+        void Save(ModernDailyQuestSaveValue value);
+
         ModernDailyQuestSaveValue Get();
 
         void Load();

@@ -5,6 +5,7 @@ namespace DefaultNamespace.Compass.Icons.IconViews
     /// <summary>
     /// Base view for a compass icon; Type picks the prefab.
     /// </summary>
+    [RequireComponent(typeof(RectTransform))]
     public abstract class AbstractCompassIconView : MonoBehaviour
     {
         public abstract CompassIconType Type { get; }
@@ -14,18 +15,22 @@ namespace DefaultNamespace.Compass.Icons.IconViews
         
         public virtual void Show(CompassObject obj)
         {
+            SetTransparency(obj.MyAngle);
         }
 
         /// <summary>
-        /// Transparency set from the angle, through _canvasGroup.
+        /// Transparency set from the angle, through _canvasGroup: opaque ahead, fading out towards
+        /// the sides.
         /// </summary>
         private void SetTransparency(float angle)
         {
+            _canvasGroup.alpha = 1f - Mathf.InverseLerp(45f, 90f, Mathf.Abs(angle));
         }
         
         public float GetSize()
         {
-            return default;
+            _rectTransform ??= GetComponent<RectTransform>();
+            return _rectTransform.sizeDelta.x;
         }
         
         /// <summary>
@@ -33,6 +38,8 @@ namespace DefaultNamespace.Compass.Icons.IconViews
         /// </summary>
         public void SetPosition(float position)
         {
+            _rectTransform ??= GetComponent<RectTransform>();
+            _rectTransform.anchoredPosition = new Vector2(position, _rectTransform.anchoredPosition.y);
         }
     }
 }

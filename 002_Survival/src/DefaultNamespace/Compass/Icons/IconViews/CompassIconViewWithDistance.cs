@@ -17,13 +17,17 @@ namespace DefaultNamespace.Compass.Icons.IconViews
 
         public override void Show(CompassObject obj)
         {
+            base.Show(obj);
+            SetDistance(obj);
         }
 
         /// <summary>
-        /// Writes the distance into _distanceText.
+        /// Writes the distance into _distanceText, in whole metres.
         /// </summary>
         protected void SetDistance(CompassObject obj)
         {
+            var distance = Vector3.Distance(_movement.transform.position, obj.Transform.position);
+            _distanceText.text = Mathf.RoundToInt(distance) + "m";
         }
     }
 }

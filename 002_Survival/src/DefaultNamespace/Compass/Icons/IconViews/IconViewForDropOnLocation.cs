@@ -5,6 +5,6 @@ namespace DefaultNamespace.Compass.Icons.IconViews
     /// </summary>
     public class IconViewForDropOnLocation : CompassIconViewWithDistance
     {
-        public override CompassIconType Type { get; }
+        public override CompassIconType Type => CompassIconType.DropOnLocation;
     }
 }

@@ -5,6 +5,6 @@ namespace DefaultNamespace.Compass.Icons.IconViews
 	/// </summary>
 	public class IconViewForSmallLocation : IconViewForLocation
 	{
-		public override CompassIconType Type => default;
+		public override CompassIconType Type => CompassIconType.SmallLocation;
 	}
 }
