@@ -12,17 +12,44 @@ namespace Installers
 	/// </summary>
 	public class MarkerInstaller : IInitializable
 	{
+		/// <summary>
+		/// Once a drop container is picked up, the markers that lead to the drops are taken off.
+		/// </summary>
 		public void Initialize()
 		{
+			_onPickupDropContainer.Listen(RemoveMarkers);
 		}
 
+		/// <summary>
+		/// Puts a marker over each drop container, announced for the HUD.
+		/// </summary>
 		public void CreateMarkers(List<DropContainerComponent> pickables, bool withArrow)
 		{
+			foreach (var drop in pickables)
+			{
+				var marker = new Marker
+				{
+					Uid = "drop" + drop.GetInstanceID(),
+					Position = drop.transform.position,
+					WithArrow = withArrow
+				};
+				_markers.Add(marker);
+				_listenMarker.Dispatch(marker);
+			}
 		}
 
+		/// <summary>
+		/// The index of the marker over that drop container, or -1.
+		/// </summary>
 		public int GetMarkerIndex(DropContainerComponent drop)
 		{
-			return default(int);
+			return _markers.FindIndex(x => x.Uid == "drop" + drop.GetInstanceID());
+		}
+
+		private void RemoveMarkers()
+		{
+			_markers.ForEach(_unlistenMarker.Dispatch);
+			_markers.Clear();
 		}
 
 		private readonly ListenMarker _listenMarker;

@@ -64,10 +64,12 @@ namespace Markers
         
         public void Activate()
         {
+            gameObject.SetActive(true);
         }
 
         public void Deactivate()
         {
+            gameObject.SetActive(false);
         }
 
         public void SetPosition(Vector3 position)

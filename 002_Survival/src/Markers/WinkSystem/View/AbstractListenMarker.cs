@@ -64,8 +64,12 @@ namespace Markers.WinkSystem.View
         
         public abstract bool PostLookAt(Vector3 direction, float sqrMagnitude, Vector3 camForvard, Vector3 uvCoord);
 
+        /// <summary>
+        /// The head holds what the marker draws.
+        /// </summary>
         protected override void Show(bool on)
         {
+            _headTransform.gameObject.SetActive(on);
         }
 
         public void Listen(Action onClick)

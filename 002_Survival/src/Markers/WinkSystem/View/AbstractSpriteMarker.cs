@@ -27,7 +27,7 @@ namespace Markers.WinkSystem.View
 
         private void Init()
         {
-            
+            _propBlock ??= new MaterialPropertyBlock();
         }
 
         public abstract void SetMaterial(Material material);

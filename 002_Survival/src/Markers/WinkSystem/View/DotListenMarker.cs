@@ -10,26 +10,33 @@ namespace Markers.WinkSystem.View
 	{
 		public void Listen(System.Action onClick)
 		{
+			// Replaces any earlier action; use AddListen to chain.
+			_onClick = onClick;
 		}
 
 		public void AddListen(System.Action onClick)
 		{
+			_onClick += onClick;
 		}
 
 		public void Unlisten()
 		{
+			_onClick = null;
 		}
 
 		public void Click(bool always = false)
 		{
+			_onClick?.Invoke();
 		}
 
 		public void SeOffCollider()
 		{
+			_collider.enabled = false;
 		}
 
 		public void SetScaling(bool isScaling)
 		{
+			_isScaling = isScaling;
 		}
 
 		/// <summary>
@@ -38,18 +45,24 @@ namespace Markers.WinkSystem.View
 		/// </summary>
 		public override void LookAt(Vector3 cameraDirection, float sqrDistance)
 		{
+			base.LookAt(cameraDirection, sqrDistance);
+			if (_isScaling)
+				Scale(sqrDistance);
 		}
 
 		private void Scale(float sqrDistance)
 		{
+			transform.localScale = Vector3.one * GetScale(sqrDistance);
 		}
 
 		/// <summary>
-		/// Takes a squared distance, so callers can pass sqrMagnitude without a square root.
+		/// Takes a squared distance, so callers can pass sqrMagnitude without a square root. The
+		/// scale, in hundredths, grows from START_SCALE at the marker to MAX_SCALE at DISTANCE, so
+		/// the dot keeps its size on screen.
 		/// </summary>
 		private float GetScale(float xSqr)
 		{
-			return default(float);
+			return Mathf.Lerp(START_SCALE, MAX_SCALE, Mathf.Sqrt(xSqr) / DISTANCE) / 100f;
 		}
 
 		public const int DISTANCE = 71;

@@ -10,16 +10,23 @@ namespace Markers.WinkSystem.View
 	[global::System.Serializable]
 	public class FieldMarker
 	{
+		/// <summary>
+		/// Takes the back's image and the fill the full bar has.
+		/// </summary>
 		public void Set()
 		{
+			_backImage = _back.GetComponent<Image>();
+			_maxFill = _fill.fillAmount;
 		}
 
 		public void ChangeBack(Sprite image)
 		{
+			_backImage.sprite = image;
 		}
 
 		public void Active(bool on)
 		{
+			_back.gameObject.SetActive(on);
 		}
 
 		/// <summary>
@@ -27,10 +34,12 @@ namespace Markers.WinkSystem.View
 		/// </summary>
 		public void SetProgress(float progress)
 		{
+			_fill.fillAmount = progress * _maxFill;
 		}
 
 		public void SetIcon(string icon)
 		{
+			_icon.sprite = Acme.Extensions.ObjectExtensions.LoadSprite(icon);
 		}
 
 		[SerializeField]

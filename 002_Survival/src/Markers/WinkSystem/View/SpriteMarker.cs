@@ -13,18 +13,27 @@ namespace Markers.WinkSystem.View
 	{
 		public void SetStick(bool on)
 		{
+			_stick.gameObject.SetActive(on);
 		}
 
+		/// <summary>
+		/// The stick reaches down the given length, or only its least height.
+		/// </summary>
 		public void SetStickLength(float length, bool onMinHeight)
 		{
+			var scale = _stickTransform.localScale;
+			_stickTransform.localScale = new Vector3(scale.x, onMinHeight ? _minHeightStick : length, scale.z);
 		}
 
 		public override void SetMaterial(Material material)
 		{
+			_icon.sharedMaterial = material;
+			_stick.sharedMaterial = material;
 		}
 
 		public void SetIcon(Sprite icon)
 		{
+			_icon.sprite = icon;
 		}
 
 		public override void ListenStateChange(Action<StateMarker> action)
@@ -37,15 +46,26 @@ namespace Markers.WinkSystem.View
 		/// </summary>
 		public override bool PostLookAt(Vector3 direction, float sqrMagnitude, [Optional] Vector3 camForvard, [Optional] Vector3 uvCoord)
 		{
-			return default(bool);
+			// The icon fades out towards the far limit of the marker's distance.
+			_canvasAlpha.alpha = 1f - Mathf.InverseLerp(_minSqrDistance, _maxSqrDistance, sqrMagnitude);
+			return true;
 		}
 
+		/// <summary>
+		/// The icon fades and the stick grows in (or out), each with its own time and eases.
+		/// </summary>
 		protected override void Show(bool on)
 		{
+			_iconSequence?.Kill();
+			_iconSequence = DOTween.Sequence().Append(_canvasAlpha.DOFade(on ? 1f : 0f, _time).SetEase(on ? _in : _out));
+			_stickSequence?.Kill();
+			_stickSequence = DOTween.Sequence().Append(_stick.transform.DOScale(on ? 1f : 0f, _timeStick).SetEase(on ? _inStick : _outStick));
 		}
 
 		protected override void Property()
 		{
+			SetProperty(_icon);
+			SetProperty(_stick);
 		}
 
 		[SerializeField]
