@@ -36,7 +36,7 @@ namespace InteractableTutorial
         /// </summary>
         public void Dispose()
         {
-            _componentClicked.Dispose();
+            _componentClicked.Update -= OnComponentClicked;
 
             Save();
         }
@@ -126,7 +126,7 @@ namespace InteractableTutorial
 
         private List<Step> GetSteps(List<SelectSteps> list)
         {
-            return list.SelectMany(step => step.List.Select(mainStep => new Step
+            return list.SelectMany(step => step.MainSteps.Select(mainStep => new Step
                 {
                     P = mainStep.Path,
                     C = mainStep.ComponentUid

@@ -1,8 +1,10 @@
+using System;
 using System.Collections.Generic;
 using InteractableTutorial.Signals;
 using LoadLevelManager.Signals;
 using Quests;
 using Survival.Signals;
+using Zenject;
 
 namespace InteractableTutorial
 {
@@ -10,7 +12,7 @@ namespace InteractableTutorial
     /// Routes tutorial register, unregister and level-unload signals to the step and analytics
     /// managers.
     /// </summary>
-    public class InteractableTutorialManager
+    public class InteractableTutorialManager : IInitializable, IDisposable
     {
         private readonly InteractableTutorialStepManager _tutorialStepManager;
         private readonly InteractableTutorialAnalyticManager _tutorialAnalyticManager;
@@ -23,14 +25,14 @@ namespace InteractableTutorial
         /// Unsubscribes the same handlers Initialize adds, so the events hold no references to this
         /// manager after disposal.
         /// </summary>
-        private void Dispose()
+        public void Dispose()
         {
             _registerSteps.OnEvent -= SetSelectSteps;
             _unregisteSteps.OnEvent -= DropSelectSteps;
             _unloadLevel.OnEvent -= Clear;
         }
 
-        private void Initialize()
+        public void Initialize()
         {
             _registerSteps.OnEvent += SetSelectSteps;
             _unregisteSteps.OnEvent += DropSelectSteps;

@@ -74,7 +74,7 @@ namespace InteractableTutorial
         private void OnClickElement(Select select)
         {
             // A tap advances only if its component uid belongs to the current step group.
-            if (!_loaded && _now.List.Exists(e => e.ComponentUid.Equals(select.ComponentUid)))
+            if (!_loaded && _now.MainSteps.Exists(e => e.ComponentUid.Equals(select.ComponentUid)))
             {
                 Debug.Log($"0.1 n {select.Name} c {select.ComponentUid} p {select.Path}");
                 SetMainStepByIndex(_currentStepIndex + 1);
@@ -91,8 +91,12 @@ namespace InteractableTutorial
             SetSupportStepByIndex(index);
         }
 
+        /// <summary>
+        /// Selecting a target of a registered step group goes to that group.
+        /// </summary>
         private void OnSelectElement(Select select)
         {
+            SelectStepByIndex(_selectSteps.FindIndex(s => s.MainSteps.Exists(e => e.ComponentUid.Equals(select.ComponentUid))));
         }
 
         public void SetSelectSteps(string name, List<SelectSteps> obj)
@@ -107,8 +111,17 @@ namespace InteractableTutorial
             _selectSteps.ForEach(RegisterStep);
         }
 
+        /// <summary>
+        /// Keeps the group's targets with the interactable manager and listens for their selection;
+        /// the first group is gone to at once.
+        /// </summary>
         private void RegisterStep(SelectSteps steps)
         {
+            steps.MainSteps.ForEach(e => _interactableManager.Find(e.ComponentUid));
+            _interactableManager.SelectComponent.Update -= OnSelectElement;
+            _interactableManager.SelectComponent.Update += OnSelectElement;
+            if (_selectSteps.IndexOf(steps) == 0)
+                SelectStepByIndex(0);
         }
 
         public void DropSelectSteps()
@@ -122,7 +135,8 @@ namespace InteractableTutorial
 
         private void UnregisterStep()
         {
-            _componentClicked?.Dispose();
+            if (_componentClicked != null)
+                _componentClicked.Update -= OnClickElement;
         }
 
         private void GoToStepByPath(string path, string componentUid)
@@ -156,9 +170,9 @@ namespace InteractableTutorial
             // A following single-target group on the same path as this one is skipped by
             // recursing, since its target is already shown.
             if (actualIndex + 1 < _selectSteps.Count
-                && _selectSteps[actualIndex + 1].List[0].Path
-                    .Equals(_now.List[0].Path)
-                && _selectSteps[actualIndex + 1].List.Count == 1)
+                && _selectSteps[actualIndex + 1].MainSteps[0].Path
+                    .Equals(_now.MainSteps[0].Path)
+                && _selectSteps[actualIndex + 1].MainSteps.Count == 1)
             {
                 SetMainStepByIndex(_currentStepIndex + 1);
             }
@@ -178,7 +192,7 @@ namespace InteractableTutorial
             _currentStepIndex = index;
             _now = _selectSteps[index];
 
-            GoToStepByPath(_now.List[0].Path, _now.List[0].ComponentUid);
+            GoToStepByPath(_now.MainSteps[0].Path, _now.MainSteps[0].ComponentUid);
         }
 
         /// <summary>
@@ -209,7 +223,7 @@ namespace InteractableTutorial
             _interactableManager.EnableInteractables(p =>
                 p.Equals(componentUid) || p.Equals(path));
 
-            _componentClicked.AddObserver(OnClickElement);
+            _componentClicked.Update += OnClickElement;
         }
 
         [Serializable]

@@ -11,7 +11,7 @@ namespace InteractableTutorial.Installer
     {
         public override void InstallBindings()
         {
-            Container.Bind<InteractableTutorialManager>().AsSingle();
+            Container.BindInterfacesAndSelfTo<InteractableTutorialManager>().AsSingle();
             Container.Bind<InteractableTutorialStepManager>().AsSingle();
             Container.Bind<InteractableTutorialAnalyticManager>().AsSingle();
             Container.Bind<InteractableManager>().AsSingle();
