@@ -30,15 +30,13 @@ namespace Assets.Scripts.Quests
         
         public JsonQuestEntry(QuestEntry entry)
         {
-            U = entry.UiQuestName;
-            I = entry.Items.Select(x => new ItemEntry(x)).ToArray();
+            U = entry.Uid;
+            I = entry.Conditions.Select(x => new ItemEntry(x)).ToArray();
             S = entry.State;
-            Qt = entry.QuestTypes;
-            InIt = entry.InnerItems;
-            Is = entry.IsStory;
-            // Only the asset names of the icon and items are kept, so Icon and each Item must be
-            // non-null when this runs.
-            Ic = entry.Icon.name;
+            Qt = entry.QuestTypes.ToArray();
+            InIt = entry.InterObjects.ToArray();
+            Is = entry.IsShowed;
+            Ic = entry.Icon;
             ES = entry.EventStart;
         }
     }
@@ -55,9 +53,9 @@ namespace Assets.Scripts.Quests
         public ItemEntry(ConditionEntry entry)
         {
             K = entry.Key;
-            I = entry.Item.name;
+            I = entry.Icon;
             V = entry.Value;
-            A = entry.Animate;
+            A = entry.IsAnalized;
         }
     }
 }
