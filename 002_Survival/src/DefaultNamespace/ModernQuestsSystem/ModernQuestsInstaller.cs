@@ -1,3 +1,5 @@
+using DefaultNamespace.ModernQuestsDesertInterface.Add;
+using DefaultNamespace.ModernQuestsDesertInterface.Button;
 using DefaultNamespace.ModernQuestsSystem.Daily;
 using DefaultNamespace.ModernQuestsSystem.Data;
 using DefaultNamespace.ModernQuestsSystem.EventsSource;
@@ -19,6 +21,10 @@ namespace DefaultNamespace.ModernQuestsSystem {
             InstallTutorial();
             InstallPrizeSequence();
             InstallDailyQuests();
+            // The quests' statistics, analytics and counter listen before the manager starts quests.
+            Container.BindInterfacesTo<QuestStatistics>().AsSingle();
+            Container.BindInterfacesTo<QuestAnalytics>().AsSingle();
+            Container.BindInterfacesAndSelfTo<QuestsCounter>().AsSingle();
             Container.Bind<QuestsChangerAfterLoad>().AsSingle();
             Container.Bind<IModernQuestSaver>().To<ModernQuestSaver>().AsSingle();
             Container.BindInterfacesTo<StatisticsEventsSourceForQuests>().AsSingle();

@@ -1,13 +1,14 @@
 using System;
 using DefaultNamespace.ModernQuestsSystem.Data;
 using DefaultNamespace.ModernQuestsSystem.Signals;
+using Zenject;
 using Statistics.Signals;
 
 namespace DefaultNamespace.ModernQuestsDesertInterface.Add {
     /// <summary>
     /// Adds one to a per quest statistics counter on both start and complete.
     /// </summary>
-    public class QuestStatistics : IDisposable {
+    public class QuestStatistics : IInitializable, IDisposable {
         private readonly StatisticsAdd _statisticsAdd;
         private readonly ModernQuestStart _modernQuestStart;
         private readonly ModernQuestComplete _modernQuestComplete;
@@ -22,6 +23,11 @@ namespace DefaultNamespace.ModernQuestsDesertInterface.Add {
         /// <summary>
         /// Detaches both handlers from their signals.
         /// </summary>
+        public void Initialize() {
+            _modernQuestStart.AddListener(OnQuestStart);
+            _modernQuestComplete.AddListener(OnQuestComplete);
+        }
+
         public void Dispose() {
             _modernQuestStart.RemoveListener(OnQuestStart);
             _modernQuestComplete.RemoveListener(OnQuestComplete);

@@ -8,7 +8,7 @@ namespace DefaultNamespace.ModernQuestsDesertInterface.Button {
     /// Counts bonus quests waiting to be claimed and pushes the number to listeners each time the
     /// quest list changes.
     /// </summary>
-    public class QuestsCounter : System.IDisposable {
+    public class QuestsCounter : Zenject.IInitializable, System.IDisposable {
         private readonly ModernQuestsChange _modernQuestsChange;
         public int CurrentCount { get; private set; }
         private System.Action<int> _onChangeCount;
@@ -25,6 +25,7 @@ namespace DefaultNamespace.ModernQuestsDesertInterface.Button {
         /// Only detaches from the change signal; listeners added through Listen stay attached until
         /// UnListen.
         /// </summary>
+        public void Initialize() => _modernQuestsChange.AddListener(OnChange);
         public void Dispose() => _modernQuestsChange.RemoveListener(OnChange);
         public void Listen(System.Action<int> onChange) => _onChangeCount += onChange;
         public void UnListen(System.Action<int> onChange) => _onChangeCount -= onChange;
