@@ -37,19 +37,19 @@ namespace DefaultNamespace
 
 		public void SetExp(int needExp)
 		{
-			_description.text = Expirience2.Replace(needExp);
+			_description.text = _localization.Format("Expirience2", needExp);
 		}
 		
 		public void SetNeedLevel(int needLevel)
 		{
 			// The level goes into _plusExpText, and SetExp fills _description.
-			_plusExpText.text = Expirience4.Replace(needLevel);
+			_plusExpText.text = _localization.Format("Expirience4", needLevel);
 		}
 		
 		public void SetPrice(string price)
 		{
 			// The price string is placed into the localized template as given.
-			_cost.text = Expirience.Replace(price);
+			_cost.text = _localization.Format("Expirience", price);
 		}
 	}
 }

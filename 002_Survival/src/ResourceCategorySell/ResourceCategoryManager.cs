@@ -51,7 +51,7 @@ namespace ResourceCategorySell
             var summRarity = 0;
 
             foreach (var ingredient in items)
-                summRarity += (int)ingredient.Rarity;
+                summRarity += _resourcesCategory.Resources.Find(r => r.Uid == ingredient.Uid)?.Value ?? 0;
 
             return summRarity;
         }
@@ -60,6 +60,6 @@ namespace ResourceCategorySell
         /// First range with LowerBound &lt;= value &lt;= UpperBound wins, with both bounds
         /// inclusive; no match gives an empty category name.
         /// </summary>
-        string GetCategory(int value) => _resourcesCategory.GetResources().FirstOrDefault(r => value >= r.LowerBound && value <= r.UpperBound)?.CategoryName ?? "";
+        string GetCategory(int value) => _resourcesCategory.Categories.FirstOrDefault(r => value >= r.Min && value <= r.Max)?.CategoryId ?? "";
     }
 }

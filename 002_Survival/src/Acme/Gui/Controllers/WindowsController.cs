@@ -182,5 +182,22 @@ namespace Acme.Gui.Controllers
             foreach (var events in _events.Where(x => x.Key.IsInstanceOfType(window)).Select(x => x.Value).ToList())
                 events.Close();
         }
+
+        /// <summary>
+        /// Opens the known window of that name, as Open(name).
+        /// </summary>
+        public void Show(string name)
+        {
+            Open(name);
+        }
+
+        /// <summary>
+        /// Closes the top window and opens the known window of that name in its place.
+        /// </summary>
+        public void Switch(string name)
+        {
+            Close();
+            Open(name);
+        }
     }
 }

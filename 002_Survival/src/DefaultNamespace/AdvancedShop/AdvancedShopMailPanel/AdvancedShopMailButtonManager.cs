@@ -33,7 +33,7 @@ namespace DefaultNamespace.AdvancedShop.AdvancedShopMailPanel
 
 		private void ShowRedMark()
 		{
-			var count = _mailManager.CalculateNewMessages();
+			var count = _mailManager.CountMessages();
 			_view.SetMailCount(count);
 		}
 		

@@ -31,7 +31,7 @@ namespace DefaultNamespace.AdvancedShop.AdvancedShopMailPanel
 		
 		public void Set(string icon, string name, int quantity)
 		{
-			_itemIcon.sprite = Loader.GetIcon(icon);
+			_itemIcon.sprite = Resources.Load<Sprite>($"CraftedItems/{icon}");
 			_itemNameWithQuantity.text = name;
 		}
 		

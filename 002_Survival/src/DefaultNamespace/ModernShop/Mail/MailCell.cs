@@ -19,14 +19,19 @@ namespace DefaultNamespace.ModernShop.Mail
         public void Set(Item item, int quantity, string name, string buttonName)
         {
             _slot.SetCount(quantity);
-            _slot.Listen(item, null);
+            _slot.Set(item.Icon);
             
             Set(name, buttonName);
         }
 
+        private void Set(string name, string buttonName)
+        {
+            _buttonText.text = buttonName;
+        }
+
         public void Set(string description)
         {
-            string txt = TsvDataService.GetUiText(description);
+            string txt = Acme.Localization.Controllers.LocalizationManager.Instance.GetText(description);
         }
 
         public void SetInventoryFull(string txt, bool set)
@@ -43,7 +48,7 @@ namespace DefaultNamespace.ModernShop.Mail
         
         public void Listen(Action<int> onTake, int index)
         {
-            _activeButton.GetComponent<UISimpleButton>().OnClick = () => { onTake(index); };
+            _activeButton.GetComponent<UISimpleButton>().OnButton = () => { onTake(index); };
         }
 
         protected override void Set(Data data)

@@ -12,5 +12,15 @@ namespace DefaultNamespace.ModernShop.Mail
         {
             Debug.Log($"Mail: {title}. {body}");
         }
+
+        private System.Action _onUpdate;
+
+        /// <summary>
+        /// Calls back each time the mail list is saved (a mail put in or taken out).
+        /// </summary>
+        public void DoOnUpdate(System.Action onUpdate)
+        {
+            _onUpdate += onUpdate;
+        }
     }
 }

@@ -136,6 +136,7 @@ namespace DefaultNamespace.ModernShop.Mail
         private void Save()
         {
             _dataService.Change(new Settings(SAVE_KEY, JsonUtility.ToJson(_data)));
+            _onUpdate?.Invoke();
         }
     }
 }

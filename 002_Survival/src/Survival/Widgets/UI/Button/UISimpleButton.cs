@@ -283,5 +283,10 @@ namespace Survival.Widgets.UI.Button
         /// The click listener as an event: += adds one beside those set, = null drops them all.
         /// </summary>
         public Action OnButton { get => _click; set => _click = value; }
+
+        /// <summary>
+        /// Sets the listener, handing it the given index on a click.
+        /// </summary>
+        public void Listen(Action<int> click, int index) => Listen(() => click(index));
     }
 }

@@ -70,5 +70,13 @@ namespace Survival.Widgets.UI.Button
         {
             Set(item.Icon, item.Amount);
         }
+
+        /// <summary>
+        /// Shows the quantity alone.
+        /// </summary>
+        public void SetCount(int quantity)
+        {
+            _count.text = quantity.ToString();
+        }
     }
 }

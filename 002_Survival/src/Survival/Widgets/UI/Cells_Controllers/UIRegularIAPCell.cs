@@ -42,7 +42,7 @@ namespace Survival.Widgets.UI.Cells_Controllers
 
             this.oncClick = onSelect;
             // Uses the offline listen path, so the click is wired without a network precondition.
-            this._buyButton.ListenOffline(Click);
+            this._buyButton.Listen(Click);
         }
 
         public void Unlisten()
