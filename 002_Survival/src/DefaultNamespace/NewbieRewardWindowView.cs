@@ -43,7 +43,7 @@ namespace DefaultNamespace
         public override void Unlisten()
         {
             // The take switch is disabled here, but its finish callback is not removed.
-            _takeButton.SetEnableSwitchButton(false);
+            _takeButton.Set(false);
             _retryButton.Unlisten();
         }
 
@@ -64,7 +64,7 @@ namespace DefaultNamespace
             // items must have at least as many entries as there are cells, or indexing throws.
             for (var i = 0; i < _cells.Length; i++)
             {
-                _cells[i].Set(_items.Get(items[i].item), items[i].value);
+                _cells[i].Set(_items.Get(items[i].Uid), items[i].Count);
                 // The current day is framed, later days are faded and earlier days are checked.
                 if (actualDay == i)
                     _cells[i].SetMain(true);
@@ -83,9 +83,9 @@ namespace DefaultNamespace
             {
                 // The switch slider is positioned by actualDay before it is enabled and bound.
                 _takeButton.SetTimeSlider(actualDay);
-                _takeButton.SetEnableSwitchButton(true);
+                _takeButton.Set(true);
 
-                _takeButton.OnSetFinish(onTake);
+                _takeButton.Listen(onTake);
             }
 
             for (var i = 0; i < _cells.Length; i++)

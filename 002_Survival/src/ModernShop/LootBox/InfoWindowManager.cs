@@ -24,6 +24,8 @@ namespace ModernShop.LootBox
 
         public override void Listen()
         {
+            _infoWindowView.Listen(OnClose);
+            _infoWindowView.SetBox(_data);
         }
 
         #endregion INITIALIZATION
@@ -36,7 +38,10 @@ namespace ModernShop.LootBox
 
         #region BUTTON_LISTENERS
 
-        private void OnClose() { }
+        private void OnClose()
+        {
+            _transitions.OnBack.Dispatch();
+        }
 
         #endregion BUTTON_LISTENERS
     }

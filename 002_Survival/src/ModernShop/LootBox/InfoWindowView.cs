@@ -60,13 +60,13 @@ namespace ModernShop.LootBox
             {
                 try
                 {
-                    ItemCell lControllerSlot = (ItemCell) _slots[i].Get(_data.All[i].Item);
+                    UIHideSlot lControllerSlot = _slots[i];
 
-                    lControllerSlot.IconSetter.SetItem(_data.All[i].Item, true);
+                    lControllerSlot.Set(_data.Items[i].Icon);
 
-                    lControllerSlot.UnlimitedSlot(_data.All[i].Item, _data.All[i].ItemQuantity.Current);
+                    lControllerSlot.SetCount(_data.Items[i].Count);
                 }
-                catch (IndexOutOfRangeException e) {}
+                catch (ArgumentOutOfRangeException e) {}
             }
         }
         
@@ -83,7 +83,7 @@ namespace ModernShop.LootBox
             {
                 lList.Add(_itemsRoot.GetChild(i).GetComponent<UIHideSlot>());
             
-                lList[i].Initialise();
+                lList[i].Clean();
             }
             
             _slots = lList.ToArray();

@@ -7,12 +7,22 @@ namespace Survival.Widgets.UI.Button.Interfaces {
 		[SerializeField]
 		private GameObject _disabled;
 
+		[SerializeField]
+		private UnityEngine.UI.Slider _timeSlider;
+
 		/// <summary>
 		/// Virtual so subclasses can add effects; shows exactly one object.
 		/// </summary>
 		public virtual void Set(bool enable) {
 			this._enabled.SetActive(enable);
 			this._disabled.SetActive(!enable);
+		}
+	
+		/// <summary>
+		/// Moves the switch's slider to the given step (the day of the prize).
+		/// </summary>
+		public void SetTimeSlider(int step) {
+			this._timeSlider.value = step;
 		}
 	}
 }
