@@ -21,12 +21,13 @@ public class GiveMoneyManager : IInitializable, ILateDisposable
 
     public class Transitions
     {
-        public Acme.Gui.Signals.OpenSignal<GiveMoneyPopupManager, Action> GiveMoney;
+        public readonly Acme.Gui.Signals.OpenSignal<GiveMoneyPopupManager, Action> GiveMoney;
     }
 
     public void Initialize()
     {
-        _dataService.Get(LAST_DAY_GIVE, date =>
+        _onGetPremium.OnIsPremium += OnGetPremium;
+        _dataService.Get<System.DateTime>(LAST_DAY_GIVE, date =>
         {
             // Same day of year and same year means already granted today; both parts are needed
             // since day-of-year alone repeats every year.

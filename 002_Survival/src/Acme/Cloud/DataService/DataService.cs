@@ -163,5 +163,7 @@ namespace Acme.Cloud.DataService
         public void BoolRegisterValue(string key, bool value) => Set(key, value);
 
         public bool IsNewYear => Load("IsNewYear", false);
+
+        public void Get<T>(string key, System.Action<T> onLoaded) => onLoaded(Load<T>(key));
     }
 }

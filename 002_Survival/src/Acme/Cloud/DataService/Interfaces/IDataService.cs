@@ -131,5 +131,10 @@ namespace Acme.Cloud.DataService.Interfaces
         /// The holiday flag kept under "IsNewYear"; false when none is kept.
         /// </summary>
         bool IsNewYear { get; }
+
+        /// <summary>
+        /// Hands the value kept under the key (or the type's default) to the callback.
+        /// </summary>
+        void Get<T>(string key, System.Action<T> onLoaded);
     }
 }

@@ -1,0 +1,33 @@
+using System;
+
+namespace Dublons.Signals
+{
+    public partial class DublonSignals
+    {
+        /// <summary>
+        /// Dublons to take from the player: the price, what to run when the player has enough and
+        /// when not, and where (DublonsManager handles it).
+        /// </summary>
+        public event Action<int, Action, Action, string> SubtractDublons;
+
+        /// <summary>
+        /// Dublons to give the player, and where (DublonsManager handles it).
+        /// </summary>
+        public event Action<int, string> AddDublons;
+
+        public readonly OpenDublonsOffer OpenDublonsOffer;
+
+        public readonly TakeGift OnTake;
+
+        /// <summary>
+        /// Set while a gift's popup shows the counter's change.
+        /// </summary>
+        public bool IsChildUpdating { get; private set; }
+
+        public void GiveDublons(UI.MoneyType type, int value) => AddDublons?.Invoke(value, type.ToString());
+
+        public void Take(UI.MoneyType type, int value) => SubtractDublons?.Invoke(value, null, null, type.ToString());
+
+        public void UpdateChild(bool update) => IsChildUpdating = update;
+    }
+}
