@@ -34,7 +34,7 @@ namespace Dublons
         private void OnSubtractDublons(int value, Action onEnough, Action onNotEnough, string placement)
         {
             // Compared as long, so a large gold balance against an int price does not overflow.
-            if (this._player.gold >= (long) value)
+            if (this._player.Dublon >= (long) value)
             {
                 this._playerManager.SubtractGold(value, false, false);
                 onEnough?.Invoke();
@@ -48,7 +48,7 @@ namespace Dublons
                     .Track("TRMS.coins_d.balance", new JSONObject
                     {
                         ["value"] = (JSONNode)(-value),
-                        ["balance"] = (JSONNode)this._player.gold,
+                        ["balance"] = (JSONNode)this._player.Dublon,
                         ["enter_point"] = (JSONNode)placement,
                         ["currency"] = (JSONNode)"dublons"
                     });
@@ -60,7 +60,7 @@ namespace Dublons
                     return;
                 // Passes the current balance, not the requested price, so the offer must be priced
                 // at what the player holds.
-                this.OpenOffer((int) this._player.gold, placement);
+                this.OpenOffer((int) this._player.Dublon, placement);
                 onNotEnough?.Invoke();
             }
         }
@@ -70,7 +70,7 @@ namespace Dublons
             // Stays null unless a visible window was minimized, so cancel paths restore only what
             // this call changed.
             Action onCancel = null;
-            if (this._player.gold >= (long) value)
+            if (this._player.Dublon >= (long) value)
             {
                 BazookaWindowManager manager = Survival.Gui.GuiController.Controller.Windows.Get<BazookaWindowManager>();
                 if (manager != null && manager.BazookaWindow.Visible)
@@ -96,7 +96,7 @@ namespace Dublons
                             .Track("TRMS.coins_d.balance", new JSONObject
                             {
                                 ["value"] = (JSONNode) (-value),
-                                ["balance"] = (JSONNode) this._player.gold,
+                                ["balance"] = (JSONNode) this._player.Dublon,
                                 ["enter_point"] = (JSONNode) placement,
                                 ["currency"] = (JSONNode) "dublons"
                             });
@@ -127,14 +127,14 @@ namespace Dublons
             {
                 if (ViewInfoDialog.DublonsViewInfoDialog.Visible)
                     return;
-                this.OpenOffer((int) this._player.gold, placement);
+                this.OpenOffer((int) this._player.Dublon, placement);
             }
         }
 
         private void OnAddDublons(int value, string placement)
         {
             // Logs the added amount before it is applied.
-            value.MyLog("yellow");
+            UnityEngine.Debug.Log(value);
             this._playerManager.AddGold(value, false, false);
             this._analyticsRaft.Track("TRMS.coins_d.get", new JSONObject
                 {
@@ -144,7 +144,7 @@ namespace Dublons
                 .Track("TRMS.coins_d.balance", new JSONObject
                 {
                     ["value"] = (JSONNode)value,
-                    ["balance"] = (JSONNode)this._player.gold,
+                    ["balance"] = (JSONNode)this._player.Dublon,
                     ["enter_point"] = (JSONNode)placement,
                     ["currency"] = (JSONNode)"dublons"
                 });

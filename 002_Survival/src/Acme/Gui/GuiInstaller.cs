@@ -23,6 +23,7 @@ namespace Acme.Gui
             container.Bind<OnBackFull>().AsSingle();
             container.Bind<Pause>().AsSingle();
             container.Bind<PauseSettings>().AsSingle();
+            container.BindInterfacesAndSelfTo<Survival.Gui.GuiController>().AsSingle().NonLazy();
         }
     }
 }

@@ -13,6 +13,7 @@ namespace DefaultNamespace.AdvancedShop.AdvancedShopPurchasePopup
         /// </summary>
         public override void Set(AdvancedShopPurchasePopupValue value)
         {
+            _icon.sprite = value.Icon;
             _description.text = value.Description;
         }
     }

@@ -7,6 +7,7 @@ namespace DefaultNamespace.AdvancedShop.AdvancedShopPurchasePopup
     public class AdvancedShopPurchasePopupValue
     {
         public AdvancedShopPurchasePopupType Type;
+        public string Header;
         public Sprite Icon;
         public string Description;
         /// <summary>

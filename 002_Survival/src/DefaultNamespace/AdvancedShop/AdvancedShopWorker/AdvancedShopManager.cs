@@ -124,7 +124,7 @@ namespace DefaultNamespace.AdvancedShop.AdvancedShopWorker
                     {
                         Type = AdvancedShopPurchasePopupType.Ordinary,
                         Header = _localization["Thing.Name_" + _helper.GetIapItem(_currentUid).Rewards[0].Name],
-                        Icon = _items.GetThing(valuable.Name).Icon,
+                        Icon = _items.Get(valuable.Name).SmallIcon,
                         Description = _localization["Thing." + valuable.Name]
                     };
                 case ValuableType.Dublons:
@@ -132,7 +132,7 @@ namespace DefaultNamespace.AdvancedShop.AdvancedShopWorker
                     {
                         Type = AdvancedShopPurchasePopupType.Ordinary,
                         Header = _localization["Thing.Name_dublon"],
-                        Icon = "DublonSpriteAtlas",
+                        Icon = Resources.Load<Sprite>("DublonSpriteAtlas"),
                         Description = _localization["UI.Store.ModernShop.Dublons"]
                     };
                 case ValuableType.Experience:
@@ -140,7 +140,7 @@ namespace DefaultNamespace.AdvancedShop.AdvancedShopWorker
                     {
                         Type = AdvancedShopPurchasePopupType.Ordinary,
                         Header = _localization["UI.Store.ModernShop.Experience"],
-                        Icon = "ExpSpriteAtlas",
+                        Icon = Resources.Load<Sprite>("ExpSpriteAtlas"),
                         Description = "<" + _localization["UI.Store.ModernShop.Experience"] + " " +
                                    valuable.Amount + ">"
                     };
@@ -159,7 +159,7 @@ namespace DefaultNamespace.AdvancedShop.AdvancedShopWorker
 
         public void ShowRewardPurchasePopup(string itemUid, int quantity, System.Action onClose = null)
         {
-            Thing item = _items.GetThing(itemUid);
+            Item item = _items.Get(itemUid);
             string name = _localization["Thing.Name_" + itemUid];
             string icon = item.Icon;
             // Uses the counted text only for a quantity above 1, so 0 and 1 show the plain
@@ -172,7 +172,7 @@ namespace DefaultNamespace.AdvancedShop.AdvancedShopWorker
             {
                 Type = AdvancedShopPurchasePopupType.Ordinary,
                 Header = name,
-                Icon = icon,
+                Icon = item.SmallIcon,
                 Description = mainText,
                 OnClose = onClose
             };
@@ -186,7 +186,7 @@ namespace DefaultNamespace.AdvancedShop.AdvancedShopWorker
             {
                 Type = AdvancedShopPurchasePopupType.Ordinary,
                 Header = str,
-                Icon = icon,
+                Icon = Resources.Load<Sprite>(icon),
                 Description = _localization.Format("UI.Store.Gift.Received"),
                 OnClose = onClose
             };
@@ -208,12 +208,12 @@ namespace DefaultNamespace.AdvancedShop.AdvancedShopWorker
 
         private void OnVideo(Advertising.Enums.Result result)
         {
-            switch (result.AdResult)
+            switch (result)
             {
-                case Advertising.Enums.AdResult.Success:
+                case Advertising.Enums.Result.Success:
                         _onSuccessVideo?.Invoke();
                         break;
-                case Advertising.Enums.AdResult.Unsuccessful:
+                default:
                         _windows.Close<IPopUp>();
                     break;
             }
