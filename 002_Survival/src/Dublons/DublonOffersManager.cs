@@ -9,9 +9,11 @@ namespace Dublons
     using DefaultNamespace.AdvancedShop.Offers.Data;
     using DefaultNamespace.AdvancedShop.AdvancedShopWorker;
     using Dublons.Signals;
+    using DefaultNamespace.AdvancedShop.Offers.Dublon;
+    using Zenject;
     using UnityEngine;
 
-    public class DublonOffersManager : IDisposable
+    public class DublonOffersManager : IInitializable, IDisposable
     {
         private readonly WindowsController _windows;
         private readonly IDataService _dataService;
@@ -47,11 +49,9 @@ namespace Dublons
 
             // Subscribes to the window's events on every open without unsubscribing, so each later
             // open adds another handler.
-            var dublonOfferWindowManager = this._windows.Get<DublonOfferWindowManager>(false);
-            dublonOfferWindowManager.SetDiscount(findRightOffer);
-            dublonOfferWindowManager.OnBuy += OnBuy;
-            dublonOfferWindowManager.OnClose += OnPurchaseDoneWindowClose;
-            this._windows.Show<DublonOfferWindowManager>(false, false, false, false);
+            this._windows.WhenAll<DublonOfferWindowManager>().OnClose += OnPurchaseDoneWindowClose;
+            this._windows.Open<DublonOfferWindowManager, DublonOfferWindowValue>(new DublonOfferWindowValue
+                { PurchaseUid = findRightOffer, Placement = placement, OnSuccessfulBuy = OnBuy });
             // Set last, so a lookup that finds no offer leaves the manager ready for the next
             // request.
             this._rightOffer = findRightOffer;
@@ -59,7 +59,7 @@ namespace Dublons
 
         private string FindRightOffer(int coinsCount)
         {
-            var productItems = this._offersData.GetProductItems();
+            var productItems = this._offersData.GetDublonOffers();
             if (productItems == null)
             {
                 return null;
@@ -69,10 +69,10 @@ namespace Dublons
             return productItems.Select(offer => new
                 {
                     offer = offer,
-                    advancedProduct = this._advancedShopHelper.Get(offer)
+                    advancedProduct = this._advancedShopHelper.GetIapItem(offer)
                 })
-                .Where(arg => arg.advancedProduct != null && arg.advancedProduct.Product.Price.type == "items" &&
-                              arg.advancedProduct.Product.Price.count == coinsCount)
+                .Where(arg => arg.advancedProduct != null && arg.advancedProduct.ValueData.Currency == "items" &&
+                              arg.advancedProduct.ValueData.Value == coinsCount)
                 .Select(arg => arg.offer)
                 .FirstOrDefault();
         }
@@ -100,21 +100,27 @@ namespace Dublons
 
         private void Save()
         {
-            this._dataService.Save("dublons.offer.buy", new OfferSave()
+            this._dataService.Save("dublons.offer.buy", new AlreadyPurchasedDublonOffers()
             {
-                rights = this._alreadyPurchased
+                Purchased = this._alreadyPurchased
             });
         }
 
         private void Load()
         {
-            var data = this._dataService.Get<OfferSave>("dublons.offer.buy");
+            var data = this._dataService.Get<AlreadyPurchasedDublonOffers>("dublons.offer.buy");
             // A missing save or a null list both start from an empty list.
-            this._alreadyPurchased = data == null || data.rights == null ? new List<string>() : data.rights;
+            this._alreadyPurchased = data == null || data.Purchased == null ? new List<string>() : data.Purchased;
+        }
+
+        public void Initialize()
+        {
+            this._signals.OpenDublonsOffer.Listen(Open);
         }
 
         public void Dispose()
         {
+            this._signals.OpenDublonsOffer.Unlisten(Open);
         }
     }
 }

@@ -14,7 +14,7 @@ namespace Dublons
             // Binding the interfaces lets Zenject call Initialize and Dispose.
             Container.BindInterfacesAndSelfTo<DublonsManager>().AsSingle();
             
-            Container.Bind<DublonOffersManager>().AsSingle();
+            Container.BindInterfacesAndSelfTo<DublonOffersManager>().AsSingle();
         }
     }
 }

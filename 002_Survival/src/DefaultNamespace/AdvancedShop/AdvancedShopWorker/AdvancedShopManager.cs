@@ -218,5 +218,38 @@ namespace DefaultNamespace.AdvancedShop.AdvancedShopWorker
                     break;
             }
         }
+
+        private string _selectedPlace;
+
+        /// <summary>
+        /// Selects the offer's product: the popups after a buy describe it, and a buy without a
+        /// place of its own is made from the offer's place and kind.
+        /// </summary>
+        public void SelectPurchase(IAPItem iap, string place, string kind)
+        {
+            _currentUid = iap.Uid;
+            _selectedPlace = $"{place}_{kind}";
+        }
+
+        /// <summary>
+        /// The player confirms the selected product before its purchase starts.
+        /// </summary>
+        public void Confirm()
+        {
+            Debug.Log($"Shop: {_currentUid} confirmed at {_selectedPlace}");
+        }
+
+        /// <summary>
+        /// The offer closes: its product is no longer selected.
+        /// </summary>
+        public void Close()
+        {
+            _selectedPlace = null;
+        }
+
+        public void Buy(BuyIapSignalData data)
+        {
+            Buy(data.Uid, _selectedPlace ?? "offer", data.OnResult);
+        }
     }
 }

@@ -35,15 +35,20 @@ namespace DefaultNamespace.AdvancedShop.Offers.Dublon
         {
             var data = new BuyIapSignalData
             {
-                Uid = _value.IapItem.Uid,
+                Uid = _value.PurchaseUid,
                 OnResult = OnBuy
             };
 
-            Market.Buy(data);
+            _advancedShopManager.Buy(data);
         }
 
         private void OnBuy(Response response)
         {
+            if (!response.Success)
+                return;
+
+            _value.OnSuccessfulBuy?.Invoke();
+            OnClose();
         }
 
         /// <summary>
@@ -52,7 +57,7 @@ namespace DefaultNamespace.AdvancedShop.Offers.Dublon
         public void Open(DublonOfferWindowValue value)
         {
             _value = value;
-            _advancedShopManager.SelectPurchase(_value.IapItem, AdvancedShopConst.DublonOff, "Dublon"); 
+            _advancedShopManager.SelectPurchase(_advancedShopHelper.GetIapItem(_value.PurchaseUid), AdvancedShopConst.DublonOff, "Dublon"); 
             
             Set();
         }

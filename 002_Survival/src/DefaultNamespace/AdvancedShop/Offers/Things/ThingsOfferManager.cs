@@ -10,11 +10,11 @@ namespace DefaultNamespace.AdvancedShop.Offers.Things
         private readonly AdvancedShopHelper _advancedShopHelper;
 
         /// <summary>
-        /// Placement is accepted but not used when starting the purchase.
+        /// The purchase goes through the shop manager, from the given placement.
         /// </summary>
         public void BuyOffer(string purchaseUid, string placement)
         {
-            var response = Market.Buy(purchaseUid, OnBuy);
+            _advancedShopManager.Buy(purchaseUid, placement, OnBuy);
         }
 
         private void OnBuy(Response response)

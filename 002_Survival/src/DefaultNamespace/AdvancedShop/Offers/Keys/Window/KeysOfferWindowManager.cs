@@ -56,7 +56,7 @@ namespace DefaultNamespace.AdvancedShop.Offers.Keys.Window
                 OnResult = OnBuyResult
             };
 
-            Market.Buy(data);
+            _advancedShopManager.Buy(data);
         }
 
         private void OnBuyResult(Response response)
@@ -86,7 +86,7 @@ namespace DefaultNamespace.AdvancedShop.Offers.Keys.Window
         {
             // The shop manager is closed only if the window actually opened. Going back happens in
             // both cases.
-            if(_view.IsOpenedWindow)
+            if(_view.IsShown)
                 _advancedShopManager.Close();
             _onBack.Execute();
         }
