@@ -14,7 +14,7 @@ namespace DefaultNamespace
         private readonly IDataService _dataService;
         private readonly GetServerTime _serverTime;
 
-        private readonly AdvancedShopWorker.AdvancedShopManager _advancedShopManager;
+        private readonly AdvancedShop.AdvancedShopWorker.AdvancedShopManager _advancedShopManager;
 
         protected SaveValue _value;
         private long _lastTimeFromServer;

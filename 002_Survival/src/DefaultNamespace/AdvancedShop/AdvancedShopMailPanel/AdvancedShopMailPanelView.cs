@@ -96,19 +96,19 @@ namespace DefaultNamespace.AdvancedShop.AdvancedShopMailPanel
 		private void CreateCell(MailMessage message)
 		{
 			var cell = _di.InstantiatePrefabForComponent<AdvancedShopMailCell>(_mailCellPrefab, _placeForCells);
-			var icon = message.Prefab;
-			var name = message.Prefab;
+			var icon = message.Item;
+			var name = message.Item;
 			// Item count wins when positive; otherwise the price count is shown.
-			var quantity = message.ItemValueCount > 0 ? message.ItemValueCount : message.PriceValueCount;
+			var quantity = message.Quantity > 0 ? message.Quantity : message.Quantity;
 			cell.Set(icon, name, quantity);
 			_cells.Add(cell);
 		}
 
 		private void RefreshCell(MailMessage message, AdvancedShopMailCell cell)
 		{
-			var icon = message.Prefab;
-			var name = message.Prefab;
-			var quantity = message.ItemValueCount > 0 ? message.ItemValueCount : message.PriceValueCount;
+			var icon = message.Item;
+			var name = message.Item;
+			var quantity = message.Quantity > 0 ? message.Quantity : message.Quantity;
 			// Reactivated because a reused cell may have been hidden by a filter or a take.
 			cell.gameObject.SetActive(true);
 			cell.Set(icon, name, quantity);

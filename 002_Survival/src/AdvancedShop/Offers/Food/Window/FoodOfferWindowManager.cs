@@ -4,6 +4,7 @@ namespace AdvancedShop.Offers.Food.Window
     using Acme.Gui.Abstractions;
     using Acme.Gui.Interfaces;
     using Acme.Gui.Controllers;
+    using Acme.Gui.Signals;
     using Adrvertise;
     using Acme.Market;
     using DefaultNamespace.AdvancedShop.AdvancedShopWorker;

@@ -16,6 +16,9 @@ namespace DefaultNamespace.AdvancedShop.AdvanceShopPanel.Data
         HorizontalVideo,
         ExpVertical,
         CraftBig,
-        CraftOneItem
+        CraftOneItem,
+        SmallCoins = CoinsVertical,
+        Funded = FundedBox,
+        HorizontalThread = Horizontal
     }
 }

@@ -23,5 +23,19 @@ namespace DefaultNamespace.AdvancedShop.AdvanceShopPanel.Data
 			// replaced.
 			AdditionalData.Clone(value.AdditionalData);
 		}
+
+		/// <summary>
+		/// The product the cell sells (its purchase uid).
+		/// </summary>
+		public string UniqueValue => PurchaseUid;
+
+		/// <summary>
+		/// What the cell grants, kept in its additional data.
+		/// </summary>
+		public System.Collections.Generic.List<global::Survival.Controllers.ItemForAdd> Items
+		{
+			get => AdditionalData.Items;
+			set => AdditionalData.Items = value;
+		}
 	}
 }

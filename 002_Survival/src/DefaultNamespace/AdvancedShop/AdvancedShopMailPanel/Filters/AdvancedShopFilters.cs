@@ -74,5 +74,18 @@ namespace DefaultNamespace.AdvancedShop.AdvancedShopMailPanel.Filters
 			var newState = !isOpen;
 			Show(newState);
 		}
+
+		/// <summary>
+		/// Takes the filter buttons' and the close button's listeners off.
+		/// </summary>
+		public void Unlisten()
+		{
+			_onClick = null;
+			foreach (var button in _buttons)
+			{
+				button.Unlisten();
+			}
+			_closeFilterPanelButton.Unlisten();
+		}
 	}
 }

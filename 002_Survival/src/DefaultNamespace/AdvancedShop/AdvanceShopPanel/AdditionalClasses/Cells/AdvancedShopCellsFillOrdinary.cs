@@ -15,8 +15,8 @@ namespace DefaultNamespace.AdvancedShop.AdvanceShopPanel.AdditionalClasses.Cells
         
         public void SetItemsFromLootBox(AdvancedShopCellValue cell)
         {
-            var iap = _iaPs.GetProductById(cell.UniqueValue);
-            cell.Items = new List<ItemForAdd>() { new ItemForAdd(iap.ItemId.ToString(), iap.ItemValue) };
+            var iap = _iaPs.GetMarketUid(cell.UniqueValue);
+            cell.Items = new List<ItemForAdd>() { new ItemForAdd(iap.Rewards[0].Name, iap.Rewards[0].Amount) };
         }
     }
 }
