@@ -1,12 +1,17 @@
+using Acme.Billing.Client;
 using Acme.Cloud.DataService;
 using Acme.Cloud.DataService.Interfaces;
 using Acme.Localization;
 using Acme.Localization.Controllers;
+using Acme.Market;
+using Advertising;
 using Cyvifen.Managers;
 using DefaultNamespace.MainScreen;
 using LoadLevelManager;
+using Extentons.Advertising.AdSDK.Controllers;
 using MainScreen.Calc;
 using Other;
+using Plugins.Extensions.Acme.Market.Controllers;
 using Spreadsheets.Time;
 using Survival.Map;
 using UI;
@@ -20,7 +25,9 @@ namespace Installers
     /// manager) and that no other installer binds; one of each for the whole game. Also what the map
     /// scene's MapInstaller resolves from a parent or enters, and what its main screen injects: the
     /// prefabs (placeholders from Resources, by class name), the window managers, the subscriptions
-    /// and the texts (the game's concrete localization installer is not in the project).
+    /// and the texts (the game's concrete localization installer is not in the project). And the store
+    /// and the adverts the shop and its windows inject: the product list, the store client and the
+    /// market, the ad controller and its manager.
     /// </summary>
     public class ProjectInstaller : MonoInstaller
     {
@@ -43,6 +50,13 @@ namespace Installers
             Container.BindInterfacesAndSelfTo<SubscriptionManager>().AsSingle();
             Container.Bind<PlainLocalizationData>().FromResource("PlainLocalizationData").AsSingle();
             Container.BindInterfacesAndSelfTo<LocalizationManager>().AsSingle();
+            Container.Bind<IAPsDataBase>().FromResource("IAPsDataBase").AsSingle();
+            Container.Bind<StoreClient>().AsSingle();
+            Container.Bind<MarketProxy>().AsSingle();
+            Container.Bind<MarketController>().AsSingle();
+            Container.Bind<Identifiers>().AsSingle();
+            Container.Bind<AdMobController>().AsSingle();
+            Container.BindInterfacesAndSelfTo<AdvertiseManager>().AsSingle();
         }
     }
 }
