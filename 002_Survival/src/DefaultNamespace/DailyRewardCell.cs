@@ -84,5 +84,14 @@ namespace DefaultNamespace
             // Adds another click-sound handler on each Listen call.
             PointerDown += () => CommonAudio.PlayClick();
         }
+
+        /// <summary>
+        /// Shows the icon's quantity with the day's text under it.
+        /// </summary>
+        public void Set(string icon, int quantity, string dayText)
+        {
+            Set(icon, quantity);
+            SetTimeTxt(dayText);
+        }
     }
 }

@@ -59,5 +59,10 @@ namespace DefaultNamespace
             // Throws if _weekly is empty.
             return _weekly.Max(t => t.Time);
         }
+
+        /// <summary>
+        /// The timed prizes of a day, in order (the time list).
+        /// </summary>
+        public List<TimeItemForAdd> TimeTable => _time;
     }
 }

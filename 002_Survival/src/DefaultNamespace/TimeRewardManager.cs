@@ -2,7 +2,9 @@ using System;
 using Acme.Cloud.DataService.Interfaces;
 using Acme.Gui.Controllers;
 using Acme.Localization.Controllers;
+using DefaultNamespace.AdvancedShop.AdvancedShopPurchasePopup;
 using DefaultNamespace.ModernShop.Mail;
+using Survival.Common;
 using Survival.Controllers;
 using Things.Models;
 using UnityEngine;
@@ -14,7 +16,7 @@ namespace DefaultNamespace
     /// Tracks today's timed-prize progress. The countdown is measured in whole seconds of Time.time
     /// and saved to PlayerPrefs.
     /// </summary>
-    public class TimeRewardManager : ITickable
+    public class TimeRewardManager : IInitializable, ITickable
     {
         private readonly IDataService _dataService;
         private readonly RewardsData _rewardsData;
@@ -69,7 +71,7 @@ namespace DefaultNamespace
             // index before the counter moves on.
             var prize = _rewardsData.TimeTable[GetTimePlace()];
 
-            SendPrize(prize);
+            SendPrize(prize.Item);
             
             _value.GameTimePoint = Mathf.RoundToInt(Time.time);
             _value.TimeRemaining = _rewardsData.TimeTable[_value.CurrentPrize + 1].Time;
@@ -81,28 +83,32 @@ namespace DefaultNamespace
         private void SendPrize(ItemForAdd prize)
         {
             _mailManager.AddMail(prize);
-            Debug.LogError(prize.Num + prize.Type.ToString());
+            Debug.LogError(prize.Num + prize.Uid);
 
             // The mail window opens only after the last prize of the day.
             if (IsEndTimeRewardToday() == false) return;
 
-            ShowSendMailWindow(prize.Type.ToString());
+            ShowSendMailWindow(prize.Uid);
         }
 
         private void ShowSendMailWindow(string icon)
         {
             Action onClose = () =>
             {
-                _windows.Show<MailWindowManager>();
+                _windows.Show(WindowsUids.AdvancedShopMailPanel);
             };
             
-            _windows.Show<MailWithoutTimingWindowManager>(() =>
+            _windows.Open<AdvancedShopPurchasePopupManager, AdvancedShopPurchasePopupValue>(new AdvancedShopPurchasePopupValue
+            {
+                Type = AdvancedShopPurchasePopupType.Ordinary,
+                Icon = Resources.Load<Sprite>($"CraftedItems/{icon}"),
+                OnClose = () =>
             {
                 // The mail list opens only when the sequencer next reports it is not empty.
                 _windows.CanvasManager.Sequencer.OnNotEmpty += onClose;
                 _onTake?.Invoke();
                 _onTake = null;
-            });
+            }});
         }
 
         public int GetRemainingTime()
@@ -157,6 +163,11 @@ namespace DefaultNamespace
         {
             var json = JsonUtility.ToJson(_value);
             PlayerPrefs.SetString(SAVE_KEY, json);
+        }
+
+        public void Initialize()
+        {
+            Load();
         }
 
         public void Tick()

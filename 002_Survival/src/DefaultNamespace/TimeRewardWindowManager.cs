@@ -60,7 +60,7 @@ namespace DefaultNamespace
             // Registered before TakePrize, so the mail window's take callback can close this
             // popup.
             _timeRewardManager.ListenOnTakePrize(OnClose);
-            OnBack();
+            _onBack.Dispatch();
             _timeRewardManager.TakePrize();
         }
 

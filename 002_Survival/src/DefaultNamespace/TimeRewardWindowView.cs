@@ -45,12 +45,12 @@ namespace DefaultNamespace
                 var cell = _cells[i];
                 var itemForAdd = items[i];
                 var day = i + 1;
-                var icon = _items.GetItemIcon(itemForAdd.Type, itemForAdd.ClanName);
+                var icon = _items.Get(itemForAdd.Item.Uid).Icon;
                 
-                cell.Set(icon, itemForAdd.Num, $"{day} {_localization.Translate(LocalizationTables.Desinitions, "gui.day")}");
+                cell.Set(icon, itemForAdd.Item.Num, $"{day} {_localization.Translate(LocalizationTables.Desinitions, "gui.day")}");
                 // Only the cell whose index equals timePlace is opened.
-                cell.Enable(day - 1 == timePlace);
-                cell.SetMain(itemForAdd.Num > 0);
+                cell.SetEnable(day - 1 == timePlace);
+                cell.SetMain(itemForAdd.Item.Num > 0);
             }
         }
 
@@ -60,9 +60,9 @@ namespace DefaultNamespace
             
             // items holds exactly two entries: the current prize and the next one.
             var prize = items[0];
-            var icon = _items.GetItemIcon(prize.Type, prize.ClanName);
+            var icon = _items.Get(prize.Item.Uid).Icon;
             var nextPrize = items[1];
-            var nextIcon = _items.GetItemIcon(nextPrize.Type, nextPrize.ClanName);
+            var nextIcon = _items.Get(nextPrize.Item.Uid).Icon;
             // The localization key is chosen by place, so each place needs its own
             // "rewards.time.get" entry.
             var textPrize = _localization.Translate(LocalizationTables.Desinitions, $"rewards.time.get{actualTime}");
@@ -71,13 +71,13 @@ namespace DefaultNamespace
             {
                 alert.AppendText(textPrize);
                 alert.SetIcon(icon);
-                alert.SetValue($" +{prize.Num}");
+                alert.SetValue($" +{prize.Item.Num}");
             }; 
             Alert.Consumer nextPrizeMassage = alert =>
             {
                 alert.AppendText(textNextPrize);
                 alert.SetIcon(nextIcon); 
-                alert.SetValue($" {nextPrize.Num}");
+                alert.SetValue($" {nextPrize.Item.Num}");
             };
             
             _takeButton.Set(isPrizeReady, prizeMassage, nextPrizeMassage);

@@ -172,12 +172,14 @@ namespace Acme.Gui.Controllers
                 foreach (var root in _opened.Where(x => x is IRootWindow).ToList())
                     root.Hide();
             _opened.Add(window);
+            Sequencer.Changed(_opened.Count);
         }
 
         public void Remove(AbstractWindowManager window)
         {
             if (!_opened.Remove(window))
                 return;
+            Sequencer.Changed(_opened.Count);
             OnClose?.Invoke(window);
             foreach (var events in _events.Where(x => x.Key.IsInstanceOfType(window)).Select(x => x.Value).ToList())
                 events.Close();
@@ -199,5 +201,12 @@ namespace Acme.Gui.Controllers
             Close();
             Open(name);
         }
+
+        /// <summary>
+        /// The canvas the windows open on: this controller, with its opening sequencer.
+        /// </summary>
+        public WindowsController CanvasManager => this;
+
+        public WindowsOpenSequencer Sequencer { get; } = new WindowsOpenSequencer();
     }
 }

@@ -132,5 +132,10 @@ namespace Acme.Localization.Controllers
         /// The text telling the player's level is below a place's (key "YourLvlIsLess").
         /// </summary>
         public string GetYourLvlIsLessText() => GetText("YourLvlIsLess");
+
+        /// <summary>
+        /// The text of the key; every table's keys are kept together.
+        /// </summary>
+        public string Translate(string table, string key) => GetText(key);
     }
 }

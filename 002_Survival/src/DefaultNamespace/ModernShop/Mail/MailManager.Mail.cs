@@ -22,5 +22,14 @@ namespace DefaultNamespace.ModernShop.Mail
         {
             _onUpdate += onUpdate;
         }
+
+
+        /// <summary>
+        /// Sends the item to the mail, where the player takes it from.
+        /// </summary>
+        public void AddMail(global::Survival.Controllers.ItemForAdd item)
+        {
+            PutMessage(new MailMessage { Item = item.Uid, Quantity = item.Count, Placement = "reward" });
+        }
     }
 }

@@ -24,5 +24,19 @@ namespace Survival.Widgets.UI.Button.Interfaces {
 		public void SetTimeSlider(int step) {
 			this._timeSlider.value = step;
 		}
+	
+		/// <summary>
+		/// The message the switch shows: the one for its state, filled by that state's consumer.
+		/// </summary>
+		public DefaultNamespace.Alert Message { get; private set; }
+
+		/// <summary>
+		/// Shows the state and fills the message of that state.
+		/// </summary>
+		public void Set(bool enable, DefaultNamespace.Alert.Consumer enabled, DefaultNamespace.Alert.Consumer disabled) {
+			Set(enable);
+			Message = new DefaultNamespace.Alert();
+			(enable ? enabled : disabled)?.Invoke(Message);
+		}
 	}
 }

@@ -1,0 +1,10 @@
+namespace Acme.Localization.Controllers
+{
+    /// <summary>
+    /// The tables the texts are kept in.
+    /// </summary>
+    public static class LocalizationTables
+    {
+        public const string Desinitions = "Desinitions";
+    }
+}
