@@ -20,31 +20,17 @@ namespace Survival.Windows
 
 		public override void Listen()
 		{
-			_view.CloseButton.onClick.AddListener(OnClose);
+			_view.Listen(OnClose);
 		}
 
 		public override void Unlisten()
 		{
-			if (_view.IsAlive) _view.CloseButton.onClick.RemoveListener(OnClose);
+			_view.Unlisten();
 		}
 
 		public void Open(PurchasePopupValue value)
 		{
-			// Falls back to ImageLoader.UnityLogo when no icon path is given.
-			_view.Icon.sprite = ImageLoader.Instance.GetImage(value.Icon ?? ImageLoader.UnityLogo);
-			// Money icons are turned 90 degrees; all other icons use identity rotation.
-			_view.Icon.transform.rotation = value.IsMoney ? Quaternion.Euler(0f, 0f, 90f) : Quaternion.identity;
-			// The quantity is shown with an "x" prefix, formatted by ToShortNumberString with
-			// argument 1.
-			_view.QuantityText.text = $"x{value.Quantity.ToShortNumberString(1)}";
-			_view.BonusImageBig.sprite = value.IsBigIcon ? _view.Bonus[2] : _view.Bonus[0];
-
-			_view.AdditionText.gameObject.SetActive(false);
-			_view.ConditionText.gameObject.SetActive(false);
-
-			var animation = value.IsBigIcon ? _view.BigIconAnimation : _view.SmallIconAnimation;
-			_view.Animate(animation, true);
-			_view.TextAnimation = _view.TextSecondAnimation;
+			_view.SetIcon(value.Icon, value.Quantity, value.IsBigIcon, value.IsMoney, value.IsSuperBox);
 
 			_onCloseWindow = value.OnCloseWindow;
 			
@@ -53,18 +39,12 @@ namespace Survival.Windows
 
 		private void OnClose()
 		{
-			// Order on close: back navigation first, then the caller's callback, then every
-			// animation is stopped so the next Open starts from rest.
+			// Order on close: back navigation first, then the caller's callback.
 			Hide(()=>
 			{
 				_onBack.Execute();
 				
 				_onCloseWindow?.Invoke();
-				_view.Animate(_view.BigIconAnimation, false);
-				_view.Animate(_view.SmallIconAnimation, false);
-				_view.Animate(_view.SecondIconAnimation, false);
-				_view.Animate(_view.BonusAnimation, false);
-				_view.Animate(_view.TextAnimation, false);
 			});
 		}
 

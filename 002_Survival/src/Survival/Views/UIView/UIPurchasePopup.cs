@@ -56,6 +56,14 @@ namespace Survival.Views.UIView
 		/// </summary>
 		public void SetIcon(string icon, int quantity, bool isBig, bool isMoney, bool isSuperbox)
 		{
+			// The big or the small icon shows the thing, a money icon turned 90 degrees, with its
+			// quantity after an "x".
+			var image = isBig ? this._bigIcon : this._smallIcon;
+			this._bigIcon.gameObject.SetActive(isBig);
+			this._smallIcon.gameObject.SetActive(!isBig);
+			image.sprite = Resources.Load<Sprite>($"CraftedItems/{icon}");
+			image.transform.rotation = isMoney ? Quaternion.Euler(0f, 0f, 90f) : Quaternion.identity;
+			this._quantityText.text = $"x{quantity}";
 			if (this._textAboutSuperboxItem.activeSelf != isSuperbox)
 			{
 				this._textAboutSuperboxItem.SetActive(isSuperbox);
