@@ -50,7 +50,7 @@ namespace DefaultNamespace.ModernShop
             SelectRubric(name);
             RubricButton button = _di.Resolve<RubricButton>();
             button.gameObject.transform.SetParent(_placeForRubricButtons.transform, false);
-            button.Set(icon, _localization.Current.Get(txt));
+            button.Set(icon, _localization.Get(txt));
             button.name = name;
             _rubricButtons.Add(name, button);
         }
@@ -93,10 +93,10 @@ namespace DefaultNamespace.ModernShop
 
         public void CreateBanners(List<ModernShopBannerType> banners, Action<ModernShopBannerType> onClick){
             for (int i = banners.Count; i > 0; i--){
-                var br = Instantiate(_modernShopBanner.First(x => x.BannerType == banners[i-1]),
+                var br = Instantiate(_modernShopBanner.First(x => x.Type == banners[i-1]),
                     _scrollRect.content);
                 var bannerType = banners[i-1];
-                br.Click = () => onClick?.Invoke(bannerType);
+                br.Listen(_ => onClick?.Invoke(bannerType));
                 br.transform.SetAsFirstSibling();
                 _banners.Add(br);
             }
@@ -124,19 +124,19 @@ namespace DefaultNamespace.ModernShop
 
         public void Listen(Action<string> onRubric, Action onPremium){
             foreach (var rubric in _rubricButtons){
-                rubric.Value.Click = () =>{
+                rubric.Value.OnButton = () =>{
                     onRubric?.Invoke(rubric.Key);
                     SelectRubric(rubric.Key);
                 };
             }
-            _premiumButton.Click = () => onPremium?.Invoke();
+            _premiumButton.OnButton = () => onPremium?.Invoke();
         }
         
         public override void Unlisten(){
             foreach (var r in _rubricButtons){
-                r.Value.Click = () => { };
+                r.Value.OnButton = () => { };
             }
-            _premiumButton.Click = () => { };
+            _premiumButton.OnButton = () => { };
         }
         
         public void DestroyRubricButtons(){

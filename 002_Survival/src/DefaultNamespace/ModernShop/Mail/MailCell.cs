@@ -54,5 +54,32 @@ namespace DefaultNamespace.ModernShop.Mail
         protected override void Set(Data data)
         {
         }
+
+        /// <summary>
+        /// The mail's item with its take button, active or not; a take hands back the cell's place.
+        /// </summary>
+        public void Set(Item item, int quantity, Action<int> onTake, string name, bool isActive)
+        {
+            Set(item, quantity, name, _buttonText.text);
+            SetActive(isActive);
+            Listen(onTake, transform.GetSiblingIndex());
+        }
+
+        /// <summary>
+        /// A cell that holds no mail: its slot hidden, the text in its place.
+        /// </summary>
+        public void SetEmptyMail(string text)
+        {
+            _slot.gameObject.SetActive(false);
+            SetInventoryFull(text, true);
+        }
+
+        /// <summary>
+        /// Shows the cell's own inventory-full text.
+        /// </summary>
+        public void SetInventoryFull()
+        {
+            SetInventoryFull(_inventoryFullText.text, true);
+        }
     }
 }
