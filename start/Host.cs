@@ -42,7 +42,8 @@ namespace Start
                 "DefaultNamespace.SkillsInstaller", "DefaultNamespace.EnvironmentMobileInstaller",
                 "Survival.ShowFreeCoins.ShowFreeCoinsInstaller",
                 "Survival.ShowFreeCoins.ShowFreeCoinsPrefabInstaller", "Installers.LocalPushSettingsInstaller",
-                "DefaultNamespace.AdvancedShop.AdvanceShopPanel.AdditionalPrefabs.StopTimersInstaller", "FX.FxInstaller" },
+                "DefaultNamespace.AdvancedShop.AdvanceShopPanel.AdditionalPrefabs.StopTimersInstaller", "FX.FxInstaller",
+                "DefaultNamespace.Noise.NoiseInstaller" },
         };
 
         static readonly Assembly Game = Assembly.Load("Game");

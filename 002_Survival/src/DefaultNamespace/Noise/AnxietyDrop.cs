@@ -1,3 +1,4 @@
+using DefaultNamespace.Noise.Data;
 using Survival.Signals;
 
 namespace DefaultNamespace.Noise
@@ -7,5 +8,7 @@ namespace DefaultNamespace.Noise
     /// </summary>
     public class AnxietyDrop : Signal
     {
+        /// <summary>Whether the player hides, set by the sender before it fires.</summary>
+        public StealthType Value { get; set; }
     }
 }

@@ -29,9 +29,9 @@ namespace DefaultNamespace.Noise
         /// </summary>
         private void InstallSignals()
         {
-            Container.DeclareSignal<NoiseHappened>();
-            Container.DeclareSignal<AnxietyMax>();
-            Container.DeclareSignal<AnxietyDrop>();
+            BindSignal<NoiseHappened>();
+            BindSignal<AnxietyMax>();
+            BindSignal<AnxietyDrop>();
         }
 
         private void InstallIndicator()
@@ -43,6 +43,7 @@ namespace DefaultNamespace.Noise
             Container.BindInstance(simpleAssetsForUi);
             // Binds the default scene name under the id that panel loading looks up.
             Container.BindInstance(nameof(SceneName.Default)).WithId(ZenjectUtils.SceneName);
+            Container.Bind<NoiseIndicatorView>().FromComponentInNewPrefab(_noiseSettings.Indicator).AsSingle();
             Container.BindInterfacesAndSelfTo<NoiseIndicatorManager>().AsSingle();
 
             Container.DeclareSignal<IHudInitializationFinished>();

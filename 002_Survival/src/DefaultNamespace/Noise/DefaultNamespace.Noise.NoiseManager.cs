@@ -13,7 +13,7 @@ namespace DefaultNamespace.Noise
     /// Tracks noise and anxiety while the house state is active, raising them on noise events and
     /// decaying them each tick.
     /// </summary>
-    public class NoiseManager : IDisposable, ITickable
+    public class NoiseManager : IInitializable, IDisposable, ITickable
     {
         private readonly NoiseSettings _noiseSettings;
         private readonly NoiseHappened _noiseHappened;
@@ -61,13 +61,14 @@ namespace DefaultNamespace.Noise
             NoiseShow();
 
             float noiseUp = GetNoiseUp(type);
-            float anxietyUp = _noiseSettings.AnxietyUp;
+            float anxietyUp = _noiseSettings.AnxietyIncreasePerSecond;
 
             _currentNoise += noiseUp;
+            _timeLastNoise = Time.realtimeSinceStartup;
             NoiseChange();
 
             _currentAnxiety += anxietyUp;
-            AnxietyUp();
+            if (!AnxietyUp()) _anxietyMax.Fire(true);
         }
 
         private bool IsShoot(NoiseType type)
@@ -202,6 +203,13 @@ namespace DefaultNamespace.Noise
         private void ChangePlayerOnRaft(bool isOutRaft)
         {
             _indicator.ShowArrows(isOutRaft);
+        }
+
+        public void Initialize()
+        {
+            _anxietyDrop.Event += OnAnxietyDrop;
+            _noiseHappened.Event += OnHappened;
+            _playerOutRaft.Event += ChangePlayerOnRaft;
         }
 
         public void Dispose()

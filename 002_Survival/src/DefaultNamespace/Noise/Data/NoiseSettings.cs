@@ -32,5 +32,13 @@ namespace DefaultNamespace.Noise.Data
         /// How far noise or anxiety must move before the indicator shows a new mark.
         /// </summary>
         public float Step;
+        /// <summary>
+        /// How long anxiety must not rise before it starts to fall.
+        /// </summary>
+        public float TimeAnxietyNoDown;
+        /// <summary>
+        /// The noise indicator's prefab (a NoiseIndicatorView).
+        /// </summary>
+        public GameObject Indicator;
     }
 }

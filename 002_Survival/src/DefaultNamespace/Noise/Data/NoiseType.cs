@@ -17,5 +17,9 @@ namespace DefaultNamespace.Noise.Data
         ShootPistol,
         ShootRifle,
         Bait,
+        Shoot,
+        ShootSniper,
+        ShootShotgun,
+        Step,
     }
 }
