@@ -89,6 +89,22 @@ namespace Survival.Ai.Components
 			return this._animator.GetCurrentAnimatorStateInfo(0);
 		}
 
+		public AnimatorManager()
+		{
+		}
+
+		/// <summary>
+		/// An animator whose bools and triggers have the usual names.
+		/// </summary>
+		public AnimatorManager(Animator animator)
+		{
+			this._animator = animator;
+			this._move = "Move";
+			this._run = "Run";
+			this._attack = "Attack";
+			this._death = "Death";
+		}
+
 		[FieldOffset(Offset = "0x10")]
 		protected Animator _animator;
 

@@ -33,5 +33,21 @@ namespace Survival.Ai.Components
 				this._animator.SetFloat("AnimationNumber", 10f);
 			}
 		}
+
+		/// <summary>
+		/// Plays the animation of a state of the monster.
+		/// </summary>
+		public void State(MonsterState state)
+		{
+			switch (state)
+			{
+				case MonsterState.Idle: Move = false; break;
+				case MonsterState.Move: Move = true; break;
+				case MonsterState.Attack: Attack(); break;
+				case MonsterState.DigIn: SetDig(true); break;
+				case MonsterState.DigOut: SetDig(false); break;
+				case MonsterState.Die: Die(); break;
+			}
+		}
 	}
 }

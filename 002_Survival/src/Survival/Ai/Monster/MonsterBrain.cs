@@ -1,3 +1,4 @@
+using System;
 using Pathfinding;
 using Survival.Ai.Components;
 using Survival.Ai.Components.Behaviour;
@@ -52,6 +53,7 @@ namespace Survival.Ai.Monster
         _pause = false;
       Alive = false;
       _animator.State(MonsterState.Die);
+      OnDeath?.Invoke();
     }
 
     public void DigIn()
@@ -90,6 +92,31 @@ namespace Survival.Ai.Monster
 
     public void Climb(bool state, float direction)
     {
+    }
+
+    public event Action OnDeath;
+
+    public float MinimumBorder { get; private set; }
+
+    public Vector3 AgentPosition { set => _gameObject.transform.position = value; }
+
+    public IEnemyTarget LocateTarget { set => _attacker.SetTarget(value); }
+
+    public Vector3 LocatorPosition { set => ((Component)_locator).transform.position = value; }
+
+    public float SpeedMultiply => 1f;
+
+    public void MovePosition(Vector3 position) => _moversComposite.Point = position;
+
+    public void SetNewTarget(Transform target) => _moversComposite.Point = target.position;
+
+    /// <summary>
+    /// Plays the dig, then hands on to onEnd.
+    /// </summary>
+    public void Dig(Action onEnd)
+    {
+      _animator.SetDig(true);
+      onEnd?.Invoke();
     }
   }
 }

@@ -44,6 +44,14 @@ namespace Survival.Ai.Monster
 			}
 		}
 
+		public float Speed
+		{
+			set
+			{
+				if (_current != null) _current.Speed = value;
+			}
+		}
+
 		public void Initialize(object controller, float speed)
 		{
 		}

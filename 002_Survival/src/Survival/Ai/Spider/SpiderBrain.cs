@@ -106,5 +106,46 @@ namespace Survival.Ai.Spider
         {
             
         }
+    
+
+        /// <summary>
+        /// Builds the brain of the enemy the manager holds from the parts on its object.
+        /// </summary>
+        public SpiderBrain(IEnemyManager manager)
+        {
+            _gameObject = manager.GetObject;
+            _animator = new AnimatorManager(_gameObject.GetComponent<Animator>());
+            _mortal = _gameObject.GetComponent<IMortal>();
+            _mover = _gameObject.GetComponent<IMover>();
+            _walker = _gameObject.GetComponent<WalkerRandom>();
+            _locator = _gameObject.GetComponent<ILocator>();
+            _attacker = _gameObject.GetComponent<IAttacker>();
+            Alive = true;
+            _mortal.Initialize(_animator);
+            _mover.Initialize(this, manager.GetModel.MovementSpeed);
+            _locator.InitializeLocator(this, manager.GetModel.PlayerDetectionRadius);
+            _attacker.Initialize(this, (IAttackAnimation)_animator, manager.GetModel, 0f, false);
+        }
+
+        public event System.Action OnDeath;
+
+        public float SpeedMultiply => 1f;
+
+        public Vector3 AgentPosition { set => _gameObject.transform.position = value; }
+
+        public Vector3 LocatorPosition { set => ((Component)_locator).transform.position = value; }
+
+        public void MovePosition(Vector3 position) => _mover.Point = position;
+
+        public void SetNewTarget(Transform target) => _mover.Point = target.position;
+
+        /// <summary>
+        /// The mortal calls it on the hit that kills the spider.
+        /// </summary>
+        private void SetDead()
+        {
+            Alive = false;
+            OnDeath?.Invoke();
+        }
     }
 }

@@ -17,6 +17,7 @@ namespace Survival.Ai.Components.Behaviour
         private IDigController _digController;
         public Vector3 Point { get; set; }
         public float MinDistance { get; set; }
+        public float Speed { set => _speed = value; }
         
         private float _speed;
         

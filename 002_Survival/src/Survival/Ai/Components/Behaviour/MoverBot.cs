@@ -39,6 +39,11 @@ namespace Survival.Ai.Components.Behaviour
             set => _minDistance = value;
         }
 
+        public float Speed
+        {
+            set => _speed = value;
+        }
+
         public bool Pause
         {
             set => _pause = value;

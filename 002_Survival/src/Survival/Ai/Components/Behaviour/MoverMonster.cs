@@ -46,6 +46,11 @@ namespace Survival.Ai.Components.Behaviour
             set => _minDistance = value;
         }
 
+        public float Speed
+        {
+            set => _speed = value;
+        }
+
         public void Initialize(object controller, float speed)
         {
         }

@@ -7,5 +7,9 @@ namespace Survival.Ai.Components.Behaviour
     /// </summary>
     public class WalkerRandom : MonoBehaviour
     {
+        /// <summary>
+        /// The point the walk ends at.
+        /// </summary>
+        public Vector3 EndPosition { get; set; }
     }
 }

@@ -11,6 +11,11 @@ namespace Survival.Ai.Components.Interfaces
 		/// 0..100).
 		/// </summary>
 		float GetHealthInPercentFromMax();
+
+		/// <summary>
+		/// Damage returns true once the creature is dead; onDie runs on the hit that kills it.
+		/// </summary>
+		bool DoDamage(float damage, System.Action onDie);
 	}
 
 }

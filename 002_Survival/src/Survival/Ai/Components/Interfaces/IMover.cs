@@ -13,6 +13,8 @@ namespace Survival.Ai.Components.Interfaces
 		Vector3 Point { set; }
 
 		float MinDistance { set; }
+
+		float Speed { set; }
 	}
 
 }
