@@ -37,7 +37,7 @@ namespace Survival.Ai.Components.Behaviour
 
         protected override void Locate()
         {
-            var player = _targetsManager.Target;
+            var player = _targetsManager.GetMorePriority();
             // The home destination uses _startPosition.y as its z coordinate.
             if(CheckTarget(player)) Agent.SetDestination(player.Position);
             else Agent.SetDestination(new(_startPosition.x, _height, _startPosition.y));
@@ -60,5 +60,14 @@ namespace Survival.Ai.Components.Behaviour
             Gizmos.DrawSphere(position, _stopDistance);
             Gizmos.color = gizmosColor;
         }
+
+        /// <summary>
+        /// The agent that walks the monster; the start position is kept as (x, z).
+        /// </summary>
+        private NavMeshAgent Agent => GetComponent<NavMeshAgent>();
+
+        private Vector2 _startPosition;
+
+        private void Awake() => _startPosition = new Vector2(transform.position.x, transform.position.z);
     }
 }

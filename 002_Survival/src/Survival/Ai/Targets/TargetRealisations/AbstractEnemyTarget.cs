@@ -77,5 +77,9 @@ namespace Survival.Ai.Targets.TargetRealisations
 
 			return priority >= 0 && distance >= 0 ? -1 : 1;
 		}
+
+		public Vector3 Position => GetPosition();
+
+		public Transform Transform => transform;
 	}
 }

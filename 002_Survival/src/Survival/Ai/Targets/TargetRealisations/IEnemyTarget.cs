@@ -22,5 +22,9 @@ namespace Survival.Ai.Targets.TargetRealisations
 		Quaternion GetRotation();
 
 		void ListenOnDestroy(Action<IEnemyTarget> onDestroy);
+
+		Vector3 Position { get; }
+
+		Transform Transform { get; }
 	}
 }

@@ -18,15 +18,14 @@ namespace Survival.Ai.Targets.TargetRealisations
 		public override int Priority => 10;
 
 		/// <summary>
-		/// The damage amount is ignored; each call raises both signals once, at the current
-		/// position.
+		/// Each call raises both signals once with the damage, the second at the current position.
 		/// </summary>
 		public override void DoDamage(int damage, string enemyName)
 		{
 			var position = transform.position;
 
-			_damage();
-			_damageWithPosition(position, enemyName);
+			_damage.Fire(true, enemyName, damage);
+			_damageWithPosition.Fire(enemyName, damage, position);
 		}
 	}
 }
