@@ -1,5 +1,4 @@
 using System;
-using DamageSystem.Bots;
 using DamageSystem.Interfaces;
 using Statistics.Signals;
 using Survival.Ai.Enemy;
@@ -22,7 +21,16 @@ namespace DamageSystem
         /// </summary>
         public bool DoDamage(GameObject gameObject, float damage)
         {
-            return false;
+            if (!_enemyFabric.GetManagers().TryGetValue(gameObject.GetInstanceID(), out var enemy))
+                return false;
+
+            // Only a bot wears armour.
+            if (gameObject.GetComponentInChildren<DefaultNamespace.Bots.BotClothEquipment>() != null)
+                damage = Mathf.Max(0f, damage - ReductionDamage(gameObject, enemy.GetModel.MaxHP));
+
+            enemy.DoDamage(damage);
+            _playerDoesDamage.Damage(damage, gameObject);
+            return true;
         }
 
         /// <summary>
@@ -30,7 +38,9 @@ namespace DamageSystem
         /// </summary>
         private float ReductionDamage(GameObject bot, float maxHp)
         {
-            return 0;
+            // The armour takes its percent of the bot's max HP off each hit.
+            var cloth = _botEquipment.GetMyCloth(bot);
+            return cloth == null ? 0f : _armorDamageReduction.GetReduction(cloth) * maxHp * 0.01f;
         }
     }
 }

@@ -40,8 +40,8 @@ namespace DefaultNamespace.Bots {
 
         private void DisableBodyParts(TypeBodyParts[] parts) {
             foreach (var bodyPart in _bodyParts
-                .Where(bodyPart => parts.Contains(bodyPart.type))) {
-                bodyPart.root.SetActive(false);
+                .Where(bodyPart => parts.Contains(bodyPart.Type))) {
+                bodyPart.gameObject.SetActive(false);
             }
         }
 
@@ -73,7 +73,7 @@ namespace DefaultNamespace.Bots {
                 var uid = _clothData[cloth].Uid;
                 // Body parts are only ever disabled here, never re-enabled, so parts hidden by an
                 // earlier outfit stay hidden.
-                DisableBodyParts(_clothData[cloth].OffTypes);
+                DisableBodyParts(_clothData[cloth].DisableBodyParts);
                 EnableNeededCloth(clothType, uid);
             }
         }

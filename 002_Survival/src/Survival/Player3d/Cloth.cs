@@ -1,5 +1,6 @@
 using System;
 using Things.Enums;
+using UnityEngine;
 
 namespace Survival.Player3d
 {
@@ -12,5 +13,10 @@ namespace Survival.Player3d
 		public string Uid;
 		public ThingClass Type;
 		public TypeBodyParts[] DisableBodyParts;
+
+		/// <summary>
+		/// The object a bot shows while wearing this cloth.
+		/// </summary>
+		public GameObject Prefab;
 	}
 }

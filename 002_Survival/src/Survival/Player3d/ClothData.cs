@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Things.Enums;
 
@@ -19,7 +20,7 @@ namespace Survival.Player3d
 
         public Cloth GetCloth(string uid)
 		{
-            return null;
+            return _clothData.FirstOrDefault(c => c.Uid == uid);
 		}
 
 		public List<Cloth> GetClothByType(ThingClass type)
@@ -41,5 +42,12 @@ namespace Survival.Player3d
 		{
             return true;
         }
+
+        public Cloth this[string uid] => GetCloth(uid);
+
+        /// <summary>
+        /// The catalogue by uid.
+        /// </summary>
+        public Dictionary<string, Cloth> Data => _clothData.ToDictionary(c => c.Uid);
 	}
 }

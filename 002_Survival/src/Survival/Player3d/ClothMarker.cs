@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using Things.Enums;
 using UnityEngine;
 using Object = System.Object;
 
@@ -10,5 +12,17 @@ namespace Survival.Player3d
 	public class ClothMarker : MonoBehaviour
 	{
 		public string Uid;
+
+		/// <summary>
+		/// A bot's slots under this marker, each holding the objects of one cloth type.
+		/// </summary>
+		public List<Slot> marker;
+
+		[Serializable]
+		public class Slot
+		{
+			public ThingClass clothType;
+			public Transform root;
+		}
 	}
 }

@@ -23,6 +23,12 @@ namespace Things.Enums
         SuperBox,
         ThrowingWeapon,
         Unusual,
-        LootBox
+        LootBox,
+        Body,
+        Overall,
+        Clothes,
+        Shoes,
+        Headress,
+        Gloves
     }
 }

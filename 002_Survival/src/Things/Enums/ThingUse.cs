@@ -23,6 +23,7 @@ namespace Things.Enums
         Bait,
         Resource,
         Ammo,
-        Consumable
+        Consumable,
+        TwoHands
     }
 }

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using Other;
 using UnityEngine;
 
 namespace Things.Models
@@ -8,5 +10,9 @@ namespace Things.Models
     [CreateAssetMenu]
     public class ArmorDatabase : ScriptableObject
     {
+        /// <summary>
+        /// The armour bands and the share of damage each takes off.
+        /// </summary>
+        public List<ArmorValue> Values;
     }
 }

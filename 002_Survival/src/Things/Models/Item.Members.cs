@@ -25,5 +25,7 @@ namespace Things.Models
         /// The item's small icon (CraftedItems/Icon).
         /// </summary>
         public UnityEngine.Sprite SmallIcon => UnityEngine.Resources.Load<UnityEngine.Sprite>($"CraftedItems/{Icon}");
+
+        public bool IsTwoHand => Use == Things.Enums.ThingUse.TwoHands;
     }
 }
