@@ -40,7 +40,7 @@ public partial class IndependentEnemyAttack : MonoBehaviour, IEnemyAttacker
     public bool NeedAttack(IEnemyTarget target, EnemyModel i)
     {
         var targetTransform = target.Transform;
-        return Vector3.Distance(targetTransform.position, transform.position) <= i.AttackDistance
+        return Vector3.Distance(targetTransform.position, transform.position) <= i.AttackRange
                && !IsAnyThingBetweenPositions(transform.position, targetTransform.position);
     }
 

@@ -109,5 +109,7 @@ namespace DefaultNamespace.IndependentEnemies.StandardComponents
         {
             JoystickDirection.Instance.OnJoystickChanged -= AttackTarget;
         }
+
+        public void Init(GameObject go) => Init();
     }
 }

@@ -18,5 +18,14 @@ namespace Survival.Ai.Components.Interfaces {
 		[Token(Token = "0x6002B3B")]
 		void Attack(IEnemyTarget target, EnemyModel i);
 
+		/// <summary>
+		/// Raised when an attack reaches its target.
+		/// </summary>
+		event System.Action OnReachTargetEvent;
+
+		/// <summary>
+		/// Whether the target is within the attacker's reach.
+		/// </summary>
+		bool ReachTarget(IEnemyTarget target);
 	}
 }

@@ -11,5 +11,10 @@ namespace Survival.Ai.Enemy.Models
 		/// The name of the squad the enemy belongs to; the melee attacker keeps it as its name.
 		/// </summary>
 		public string SquadName;
+
+		/// <summary>
+		/// Attacks per second: one every AttackTime seconds.
+		/// </summary>
+		public float Speed => 1f / AttackTime;
 	}
 }

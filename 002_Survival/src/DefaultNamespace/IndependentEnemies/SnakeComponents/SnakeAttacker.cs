@@ -1,0 +1,9 @@
+namespace DefaultNamespace.IndependentEnemies.SnakeComponents
+{
+    /// <summary>
+    /// A snake's attack.
+    /// </summary>
+    public class SnakeAttacker : IndependentEnemyAttack
+    {
+    }
+}

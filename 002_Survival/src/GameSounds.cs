@@ -1,0 +1,7 @@
+/// <summary>
+/// The game's effect sounds.
+/// </summary>
+public enum GameSounds
+{
+    ShortHit
+}
