@@ -7,5 +7,15 @@ namespace DropContainers
     /// </summary>
     public class DropContainerComponent : MonoBehaviour
     {
+        /// <summary>
+        /// The container's object where this one stands, hidden until the caller shows it.
+        /// </summary>
+        public GameObject MakeContainer()
+        {
+            var container = new GameObject(name + " container");
+            container.transform.position = transform.position;
+            container.SetActive(false);
+            return container;
+        }
     }
 }

@@ -54,6 +54,25 @@ namespace Acme.Analytics
             Keep("buy_payment", new Dictionary<string, object> { { "cost", cost } });
         }
 
+        /// <summary>
+        /// Counts one more of an event; By names what it was counted for.
+        /// </summary>
+        public Counter Inc(string name) => new Counter(this, name);
+
+        public class Counter
+        {
+            private readonly AnalyticsManager _analytics;
+            private readonly string _event;
+
+            public Counter(AnalyticsManager analytics, string name)
+            {
+                _analytics = analytics;
+                _event = name;
+            }
+
+            public void By(string name) => _analytics.TrackEvent(_event, "name", name);
+        }
+
         private void Keep(string name, Dictionary<string, object> parameters)
         {
             parameters ??= new Dictionary<string, object>();

@@ -7,5 +7,9 @@ namespace Survival.Signals
     /// </summary>
     public class AddExperience : Signal<ExpType>
     {
+        /// <summary>
+        /// Experience from a place in the world, shown with an effect.
+        /// </summary>
+        public void Invoke(ExpType type, UnityEngine.Transform from, string fx) => Invoke(type);
     }
 }

@@ -89,6 +89,11 @@ namespace Survival.Ai.Components
 			return this._animator.GetCurrentAnimatorStateInfo(0);
 		}
 
+		public void Destroy()
+		{
+			UnityEngine.Object.Destroy(this._animator);
+		}
+
 		public AnimatorManager()
 		{
 		}

@@ -38,5 +38,19 @@ namespace Survival.Ai.Components.Behaviour
         private void Run()
         {
         }
+
+        public bool Active { set => enabled = value; }
+
+        public void Destroy() => Destroy(this);
+
+        /// <summary>
+        /// Whether it chases: switched on and knowing the player.
+        /// </summary>
+        public bool CheckAggression() => enabled && _player != null;
+
+        /// <summary>
+        /// Whether the player is inside the stop distance.
+        /// </summary>
+        public bool CheckDistance() => _player != null && (_player.position - transform.position).sqrMagnitude <= _sqrStopDistance;
     }
 }

@@ -21,5 +21,10 @@ namespace Survival.Ai.Components.Interfaces {
 		[Token(Token = "0x6002B2B")]
 		void SetTarget(IEnemyTarget target);
 
+
+		/// <summary>
+		/// Switches the attacker (a component) on or off.
+		/// </summary>
+		bool Active { set { if (this is UnityEngine.Behaviour behaviour) behaviour.enabled = value; } }
 	}
 }

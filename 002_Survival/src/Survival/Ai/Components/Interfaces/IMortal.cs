@@ -16,6 +16,10 @@ namespace Survival.Ai.Components.Interfaces
 		/// Damage returns true once the creature is dead; onDie runs on the hit that kills it.
 		/// </summary>
 		bool DoDamage(float damage, System.Action onDie);
+
+		bool IsDeath { get; }
+
+		bool IsLife => !IsDeath;
 	}
 
 }

@@ -13,5 +13,7 @@ namespace Survival.Ai.Enemy.Interfaces
         bool Damage(float damage);
 
         void Destroy();
+
+        void SetSpeed(float speed);
     }
 }

@@ -16,5 +16,26 @@ namespace Survival.Ai.Enemy.Models
 		/// Attacks per second: one every AttackTime seconds.
 		/// </summary>
 		public float Speed => 1f / AttackTime;
+
+		/// <summary>
+		/// The last five characters of the uid (the whole uid when shorter).
+		/// </summary>
+		public string TruncateUid => Uid.Length >= 5 ? Uid[^5..] : Uid;
+
+		public float RuneSpeed;
+
+		public float SpeedMultiplier = 1f;
+
+		/// <summary>
+		/// The experience comes after the player's level, not on the kill.
+		/// </summary>
+		public bool IsExperienceAfterPlayerLevel;
+
+		/// <summary>
+		/// The kind of experience the kill gives, and the effect shown while it is given.
+		/// </summary>
+		public DefaultNamespace.Exp.ExpType Experience = DefaultNamespace.Exp.ExpType.Enemy;
+
+		public string FxGetExperience;
 	}
 }
