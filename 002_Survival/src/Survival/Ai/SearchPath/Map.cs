@@ -1,11 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Survival.Ai.SearchPath.Graphes;
-using Survival.Ai.SearchPath.Nodes;
-using Survival.Ai.SearchPath.Parser;
-using Survival.Levels.Chunks;
-using Survival.Levels.Zones;
-using Survival.Zones.Models;
 using UnityEngine;
 using Zenject;
 
