@@ -46,6 +46,7 @@ namespace Start
                 "DefaultNamespace.AdvancedShop.AdvanceShopPanel.AdditionalPrefabs.StopTimersInstaller", "FX.FxInstaller",
                 "Survival.GlobalMap.MapView.MapWindowInstaller",
                 "Construct.Replace.Installers.ReplaceInstaller",
+                "DefaultNamespace.Noise.NoiseInstaller",
             },
         };
 
