@@ -1,4 +1,5 @@
 using Survival.Helpers;
+using Range = Survival.Helpers.Range;
 using Survival.Scales.Interfaces;
 using System;
 using System.Collections.Generic;
@@ -33,7 +34,7 @@ namespace Survival.Scales
         }
 
         private readonly IDataService _dataService;
-        private string _saveKey;
+        private string _saveKey = "Characteristics";
 
         public void Save(Dictionary<string, ICharacteristic> _data)
         {
@@ -41,15 +42,16 @@ namespace Survival.Scales
             { 
                 Datas = DicToList(_data) 
             };
-            // The JSON is built but neither stored nor returned.
             string saverJson = JsonUtility.ToJson(saver);
+            _dataService.SaveObject(_saveKey, saverJson);
         }
 
         public Data[] Load()
         {
-            // JsonUtility.FromJson throws on null input, so this never returns data.
-            var loader = JsonUtility.FromJson(null, typeof(Saver)) as Saver;
-            return loader.Datas;
+            // Null when nothing was saved yet.
+            var json = _dataService.GetObject(_saveKey, null);
+            var loader = json == null ? null : JsonUtility.FromJson(json, typeof(Saver)) as Saver;
+            return loader?.Datas;
         }
 
         private Data[] DicToList(Dictionary<string, ICharacteristic> datas)
@@ -61,9 +63,9 @@ namespace Survival.Scales
             {
                 var send_data = new Data()
                 {
-                    Uid = data.Value.data.UID,
-                    Value = data.Value.value,
-                    Range = data.Value.range
+                    Uid = data.Value.Name,
+                    Value = data.Value.Value,
+                    Range = new Range { Min = data.Value.Min, Max = data.Value.Max }
                 };
                 list.Add(send_data);
             }

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Survival.Scales.Interfaces;
 
 namespace Survival.Scales.Characteristics
@@ -23,44 +24,82 @@ namespace Survival.Scales.Characteristics
         public int Value { get => _value; private set => _value = value; }
         public Interval CurrentState { get; private set; }
 
+        public CharacteristicScale(DataBase.CharacteristicData data, Action<string> onChangeState)
+            : base(data.Uid, data.CommonRange.Min, data.CommonRange.Max)
+        {
+            _loop = data.IsLoop;
+            _states = data.Intervals.Select(i => new Interval(i.Name, i.Min, i.Max)).ToArray();
+            _onChangeState = onChangeState;
+            Initialize(data.Value);
+        }
+
         public void Initialize(int value)
         {
-            return;
+            _value = Math.Clamp(value, Min, Max);
+            RefreshCurrentState();
         }
 
         private void IncValue(int increment)
         {
-            return;
+            IncValue(increment, Min, Max);
         }
 
+        /// <summary>
+        /// A looped scale wraps past either end (a clock), any other is held inside min..max.
+        /// </summary>
         private void IncValue(int increment, int min, int max)
         {
-            return;
+            var value = _value + increment;
+            if (_loop && max > min)
+                value = min + ((value - min) % (max - min + 1) + (max - min + 1)) % (max - min + 1);
+            _value = Math.Clamp(value, min, max);
+            _onChange?.Invoke(_value, Min, Max);
+            RefreshCurrentState();
         }
 
         private void IncMax(int increment)
         {
-            return;
+            Max += increment;
+            IncValue(0);
         }
 
         private void IncMin(int increment)
         {
-            return;
+            Min += increment;
+            IncValue(0);
         }
 
         public void Change(ChangesData data)
         {
-            return;
+            var value = data.IsPercent ? Max * data.Value / 100 : data.Value;
+            switch (data.Type)
+            {
+                case DataBase.EffectType.to: IncValue(value - _value); break;
+                case DataBase.EffectType.down: IncValue(-value); break;
+                case DataBase.EffectType.maxLimit: IncMax(value); break;
+                case DataBase.EffectType.minLimit: IncMin(value); break;
+                default: IncValue(value); break;
+            }
         }
 
 		private bool InRange(int value, int a, int b)
 		{
-            return true;
+            return a <= value && value <= b;
         }
 
+        /// <summary>
+        /// Leaving a named range sends its name with ".off", entering one sends it with ".on".
+        /// </summary>
         private void RefreshCurrentState()
         {
-            return;
+            var state = _states?.FirstOrDefault(s => InRange(_value, s.Min, s.Max));
+            if (state == CurrentState)
+                return;
+            if (CurrentState != null)
+                SendChangeState(CurrentState, DataBase.EffectsData.OFF);
+            CurrentState = state;
+            if (state != null)
+                SendChangeState(state, DataBase.EffectsData.ON);
         }
 
 		/// <summary>
@@ -69,17 +108,17 @@ namespace Survival.Scales.Characteristics
 		/// </summary>
 		private void SendChangeState(IMinMax state, string ending)
 		{
-            return;
+            _onChangeState?.Invoke(state.Name + ending);
         }
 
 		public void Listen(Action<int, int, int> onChange)
         {
-            return;
+            _onChange = onChange;
         }
 
         public void Unlisten()
         {
-            return;
+            _onChange = null;
         }
     }
 	/// <summary>
@@ -91,5 +130,12 @@ namespace Survival.Scales.Characteristics
 		public string Name { get; private set; }
 		public int Max { get; protected set; }
 		public int Min { get; protected set; }
+
+		public Interval(string name, int min, int max)
+		{
+			Name = name;
+			Min = min;
+			Max = max;
+		}
 	}
 }

@@ -20,24 +20,36 @@ namespace Survival.Scales.Characteristics
         /// </summary>
         public Interval CurrentState => null;
 
+        public CharacteristicValue(string name, int value)
+        {
+            Name = name;
+            Value = Math.Clamp(value, Min, Max);
+        }
+
         private void IncValue(int increment)
         {
-            return;
+            Value = Math.Clamp(Value + increment, Min, Max);
+            _onChange?.Invoke(Value, Min, Max);
         }
 
         public void Change(ChangesData data)
         {
-            return;
+            switch (data.Type)
+            {
+                case DataBase.EffectType.to: IncValue(data.Value - Value); break;
+                case DataBase.EffectType.down: IncValue(-data.Value); break;
+                default: IncValue(data.Value); break;
+            }
         }
 
         public void Listen(Action<int, int, int> onChange)
         {
-            return;
+            _onChange = onChange;
         }
 
         public void Unlisten()
         {
-            return;
+            _onChange = null;
         }
     }
 }

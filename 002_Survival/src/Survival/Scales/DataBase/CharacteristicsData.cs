@@ -20,6 +20,8 @@ namespace Survival.Scales.DataBase
         /// </summary>
         public CharacteristicData Get(string uid) =>
             _characteristics.First(c => c.Uid == uid);
+
+        public List<CharacteristicData> All => _characteristics;
     }
 
     [Serializable]

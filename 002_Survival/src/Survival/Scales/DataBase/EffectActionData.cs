@@ -20,8 +20,30 @@ namespace Survival.Scales.DataBase
 		public string Localization;
 		public string Icon;
 
+		/// <summary>
+		/// A condition on the scale under which a coefficient's action applies.
+		/// </summary>
+		public string IfScale;
+
 		public void Clone(EffectActionData other)
 		{
+			Characteristic = other.Characteristic;
+			Type = other.Type;
+			Goal = other.Goal;
+			Value = other.Value;
+			RepeatTime = other.RepeatTime;
+			IsInvertOnEnd = other.IsInvertOnEnd;
+			IsRealTime = other.IsRealTime;
+			Localization = other.Localization;
+			Icon = other.Icon;
+			IfScale = other.IfScale;
         }
+
+		public EffectActionData Clone()
+		{
+			var copy = new EffectActionData();
+			copy.Clone(this);
+			return copy;
+		}
 	}
 }

@@ -18,5 +18,22 @@ namespace Survival.Scales.DataBase
         public bool IsSaveNeed;
         public bool IsParallel;
         public string HintKey;
+
+        /// <summary>
+        /// Passes the effect runs: 1 ends after one pass, 0 runs until an ending stops it.
+        /// </summary>
+        public int LoopTime;
+        public int Value;
+        public bool IsInvertOnEnd;
+        public bool IgnoreUnityTimeScale;
+        public bool IsReal;
+        public bool IsRealTime;
+        public string ScaleType;
+        public string Icon;
+        public bool Bold;
+        public string NameStr;
+        public List<SkillInfo> IfSkillInfo = new List<SkillInfo>();
+        public List<WindowView> WindowsView = new List<WindowView>();
+        public List<EffectCoefficient> Coefficients = new List<EffectCoefficient>();
     }
 }

@@ -4,8 +4,6 @@ using System.Linq;
 using Survival.Data;
 using Survival.Helpers;
 using Survival.Models;
-using Survival.Scales.Characteristic;
-using Survival.UIWindow.WindowView;
 using UnityEngine;
 
 namespace Survival.Scales.DataBase
@@ -46,7 +44,7 @@ namespace Survival.Scales.DataBase
                         IsInvertOnEnd = e.IsInvertOnEnd,
                         IgnoreUnityTimeScale = e.IgnoreUnityTimeScale,
                         ScaleType = e.ScaleType,
-                        EffectActionsData = e.EffectActionsData.Select(a => a.Clone()).ToList(),
+                        Actions = e.Actions.Select(a => a.Clone()).ToList(),
                         IfSkillInfo = e.IfSkillInfo.Select(i => i.Clone()).ToList(),
                         Uid = e.Uid,
                         Icon = e.Icon,
@@ -54,7 +52,7 @@ namespace Survival.Scales.DataBase
                         LoopTime = e.LoopTime,
                         NameStr = e.NameStr,
                         WindowsView = e.WindowsView.Select(w => w.Clone()).ToList(),
-                        Ending = e.Ending.Select(c => c.Clone()).ToList(),
+                        Endings = e.Endings.Select(c => c.Clone()).ToList(),
                         IsReal = e.IsReal,
                         IsRealTime = e.IsRealTime,
                         Coefficients = e.Coefficients.Select(c => c.Copy()).ToList()
@@ -76,7 +74,7 @@ namespace Survival.Scales.DataBase
         public List<EffectData> GetAffectingOnCharacteristic(string characteristic)
         {
             return _realEffects
-                  .Where(e => e.EffectActionsData.Any(a => a.Uid == characteristic))
+                  .Where(e => e.Actions.Any(a => a.Characteristic == characteristic))
                   .ToList();
         }
 
@@ -102,20 +100,20 @@ namespace Survival.Scales.DataBase
             if (data == null)
                 return;
 
-            var list = GetData(uid).EffectActionsData.ToList();
+            var list = GetData(uid).Actions.ToList();
 
             list.ForEach(a =>
             {
                 var effect = _realEffects.First((EffectData e) => e.Uid == uid);
                 // The action is found by reference, so it must be an object held in this effect's
                 // own list.
-                var action = effect.EffectActionsData.First(u => u == a);
+                var action = effect.Actions.First(u => u == a);
 
                 // Every action of the effect needs a coefficient entry with its ChangedUid, or
                 // First throws.
-                var coefEffect = data.Effects.First(e => e.ChangedUid == a.Uid);
+                var coefEffect = data.Effects.First(e => e.ChangedUid == a.Characteristic);
 
-                action.Uid = coefEffect.OnUid;
+                action.Characteristic = coefEffect.OnUid;
                 action.IfScale = coefEffect.IfScale;
             });
 
@@ -123,7 +121,7 @@ namespace Survival.Scales.DataBase
             {
                 v.DescriptionUid = data.DescriptionUid;
                 v.NameUid = data.NameUid;
-                v.Value = data.Value;
+                v.Value = data.Value.ToString();
             });
         }
 

@@ -28,6 +28,31 @@ namespace Survival.Scales.Effects
         private bool _isRealTime;
         private float _coefForLoopTime;
 
+        /// <summary>
+        /// One action of an effect: its change runs on the action's characteristic, pass after pass,
+        /// from the start.
+        /// </summary>
+        public EffectLimit(string uid, EffectData data, EffectActionData action, Action<string, ChangesData> onEffect,
+            Action<IEffect> doRemove)
+        {
+            _uid = uid;
+            UidHead = EffectsData.GetHead(uid);
+            _caracteristicUid = action.Characteristic;
+            _changesData = new ChangesData
+            {
+                Source = uid, Type = action.Type, Goal = action.Goal, Value = action.Value,
+                Interval = action.RepeatTime, IsInvert = action.IsInvertOnEnd
+            };
+            _loopTime = data.LoopTime;
+            _isInvertOnEnd = data.IsInvertOnEnd;
+            _isRealTime = data.IsRealTime || action.IsRealTime;
+            _ignoreUnityTimeScale = data.IgnoreUnityTimeScale;
+            _onEffect = onEffect;
+            _doRemove = doRemove;
+            InitEnding(data.Endings);
+            StartLoop();
+        }
+
 
         /// <summary>
         /// The running tween is killed before the data is inverted so the old tween does not keep
