@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.Serialization;
 
@@ -21,12 +22,14 @@ namespace DefaultNamespace
 
 		public List<SkinValue> GetSkinsForBuilding(string buildingUid)
 		{
-			return null;
+			return _res.FirstOrDefault(x => x.BuildingUid == buildingUid)?.Values;
 		}
 
 		public bool IsBuildingWithSkin(string buildingUid)
 		{
-			return false;
+			return GetSkinsForBuilding(buildingUid) != null;
 		}
+
+		public SkinValue this[string buildingUid, int index] => GetSkinsForBuilding(buildingUid)[index];
 	}
 }

@@ -16,11 +16,31 @@ namespace DefaultNamespace
 
 		public List<SkinsSelectValue> Load()
 		{
-			return null;
+			var json = _dataService.GetObject(SAVE_KEY, null);
+			return json == null ? new List<SkinsSelectValue>() : JsonUtility.FromJson<Saver>(json).Data;
 		}
 
 		public void Save(List<SkinsSelectValue> data)
 		{
+			_dataService.SaveObject(SAVE_KEY, JsonUtility.ToJson(new Saver { Data = data }));
+		}
+
+		/// <summary>
+		/// Keeps the skin picked for a building, under the skin's uid.
+		/// </summary>
+		public void SkinSelect(string skinUid, string buildingUid)
+		{
+			var data = Load();
+			data.RemoveAll(x => x.BuildingUid == buildingUid);
+			data.Add(new SkinsSelectValue { BuildingUid = buildingUid, SkinUid = skinUid });
+			Save(data);
+		}
+
+		public void SkinUnselect(string buildingUid)
+		{
+			var data = Load();
+			data.RemoveAll(x => x.BuildingUid == buildingUid);
+			Save(data);
 		}
 
 		/// <summary>

@@ -9,33 +9,41 @@ namespace DefaultNamespace
         readonly SkinsData _data;
         List<SkinsSelectValue> _selected;
 
+        [Zenject.Inject]
+        void Load()
+        {
+            // Saved by skin uid; the index is found again in the building's skins.
+            _selected = _saver.Load();
+            _selected.ForEach(x => x.SkinIndex = _data.GetSkinsForBuilding(x.BuildingUid).FindIndex(s => s.Id == x.SkinUid));
+        }
+
         public int GetSelectedIndex(string buildingUid)
         {
-            var selected = _selected.FirstOrDefault(x => x.buildingID == buildingUid);
+            var selected = _selected.FirstOrDefault(x => x.BuildingUid == buildingUid);
             // -1 means no skin is selected for this building; Select takes the same value to clear
             // it.
-            return selected?.indexSkin ?? -1;
+            return selected?.SkinIndex ?? -1;
         }
 
         public SkinValue GetSelected(string buildingUid)
         {
-            var selected = _selected.FirstOrDefault(x => x.buildingID == buildingUid);
+            var selected = _selected.FirstOrDefault(x => x.BuildingUid == buildingUid);
             // Null when the building has no selection; otherwise the stored index is looked up in
             // SkinsData.
-            return selected == null ? null : _data[buildingUid, selected.indexSkin];
+            return selected == null ? null : _data[buildingUid, selected.SkinIndex];
         }
 
         public void Select(string buildingUid, int indexSkin)
         {
             // Removes any earlier entry first, so each building keeps at most one selection and
             // the saved copy stays in step.
-            _selected.RemoveAll(x => x.buildingID == buildingUid);
+            _selected.RemoveAll(x => x.BuildingUid == buildingUid);
             _saver.SkinUnselect(buildingUid);
             // Passing -1 only clears; any other index is stored and saved under that skin's uid.
             if (indexSkin != -1)
             {
-                _selected.Add(new SkinsSelectValue(buildingUid, indexSkin));
-                _saver.SkinSelect(_data[buildingUid, indexSkin].uid, buildingUid);
+                _selected.Add(new SkinsSelectValue { BuildingUid = buildingUid, SkinIndex = indexSkin });
+                _saver.SkinSelect(_data[buildingUid, indexSkin].Id, buildingUid);
             }
         }
     }

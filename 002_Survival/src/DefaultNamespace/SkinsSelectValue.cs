@@ -10,5 +10,9 @@ namespace DefaultNamespace
         /// Index into the building's skin list; 0 is the default whenever none has been chosen.
         /// </summary>
         public int SkinIndex;
+        /// <summary>
+        /// The skin's uid, as the selection is saved.
+        /// </summary>
+        public string SkinUid;
     }
 }
