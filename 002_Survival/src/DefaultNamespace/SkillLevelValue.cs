@@ -12,5 +12,10 @@ namespace DefaultNamespace
         public int PlayerLevel;
         public int Cost;
         public int CostForVideo;
+        /// <summary>
+        /// The skill effect this level gives, and its value.
+        /// </summary>
+        public string Effect;
+        public float Value;
     }
 }

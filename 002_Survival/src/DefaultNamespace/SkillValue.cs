@@ -18,5 +18,9 @@ namespace DefaultNamespace
         /// Ordered by skill level, so a skill's maximum level equals Levels.Count.
         /// </summary>
         public List<SkillLevelValue> Levels;
+        /// <summary>
+        /// The skills that open from this one.
+        /// </summary>
+        public SkillValue[] branches = new SkillValue[0];
     }
 }

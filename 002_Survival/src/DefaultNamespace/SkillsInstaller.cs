@@ -14,10 +14,14 @@ namespace DefaultNamespace
 
 		public override void InstallBindings()
 		{
+			Container.Bind<SkillsData>().FromInstance(_data).AsSingle();
+			InstallSignals();
+			Container.BindInterfacesAndSelfTo<SkillsUpSaver>().AsSingle();
 		}
 
 		private void InstallSignals()
 		{
+			Container.Bind<SkillEffectChange>().AsSingle();
 		}
 
 		private void InstallWindows()

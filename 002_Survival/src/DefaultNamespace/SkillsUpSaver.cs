@@ -46,13 +46,13 @@ namespace DefaultNamespace
             {
                 foreach (SkillValue x in _skillsData.data)
                 {
-                    if (x.uid == item.Uid)
+                    if (x.Uid == item.Uid)
                     {
                         // Health effects are not replayed on load; every other effect at the saved
                         // level is sent again.
-                        if (x.effectList[item.Level] != ConstEffectType.Health)
+                        if (x.Levels[item.Level].Effect != ConstEffectType.Health)
                         {
-                            _skillEffectChange.UpEffect(x.effectList[item.Level], x.valueList[item.Level]);
+                            _skillEffectChange.UpEffect(x.Levels[item.Level].Effect, x.Levels[item.Level].Value);
                         }
                     }
                 }
@@ -88,7 +88,7 @@ namespace DefaultNamespace
             // the wrong skill.
             var skillValue = _skillsData.data[indexBranch].branches[line];
 
-            _analytics.SendEvent("skill_acquired", ("skill_index", skillValue.uid), ("skill_level", value.Level), ("skill_type", skillValue.skillType));
+            _analytics.SendEvent("skill_acquired", ("skill_index", skillValue.Uid), ("skill_level", value.Level), ("skill_type", skillValue.Branch));
         }
 
         private int GetIndexBranch(SaveValue value)
@@ -97,7 +97,7 @@ namespace DefaultNamespace
             {
                 foreach (var branch in _skillsData.data[i].branches)
                 {
-                    if (branch.uid == value.Uid)
+                    if (branch.Uid == value.Uid)
                     {
                         return i;
                     }
@@ -115,7 +115,7 @@ namespace DefaultNamespace
             {
                 for (var j = 0; j < _skillsData.data[i].branches.Length; ++j)
                 {
-                    if (_skillsData.data[i].branches[j].uid == value.Uid)
+                    if (_skillsData.data[i].branches[j].Uid == value.Uid)
                     {
                         return j;
                     }
@@ -140,7 +140,7 @@ namespace DefaultNamespace
                 }
                 else
                 {
-                    foreach (SkillBranch x in skill.branches)
+                    foreach (var x in skill.branches)
                     {
                         if (!IsSkillLevelMax(x) && IsPreviousSkillsDone(x) && IsSkillActive(x, playerLvl))
                         {
@@ -155,7 +155,7 @@ namespace DefaultNamespace
 
         public bool IsSkillLevelMax(SkillValue skill)
         {
-            var value = _list.Find(x => x.Uid == skill.uid);
+            var value = _list.Find(x => x.Uid == skill.Uid);
             if (value == null)
             {
                 return false;
@@ -163,7 +163,7 @@ namespace DefaultNamespace
 
             // A skill with three effects is maxed at level 3, since levels 0 to 2 index
             // effectList.
-            return value.Level >= skill.effectList.Length;
+            return value.Level >= skill.Levels.Count;
         }
         
         public bool IsSkillActive(SkillValue skill, int playerLvl)
@@ -175,12 +175,12 @@ namespace DefaultNamespace
         {
             // No level requirement means the skill is always open; only the first entry of
             // needLevel is checked.
-            if (skill.needLevel.Length < 1)
+            if (skill.Levels.Count < 1)
             {
                 return true;
             }
 
-            if (playerLvl >= skill.needLevel[0].Level)
+            if (playerLvl >= skill.Levels[0].PlayerLevel)
             {
                 return true;
             }
@@ -190,11 +190,11 @@ namespace DefaultNamespace
         
         public bool IsPreviousSkillsDone(SkillValue skill)
         {
-            foreach (var prev in skill.previousSkills)
+            foreach (var prev in skill.PreviousSkills)
             {
                 // A required skill never bought counts as not done, the same as one below its
                 // required level.
-                var value = _list.Find(x => x.Uid == prev.SkillValue.uid);
+                var value = _list.Find(x => x.Uid == prev.Skill);
                 if (value == null)
                 {
                     return false;
@@ -215,9 +215,9 @@ namespace DefaultNamespace
         public List<PreviousSkill> GetPreviousSkills(SkillValue skill)
         {
             var list = new List<PreviousSkill>();
-            foreach (var prev in skill.previousSkills)
+            foreach (var prev in skill.PreviousSkills)
             {
-                var value = _list.Find(x => x.Uid == prev.SkillValue.uid);
+                var value = _list.Find(x => x.Uid == prev.Skill);
                 if (value == null)
                 {
                     list.Add(prev);
@@ -236,10 +236,10 @@ namespace DefaultNamespace
 
         public bool IsSkillActiveForView(SkillValue skill, int playerLvl)
         {
-            var level = GetLevelUp(skill.uid);
+            var level = GetLevelUp(skill.Uid);
 
             // Shown as active only once bought at least once and not yet maxed.
-            return IsPlayerLevelForSkill(skill, playerLvl) && level > 0 && level < skill.effectList.Length;
+            return IsPlayerLevelForSkill(skill, playerLvl) && level > 0 && level < skill.Levels.Count;
         }
 
         public int GetLevelUp(string uid)
@@ -255,18 +255,18 @@ namespace DefaultNamespace
 
         public int GetCostCurrentLevel(SkillValue value)
         {
-            var level = GetLevelUp(value.uid);
+            var level = GetLevelUp(value.Uid);
 
             // Indexes by the current level, so at max level this reads past gainLvlCost unless it
             // holds one more entry than effectList.
-            return value.gainLvlCost[level];
+            return value.Levels[level].Cost;
         }
         
         public int GetCostVideoLevel(SkillValue value)
         {
-            var level = GetLevelUp(value.uid);
+            var level = GetLevelUp(value.Uid);
 
-            return value.timeGain[level];
+            return value.Levels[level].CostForVideo;
         }
 
         private void Load()

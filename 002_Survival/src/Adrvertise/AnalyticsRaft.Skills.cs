@@ -1,0 +1,13 @@
+using System.Linq;
+
+namespace Adrvertise
+{
+    /// <summary>
+    /// An event with named parameters (e.g. a skill acquired), kept by the AnalyticsManager.
+    /// </summary>
+    public partial class AnalyticsRaft
+    {
+        public void SendEvent(string name, params (string Key, object Value)[] parameters) =>
+            _analyticsManager.SendEvent(name, parameters.ToDictionary(p => p.Key, p => p.Value));
+    }
+}
