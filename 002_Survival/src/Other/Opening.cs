@@ -1,5 +1,6 @@
 using System.Collections;
 using Survival.Signals;
+using Survival.Windows;
 using UnityEngine;
 using UnityEngine.Events;
 using Zenject;
@@ -35,7 +36,7 @@ namespace Other
 			// action.
 			StartCoroutine(WaitOpening());
 			// The state change is raised straight away, not after the wait.
-			_stateChange(ScreenState.MainMenuOnStart);
+			_stateChange.Invoke(ScreenState.MainMenuOnStart);
 		}
 
 		protected virtual void ShowAnimation()
@@ -66,6 +67,21 @@ namespace Other
 					
 					break;
 			} 
+		}
+
+		/// <summary>
+		/// The scene running now: the game world, or the start scenes before it.
+		/// </summary>
+		private static class SceneManager
+		{
+			public static Scenes GetCurrent() =>
+				UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "GameScene" ? Scenes.Game : Scenes.Init;
+		}
+
+		private enum Scenes
+		{
+			Init,
+			Game
 		}
 	}
 }

@@ -18,6 +18,10 @@ namespace Survival.Windows
         /// <summary>
         /// No flag: every state has it (HasFlag(Any) is always true).
         /// </summary>
-        Any = None
+        Any = None,
+        /// <summary>
+        /// The main menu while the game opens.
+        /// </summary>
+        MainMenuOnStart
     }
 }
