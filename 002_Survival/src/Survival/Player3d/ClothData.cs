@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Things.Enums;
 
@@ -19,27 +20,27 @@ namespace Survival.Player3d
 
         public Cloth GetCloth(string uid)
 		{
-            return null;
+            return _clothData.FirstOrDefault(c => c.Uid == uid);
 		}
 
 		public List<Cloth> GetClothByType(ThingClass type)
 		{
-            return null;
+            return _clothData.Where(c => c.Type == type).ToList();
         }
 
         public List<Cloth> GetAll()
 		{
-            return null;
+            return _clothData;
         }
 
         public List<Cloth> GetDefaultSet()
 		{
-            return null;
+            return _defaultSet.Select(GetCloth).ToList();
         }
 
         public bool Contains(string name)
 		{
-            return true;
+            return GetCloth(name) != null;
         }
 	}
 }
