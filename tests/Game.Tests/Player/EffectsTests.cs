@@ -67,6 +67,31 @@ namespace Game.Tests.Player
         }
 
         [Fact]
+        public void ATimedEffectStopsAfterItsSecondsAndStartingItAgainReplacesIt()
+        {
+            var container = Container(new DataService());
+            var effects = container.Resolve<EffectsManager>();
+            var health = container.Resolve<ICharacteristicManager>().GetCharacteristic("Health");
+            effects.Clear();
+            var bleeding = new EffectData
+            {
+                Uid = "Bleeding", LoopTime = 0,
+                Actions = new System.Collections.Generic.List<EffectActionData> { new EffectActionData { Characteristic = "Health", Type = EffectType.down, Value = 5, RepeatTime = 1 } },
+                Endings = new System.Collections.Generic.List<EndEffect> { new EndEffect { End = EndType.time, EndValue = "1.5" } }
+            };
+
+            effects.Add(bleeding, 1f);
+            effects.Add(bleeding, 1f);
+            Assert.Single(effects.Effects);
+            Seconds(2f);
+            Assert.False(effects.IsActive("Bleeding"));
+            var stopped = health.Value;
+            Assert.InRange(stopped, 30, 45);
+            Seconds(1f);
+            Assert.Equal(stopped, health.Value);
+        }
+
+        [Fact]
         public void ChangesStayInsideTheRangeAndSavedValuesComeBack()
         {
             var save = new DataService();
