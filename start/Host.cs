@@ -30,7 +30,7 @@ namespace Start
             // The game world: the survival installers with the feature installers whose classes the world's
             // managers and views inject (descriptions, stories, alerts, compass, health bars, location,
             // enemies, quests, inventory, interactables, music, skills, environment, free coins, pushes, building
-            // skins).
+            // skins) and the global map's window.
             ["GameScene"] = new[] { "Installers.SurvivalSettingsInstaller", "Installers.SurvivalInstaller",
                 "InteractableDescription.Installer.DescriptionInstaller", "Stories.Installers.StoriesInstaller",
                 "DefaultNamespace.AlertsInstaller", "DefaultNamespace.Compass.CompassInstaller",
@@ -44,7 +44,10 @@ namespace Start
                 "Survival.ShowFreeCoins.ShowFreeCoinsInstaller",
                 "Survival.ShowFreeCoins.ShowFreeCoinsPrefabInstaller", "Installers.LocalPushSettingsInstaller",
                 "DefaultNamespace.AdvancedShop.AdvanceShopPanel.AdditionalPrefabs.StopTimersInstaller", "FX.FxInstaller",
-                "DefaultNamespace.SkinsInstaller" },
+                "Survival.GlobalMap.MapView.MapWindowInstaller",
+                "Construct.Replace.Installers.ReplaceInstaller",
+                "DefaultNamespace.SkinsInstaller",
+            },
         };
 
         static readonly Assembly Game = Assembly.Load("Game");
