@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 namespace Survival.Models
@@ -24,9 +25,20 @@ namespace Survival.Models
             return SetEntries(Items, number);
         }
 
+        /// <summary>
+        /// Each attempt draws one item, weighed by its Chance.
+        /// </summary>
         private ItemEntry[] SetEntries(List<ItemEntry> items, int attempts)
         {
-            return null;
+            var sum = items.Sum(x => x.Chance);
+            var result = new ItemEntry[items.Count == 0 ? 0 : attempts];
+            for (var i = 0; i < result.Length; i++)
+            {
+                var roll = Random.Range(0f, sum);
+                result[i] = items.FirstOrDefault(x => (roll -= x.Chance) <= 0f) ?? items[items.Count - 1];
+            }
+
+            return result;
         }
     }
 }
