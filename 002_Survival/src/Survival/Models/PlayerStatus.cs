@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using Survival.Scales.Interfaces;
+using Survival.Scales.Statuses;
 
 namespace Survival.Models
 {
@@ -16,6 +17,16 @@ namespace Survival.Models
         public readonly IStatus Thirst;
 
         private List<IStatus> _statuses;
+
+        /// <summary>
+        /// Each status is made from the settings of its uid, starting at its Start value.
+        /// </summary>
+        public PlayerStatus(StatusesSettings settings)
+        {
+            Health = new Status(settings.Settings.First(x => x.Uid == HEALTH));
+            Hunger = new Status(settings.Settings.First(x => x.Uid == HUNGER));
+            Thirst = new Status(settings.Settings.First(x => x.Uid == THIRST));
+        }
 
         /// <summary>
         /// Built lazily on first access in the fixed order Health, Hunger, Thirst.

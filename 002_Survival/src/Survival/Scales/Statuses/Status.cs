@@ -43,6 +43,12 @@ namespace Survival.Scales.Statuses
         public int CurrentAlertStep { get; set; }
         private float _nextTimeDamage;
 
+        public Status(Settings data)
+        {
+            _data = data;
+            Value = data.Start;
+        }
+
         public void SetValue(int value)
         {
             Value = value;
