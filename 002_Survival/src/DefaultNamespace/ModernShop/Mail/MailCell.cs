@@ -19,14 +19,19 @@ namespace DefaultNamespace.ModernShop.Mail
         public void Set(Item item, int quantity, string name, string buttonName)
         {
             _slot.SetCount(quantity);
-            _slot.Listen(item, null);
+            _slot.Set(item.Icon);
             
             Set(name, buttonName);
         }
 
+        private void Set(string name, string buttonName)
+        {
+            _buttonText.text = buttonName;
+        }
+
         public void Set(string description)
         {
-            string txt = TsvDataService.GetUiText(description);
+            string txt = Acme.Localization.Controllers.LocalizationManager.Instance.GetText(description);
         }
 
         public void SetInventoryFull(string txt, bool set)
@@ -43,11 +48,38 @@ namespace DefaultNamespace.ModernShop.Mail
         
         public void Listen(Action<int> onTake, int index)
         {
-            _activeButton.GetComponent<UISimpleButton>().OnClick = () => { onTake(index); };
+            _activeButton.GetComponent<UISimpleButton>().OnButton = () => { onTake(index); };
         }
 
         protected override void Set(Data data)
         {
+        }
+
+        /// <summary>
+        /// The mail's item with its take button, active or not; a take hands back the cell's place.
+        /// </summary>
+        public void Set(Item item, int quantity, Action<int> onTake, string name, bool isActive)
+        {
+            Set(item, quantity, name, _buttonText.text);
+            SetActive(isActive);
+            Listen(onTake, transform.GetSiblingIndex());
+        }
+
+        /// <summary>
+        /// A cell that holds no mail: its slot hidden, the text in its place.
+        /// </summary>
+        public void SetEmptyMail(string text)
+        {
+            _slot.gameObject.SetActive(false);
+            SetInventoryFull(text, true);
+        }
+
+        /// <summary>
+        /// Shows the cell's own inventory-full text.
+        /// </summary>
+        public void SetInventoryFull()
+        {
+            SetInventoryFull(_inventoryFullText.text, true);
         }
     }
 }
