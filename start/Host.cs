@@ -29,7 +29,7 @@ namespace Start
             ["Scene"] = new[] { "Installers.MapSettings", "Installers.MapInstaller" },
             // The game world: the survival installers with the feature installers whose classes the world's
             // managers and views inject (descriptions, stories, alerts, compass, health bars, location,
-            // enemies, quests, inventory, interactables, music, skills, environment, free coins, pushes).
+            // enemies, quests, inventory, interactables, music, skills, environment, free coins, pushes, downloads).
             ["GameScene"] = new[] { "Installers.SurvivalSettingsInstaller", "Installers.SurvivalInstaller",
                 "InteractableDescription.Installer.DescriptionInstaller", "Stories.Installers.StoriesInstaller",
                 "DefaultNamespace.AlertsInstaller", "DefaultNamespace.Compass.CompassInstaller",
@@ -42,7 +42,8 @@ namespace Start
                 "DefaultNamespace.SkillsInstaller", "DefaultNamespace.EnvironmentMobileInstaller",
                 "Survival.ShowFreeCoins.ShowFreeCoinsInstaller",
                 "Survival.ShowFreeCoins.ShowFreeCoinsPrefabInstaller", "Installers.LocalPushSettingsInstaller",
-                "DefaultNamespace.AdvancedShop.AdvanceShopPanel.AdditionalPrefabs.StopTimersInstaller", "FX.FxInstaller" },
+                "DefaultNamespace.AdvancedShop.AdvanceShopPanel.AdditionalPrefabs.StopTimersInstaller", "FX.FxInstaller",
+                "AssetBundleLoader.DownloadInstaller" },
         };
 
         static readonly Assembly Game = Assembly.Load("Game");

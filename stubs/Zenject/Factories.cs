@@ -24,6 +24,10 @@ namespace Zenject
         public virtual TValue Create() { return (TValue)Make(typeof(TValue)); }
     }
 
+    public class PlaceholderFactory<TParam1, TValue> : FactoryBase
+    {
+    }
+
     /// <summary>A pool of components: it keeps despawned items, switched off, and hands them out again
     /// (switched on) before making new ones.</summary>
     public class MonoMemoryPool<TParam1, TValue> : FactoryBase where TValue : Component

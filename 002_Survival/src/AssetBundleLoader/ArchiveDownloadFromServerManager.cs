@@ -31,7 +31,7 @@ namespace AssetBundleLoader
 
         #region Progress
 
-        private ProgressInfo _info;
+        private ProgressInfo _info => _filesDownloader.Info;
 
         #endregion
 
@@ -42,7 +42,7 @@ namespace AssetBundleLoader
         /// Static, so the archive manager is shared by every instance and replaced on each Download
         /// call.
         /// </summary>
-        private static ArchiveManager _cachedArchiveManager;
+        private static ArchiveManager.ArchiveManager _cachedArchiveManager;
 
         /// <summary>
         /// The background argument is not read; every call starts a fresh archive manager and shows
@@ -50,7 +50,7 @@ namespace AssetBundleLoader
         /// </summary>
         public void Download(bool background)
         {
-            _cachedArchiveManager = new ArchiveManager();
+            _cachedArchiveManager = new ArchiveManager.ArchiveManager();
             StartGetArchiveData();
             _progressView.ShowProgressAnim();
         }
@@ -68,17 +68,30 @@ namespace AssetBundleLoader
         /// </summary>
         private void ErrorOut(GlobalDownloadState state)
         {
-            _filesDownloader.Stop();
+            _filesDownloader.StopDownload();
             _info.State = state;
             RefreshProgress();
         }
 
+        /// <summary>
+        /// Downloads the pack's file list from the server; its end starts the files' download.
+        /// </summary>
         private void StartGetArchiveData()
         {
-            while (true)
-            {
-                return;
-            }
+            _filesDownloader.Listen(DownloadArchiveDataProgressCallback);
+            _filesDownloader.StartDownload(Constants.ServerUrlFull(Constants.JsonFileName),
+                Constants.PathToDownloadFull(Constants.JsonFileName));
+        }
+
+        public bool CancelDownload()
+        {
+            if (!_filesDownloader.IsDownloading)
+                return false;
+
+            _filesDownloader.StopDownload();
+            _info.State = GlobalDownloadState.DownloadCancel;
+            RefreshProgress();
+            return true;
         }
 
         /// <summary>

@@ -1,4 +1,6 @@
 using System;
+using System.IO;
+using System.Threading.Tasks;
 using AssetBundleLoader.AssetLoader;
 using AssetBundleLoader.ManifestGetter;
 using UnityEngine;
@@ -17,6 +19,7 @@ namespace AssetBundleLoader
 
         private Action<AssetLoadState> _getAssetsProgressCallback;
         private string[] _bundles;
+        private string[] _paths;
 
         public int CurrentLoaded => _assetLoader.CurrentLoaded;
         public int TotalLoad => _assetLoader.TotalLoad;
@@ -37,6 +40,7 @@ namespace AssetBundleLoader
             _manifestGetter.GetManifest(manifestPath, GetManifestProgressCallback);
 
             _bundles = new string[bundles.Length];
+            _paths = bundles;
 
             for (var i = 0; i < bundles.Length; i++)
             {
@@ -47,12 +51,31 @@ namespace AssetBundleLoader
             _manifestGetter.StartLoad();
         }
 
+        /// <summary>
+        /// Loads the listed bundles in the order the manifest beside them gives; answers with the
+        /// list and whether the last one loaded.
+        /// </summary>
+        public Task<(string[], bool)> LoadBundleList(string[] bundles)
+        {
+            if (bundles.Length == 0)
+                return Task.FromResult((bundles, true));
+
+            var loaded = new TaskCompletionSource<(string[], bool)>();
+            Listen(state =>
+            {
+                if (state == AssetLoadState.LoadDone || state == AssetLoadState.Error)
+                    loaded.TrySetResult((bundles, state == AssetLoadState.LoadDone));
+            });
+            StartLoadWithSort(bundles, Path.Combine(Constants.PathToExtract, Constants.Platform));
+            return loaded.Task;
+        }
+
         private void StartLoadAssets()
         {
             // Runs only after the manifest is DONE, because sorting needs its dependency data.
             _manifestSorter.CalculateLoadOrder(_bundles);
             _assetLoader.Listen(GetAssetsProgressCallback);
-            _assetLoader.StartLoad(_manifestSorter.GetLoadOrder());
+            _assetLoader.LoadAssets(Array.ConvertAll(_manifestSorter.GetLoadOrder(), x => _paths[Array.IndexOf(_bundles, x)]));
         }
         
         private string GetName(string path)
@@ -67,11 +90,11 @@ namespace AssetBundleLoader
         {
             switch (state)
             {
-                case ManifestGetState.DONE:
+                case ManifestGetState.GetDone:
                     StartLoadAssets();
                     break;
-                case ManifestGetState.FAILED:
-                    _getAssetsProgressCallback.Invoke(AssetLoadState.FAILED);
+                case ManifestGetState.Error:
+                    _getAssetsProgressCallback.Invoke(AssetLoadState.Error);
                     break;
             }
         }

@@ -40,5 +40,23 @@ namespace AssetBundleLoader
 
         public static string PathToExtractFull(string fileName) =>
              Path.Combine(PathToExtract, fileName);
+
+        /// <summary>
+        /// The bundle download's analytics event and its parameters.
+        /// </summary>
+        public const string Loading = "loading";
+        public const string Progress = "progress";
+        public const string MbSpent = "mb_spent";
+        public const string ManagerMb = "manager_mb";
+        public const string DspMb = "dsp_mb";
+
+        /// <summary>
+        /// The parts of a bundle's address after the server's: the platform's folder, then the
+        /// project kind's folder.
+        /// </summary>
+        public const string AndroidPath = "Android/";
+        public const string IOSPath = "iOS/";
+        public const string CasualRealisticPath = "CasualRealistic/";
+        public const string OthersPath = "Others/";
     }
 }

@@ -1,13 +1,18 @@
+using Acme.Analytics;
+using Acme.Gui.Signals;
 using AssetBundleLoader.Analytics;
+using AssetBundleLoader.ArchiveManager;
 using AssetBundleLoader.AssetLoader;
 using AssetBundleLoader.DownloadManager;
 using AssetBundleLoader.FileDownloader;
+using AssetBundleLoader.FilesDownloadManager;
 using AssetBundleLoader.ManifestGetter;
 using AssetBundleLoader.SizeGetter;
 using AssetBundleLoader.SpaceManager;
 using DefaultNamespace.ModernQuestsSystem.Signals;
 using Installers;
 using LoadLevelManager.Signals;
+using Survival.Views.UIView;
 using Survival.Windows;
 using Zenject;
 
@@ -41,14 +46,27 @@ namespace AssetBundleLoader
             Container.Bind<DownloadUpdatePerformer>().AsSingle();
             Container.Bind<DownloadUpdateChecker>().AsSingle();
             Container.Bind<DownloadBlocker>().AsSingle();
-            Container.Bind<ProxyDownloadManager>().AsSingle();
+            Container.BindInterfacesAndSelfTo<ProxyDownloadManager>().AsSingle();
             Container.BindInterfacesAndSelfTo<SpaceController>().AsSingle();
+
+            // The download the proxy starts: the bundle list and its files from the server, the
+            // archive unpacked, the bundles loaded in the manifest's order, the progress on the HUD.
+            Container.BindInterfacesTo<ArchiveDownloadFromServerManager>().AsSingle();
+            Container.Bind<IFilesDownloader>().To<FilesDownloader>().AsSingle();
+            Container.Bind<OneArchiveProxyManager>().AsSingle();
+            Container.BindInterfacesTo<AwaitStreamArchiveManager>().AsSingle();
+            Container.Bind<AssetsFromDownloadBundlesSortedLoader>().AsSingle();
+            Container.Bind<ManifestSorter>().AsSingle();
+            Container.Bind<IManifestGetter>().To<ManifestFromFileGetter>().FromNewComponentOnNewGameObject().AsSingle();
+            Container.Bind<IAssetLoader>().To<AssetsFromDownloadBundlesLoader>().FromNewComponentOnNewGameObject().AsSingle();
+            Container.BindWindow<DownloadProgressUIManager, DownloadProgressUIView>("Prefabs/UI/DownloadProgressUI");
+            Container.Bind<AnalyticsManager>().AsSingle();
 
             // Two event managers are keyed by id. true selects the online one and false the
             // offline one, so injection sites must pass the matching id.
-            Container.Bind<BaseDownloadEventsManager>().WithId(true).To<OnlineDownloadEventsManager>()
+            Container.Bind<BaseDownloadEventsManager>().WithId(true).To<DownloadEventsManager>()
                 .AsSingle();
-            Container.Bind<BaseDownloadEventsManager>().WithId(false).To<OfflineDownloadEventsManager>()
+            Container.Bind<BaseDownloadEventsManager>().WithId(false).To<MockDownloadEventsManager>()
                 .AsSingle();
             Container.BindInterfacesAndSelfTo<DownloadEventsReceiver>().AsSingle();
 
@@ -70,12 +88,15 @@ namespace AssetBundleLoader
             Container.DeclareSignal<LoadLevelSignal>();
             Container.DeclareSignal<UnloadLevel>();
             Container.DeclareSignal<AssetsLoadingProgress>();
+            BindSignal<OnInterfaceInitialized>();
         }
 
         private void InstallWindows()
         {
             Container.Bind<NoInternetManager.Factory>().AsSingle();
             Container.Bind<NotEnoughStorageSpaceWindowManager.Factory>().AsSingle();
+            Container.BindWindow<NoInternetManager, NoInternetView>("Prefabs/UI/NoInternetPopup");
+            Container.BindWindow<NotEnoughStorageSpaceWindowManager, UIPopupWindow1Button>("Prefabs/UI/NotEnoughStoragePopup");
         }
     }
 }

@@ -46,5 +46,9 @@ namespace AssetBundleLoader
 		/// replaces an earlier callback or is added to it.
 		/// </summary>
 		void Listen(System.Action<AssetBundleLoader.ArchiveManager.ArchiveExtractState> extractProgressCallback);
+
+		bool DoesArchiveExist(string archivePath) => System.IO.File.Exists(archivePath);
+
+		void DeleteArchive(string archivePath) => System.IO.File.Delete(archivePath);
     }
 }

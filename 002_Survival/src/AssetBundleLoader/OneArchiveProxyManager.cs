@@ -48,7 +48,7 @@ namespace AssetBundleLoader
 
         public void Listen(Action<ArchiveExtractState> extractProgressCallback)
         {
-            _archiveManager.ListenState(extractProgressCallback);
+            _archiveManager.Listen(extractProgressCallback);
         }
 
         /// <summary>
@@ -57,7 +57,7 @@ namespace AssetBundleLoader
         /// </summary>
         public void ExtractFiles(string[] bundlesToExtract)
         {
-            _archiveManager.ExtractFiles(bundlesToExtract);
+            _archiveManager.ExtractFiles(ArchivePath, bundlesToExtract, Constants.PathToExtract);
         }
 
         public ZipEntry[] GetEntriesFromArchive()

@@ -2,6 +2,7 @@ using System;
 using AssetBundleLoader.Analytics;
 using AssetBundleLoader.DownloadManager;
 using AssetBundleLoader.FileDownloader;
+using AssetBundleLoader.Signals;
 using AssetBundleLoader.SpaceManager;
 using DefaultNamespace.ModernQuestsSystem.Signals;
 using LoadLevelManager.Signals;
@@ -13,14 +14,14 @@ using Zenject;
 
 namespace AssetBundleLoader
 {
-    public class ProxyDownloadManager
+    public class ProxyDownloadManager : IInitializable
     {
         private const int NEED_SPACE = 300;
 
         private readonly IDownloadManager _downloadManager;
         private readonly UnloadLevel _unloadLevel;
         private readonly Transitions _transitions;
-        private readonly BaseDownloadEventsManager _eventsManager;
+        [Inject(Id = true)] private readonly BaseDownloadEventsManager _eventsManager;
 
         private readonly Acme.Cloud.DataService.Interfaces.IDataService _dataService;
         private readonly OnInterfaceInitialized _initInterface;
@@ -33,6 +34,8 @@ namespace AssetBundleLoader
         private bool _needToUpdate;
 
         public static bool AssetsLoaded { get; private set; }
+
+        public void Initialize() => Listen();
 
         private void Listen()
         {

@@ -1,9 +1,18 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
+using AssetBundleLoader;
 using AssetBundleLoader.ArchiveManager;
 using AssetBundleLoader.AssetLoader;
+using AssetBundleLoader.DownloadManager;
 using Ionic.Zip;
+using LoadLevelManager.Signals;
 using Other;
+using Start;
+using Survival.Views.UIView;
+using Survival.Widgets.UI.Button;
+using Survival.Windows;
 using UnityEngine;
 using Xunit;
 using Zenject;
@@ -12,6 +21,84 @@ namespace Game.Tests.Downloads
 {
     public class DownloadTests
     {
+        // The device's folders for the download, under a test folder.
+        private class Folders : IDirectoryService
+        {
+            public string Root;
+            public string AssetBundles_PathToDownload => Path.Combine(Root, "download");
+            public string AssetBundles_PathToExtract => Path.Combine(Root, "extract");
+        }
+
+        // A content server of this machine: the bundle list and the archive it names.
+        private static Folders Server(string list)
+        {
+            var folders = new Folders { Root = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName()) };
+            var platform = Path.Combine(folders.Root, "server", "AssetBundles", "Android");
+            Directory.CreateDirectory(platform);
+            using (var zip = new ZipFile())
+            {
+                zip.AddEntry("Android", "manifest");
+                zip.AddEntry("Forest/forest.unity3d", "bundle");
+                zip.Save(Path.Combine(platform, "AssetBundles.zip"));
+            }
+            if (list != null)
+                File.WriteAllText(Path.Combine(platform, "Data.json"), list);
+            ServerAddresses.GoToServer = new Uri(Path.Combine(folders.Root, "server") + "/").AbsoluteUri;
+            IDirectoryService.Instance = folders;
+            return folders;
+        }
+
+        // The game scene's download manager, its states heard, run for some frames after start.
+        private static List<GlobalDownloadState> Download(Action<DiContainer> start, out IDownloadManager manager)
+        {
+            EngineLoop.Reset();
+            var host = new Host();
+            host.Load("GameScene");
+            manager = host.Context.Container.Resolve<IDownloadManager>();
+            var states = new List<GlobalDownloadState>();
+            manager.Listen(states.Add);
+            start(host.Context.Container);
+            for (var i = 0; i < 300 && manager.Info.State != GlobalDownloadState.AllDone && manager.Info.State != GlobalDownloadState.Info; i++)
+                EngineLoop.Frame();
+            return states;
+        }
+
+        [Fact]
+        public void TheBundleListAndItsArchiveComeFromTheServerAndTheArchiveIsUnpacked()
+        {
+            var folders = Server("{\"JsonList\":[{\"Name\":\"AssetBundles.zip\",\"Version\":1,\"Size\":100}]}");
+
+            // The HUD comes up and the proxy starts the download; offline, the no-internet popup
+            // opens, and its button starts the download again.
+            var states = Download(container =>
+            {
+                container.Resolve<OnInterfaceInitialized>().Fire();
+                Assert.True(container.Resolve<NoInternetManager>().IsShown);
+                var ok = typeof(UIPopupWindow1Button).GetField("_ok", BindingFlags.Instance | BindingFlags.NonPublic);
+                ((UISimpleButton)ok.GetValue(container.Resolve<NoInternetView>())).OnClick();
+            }, out var manager);
+
+            Assert.Equal(GlobalDownloadState.AllDone, manager.Info.State);
+            Assert.Equal(new[] { GlobalDownloadState.ReceivingInfo, GlobalDownloadState.ComputingLocalFiles, GlobalDownloadState.Downloading },
+                states.GetRange(0, 3));
+            Assert.True(File.Exists(Path.Combine(folders.AssetBundles_PathToDownload, "AssetBundles.zip")));
+            Assert.Equal("bundle", File.ReadAllText(Path.Combine(folders.AssetBundles_PathToExtract, "Forest", "forest.unity3d")));
+            Assert.NotNull(BundlesManager.Bundles["forest"]);
+            Directory.Delete(folders.Root, true);
+        }
+
+        [Fact]
+        public void WithoutABundleListOnTheServerTheDownloadEndsInAnInfoError()
+        {
+            var folders = Server(null);
+
+            var states = Download(container => container.Resolve<IDownloadManager>().Download(true), out var manager);
+
+            Assert.Equal(GlobalDownloadState.Info, manager.Info.State);
+            Assert.Equal(new[] { GlobalDownloadState.ReceivingInfo, GlobalDownloadState.Info }, states);
+            Assert.False(Directory.Exists(folders.AssetBundles_PathToExtract));
+            Directory.Delete(folders.Root, true);
+        }
         [Fact]
         public void TheDownloadedArchiveIsUnpackedFileByFileWithProgress()
         {

@@ -90,5 +90,15 @@ namespace AssetBundleLoader.Analytics
 		/// Sized by EVENT_STEPS; adding an event needs a new slot index below this length.
 		/// </summary>
 		private readonly bool[] _isSendEvents = new bool[6];
+
+		public void SendAssetLoadStartEvent()
+		{
+			this.SendDownloadProgressEvent(0f);
+		}
+
+		public void SendAssetLoadCancelledEvent(string reason)
+		{
+			this.SendEvent("res.map.download.canceled", reason, "");
+		}
 	}
 }

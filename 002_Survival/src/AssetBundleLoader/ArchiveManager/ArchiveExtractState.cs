@@ -18,3 +18,28 @@ namespace AssetBundleLoader.ArchiveManager
         Cancel
     }
 }
+
+namespace AssetBundleLoader
+{
+    using ArchiveManager;
+    using DownloadManager;
+
+    public static class ArchiveExtractStateExtensions
+    {
+        extension(ArchiveExtractState state)
+        {
+            /// <summary>
+            /// The same stage as the global download's archive-extract state.
+            /// </summary>
+            public GlobalDownloadState State => state switch
+            {
+                ArchiveExtractState.ExtractStart => GlobalDownloadState.ArchiveExtractStart,
+                ArchiveExtractState.ExtractInProgress => GlobalDownloadState.ArchiveExtractInProgress,
+                ArchiveExtractState.ExtractDone => GlobalDownloadState.ArchiveExtractDone,
+                ArchiveExtractState.Error => GlobalDownloadState.ArchiveExtractError,
+                ArchiveExtractState.Cancel => GlobalDownloadState.ArchiveExtractCancel,
+                _ => GlobalDownloadState.None
+            };
+        }
+    }
+}

@@ -9,7 +9,7 @@ using Debug = UnityEngine.Debug;
 
 namespace AssetBundleLoader.ArchiveManager
 {
-    public class AwaitStreamArchiveManager : IArchiveExtractor, IArchiveInfoManager
+    public partial class AwaitStreamArchiveManager : IArchiveExtractor, IArchiveInfoManager
     {
         /// <summary>
         /// Downloads the zip, writes it to bundlePath, then extracts its entries one per frame. The
@@ -89,7 +89,7 @@ namespace AssetBundleLoader.ArchiveManager
 
                 // The stream is closed right after Initialize, so the entries must be fully read
                 // by then.
-                zip.Initialize(stream);
+                zip = ZipFile.Read(bundlePath);
 
                 stream.Close();
 
@@ -107,7 +107,7 @@ namespace AssetBundleLoader.ArchiveManager
                     if (callback != null)
                         callback(false, (int)(progress * 100), "Unzipping " + progress * 100 + "%");
 
-                    var e = zip.EntryFileNames[i];
+                    var e = System.Linq.Enumerable.ElementAt(zip.EntryFileNames, i);
 
                     var entry = zip[e];
 

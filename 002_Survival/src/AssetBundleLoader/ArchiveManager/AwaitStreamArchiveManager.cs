@@ -9,7 +9,7 @@ using UnityEngine;
 
 namespace AssetBundleLoader.ArchiveManager
 {
-	public class AwaitStreamArchiveManager : IArchiveExtractor, IArchiveInfoManager
+	public partial class AwaitStreamArchiveManager : IArchiveExtractor, IArchiveInfoManager
 	{
 		public int CurrentExtracted { get; private set; }
 

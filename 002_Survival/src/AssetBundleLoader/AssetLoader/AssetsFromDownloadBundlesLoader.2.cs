@@ -9,7 +9,7 @@ using Object = UnityEngine.Object;
 
 namespace AssetBundleLoader.AssetLoader
 {
-    public class AssetsFromDownloadBundlesLoader : MonoBehaviour, IAssetLoader 
+    public partial class AssetsFromDownloadBundlesLoader : MonoBehaviour, IAssetLoader 
     {
         /// <summary>
         /// Extracts the archive at persistentDataPath/bundleName into persistentDataPath, then

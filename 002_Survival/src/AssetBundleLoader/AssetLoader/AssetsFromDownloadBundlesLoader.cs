@@ -4,7 +4,7 @@ using UnityEngine;
 
 namespace AssetBundleLoader.AssetLoader
 {
-	public class AssetsFromDownloadBundlesLoader : MonoBehaviour, IAssetLoader
+	public partial class AssetsFromDownloadBundlesLoader : MonoBehaviour, IAssetLoader
 	{
 		private AssetLoadState CurrentState
 		{

@@ -26,6 +26,18 @@ namespace AssetBundleLoader.DownloadManager
         /// </summary>
         [Il2CppDummyDll.Token(Token = "0x60012C4")]
         void Listen(System.Action<GlobalDownloadState> globalProgressCallback);
+
+        /// <summary>
+        /// Stops the download under way; true when one was stopped.
+        /// </summary>
+        bool CancelDownload();
+
+        GlobalDownloadState CurrentState => Info?.State ?? GlobalDownloadState.None;
+
+        /// <summary>
+        /// A background download; the key and the progress shown meanwhile are the caller's.
+        /// </summary>
+        void StartDownload(string key, System.Func<float, float> progress) => Download(true);
     }
 
     /// <summary>
@@ -56,6 +68,20 @@ namespace AssetBundleLoader.DownloadManager
         [Il2CppDummyDll.Token(Token = "0x4000E7D")]ArchiveExtractDone = 14,
         [Il2CppDummyDll.Token(Token = "0x4000E7E")]ArchiveExtractCancel = 15,
         [Il2CppDummyDll.Token(Token = "0x4000E7F")]Cancel = 16,
-        [Il2CppDummyDll.Token(Token = "0x4000E80")]Done = 17
+        [Il2CppDummyDll.Token(Token = "0x4000E80")]Done = 17,
+        InWork = 18,
+        CHECKING_SIZE = 19,
+        ReceivingInfo = 20,
+        Info = 21,
+        ComputingLocalFiles = 22,
+        GetCashData = 23,
+        Downloading = 24,
+        EquationIndex = 25,
+        ComputingBundlesInformation = 26,
+        Finishing = 27,
+        AllDoneWithError = 28,
+        AllDone = 29,
+        ArchiveDownloading = 30,
+        ArchiveExtracting = 31
     }
 }

@@ -4,7 +4,7 @@ using UnityEngine;
 
 namespace AssetBundleLoader.DownloadManager
 {
-    public class MockDownloadManager : IDownloadManager
+    public partial class MockDownloadManager : IDownloadManager
     {
         public IEnumerator DownloadFile(BundleDownloaderContext context)
         {

@@ -6,7 +6,7 @@ using UnityEngine;
 
 namespace AssetBundleLoader.DownloadManager
 {
-	public class MockDownloadManager : IDownloadManager
+	public partial class MockDownloadManager : IDownloadManager
 	{
 		/// <summary>
 		/// Created lazily so State and Value are readable before any download has started.
@@ -27,7 +27,7 @@ namespace AssetBundleLoader.DownloadManager
 		{
 			// The background flag is ignored; every call starts another coroutine against the same
 			// shared Info.
-			this._helper.StartCoroutineHelper(this.StartDownload(), -1);
+			this._routine = this._helper.StartCoroutineHelper(this.StartDownload(), -1);
 		}
 
 		private IEnumerator StartDownload()
@@ -54,7 +54,7 @@ namespace AssetBundleLoader.DownloadManager
 
 		private void RefreshProgress()
 		{
-			this._progressView.RefreshProgress(this.Info.Value);
+			this._progressView.RefreshProgress(this.Info);
 			Action<GlobalDownloadState> downloadProgressCallback = this._downloadProgressCallback;
 			if (downloadProgressCallback == null)
 			{
@@ -70,5 +70,18 @@ namespace AssetBundleLoader.DownloadManager
 		private Action<GlobalDownloadState> _downloadProgressCallback;
 
 		private ProgressInfo _info;
+
+		private Coroutine _routine;
+
+		public bool CancelDownload()
+		{
+			if (this.Info.State != GlobalDownloadState.InWork)
+			{
+				return false;
+			}
+			this._helper.StopCoroutine(this._routine);
+			this.Info.State = GlobalDownloadState.Cancel;
+			return true;
+		}
 	}
 }

@@ -9,6 +9,9 @@ namespace AssetBundleLoader.DownloadManager
         [Il2CppDummyDll.Token(Token = "0x4000E8C")]Idle = 0,
         [Il2CppDummyDll.Token(Token = "0x4000E8D")]Downloading = 1,
         [Il2CppDummyDll.Token(Token = "0x4000E8E")]Extracting = 2,
-        [Il2CppDummyDll.Token(Token = "0x4000E8F")]Loading = 3
+        [Il2CppDummyDll.Token(Token = "0x4000E8F")]Loading = 3,
+        NoUpdates = 4,
+        DownloadingUpdates = 5,
+        UpdateDownloaded = 6
     }
 }

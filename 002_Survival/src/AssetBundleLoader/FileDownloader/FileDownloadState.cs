@@ -16,4 +16,15 @@ namespace AssetBundleLoader.FileDownloader
         [Il2CppDummyDll.Token(Token = "0x4000E68")]Error = 4,
         [Il2CppDummyDll.Token(Token = "0x4000E69")]Cancel = 5
     }
+
+    public static class FileDownloadStateExtensions
+    {
+        extension(FileDownloadState state)
+        {
+            /// <summary>
+            /// The download has started and not ended.
+            /// </summary>
+            public bool Download => state == FileDownloadState.DownloadStart || state == FileDownloadState.DownloadInProgress;
+        }
+    }
 }

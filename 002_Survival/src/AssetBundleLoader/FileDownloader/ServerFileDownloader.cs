@@ -217,7 +217,7 @@ namespace AssetBundleLoader.FileDownloader
                 _coroutines[bundleName] = new DownloadContext[3];
             }
             
-            MainInstaller.Resolve<IDownloadManager>().StopDownloadFile();
+            MainInstaller.Resolve<IDownloadManager>().CancelDownload();
         }
 
         /// <summary>
@@ -235,6 +235,51 @@ namespace AssetBundleLoader.FileDownloader
             AssetBundleUnloader.Load();
 
             ServerParamsContainer.SetExperimentalPath(AssetsPaths.Instance.GetMainPath());
+        }
+
+        private Action<FileDownloadState> _downloadProgressCallback;
+        private Coroutine _download;
+
+        public int GetCurrentDownloaded { get; private set; }
+
+        /// <summary>
+        /// Downloads one file to path; the listener hears its start, then its end or its error.
+        /// </summary>
+        public void StartDownloadFile(string url, string path)
+        {
+            StopDownload();
+            _download = StartCoroutine(DownloadFile(url, path));
+        }
+
+        public void StopDownload()
+        {
+            if (_download == null)
+                return;
+
+            StopCoroutine(_download);
+            _download = null;
+            _downloadProgressCallback?.Invoke(FileDownloadState.Cancel);
+        }
+
+        public void Listen(Action<FileDownloadState> downloadProgressCallback) =>
+            _downloadProgressCallback = downloadProgressCallback;
+
+        private IEnumerator DownloadFile(string url, string path)
+        {
+            _downloadProgressCallback?.Invoke(FileDownloadState.DownloadStart);
+            using (var request = new UnityEngine.Networking.UnityWebRequest(url, "GET")
+                       { downloadHandler = new UnityEngine.Networking.DownloadHandlerFile(path) })
+            {
+                yield return request.SendWebRequest();
+                _download = null;
+                if (request.result != UnityEngine.Networking.UnityWebRequest.Result.Success)
+                {
+                    _downloadProgressCallback?.Invoke(FileDownloadState.Error);
+                    yield break;
+                }
+                GetCurrentDownloaded = request.downloadHandler.data.Length;
+            }
+            _downloadProgressCallback?.Invoke(FileDownloadState.DownloadDone);
         }
     }
 }

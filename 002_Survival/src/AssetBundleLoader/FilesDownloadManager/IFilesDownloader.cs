@@ -1,5 +1,8 @@
 using System;
+using System.Threading.Tasks;
+using AssetBundleLoader.DownloadManager;
 using AssetBundleLoader.FileDownloader;
+using AssetBundleLoader.Old;
 
 namespace AssetBundleLoader.FilesDownloadManager
 {
@@ -41,5 +44,41 @@ namespace AssetBundleLoader.FilesDownloadManager
         /// </summary>
         [Il2CppDummyDll.Token(Token = "0x170001BF")]
         bool IsDownloading { [Il2CppDummyDll.Token(Token = "0x600129A")]get; }
+
+        /// <summary>
+        /// The progress of the files' download, from 0 to 1.
+        /// </summary>
+        ProgressInfo Info { get; }
+
+        /// <summary>
+        /// Reads the pack's file list (name, version, size) downloaded from the server; false when
+        /// there is none to read.
+        /// </summary>
+        Task<(BundleJsonList, bool)> LoadPackInfoFromServer(int id);
+
+        /// <summary>
+        /// The pack's files already kept at their version; the others are to download.
+        /// </summary>
+        Task<(string[], bool)> GetCashedFilesAsync();
+
+        /// <summary>
+        /// Whether the device has room for the files to download.
+        /// </summary>
+        Task<bool> CheckSizeOfArchive();
+
+        /// <summary>
+        /// Downloads the files to download; ends when the last has come or one failed.
+        /// </summary>
+        Task DownloadFilesAsync();
+
+        /// <summary>
+        /// Keeps each downloaded file's version; false while a download runs.
+        /// </summary>
+        bool GetInfoFromPairs();
+
+        /// <summary>
+        /// The asset bundle files kept on the device.
+        /// </summary>
+        string[] CachedBundlesManager { get; }
     }
 }

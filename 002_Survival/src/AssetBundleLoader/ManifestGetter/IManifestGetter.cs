@@ -18,5 +18,14 @@ namespace AssetBundleLoader.ManifestGetter
 
         [Il2CppDummyDll.Token(Token = "0x6001286")]
         void Listen(System.Action<ManifestGetState> getManifestProgressCallback);
+
+        /// <summary>
+        /// Queues the manifest at path with its listener; StartLoad fetches it.
+        /// </summary>
+        void GetManifest(string path, System.Action<ManifestGetState> getManifestProgressCallback);
+
+        void AddBundleToQueue(string bundleName);
+
+        void StartLoad();
     }
 }

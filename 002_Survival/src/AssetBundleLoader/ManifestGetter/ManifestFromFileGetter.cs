@@ -50,6 +50,26 @@ namespace AssetBundleLoader.ManifestGetter
 			}
 		}
 
+		private string _path;
+
+		public void GetManifest(string path, Action<ManifestGetState> getManifestProgressCallback)
+		{
+			this._path = path;
+			this.Listen(getManifestProgressCallback);
+		}
+
+		/// <summary>
+		/// The manifest lists every bundle, so a queued name changes nothing that is fetched.
+		/// </summary>
+		public void AddBundleToQueue(string bundleName)
+		{
+		}
+
+		public void StartLoad()
+		{
+			this.StartGetManifest(this._path);
+		}
+
 		private void OnDestroy()
 		{
 			if (this._manifestBundle != null)

@@ -10,6 +10,17 @@ namespace AssetBundleLoader.ProgressView
     {
         [Il2CppDummyDll.Token(Token = "0x60011CD")]
         void RefreshProgress(ProgressInfo info);
+
+        /// <summary>
+        /// Shows that a download runs; a view with nothing to show does nothing.
+        /// </summary>
+        void ShowProgressAnim()
+        {
+        }
+
+        void HideProgressAnim()
+        {
+        }
     }
 
     /// <summary>

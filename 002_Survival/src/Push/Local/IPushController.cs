@@ -14,5 +14,11 @@ namespace Push.Local
         void CancelPush(int id);
 
         void CancelAllPush();
+
+        /// <summary>
+        /// One push of a LocalPushIDs id, the delay after now.
+        /// </summary>
+        void SendRepeatPush(LocalPushIDs id, string title, string message, long delay) =>
+            SendRepeatPush((int)id, title, message, delay, delay, 1);
     }
 }

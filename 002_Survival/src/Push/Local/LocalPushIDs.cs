@@ -1,7 +1,7 @@
 namespace Push.Local
 {
     /// <summary>
-    /// The values run 201 to 206 in order.
+    /// The values run 201 to 207 in order.
     /// </summary>
     public enum LocalPushIDs
     {
@@ -10,6 +10,7 @@ namespace Push.Local
         Third,
         Fourth,
         Fifth,
-        Sixth
+        Sixth,
+        Lightning_NotCollect
     }
 }

@@ -10,6 +10,7 @@ namespace Push.Local
         Third,
         Fourth,
         Fifth,
-        Sixth
+        Sixth,
+        Lightning_NotCollect
     }
 }

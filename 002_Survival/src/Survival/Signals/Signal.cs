@@ -64,6 +64,10 @@ namespace Survival.Signals
         public void Fire() => Invoke();
 
         public void Send() => Invoke();
+
+        public void Subscribe(Action listener) => Listen(listener);
+
+        public void Unsubscribe(Action listener) => Unlisten(listener);
     }
 
     public abstract class Signal<T>

@@ -5,6 +5,7 @@ using AssetBundleLoader.DownloadManager;
 using AssetBundleLoader.ProgressView;
 using JetBrains.Annotations;
 using Survival.Controllers;
+using Survival.Localization;
 using Survival.Models;
 using Survival.Signals;
 using Survival.Views.UIView;
@@ -81,10 +82,20 @@ namespace Survival.Windows
                                                             : LocalizedText.SectionGame(LocalizedTextKeys.INFO_WINDOW_BUTTON_UPDATE_AVAILABLE);
         }
 
+        public void ShowProgressAnim()
+        {
+            _view.Show();
+        }
+
+        public void HideProgressAnim()
+        {
+            _view.Hide();
+        }
+
         private void OpenProgressWindow()
         {
             // The window is opened with no payload.
-            _windows.Open<DownloadProgressWindowManager>(null);
+            _windows.Open<AssetBundleLoader.ProgressView.Windows.ProgressPanelManager>(null);
         }
     }
 }

@@ -17,14 +17,22 @@ namespace Survival.Windows
 
 		public override void Listen()
 		{
+			_view.Listen(Close, Close);
 		}
 
+		/// <summary>
+		/// Closing the popup hands on to the opener's callback (a retry).
+		/// </summary>
 		private void Close()
 		{
+			Hide();
+			_data?.OnClose?.Invoke();
 		}
 
 		public void Open(NoInternetManager.Data value)
 		{
+			_data = value;
+			_view.SelectDescription(value.TextIndex);
 		}
 
 		public class Data
@@ -37,6 +45,23 @@ namespace Survival.Windows
 			/// Index choosing which message text the popup shows.
 			/// </summary>
 			public int TextIndex;
+
+			public Data()
+			{
+			}
+
+			/// <summary>
+			/// The second text when secondText is set, else the first.
+			/// </summary>
+			public Data(Action onClose, bool secondText)
+			{
+				OnClose = onClose;
+				TextIndex = secondText ? 1 : 0;
+			}
+		}
+
+		public class Factory : Zenject.PlaceholderFactory<NoInternetManager>
+		{
 		}
 	}
 }

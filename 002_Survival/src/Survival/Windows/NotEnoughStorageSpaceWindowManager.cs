@@ -18,14 +18,22 @@ namespace Survival.Windows
 
 		public override void Listen()
 		{
+			_view.Listen(OnClose, OnClose);
 		}
 
+		/// <summary>
+		/// The text (key "NotEnoughStorageSpace") takes the megabytes needed.
+		/// </summary>
 		public void Open(NotEnoughStorageSpaceWindowManager.Data value)
 		{
+			_data = value;
+			_view.SetDescription(_localizationManager.Format("NotEnoughStorageSpace", value.NeedSpace));
 		}
 
 		private void OnClose()
 		{
+			Hide();
+			_data?.OnClose?.Invoke();
 		}
 
 		public class Data
@@ -39,6 +47,19 @@ namespace Survival.Windows
 			/// </summary>
 			public int NeedSpace;
 			public Action OnClose;
+
+			public Data()
+			{
+			}
+
+			public Data(int needSpace)
+			{
+				NeedSpace = needSpace;
+			}
+		}
+
+		public class Factory : Zenject.PlaceholderFactory<NotEnoughStorageSpaceWindowManager>
+		{
 		}
 	}
 }

@@ -182,5 +182,10 @@ namespace Acme.Gui.Controllers
             foreach (var events in _events.Where(x => x.Key.IsInstanceOfType(window)).Select(x => x.Value).ToList())
                 events.Close();
         }
+
+        /// <summary>
+        /// Opens the window; a window that takes no value opens without it.
+        /// </summary>
+        public void Open<T>(object value) where T : AbstractWindowManager => Open<T>();
     }
 }

@@ -46,5 +46,10 @@ namespace Acme.Localization.Components
 
             text.text = _localization.GetText(_key);
         }
+
+        /// <summary>
+        /// The Text it fills.
+        /// </summary>
+        public Text Component => GetComponent<Text>() ?? gameObject.AddComponent<Text>();
     }
 }

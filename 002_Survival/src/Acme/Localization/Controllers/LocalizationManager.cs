@@ -132,5 +132,10 @@ namespace Acme.Localization.Controllers
         /// The text telling the player's level is below a place's (key "YourLvlIsLess").
         /// </summary>
         public string GetYourLvlIsLessText() => GetText("YourLvlIsLess");
+
+        /// <summary>
+        /// The texts are to be loaded again (from the downloaded bundles).
+        /// </summary>
+        public void clear() => IsLoaded = false;
     }
 }

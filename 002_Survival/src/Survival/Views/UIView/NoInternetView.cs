@@ -18,6 +18,8 @@ namespace Survival.Views.UIView
 		/// </summary>
 		public void SelectDescription(int index)
 		{
+			for (var i = 0; i < _descriptions.Count; i++)
+				_descriptions[i].gameObject.SetActive(i == index);
 		}
 	}
 }

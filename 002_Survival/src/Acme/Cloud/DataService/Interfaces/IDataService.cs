@@ -131,5 +131,10 @@ namespace Acme.Cloud.DataService.Interfaces
         /// The holiday flag kept under "IsNewYear"; false when none is kept.
         /// </summary>
         bool IsNewYear { get; }
+
+        /// <summary>
+        /// The flag kept under the key's name; false when none is kept.
+        /// </summary>
+        bool IsActualData(System.Enum key) => Get(key.ToString(), false);
     }
 }

@@ -283,5 +283,13 @@ namespace Survival.Widgets.UI.Button
         /// The click listener as an event: += adds one beside those set, = null drops them all.
         /// </summary>
         public Action OnButton { get => _click; set => _click = value; }
+
+        public void Hide() => gameObject.SetActive(false);
+
+        /// <summary>
+        /// The localized label of the button (as SetText sets it).
+        /// </summary>
+        public Acme.Localization.Components.TextLocalization TextComponent =>
+            GetComponentInChildren<Acme.Localization.Components.TextLocalization>(true) ?? gameObject.AddComponent<Acme.Localization.Components.TextLocalization>();
     }
 }
