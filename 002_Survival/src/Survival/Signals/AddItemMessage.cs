@@ -1,9 +1,9 @@
 namespace Survival.Signals
 {
     /// <summary>
-    /// Shows the message of an item added.
+    /// Shows the message of an item added, with its count.
     /// </summary>
-    public class AddItemMessage : Signal
+    public class AddItemMessage : Signal<Things.Models.ThingType, int>
     {
     }
 }

@@ -121,6 +121,16 @@ namespace Survival.Views
 			_routine = null;
 		}
 
+		/// <summary>
+		/// Starts showing the queued messages when none is being shown (a message queued while
+		/// the view was off waits for this).
+		/// </summary>
+		public void UpdateAsync()
+		{
+			if (_routine == null && _list.Count > 0 && isActiveAndEnabled)
+				_routine = StartCoroutine(ShowElements());
+		}
+
 		private void OnHide()
 		{
 			// Dropping pending messages before stopping keeps a later Show from replaying stale

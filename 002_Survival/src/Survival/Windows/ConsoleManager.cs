@@ -30,13 +30,13 @@ public class ConsoleManager : IHud, IPanel, IStepable
 
 	private readonly LoadLevelManager.Signals.UnloadLevel _unloadLevel;
 
-	private List<Action> _shows;
+	private List<Action> _shows = new List<Action>();
 
 	public string Uid => _view.name;
 
 	private void SetLable()
 	{
-		_view.Label.Value = _localization.Content("factory") ?? "";
+		_view.SetLable(_localization.Content("factory") ?? "");
 	}
 
 	/// <summary>
@@ -54,17 +54,14 @@ public class ConsoleManager : IHud, IPanel, IStepable
 		// last one remains visible.
 		_shows.Add(delegate
 		{
-			_view.Label.SetActive();
-			ThingView thingAsset = _db.GetThingAsset((int)item);
+			SetLable();
+			Item thingAsset = _db.GetOrNull(item);
 			if (thingAsset == null)
 			{
 				Debug.LogError($"{_db} model {item} NOT FOUND");
 				return;
 			}
-			_view.Item.text = _localization.Fixed(thingAsset.Name);
-			_view.Count.text = _localization.Countable(count);
-			_view.Icon.sprite = thingAsset.Icons.GetIcon();
-			_view.ShowByType(2);
+			_view.Show(thingAsset.Icon, _localization.Fixed(thingAsset.Name), count, thingAsset.BackgroundIcon);
 		});
 	}
 
@@ -79,36 +76,51 @@ public class ConsoleManager : IHud, IPanel, IStepable
 			return;
 		}
 		SetLable();
-		ThingView thingAsset = _db.GetThingAsset((int)thing);
+		Item thingAsset = _db.GetOrNull(thing);
 		if (thingAsset == null)
 		{
 			Debug.LogError($"{_db} model {thing} NOT FOUND");
 			return;
 		}
-		_view.Item.text = _localization.Fixed(thingAsset.Name);
-		_view.Count.text = _localization.Countable(count);
-		_view.Icon.sprite = thingAsset.Icons.GetIcon();
-		_view.ShowByType(2);
+		_view.Show(thingAsset.Icon, _localization.Fixed(thingAsset.Name), count, thingAsset.BackgroundIcon);
 	}
 
 	public void Attach(Transform parent)
 	{
+		_view.Attach(parent);
 	}
 
 	public void Detach()
 	{
+		_view.Detach();
 	}
 
+	/// <summary>
+	/// An added item's message waits for the next Step; a plain message shows at once.
+	/// </summary>
 	public void Listen()
 	{
+		_addItemMessage.Listen(Show);
+		_addMessage.Listen(ShowNow);
+		_languageChanged.Listen(SetLable);
+		_unloadLevel.Listen(OnUnloadLevel);
 	}
 
 	public void Unlisten()
 	{
+		_addItemMessage.Unlisten(Show);
+		_addMessage.Unlisten(ShowNow);
+		_languageChanged.Unlisten(SetLable);
+		_unloadLevel.Unlisten(OnUnloadLevel);
 	}
 
 	private void OnUnloadLevel()
 	{
+		Unlisten();
+		lock (_shows)
+		{
+			_shows.Clear();
+		}
 	}
 
 	public bool IsPaused => false;

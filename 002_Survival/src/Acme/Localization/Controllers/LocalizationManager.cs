@@ -137,5 +137,12 @@ namespace Acme.Localization.Controllers
         /// The texts are to be loaded again (from the downloaded bundles).
         /// </summary>
         public void clear() => IsLoaded = false;
+
+        /// <summary>
+        /// The text of a key (a label's content, an item's fixed name).
+        /// </summary>
+        public string Content(string key) => GetText(key);
+
+        public string Fixed(string key) => GetText(key);
     }
 }
