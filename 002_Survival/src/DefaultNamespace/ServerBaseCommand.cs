@@ -30,7 +30,7 @@ namespace DefaultNamespace
 
             _isRequest = true;
             
-            using var www = UnityWebRequest.Get(path);
+            using var www = UnityWebRequest.Get(_extraSettings.ServerName + path);
             yield return www.SendWebRequest();
 
             if (www.result != 
@@ -66,7 +66,7 @@ namespace DefaultNamespace
 
             _isRequest = true;
             
-            using var www = UnityWebRequest.Post(path, form);
+            using var www = UnityWebRequest.Post(_extraSettings.ServerName + path, form);
             yield return www.SendWebRequest();
 
             if (www.result != 

@@ -9,7 +9,7 @@ namespace DefaultNamespace
     public class ServerCreateId : ServerBaseCommand
     {
         /// <summary>
-        /// Relative path, passed to UnityWebRequest as it stands.
+        /// Relative to the server the settings name (ExtraSettings.ServerName).
         /// </summary>
         const string URL = "raft/player/generate";
 

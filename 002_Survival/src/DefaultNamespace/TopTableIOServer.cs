@@ -27,8 +27,7 @@ namespace DefaultNamespace
 
         public void GetTime(Action<long, TopTableIOResult> result)
         {
-            _serverTime.Takein((t) => result.CallSafety(t, TopTableIOResult.SUCCESS), 
-                (s, r) => result.CallSafety(default, TopTableIOResult.ERROR));
+            _serverTime.GetTime(result);
         }
 
         public void CreateId(string name, Action<UserData, string, TopTableIOResult> onCreate)
@@ -40,24 +39,22 @@ namespace DefaultNamespace
         {
             // Success passes the status through; on error the second argument carries the status
             // to the caller.
-            _sendScore.Send(user.id, score, (t) => result.CallSafety(t), 
-                (s, r) => result.CallSafety(r));
+            _sendScore.Run(user, score, result);
         }
 
         public void SendName(UserData user, string name, Action<TopTableIOResult> result)
         {
-            _sendName.Send(user.id, name, (t) => result.CallSafety(t), 
-                (s, r) => result.CallSafety(r));
+            _sendName.Run(user, name, result);
         }
 
         public void GetGlobalTable(Action<List<TopTableValue>, TopTableIOResult> result)
         {
-            _serverGetTop.Run(QuariesPath.GlobalTop, result);
+            _serverGetTop.RunGlobal(result);
         }
 
         public void GetMyGlobalPlace(UserData user, Action<TopTableValue, TopTableIOResult> result)
         {
-            _serverGetMyPlace.GetGlobalPlace(user.id, result);
+            _serverGetMyPlace.RunGlobal(user, result);
         }
 
         public void StartTournament(int tournament, int hours, UserData user, Action<TopTableIOResult> result)
@@ -66,15 +63,10 @@ namespace DefaultNamespace
             // queued against this tournament.
             _isWaitingStartTournament = true;
             _waitingTournament = tournament;
-            _startTournament.Run(tournament, user.id, hours, 
-                    () =>
-                    {
-                        // The held table request is sent before the caller hears about success.
-                        OnStartTournament(TopTableIOResult.SUCCESS);
-                        result.CallSafety(TopTableIOResult.SUCCESS);
-                    }, 
-                        (s, r) =>
+            _startTournament.Run(tournament, hours, user, 
+                        r =>
                         {
+                            // The held table request is sent before the caller hears about success.
                             OnStartTournament(r);
                             result.CallSafety(r);
                         });
@@ -86,13 +78,12 @@ namespace DefaultNamespace
             _isWaitingStartTournament = false;
             
             // On failure any held table request is never sent and its callback is not called.
-            if (result != TopTableIOResult.SUCCESS)
+            if (result != TopTableIOResult.Ok)
                 return;
 
             // Uses the last tournament asked for; GetTournamentTable may have replaced the one
             // given to StartTournament.
-            _startTournament.Run(_waitingTournament, _waitingResult, 
-                (s, r) => _waitingResult.CallSafety(default, r));
+            _serverGetTop.RunTournament(_waitingTournament, _waitingResult);
         }
 
         public void GetTournamentTable(
@@ -103,8 +94,7 @@ namespace DefaultNamespace
             _waitingTournament = tournament;
             if (!_isWaitingStartTournament)
             {
-                _startTournament.Run(tournament, result, 
-                    (s, r) => result.CallSafety(default, r));
+                _serverGetTop.RunTournament(tournament, result);
                 return;
             }
 
@@ -116,7 +106,7 @@ namespace DefaultNamespace
         public void GetMyTournamentPlace(int tournament, UserData user, 
             Action<TopTableValue, TopTableIOResult> result)
         {
-            _serverGetMyPlace.GetTournamentPlace(user.id, tournament, result);
+            _serverGetMyPlace.RunTournament(tournament, user, result);
         }
     }
 }

@@ -18,10 +18,23 @@ namespace DefaultNamespace.IO
 
         public void GetTime(Action<long, TopTableIOResult> result)
         {
+            _result = result;
+            Get(TIME_URL, OnGet);
         }
 
+        /// <summary>
+        /// The server answers its time in seconds; an answer that isn't a number is an error.
+        /// </summary>
         private void OnGet(string resultString, TopTableIOResult result)
         {
+            if (result == TopTableIOResult.Ok && long.TryParse(resultString, out var time))
+            {
+                _lastServerTime = time;
+                _lastRequestLocalTime = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+                _result.CallSafety(time, TopTableIOResult.Ok);
+                return;
+            }
+            _result.CallSafety(default, result == TopTableIOResult.Ok ? TopTableIOResult.Error : result);
         }
     }
 }

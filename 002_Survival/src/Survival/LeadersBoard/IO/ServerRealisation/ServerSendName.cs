@@ -16,6 +16,11 @@ namespace Survival.LeadersBoard.IO.ServerRealisation
         /// </summary>
         public void Run(UserData user, string name, Action<TopTableIOResult> result)
         {
+            var form = new UnityEngine.WWWForm();
+            form.AddField("id", user.Id.ToString());
+            form.AddField("password", user.Password);
+            form.AddField("name", name);
+            Post(URL, form, result);
         }
     }
 }

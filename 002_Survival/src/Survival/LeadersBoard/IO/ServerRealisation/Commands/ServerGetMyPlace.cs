@@ -21,14 +21,29 @@ namespace Survival.LeadersBoard.IO.ServerRealisation.Commands
 
         public void RunGlobal(UserData user, Action<TopTableValue, TopTableIOResult> result)
         {
+            _result = result;
+            _value = new TopTableValue { Id = user.Id };
+            Get(URL_GLOBAL + "?id=" + user.Id, OnResult);
         }
 
         public void RunTournament(int tournament, UserData user, Action<TopTableValue, TopTableIOResult> result)
         {
+            _result = result;
+            _value = new TopTableValue { Id = user.Id };
+            Get(URL_TOURNAMENT + "?id=" + user.Id + "&tournament=" + tournament, OnResult);
         }
 
         private void OnResult(string resultString, TopTableIOResult result)
         {
+            if (result != TopTableIOResult.Ok)
+            {
+                _result.CallSafety(null, result);
+                return;
+            }
+            var json = JsonUtility.FromJson<Json>(resultString);
+            _value.Place = json.position;
+            _value.Score = json.score;
+            _result.CallSafety(_value, TopTableIOResult.Ok);
         }
         
         /// <summary>

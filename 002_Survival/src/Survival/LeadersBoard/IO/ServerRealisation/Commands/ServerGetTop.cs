@@ -20,22 +20,37 @@ namespace Survival.LeadersBoard.IO.ServerRealisation.Commands
 
         public void RunGlobal(Action<List<TopTableValue>, TopTableIOResult> result)
         {
+            _onGetTable = result;
+            Get(URL_GLOBAL, OnGet);
         }
         
         public void RunTournament(int tournament, Action<List<TopTableValue>, TopTableIOResult> result)
         {
+            _onGetTable = result;
+            Get(URL_TOURNAMENT + "?tournament=" + tournament, OnGet);
         }
 
         private void OnGet(string resultString, TopTableIOResult result)
         {
+            if (result != TopTableIOResult.Ok)
+            {
+                _onGetTable.CallSafety(null, result);
+                return;
+            }
+            var answer = UnityEngine.JsonUtility.FromJson<JsonAnswer>(resultString);
+            _onGetTable.CallSafety(GetListFromArray(answer?.List ?? new Json[0]), TopTableIOResult.Ok);
         }
 
         /// <summary>
-        /// Turns the parsed rows into the list handed to the callback.
+        /// Turns the parsed rows into the list handed to the callback; the rows come best first,
+        /// so a row's place is its position.
         /// </summary>
         private List<TopTableValue> GetListFromArray(Json[] array)
         {
-            return null;
+            var list = new List<TopTableValue>();
+            for (var i = 0; i < array.Length; i++)
+                list.Add(new TopTableValue { Id = array[i].id, Name = array[i].name, Score = array[i].score, Place = i + 1 });
+            return list;
         }
         
         /// <summary>

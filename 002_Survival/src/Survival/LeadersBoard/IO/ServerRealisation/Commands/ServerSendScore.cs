@@ -13,6 +13,11 @@ namespace Survival.LeadersBoard.IO.ServerRealisation.Commands
 
         public void Run(UserData user, int score, Action<TopTableIOResult> result)
         {
+            var form = new UnityEngine.WWWForm();
+            form.AddField("id", user.Id.ToString());
+            form.AddField("password", user.Password);
+            form.AddField("score", score);
+            Post(URL, form, result);
         }
     }
 }

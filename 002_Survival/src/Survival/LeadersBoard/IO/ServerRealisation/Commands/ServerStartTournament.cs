@@ -13,6 +13,12 @@ namespace Survival.LeadersBoard.IO.ServerRealisation.Commands
         /// </summary>
         public void Run(int tournament, int hours, UserData user, Action<TopTableIOResult> result)
         {
+            var form = new UnityEngine.WWWForm();
+            form.AddField("id", user.Id.ToString());
+            form.AddField("password", user.Password);
+            form.AddField("tournament", tournament);
+            form.AddField("hours", hours);
+            Post(URL, form, result);
         }
     }
 }
