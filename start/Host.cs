@@ -29,7 +29,8 @@ namespace Start
             ["Scene"] = new[] { "Installers.MapSettings", "Installers.MapInstaller" },
             // The game world: the survival installers with the feature installers whose classes the world's
             // managers and views inject (descriptions, stories, alerts, compass, health bars, location,
-            // enemies, quests, inventory, interactables, music, skills, environment, free coins, pushes, downloads).
+            // enemies, quests, inventory, interactables, music, skills, environment, free coins, pushes,
+            // downloads) and the global map's window.
             ["GameScene"] = new[] { "Installers.SurvivalSettingsInstaller", "Installers.SurvivalInstaller",
                 "InteractableDescription.Installer.DescriptionInstaller", "Stories.Installers.StoriesInstaller",
                 "DefaultNamespace.AlertsInstaller", "DefaultNamespace.Compass.CompassInstaller",
@@ -43,7 +44,7 @@ namespace Start
                 "Survival.ShowFreeCoins.ShowFreeCoinsInstaller",
                 "Survival.ShowFreeCoins.ShowFreeCoinsPrefabInstaller", "Installers.LocalPushSettingsInstaller",
                 "DefaultNamespace.AdvancedShop.AdvanceShopPanel.AdditionalPrefabs.StopTimersInstaller", "FX.FxInstaller",
-                "AssetBundleLoader.DownloadInstaller" },
+                "Survival.GlobalMap.MapView.MapWindowInstaller", "AssetBundleLoader.DownloadInstaller" },
         };
 
         static readonly Assembly Game = Assembly.Load("Game");
