@@ -16,5 +16,10 @@ namespace Survival.Ux
         public int Max;
         public int Refresh;
         public int Health;
+
+        /// <summary>
+        /// What one harvest gives: from Min to Max of the item.
+        /// </summary>
+        public int Amount => UnityEngine.Random.Range(Min, Max + 1);
     }
 }

@@ -5,9 +5,15 @@ namespace Survival.Ux
     /// </summary>
     public class ResourceInstance
     {
-        public string Instance;
+        public ResourcesId Instance;
         public string Resource;
         public float Time;
         public int Health;
+
+        /// <summary>
+        /// The spot's uid and the harvests it has left.
+        /// </summary>
+        public string Uid;
+        public int Counter;
     }
 }

@@ -15,7 +15,7 @@ namespace Survival.Ux
         private int _step;
 
         /// <summary>
-        /// Each spot starts with the Count of its resource from the database, so it can be
+        /// Each spot starts with the Health of its resource from the database, so it can be
         /// harvested that many times.
         /// </summary>
         public void Register(ResourcesId uid)
@@ -23,7 +23,7 @@ namespace Survival.Ux
             _resourcesIds.Add(uid);
             _instances.Add(new ResourceInstance
             {
-                Counter = _db.Find(uid.Resource).Count,
+                Counter = _db.Find(uid.Resource).Health,
                 Uid = uid.Uid,
                 Instance = uid
             });
@@ -47,7 +47,7 @@ namespace Survival.Ux
             item.Counter--;
             
             var resources = _db.Find(item.Instance.Resource);
-            _container.PushStacksToContainer(resources.Prefab, use == ThingUse.Long ? resources.Amount / 2 : resources.Amount);
+            _container.Put(resources.Item, use == ThingUse.Long ? resources.Amount / 2 : resources.Amount);
             
             // The counter is not clamped, so later takes keep pushing resources and call Empty
             // again.

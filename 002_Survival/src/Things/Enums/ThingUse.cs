@@ -23,6 +23,8 @@ namespace Things.Enums
         Bait,
         Resource,
         Ammo,
-        Consumable
+        Consumable,
+        Free,
+        Long
     }
 }
