@@ -63,4 +63,13 @@ public static class Constants
     {
         public const string ADS_INTERSTITIAL = "interstitial";
     }
+
+    /// <summary>
+    /// The game-attempts post: its address on the server and its fields.
+    /// </summary>
+    public const string PostAttemptsUrl = "attempts";
+    public const string Type = "type";
+    public const string VerificationCode = "verification_code";
+    public const string Result = "result";
+    public const string Version = "version";
 }

@@ -100,5 +100,10 @@ namespace DefaultNamespace
                     }, ""));
         }
         #endregion
+
+        /// <summary>
+        /// The next server is asked from now on.
+        /// </summary>
+        private void LoadNextServer() => ServerParamsContainer.NextServer();
     }
 }

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Threading.Tasks;
-using _01._Naval_Battle._02._Scripts.Configs;
 using _01._Naval_Battle._02._Scripts.Game.Analyticss;
 using AssetBundleLoader.AssetLoader;
 using AssetBundleLoader.Base;

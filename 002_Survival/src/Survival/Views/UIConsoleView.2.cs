@@ -7,7 +7,7 @@ namespace Survival.Views
   /// <summary>
   /// Adds no members to AbstractPanel.
   /// </summary>
-  public class UIConsoleView : AbstractPanel
+  public partial class UIConsoleView : AbstractPanel
   {
   }
 }

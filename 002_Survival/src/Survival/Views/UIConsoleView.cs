@@ -12,7 +12,7 @@ namespace Survival.Views
 	/// Feeds queued messages one at a time into a fixed set of slots; a slot is free while its
 	/// element's GameObject is inactive.
 	/// </summary>
-	public class UIConsoleView : AbstractPanel
+	public partial class UIConsoleView : AbstractPanel
 	{
 		#region Fields
 

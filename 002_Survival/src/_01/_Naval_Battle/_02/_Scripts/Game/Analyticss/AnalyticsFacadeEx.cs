@@ -25,4 +25,12 @@ namespace _01._Naval_Battle._02._Scripts.Game.Analyticss
         /// </summary>
         public void SendVerboseEvent(string name, Dictionary<object, object> parameters) => SendEvent(name, parameters);
     }
+
+    public static class AnalyticsConstants
+    {
+        public static class EventName
+        {
+            public const string AssetBundleBurned = "asset_bundle_burned";
+        }
+    }
 }

@@ -1,4 +1,4 @@
-namespace _01._Naval_Battle._02._Scripts.Configs
+namespace DefaultNamespace.Core
 {
     /// <summary>
     /// What the servers set for this run: the bundle servers' addresses (a setting, pointed at the
@@ -20,5 +20,14 @@ namespace _01._Naval_Battle._02._Scripts.Configs
         public static void DoneSyncDownloading() => IsExperimentalFirstStepLoadFinished = true;
 
         public static void SetExperimentalPath(string path) => ExperimentalPath = path;
+
+        /// <summary>
+        /// The next server is asked first from now on: the first address goes to the end.
+        /// </summary>
+        public static void NextServer()
+        {
+            var servers = DownloadImagesUrl.Split(',');
+            DownloadImagesUrl = string.Join(",", servers, 1, servers.Length - 1) + (servers.Length > 1 ? "," : "") + servers[0];
+        }
     }
 }
