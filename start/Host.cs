@@ -31,6 +31,8 @@ namespace Start
             // managers and views inject (descriptions, stories, alerts, compass, health bars, location,
             // enemies, quests, inventory, interactables, music, skills, environment, free coins, pushes, building
             // skins) and the global map's window.
+            // enemies, quests, inventory, interactables, music, skills, environment, free coins, pushes,
+            // downloads) and the global map's window.
             ["GameScene"] = new[] { "Installers.SurvivalSettingsInstaller", "Installers.SurvivalInstaller",
                 "InteractableDescription.Installer.DescriptionInstaller", "Stories.Installers.StoriesInstaller",
                 "DefaultNamespace.AlertsInstaller", "DefaultNamespace.Compass.CompassInstaller",
@@ -49,6 +51,7 @@ namespace Start
                 "Construct.Replace.Installers.ReplaceInstaller",
                 "DefaultNamespace.Noise.NoiseInstaller",
                 "DefaultNamespace.SkinsInstaller",
+                "AssetBundleLoader.DownloadInstaller",
             },
         };
 

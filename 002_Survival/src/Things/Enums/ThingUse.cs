@@ -24,6 +24,8 @@ namespace Things.Enums
         Resource,
         Ammo,
         Consumable,
-        TwoHands
+        TwoHands,
+        Free,
+        Long
     }
 }

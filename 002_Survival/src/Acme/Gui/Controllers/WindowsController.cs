@@ -208,5 +208,10 @@ namespace Acme.Gui.Controllers
         public WindowsController CanvasManager => this;
 
         public WindowsOpenSequencer Sequencer { get; } = new WindowsOpenSequencer();
+
+        /// <summary>
+        /// Opens the window; a window that takes no value opens without it.
+        /// </summary>
+        public void Open<T>(object value) where T : AbstractWindowManager => Open<T>();
     }
 }
