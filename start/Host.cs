@@ -43,8 +43,7 @@ namespace Start
                 "Survival.ShowFreeCoins.ShowFreeCoinsInstaller",
                 "Survival.ShowFreeCoins.ShowFreeCoinsPrefabInstaller", "Installers.LocalPushSettingsInstaller",
                 "DefaultNamespace.AdvancedShop.AdvanceShopPanel.AdditionalPrefabs.StopTimersInstaller", "FX.FxInstaller",
-                "Construct.Replace.Installers.ReplaceInstaller" },
-                "Survival.GlobalMap.MapView.MapWindowInstaller" },
+                "Survival.GlobalMap.MapView.MapWindowInstaller", "Construct.Replace.Installers.ReplaceInstaller" },
         };
 
         static readonly Assembly Game = Assembly.Load("Game");
