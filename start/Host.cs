@@ -44,6 +44,9 @@ namespace Start
                 "Survival.ShowFreeCoins.ShowFreeCoinsPrefabInstaller", "Installers.LocalPushSettingsInstaller",
                 "DefaultNamespace.AdvancedShop.AdvanceShopPanel.AdditionalPrefabs.StopTimersInstaller", "FX.FxInstaller",
                 "Survival.GlobalMap.MapView.MapWindowInstaller", "Construct.Replace.Installers.ReplaceInstaller" },
+                "Survival.GlobalMap.MapView.MapWindowInstaller",
+                "Construct.Replace.Installers.ReplaceInstaller",
+            },
         };
 
         static readonly Assembly Game = Assembly.Load("Game");
