@@ -44,7 +44,6 @@ namespace Start
                 "Survival.ShowFreeCoins.ShowFreeCoinsInstaller",
                 "Survival.ShowFreeCoins.ShowFreeCoinsPrefabInstaller", "Installers.LocalPushSettingsInstaller",
                 "DefaultNamespace.AdvancedShop.AdvanceShopPanel.AdditionalPrefabs.StopTimersInstaller", "FX.FxInstaller",
-                "Survival.GlobalMap.MapView.MapWindowInstaller", "Construct.Replace.Installers.ReplaceInstaller" },
                 "Survival.GlobalMap.MapView.MapWindowInstaller",
                 "Construct.Replace.Installers.ReplaceInstaller",
             },
