@@ -75,14 +75,14 @@ namespace Survival.Models
         /// </summary>
         public event Action<StoragesStateEnum> OnStoregesState;
 
-        public string Name => _station.Name;
+        public string Name => _station.Uid;
         public string Kind => _station.Kind;
 
         public StationRecipe[] Recipes => _station.Recipes;
 
         public StationUpgrade[] Upgrades => _station.Upgrades;
 
-        public int[] Costs => _station.Costs;
+        public int[] Costs => _station.SlotCosts;
 
         public int CalculateSteps => _calculateSteps;
 
@@ -101,39 +101,74 @@ namespace Survival.Models
             }
         }
 
+        /// <summary>
+        /// What the lost constructor did after taking its values: the production works on the
+        /// storages' cells with the saved recipe and progress, and the station hears its storages.
+        /// </summary>
+        [Inject]
+        private void Listen()
+        {
+            Manufacture.Input = StorageInput.Cells;
+            Manufacture.Output = StorageOutput.Cells;
+            Manufacture.Progress = Array.Find(Data, x => x.Key == nameof(Manufacture.Progress)) ?? new LongEntry { Key = nameof(Manufacture.Progress) };
+            SetReciept();
+            StorageInput.Listen(OnPutItem);
+            StorageOutput.Listen(OnPutItem);
+            CheckFill();
+        }
+
         private void OnPutItem()
         {
-            
+            _calculateSteps = Manufacture.CalculateSteps();
+            CheckFill();
         }
 
         public void Unlisten()
         {
-
+            StorageInput.Unlisten(OnPutItem);
+            StorageOutput.Unlisten(OnPutItem);
         }
 
         private void CheckFill()
         {
-            
+            CheckStorages(StorageInput, StorageOutput);
         }
 
+        /// <summary>
+        /// The input's items go back to the player and the input is emptied.
+        /// </summary>
         private void ReturnItemsToBackPack()
         {
-            
+            var sender = _addItem.Sender();
+            foreach (var cell in StorageInput.Cells)
+            {
+                if (cell.IsEmpty())
+                    continue;
+                sender.AddItem(cell.Thing.Uid, cell.Quantity);
+                cell.Reset();
+            }
+            sender.Send();
+            StorageInput.Fire();
         }
 
         public void OnCraft(string uid, int amount)
         {
-            
+            _statisticsAdd.Dispatch(uid, amount);
         }
 
         public void SetReciept()
         {
-            
+            var index = (int)_currentReciept.Value;
+            Manufacture.Recipe = index >= 0 && index < Recipes.Length ? Recipes[index] : null;
         }
 
         private void CheckStorages(params IStorage[] storages)
         {
-            
+            var state = IsEmptyStorages(storages);
+            if (state == StoragesState)
+                return;
+            StoragesState = state;
+            OnStoregesState?.Invoke(state);
         }
 
         /// <summary>
@@ -143,28 +178,50 @@ namespace Survival.Models
         public StoragesStateEnum IsEmptyStorages(params IStorage[] storages)
         {
             var storagesState = StoragesStateEnum.Empty;
-            
+            foreach (var storage in storages)
+                if (Array.Exists(storage.Cells, x => !x.IsEmpty()))
+                    storagesState = StoragesStateEnum.FilledOut;
             return storagesState;
         }
 
+        /// <summary>
+        /// Runs the production for the whole seconds since the last refresh (timestamps in ms).
+        /// </summary>
         public void Refresh(long timestamp)
         {
-            
+            if (_timestamp.Value == 0)
+                _timestamp.Value = timestamp;
+            var delta = (int)((timestamp - _timestamp.Value) / 1000);
+            if (delta <= 0)
+                return;
+            _timestamp.Value += delta * 1000L;
+            Execute(delta);
         }
         
         public void SetRecipe(int index)
         {
-
+            _currentReciept.Value = index;
+            SetReciept();
+            Manufacture.Reset();
+            _calculateSteps = Manufacture.CalculateSteps();
         }
 
         private void Execute(int delta)
         {
-            
+            var made = Manufacture.Execute(delta);
+            _calculateSteps = Manufacture.CalculateSteps();
+            if (made > 0)
+                OnCraft(Manufacture.Recipe.Uid, made);
+            StorageInput.Fire();
+            StorageOutput.Fire();
         }
 
+        /// <summary>
+        /// Speeds the production up by that many seconds.
+        /// </summary>
         public void AddTime(long time)
         {
-            
+            Execute((int)time);
         }
 
         /// <summary>
@@ -172,13 +229,12 @@ namespace Survival.Models
         /// </summary>
         public long GetTime(int indexCell)
         {
-            
-            return 0;
+            return _timestamp.Value + GetRemainingTimeInSeconds(indexCell) * 1000;
         }
 
         public int GetAmountCells()
         {
-            return 0;
+            return StorageOutput.Length;
         }
 
         /// <summary>
@@ -186,14 +242,14 @@ namespace Survival.Models
         /// </summary>
         public long GetRemainingTimeInSeconds(int indexCell)
         {
-            var time = 0L;
+            var time = Manufacture.Estimated + indexCell * (long)Manufacture.Duration;
             
             return time;
         }
 
         public string GetItemInOutput(int index)
         {
-            return string.Empty;
+            return StorageOutput.Cells[index].Thing?.Uid ?? string.Empty;
         }
     }
 }
