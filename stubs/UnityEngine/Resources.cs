@@ -145,6 +145,11 @@ namespace UnityEngine
             t.localPosition = source.transform.localPosition;
             t.localRotation = source.transform.localRotation;
             t.localScale = source.transform.localScale;
+            if (source.transform is RectTransform r && t is RectTransform rt)
+            {
+                rt.anchoredPosition = r.anchoredPosition; rt.sizeDelta = r.sizeDelta; rt.pivot = r.pivot;
+                rt.anchorMin = r.anchorMin; rt.anchorMax = r.anchorMax; rt.offsetMin = r.offsetMin; rt.offsetMax = r.offsetMax;
+            }
             map[source.transform] = t;
             foreach (var c in source.Components.Skip(1))
             {

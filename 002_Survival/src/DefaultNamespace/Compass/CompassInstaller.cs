@@ -45,7 +45,7 @@ namespace DefaultNamespace.Compass
 
         private void InstallPanel()
         {
-            Container.Bind<CompassPanelView>().FromNewComponentOnNewPrefabResource("CompassPanel").AsSingle();
+            Container.Bind<CompassPanelView>().FromComponentInNewPrefab(Resources.Load<CompassPanelView>("CompassPanel")).AsSingle();
             Container.Bind<CheckPriorityCross>().AsSingle();
             Container.BindInterfacesAndSelfTo<CompassPanelManager>().AsSingle();
         }
