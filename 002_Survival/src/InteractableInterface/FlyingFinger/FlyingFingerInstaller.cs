@@ -11,9 +11,12 @@ namespace InteractableInterface.FlyingFinger {
             Container
                 .DeclareSignal<FlyingFingerSignal>()
                 .WithId(0);
+            // The game's signal itself, shared by those who point the finger and its manager.
+            Container.Bind<FlyingFingerSignal>().AsSingle();
         }
 
         protected override void InstallWindows() {
+            Container.Bind<FlyingFingerView>().FromComponentInNewPrefab(Resources.Load<FlyingFingerView>("FlyingFinger")).AsSingle();
         }
 
         /// <summary>

@@ -1,7 +1,9 @@
+using System;
 using LoadLevelManager.Signals;
+using Zenject;
 
 namespace InteractableInterface.FlyingFinger {
-    public class FlyingFingerManager {
+    public class FlyingFingerManager : IInitializable, IDisposable {
         private readonly FlyingFingerSignal _flyingFingerSignal;
         private readonly UnloadLevel _unloadLevel;
         private readonly FlyingFingerView _view;
@@ -22,6 +24,16 @@ namespace InteractableInterface.FlyingFinger {
         /// </summary>
         private void OnUnload() {
             _view.Hide();
+        }
+
+        public void Initialize() {
+            _flyingFingerSignal.Listen(OnSignal);
+            _unloadLevel.Listen(OnUnload);
+        }
+
+        public void Dispose() {
+            _flyingFingerSignal.Unlisten(OnSignal);
+            _unloadLevel.Unlisten(OnUnload);
         }
 
     }

@@ -19,8 +19,8 @@ namespace InteractableInterface.FlyingFinger {
         public void Show(string uid) {
             _currentShowUid = uid;
             ShowFinger(true);
-            ShowStep();
             ShowList();
+            ShowStep();
         }
 
         public void Hide() {
