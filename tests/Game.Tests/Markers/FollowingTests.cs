@@ -15,46 +15,75 @@ namespace Game.Tests.Markers
 {
     public class FollowingTests
     {
-        [Fact]
-        public void TheCompassIconAndAMarkerFollowAsThePlayerMoves()
+        private readonly Host _host;
+        private readonly Movement _player;
+        private readonly ExtraSettings _settings = ScriptableObject.CreateInstance<ExtraSettings>();
+
+        public FollowingTests()
         {
             EngineLoop.Reset();
             // The player and the settings asset, which the survival installers (still out) bind.
-            var player = new GameObject("Player") { tag = "Player" }.AddComponent<Movement>();
-            Object.DontDestroyOnLoad(player.gameObject);
-            var settings = ScriptableObject.CreateInstance<ExtraSettings>();
-            settings.PriorityOnRaft = new List<CompassIconType>();
-            settings.LocationIconSettings = new List<SettingsForLocationIcon>();
-            ProjectContext.Instance.Container.BindInstance(player);
-            ProjectContext.Instance.Container.BindInstance(settings);
+            _player = new GameObject("Player") { tag = "Player" }.AddComponent<Movement>();
+            Object.DontDestroyOnLoad(_player.gameObject);
+            _settings.PriorityOnRaft = new List<CompassIconType>();
+            _settings.LocationIconSettings = new List<SettingsForLocationIcon>();
+            ProjectContext.Instance.Container.BindInstance(_player);
+            ProjectContext.Instance.Container.BindInstance(_settings);
             Resources.Load<CompassPanelView>("CompassPanel").GetComponent<RectTransform>().sizeDelta = new Vector2(400, 40);
             // The map scene, which Loading opens, is left for the world as its Play does.
-            var host = new Host();
-            host.Load(Host.FirstScene);
-            host.Run(1);
-            host.Load("GameScene");
-            var icons = host.Context.Container.Resolve<IconViewsPrefabs>().IconViews;
+            _host = new Host();
+            _host.Load(Host.FirstScene);
+            _host.Run(1);
+            _host.Load("GameScene");
+            var icons = _host.Context.Container.Resolve<IconViewsPrefabs>().IconViews;
             icons.Add(Resources.Load<IconViewForLocation>("LocationIcon"));
             icons.Add(Resources.Load<IconViewForSmallLocation>("SmallLocationIcon"));
+        }
+
+        private void AddPlace(Vector3 position)
+        {
             var place = new GameObject("Rock");
             place.AddComponent<PlaceSize>().Size = Vector3.one * 10;
             new GameObject("Environment").AddComponent<HouseEnvironmentMarker>().transform.SetParent(place.transform);
-            place.transform.position = new Vector3(0, 0, 100);
-            host.Context.Container.Resolve<PlaceCreated>().Invoke(place);
+            place.transform.position = position;
+            _host.Context.Container.Resolve<PlaceCreated>().Invoke(place);
+        }
+
+        private AbstractCompassIconView[] ShownIcons() =>
+            _host.Context.Container.Resolve<CompassPanelView>().Place.GetComponentsInChildren<AbstractCompassIconView>();
+
+        [Fact]
+        public void TheCompassIconAndAMarkerFollowAsThePlayerMoves()
+        {
+            AddPlace(new Vector3(0, 0, 100));
             var marker = new GameObject("Marker").AddComponent<RotateToPlayer>();
             marker.transform.position = new Vector3(0, 0, 50);
 
-            host.Run(1);
-            var icon = host.Context.Container.Resolve<CompassPanelView>().Place.GetComponentInChildren<AbstractCompassIconView>();
+            _host.Run(1);
+            var icon = ShownIcons()[0];
             Assert.Equal(0f, icon.GetComponent<RectTransform>().anchoredPosition.x, 2);
             Assert.Equal(0f, marker.transform.forward.x, 2);
 
-            player.transform.position = new Vector3(100, 0, 0);
-            host.Run(1);
+            _player.transform.position = new Vector3(100, 0, 0);
+            _host.Run(1);
 
             // The place is now 45 degrees to the left: a quarter of the strip left of its middle.
             Assert.Equal(-100f, icon.GetComponent<RectTransform>().anchoredPosition.x, 2);
             Assert.True(marker.transform.forward.x < -0.8f);
+        }
+
+        [Fact]
+        public void OfTwoIconsThatCrossOnlyOneIsShown()
+        {
+            _settings.PixelsCrossHide = 50;
+            AddPlace(new Vector3(0, 0, 100));
+            AddPlace(new Vector3(30, 0, 100));
+            _host.Run(1);
+            Assert.Single(ShownIcons());
+
+            _player.transform.position = new Vector3(0, 0, 90);
+            _host.Run(1);
+            Assert.Equal(2, ShownIcons().Length);
         }
     }
 }
