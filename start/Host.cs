@@ -29,7 +29,8 @@ namespace Start
             ["Scene"] = new[] { "Installers.MapSettings", "Installers.MapInstaller" },
             // The game world: the survival installers with the feature installers whose classes the world's
             // managers and views inject (descriptions, stories, alerts, compass, health bars, location,
-            // enemies, quests, inventory, interactables, music, skills, environment, free coins, pushes) and the global map's window.
+            // enemies, quests, inventory, interactables, music, skills, environment, free coins, pushes, building
+            // skins) and the global map's window.
             ["GameScene"] = new[] { "Installers.SurvivalSettingsInstaller", "Installers.SurvivalInstaller",
                 "InteractableDescription.Installer.DescriptionInstaller", "Stories.Installers.StoriesInstaller",
                 "DefaultNamespace.AlertsInstaller", "DefaultNamespace.Compass.CompassInstaller",
@@ -47,6 +48,7 @@ namespace Start
                 "Survival.GlobalMap.MapView.MapWindowInstaller",
                 "Construct.Replace.Installers.ReplaceInstaller",
                 "DefaultNamespace.Noise.NoiseInstaller",
+                "DefaultNamespace.SkinsInstaller",
             },
         };
 

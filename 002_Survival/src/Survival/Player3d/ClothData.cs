@@ -25,22 +25,22 @@ namespace Survival.Player3d
 
 		public List<Cloth> GetClothByType(ThingClass type)
 		{
-            return null;
+            return _clothData.Where(c => c.Type == type).ToList();
         }
 
         public List<Cloth> GetAll()
 		{
-            return null;
+            return _clothData;
         }
 
         public List<Cloth> GetDefaultSet()
 		{
-            return null;
+            return _defaultSet.Select(GetCloth).ToList();
         }
 
         public bool Contains(string name)
 		{
-            return true;
+            return GetCloth(name) != null;
         }
 
         public Cloth this[string uid] => GetCloth(uid);
