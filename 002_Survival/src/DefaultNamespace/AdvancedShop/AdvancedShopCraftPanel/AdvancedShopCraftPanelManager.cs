@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Acme.Localization.Abstractions;
 using Acme.Localization.Controllers;
 using Acme.Market;
 using DefaultNamespace.AdvancedShop.AdvanceShopPanel;
