@@ -7,5 +7,9 @@ namespace Survival.Signals
     /// </summary>
     public class EnemyActionDone : Signal<string, TypeEndAction>
     {
+        /// <summary>
+        /// The enemy with this uid finished its action.
+        /// </summary>
+        public void Fire(string uid) => Fire(uid, TypeEndAction.Done);
     }
 }

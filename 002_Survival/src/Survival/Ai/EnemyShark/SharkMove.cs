@@ -190,6 +190,8 @@ namespace Survival.Ai.EnemyShark
         {
         }
 
+        public void StartAnimation(int index, Action endAnimation = null) => StartAnimation(index.ToString(), endAnimation);
+
         public GameObject MoveToNearObject(float acceleration, Action endMove)
         {
             try
@@ -641,7 +643,7 @@ namespace Survival.Ai.EnemyShark
             var node = GetNearObject();
 
             Gizmos.color = Color.red;
-            var pos = _patrolWayPoints.GetPosition(_patrolWayPoints.current);
+            var pos = _patrolWayPoints.GetCurrentPoint();
             if (!_patrol)
             {
                 pos = _target == null ? transform.position : _target.Value;

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace Survival.Ai.EnemyShark
+{
+    /// <summary>
+    /// A building the shark may attack.
+    /// </summary>
+    public class SharkAttackBuilding : MonoBehaviour
+    {
+    }
+}
