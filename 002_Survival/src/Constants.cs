@@ -52,7 +52,17 @@ public static class Constants
         /// Resources folder of the enemy prefabs, followed by the enemy's uid.
         /// </summary>
         public const string PREFAB = "Enemies/";
+
+        /// <summary>
+        /// The statistic of the enemies killed.
+        /// </summary>
+        public const string KILLED = "enemies.killed";
     }
+
+    /// <summary>
+    /// The scene object the location's decorations (and its enemies) sit under.
+    /// </summary>
+    public const string DECORATIONS_ROOT = "Decorations";
 
     public static class Secs
     {

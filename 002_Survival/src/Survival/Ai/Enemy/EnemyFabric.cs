@@ -1,14 +1,10 @@
 using System;
 using System.Collections.Generic;
 using Acme.Utils;
-using Ai.Enemy;
 using DamageSystem;
 using Debugging;
 using DefaultNamespace.JIK;
-using DefaultNamespace.Survival.Ai.Enemy.Models;
 using DefaultNamespace.Survival.Ai.Enemy.SharkMove;
-using DefaultNamespace.Tutorial.Actions;
-using DefaultNamespace.Tutorial.Action;
 using DropContainers;
 using Markers.Models;
 using Markers.WinkSystem;
@@ -19,12 +15,9 @@ using Survival.Ai.Enemy.Interfaces;
 using Survival.Ai.Enemy.Models;
 using Survival.Islands.Data.Enemies;
 using Survival.Signals;
-using Survival.Tutorial;
-using Survival.UI.Models;
 using Survival.Views;
 using Survival.Widgets.UI.Controll;
 using Survival.Windows.Panels;
-using UI.Tutorial.Actions;
 using UnityEngine;
 using UnityEngine.AI;
 using UnityEngine.SceneManagement;
@@ -177,10 +170,10 @@ namespace Survival.Ai.Enemy
 
                 var experience = UnityEngine.Random.Range(_enemy.Min, _enemy.Max);
                 _experienceManager.CreateMove(experience, obj.transform.position, player, () => { });
-                _statisticsInc.Fire();
+                _statisticsInc.Fire(Constants.Enemies.KILLED);
                 if (_enemies.Count == 0)
                 {
-                    _enemyDestroy.Fire();
+                    _enemyDestroy.Fire(dd, false);
                 }
             }
             catch (Exception e)
@@ -278,7 +271,7 @@ namespace Survival.Ai.Enemy
             {
                 foreach (var enemy in _enemies.Values)
                 {
-                    if (type == TypeManager.SHARK && enemy is SharkManager)
+                    if (type == TypeManager.Shark && enemy is SharkManager)
                     {
                         return enemy;
                     }
@@ -302,7 +295,7 @@ namespace Survival.Ai.Enemy
             switch(uid) {
                 case Constants.Enemies.ARCTIC_SHRAK:
                 {
-                    return TypeManager.SHARK;
+                    return TypeManager.Shark;
                 }
                 default:
                 {

@@ -128,5 +128,16 @@ namespace Survival.Windows.Panels
     public void Dispose()
     {
     }
+
+    /// <summary>
+    /// Experience flying from a point of the world: the player gets it when the player earned it,
+    /// then onEnd runs.
+    /// </summary>
+    public void CreateMove(int amount, Vector3 from, bool player, Action onEnd)
+    {
+      if (player)
+        AddQuantityExperience(amount);
+      onEnd?.Invoke();
+    }
   }
 }

@@ -33,5 +33,10 @@ namespace Survival.Ai.Enemy.Interfaces
 		/// Aggression is a separate settable flag, readable through IsAggressiveNow.
 		/// </summary>
 		void SetAggressiveNow(bool value);
+
+		/// <summary>
+		/// What the enemy does as it dies, once it is destroyed; nothing unless it has more to do.
+		/// </summary>
+		void Death() { }
 	}
 }

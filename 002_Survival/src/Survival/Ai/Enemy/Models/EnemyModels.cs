@@ -13,6 +13,12 @@ namespace Survival.Ai.Enemy.Models
         private List<EnemyBlock> _enemies;
 
         /// <summary>
+        /// The experience a kill gives is between these.
+        /// </summary>
+        public int Min;
+        public int Max;
+
+        /// <summary>
         /// Throws if no block has this uid or the block has no models.
         /// </summary>
         public EnemyModel GetModel(string uid, int playerLevel =1)

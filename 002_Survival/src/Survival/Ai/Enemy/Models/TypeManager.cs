@@ -16,7 +16,9 @@ namespace Survival.Ai.Enemy.Models
 		ZombieSoldier = 7,
 		ZombieWalking = 8,
 		Shark = 9,
-		Monster = 10
+		Monster = 10,
+		BirdEagle = 11,
+		UNKNOWN = 12
 	}
 
 }
