@@ -56,6 +56,7 @@ namespace Survival.PhotoMode.Camera
 
         public void Listen(Joystick joystick)
         {
+            _sphereMove.Listen(joystick, _cameraData);
         }
 
         /// <summary>
@@ -90,10 +91,17 @@ namespace Survival.PhotoMode.Camera
 
         private void Save()
         {
+            _dataService.SaveObject(_saveKey, JsonUtility.ToJson(_cameraData));
         }
 
+        /// <summary>
+        /// The saved camera, when there is one, over the serialized one.
+        /// </summary>
         private void Load()
         {
+            var json = _dataService.GetObject(_saveKey, null);
+            if (json != null)
+                JsonUtility.FromJsonOverwrite(json, _cameraData);
         }
 
         private void AttachToPlayer()

@@ -11,8 +11,21 @@ namespace Survival.PhotoMode.Camera.Controllers
         private Joystick _joystick;
         private CameraData _data;
 
+        public void Listen(Joystick joystick, CameraData data)
+        {
+            _joystick = joystick;
+            _data = data;
+            Initialize();
+        }
+
+        /// <summary>
+        /// The joystick's pitch, up-down and sideways axes turn and move the camera.
+        /// </summary>
         private void Initialize()
         {
+            _joystick.Pitch?.SetFeedback(Pitch);
+            _joystick.UpDown?.SetFeedback(UpDown);
+            _joystick.Sideways?.SetFeedback(Sideways);
         }
 
         private void Pitch(float x)
