@@ -48,6 +48,7 @@ namespace Start
                 "Survival.GlobalMap.MapView.MapWindowInstaller",
                 "Construct.Replace.Installers.ReplaceInstaller",
                 "DefaultNamespace.SkinsInstaller",
+                "DefaultNamespace.Noise.NoiseInstaller",
             },
         };
 

@@ -1,4 +1,6 @@
+using DefaultNamespace;
 using DropContainers.Models;
+using UnityEngine;
 
 namespace DropContainers
 {
@@ -15,5 +17,15 @@ namespace DropContainers
         /// The drop containers placed in the scene, by uid.
         /// </summary>
         public System.Collections.Generic.Dictionary<string, Container> Containers { get; } = new System.Collections.Generic.Dictionary<string, Container>();
+
+        /// <summary>
+        /// Puts a drop container of the node's uid where the node's object stands.
+        /// </summary>
+        public DropContainerComponent CreateContainer(GeneratedNode node)
+        {
+            var container = new GameObject(node.UIDObject).AddComponent<DropContainerComponent>();
+            container.transform.position = node.Node.transform.position;
+            return container;
+        }
     }
 }

@@ -42,5 +42,12 @@ namespace Survival.Player3d
 		{
             return GetCloth(name) != null;
         }
+
+        public Cloth this[string uid] => GetCloth(uid);
+
+        /// <summary>
+        /// The catalogue by uid.
+        /// </summary>
+        public Dictionary<string, Cloth> Data => _clothData.ToDictionary(c => c.Uid);
 	}
 }
