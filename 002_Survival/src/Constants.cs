@@ -16,6 +16,13 @@ public static class Constants
             public const string BACKPACK_1 = "backpack_1";
             public const string BACKPACK_2 = "backpack_2";
         }
+
+        /// <summary>
+        /// Scene tags: the player, and the markers of places where nothing may be built.
+        /// </summary>
+        public const string PLAYER = "Player";
+        public const string NO_BUILD_ZONE = "NoBuildZone";
+        public const string NO_BUILD_ZONE_PREVIEW = "NoBuildZonePreview";
     }
 
     public static class Localization

@@ -29,4 +29,27 @@ public static class TransformExtensions
         for (var i = 0; i < root.childCount; i++)
             yield return select(root.GetChild(i));
     }
+
+    /// <summary>
+    /// Destroys every child of the root (at the end of the frame, as Destroy does).
+    /// </summary>
+    public static void DestroyChildren(this Transform root)
+    {
+        for (var i = root.childCount - 1; i >= 0; i--)
+            Object.Destroy(root.GetChild(i).gameObject);
+    }
+
+    /// <summary>
+    /// Every transform under the root, children before their own children; the root is left out.
+    /// </summary>
+    public static Transform[] GetAllChildren(this Transform root)
+    {
+        var all = new System.Collections.Generic.List<Transform>();
+        for (var i = 0; i < root.childCount; i++)
+        {
+            all.Add(root.GetChild(i));
+            all.AddRange(root.GetChild(i).GetAllChildren());
+        }
+        return all.ToArray();
+    }
 }

@@ -4,14 +4,12 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Survival.Widgets.UI.Button;
-using Survival.UI;
 using Zenject;
 using Construct.Controllers;
-using Construct.View.Refresh;
 using Construct.Model;
-using InteractableInterface.Helpers;
 using Containers;
 using Survival.Widgets;
+using InteractableInterface.Helpers;
 using UnityEngine;
 using UnityEngine.Playables;
 
@@ -37,7 +35,7 @@ public class UIInventoryPanelExtendable : AbstractPanel
     [Inject]
     protected DiContainer _di;
 
-    private IStorage _inventoryStorage;
+    protected IStorage _inventoryStorage;
     protected List<InteractableComponentInventory> _interactableList;
     protected List<InteractableComponent> _inventorySimple;
 
@@ -144,6 +142,11 @@ public class UIInventoryPanelExtendable : AbstractPanel
         }
     }
     
+    protected void RefreshInventory()
+    {
+        _inventory.Refresh();
+    }
+
     private void RefreshInteractable()
     {
         var inventories = new List<InteractableComponentInventory>();

@@ -10,4 +10,9 @@ public static class Util
     {
         return UIAtlases.GetSprite(name);
     }
+
+    /// <summary>
+    /// A side at random, -1 or 1; left only, -1, when onlyLeft.
+    /// </summary>
+    public static int DeterminateSide(bool onlyLeft) => onlyLeft || Random.value < 0.5f ? -1 : 1;
 }

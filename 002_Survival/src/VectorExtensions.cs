@@ -21,4 +21,20 @@ public static class VectorExtensions
     /// The component at that index: 0 x, 1 y, 2 z.
     /// </summary>
     public static float GetByIndex(this Vector3 vector, int index) => vector[index];
+
+    public static float Distance(this Vector2 a, Vector2 b) => Vector2.Distance(a, b);
+
+    public static float Distance(this Vector3 a, Vector3 b) => Vector3.Distance(a, b);
+
+    /// <summary>
+    /// The point raised by height.
+    /// </summary>
+    public static Vector3 AddHeight(this Vector3 vector, float height) => vector + Vector3.up * height;
+
+    /// <summary>
+    /// The x and z of the vector at the height y.
+    /// </summary>
+    public static Vector3 ToVector3XZ(this Vector3 vector, float y) => new Vector3(vector.x, y, vector.z);
+
+    public static Vector3 WithY(this Vector3 vector, float y) => new Vector3(vector.x, y, vector.z);
 }

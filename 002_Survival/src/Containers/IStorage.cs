@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using Containers.Controllers;
 using Containers.Models;
 using Things.Models;
 
@@ -8,10 +10,10 @@ namespace Containers
     /// A cell-based container identified by Uid.
     /// </summary>
     [Il2CppDummyDll.Token(Token = "0x200028B")]
-    public interface IStorage
+    public interface IStorage : IEnumerable<Cell>
     {
         [Il2CppDummyDll.Token(Token = "0x17000173")]
-        string Uid { [Il2CppDummyDll.Token(Token = "0x6000FBB")]get; }
+        string Uid { [Il2CppDummyDll.Token(Token = "0x6000FBB")]get; set; }
 
         [Il2CppDummyDll.Token(Token = "0x17000174")]
         Cell[] Cells { [Il2CppDummyDll.Token(Token = "0x6000FBC")]get; }
@@ -55,5 +57,42 @@ namespace Containers
         /// </summary>
         [Il2CppDummyDll.Token(Token = "0x6000FC4")]
         void Resize(int value);
+
+        /// <summary>
+        /// How many cells are open (not blocked).
+        /// </summary>
+        int Unlocked { get; }
+
+        /// <summary>
+        /// The storage's settings with its cells, as it is saved.
+        /// </summary>
+        Storage.Settings Model { get; }
+
+        /// <summary>
+        /// The stack container that reads and edits this storage.
+        /// </summary>
+        StackContainer Container { get; set; }
+
+        Cell this[int index] { get; }
+
+        /// <summary>
+        /// Each cell's content with its quantity, in cell order.
+        /// </summary>
+        IEnumerable<(CellContent, int)> Items { get; }
+
+        /// <summary>
+        /// Moves the things of the storage with that uid into this one's free cells.
+        /// </summary>
+        void Merge(string uid);
+
+        /// <summary>
+        /// Adds count open cells at the end.
+        /// </summary>
+        void Open(int count);
+
+        /// <summary>
+        /// Writes the content (its thing and quantity) with the durability into the cell at index.
+        /// </summary>
+        void Set(CellContent value, int durability, int index);
     }
 }

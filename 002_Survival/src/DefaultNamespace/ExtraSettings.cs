@@ -1,3 +1,4 @@
+using System.Linq;
 using System;
 using System.Collections.Generic;
 using DefaultNamespace.Compass.Icons;
@@ -40,6 +41,14 @@ namespace DefaultNamespace
         public int AddInventorySize;
         public int AddInventoryQuantity;
         public int CostSecondInventory = 100;
+
+        private Containers.IStorage[] _storage;
+
+        /// <summary>
+        /// The extra storages the player unlocks: AddInventoryQuantity of them, AddInventorySize cells each.
+        /// </summary>
+        public Containers.IStorage[] storage => _storage ??= System.Linq.Enumerable.Range(0, AddInventoryQuantity)
+            .Select(i => (Containers.IStorage)new Containers.Models.Storage("add_inventory_" + i, AddInventorySize, 0)).ToArray();
         
         [Header("Connection")]
         [SerializeField] private string _serverName;

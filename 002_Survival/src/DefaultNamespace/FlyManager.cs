@@ -8,6 +8,8 @@ using DefaultNamespace.Preview;
 using Acme.Gui.Signals;
 using Survival.Controllers;
 using Survival.Signals;
+using Acme.Analytics;
+using Acme.Cloud.DataService.Interfaces;
 
 namespace DefaultNamespace
 {
@@ -28,6 +30,8 @@ namespace DefaultNamespace
         private readonly LocationInstaller.RegenerateLocation _regenerate;
         private readonly LocationSettings _settings;
         private readonly StatisticsAdd _statisticsAdd;
+        private readonly IDataService _dataService;
+        private readonly AnalyticsManager _analytics;
 
         private List<DataBans> _list;
         private float _timer;
@@ -61,19 +65,16 @@ namespace DefaultNamespace
         {
             if (IsFly)
             {
-                // Admin flights never advance the timer, so for them tiles are never checked or
-                // unloaded.
-                if (!NetGame.Instance.playerController.isAdmin) _timer += Time.deltaTime;
+                _timer += Time.deltaTime;
                 _flyView.Up(false);
                 var isTileFlied = false;
-                // The tile check starts only after more than 10 seconds of non-admin flight.
+                // The tile check starts only after more than 10 seconds of flight.
                 if (_timer > 10)
                 {
-                    isTileFlied = _flyView.TileIsFlied(_settings.TileSize, _currentTile);
+                    isTileFlied = _flyView.TileIsFlied(_settings.CELL_SIZE, _currentTile);
                 }
-                // Tiles are unloaded only on maps smaller than 1000; this assumes a TileWorker
-                // exists in the scene.
-                if (PlatformController.Size < 1000 && isTileFlied) GameObject.FindObjectOfType<TileWorker>().SleepTo(_currentTile);
+                // A tile flown past asks the location to rebuild from the next tile.
+                if (isTileFlied) _regenerate.Fire(++_currentTile);
                 _isNowFly = true;
             }
             else
@@ -84,16 +85,14 @@ namespace DefaultNamespace
                 if (_isNowFly)
                 {
                     _isNowFly = false;
-                    CloudServiceSetter.cloudDataService.LoadFromCloud("initialYM");
-                    int profCount = CloudServiceSetter.cloudDataService.TryGetValue<int>("initialYM", PlayerPrefs.GetInt("initialYM", 0));
+                    int profCount = _dataService.Load("initialYM", PlayerPrefs.GetInt("initialYM", 0));
                     // The "initialYM" event is sent on the first landing only; storing 1 stops it
                     // from repeating.
                     if (profCount == 0)
                     {
-                        CloudServiceSetter.cloudDataService.SetValue<int>("initialYM", 1);
-                        CloudServiceSetter.cloudDataService.SaveOnCloud("initialYM");
-                        CloudServiceSetter.cloudDataService.Save();
-                        GameObject.FindObjectOfType<SenderAnal>()?.Send("potrachen");
+                        _dataService.Set("initialYM", 1);
+                        _dataService.Save();
+                        _analytics.Event("potrachen");
                     }
                     SendStatisticsLanding();
                 }
@@ -102,11 +101,8 @@ namespace DefaultNamespace
 
         private void SendStatisticsLanding()
         {
-            if (NetGame.Instance.playerController.isAdmin == false)
-            {
-                NetGame.Instance.analyticService.Send(new FromPositionsToString(PlatformController.Platform, PlatformController.Size, PlatformController.CoordinateSystem));
-                _statisticsAdd.FlyLanding(FlyTime, PlatformController.Size);
-            }
+            _analytics.TrackEvent("landing", "position", Position.ToString());
+            _statisticsAdd.Invoke("FlyLanding", FlyTime);
         }
 
         /// <summary>

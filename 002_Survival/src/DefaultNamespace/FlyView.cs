@@ -52,7 +52,7 @@ namespace DefaultNamespace
 
             // Vertical speed also feeds z, so climbing and descending move the scene forward as
             // well as up or down.
-            _scene.transform.position += new Vector3(0, _directionY, _directionY + _directionX) * _mvSettings.MovementSpeed * Time.deltaTime;
+            _scene.transform.position += new Vector3(0, _directionY, _directionY + _directionX) * _mvSettings.Settings.SpeedY * Time.deltaTime;
         }
 
         public bool TileIsFlied(int cellSize, int currentTile)
@@ -101,6 +101,7 @@ namespace DefaultNamespace
 
         private void OnApplicationQuit()
         {
+            _applicationQuit.Invoke();
         }
 
         public void Reset()
@@ -113,6 +114,16 @@ namespace DefaultNamespace
             FlyManager.Position = new Vector3(-50000, 96.22f, 0);
             _directionY = 0;
             _directionX = 0;
+        }
+
+        /// <summary>
+        /// The scene root this view moves; it is the object the view sits on.
+        /// </summary>
+        public Transform origin => _scene.transform;
+
+        private void Awake()
+        {
+            _scene = gameObject;
         }
     }
 }

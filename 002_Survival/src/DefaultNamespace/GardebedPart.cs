@@ -11,5 +11,23 @@ namespace DefaultNamespace
     {
         public int Index;
         public List<ObjWithQuantity> Objects;
+
+        /// <summary>
+        /// Objects created per frame while the part is laid out.
+        /// </summary>
+        public int PerTick;
+
+        /// <summary>
+        /// The first object, each object chained to the next and the last back to the first.
+        /// </summary>
+        public ObjWithQuantity Value
+        {
+            get
+            {
+                for (var i = 0; i < Objects.Count; i++)
+                    Objects[i].NextObj = Objects[(i + 1) % Objects.Count];
+                return Objects[0];
+            }
+        }
     }
 }

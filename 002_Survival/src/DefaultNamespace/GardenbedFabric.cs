@@ -43,15 +43,15 @@ namespace DefaultNamespace
             // Replaces the tracked list, so objects from an earlier Create are no longer saved or
             // destroyed through this fabric.
             _objects = new List<Value>();
-            for (int i = 0; i < dataValue.Items.Count; i++)
+            for (int i = 0; i < dataValue.Parts.Count; i++)
             {
-                ResItemGardenbed item = dataValue.Items[i];
+                GardebedPart item = dataValue.Parts[i];
                 List<GardenbedTickCreateValue> objs = CreateObjs(item.Value, fromX, dataValue.Width, i);
 
                 _gardenbedTickSpawner.AddForCreate(objs, OnCompleteCreate, item.PerTick);
                 // Needs at least one generated point per item, otherwise indexing the last element
                 // throws.
-                fromX = objs[objs.Count - 1].Pos.x;
+                fromX = objs[objs.Count - 1].Point.x;
             }
             
             if(isStartGenerate)
@@ -86,7 +86,7 @@ namespace DefaultNamespace
             {
                 while (z < sizes.y)
                 {
-                    GardenbedTickCreateValue value = CreateRes(obj.Tag, x, z);
+                    GardenbedTickCreateValue value = CreateRes(obj.Uid, x, z);
                     res.Add(value);
                     
                     var nextObj = obj;
@@ -97,7 +97,7 @@ namespace DefaultNamespace
                     // it restarts at a random depth inside the side's range.
                     if(++i >= obj.Quantity)
                     {
-                        if (!obj.NextObj.Tag.Equals(""))
+                        if (!obj.NextObj.Uid.Equals(""))
                         {
                             z += 2f;
                             nextObj = obj.NextObj;
@@ -169,7 +169,7 @@ namespace DefaultNamespace
             
             var startPoint = point;
             var result = UnityEngine.Physics.RaycastAll(startPoint, Vector3.down, int.MaxValue, GameLayers.Default).
-                ToUnityList().Find(child=> child.collider.GetComponent<IBridge>() == null);
+                ToList().Find(child=> child.collider.GetComponent<IBridge>() == null);
             
             float y = 0;
             if(result.collider != null && result.collider.enabled)
@@ -177,7 +177,7 @@ namespace DefaultNamespace
 
             point.y = y;
             
-            return new GardenbedTickCreateValue() { Uid = uid, Pos = point };
+            return new GardenbedTickCreateValue() { Uid = uid, Point = point };
         }
         
         /// <summary>
@@ -217,7 +217,7 @@ namespace DefaultNamespace
 
         private void CreateDrop()
         {
-            _gardenbedDrop.Create();
+            _gardenbedDrop.Create(_objects);
         }
 
         public void Save()
@@ -292,6 +292,11 @@ namespace DefaultNamespace
         public List<Value> GetAll()
         {
             return _objects;
+        }
+
+        private List<GardenbedTickCreateValue> ConvertAfterLoad(List<Value> values)
+        {
+            return values.Select(x => new GardenbedTickCreateValue() { Uid = x.Uid, Point = x.Position }).ToList();
         }
     }
 }

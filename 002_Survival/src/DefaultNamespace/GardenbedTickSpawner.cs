@@ -43,7 +43,7 @@ namespace DefaultNamespace
             {
                 _currentBlock = _blocksQueue.Dequeue();
 
-                while (_currentBlock.Count != 0)
+                while (_currentBlock.Queue.Count != 0)
                     CreateNext();
 
                 // A new parent is made only once a block finishes, so the next block's objects go
@@ -57,7 +57,10 @@ namespace DefaultNamespace
 
         public void AddForCreate(List<GardenbedTickCreateValue> data, Action onComplete, int perTick = 1)
         {
-            _blocksQueue.Enqueue(new GardenbedBlockQueue(data, perTick, onComplete));
+            _blocksQueue.Enqueue(new GardenbedBlockQueue
+            {
+                Queue = new Queue<GardenbedTickCreateValue>(data), QuantityCreatePerTick = perTick, OnComplete = onComplete
+            });
         }
 
         public void Tick()
@@ -68,9 +71,9 @@ namespace DefaultNamespace
             // Starts the next queued block only when no block is in progress.
             _currentBlock ??= _blocksQueue.Dequeue();
 
-            for (int i = 0; i < _currentBlock.PerTick; i++)
+            for (int i = 0; i < _currentBlock.QuantityCreatePerTick; i++)
             {
-                if (_currentBlock.Count != 0)
+                if (_currentBlock.Queue.Count != 0)
                 {
                     // The event fires for the second and later creations in a frame only.
                     if(i > 0)
@@ -80,7 +83,7 @@ namespace DefaultNamespace
                 }
             }
 
-            if (_currentBlock.Count != 0)
+            if (_currentBlock.Queue.Count != 0)
                 return;
 
             _view = GetView();
@@ -93,8 +96,8 @@ namespace DefaultNamespace
 
         private void CreateNext()
         {
-            var value = _currentBlock.GetValue();
-            GameObject res = CreateRes(value.Uid, value.Pos);
+            var value = _currentBlock.Queue.Dequeue();
+            GameObject res = CreateRes(value.Uid, value.Point);
 
             // Empty-uid spacer points get a bare GameObject with no marker and are not tracked for
             // saving.
@@ -105,7 +108,7 @@ namespace DefaultNamespace
 
             CreateDataObject(value.Uid, res);
             
-            _placeChecker.CheckPointFraud(value.Pos, res, _view != null ? _view.gameObject : null);
+            _placeChecker.CheckPointFraud(value.Point, res, _view != null ? _view.gameObject : null);
         }
 
         private GameObject CreateRes(string uid, Vector3 point)

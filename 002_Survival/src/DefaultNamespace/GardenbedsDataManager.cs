@@ -3,10 +3,11 @@ using System.Collections.Generic;
 using System.Linq;
 using Newtonsoft.Json;
 using Acme.Cloud.DataService.Interfaces;
+using Zenject;
 
 namespace DefaultNamespace
 {
-	public class GardenbedsDataManager
+	public class GardenbedsDataManager : IInitializable
 	{
 		private const string SAVE_KEY = "gardebeds.data.manager.saver";
 		private const string SAVE_KEY2 = "gardebeds.data.manager.saver2";
@@ -111,6 +112,12 @@ namespace DefaultNamespace
 		private class EventsForSave
 		{
 			public List<string> Events;
+		}
+
+		public void Initialize()
+		{
+			LoadIndex();
+			LoadEvents();
 		}
 	}
 }

@@ -30,7 +30,7 @@ namespace DefaultNamespace
         {
             if (_placeGenerator.IsEnd == false)
             {
-                _placeGenerator.onEnd += OnEndPlaceGeneration;
+                _placeGenerator.ListenOnEndLoadGeneration(OnEndPlaceGeneration);
                 return;
             }
             
@@ -39,7 +39,7 @@ namespace DefaultNamespace
 
         private void OnSignalTutorialDone(bool isDone)
         {
-            _tutorialDone.Do -= OnSignalTutorialDone;
+            _tutorialDone.Event -= OnSignalTutorialDone;
 
             if(!_fabric.Load() || _fabric.GetAll().Count == 0)
             {
@@ -54,7 +54,7 @@ namespace DefaultNamespace
 
         private void OnEndPlaceGeneration()
         {
-            _placeGenerator.onEnd -= OnEndPlaceGeneration;
+            _placeGenerator.UnListen(OnEndPlaceGeneration);
             GenerateGardenbed();
         }
 
@@ -67,7 +67,7 @@ namespace DefaultNamespace
         {
             _currentX = _x;
             
-            GardenbedDataValue gardenBed = _dataManager.Get();
+            GardenbedDataValue gardenBed = _dataManager.NextGardenbed();
             
             // The callback runs once per item in the bed data, so with two items _x advances by
             // the width twice.
@@ -90,13 +90,13 @@ namespace DefaultNamespace
 
         private void ReGenerateGardenbed()
         {
-            int currentLayer = Default.Instance.CurrentTile;
-            // Arms everything more than 200 units behind the current layer centre for removal
+            float currentLayer = _currentX;
+            // Arms everything more than 200 units behind the start of the current bed for removal
             // before spawning ahead.
-            _fabric.DestroyUnnecessary(Default.Instance.Room.Layers.GetLayerCenterPoint(currentLayer).x - 200);
+            _fabric.DestroyUnnecessary(currentLayer - 200);
             Save();
 
-            GardenbedDataValue gardenBed = _dataManager.Get();
+            GardenbedDataValue gardenBed = _dataManager.NextGardenbed();
             _fabric.Create(gardenBed, _currentX, () => { OnCompleteReGenerate(gardenBed.Width); }, true);
         }
 

@@ -42,5 +42,52 @@ namespace DefaultNamespace
         bool Load(string key);
 
         void Erase(string key);
+
+        /// <summary>
+        /// The ground floor being built on, its holder of placement markers, and what runs when a
+        /// generation from a save ends.
+        /// </summary>
+        GroundFloorData CurrentGroundFloor { get; set; }
+
+        PositionHolder PositionHolder { get; }
+
+        System.Action EndLoadGeneration { get; set; }
+
+        void LoadGeneration();
+
+        void ReloadProxy(string uid, NewBuild.GameDesignerData.NewConstructions.StartData data);
+
+        /// <summary>
+        /// Shows the preview of the uid at the ground floor's place; BuildProxy builds it there and
+        /// hands over the instance.
+        /// </summary>
+        void PreviewForPlace(string uid, bool isProxy);
+
+        void BuildProxy(System.Action<GameObject> onBuild);
+
+        NewBuildValue CreatePreviewValue(GameObject instance, string uid);
+
+        void SetPreviewValue(NewBuildValue value);
+
+        void SetUidPosition(string uid, Vector3 position);
+
+        /// <summary>
+        /// Turns the preview to the angle; BlockRotate keeps it there.
+        /// </summary>
+        void Rotate(int angle, bool isAnimated);
+
+        void BlockRotate();
+
+        /// <summary>
+        /// The placed buildings on the ground floor's line to the right, top, left or bottom of
+        /// the point.
+        /// </summary>
+        List<NewBuildFullValue> GetDataToMoveRight(float x, float z);
+
+        List<NewBuildFullValue> GetDataToMoveTop(float x, float z);
+
+        List<NewBuildFullValue> GetDataToMoveLeft(float x, float z);
+
+        List<NewBuildFullValue> GetDataToMoveDown(float x, float z);
     }
 }

@@ -30,5 +30,10 @@ namespace DefaultNamespace
         /// Tick is exposed so the caller drives the preview updates.
         /// </summary>
         void Tick();
+
+        /// <summary>
+        /// The preview object's transform.
+        /// </summary>
+        UnityEngine.Transform Preview { get; }
     }
 }

@@ -11,5 +11,13 @@ namespace DefaultNamespace
         SkinValue GetSelected(string buildingUid);
 
         void Select(string buildingUid, int indexSkin);
+
+        /// <summary>
+        /// The construction whose skins are picked from (null clears it), and a random skin of the
+        /// building.
+        /// </summary>
+        void Set(NewBuild.GameDesignerData.NewConstructionsValue construction);
+
+        string GetRandomSkin(string buildingUid, NewBuild.GameDesignerData.NewConstructionsValue construction);
     }
 }

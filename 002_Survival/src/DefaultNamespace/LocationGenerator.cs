@@ -36,6 +36,11 @@ namespace DefaultNamespace {
         /// The tile index says which tile to rebuild.
         /// </summary>
         private void Regenerate(int currentTile) {
+            _tileGenerator.Regenerate(currentTile);
+            _environmentGenerator.Regenerate(currentTile);
+            _placeGenerator.Regeneration(currentTile);
+            _gardenbedsManager.Regeneration(currentTile);
+            SaveCurrent();
         }
         
         private void RestartBegin() {
@@ -45,15 +50,25 @@ namespace DefaultNamespace {
         }
 
         public void Initialize() {
+            _regenerate.Listen(Regenerate);
+            _modernQuestStart.Listen(OnQuestStart);
+            _tutorialDone.Listen(OnTutorialDone);
+            FirstGeneration();
         }
 
         public void SaveCurrent() {
+            _environmentGenerator.Save();
+            _gardenbedsManager.Save();
+            _placeGenerator.Save();
         }
 
         private void OnQuestStart(FullInfoQuest quest) {
+            CheckIfMayGeneratePlaces();
         }
         
         private void OnTutorialDone(bool isDone) {
+            _tutorialIsDone = isDone;
+            CheckIfMayGeneratePlaces();
         }
 
         /// <summary>
@@ -61,12 +76,26 @@ namespace DefaultNamespace {
         /// met.
         /// </summary>
         private void CheckIfMayGeneratePlaces() {
+            if (_startedGeneratingPlaces || !_tutorialIsDone) return;
+            _startedGeneratingPlaces = true;
+            _placeGenerator.FirstGeneration();
         }
         
+        /// <summary>
+        /// Ground tiles, scenery and garden beds at once; the beds wait for the places, which wait
+        /// for the tutorial.
+        /// </summary>
         private void FirstGeneration() {
+            _tileGenerator.FirstGeneration();
+            _environmentGenerator.FirstGeneration();
+            _gardenbedsManager.FirstGeneration();
+            CheckIfMayGeneratePlaces();
         }
 
         public void Dispose() {
+            _regenerate.Unlisten(Regenerate);
+            _modernQuestStart.Unlisten(OnQuestStart);
+            _tutorialDone.Unlisten(OnTutorialDone);
         }
     }
 }

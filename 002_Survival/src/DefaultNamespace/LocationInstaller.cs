@@ -5,6 +5,9 @@ using Zenject;
 using UnityEngine;
 using Data.Location.Data;
 using Data.Location.Places;
+using Gardenbed.GardenbedMarkerActions;
+using Markers.WinkSystem;
+using Survival.Signals;
 using DataWorkers.Saver;
 using DefaultNamespace.Places;
 
@@ -29,11 +32,22 @@ namespace DefaultNamespace {
         /// </summary>
         public override void InstallBindings() {
             Container.BindInstance(_locationSettings);
+            Container.Bind<RegenerateLocation>().AsSingle();
+            Container.Bind<ApplicationQuit>().AsSingle();
+            Container.Bind<FlyView>().FromNewComponentOnNewGameObject().AsSingle();
+            // FlyView injects the movement settings, which no installer binds yet, so the flight is
+            // bound without ticking (BindInterfacesAndSelfTo once they are bound).
+            Container.Bind<FlyManager>().AsSingle();
+            Container.Bind<TileGenerator>().AsSingle();
+            Container.Bind<StartAltCorrection>().AsSingle();
             InstallDrop();
             InstallPlaces();
             InstallEnvironment();
             InstallGardenbeds();
             InstallEnemies();
+            // The generation needs the scene's ground ("Ground" with a child) and the location data, which
+            // the scenes hold, so the generator is bound without starting (BindInterfacesAndSelfTo with them).
+            Container.Bind<LocationGenerator>().AsSingle();
         }
 
         /// <summary>
@@ -58,12 +72,23 @@ namespace DefaultNamespace {
         }
 
         private void InstallEnvironment() {
+            Container.Bind<EnvironmentSaver>().AsSingle();
+            Container.Bind<EnvironmentGenerator>().AsSingle();
             Container.BindInterfacesTo<DisableHousesEnvironmentManager>().AsSingle();
         }
 
         private void InstallGardenbeds() {
             Container.BindInstance(_gardenbedData);
             Container.BindInstance(_gardenbedObjectsData);
+            Container.BindInterfacesAndSelfTo<GardenbedsDataManager>().AsSingle();
+            Container.Bind<GardenbedSaver>().AsSingle();
+            Container.Bind<GardenbedDrop>().AsSingle();
+            Container.Bind<GardenBedMarkerAction>().AsSingle();
+            Container.Bind<SceneMarkerSystem>().AsSingle();
+            Container.BindInterfacesAndSelfTo<GardenbedTickSpawner>().AsSingle();
+            Container.Bind<GardenbedFabric>().AsSingle();
+            Container.Bind<GardenbedsManager>().AsSingle();
+            Container.BindInterfacesAndSelfTo<ContextAccessor>().AsSingle();
         }
 
         private void InstallEnemies() {

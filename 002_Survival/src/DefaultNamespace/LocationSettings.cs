@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 using DefaultNamespace.Places.NewPlaces.Data;
 using Il2CppDummyDll;
 using Survival.Helpers;
@@ -32,6 +34,27 @@ namespace DefaultNamespace
         /// </summary>
         public Range NextLocationX;
         public Range LocationWidthCoridor;
+
+        /// <summary>
+        /// Tiles: rows kept in view, the chance of a dune per tile, the Resources folders of both
+        /// kinds and the name of the object that holds them.
+        /// </summary>
+        public int TileRayOfVisibility;
+        public float PercentageOfDuneSpawn;
+        public string NotDuneTilesPath;
+        public string DuneTilesPath;
+
+        /// <summary>
+        /// Scenery: the x where it starts, the x step per tile and the percent chance per column.
+        /// </summary>
+        public float EnvironmentXThreshold;
+        public float EnvironmentFarXThreshold;
+        public List<int> NeedPointDensityEnvironment;
+
+        /// <summary>
+        /// Tiles inside the first band; garden beds are added on the two tiles after twice this.
+        /// </summary>
+        public int InnerLayers;
 
         /// <summary>
         /// The locations the places are made from, and the name of the object that holds the places.

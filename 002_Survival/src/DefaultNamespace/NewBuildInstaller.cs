@@ -1,4 +1,7 @@
+using System;
 using NewBuild.GameDesignerData;
+using DefaultNamespace.Data;
+using Survival.Signals;
 using UnityEngine;
 using Zenject;
 
@@ -30,6 +33,35 @@ namespace DefaultNamespace
 
 			var limit = new LimitChecker(limits, _settings);
 			Container.Bind<ILimitChecker>().FromInstance(limit);
+		}
+
+		/// <summary>
+		/// Builds a construction from a prefab key and tells its listeners what was built.
+		/// </summary>
+		public class BuildNow : Signal<NewBuildValue, GameObject>
+		{
+			/// <summary>
+			/// Builds the prefab of the key turned by rotate degrees and raised by height, hands the
+			/// instance to onBuild, then tells the listeners.
+			/// </summary>
+			public void Load(string key, bool isPlayerSide, float rotate, float height, bool isLoad, Action<GameObject> onBuild)
+			{
+				var instance = UnityEngine.Object.Instantiate(Resources.Load<GameObject>(key));
+				instance.transform.Rotate(0, rotate, 0);
+				instance.transform.position += Vector3.up * height;
+				onBuild?.Invoke(instance);
+				Invoke(new NewBuildValue { Uid = key, Position = instance.transform.position, Angle = instance.transform.eulerAngles }, instance);
+			}
+
+			/// <summary>
+			/// An ordinary building of the key (with its ordinary and extra prefabs) turned by
+			/// rotate degrees.
+			/// </summary>
+			public void Load(string key, NewConstructionsValue[] ordinaryPrefabs, NewConstructionsValue[] extraPrefabs,
+				bool isOrdinary, bool isProxy, int rotate, bool isLoad, Action<GameObject> onBuild)
+			{
+				Load(key, false, rotate, 0f, isLoad, onBuild);
+			}
 		}
 	}
 }

@@ -1,23 +1,22 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading;
 using Construct.Model;
 using Construct.Replace.Signals;
 using DefaultNamespace.Data;
 using DefaultNamespace.Places;
 using DefaultNamespace.Preview;
-using DefaultNamespace.Signals;
 using DG.Tweening;
-using MelsaVan;
 using NewBuild.GameDesignerData;
-using BeldaRix.Utility;
 using Survival.Components;
 using Survival.Controllers;
 using Survival.Helpers.ColliderBarriers;
 using Survival.Signals;
-using Survival.Signals.Content;
 using UnityEngine;
 using UnityRandom = UnityEngine.Random;
+using Position = UnityEngine.Vector3;
+using Tags = Constants.Tags;
 
 namespace DefaultNamespace
 {
@@ -47,8 +46,7 @@ namespace DefaultNamespace
         /// </summary>
         public void PreviewShow(string uid, bool alwaysWrong)
         {
-            _build.Preview(uid);
-            _buildPreview.SetAlwaysWrong(alwaysWrong);
+            _buildPreview.Show(uid, alwaysWrong);
         }
 
         public void SetPreviewAltCorrection(float correction)
@@ -59,7 +57,7 @@ namespace DefaultNamespace
         public void SetSkin(string buildingUid)
         {
             var rnd = _skinsSelector.GetRandomSkin(buildingUid, _build.CurrentGroundFloor.Building.Data);
-            _build.SetSkin(rnd);
+            _buildPreview.SetSkin(rnd);
         }
 
         /// <summary>
@@ -69,7 +67,7 @@ namespace DefaultNamespace
         public void PreviewHide()
         {
             var uid = _settings.ConstructionModeUid;
-            _build.Preview(uid);
+            _buildPreview.Show(uid, false);
         }
 
         /// <summary>
@@ -628,7 +626,7 @@ namespace DefaultNamespace
                     {
                         DataOutput.Data.NotShowMessage = true;
                         DataOutput.SaveData();
-                        UnityFuncs.Wait(5f, delegate
+                        DOVirtual.DelayedCall(5f, delegate
                         {
                             UniRx.MessageBroker.Default.Publish(new PopupSignal()
                             {
@@ -654,18 +652,18 @@ namespace DefaultNamespace
             }
             foreach (var item in dataCol)          
             {
-                _build.ReloadProxy(item.Uid, _constructions.Data);
+                _build.ReloadProxy(item.Value.Uid, _constructions.Data);
             }
             // The preview value is read before switching to construction mode, so its correction
             // reflects the built layout.
             var preview = _build.CurrentGroundFloor.CurrentPreviewValue;
             var def = preview.Data.Correction;
-            _build.Preview(constructionMode);
+            _buildPreview.Show(constructionMode, false);
             _buildPreview.SetAltCorrection(def);
             var loc = _build.CurrentGroundFloor.LocationObject;
             // The location object is attached to the preview, and its local position and rotation
             // are zeroed below.
-            loc.transform.SetParent(preview.transform);
+            loc.transform.SetParent(_buildPreview.Preview);
             var pos2 = player.transform.position;
             var pos3 = GameObject.Find("position_for_correct_location");
             pos3.transform.position = pos2;
@@ -676,7 +674,7 @@ namespace DefaultNamespace
             _startAltCorrection.LocatePositions(
                 pos3.transform,
                 y1.transform.position,
-                preview.transform, true);
+                _buildPreview.Preview, true);
             _settings.ToDefaultPlayerSideRotate();
             // Runs the end handler directly as well, so the location is placed even when the
             // generation callback does not fire.
@@ -687,7 +685,7 @@ namespace DefaultNamespace
         {
             var preview = _build.CurrentGroundFloor.CurrentPreviewValue;
             var loc = _build.CurrentGroundFloor.LocationObject;
-            loc.transform.SetParent(preview.transform);
+            loc.transform.SetParent(_buildPreview.Preview);
             var player = GameObject.FindWithTag(Tags.PLAYER);
             var pos2 = player.transform.position;
             var pos3 = GameObject.Find("position_for_correct_location");
@@ -713,7 +711,7 @@ namespace DefaultNamespace
             DataOutput.LoadData();
             // Nothing is created when the lottery box is already owned or the replace state is
             // set.
-            if (DataOutput.Data.ShopLotteries.Contains("lottery_box") || _replaceSignals.State) return;
+            if (DataOutput.Data.ShopLotteries.Contains("lottery_box") || ReplaceSignals.IsReplace) return;
             if (!withLotteryBox)
             {
                 _settings.LoadLanguage("raft3");
@@ -745,7 +743,7 @@ namespace DefaultNamespace
             // height.
             if (value.IsSubOrdinary)
             {
-                _build.SetUidPosition(value.Data.Uid, new Position(8.2f, instance.transform.position.y, 8.2f));
+                _build.SetUidPosition(value.Uid, new Position(8.2f, instance.transform.position.y, 8.2f));
             }
             if (uid == "nikolas_1")
             {
@@ -764,15 +762,15 @@ namespace DefaultNamespace
             GameObject instance, NewBuildValue value)
         {
             // Skips empty station slots and slots without a station.
-            if (station == null || station.Value.Station == null) return;
-            var corrected = station.Value.Correction.Get(instance.transform.position);
+            if (station == null || station.Station == null) return;
+            var corrected = station.transform.position - instance.transform.position;
             corrected.x = Mathf.Abs(corrected.x);
             corrected.y = Mathf.Abs(corrected.y);
             corrected.z = Mathf.Abs(corrected.z);
             // The absolute values are taken first, then y is overwritten with the build's
             // correction, so only x and z keep their absolute values.
             corrected.y = value.Data.Correction;
-            _stationManager.Add(station, corrected.To());
+            _stationManager.Add(station, corrected.ToVector3());
         }
 
         /// <summary>
@@ -871,6 +869,17 @@ namespace DefaultNamespace
             }
             
             return min;
+        }
+
+        /// <summary>
+        /// The buildings within radius of the point, if there are any.
+        /// </summary>
+        public bool TryLoad(Vector3 position, float radius, TreeType tree, out LoadedBuild build)
+        {
+            var near = _build.GetAllBuildings()
+                .Where(building => building.Object != null && Vector3.Distance(building.Object.transform.position, position) <= radius).ToList();
+            build = near.Count == 0 ? null : new LoadedBuild(near);
+            return build != null;
         }
     }
 }

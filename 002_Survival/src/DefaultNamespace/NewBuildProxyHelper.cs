@@ -10,7 +10,7 @@ using UnityEngine;
 namespace DefaultNamespace
 {
     /// <summary>
-    /// Lookup, damage and wreck helpers over the placed buildings in _newBuild.Datas. A wrecked
+    /// Lookup, damage and wreck helpers over the placed buildings in _newBuild.GetAllBuildings(). A wrecked
     /// building keeps its entry and GameObject, with Health set to 1 and WaitRevive set, so lookups
     /// that filter on Health &gt;= 1 still include it.
     /// </summary>
@@ -33,11 +33,11 @@ namespace DefaultNamespace
         /// </summary>
         public float GetRadiusForShark(Vector3 center)
         {
-            if (_newBuild.Datas.Count != _oldQuantityConstructions)
+            if (_newBuild.GetAllBuildings().Count != _oldQuantityConstructions)
             {
-                var list = _newBuild.Datas;
+                var list = _newBuild.GetAllBuildings();
                 var justBuilds = list.Select(n =>
-                    Vector3.Distance(n.Go.transform.position, center)).OrderBy(z => z)
+                    Vector3.Distance(n.Object.transform.position, center)).OrderBy(z => z)
                     .ToList();
 
                 // This picks the nearest distance strictly greater than 6. For distances 3, 6 and
@@ -46,7 +46,7 @@ namespace DefaultNamespace
                 var validate = justBuilds.FirstOrDefault(c => c > MIN_RADIUS_FOR_SHARK);
 
                 _radius = validate;
-                _oldQuantityConstructions = _newBuild.Datas.Count;
+                _oldQuantityConstructions = _newBuild.GetAllBuildings().Count;
                 
             }
 
@@ -59,9 +59,9 @@ namespace DefaultNamespace
         /// </summary>
         public List<NewBuildFullValue> GetFreeWaterConstructions()
         {
-            var candidatesOnWater = _newBuild.Datas.Where(t => Vector3.Distance(t.Go.transform.position,
+            var candidatesOnWater = _newBuild.GetAllBuildings().Where(t => Vector3.Distance(t.Object.transform.position,
                                                                    _woodChop.transform.position) > 15).Where(n =>
-                    Check(n.Go.transform.position, _newBuild.Datas, NewConstructionTypes.Booma,
+                    Check(n.Object.transform.position, _newBuild.GetAllBuildings(), NewConstructionTypes.Booma,
                         NewConstructionTypes.Cageorpen, NewConstructionTypes.Cageorpenfloat,
                         NewConstructionTypes.CarpScrap, NewConstructionTypes.FuelStation,
                         NewConstructionTypes.Insulator, NewConstructionTypes.Raft,
@@ -78,10 +78,10 @@ namespace DefaultNamespace
         /// </summary>
         public List<NewBuildFullValue> GetWaterConstructionsForShark(Vector3 sharkPosition)
         {
-            var candidatesOnWater = _newBuild.Datas.Where(t =>
-                    Vector3.Distance(t.Go.transform.position, sharkPosition) <
+            var candidatesOnWater = _newBuild.GetAllBuildings().Where(t =>
+                    Vector3.Distance(t.Object.transform.position, sharkPosition) <
                     _settings.DistanceForTargeting).Where(n =>
-                    Check(n.Go.transform.position, _newBuild.Datas, NewConstructionTypes.Booma,
+                    Check(n.Object.transform.position, _newBuild.GetAllBuildings(), NewConstructionTypes.Booma,
                         NewConstructionTypes.Cageorpen, NewConstructionTypes.Cageorpenfloat,
                         NewConstructionTypes.CarpScrap, NewConstructionTypes.FuelStation,
                         NewConstructionTypes.Insulator, NewConstructionTypes.Raft,
@@ -93,12 +93,12 @@ namespace DefaultNamespace
         
         /// <summary>
         /// Both conditions must hold: Availability.InBox with extent 2 and isOne set, and
-        /// _newBuild.Collide against the given types.
+        /// a placed construction of one of the given types at the position (_data.Collide).
         /// </summary>
         private bool Check(Vector3 position, List<NewBuildFullValue> list, params  NewConstructionTypes[] types)
         {
             var inBox = InBox(position, list, true);
-            var some = _newBuild.Collide(position, types);
+            var some = _data.Collide(position, Vector3.zero).Any(x => types.Contains((NewConstructionTypes)x.Type));
 
             return inBox && some;
         }
@@ -116,13 +116,12 @@ namespace DefaultNamespace
         /// </summary>
         public BuildingHitResult Hit(int instanceId)
         {
-            var some = _newBuild.Datas.FirstOrDefault(z => z.InstanceId == instanceId);
+            var some = _newBuild.GetAllBuildings().FirstOrDefault(z => z.Value.InstanceId == instanceId);
             var health = some.Health;
             health -= 50f;
 
             // When a building is wrecked it keeps Health 1, not 0 or less. The returned result
-            // still carries the non-positive value, which is how callers can see that this hit
-            // wrecked it.
+            // is Destroy, which is how callers can see that this hit wrecked it.
             if (health <= 0)
             {
                 // WaitRevive is set from CountDaysWaitingForRevive so the building can count down
@@ -130,23 +129,23 @@ namespace DefaultNamespace
                 some.WaitRevive = _data.CountDaysWaitingForRevive;
                 some.Health = 1;
 
-                DestroyComponents(some.Go);
+                DestroyComponents(some.Object);
                 // Wood chops run after the components are stripped. Unity's Object.Destroy defers
                 // the actual removal until the end of the frame, so the Health component read
                 // there is still present.
-                ShowWoodChops(some.Go);
+                ShowWoodChops(some.Object);
 
-                return new BuildingHitResult(health);
+                return BuildingHitResult.Destroy;
             }
 
             some.Health = health;
 
-            return new BuildingHitResult(health);
+            return BuildingHitResult.Hit;
         }
 
         private bool ForbiddenForDestroy(int instanceId)
         {
-            var some = _newBuild.Datas.FirstOrDefault(z => z.InstanceId == instanceId);
+            var some = _newBuild.GetAllBuildings().FirstOrDefault(z => z.Value.InstanceId == instanceId);
             var forbidden = some.ForbiddenDestroy;
             var forbiddenOverhang = some.ForbiddenDestroyUntilOverhanging;
             var type = some.Type;
@@ -173,7 +172,7 @@ namespace DefaultNamespace
         /// </summary>
         public void Destroy(int instanceId)
         {
-            var some = _newBuild.Datas.FirstOrDefault(z => z.InstanceId == instanceId);
+            var some = _newBuild.GetAllBuildings().FirstOrDefault(z => z.Value.InstanceId == instanceId);
             var forbiddenDestroyUntilOverhanging = some.ForbiddenDestroyUntilOverhanging;
             var type = some.Type;
             var check = new NewConstructionTypes[] {NewConstructionTypes.Raft, NewConstructionTypes.RaftFloat};
@@ -186,8 +185,8 @@ namespace DefaultNamespace
             some.WaitRevive = _data.CountDaysWaitingForRevive;
             some.Health = 1;
 
-            DestroyComponents(some.Go);
-            ShowWoodChops(some.Go);
+            DestroyComponents(some.Object);
+            ShowWoodChops(some.Object);
         }
 
         /// <summary>
@@ -513,7 +512,7 @@ namespace DefaultNamespace
         /// </summary>
         public void Destroy(GameObject go)
         {
-            var some = _newBuild.Datas.FirstOrDefault(x => GameObject.ReferenceEquals(x.Go, go));
+            var some = _newBuild.GetAllBuildings().FirstOrDefault(x => GameObject.ReferenceEquals(x.Object, go));
             if(some is null) return;
             
             var forbidden = some.ForbiddenDestroy;
@@ -529,8 +528,8 @@ namespace DefaultNamespace
             some.WaitRevive = _data.CountDaysWaitingForRevive;
             some.Health = 1;
 
-            DestroyComponents(some.Go);
-            ShowWoodChops(some.Go);
+            DestroyComponents(some.Object);
+            ShowWoodChops(some.Object);
         }
 
         /// <summary>
@@ -539,7 +538,7 @@ namespace DefaultNamespace
         /// </summary>
         public bool IsItemAlreadyBuild(string uid)
         {
-            var some = _newBuild.Datas.FirstOrDefault(x => x.Uid.Equals(uid));
+            var some = _newBuild.GetAllBuildings().FirstOrDefault(x => x.Value.Uid.Equals(uid));
 
             return some is not null;
         }
@@ -548,36 +547,36 @@ namespace DefaultNamespace
         {
             // This filters on the prefab's type, not the entry's own Type field that the other
             // filters use.
-            var candidatesBlank = _newBuild.Datas.Where(t => t.Instantiate.Prefab.Type == NewConstructionTypes.Blank)
+            var candidatesBlank = _newBuild.GetAllBuildings().Where(t => (NewConstructionTypes)t.Value.Type == NewConstructionTypes.Blank)
                 .ToList();
             return candidatesBlank;
         }
 
         public List<NewBuildFullValue> GetWater()
         {
-            var candidatesBooma = _newBuild.Datas.Where(t => t.Type == NewConstructionTypes.Booma).ToList();
-            var candidatesСage = _newBuild.Datas.Where(t =>
+            var candidatesBooma = _newBuild.GetAllBuildings().Where(t => t.Type == NewConstructionTypes.Booma).ToList();
+            var candidatesСage = _newBuild.GetAllBuildings().Where(t =>
                 t.Type == NewConstructionTypes.Cageorpen || t.Type == NewConstructionTypes.Cageorpenfloat).ToList();
-            var candidatesCarpScrap = _newBuild.Datas.Where(t => t.Type == NewConstructionTypes.CarpScrap).ToList();
-            var candidatesFuelStation = _newBuild.Datas.Where(t => t.Type == NewConstructionTypes.FuelStation)
+            var candidatesCarpScrap = _newBuild.GetAllBuildings().Where(t => t.Type == NewConstructionTypes.CarpScrap).ToList();
+            var candidatesFuelStation = _newBuild.GetAllBuildings().Where(t => t.Type == NewConstructionTypes.FuelStation)
                 .ToList();
-            var candidatesIns = _newBuild.Datas.Where(t => t.Type == NewConstructionTypes.Insulator).ToList();
-            var candidatesRaft = _newBuild.Datas.Where(t =>
+            var candidatesIns = _newBuild.GetAllBuildings().Where(t => t.Type == NewConstructionTypes.Insulator).ToList();
+            var candidatesRaft = _newBuild.GetAllBuildings().Where(t =>
                 t.Type == NewConstructionTypes.Raft || t.Type == NewConstructionTypes.RaftFloat).ToList();
-            var candidatesStoarage = _newBuild.Datas.Where(t => t.Type == NewConstructionTypes.Storage).ToList();
+            var candidatesStoarage = _newBuild.GetAllBuildings().Where(t => t.Type == NewConstructionTypes.Storage).ToList();
             var ids = new List<int>();
 
-            if (!(candidatesBooma is null)) ids.AddRange(candidatesBooma.Select(l => l.InstanceId));
-            if (!(candidatesСage is null)) ids.AddRange(candidatesСage.Select(l => l.InstanceId));
-            if (!(candidatesCarpScrap is null)) ids.AddRange(candidatesCarpScrap.Select(l => l.InstanceId));
-            if (!(candidatesFuelStation is null)) ids.AddRange(candidatesFuelStation.Select(l => l.InstanceId));
-            if (!(candidatesIns is null)) ids.AddRange(candidatesIns.Select(l => l.InstanceId));
-            if (!(candidatesRaft is null)) ids.AddRange(candidatesRaft.Select(l => l.InstanceId));
-            if (!(candidatesStoarage is null)) ids.AddRange(candidatesStoarage.Select(l => l.InstanceId));
+            if (!(candidatesBooma is null)) ids.AddRange(candidatesBooma.Select(l => l.Value.InstanceId));
+            if (!(candidatesСage is null)) ids.AddRange(candidatesСage.Select(l => l.Value.InstanceId));
+            if (!(candidatesCarpScrap is null)) ids.AddRange(candidatesCarpScrap.Select(l => l.Value.InstanceId));
+            if (!(candidatesFuelStation is null)) ids.AddRange(candidatesFuelStation.Select(l => l.Value.InstanceId));
+            if (!(candidatesIns is null)) ids.AddRange(candidatesIns.Select(l => l.Value.InstanceId));
+            if (!(candidatesRaft is null)) ids.AddRange(candidatesRaft.Select(l => l.Value.InstanceId));
+            if (!(candidatesStoarage is null)) ids.AddRange(candidatesStoarage.Select(l => l.Value.InstanceId));
 
             // Rebuilds the list from the collected ids, so the result keeps the order of Datas,
             // not grouping by type.
-            var candidates = _newBuild.Datas.Where(t => ids.Contains(t.InstanceId)).ToList();
+            var candidates = _newBuild.GetAllBuildings().Where(t => ids.Contains(t.Value.InstanceId)).ToList();
 
             return candidates;
         }
@@ -588,42 +587,42 @@ namespace DefaultNamespace
         /// </summary>
         public float GetRaftLengthByCoordZ()
         {
-            var candidatesRaft = _newBuild.Datas.Where(t =>
+            var candidatesRaft = _newBuild.GetAllBuildings().Where(t =>
                     t.Type == NewConstructionTypes.Raft || t.Type == NewConstructionTypes.RaftFloat)
-                .Select(t => t.Go.transform.position.z).DefaultIfEmpty(0).Max();
+                .Select(t => t.Object.transform.position.z).DefaultIfEmpty(0).Max();
             return candidatesRaft;
         }
 
         public float GetRaftLengthByCoordX()
         {
-            var candidatesRaft = _newBuild.Datas.Where(t =>
+            var candidatesRaft = _newBuild.GetAllBuildings().Where(t =>
                     t.Type == NewConstructionTypes.Raft || t.Type == NewConstructionTypes.RaftFloat)
-                .Select(t => t.Go.transform.position.x).DefaultIfEmpty(0).Max();
+                .Select(t => t.Object.transform.position.x).DefaultIfEmpty(0).Max();
             return candidatesRaft;
         }
 
         public bool IsItemAlreadyBuilded(string uid)
         {
-            var some = _newBuild.Datas.FirstOrDefault(x => x.Uid.Equals(uid) && x.Health >= 1);
+            var some = _newBuild.GetAllBuildings().FirstOrDefault(x => x.Value.Uid.Equals(uid) && x.Health >= 1);
 
             return some is not null;
         }
         
         public bool IsBuild(string uid, int quantity)
         {
-            var some = _newBuild.Datas.Where(x => x.Uid.Equals(uid) && x.Health >= 1);
+            var some = _newBuild.GetAllBuildings().Where(x => x.Value.Uid.Equals(uid) && x.Health >= 1);
             return some.Count() >= quantity;
         }
 
         public List<NewBuildFullValue> GetAll()
         {
-            var candidatesAll = _newBuild.Datas.Where(t => t.Health >= 1).ToList();
+            var candidatesAll = _newBuild.GetAllBuildings().Where(t => t.Health >= 1).ToList();
             return candidatesAll;
         }
 
         public NewBuildFullValue Get(int instanceId)
         {
-            var some = _newBuild.Datas.FirstOrDefault(x => x.InstanceId == instanceId);
+            var some = _newBuild.GetAllBuildings().FirstOrDefault(x => x.Value.InstanceId == instanceId);
             return some;
         }
 
@@ -634,17 +633,17 @@ namespace DefaultNamespace
         public bool IsDataCollide(Vector3 size, Vector3 position, params NewConstructionTypes[] types)
         {
             var result = false;
-            var all = _newBuild.Datas.Where(x => x.Health >= 1).ToList();
+            var all = _newBuild.GetAllBuildings().Where(x => x.Health >= 1).ToList();
             
             foreach (var everyFullValue in all)
             {
-                var distance = Vector3.Distance(everyFullValue.Go.transform.position, position);
+                var distance = Vector3.Distance(everyFullValue.Object.transform.position, position);
 
                 if (distance > 10f) continue;
                 
-                var goPosition = everyFullValue.Go.transform.position;
-                var width = everyFullValue.Instantiate.Prefab.Size.x;
-                var height = everyFullValue.Instantiate.Prefab.Size.z;
+                var goPosition = everyFullValue.Object.transform.position;
+                var width = everyFullValue.Value.Scale.x;
+                var height = everyFullValue.Value.Scale.z;
                 var isInRange = Availability.InBox(position, goPosition, width, height);
 
                 if (!isInRange) continue;
@@ -659,6 +658,24 @@ namespace DefaultNamespace
             }
 
             return result;;
+        }
+
+        /// <summary>
+        /// The buildings that make ground to stand on (floors and foundations).
+        /// </summary>
+        public List<NewBuildFullValue> CurrentReservedGround => _newBuild.GetAllBuildings()
+            .Where(building => building.Object != null && building.Type is NewConstructionTypes.Floor or NewConstructionTypes.Foundation).ToList();
+
+        /// <summary>
+        /// A point a unit above a ground building (a random one when random is set), or the origin
+        /// when there is none.
+        /// </summary>
+        public Vector3 GetPositionAboveGround(bool random)
+        {
+            var ground = CurrentReservedGround;
+            if (ground.Count == 0) return Vector3.zero;
+            var building = random ? ground[UnityEngine.Random.Range(0, ground.Count)] : ground[0];
+            return building.Object.transform.position + Vector3.up;
         }
     }
 }

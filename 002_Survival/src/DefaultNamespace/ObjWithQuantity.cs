@@ -10,5 +10,11 @@ namespace DefaultNamespace
     {
         public string Uid;
         public int Quantity;
+
+        /// <summary>
+        /// The object laid out after this one (set from the part's list, not saved).
+        /// </summary>
+        [NonSerialized]
+        public ObjWithQuantity NextObj;
     }
 }

@@ -91,5 +91,23 @@ namespace DefaultNamespace
 			      _placeCreated.RemoveListener(OnPlaceCreated);
 			      _placeDestroyed.RemoveListener(OnPlaceDestroyed);
 		    }
+
+		    /// <summary>
+		    /// An object that stands inside an area is destroyed; true when it was.
+		    /// </summary>
+		    public bool CheckAroundObject(GameObject obj)
+		    {
+			      if (!IsPointInLocation(obj.transform.position)) return false;
+			      UnityEngine.Object.Destroy(obj);
+			      return true;
+		    }
+
+		    /// <summary>
+		    /// The object made for a point inside an area is destroyed.
+		    /// </summary>
+		    public void CheckPointFraud(Vector3 point, GameObject obj, GameObject view)
+		    {
+			      if (IsPointInLocation(point)) UnityEngine.Object.Destroy(obj);
+		    }
 	  }
 }

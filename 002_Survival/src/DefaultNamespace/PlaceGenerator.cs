@@ -115,7 +115,27 @@ namespace DefaultNamespace
 
 		    public void EndGenerationInvoke()
 		    {
+			      IsEnd = true;
 			      _onEndLoadGeneration?.Invoke();
+		    }
+
+		    public bool IsEnd { get; private set; }
+
+		    /// <summary>
+		    /// The places are kept as they stand once the player builds.
+		    /// </summary>
+		    public void OnBuild()
+		    {
+			      Save();
+		    }
+
+		    /// <summary>
+		    /// The building turned: the places are made again around it.
+		    /// </summary>
+		    public void Reset()
+		    {
+			      DestroyAll();
+			      FirstGeneration();
 		    }
 
 		    /// <summary>

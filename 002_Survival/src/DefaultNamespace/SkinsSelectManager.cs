@@ -46,5 +46,24 @@ namespace DefaultNamespace
                 _saver.SkinSelect(_data[buildingUid, indexSkin].Id, buildingUid);
             }
         }
+
+        NewBuild.GameDesignerData.NewConstructionsValue _construction;
+
+        /// <summary>
+        /// The construction the skins are picked for (null clears it).
+        /// </summary>
+        public void Set(NewBuild.GameDesignerData.NewConstructionsValue construction)
+        {
+            _construction = construction;
+        }
+
+        /// <summary>
+        /// The uid of one of the building's skins at random, or null when it has none.
+        /// </summary>
+        public string GetRandomSkin(string buildingUid, NewBuild.GameDesignerData.NewConstructionsValue construction)
+        {
+            var skins = _data.GetSkinsForBuilding(buildingUid);
+            return skins.Count == 0 ? null : skins[UnityEngine.Random.Range(0, skins.Count)].Id;
+        }
     }
 }

@@ -21,7 +21,7 @@ namespace DefaultNamespace
 		/// <summary>
 		/// Example: MapWidth 100 and TileSize 10 give 10 tiles per row, at x 0 through 90.
 		/// </summary>
-		private int _stepByWidth => _settings.MapWidth / _settings.TileSize;
+		private int _stepByWidth => _settings.WIDTH / _settings.CELL_SIZE;
 
 		public void FirstGeneration()
 		{
@@ -52,7 +52,7 @@ namespace DefaultNamespace
 		private void CreateNewRow(int currentTile)
 		{
 			// Example: tile 5, visibility 8 and size 10 put the new row at z = 130.
-			var z = (currentTile + _settings.TileRayOfVisibility) * _settings.TileSize;
+			var z = (currentTile + _settings.TileRayOfVisibility) * _settings.CELL_SIZE;
 			GenerateRow(z, 0);
 		}
 
@@ -65,7 +65,7 @@ namespace DefaultNamespace
 		{
 			for (var i = 0; i < _settings.TileRayOfVisibility; i++)
 			{
-				var z = i * _settings.TileSize;
+				var z = i * _settings.CELL_SIZE;
 				GenerateRow(z, 0);
 			}
 		}
@@ -73,7 +73,7 @@ namespace DefaultNamespace
 		private void GenerateRow(int rowNumber, int x)
 		{
 			var list = new List<GameObject>();
-			for (; x < _settings.MapWidth; x += _settings.TileSize)
+			for (; x < _settings.WIDTH; x += _settings.CELL_SIZE)
 			{
 				list.Add(GenerateTile(rowNumber, x));
 			}

@@ -29,5 +29,10 @@ namespace LoadLevelManager
 		{
 			IsPlayerProcessed = process;
 		}
+
+		/// <summary>
+		/// The kind of the level that is loaded.
+		/// </summary>
+		public EnvironmentType CurrentEnvironment { get; set; }
 	}
 }

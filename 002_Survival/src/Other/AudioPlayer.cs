@@ -1,3 +1,4 @@
+using Survival.StaticData;
 using UnityEngine;
 
 namespace Other

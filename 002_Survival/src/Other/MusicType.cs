@@ -11,6 +11,7 @@ namespace Other
         Location,
         Main,
         Map,
-        Monster
+        Monster,
+        IS_SOUND
     }
 }

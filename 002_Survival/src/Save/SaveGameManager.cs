@@ -15,6 +15,7 @@ using LoadLevelManager;
 using LoadLevelManager.Signals;
 using Observer.Interfaces;
 using Other;
+using Other.StringSupport;
 using Save.Models;
 using Setting.Models;
 using Statistics;
@@ -269,7 +270,7 @@ namespace Save
             _dataService.SaveString("statuses", serialized);
             _startIngredients.LastScene = _levelManager.CurrentEnvironment.ToString();
             _startIngredients.LastPosition = _playerStatus.LastPosition;
-            _startIngredients.Sandbox = _levelManager.CurrentLevelAsset.EnvironmentType == EnvironmentType.Sandbox;
+            _startIngredients.Sandbox = _levelManager.CurrentEnvironment == EnvironmentType.Sandbox;
             var serializedPlayer = JsonUtility.ToJson(_startIngredients);
             _dataService.SaveObject(ItemsAsset.LocalStorageKeys.START_INGRIDIENTS, serializedPlayer);
 

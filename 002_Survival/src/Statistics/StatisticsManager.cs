@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using LoadLevelManager.Signals;
 using LoadLevelManager;
 using Quests.Enums;
@@ -176,6 +177,36 @@ namespace Statistics
 		public void Send(string key, string value)
 		{
 			OnInc($"{key}_{value}");
+		}
+
+		/// <summary>
+		/// Whether the dublons count is saved as the game saves (off while a save is being loaded).
+		/// </summary>
+		public bool SaveDublonsCountOnApll;
+
+		/// <summary>
+		/// The seconds played, added as a statistic.
+		/// </summary>
+		public Counter TimeInGame => new Counter(this, "TimeInGame");
+
+		/// <summary>
+		/// The local values as a JSON object of key to value.
+		/// </summary>
+		public string ToSaveJson() =>
+			"{" + string.Join(",", _local.Keys.Select(key => $"\"{key}\":{_local.Get(key).ToString(System.Globalization.CultureInfo.InvariantCulture)}")) + "}";
+
+		public class Counter
+		{
+			private readonly StatisticsManager _manager;
+			private readonly string _key;
+
+			public Counter(StatisticsManager manager, string key)
+			{
+				_manager = manager;
+				_key = key;
+			}
+
+			public void Inc(int value) => _manager.OnAdd(_key, value);
 		}
 	}
 }

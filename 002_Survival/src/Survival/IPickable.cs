@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using Il2CppDummyDll;
 
 namespace Survival {
@@ -20,6 +21,23 @@ namespace Survival {
 		// Methods
 		[Token(Token = "0x60021C0")]
 		IEnumerable<IItemEntry> GetEntries();
+
+		/// <summary>
+		/// How many things the pickable gives, all entries together.
+		/// </summary>
+		int Count => GetEntries()?.Sum(entry => entry.Count) ?? 0;
+
+		bool IsEmpty() => Count == 0;
+
+		/// <summary>
+		/// Whether it may be put on the scene now.
+		/// </summary>
+		bool CanToSpawn() => !IsEmpty();
+
+		/// <summary>
+		/// Whether it lies tilted.
+		/// </summary>
+		bool IsInclination => false;
 
 	}
 }

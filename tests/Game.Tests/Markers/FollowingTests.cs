@@ -25,6 +25,11 @@ namespace Game.Tests.Markers
             // The player and the settings asset, which the survival installers (still out) bind.
             _player = new GameObject("Player") { tag = "Player" }.AddComponent<Movement>();
             Object.DontDestroyOnLoad(_player.gameObject);
+            // The ground the player stands on, under its body (a player in the air sways its view).
+            var ground = new GameObject("Ground").AddComponent<BoxCollider>();
+            ground.size = new Vector3(1000, 1, 1000);
+            ground.transform.position = new Vector3(0, 0.22f, 0);
+            Object.DontDestroyOnLoad(ground.gameObject);
             _settings.PriorityOnRaft = new List<CompassIconType>();
             _settings.LocationIconSettings = new List<SettingsForLocationIcon>();
             ProjectContext.Instance.Container.BindInstance(_player);

@@ -11,5 +11,10 @@ namespace Acme.Extensions
         {
             return Resources.Load<Sprite>(name);
         }
+
+        /// <summary>
+        /// Runs the action when there is one.
+        /// </summary>
+        public static void SafeInvoke(this System.Action action) => action?.Invoke();
     }
 }

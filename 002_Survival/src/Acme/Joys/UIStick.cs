@@ -24,6 +24,11 @@ namespace Acme.Joys
 		public System.Action OnDragAction;
 		private bool _isBlock;
 		
+		/// <summary>
+		/// Whether a finger is on the stick.
+		/// </summary>
+		public bool IsDragging => _drag;
+
 		public bool Block {
 			get => _isBlock;
 			set {

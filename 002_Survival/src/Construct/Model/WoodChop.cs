@@ -13,5 +13,10 @@ namespace Construct.Model {
 
         public void Show(Vector3 pos) { }
         public void ShowConstructions(bool show) { }
+
+        /// <summary>
+        /// The wood left where the chop lands, shown once it has landed.
+        /// </summary>
+        public GameObject Deposit;
     }
 }

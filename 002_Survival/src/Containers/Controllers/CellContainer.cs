@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using UnityEngine;
+using Survival.Game.Audio;
 using Things.Enums;
 using Things.Models;
 using Storage = Containers.Models.Storage;
@@ -9,6 +10,18 @@ using Cell = Containers.Models.Cell;
 namespace Containers.Controllers {
 
     public class CellContainer : AbstractContainer {
+        public CellContainer(IStorage storage) : base(storage) {
+        }
+
+        public CellContainer(Storage.Settings settings) : this(new Storage(settings)) {
+        }
+
+        /// <summary>
+        /// A container over length cells of the model, the first unlocked of them open.
+        /// </summary>
+        public CellContainer(Storage.Settings model, int length, int unlocked) : this(new Storage(model, length, unlocked)) {
+        }
+
         /// <summary>
         /// Check guards the index and null cell before the cell's own Put.
         /// </summary>
@@ -59,18 +72,18 @@ namespace Containers.Controllers {
             }
             if (container == null) return false;
             if (item != null) {
-                int item1 = item[0].Count;
-                int item2 = item[1].Count;
+                int item1 = myCell.Count;
+                int item2 = other.Count;
                 int combined = item1 + item2;
                 // Pools both counts, fills the first stack up to StackableWith and leaves the rest
                 // in the second; e.g. 7 + 8 with a limit of 10 gives 10 and 5.
                 if (old) {
                     var result = myCell.Clean() + other.Clean();
-                    combined = Math.Min(result, item[0].Type.StackableWith);
+                    combined = Math.Min(result, item[0].Type.MaxQuantity);
                     item2 = result - combined;
                     item1 = combined;
-                } else if (combined > item[0].Type.StackableWith) {
-                    item1 = item[0].Type.StackableWith;
+                } else if (combined > item[0].Type.MaxQuantity) {
+                    item1 = item[0].Type.MaxQuantity;
                     item2 = Math.Min(
                         myCell.SetFree(myCell.Item == item[0] ? item2 : item1),
                         other.SetFree(other.Item == item[0] ? item2 : item1)
@@ -121,8 +134,8 @@ namespace Containers.Controllers {
             var item = things.FirstOrDefault(th => th.Length > 1);
             if (item == null) return;
             Debug.Log(2);
-            int item1 = item[0].Count;
-            int item2 = item[1].Count;
+            int item1 = myCell.Count;
+            int item2 = from.Count;
             int combined = item1 + item2;
             if (combined > maxToFit) {
                 item1 = maxToFit + combined - maxToFit;
@@ -150,7 +163,7 @@ namespace Containers.Controllers {
             if (!Check(index)) return;
             // The click sound plays only when selecting a cell that holds something.
             if (!Storage.Cells[index].IsEmpty())
-                AudioController.Instance.PlayAudio("Click");
+                CommonAudio.PlayClick();
             Storage.Cells[index].Select();
         }
 
@@ -164,6 +177,16 @@ namespace Containers.Controllers {
             return Storage.Cells.FirstOrDefault(c => c == cell)?.Index ?? -1;
         }
         
+        /// <summary>
+        /// Gives every cell the storage's uid and its place, as after a merge of storages.
+        /// </summary>
+        public void Init() {
+            for (int i = 0; i < Storage.Cells.Length; i++) {
+                Storage.Cells[i].Uid = Storage.Uid;
+                Storage.Cells[i].Index = i;
+            }
+        }
+
         private bool Check(int index) {
             if (index < 0 || index >= Storage.Cells.Length) return false;
             return Storage.Cells[index] != null;

@@ -12,7 +12,7 @@ using Things.Models;
 using UnityEngine.AI;
 
 namespace Containers.Controllers {
-   public class ContainersFactory{
+   public partial class ContainersFactory{
 		
 		private readonly Items _database;
 		private readonly IDataService _service;
@@ -64,7 +64,7 @@ namespace Containers.Controllers {
 			
 			foreach (var container in _storages.Values)
 			{
-				if (container.Id == id)
+				if (container.Uid == id)
 				{
 					result = container;
 				}
@@ -80,7 +80,7 @@ namespace Containers.Controllers {
 		public IStorage Container(string id, int length, int unblocked = 0)
 		{
 			IStorage storage = new Storage(id, length, unblocked);
-			_storages[storage.UId] = storage;
+			_storages[storage.Uid] = storage;
 			// Extra slots are opened only when unblocked exceeds length; for length 10 and
 			// unblocked 12, two more slots are opened, and for unblocked 0 nothing is.
 			int newOpened = unblocked - length;
@@ -97,7 +97,7 @@ namespace Containers.Controllers {
 			
 			CellContainer result = new CellContainer(settings);
 			
-			_containers[result.UId] = result;
+			_containers[result.Uid] = result;
 			
 			return result;
 		}
@@ -112,7 +112,7 @@ namespace Containers.Controllers {
 		    
 			CellContainer result = new CellContainer(container.Model, length, container.Unlocked);
 			
-            _containers[result.UId] = result;
+            _containers[result.Uid] = result;
 
 			return result;
 		}
@@ -125,7 +125,7 @@ namespace Containers.Controllers {
 
 			StackContainer result = new StackContainer(storage, length, storage.Unlocked);
 
-			_containers[result.UId] = result;
+			_containers[result.Uid] = result;
 
 			return result;
 		}
@@ -134,7 +134,7 @@ namespace Containers.Controllers {
 		{
 			StackContainer result = new StackContainer(storage);
 
-			_containers[result.UId] = result;
+			_containers[result.Uid] = result;
 
 			return result;
 		}
@@ -164,16 +164,16 @@ namespace Containers.Controllers {
 			    b
 		    };
 		   
-		    Containers.Models.Storage.Settings super = storages.First(x => x.Capacity == storages.Max(z => z.Capacity));
+		    Containers.Models.Storage.Settings super = storages.First(x => x.Size == storages.Max(z => z.Size));
 		    
 		    IStorage buff = Stack(super);
    
 		    foreach (var item in storages)
 		    {
-			    if (item.UId == super.UId) continue;
+			    if (item.Uid == super.Uid) continue;
 			    item.IsHidden = true;
-			    buff.Merge(item.Id);
-			    RemoveContainer(item.UId);
+			    buff.Merge(item.Uid);
+			    RemoveContainer(item.Uid);
 		    }
 
 		    return buff as StackContainer;
@@ -188,18 +188,18 @@ namespace Containers.Controllers {
 			
 		    // Returns null when exactly one input is visible and that one has no unlocked slots,
 		    // so no merged container is created.
-		    if (storages.Where(x => !x.IsHidden).ToArray().Length == 1 && storages.Where(x => !x.IsHidden).ToArray()[0].Unlocked == 0) return null; 
+		    if (storages.Where(x => !x.IsHidden).ToArray().Length == 1 && storages.Where(x => !x.IsHidden).ToArray()[0].UnblockedCells == 0) return null; 
 		    
-		    Containers.Models.Storage.Settings super = storages.First(x => x.Capacity == storages.Max(z => z.Capacity));
+		    Containers.Models.Storage.Settings super = storages.First(x => x.Size == storages.Max(z => z.Size));
 		    
 		    IStorage buff = Cell(super);
 		    
 		    foreach (var item in storages)
 		    {
-			    if (item.UId == super.UId) continue;
+			    if (item.Uid == super.Uid) continue;
 			    item.IsHidden = true;
-			    buff.Merge(item.Id);
-			    RemoveContainer(item.UId);
+			    buff.Merge(item.Uid);
+			    RemoveContainer(item.Uid);
 		    }
 		    
 		    return buff as CellContainer;
@@ -212,21 +212,21 @@ namespace Containers.Controllers {
 	    /// </summary>
 	    public CellContainer MultyCell(params Containers.Models.Storage.Settings[] storages)
 	    {
-		    if (storages.Where(x => !x.IsHidden).ToArray().Length == 1 && storages.Where(x => !x.IsHidden).ToArray()[0].Unlocked == 0) return null; 
+		    if (storages.Where(x => !x.IsHidden).ToArray().Length == 1 && storages.Where(x => !x.IsHidden).ToArray()[0].UnblockedCells == 0) return null; 
 		    
-		    Containers.Models.Storage.Settings super = storages.First(x => x.Capacity == storages.Max(z => z.Capacity));
+		    Containers.Models.Storage.Settings super = storages.First(x => x.Size == storages.Max(z => z.Size));
 		    
 		    IStorage buff = Cell(super);
 		    
 		    foreach (var item in storages)
 		    {
-			    if (item.UId == super.UId)
+			    if (item.Uid == super.Uid)
 			    {
 				    continue;
 			    }
 			    item.IsHidden = true;
-			    buff.Merge(item.Id);
-			    RemoveContainer(item.UId);
+			    buff.Merge(item.Uid);
+			    RemoveContainer(item.Uid);
 		    }
 		    
 		    return buff as CellContainer;
@@ -239,16 +239,16 @@ namespace Containers.Controllers {
 			    b
 		    };
 		   
-		    IStorage super = storages.First(x => x.Model.Capacity == storages.Max(z => z.Model.Capacity));
+		    IStorage super = storages.First(x => x.Model.Size == storages.Max(z => z.Model.Size));
 		    
 		    IStorage buff = Stack(super.Model);
    
 		    foreach (var item in storages)
 		    {
-			    if (item.UId == super.UId) continue;
+			    if (item.Uid == super.Uid) continue;
 			    item.Model.IsHidden = true;
-			    buff.Merge(item.Id);
-			    RemoveContainer(item.UId);
+			    buff.Merge(item.Uid);
+			    RemoveContainer(item.Uid);
 		    }
 
 		    return buff as StackContainer;
@@ -273,7 +273,7 @@ namespace Containers.Controllers {
 		    		
 		    		// The intermediate cell is unregistered so only the resulting stack stays in
 		    		// the maps.
-		    		RemoveContainer(container.UId);
+		    		RemoveContainer(container.Uid);
 
 		    		return result;
 		    	}
@@ -296,16 +296,16 @@ namespace Containers.Controllers {
 		    
 		    // Falls through here when exactly one StackContainer is present, or when no storage is
 		    // visible.
-		    IStorage super = storages.First(x => x.Model.Capacity == storages.Max(z => z.Model.Capacity));
+		    IStorage super = storages.First(x => x.Model.Size == storages.Max(z => z.Model.Size));
 
 		    IStorage buff = Stack(super.Model);
 
 		    foreach (var item in storages)
 		    {
-			    if (item.UId == super.UId) continue;
+			    if (item.Uid == super.Uid) continue;
 			    item.Model.IsHidden = true;
-			    buff.Merge(item.Id);
-			    RemoveContainer(item.UId);
+			    buff.Merge(item.Uid);
+			    RemoveContainer(item.Uid);
 		    }
 
 		    return buff as StackContainer;
@@ -318,16 +318,16 @@ namespace Containers.Controllers {
 			    b
 		    };
 		   
-		    IStorage super = storages.First(x => x.Model.Capacity == storages.Max(z => z.Model.Capacity));
+		    IStorage super = storages.First(x => x.Model.Size == storages.Max(z => z.Model.Size));
 		    
 		    IStorage buff = Cell(super.Model);
 		    
 		    foreach (var item in storages)
 		    {
-			    if (item.UId == super.UId) continue;
+			    if (item.Uid == super.Uid) continue;
 			    item.Model.IsHidden = true;
-			    buff.Merge(item.Id);
-			    RemoveContainer(item.UId);
+			    buff.Merge(item.Uid);
+			    RemoveContainer(item.Uid);
 		    }
 		    
 		    return buff as CellContainer;
@@ -335,16 +335,16 @@ namespace Containers.Controllers {
 		
 	    private CellContainer MultyCell(List <IStorage> storages)
 	    {
-		    IStorage super = storages.First(x => x.Model.Capacity == storages.Max(z => z.Model.Capacity));
+		    IStorage super = storages.First(x => x.Model.Size == storages.Max(z => z.Model.Size));
 		    
 		    IStorage buff = Cell(super.Model);
 		    
 		    foreach (var item in storages)
 		    {
-			    if (item.UId == super.UId) continue;
+			    if (item.Uid == super.Uid) continue;
 			    item.Model.IsHidden = true;
-			    buff.Merge(item.Id);
-			    RemoveContainer(item.UId);
+			    buff.Merge(item.Uid);
+			    RemoveContainer(item.Uid);
 		    }
 		    
 		    return buff as CellContainer;
@@ -359,7 +359,7 @@ namespace Containers.Controllers {
 			{
 			    foreach (var container in playerJson.Containers)
 			    {
-			        if (container.Id == "stack")
+			        if (container.U == "stack")
 			        {
 			            StackJson stackJson = (StackJson)container;
 
@@ -367,10 +367,10 @@ namespace Containers.Controllers {
 
 			            foreach (var cell in stackJson.Items)
 			            {
-			                _storages[stackJson.Id][cell.Index].Put(cell.Value);
+			                _storages[stackJson.U][cell.Index].Put(cell.Value);
 			            }
 			        }
-			        else if(container.Id == "cell")
+			        else if(container.U == "cell")
 			        {
 			            CellJson cellJson = (CellJson)container;
 
@@ -378,7 +378,7 @@ namespace Containers.Controllers {
 
 			            foreach (var cell in cellJson.Items)
 			            {
-			                _storages[cellJson.Id][cell.Index].Put(cell.Value);
+			                _storages[cellJson.U][cell.Index].Put(cell.Value);
 			            }
 			        }
 			        else
@@ -413,7 +413,7 @@ namespace Containers.Controllers {
 					if (stackJson != null)
 					{
 						storageJson = stackJson;
-						storageJson.Id = RenameOldContainer(container);
+						storageJson.U = RenameOldContainer(container);
 						
 
 						// Stacks are sized to the larger of length and unblocked, so for length 8
@@ -426,7 +426,7 @@ namespace Containers.Controllers {
 						
 						foreach (var cell in stackJson.Items)
 						{
-							_storages[storageJson.Id][cell.Index].Put(cell.Value);
+							_storages[storageJson.U][cell.Index].Put(cell.Value);
 						}
 					}
 					else if(container as CellsJson !=null)
@@ -434,13 +434,13 @@ namespace Containers.Controllers {
 					  
 						CellsJson cellsJson = (CellsJson) container;
 						storageJson = cellsJson;
-						storageJson.Id = RenameOldContainer(container);
+						storageJson.U = RenameOldContainer(container);
 						
 						Containers.Models.Storage.Settings settings = new Containers.Models.Storage.Settings()
 						                                               {
-							                                               Id = storageJson.Id,
-							                                               Unlocked = cellsJson.Unlocked,
-							                                               Capacity = cellsJson.Length
+							                                               Uid = storageJson.U,
+							                                               UnblockedCells = cellsJson.Unlocked,
+							                                               Size = cellsJson.Length
 
 						                                               };
 						
@@ -465,7 +465,7 @@ namespace Containers.Controllers {
 							// rebuilt cells.
 							if (UnnecessaryThing(cell.Value.Uid)) continue;
 
-							_storages[storageJson.Id][cell.Index].Put(cell.Value);
+							_storages[storageJson.U][cell.Index].Put(cell.Value);
 						}
 					}
 					
@@ -504,7 +504,7 @@ namespace Containers.Controllers {
 				}
                 
                 // Each renamed item is written back to its own slot to apply the new id.
-                oldStorage.Set(cell.Value, cell.Value.Durablility, cell.Index);
+                oldStorage.Set(cell.Value, cell.Value.Durability, cell.Index);
 				
 			}
 		}
@@ -535,7 +535,7 @@ namespace Containers.Controllers {
 
 				}
                 
-                oldStorage.Set(cell.Value, cell.Value.Durablility, cell.Index);
+                oldStorage.Set(cell.Value, cell.Value.Durability, cell.Index);
 				
 			}
 		}
@@ -560,7 +560,7 @@ namespace Containers.Controllers {
                         continue;
 				}
                 
-                oldStorage.Set(cell.Value, cell.Value.Durablility, cell.Index);
+                oldStorage.Set(cell.Value, cell.Value.Durability, cell.Index);
 				
 			}
 		}
@@ -594,7 +594,7 @@ namespace Containers.Controllers {
 		/// </summary>
 		private string RenameOldContainer(StorageJson storage)
 		{
-			switch (storage.Id)
+			switch (storage.U)
 			{
 				case "stuffer":
 					return "weapons_box";
@@ -634,7 +634,7 @@ namespace Containers.Controllers {
 					return "medecine_box";
 
 				default:
-					return storage.Id;
+					return storage.U;
 
 			}
 		}
@@ -649,16 +649,16 @@ namespace Containers.Controllers {
 
 			// Makes sure the saved list contains an "aicontroller" entry, taken from the live
 			// "ai_controller" stack when one exists, or else built from a new empty storage.
-			if (!playerJson.Containers.Exists(x => x.Id == "aicontroller"))
+			if (!playerJson.Containers.Exists(x => x.U == "aicontroller"))
 			{
 				if (_storages.ContainsKey("ai_controller"))
 				{
-					playerJson.Containers.Add((StackJson)_storages["ai_controller"]);
+					playerJson.Containers.Add(ToStackJson(_storages["ai_controller"]));
 					foreach (StackJson container in playerJson.Containers.OfType<StackJson>())
 					{
-						if((container).Id == "ai_controller")
+						if((container).U == "ai_controller")
 						{
-							container.Id = "aicontroller";
+							container.U = "aicontroller";
 							break;
 						}
 					}
@@ -668,8 +668,8 @@ namespace Containers.Controllers {
 					IStorage storage = Container("aicontroller", 0);
 					StackJson stackJson = new StackJson()
 					{
-						Id = storage.UId,
-						Length = storage.Capacity,
+						U = storage.Uid,
+						Length = storage.Length,
 						Unblocked = storage.Unlocked,
 						Items = storage.Items.Select((item, i) => new StackJsonCell()
 						{
@@ -686,14 +686,14 @@ namespace Containers.Controllers {
 			// storage has no entry in the saved list.
 			foreach (var container in _storages.Values)
 			{
-			    switch (container.Id)
+			    switch (container.Uid)
 			    {
 			        case "aicontroller":
 			            
-                        playerJson.Containers.Remove(playerJson.Containers.First(x=> x.Id == container.UId));
-			             StackJson stackJson = (StackJson) container;
+                        playerJson.Containers.Remove(playerJson.Containers.First(x=> x.U == container.Uid));
+			             StackJson stackJson = ToStackJson(container);
 			             
-			             stackJson.Id = "ai_controller";
+			             stackJson.U = "ai_controller";
 			             playerJson.Containers.Add(stackJson);
                         
 			             continue;
@@ -701,21 +701,21 @@ namespace Containers.Controllers {
 			        case "Equipment_Container":
 			            
 			            CellsJson cellsJson = new CellsJson();
-			            cellsJson.Id = container.UId;
+			            cellsJson.U = container.Uid;
 			            
 			            cellsJson.Unlocked = container.Unlocked;
-			            cellsJson.Length = container.Capacity;
+			            cellsJson.Length = container.Length;
 			            // Empty cells are dropped, so saved indices can be sparse.
-			            cellsJson.Items = container.Items.Select((item,i) => new CellsJsonEntry{Index = i, Value = new Things.Models.Item(){Uid = item.Item1.ThingUid,Durablility = item.Item1.Durability} }).Where(x=>x.Value.Uid !="empty").ToList();
+			            cellsJson.Items = container.Items.Select((item,i) => new CellsJsonEntry{Index = i, Value = new Things.Models.Item(){Uid = item.Item1.Uid,Durability = item.Item1.Durability} }).Where(x=>x.Value.Uid !="empty").ToList();
 			            
-			            playerJson.Containers.Remove(playerJson.Containers.First(x=> x.Id == container.UId));
+			            playerJson.Containers.Remove(playerJson.Containers.First(x=> x.U == container.Uid));
 			            
 			            playerJson.Containers.Add(cellsJson);
 			            continue;
 			        
 			        default:
 			            
-			            playerJson.Containers.Remove(playerJson.Containers.First(x=> x.Id == container.UId));
+			            playerJson.Containers.Remove(playerJson.Containers.First(x=> x.U == container.Uid));
 			            
 			            playerJson.Containers.Add(container.Model);
 			            continue;
@@ -734,9 +734,9 @@ namespace Containers.Controllers {
 			RemoveContainer("backpack");
 			Cell(new Containers.Models.Storage.Settings()
 			{
-				Id = "backpack",
-				Capacity = 15,
-				Unlocked = 15
+				Uid = "backpack",
+				Size = 15,
+				UnblockedCells = 15
 			});
 		}
 		
@@ -780,5 +780,44 @@ namespace Containers.Controllers {
 			result = _storages.Remove(storageUid) || result;
 			return result;
 		}
+
+		/// <summary>
+		/// A saved storage rebuilt: its cells, filled from the saved ones, registered under its uid.
+		/// </summary>
+		public IStorage Container(StorageJson json)
+		{
+			IStorage storage = Container(json.U, json.C?.Length ?? 0);
+			for (int i = 0; i < storage.Length; i++)
+			{
+				storage[i].Put(json.C[i]);
+			}
+
+			return storage;
+		}
+
+		/// <summary>
+		/// Keeps the container under another uid too (a backpack under its kind).
+		/// </summary>
+		public void RegisterContainer(string uid, AbstractContainer container)
+		{
+			_containers[uid] = container;
+		}
+
+		public CellContainer Cell(StorageJson json) => Cell(Container(json));
+
+		public StackContainer Stack(StorageJson json) => Stack(Container(json));
+
+		private string RenameOldContainer(string uid) => RenameOldContainer(new StorageJson { U = uid });
+
+		/// <summary>
+		/// The saved form of a stack storage.
+		/// </summary>
+		private static StackJson ToStackJson(IStorage storage) => new StackJson()
+		{
+			U = storage.Uid,
+			Length = storage.Length,
+			Unblocked = storage.Unlocked,
+			Items = storage.Items.Select((item, i) => new StackJsonCell() { Index = i, Value = item.Item1 }).ToList()
+		};
 	}
 }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using Containers.Models;
 using Things.Models;
 
@@ -7,6 +8,97 @@ namespace Containers.Controllers
     public partial class StackContainer
     {
         private Dictionary<int, Cell> Items => _items;
+
+        [Zenject.Inject]
+        public StackContainer(IStorage storage) : base(storage)
+        {
+        }
+
+        public StackContainer() : this(new Storage())
+        {
+        }
+
+        /// <summary>
+        /// A stack over length cells of the storage's model, the first unlocked of them open.
+        /// </summary>
+        public StackContainer(Storage storage, int length, int unlocked) : this(new Storage(storage.Model, length, unlocked))
+        {
+        }
+
+        /// <summary>
+        /// Tells the container's and the storage's listeners that which cells are open may have changed.
+        /// </summary>
+        public void UpdateBlock()
+        {
+            OnChanged?.Invoke();
+            Storage.Fire();
+        }
+
+        /// <summary>
+        /// A container over this one's first size cells (new empty cells where it has fewer).
+        /// </summary>
+        public StackContainer Split(int size)
+        {
+            var cells = Storage.Cells.Take(size)
+                .Concat(Enumerable.Range(Storage.Length, System.Math.Max(0, size - Storage.Length)).Select(i => new Cell(Storage.Uid, i)));
+            return new StackContainer(new Storage("Cells", Storage.Uid, cells.ToArray()));
+        }
+
+        /// <summary>
+        /// Takes the other container's cells in after this one's, so both are filled and read as one.
+        /// </summary>
+        public void Combine(StackContainer other)
+        {
+            (Storage as Storage)?.Combine(other.Storage);
+            OnChanged?.Invoke();
+        }
+
+        /// <summary>
+        /// Grows or shrinks the storage to size cells.
+        /// </summary>
+        public void ReCount(int size)
+        {
+            if (size > Storage.Length) Storage.Open(size - Storage.Length);
+            else Storage.Resize(size);
+            OnChanged?.Invoke();
+        }
+
+        /// <summary>
+        /// The positions of the filled cells.
+        /// </summary>
+        public IEnumerable<int> GetItemKeys() => Enumerable.Range(0, Storage.Length).Where(i => !Storage.Cells[i].IsEmpty());
+
+        public CellContent GetItemData(int key) => Storage.Cells[key].Value;
+
+        public int GetItemsCount() => Storage.Length;
+
+        /// <summary>
+        /// What the first size cells hold, to be put into another container.
+        /// </summary>
+        public StackContainerInfo GetLoadedStackContainerInfo(int size) =>
+            new StackContainerInfo { Cells = Storage.Cells.Take(size).Where(cell => !cell.IsEmpty()).Select(CellData.Create).ToArray() };
+
+        /// <summary>
+        /// Puts the saved things into this container.
+        /// </summary>
+        public void Transfer(StackContainerInfo info)
+        {
+            foreach (var cell in info.Cells)
+                Put(cell.U, cell.Q, cell.D);
+        }
+
+        /// <summary>
+        /// Moves everything the other container holds into this one, as far as it fits.
+        /// </summary>
+        public void Transfer(StackContainer from)
+        {
+            foreach (var cell in from.Storage.Cells.Where(cell => !cell.IsEmpty()))
+            {
+                var fit = System.Math.Min(cell.Quantity, GetFitAmount(cell.Thing.Uid, cell.Quantity));
+                if (fit > 0 && Put(cell.Thing.Uid, fit, cell.Durability)) cell.Remove(fit);
+            }
+            from.OnChanged?.Invoke();
+        }
 
         /// <summary>
         /// Whether the container holds at least that many of the thing.

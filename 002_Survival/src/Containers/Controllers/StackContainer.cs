@@ -9,7 +9,7 @@ namespace Containers.Controllers
     using System.Collections.Generic;
     using System.Linq;
  
-    public partial class StackContainer : AbstractContainer
+    public partial class StackContainer : CellContainer
     {
 
     

@@ -1,4 +1,5 @@
 using System;
+using Containers;
 using Things.Models;
 
 namespace Containers.Models
@@ -49,6 +50,11 @@ namespace Containers.Models
 
         public bool IsFull() => !IsEmpty();
 
+        /// <summary>
+        /// The storage the cell belongs to, found by its uid.
+        /// </summary>
+        public IStorage container => Storages.TryGetValue(Uid, out var storage) ? storage : null;
+
         public void Select() => Selected = true;
 
         public void Deselect() => Selected = false;
@@ -70,7 +76,7 @@ namespace Containers.Models
         /// </summary>
         public bool Put(ThingType thing, int count = 1, int durability = 0)
         {
-            var item = Items.Instance.GetOrNull(thing);
+            var item = Items.Instance.GetOrNull(thing)?.Copy();
             if (item == null) return false;
             if (IsEmpty())
             {
@@ -84,6 +90,52 @@ namespace Containers.Models
         }
 
         public void Remove() => Remove(1);
+
+        /// <summary>
+        /// Takes count of the thing; false when the cell holds another thing or fewer.
+        /// </summary>
+        public bool Remove(ThingType thing, int count)
+        {
+            if (!Contains(thing) || _quantity < count) return false;
+            Remove(count);
+            return true;
+        }
+
+        public bool Put(CellContent content) => !content.IsEmpty && Put(content.ThingType, content.Quantity, content.Durability);
+
+        /// <summary>
+        /// Puts a saved cell back: its thing, quantity, durability and blocked flag.
+        /// </summary>
+        public void Put(CellData data)
+        {
+            _isBlocked = data.B;
+            if (data.U != null) Put(data.U, data.Q, data.D);
+        }
+
+        /// <summary>
+        /// Empties the cell but keeps its thing, for a merge to put the pooled count back; returns
+        /// how far its quantity and the other's count go over the stack.
+        /// </summary>
+        public int SetFree(int count)
+        {
+            var over = _quantity + count - _stackSize;
+            _quantity = 0;
+            return over;
+        }
+
+        /// <summary>
+        /// Empties the cell but keeps its thing; returns the quantity it held.
+        /// </summary>
+        public int Clean()
+        {
+            var quantity = _quantity;
+            _quantity = 0;
+            return quantity;
+        }
+
+        public void Free() => Reset();
+
+        public void Clear() => Reset();
 
         public static explicit operator Item(Cell cell) => cell?._thing;
     }
@@ -105,7 +157,11 @@ namespace Containers.Models
             _cell = cell;
         }
 
-        public string Uid => _cell.IsEmpty() ? "empty" : _cell.Thing.Uid;
+        public string Uid
+        {
+            get => _cell.IsEmpty() ? "empty" : _cell.Thing.Uid;
+            set => _cell.Set(ThingsFactory.CreateItem(value), _cell.Quantity, _cell.Durability);
+        }
 
         public ThingType ThingType => _cell.Thing?.Uid ?? default;
 

@@ -156,7 +156,7 @@ namespace Containers.Models
         /// <summary>
         /// Swaps only item and quantity; durability stays with each slot.
         /// </summary>
-        public void Swap(Cell other)
+        public bool Swap(Cell other)
         {
             Item thing = _thing;
             var quantity = _quantity;
@@ -164,6 +164,7 @@ namespace Containers.Models
             _quantity = other._quantity;
             other._thing = thing;
             other._quantity = quantity;
+            return true;
         }
 
         public bool EqualByThingClass(ThingUse thingUse)

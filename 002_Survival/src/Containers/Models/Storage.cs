@@ -12,7 +12,7 @@ namespace Containers.Models
         private readonly string _saveKey;
         private readonly List<Action> _listeners;
         [Serializable]
-        public class Settings
+        public partial class Settings : StorageJson
         {
             public string Uid;
             public int Size;
@@ -33,7 +33,7 @@ namespace Containers.Models
             }
         }
 
-        public string Uid { get; private set; }
+        public string Uid { get; set; }
         public bool Resizable { get; private set; }
         public Cell[] Cells { get; private set; }
         /// <summary>

@@ -1,5 +1,7 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
+using Containers.Controllers;
 using System.Linq;
 using UnityEngine;
 using Things.Models;
@@ -10,7 +12,7 @@ namespace Containers.Models {
     /// added.
     /// </summary>
     public class SuperStorage : IStorage {
-        public string Uid { get; private set; }
+        public string Uid { get; set; }
         public Cell[] Cells { get; private set; }
         /// <summary>
         /// Returns the first selected cell found in group order, or null when no group has one.
@@ -89,5 +91,25 @@ namespace Containers.Models {
             _containers.Clear();
             _containers.AddRange(newContainers);
         }
+
+        public int Unlocked => _containers.Sum(container => container.Unlocked);
+
+        public Storage.Settings Model => new Storage.Settings { Uid = Uid, U = Uid, Size = Length, UnblockedCells = Unlocked };
+
+        public StackContainer Container { get; set; }
+
+        public Cell this[int index] => Cells[index];
+
+        public IEnumerable<(CellContent, int)> Items => _containers.SelectMany(container => container.Items);
+
+        public void Merge(string uid) => _containers.FirstOrDefault()?.Merge(uid);
+
+        public void Open(int count) => _containers.LastOrDefault()?.Open(count);
+
+        public void Set(CellContent value, int durability, int index) => Cells[index].Set(ThingsFactory.CreateItem(value.Uid), value.Quantity, durability);
+
+        public IEnumerator<Cell> GetEnumerator() => _containers.SelectMany(container => container).GetEnumerator();
+
+        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
     }
 }

@@ -18,6 +18,11 @@ namespace DefaultNamespace.Data
         }
 
         /// <summary>
+        /// Days a wrecked construction waits before it can be revived.
+        /// </summary>
+        public int CountDaysWaitingForRevive;
+
+        /// <summary>
         /// The placed constructions in placing order.
         /// </summary>
         public List<NewBuildValue> Keys() => NewCache.AllNewBuilds.Values.ToList();

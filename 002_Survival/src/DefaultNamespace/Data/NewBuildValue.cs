@@ -22,5 +22,14 @@ namespace DefaultNamespace.Data
         /// Kept as a string alongside Uid; both are saved as given.
         /// </summary>
         public string Unique;
+
+        /// <summary>
+        /// The construction's designer data (not saved), whether it is a piece of an ordinary
+        /// building, and whether it stands on foundations.
+        /// </summary>
+        [NonSerialized]
+        public global::NewBuild.GameDesignerData.NewConstructionsValue Data;
+        public bool IsSubOrdinary;
+        public bool HasFoundations;
     }
 }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using DefaultNamespace.LocationDrop.LocationWithHouses;
 using UnityEngine;
 using Zenject;
 using Random = UnityEngine.Random;
@@ -789,13 +788,13 @@ namespace DefaultNamespace.Environment
             {
                 for (int i = 0; i < _prefabs.Count; i++)
                 {
-                    if (_prefabs[i] == value.Prefab)
+                    if (_prefabs[i] == value.PrefabName)
                     {
                         var prefab = Resources.Load<GameObject>("Prefab/Environment/" + _prefabs[i]);
-                        value.gameObject = GameObject.Instantiate(prefab);
-                        value.gameObject.transform.position = value.Position;
-                        value.gameObject.transform.localScale = value.Scale;
-                        value.gameObject.transform.rotation = value.Angle;
+                        value.Object = GameObject.Instantiate(prefab);
+                        value.Object.transform.position = value.Position;
+                        value.Object.transform.localScale = Vector3.one * value.Scale;
+                        value.Object.transform.rotation = Quaternion.Euler(0, value.Angle, 0);
                         break;
                     }
                 }
@@ -816,11 +815,11 @@ namespace DefaultNamespace.Environment
 
             _objects.Add(new EnvironmentValue
             {
-                Prefab = prefab.name,
+                PrefabName = prefab.name,
                 Position = position,
-                Scale = scale,
-                Angle = rotate,
-                gameObject = go
+                Scale = randomScale,
+                Angle = randomRotate,
+                Object = go
             });
 
             return go;
@@ -848,7 +847,7 @@ namespace DefaultNamespace.Environment
                 if (_objects[i].Position.x < toX - 10f)
                 {
                     var vo = _objects[i];
-                    GameObject.Destroy(vo.gameObject);
+                    GameObject.Destroy(vo.Object);
                     _objects.RemoveAt(i);
                     i--;
                 }
@@ -860,10 +859,10 @@ namespace DefaultNamespace.Environment
             for (var i = 0; i < _objects.Count; i++)
             {
                 // Matches by object reference, using the same removal pattern as above.
-                if (forDestroy.Any(x => x == _objects[i].gameObject))
+                if (forDestroy.Any(x => x == _objects[i].Object))
                 {
                     var vo = _objects[i];
-                    GameObject.Destroy(vo.gameObject);
+                    GameObject.Destroy(vo.Object);
                     _objects.RemoveAt(i);
                     i--;
                 }
@@ -909,9 +908,9 @@ namespace DefaultNamespace.Environment
                     var obj = CreateObj(prefab, x, point.point.z, randomScale, rotate);
                     // Once any added object sits at exactly x==toX, later copies are still created
                     // and recorded in _objects but are not added here.
-                    if(addObjects.FindAll(value => value.gameObject.transform.root.position.x == toX).Count >0)
+                    if(addObjects.FindAll(value => value.Object.transform.root.position.x == toX).Count >0)
                         continue;
-                    addObjects.Add(_objects.Find(value => value.gameObject == obj));
+                    addObjects.Add(_objects.Find(value => value.Object == obj));
                 }
             }
 

@@ -24,7 +24,7 @@ namespace DefaultNamespace.Environment
         public List<EnvironmentValue> Load()
         {
             var list = new ListValue();
-            var data = _dataService.Load(SAVE_KEY, list);
+            var data = _dataService.Load<ListValue>(SAVE_KEY, null);
 
             // Any result other than a ListValue gives null, which the caller treats as no save.
             if(data is ListValue listData)
@@ -44,10 +44,10 @@ namespace DefaultNamespace.Environment
                 {
                     Values.Add(new Value()
                     {
-                        Prefab = obj.Prefab,
+                        Prefab = obj.PrefabName,
                         Position = obj.Position - shift,
-                        Scale = obj.Scale.x,
-                        Angle = obj.Angle.eulerAngles.y
+                        Scale = obj.Scale,
+                        Angle = obj.Angle
                     });
                 }
             }
@@ -57,10 +57,10 @@ namespace DefaultNamespace.Environment
                 var list = new List<EnvironmentValue>();
                 Values.ForEach(x => { list.Add(new EnvironmentValue
                 {
-                    Prefab = x.Prefab,
+                    PrefabName = x.Prefab,
                     Position = x.Position,
-                    Scale = Vector3.one * x.Scale,
-                    Angle = Quaternion.Euler(0, x.Angle, 0),
+                    Scale = x.Scale,
+                    Angle = x.Angle,
                 }); });
                 return list;
             }

@@ -17,5 +17,14 @@ namespace DefaultNamespace.Places
         public void UnListen(Action oneEnd);
         public void DestroyAll();
         public void EndGenerationInvoke();
+        /// <summary>
+        /// True once the generation has ended (EndGenerationInvoke).
+        /// </summary>
+        public bool IsEnd { get; }
+        /// <summary>
+        /// A building was placed (OnBuild) or the building turned (Reset).
+        /// </summary>
+        public void OnBuild();
+        public void Reset();
     }
 }

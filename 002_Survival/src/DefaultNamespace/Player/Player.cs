@@ -19,6 +19,21 @@ namespace DefaultNamespace.Player
             if (I == this)
                 I = null;
         }
+
+        /// <summary>
+        /// Told when what the player holds should be shown again.
+        /// </summary>
+        public event System.Action HandToolUpdated;
+
+        /// <summary>
+        /// Puts the player at the position at once.
+        /// </summary>
+        public void Teleport(Vector3 position)
+        {
+            transform.position = position;
+        }
+
+        public void UpdateHandTool() => HandToolUpdated?.Invoke();
     }
 
     public static class IInstance

@@ -18,6 +18,11 @@ namespace DropContainers.Resource {
         /// </summary>
         [UnityEngine.SerializeField] [UnityEngine.Serialization.FormerlySerializedAs("DropContainers")] private System.Collections.Generic.List<DropContainers.Models.DropContainerModel> _containers;
 
+        /// <summary>
+        /// The uid of the container whose prize is given when a video can't be shown.
+        /// </summary>
+        public string Item;
+
         public DropContainers.Models.DropContainerModel Get(TypeDropContainers drop) {
             return null;
         }

@@ -98,5 +98,10 @@ namespace InteractableInterface.StandartView
         {
             Unlisten();
         }
+
+        /// <summary>
+        /// The component's interaction model (its defaults).
+        /// </summary>
+        public T GetModel<T>() where T : new() => new T();
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using InteractableInterface.Interfaces;
 using InteractableInterface.Models;
 using UnityEngine;
@@ -77,6 +78,29 @@ namespace InteractableInterface.StandartView
 
 		public void OnClick()
 		{
+		}
+
+		public ComponentRenderType renderType;
+
+		/// <summary>
+		/// The models the component was cast with, in order.
+		/// </summary>
+		public readonly List<InteractiveItemModel> CastedData = new List<InteractiveItemModel>();
+
+		/// <summary>
+		/// Shows the cell of the simple component with the model's flags.
+		/// </summary>
+		public void Cast(InteractiveItemModel model, InteractableComponent component)
+		{
+			CastedData.Add(model);
+			IsSelected = model.IsSelected;
+			Set(component.ComponentUid, component.transform);
+		}
+
+		public void Dispose()
+		{
+			Unlisten();
+			CastedData.Clear();
 		}
 	}
 }

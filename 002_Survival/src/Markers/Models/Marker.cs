@@ -81,5 +81,10 @@ namespace Markers.Models
 
 		// Token: 0x040006CA RID: 1738
 		public Marker.Type MarkerType;
+
+		/// <summary>
+		/// How high above its object the marker is drawn.
+		/// </summary>
+		public float OffsetY;
 	}
 }

@@ -16,6 +16,21 @@ namespace NewBuild.GameDesignerData
         public List<string> ForbiddenForDestroy;
         public List<string> ForbiddenForReplace;
 
+        public List<NewConstructionsValue> Constructions => _list;
+
+        /// <summary>
+        /// The building a new game starts with (ordinary or not) and the height it stands at.
+        /// </summary>
+        public StartData Data;
+
+        [System.Serializable]
+        public class StartData
+        {
+            public NewConstructionsValue OrdinaryBuildData;
+            public NewConstructionsValue BuildData;
+            public float Y;
+        }
+
         /// <summary>
         /// Returns the first entry whose Uid matches, or null when none does, so callers must
         /// handle a missing uid.

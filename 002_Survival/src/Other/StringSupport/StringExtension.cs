@@ -17,5 +17,10 @@ namespace Other.StringSupport
 
             return result.ToString();
         }
+
+        /// <summary>
+        /// The object of the JSON text.
+        /// </summary>
+        public static T FromJson<T>(this string json) => UnityEngine.JsonUtility.FromJson<T>(json);
     }
 }

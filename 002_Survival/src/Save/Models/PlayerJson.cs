@@ -123,5 +123,17 @@ namespace Save.Models {
 		[Il2CppDummyDll.Token(Token = "0x4000275")]
 		[Il2CppDummyDll.FieldOffset(Offset = "0xA0")]
 		public bool ToCharacteristic; // 0xA0
+
+		/// <summary>
+		/// The player's main container and the things given apart from the containers.
+		/// </summary>
+		public CellJson Container;
+
+		public List<Item> Items = new List<Item>();
+
+		/// <summary>
+		/// Seconds played in this game.
+		/// </summary>
+		public int Seconds;
 	}
 }

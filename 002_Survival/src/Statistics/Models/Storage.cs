@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace Statistics.Models
 {
 	/// <summary>
@@ -35,5 +37,7 @@ namespace Statistics.Models
 		{
 			_values.Clear();
 		}
+
+		public IEnumerable<string> Keys => _values.Keys;
 	}
 }

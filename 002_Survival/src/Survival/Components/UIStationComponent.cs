@@ -15,7 +15,7 @@ namespace Survival.Components {
 		private IChangesOnStation _changer;
 		private bool _notGrowOnComponent;
 
-		public string Station => null;
+		public string Station => _station;
 
 		public string Uid {
 			get => null;

@@ -1,3 +1,4 @@
+using Things.Models;
 using System;
 
 namespace Survival.Controllers
@@ -26,6 +27,11 @@ namespace Survival.Controllers
         public int Num => Count;
 
         public int Capacity => Count;
+
+        /// <summary>
+        /// The item of the uid in the items database.
+        /// </summary>
+        public Item Item => Items.Instance.GetOrNull(Uid);
 
         public void SetQuantity(int quantity) => Count = quantity;
 

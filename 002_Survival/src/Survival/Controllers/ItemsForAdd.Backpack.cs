@@ -4,5 +4,12 @@ namespace Survival.Controllers
     {
         /// <summary>The group also gives the miner's backpack.</summary>
         public bool IncludeMinersBackpack;
+
+        /// <summary>Set by the containers that take the group when every item went in.</summary>
+        public bool IsFinish;
+
+        /// <summary>The container the group is taken from, and its cells.</summary>
+        public Containers.Controllers.StackContainer Container;
+        public ContainerItem[] Cells;
     }
 }

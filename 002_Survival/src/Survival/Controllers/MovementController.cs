@@ -2,6 +2,8 @@ using System;
 using Acme.Joys;
 using Adrvertise;
 using DefaultNamespace.Noise;
+using DefaultNamespace.Noise.Data;
+using Other;
 using DG.Tweening;
 using Statistics.Signals;
 using Survival.Signals;

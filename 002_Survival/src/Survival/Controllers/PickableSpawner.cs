@@ -75,7 +75,7 @@ namespace Survival.Controllers
             // Copies the matches with ToList before the loop, because removing from _markers while
             // enumerating it directly would throw.
             foreach (var element in _markers
-            .Where(addMarker => addMarker.Key.Link.Equals(obj))
+            .Where(addMarker => addMarker.Key.Uid.Equals(obj))
             .ToList())
             {
                 Object.Destroy(element.Value.gameObject);
@@ -150,7 +150,7 @@ namespace Survival.Controllers
                 }
                 else
                 {
-                    var pickable = _generator.Item();
+                    var pickable = _generator.Get();
                     if (ReferenceEquals(pickable, null))
                     {
                         return;
@@ -162,9 +162,8 @@ namespace Survival.Controllers
 
         public void SpawnEditor()
         {
-            // Clears the match pause flag before spawning, since a paused match would block the
-            // spawn.
-            Matches.Managers.MatchManager._pauseMatch = false;
+            // Clears the pause flag before spawning, since a paused spawner would block the spawn.
+            _isPause = false;
             _generator.BlockSpawnSpecialItemInMap(true);
             SpawnItem(false);
         }
@@ -195,9 +194,9 @@ namespace Survival.Controllers
         {		
             var marker = new Marker
                          {
-                             Link = pickable.ResourceLink,
+                             Uid = pickable.ResourceLink,
                              OffsetY = pickable.CompassOffset,
-                             Type = pickable.CompassType
+                             MarkerType = pickable.CompassType
                          };
 
             var mark = new GameObject("Marker");
@@ -248,6 +247,27 @@ namespace Survival.Controllers
         }
 
         #region Nested
+
+        /// <summary>
+        /// How far ahead the spawn path runs.
+        /// </summary>
+        [Serializable]
+        public class SpawnPath
+        {
+            public float maxY = 1;
+        }
+
+        private SpawnPath _path = new SpawnPath();
+
+        /// <summary>
+        /// One of the special items still to give, put on the scene.
+        /// </summary>
+        private void GetRandomSpecialItem()
+        {
+            var uid = _specialItems[Random.Range(0, _specialItems.Count)];
+            var item = _generator.Get(uid);
+            if (item != null) InstantiateItem(item, false);
+        }
 
         [Serializable]
         public class Settings

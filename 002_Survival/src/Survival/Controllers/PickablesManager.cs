@@ -1,11 +1,11 @@
 using System;
 using Acme.Extensions;
+using Acme.Localization.Controllers;
 using Acme.Windows;
 using Acme.Windows.ProgressBar;
 using Adrvertise;
-using MiniJSON;
-using Signals;
-using Telemetry;
+using Statistics.Signals;
+using Survival.Signals;
 using Things.Models;
 using UnityEngine;
 using Session = Survival.Session;
@@ -80,8 +80,8 @@ namespace Survival.Controllers
                 var isFinishAdded = _addItem.Dispatch(item);
                 if (isFinishAdded.IsFinish == false)
                 {
-                    Dialog.Instance.ShowError(Localization.Get("warning", "Dictionary"),
-                        Localization.Get("cant_pick_up", "Dictionary"), OnSpaceEnough);
+                    Dialog.Instance.ShowError(LocalizationManager.Instance.Get("warning", "Dictionary"),
+                        LocalizationManager.Instance.Get("cant_pick_up", "Dictionary"), OnSpaceEnough);
                     break;
                 }
 
@@ -99,23 +99,23 @@ namespace Survival.Controllers
                 _pickables.Remove(uid);
         }
 
-        private void AddSpecial(IItemEntry item)
+        private void AddSpecial(Item item)
         {
             switch (item.Special)
             {
                 // Home repair asks first; health is restored only when the player confirms.
                 case SpecialType.HOME:
-                    Dialog.Instance.ShowYesNo(Localization.Get("repair", "Dictionary"), 
-                        Localization.Get("repair_full_home", "Dictionary"),
+                    Dialog.Instance.ShowYesNo(LocalizationManager.Instance.Get("repair", "Dictionary"), 
+                        LocalizationManager.Instance.Get("repair_full_home", "Dictionary"),
                         () =>
                         {
                             Session.Player.Health.DecreaseToMax();
-                            InfoPanel.Instance.ShowInfo(Localization.Get("repair", "Dictionary"),
+                            InfoPanel.Instance.ShowInfo(LocalizationManager.Instance.Get("repair", "Dictionary"),
                                 Session.Boat.gameObject.transform, 3f);
                         });
                     break;
                 case SpecialType.RAFT_SKIN:
-                    Dialog.Instance.ShowInfo(Localization.Get("color", "Dictionary"), Localization.Get("paint_object", "Dictionary"),
+                    Dialog.Instance.ShowInfo(LocalizationManager.Instance.Get("color", "Dictionary"), LocalizationManager.Instance.Get("paint_object", "Dictionary"),
                         ok: () => Session.SimpleStorage.Save(item.CurrentSkin, 0));
                     break;
                 default:

@@ -10,7 +10,11 @@ namespace Survival.Controllers
 		Sand = 2,
 		Stone = 3,
 		Wood = 4,
-		Ladder = 5
+		Ladder = 5,
+		Water = 6,
+		Relief = 7,
+		Solid = 8,
+		RUxBLOCKUxDIRT1 = 9
 	}
 
 }

@@ -22,13 +22,15 @@ using Survival.Signals;
 using Survival.Views;
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using Containers.Models;
 using Things.Models;
 using UnityEngine;
 using Zenject;
 
 namespace Survival.Controllers;
 
-public class PlayerManager
+public class PlayerManager : IInitializable
 {
 	// Fields
 	private readonly IDataService _dataService;
@@ -41,43 +43,114 @@ public class PlayerManager
 	/// Static, so one key is shared by every PlayerManager instance and is readable without an
 	/// instance.
 	/// </summary>
-	public static string SAVE_KEY;
+	public static string SAVE_KEY = "player";
 	public string OldVersion;
+	private const string REPLENISH_KEY = "player.replenish.restore.time";
 
 	// Properties
 	public string IsGameUpdate { get; set; }
 
 	/// <summary>
-	/// Get-only, so its value can be assigned only during construction and stays fixed afterwards.
+	/// Set when the player is loaded: true when there was no saved player to load.
 	/// </summary>
-	public bool IsNewPlayer { get; }
+	public bool IsNewPlayer { get; private set; }
+
+	/// <summary>
+	/// The player's character on the scene, while there is one.
+	/// </summary>
+	public DefaultNamespace.Player.Player Player => DefaultNamespace.Player.Player.I;
+
+	/// <summary>
+	/// The camera rig that follows the player.
+	/// </summary>
+	public Cinemachine.CinemachineFreeLook InnerCamera => UnityEngine.Object.FindObjectOfType<Cinemachine.CinemachineFreeLook>();
 
 	// Methods
 
-	private void Initialize() { }
+	public void Initialize()
+	{
+		Load();
+	}
 
-	public void Load() { }
+	/// <summary>
+	/// The saved player, or a new one; the containers are built from it.
+	/// </summary>
+	public void Load()
+	{
+		_player = LoadData();
+		IsNewPlayer = _player == null;
+		if (IsNewPlayer)
+			_player = Create();
+		_container.Load(_player);
+	}
 
-	public PlayerJson LoadData() { return null; }
+	public PlayerJson LoadData() { return _dataService.Load<PlayerJson>(SAVE_KEY); }
 
-	public void Save() { }
+	public void Save()
+	{
+		_container.Save(_player);
+		SaveData();
+	}
 
 	/// <summary>
 	/// The parameter defaults to null, so callers may omit it.
 	/// </summary>
-	public void SaveData(PlayerJson playerJson = null) { }
+	public void SaveData(PlayerJson playerJson = null) { _dataService.Save(SAVE_KEY, playerJson ?? _player); }
 
-	public void RemoveAllContainers() { }
+	public void RemoveAllContainers() { _container.RemoveAllContainers(); }
 
-	public PlayerJson GetPlayerJson() { return null; }
+	public PlayerJson GetPlayerJson() { return _player; }
 
-	public PlayerJson Create() { return null; }
+	/// <summary>
+	/// A new player: the backpack (15 cells) and the belt (3), empty, and the start recipes.
+	/// </summary>
+	public PlayerJson Create()
+	{
+		_player = new PlayerJson
+		{
+			Level = 1,
+			Containers = new List<StorageJson>
+			{
+				new StorageJson { U = "backpack", C = new CellData[15] },
+				new StorageJson { U = "belt", C = new CellData[3] }
+			},
+			Container = new CellJson { U = "backpack", Backpack = "backpack" },
+			RecipeUids = new List<string>(),
+			RecipeTimers = new List<long>()
+		};
+		SetStartRecipes();
+		return _player;
+	}
 
-	public void SetStartRecipes() { }
+	/// <summary>
+	/// The recipes a new player knows: those of the first level that need nothing to open.
+	/// </summary>
+	public void SetStartRecipes()
+	{
+		ClearRecipes();
+		AddRecipes(_items.Recipes.Where(recipe => recipe.Level <= 1 && string.IsNullOrEmpty(recipe.Requirement))
+			.Select(recipe => recipe.Uid).ToArray());
+	}
 
-	private void ClearRecipes() { }
+	private void ClearRecipes()
+	{
+		_player.RecipeUids.Clear();
+		_player.RecipeTimers.Clear();
+	}
 
-	private void AddRecipes(params string[] uids) { }
+	private void AddRecipes(params string[] uids)
+	{
+		foreach (var uid in uids.Where(uid => !_player.RecipeUids.Contains(uid)))
+		{
+			_player.RecipeUids.Add(uid);
+			_player.RecipeTimers.Add(0);
+		}
+	}
+
+	/// <summary>
+	/// Keeps when the statuses last replenished, for the time away to count.
+	/// </summary>
+	public void SaveReplenishRestoreTime() => _dataService.SetLong(REPLENISH_KEY, _timeProvider.GetTime());
 }
 
 public class CollectorController : MonoBehaviour

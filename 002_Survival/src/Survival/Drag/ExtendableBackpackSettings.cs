@@ -1,4 +1,6 @@
 using System.Linq;
+using Containers;
+using Containers.Models;
 using UnityEngine;
 
 namespace Survival.Drag
@@ -12,6 +14,14 @@ namespace Survival.Drag
         [SerializeField] private StorageModel[] _models;
         [SerializeField] private StorageModel[] _paidModels;
         [SerializeField] private StorageModel[] _iosModels;
+
+        private IStorage[] _storage;
+
+        /// <summary>
+        /// A storage for each model, as many cells as its first level.
+        /// </summary>
+        public IStorage[] storage => _storage ??= _models
+            .Select(model => (IStorage)new Storage(model.Uid, model.Levels.Length > 0 ? model.Levels[0].Size : 0, 0)).ToArray();
 
         public BackpackVariants[] GetVariants()
         {

@@ -74,5 +74,14 @@ namespace Survival.MapEvents
         public void FinishEvent(string uid)
         {
         }
+
+        /// <summary>
+        /// Finishes every event that is still running, as a loaded save catches up.
+        /// </summary>
+        public void FinishAllDelayEvents()
+        {
+            foreach (var data in (_events.List ?? new System.Collections.Generic.List<EventData>()).ToArray())
+                FinishEvent(data.Uid);
+        }
     }
 }

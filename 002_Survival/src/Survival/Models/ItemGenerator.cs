@@ -64,12 +64,12 @@ namespace Survival.Models
 
                 try
                 {
-                    // An unparsable or missing kind falls back to Tool.
+                    // An unparsable or missing kind falls back to Tools.
                     entry.Kind = (Things.Enums.ThingClass)Enum.Parse(typeof(Things.Enums.ThingClass), line[5]);
                 }
                 catch
                 {
-                    entry.Kind = Things.Enums.ThingClass.Tool;
+                    entry.Kind = Things.Enums.ThingClass.Tools;
                 }
 
 
@@ -123,7 +123,7 @@ namespace Survival.Models
 
         public IPickable Get(string uid)
         {
-            return _generators.FirstOrDefault(x => x.uid == uid);
+            return _generators.FirstOrDefault(x => x.Uid == uid);
         }
 
         /// <summary>
@@ -133,9 +133,9 @@ namespace Survival.Models
         public IPickable Get()
         {
             _generatorsAvailable = _generators.Where(x => GameConfigurationManager.RaftPlayerData == null ||
-                GameConfigurationManager.RaftPlayerData.GetLevel() >= x.LevelMin).ToList();
+                GameConfigurationManager.RaftPlayerData.Level >= x.LevelMin).ToList();
 
-            var acumulativo = _generatorsAvailable.Sum(x => x.Chance);
+            var acumulativo = _generatorsAvailable.Sum(x => x.ChanceToSpawn);
 
             // With chances of 2, 3 and 5, r in 0 to 10 picks the first if r is at most 2, the
             // second if at most 5, otherwise the third.
@@ -144,12 +144,12 @@ namespace Survival.Models
             var acumulativo2 = 0f;
             foreach (var pr in _generatorsAvailable)
             {
-                if (r <= pr.Chance + acumulativo2)
+                if (r <= pr.ChanceToSpawn + acumulativo2)
                 {
                     return pr;
                 }
 
-                acumulativo2 += pr.Chance;
+                acumulativo2 += pr.ChanceToSpawn;
             }
             // Reached only when no entry is eligible or the chances do not cover r.
             return null;
@@ -180,7 +180,19 @@ namespace Survival.Models
 
         public PickableRandom GetPickableRandom(string uid)
         {
-            return _generators.FirstOrDefault(x => x.uid == uid);
+            return _generators.FirstOrDefault(x => x.Uid == uid);
         }
+
+        private bool _blockSpecial;
+
+        /// <summary>
+        /// Stops (or lets again) special items being spawned on the map.
+        /// </summary>
+        public void BlockSpawnSpecialItemInMap(bool block) => _blockSpecial = block;
+
+        /// <summary>
+        /// Whether a special item may be spawned: not blocked, and one is available.
+        /// </summary>
+        public bool CanSpawnSpecialItem() => !_blockSpecial && _generators.Any(x => x.IsSpecial && x.IsAvailable);
     }
 }

@@ -5,7 +5,7 @@ using UnityEngine;
 namespace Survival.Models
 {
     [System.Serializable]
-    public class PickableRandom : IPickable
+    public class PickableRandom : IPickable, ILoaderIndex
     {
         public string Id;
         public bool IsSpecial;
@@ -16,6 +16,13 @@ namespace Survival.Models
 
         public string Uid => Id;
         public bool Special => IsSpecial;
+
+        /// <summary>
+        /// How many model roots the pickable has (at least one).
+        /// </summary>
+        public int Variants = 1;
+
+        public int Index => System.Math.Max(1, Variants);
 
         public IEnumerable<IItemEntry> GetEntries()
         {
@@ -39,6 +46,28 @@ namespace Survival.Models
             }
 
             return result;
+        }
+
+        /// <summary>
+        /// The least player level the generator is offered at.
+        /// </summary>
+        public int LevelMin;
+
+        public PickableRandom()
+        {
+        }
+
+        /// <summary>
+        /// A generator of one entry, rolled once, with the entry's chance and least level.
+        /// </summary>
+        public PickableRandom(ItemEntry entry)
+        {
+            Id = entry.Name;
+            IsSpecial = entry.IsSpecial;
+            ChanceToSpawn = entry.Chance;
+            MinCommon = MaxCommon = 1;
+            LevelMin = entry.MinPlayerLevel;
+            Items = new List<ItemEntry> { entry };
         }
     }
 }

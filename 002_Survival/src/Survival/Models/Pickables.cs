@@ -14,5 +14,13 @@ namespace Survival.Models
             // wins.
             return _pickables.FirstOrDefault(x => x.Uid == uid);
         }
+
+        /// <summary>
+        /// The pickable of the uid is taken away.
+        /// </summary>
+        public void Remove(string uid)
+        {
+            _pickables = _pickables.Where(x => x.Uid != uid).ToArray();
+        }
     }
 }

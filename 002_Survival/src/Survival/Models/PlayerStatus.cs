@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using UnityEngine;
 using Survival.Scales.Interfaces;
 using Survival.Scales.Statuses;
 
@@ -38,6 +39,24 @@ namespace Survival.Models
             // Returns null for an unknown uid. Callers should compare against the HEALTH, HUNGER
             // and THIRST constants.
             return Statuses.FirstOrDefault(x => x.Uid == uid);
+        }
+
+        /// <summary>
+        /// Whether the player is dead, where they last stood, and how long they have played.
+        /// </summary>
+        public bool Dead;
+        public Vector3 LastPosition;
+        public int AllGameTimeInSeconds;
+
+        /// <summary>
+        /// A new player's status: alive, every status at its start value, nowhere yet.
+        /// </summary>
+        public void SetDefaults()
+        {
+            Dead = false;
+            LastPosition = Vector3.zero;
+            foreach (var status in Statuses)
+                status?.SetValue(status.Start);
         }
     }
 }

@@ -21,5 +21,15 @@ namespace Survival.Models
         public int StartDublons => _startDublons;
         public int StartWatch => _startWatch;
         public long TicksForBrokeCorpse => _secondsForBrokeCorpse;
+
+        /// <summary>
+        /// Where the last game stood: its scene, the player's place, a sandbox or not, whether it is the
+        /// first start, and the player.
+        /// </summary>
+        public string LastScene;
+        public Vector3 LastPosition;
+        public bool Sandbox;
+        public bool IsFirstStart;
+        public Save.Models.PlayerJson PlayerJson;
     }
 }

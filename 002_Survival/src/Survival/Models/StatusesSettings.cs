@@ -34,5 +34,10 @@ namespace Survival.Models
             public int Thirst;
             public int DublonCost;
         }
+
+        /// <summary>
+        /// How the player comes back after dying.
+        /// </summary>
+        public Save.RespawnType RespawnType;
     }
 }

@@ -8,6 +8,11 @@ namespace Survival.Signals
     public class AddExperience : Signal<ExpType>
     {
         /// <summary>
+        /// The experience of the kind; the amount is the kind's own.
+        /// </summary>
+        public void Dispatch(ExpType type, float amount) => Dispatch(type);
+
+        /// <summary>
         /// Experience from a place in the world, shown with an effect.
         /// </summary>
         public void Invoke(ExpType type, UnityEngine.Transform from, string fx) => Invoke(type);

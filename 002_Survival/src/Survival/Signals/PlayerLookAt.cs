@@ -7,5 +7,9 @@ namespace Survival.Signals
     /// </summary>
     public class PlayerLookAt : Signal<Vector3, float>
     {
+        /// <summary>
+        /// Turns the view to the point at once.
+        /// </summary>
+        public void LookAtCreateVector(Vector3 point) => Invoke(point, 0f);
     }
 }

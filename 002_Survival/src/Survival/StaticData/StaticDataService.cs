@@ -5,5 +5,14 @@ namespace Survival.StaticData
     /// </summary>
     public class StaticDataService
     {
+        /// <summary>
+        /// The sound of the uid: its clip from Resources/Sounds.
+        /// </summary>
+        public global::Data.Clip GetSound(string uid)
+        {
+            var sound = new global::Data.Clip();
+            sound.Clips.Add(UnityEngine.Resources.Load<UnityEngine.AudioClip>("Sounds/" + uid));
+            return sound;
+        }
     }
 }

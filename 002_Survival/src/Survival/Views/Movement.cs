@@ -6,9 +6,7 @@ using DefaultNamespace.Noise;
 using DefaultNamespace.Stealth;
 using LoadLevelManager.Signals;
 using Survival.Controllers;
-using Survival.Controllers.Triggers;
 using Survival.Signals;
-using Survival.Triggers;
 using UnityEngine;
 using Zenject;
 
@@ -42,6 +40,16 @@ namespace Survival.Views
 
         [SerializeField]
         private AudioClip[] _getDamageAudioClip;
+
+        /// <summary>
+        /// The box the camera turns in, what checks a step for collisions, and the source of the steps.
+        /// </summary>
+        [SerializeField] private Transform _cameraBox;
+        [SerializeField] private CollisionChecker _collisionChecker;
+        [SerializeField] private AudioSource _footstepSoundSource;
+        public Transform CameraBox => _cameraBox;
+        public CollisionChecker CollisionChecker => _collisionChecker;
+        public AudioSource FootstepSoundSource => _footstepSoundSource;
 
         [Inject]
         private Damage _onDamage;
@@ -114,7 +122,7 @@ namespace Survival.Views
 
             // Damage source and amount are ignored; every hit just tries to play a random damage
             // clip.
-            _onDamage.Listen(delegate (SourceDamage sourceDamage, int damage)
+            _onDamage.Listen(delegate (bool activeDamage, string sourceDamage, int damage)
             {
                 PlayAudio(true, "_getDamageAudioClip", damage);
             });
@@ -351,7 +359,7 @@ namespace Survival.Views
             {
                 // Throws if the ground collider has no Surface component; with no ground below,
                 // dirt is the default.
-                return hit.collider.gameObject.GetComponent<Surface>().Surface;
+                return hit.collider.gameObject.GetComponent<Surface>().Kind;
             }
 
             return Surfaces.RUxBLOCKUxDIRT1;

@@ -38,7 +38,7 @@ namespace Survival.Widgets
         {
             _storage = storage;
 
-            var count = _storage.Count;
+            var count = _storage.Length;
             var amountWithoutBlocked = LenCellWithoutBlocked(_storage.Cells);
             var amountNotEmpty = _storage.Cells.Count(x => !x.IsEmpty());
             var amountNotBlockedOrNotEmpty = LenCellWithoutBlocked(_storage.Cells.Where(x => !x.IsEmpty()).ToList());
@@ -46,15 +46,15 @@ namespace Survival.Widgets
             // When unblocked empty cells exist, the count drops to the non-empty unblocked cells.
             // Example: 10 cells, 2 blocked, 3 filled: empty = 8-3 = 5 > 0, so count = 10-(10-3) =
             // 3.
-            count -= empty > 0 ? _storage.Count - amountNotBlockedOrNotEmpty : 0;
+            count -= empty > 0 ? _storage.Length - amountNotBlockedOrNotEmpty : 0;
             Build(count);
 
-            _storage.SetDirtyCallback(Refresh);
+            _storage.Listen(Refresh);
         }
 
-        private int LenCellWithoutBlocked(List<Cell> cells)
+        private int LenCellWithoutBlocked(IEnumerable<Cell> cells)
         {
-            return cells.Count(x => !x.IsBlocked());
+            return cells.Count(x => !x.IsBlocked);
         }
 
         public void Initialize(IStorage storage, int length)
@@ -62,7 +62,7 @@ namespace Survival.Widgets
             _storage = storage;
             _length = length;
             Build(_length);
-            _storage.SetDirtyCallback(Refresh);
+            _storage.Listen(Refresh);
         }
 
         private void Build(int count)
@@ -107,7 +107,7 @@ namespace Survival.Widgets
         }
 
         /// <summary>
-        /// _place must have at least count children; each one is read as a UIItemCell.
+        /// _place must have at least count children; each one is read as a drag cell.
         /// </summary>
         private void CreateFromChilds(int count)
         {
@@ -115,7 +115,7 @@ namespace Survival.Widgets
             {
                 for (var i = 0; i < count; i++)
                 {
-                    var cell = _place.GetChild(i).GetComponent<UIItemCell>();
+                    var cell = _place.GetChild(i).GetComponent<AbstractDragCell>();
                     AddCellInList(cell);
                 }
             }
@@ -173,12 +173,12 @@ namespace Survival.Widgets
 
         public void Refresh()
         {
-            var count = _storage.Count;
+            var count = _storage.Length;
             var amountWithoutBlocked = LenCellWithoutBlocked(_storage.Cells);
             var amountNotEmpty = _storage.Cells.Count(x => !x.IsEmpty());
             var amountNotBlockedOrNotEmpty = LenCellWithoutBlocked(_storage.Cells.Where(x => !x.IsEmpty()).ToList());
             var empty = amountWithoutBlocked - amountNotEmpty;
-            count -= empty > 0 ? _storage.Count - amountNotBlockedOrNotEmpty : 0;
+            count -= empty > 0 ? _storage.Length - amountNotBlockedOrNotEmpty : 0;
 
             Build(count);
 
@@ -240,5 +240,77 @@ namespace Survival.Widgets
                 cell.Durability.gameObject.SetActive(false);
             }
         }
+
+        public string Uid { get; set; }
+
+        public InventoryTypes Type { get; set; }
+
+        /// <summary>
+        /// What the cells tell when they are clicked and dragged, and the icon a drag moves.
+        /// </summary>
+        public Action<int, IStorage> OnClick;
+        public Action<int, IStorage> OnUp;
+        public UIDragItem DragItem;
+
+        public void RefreshStorage(IStorage storage)
+        {
+            Initialize(storage);
+            Refresh();
+        }
+
+        /// <summary>
+        /// Shows dragCount cells of the container (none when it is null), listening as set.
+        /// </summary>
+        public void InitializeContainer(IStorage containerInfo, int dragCount, UIDragType dragType)
+        {
+            if (containerInfo == null)
+            {
+                _length = dragCount;
+                Build(dragCount);
+                return;
+            }
+
+            Initialize(containerInfo, Mathf.Min(dragCount, containerInfo.Length));
+            Refresh();
+            if (OnClick != null || OnUp != null)
+                Listen(OnClick, OnUp, DragItem);
+        }
+
+        /// <summary>
+        /// Hides the cells past the count the display was built for.
+        /// </summary>
+        public void DisableOverTheCountOfInitializedCells()
+        {
+            for (int i = _length; i < Cells.Count; i++)
+                Cells[i].gameObject.SetActive(false);
+        }
+
+        public void CleanUp()
+        {
+            _length = 0;
+            Build(0);
+        }
+
+        public int GetContainerSize() => _length;
+
+        public void Show(bool visible) => gameObject.SetActive(visible);
+
+        public Vector2 GetCellPosition(int index) => Cells[index].transform.position;
+
+        public List<AbstractDragCell> GetCells() => Cells;
+
+        public List<T> GetInventory<T>() => Cells.Select(cell => cell.GetComponent<T>()).ToList();
+    }
+
+    public enum UIDragType
+    {
+        Inventory,
+        Backpack,
+        SmallInventory
+    }
+
+    public enum InventoryTypes
+    {
+        Inventory1
     }
 }

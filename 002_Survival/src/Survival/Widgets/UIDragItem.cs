@@ -59,6 +59,22 @@ namespace Survival.Widgets {
 			gameObject.SetActive(false);
 		}
 
+		/// <summary>
+		/// The icon the dragged cell's picture goes on.
+		/// </summary>
+		public Transform Go => _icon.transform;
+
+		/// <summary>
+		/// Shows the icon for a drag that starts on the cell; the caller gives it the cell's sprite.
+		/// </summary>
+		public Image On(Component cell, UnityEngine.EventSystems.PointerEventData eventData, Containers.IStorage source) {
+			Go.position = eventData.position;
+			Show();
+			return _icon;
+		}
+
+		public void Off() => Hide();
+
 		public override string Uid => "UIDragItem";
 
 		public override void Listen() {

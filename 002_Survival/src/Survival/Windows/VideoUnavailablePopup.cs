@@ -28,18 +28,21 @@ namespace Survival.Windows
         /// </summary>
         private DropContainersData.ItemWithQuantity _item;
         
-        public override void Listen () 
-            => _view.BtnClose.onClick.AddListener(OnClose);
+        public override void Listen ()
+        {
+            FindAndFillPrize();
+            _view.Listen(OnTake, OnClose);
+        }
 
         private void FindAndFillPrize()
         {
-            _item = DropContainersData.TryToGet(_dropContainersData.Item);
+            _item = _dropContainersData.GetRandomPrizeFromContainer(_dropContainersData.Item);
         }
 
         private void OnTake()
         {
-            Acme.Logger.Info($"Adding {_item.Item.Name}", LogParam.CreateWithSource(this));
-            _addItem.Dispatch(_item);
+            Debug.Log($"Adding {_item.Item}");
+            _addItem.Sender().AddItem(_item.Item, _item.Quantity).Send();
             _onBack.Dispatch();
         }
         /// <summary>
@@ -47,7 +50,7 @@ namespace Survival.Windows
         /// callbacks.
         /// </summary>
         public override void Unlisten () 
-            => _view.BtnClose.onClick.RemoveListener(OnClose);
+            => _view.Unlisten();
 
         private void OnClose()
         {

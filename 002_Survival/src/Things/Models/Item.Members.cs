@@ -26,6 +26,21 @@ namespace Things.Models
         /// </summary>
         public UnityEngine.Sprite SmallIcon => UnityEngine.Resources.Load<UnityEngine.Sprite>($"CraftedItems/{Icon}");
 
+        /// <summary>
+        /// What the item does when picked up instead of going to the inventory.
+        /// </summary>
+        public Survival.SpecialType Special;
+
+        /// <summary>
+        /// The kind of experience picking the item up gives.
+        /// </summary>
+        public DefaultNamespace.Exp.ExpType CharacteristicId;
+
+        /// <summary>
+        /// The skin a raft-paint item puts on.
+        /// </summary>
+        public string CurrentSkin;
+
         public bool IsTwoHand => Use == Things.Enums.ThingUse.TwoHands;
     }
 }

@@ -9,7 +9,7 @@ namespace Things.Models
     {
         public static ThingType None;
 
-        public ThingType Uid { get => _uid; private set => _uid = value; }
+        public ThingType Uid { get => _uid; set => _uid = value; }
 
         /// <summary>
         /// Serialized string form of Uid.

@@ -15,6 +15,11 @@ namespace Things.Models
         [SerializeField] private List<Item> _list = new List<Item>();
         [SerializeField] private List<Recipe> _recipes = new List<Recipe>();
 
+        /// <summary>
+        /// The uids of the containers an old save held, in their saved order.
+        /// </summary>
+        public List<string> Containers = new List<string>();
+
         public static Items Instance => _instance != null ? _instance : _instance = Resources.Load<Items>(nameof(Items));
 
         public List<Item> AllItems => _list;

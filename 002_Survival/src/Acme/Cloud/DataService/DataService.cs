@@ -11,7 +11,7 @@ namespace Acme.Cloud.DataService
     /// </summary>
     public class DataService : IDataService
     {
-        private static readonly JsonSerializerOptions Json = new JsonSerializerOptions { IncludeFields = true };
+        private static readonly JsonSerializerOptions Json = new JsonSerializerOptions { IncludeFields = true, IgnoreReadOnlyProperties = true };
 
         private readonly CloudStorageClient _cloud;
 

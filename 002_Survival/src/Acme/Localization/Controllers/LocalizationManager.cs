@@ -49,6 +49,11 @@ namespace Acme.Localization.Controllers
 
         public string Get(string key) => GetText(key);
 
+        /// <summary>
+        /// The text of the key; every table shares the one set of keys.
+        /// </summary>
+        public string Get(string key, string table) => GetText(key);
+
         public string GetString(string key) => GetText(key);
 
         public string Localize(string key) => GetText(key);

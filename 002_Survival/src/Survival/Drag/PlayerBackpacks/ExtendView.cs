@@ -1,5 +1,6 @@
 using Survival.Controllers.ActionWithItemsButtons;
 using Survival.Widgets;
+using System.Linq;
 using UnityEngine;
 using Containers;
 using Survival.Widgets.UI.Button;
@@ -38,13 +39,13 @@ namespace Survival.Drag.PlayerBackpacks
 				ExtendContainer.InitializeContainer
 				(
 					containerInfo: currentBackpack.Container,
-					dragCount: currentBackpack.Container.GetSlotCount(),
+					dragCount: currentBackpack.Container.Length,
 					dragType: UIDragType.Inventory
 				);
 				
 				// When the container holds more item keys than slots, cells past the slot count
 				// are disabled.
-				if (currentBackpack.Container.GetSlotCount() < currentBackpack.Container.GetItemKeys().Length)
+				if (currentBackpack.Container.Length < currentBackpack.Container.GetItemKeys().Count())
 				{
 					ExtendContainer.DisableOverTheCountOfInitializedCells();
 				}
@@ -67,6 +68,12 @@ namespace Survival.Drag.PlayerBackpacks
 			}
 		
 			Refresh();
+		}
+
+		private void Refresh()
+		{
+			if (ExtendContainer.Storage != null)
+				ExtendContainer.Refresh();
 		}
 	}
 }

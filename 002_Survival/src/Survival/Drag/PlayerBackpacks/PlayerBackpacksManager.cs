@@ -5,6 +5,7 @@ using Acme.Cloud.DataService.Interfaces;
 using Advertising;
 using Containers;
 using Containers.Controllers;
+using Containers.Models;
 using DG.Tweening;
 using Dublons.Signals;
 
@@ -63,9 +64,9 @@ namespace Survival.Drag.PlayerBackpacks
 				containerInfos.Add(stackContainer);
 				// Dictionary.Add throws on a repeated id, so storage ids in settings must be
 				// unique.
-				_pBackPacks.Add(storage.Id, new Storage
+				_pBackPacks.Add(storage.Uid, new Storage
 				{
-					Id = storage.Id, Container = stackContainer
+					Uid = storage.Uid, Container = stackContainer
 				});
 			}
 
@@ -76,15 +77,15 @@ namespace Survival.Drag.PlayerBackpacks
 
 			Extend = new Storage
 			{
-				Id = "Player_Backpack_Extend",
+				Uid = "Player_Backpack_Extend",
 				Container = _backpackSettings.storage.FirstOrDefault(x =>
-					x.Id.Contains(_backpackSettings.storage[0].Id)).
+					x.Uid.Contains(_backpackSettings.storage[0].Uid)).
 					Container.Split(16)
 			};
 			LoadSelected();
 			// The extension is created at load only when the saved id contains the third storage's
 			// id.
-			if(!string.IsNullOrEmpty(_oldSelected) && _oldSelected.Contains(_backpackSettings.storage[2].Id))
+			if(!string.IsNullOrEmpty(_oldSelected) && _oldSelected.Contains(_backpackSettings.storage[2].Uid))
 				CreateExtend();
 		}
 
@@ -117,7 +118,7 @@ namespace Survival.Drag.PlayerBackpacks
 
 		private void UnblockExtend()
 		{
-			DatasContainer.Setter.SetValue(DefaultNamespace.ConstNames.BLOCK_POINT_BACKPACK_UNLOCK, false);
+			_dataService.SetValue(DefaultNamespace.ConstNames.BLOCK_POINT_BACKPACK_UNLOCK, false);
 		}
 
 		public bool IsAlreadyExtendMaxSize()
@@ -132,8 +133,8 @@ namespace Survival.Drag.PlayerBackpacks
 
 			// Example: level 3 gives id "Player_Backpack_Extend3" and takes the container from
 			// storage[3]; storage must hold more entries than the highest level reached.
-			Extend.Id = "Player_Backpack_Extend" + _sizeExtend;
-			Extend.Container = _backpackSettings.storage.FirstOrDefault(x=>x.Id.Contains(_backpackSettings.storage[_sizeExtend].Id)).Container.Split(16);
+			Extend.Uid = "Player_Backpack_Extend" + _sizeExtend;
+			Extend.Container = _backpackSettings.storage.FirstOrDefault(x=>x.Uid.Contains(_backpackSettings.storage[_sizeExtend].Uid)).Container.Split(16);
 			
 			SaveSelected();
 		}
@@ -142,11 +143,7 @@ namespace Survival.Drag.PlayerBackpacks
 		{
 			if (isActivate)
 			{
-				PersistentEntitiesContainer.Instance.GetFirstEntityOfType<Player>().BackpackComponent.
-					BackPackController.AddItemToBackpack(new ItemModel
-					{
-						ItemId = item
-					});
+				_backpack.Put(item);
 			}
 		}
 		
@@ -171,7 +168,7 @@ namespace Survival.Drag.PlayerBackpacks
 				
 				_oldContainer = _oldSelected;
 
-				int index = _backpackSettings.storage.ToList().FindIndex(x=>x.Id.Contains(_oldSelected));
+				int index = _backpackSettings.storage.ToList().FindIndex(x=>x.Uid.Contains(_oldSelected));
 
 				// The index of the saved id in settings becomes the level, shifted by one unless
 				// it is 0; an id not found gives -1, which also becomes 0.
@@ -186,10 +183,10 @@ namespace Survival.Drag.PlayerBackpacks
 				// previous storage and _sizeAlreadyExtend records that storage's index.
 				if (_oldSelected.Contains("_Extend"))
 				{
-					_oldContainer = _backpackSettings.storage[--index].Id;
+					_oldContainer = _backpackSettings.storage[--index].Uid;
 					
-					Extend.Id = "Player_Backpack_Extend" + _sizeExtend;
-					Extend.Container = _pBackPacks[_backpackSettings.storage[_sizeExtend].Id].Container.Split(16);
+					Extend.Uid = "Player_Backpack_Extend" + _sizeExtend;
+					Extend.Container = _pBackPacks[_backpackSettings.storage[_sizeExtend].Uid].Container.Split(16);
 					_sizeAlreadyExtend = index;
 					_sizeExtend        = MAX_SIZE;
 					
@@ -211,32 +208,32 @@ namespace Survival.Drag.PlayerBackpacks
 			if(SelectedBackpack != null)
 			{
 				// слить инфу, если прошлый выделенный бэк не пуст.
-				IStorage stor = _backpackSettings.storage.FirstOrDefault(x=>x.Id.Contains(_oldSelected));
+				IStorage stor = _backpackSettings.storage.FirstOrDefault(x=>x.Uid.Contains(_oldSelected));
 				if (_oldSelected == "Small_Container_Storage1")
 				{
-					stor = _backpackSettings.storage.FirstOrDefault(x=>x.Id.Contains(_oldContainer));
+					stor = _backpackSettings.storage.FirstOrDefault(x=>x.Uid.Contains(_oldContainer));
 				}
 				StackContainer sc;
 				string         id;
 				if (_sizeExtend == 0)
 				{
 					sc = stor.Container;
-					id = SelectedBackpack.Id;
+					id = SelectedBackpack.Uid;
 				}
 				else
 				{
 					if (IsAlreadyExtendMaxSize())
 					{
 						sc = Extend.Container;
-						id = Extend.Id;
+						id = Extend.Uid;
 					}
 					else
 					{
 						if (_sizeExtend == _sizeAlreadyExtend)
-							sc = _pBackPacks[_backpackSettings.storage[_sizeExtend].Id].Container;
+							sc = _pBackPacks[_backpackSettings.storage[_sizeExtend].Uid].Container;
 						else
 							sc = stor.Container;
-						id = SelectedBackpack.Id;
+						id = SelectedBackpack.Uid;
 					}
 				}
 
@@ -250,7 +247,7 @@ namespace Survival.Drag.PlayerBackpacks
 			if (_sizeExtend == MAX_SIZE)
 			{
 				_dataService.HardDrive.Serialize(SAVE_KEY2, "True");
-				_dataService.HardDrive.Serialize(SAVE_KEY, _backpackSettings.storage[_sizeExtend].Id);
+				_dataService.HardDrive.Serialize(SAVE_KEY, _backpackSettings.storage[_sizeExtend].Uid);
 			}
 
 			_dataService.Save();
@@ -265,7 +262,7 @@ namespace Survival.Drag.PlayerBackpacks
 				return GetQuantity(Extend);
 			}
 
-			if(SelectedBackpack.Id.Contains("Player_Backpack"))
+			if(SelectedBackpack.Uid.Contains("Player_Backpack"))
 			{
 				return GetQuantity(SelectedBackpack) + GetQuantity(Extend);
 			}
@@ -345,17 +342,17 @@ namespace Survival.Drag.PlayerBackpacks
 		/// </summary>
 		public int CountFirstContainer()
 		{
-			return CountAllItemsInStorage(_pBackPacks[_backpackSettings.storage[0].Id]);
+			return CountAllItemsInStorage(_pBackPacks[_backpackSettings.storage[0].Uid]);
 		}
 		
 		public int CountSecondContainer()
 		{
-			return CountAllItemsInStorage(_pBackPacks[_backpackSettings.storage[1].Id]);
+			return CountAllItemsInStorage(_pBackPacks[_backpackSettings.storage[1].Uid]);
 		}
 		
 		public int CountThirdContainer()
 		{
-			return CountAllItemsInStorage(_pBackPacks[_backpackSettings.storage[2].Id]);
+			return CountAllItemsInStorage(_pBackPacks[_backpackSettings.storage[2].Uid]);
 		}
 
 		private int CountAllItemsInStorage(IStorage storage)
@@ -374,21 +371,21 @@ namespace Survival.Drag.PlayerBackpacks
 		
 		public IStorage GetFirstStorage()
 		{
-			return _pBackPacks[_backpackSettings.storage[0].Id];
+			return _pBackPacks[_backpackSettings.storage[0].Uid];
 		}
 		
 		public IStorage GetSecondStorage()
 		{
-			return _pBackPacks[_backpackSettings.storage[1].Id];
+			return _pBackPacks[_backpackSettings.storage[1].Uid];
 		}
 		
 		public IStorage GetThirdStorage()
 		{
-			return _pBackPacks[_backpackSettings.storage[2].Id];
+			return _pBackPacks[_backpackSettings.storage[2].Uid];
 		}
 		public IStorage GetBeltStorage()
 		{
-			return _pBackPacks[_backpackSettings.storage[3].Id];
+			return _pBackPacks[_backpackSettings.storage[3].Uid];
 		}
 		
 		
@@ -399,7 +396,15 @@ namespace Survival.Drag.PlayerBackpacks
 		
 		public IStorage GetEquipmentStorage()
 		{
-			return _pBackPacks[_backpackSettings.storage[4].Id];
+			return _pBackPacks[_backpackSettings.storage[4].Uid];
 		}
+
+		/// <summary>
+		/// Loads which backpack the player chose, with its extension.
+		/// </summary>
+		public void LoadSpace() => LoadSelected();
+
+		private IStorage GetSelectedBackpack() =>
+			_pBackPacks.TryGetValue(_selected, out var backpack) ? backpack : _pBackPacks["Small_Container_Storage1"];
 	}
 }

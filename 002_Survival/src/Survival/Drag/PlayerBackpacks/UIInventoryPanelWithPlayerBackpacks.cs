@@ -20,30 +20,32 @@ namespace Survival.Drag.PlayerBackpacks
 		private Action<int, IStorage>        _onInventoryDrag;
 		private UIDragItem _dragItem;
 		private IStorage                     _oldStorage;
+		private Action                       _onBuyOver;
+		private Action                       _onBuyButtonVideo;
 
 		public void SetBackpack(IStorage backpack, IStorage extend)
 		{
 			// Only Player_Backpack ids get the fixed 16-cell personal grid plus a sized inventory
 			// grid; other ids fill the inventory grid with their own container.
-			if (backpack.Id.Contains("Player_Backpack"))
+			if (backpack.Uid.Contains("Player_Backpack"))
 			{
-				_inventoryContainer.CleanUp();
+				_inventory.CleanUp();
 				_playerBackpack.InitializeContainer(backpack.Container, dragCount: 16,
 					dragType: UIDragType.Inventory);
 				_playerBackpack.DisableOverTheCountOfInitializedCells();
-				_playerBackpack.Id   = backpack.Id;
+				_playerBackpack.Uid   = backpack.Uid;
 				_playerBackpack.Type = InventoryTypes.Inventory1;
 
 				// Size by id: Small 10, Medium 20, Large 30, and an extension adds 15; e.g. Medium
 				// with an extension gives 35, and an unmatched id gives 0.
 				int inventoryCount = 0;
-				if (backpack.Id.Contains("Small"))
+				if (backpack.Uid.Contains("Small"))
 				{
 					inventoryCount = 10;
-				}else if (backpack.Id.Contains("Medium"))
+				}else if (backpack.Uid.Contains("Medium"))
 				{
 					inventoryCount = 20;
-				}else if (backpack.Id.Contains("Large"))
+				}else if (backpack.Uid.Contains("Large"))
 				{
 					inventoryCount = 30;
 				}
@@ -54,25 +56,25 @@ namespace Survival.Drag.PlayerBackpacks
 				}
 				// The grid is first built empty at the new size and cleared, then filled with the
 				// extension or the default backpack storage.
-				_inventoryContainer.InitializeContainer(null, inventoryCount, dragType: UIDragType.Backpack);
-				_inventoryContainer.CleanUp();
-				_inventoryContainer.InitializeContainer(extend != null
+				_inventory.InitializeContainer(null, inventoryCount, dragType: UIDragType.Backpack);
+				_inventory.CleanUp();
+				_inventory.InitializeContainer(extend != null
 					? extend.Container
-					: _backpackStorage.Container, inventoryCount, dragType: UIDragType.SmallInventory);
-				ShowExtend(backpack, backpack.Container.GetSlotCount(), inventoryCount);
+					: _inventoryStorage.Container, inventoryCount, dragType: UIDragType.SmallInventory);
+				ShowExtend(backpack, backpack.Container.Length, inventoryCount);
 
 				SetVisibleBackpack(true);
 			}
 			else
 			{
-				_inventoryContainer.CleanUp();	
-				_inventoryContainer.InitializeContainer(backpack.Container, backpack.Container.GetSlotCount(),
+				_inventory.CleanUp();	
+				_inventory.InitializeContainer(backpack.Container, backpack.Container.Length,
 					dragType: UIDragType.Backpack);
 				// The extension view is hidden whenever the size is within any of the three
 				// capacity limits.
-				if ((_inventoryContainer.GetContainerSize() <= GameConstances.INVENTORY_LVL2_CAPACITY)
-				    || (_inventoryContainer.GetContainerSize() <= GameConstances.INVENTORY_LVL3_CAPACITY)
-				    || (_inventoryContainer.GetContainerSize() <=
+				if ((_inventory.GetContainerSize() <= GameConstances.INVENTORY_LVL2_CAPACITY)
+				    || (_inventory.GetContainerSize() <= GameConstances.INVENTORY_LVL3_CAPACITY)
+				    || (_inventory.GetContainerSize() <=
 				        GameConstances.DEFAULT_INVENTORY_CAPACITY))
 				{
 					_extend.Show(null, false,false);
@@ -85,7 +87,7 @@ namespace Survival.Drag.PlayerBackpacks
 		
 		public void ShowExtend(IStorage backpack, int sizeExtend, int extendMax)
 		{
-			if (backpack.Id.Contains("Player_Backpack"))
+			if (backpack.Uid.Contains("Player_Backpack"))
 			{
 				bool isExtend = sizeExtend < extendMax;
 				// A slot count of zero counts as maxed: the extension container is cleared and the
@@ -139,7 +141,7 @@ namespace Survival.Drag.PlayerBackpacks
 
 		private void ListenBackpack()
 		{
-			InitializaeInteractable(_inventoryContainer);
+			InitializaeInteractable(_inventory);
 		}
 
 		private void ListenExtend()
@@ -153,7 +155,7 @@ namespace Survival.Drag.PlayerBackpacks
 		/// </summary>
 		public override void Unlisten()
 		{
-			_inventoryContainer.Unlisten();
+			_inventory.Unlisten();
 		}
 
 		public Vector2 GetBackpackCellPosition(int index)
@@ -163,7 +165,7 @@ namespace Survival.Drag.PlayerBackpacks
 
 		public void ListenExtendButton(Action onExtend)
 		{
-			_extend.ExtendButton.onClick.Listen(onExtend);
+			_extend.ExtendButton.onClick += onExtend;
 		}
 		
 		public List<AbstractDragCell> GetCells()

@@ -16,5 +16,15 @@ namespace Survival.Islands.ResOnIsland
         public string SoundDepletion;
         public string Location;
         public int Durability;
+
+        /// <summary>
+        /// The body that lets the resource fall once its ground is gone.
+        /// </summary>
+        public Rigidbody Rb;
+
+        /// <summary>
+        /// A hit on the resource, with the quantity it gives.
+        /// </summary>
+        public event System.Action<ResComponentMarker, int> OnResHit;
     }
 }

@@ -20,5 +20,10 @@ namespace Survival.Scales.Interfaces
         float CurrentAlertNormilized();
         Color CurrentColor();
         string Uid { get; }
+
+        /// <summary>
+        /// Brings the value up to the maximum.
+        /// </summary>
+        void DecreaseToMax() => SetValue(Maximum);
     }
 }

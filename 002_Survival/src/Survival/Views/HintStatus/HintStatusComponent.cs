@@ -61,7 +61,7 @@ namespace Survival.Views.HintStatus
       if (_button == null)
       {
         _button = gameObject.AddComponent<UISimpleButton>();
-        _button._onPointerUp.AddListener(Click);
+        _button.onPointerUp.AddListener(Click);
       }
 
       _cell = gameObject.GetComponent<UIDragItemCell>();
@@ -130,7 +130,7 @@ namespace Survival.Views.HintStatus
       else
       {
         // Needs a UIDragItemCell on this object and a non-null _item, otherwise this throws.
-        var uid = _cell._item._descriptionKey;
+        var uid = _cell.Item.Description;
 
         // Anchors the hint to this transform and moves _point onto it so later clicks use the
         // second branch.

@@ -28,7 +28,7 @@ namespace Survival.Views.HintStatus
     public void Show(Vector2 point, string uid, HintDirection direction, HintType type, HintViewType viewType = HintViewType.Base, Action onClose = null, bool noCloseByPress = false)
     {
       // Opening the same uid while its view is visible toggles the hint closed.
-      if (_previous == uid && _iView != null && _iView.GetObject.activeSelf == true)
+      if (_previous == uid && _iView != null && _iView.GameObject.activeSelf == true)
       {
         Close();
         return;
@@ -79,7 +79,7 @@ namespace Survival.Views.HintStatus
 
     public void ShowHintButton(HintStatusData data)
     {
-      if (_previous == data.Uid && _iView != null && _iView.GetObject.activeSelf == true)
+      if (_previous == data.Uid && _iView != null && _iView.GameObject.activeSelf == true)
       {
         Close();
         return;
@@ -126,7 +126,7 @@ namespace Survival.Views.HintStatus
 
       // Closing the button hint hides its view through the onClose action.
       iView.Show(data.View, header, text, data.Point, data.Direction,
-        onClose: () => iView.Hide());
+        onClose: () => iView.Unshow());
     }
 
     public void Close()
@@ -136,7 +136,7 @@ namespace Survival.Views.HintStatus
         return;
       }
 
-      _iView.Hide();
+      _iView.Unshow();
     }
 
     /// <summary>
@@ -152,7 +152,7 @@ namespace Survival.Views.HintStatus
 
       if (_iView != null)
       {
-        _iView.GetObject.SetActive(false);
+        _iView.GameObject.SetActive(false);
       }
       _iView = iView;
 

@@ -24,6 +24,10 @@ namespace Survival.Views.HintStatus
         [SerializeField] private HintStatusObject[] _hints;
         [SerializeField] private HintStatusObject[] _hintsWithoutHeader;
         [Inject] private LocalizationManager _localization;
+        [SerializeField] private Animator animator;
+        [SerializeField] private float closeTimeAnimation;
+
+        public event Action OnClose;
 
         private HintStatusObject[] _currentHints;
         private bool _isDestroyed;
@@ -83,20 +87,20 @@ namespace Survival.Views.HintStatus
 
             switch (direction)
             {
-                case HintDirection.Up:
+                case HintDirection.Above:
                     hint = hints[0];
                     break;
                 case HintDirection.Left:
                     hint = hints[1];
                     break;
-                case HintDirection.Down:
+                case HintDirection.Under:
                     hint = hints[2];
                     break;
                 case HintDirection.Right:
                     hint = hints[3];
                     break;
                 default:
-                    Logg.Error("HintDirection not valid");
+                    Debug.LogError("HintDirection not valid");
                     return null;
             }
 
@@ -151,6 +155,19 @@ namespace Survival.Views.HintStatus
                     obj.anchoredPosition = anchorPos;
                     Debug.Log(obj.anchoredPosition);
                 }
+        }
+
+        public void Show(HintViewType viewType, string header, string text, Vector2 point, HintDirection direction, Action onClose = null)
+        {
+            Show(new HintStatusData
+            {
+                Header = header,
+                Text = text,
+                Point = point,
+                Direction = direction,
+                WithHeader = !string.IsNullOrEmpty(header),
+                OnClose = onClose
+            });
         }
 
         public void Unshow()
@@ -268,6 +285,7 @@ namespace Survival.Views.HintStatus
                 yield break;
 
             _close?.Invoke();
+            OnClose?.Invoke();
         }
 
         private void GetAnimator()

@@ -1,6 +1,8 @@
 namespace AdvancedShop.Offers.Things.TryRemove
 {
     using System;
+    using System.Collections.Generic;
+    using System.Linq;
     using Acme.Gui.Controllers;
     using Acme.Gui.Signals;
     using Containers.Controllers;
@@ -38,7 +40,16 @@ namespace AdvancedShop.Offers.Things.TryRemove
         private StackContainer GetContainer()
         {
             // The problem container of the player's backpack is the one consulted for counts.
-            return this._playerBackpacksManager.PlayerBackpack.GetProblemContainer();
+            return this._playerBackpacksManager.GetLargeBackpack();
+        }
+
+        /// <summary>
+        /// The things of the ingredients that the player's backpack holds too few of.
+        /// </summary>
+        private List<string> GetDifference(Ingredient[] ingredients)
+        {
+            var container = this.GetContainer();
+            return ingredients.Where(x => container.Count(x.ThingType) < x.Quantity).Select(x => (string)x.ThingType).ToList();
         }
 
         public void Dispose()

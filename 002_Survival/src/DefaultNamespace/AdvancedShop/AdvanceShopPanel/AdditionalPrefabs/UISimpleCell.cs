@@ -14,6 +14,7 @@ namespace DefaultNamespace.AdvancedShop.AdvanceShopPanel.AdditionalPrefabs
         [SerializeField] private Image _icon;
         [SerializeField] private Text _quantity;
         [SerializeField] private HintStatusComponent _hint;
+        [SerializeField] private Text _level;
 
         [HideInInspector] public string ItemUid;
 
@@ -22,15 +23,30 @@ namespace DefaultNamespace.AdvancedShop.AdvanceShopPanel.AdditionalPrefabs
         /// </summary>
         public void Set(ItemForAdd item)
         {
-            _icon.sprite = item.Item.LoadSpriteEnemyIcon();
+            _icon.sprite = item.Item.SmallIcon;
             _quantity.text = item.Capacity.ToString();
             _quantity.gameObject.SetActive(true);
             SetHint(item.Item.Uid);
         }
 
+        /// <summary>
+        /// The item with its level, the level shown or not.
+        /// </summary>
+        public void Set(ItemForAdd item, int level, bool showLevel)
+        {
+            Set(item);
+            _level.text = level.ToString();
+            ShowLevel(showLevel);
+        }
+
+        public void ShowLevel(bool show)
+        {
+            _level.gameObject.SetActive(show);
+        }
+
         public void Set(Item item, int quantity)
         {
-            _icon.sprite = item.LoadSpriteEnemyIcon();
+            _icon.sprite = item.SmallIcon;
             _quantity.text = quantity.ToString();
             // Here a quantity of 1 or less is hidden.
             _quantity.gameObject.SetActive(quantity > 1);

@@ -15,6 +15,7 @@ namespace Survival.Views.HintStatus.Data
         public bool IsNoCloseByPress;
         public Action OnClose;
         public HintType Type;
+        public HintViewType View;
 
         public HintStatusData(string localKey, Vector2 point, HintDirection direction, bool isNoCloseByPress,
             Action onClose, string header, string text)
@@ -26,6 +27,25 @@ namespace Survival.Views.HintStatus.Data
             OnClose = onClose;
             Header = header;
             Text = text;
+        }
+
+        /// <summary>
+        /// A hint of the uid at the point shifted by shift, shown as the view type.
+        /// </summary>
+        public HintStatusData(string uid, Transform point, Vector3 shift, HintDirection direction, HintViewType view)
+        {
+            Uid = uid;
+            Point = point.position + shift;
+            Direction = direction;
+            View = view;
+        }
+
+        /// <summary>
+        /// Points the hint at another uid.
+        /// </summary>
+        public void ChangeData(string uid)
+        {
+            Uid = uid;
         }
 
         /// <summary>

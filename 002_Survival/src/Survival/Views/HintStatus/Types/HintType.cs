@@ -6,6 +6,7 @@ namespace Survival.Views.HintStatus.Types
     public enum HintType
     {
         Status,
-        Item
+        Item,
+        Place
     }
 }

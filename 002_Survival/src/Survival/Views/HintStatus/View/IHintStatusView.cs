@@ -16,5 +16,15 @@ namespace Survival.Views.HintStatus.View
         public void Show();
 
         public void Unshow();
+
+        /// <summary>
+        /// Told when the hint has closed.
+        /// </summary>
+        public event System.Action OnClose;
+
+        /// <summary>
+        /// Shows the texts at the point, pointing in the direction; onClose runs when it closes.
+        /// </summary>
+        public void Show(Types.HintViewType viewType, string header, string text, Vector2 point, Types.HintDirection direction, System.Action onClose = null);
     }
 }

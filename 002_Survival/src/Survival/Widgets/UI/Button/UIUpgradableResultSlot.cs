@@ -11,6 +11,8 @@ namespace Survival.Widgets.UI.Button
     {
         [SerializeField] private Image _icon;
         [SerializeField] private Text _count;
+        [Zenject.Inject] private Survival.Views.HintStatus.HintStatusManager _hints;
+        private string _thing;
 
         /// <summary>
         /// Shows the item's icon (from CraftedItems) and the quantity.
@@ -35,6 +37,7 @@ namespace Survival.Widgets.UI.Button
         /// </summary>
         public void Init(string thing, int amount)
         {
+            _thing = thing;
             Set(Items.Instance.GetOrNull(thing)?.Icon, amount);
         }
 
@@ -70,6 +73,12 @@ namespace Survival.Widgets.UI.Button
         {
             Set(item.Icon, item.Amount);
         }
+
+        /// <summary>
+        /// Shows the hint of the slot's thing beside the slot.
+        /// </summary>
+        public void ShowHint() =>
+            _hints.ShowStatus(transform.position, _thing, Survival.Views.HintStatus.Types.HintDirection.Right);
 
         /// <summary>
         /// Shows the quantity alone.

@@ -43,7 +43,7 @@ namespace Survival.Widgets.UI.Cells_Controllers
                 if (cell == null)
                     return null;
 
-                return cell.Pack;
+                return cell.Item;
             }
         }
 
@@ -103,7 +103,7 @@ namespace Survival.Widgets.UI.Cells_Controllers
 
             // This cast assumes the cell holds a WeaponModel; calling it for any other item
             // throws.
-            var maxDurability = ((Weapon.Models.WeaponModel) Item).GetValue((int) Recipe.Models.RecipeValueNames.Durability);
+            var maxDurability = _weapons.Get(Item.Uid).Durability;
 
             // Example: durability 30 with a maximum of 120 gives 1 - 0.25 = 0.75, and the gradient
             // colour is taken at 0.75.
@@ -150,12 +150,12 @@ namespace Survival.Widgets.UI.Cells_Controllers
 
             // If injection has not run on this instance, the weapon models are resolved from the
             // container by hand.
-            if (_weapons == null) _weapons = AcmeInstaller.getContainer().Resolve<Weapon.Models.WeaponModels>();
+            if (_weapons == null) _weapons = ProjectContext.Instance.Container.Resolve<Weapon.Models.WeaponModels>();
 
-            var objectDescription = _weapons.GetObjectDescription(this.Item.Cfg().name);
+            var objectDescription = _weapons.Get(this.Item.Uid);
             if (objectDescription != null)
             {
-                var icon = $"CraftedItems/{objectDescription.icon}";
+                var icon = $"CraftedItems/{objectDescription.Icon}";
 
                 if (_isBackground)
                 {
@@ -219,9 +219,9 @@ namespace Survival.Widgets.UI.Cells_Controllers
 
             if (cell != null)
             {
-                if (cell.Pack == null) return;
+                if (cell.Item == null) return;
 
-                if (cell.Pack.Cfg().item != nameof(WeaponItem))
+                if (cell.Item.Kind != Things.Enums.ThingClass.Weapon)
                 {
                     _isBackground = false;
                     _iconBacground.enabled = true;
@@ -230,7 +230,7 @@ namespace Survival.Widgets.UI.Cells_Controllers
                 }
                 else
                 {
-                    var item = cell.Pack as Weapon.Models.WeaponModel;
+                    var item = _weapons.Get(cell.Item.Uid);
                     // AstroGun uses the inset layout, and every other weapon fills the cell with a
                     // 4px margin.
                     _isBackground = item != null && !(item is AstroGun);
@@ -271,15 +271,15 @@ namespace Survival.Widgets.UI.Cells_Controllers
                     // objects.
                     var funcAwake = new Action(() =>
                     {
-                        var integrity = (cell.Pack as WeaponModel).GetValue((int)Recipe.Models.RecipeValueNames.Durability);
-                        var maxIntegrity = (cell.Pack as WeaponModel).Durability;
+                        var integrity = cell.Durability;
+                        var maxIntegrity = _weapons.Get(cell.Item.Uid).Durability;
 
                         _weaponDamage.text = "";
 
                         card.ListenDown(pointerData =>
                         {
                             if (!_isAvailable)
-                                OnDown(pointerData);
+                                OnPointerDown(pointerData);
                         });
 
                         // Press-to-equip and dragging are wired only when a set callback is
@@ -289,7 +289,7 @@ namespace Survival.Widgets.UI.Cells_Controllers
                             if (_weaponDamage == null || _weaponIcons == null) return;
 
                             SetAvailable();
-                            _weaponDamage.text = GetDPS(cell.Pack as WeaponModel).ToString();
+                            _weaponDamage.text = GetDPS(_weapons.Get(cell.Item.Uid)).ToString();
 
                             card.ListenPress(data =>
                             {
@@ -330,7 +330,7 @@ namespace Survival.Widgets.UI.Cells_Controllers
             card.ListenDown(pointerData =>
             {
                 if (!_isAvailable)
-                    OnDown(pointerData);
+                    OnPointerDown(pointerData);
             });
 
             _weaponIcons.SetActive(false);
@@ -338,7 +338,7 @@ namespace Survival.Widgets.UI.Cells_Controllers
 
         private int GetDPS(WeaponModel weapon)
         {
-            return weapon.GetValue((int)Recipe.Models.RecipeValueNames.Damage);
+            return (int)weapon.MaxDamage;
         }
 
         public override void ShowBlocked(bool blocked)
@@ -381,7 +381,7 @@ namespace Survival.Widgets.UI.Cells_Controllers
             text.color = colorText2;
 
             // This path assumes the item is a WeaponModel.
-            var integrity = (Item as WeaponModel).GetValue((int)Recipe.Models.RecipeValueNames.Durability);
+            var integrity = GetComponent<CellView>()?.GetCell()?.Durability ?? 0;
             if (integrity == 0)
                 this.SetAvailable();
             else
@@ -395,10 +395,10 @@ namespace Survival.Widgets.UI.Cells_Controllers
         {
             var cell = GetComponent<CellView>()?.GetCell();
 
-            if (cell == null || cell.Pack == null)
+            if (cell == null || cell.Item == null)
                 return false;
 
-            return cell.Pack.Cfg().item == nameof(WeaponItem) || cell.Pack.Cfg().item == nameof(BonusItem);
+            return cell.Item.Kind == Things.Enums.ThingClass.Weapon;
         }
 
         /// <summary>
@@ -537,6 +537,23 @@ namespace Survival.Widgets.UI.Cells_Controllers
                 _iconBacground.enabled = false;
 
             }, 0.35f);
+        }
+
+        private System.Collections.IEnumerator IEAwake(Action onAwake)
+        {
+            yield return null;
+            onAwake();
+        }
+
+        private void ClearWithDelay(Action onClear, float delay)
+        {
+            StartCoroutine(ClearAfter(onClear, delay));
+        }
+
+        private System.Collections.IEnumerator ClearAfter(Action onClear, float delay)
+        {
+            yield return new WaitForSeconds(delay);
+            onClear();
         }
 
         public void SetHealthActive(bool on)

@@ -4,10 +4,15 @@ namespace Survival.Widgets.UI.Controll
   using UnityEngine.EventSystems;
   using UnityEngine.UI;
 
-  /// <summary>
-  /// Declares IPointerClickHandler but defines no members in this body.
-  /// </summary>
   public class UIGameWorldRaycast : MonoBehaviour, IPointerClickHandler, IEventSystemHandler
   {
+    public void OnPointerClick(PointerEventData eventData)
+    {
+    }
+
+    /// <summary>
+    /// The middle of the screen.
+    /// </summary>
+    public Vector2 ScreenCenter() => new Vector2(Screen.width / 2f, Screen.height / 2f);
   }
 }

@@ -46,6 +46,39 @@ namespace Survival.Windows.Panels.NewStations.Burner
         {
         }
 
+        /// <summary>
+        /// The cell it shows (set with its place in the storage).
+        /// </summary>
+        public Containers.Models.Cell Cell { get; private set; }
+
+        /// <summary>
+        /// The existing cell this one was copied from, if any.
+        /// </summary>
+        public Survival.Widgets.UI.Cells_Controllers.UIDragItemCell ExistingCell;
+
+        /// <summary>
+        /// Where the display parks its unused cells.
+        /// </summary>
+        public Transform _container;
+
+        /// <summary>
+        /// The durability bar of the cell.
+        /// </summary>
+        public Component Durability => _label;
+
+        public void Set(int index, IStorage storage)
+        {
+            _index = index;
+            _storage = storage;
+            Cell = storage[index];
+            Set(Cell);
+        }
+
+        public void Listen(Action<int, IStorage> onClick, Action<int, IStorage> onDrag, UIDragItem dragItem) =>
+            Listen(_index, onClick, onDrag, dragItem, _storage);
+
+        public void SetVisible(bool visible) => gameObject.SetActive(visible);
+
 
         public void Listen(int index, Action<int, IStorage> onClick, Action<int, IStorage> onDrag,
             UIDragItem dragItem,
@@ -83,15 +116,15 @@ namespace Survival.Windows.Panels.NewStations.Burner
        
         private void BeginDrag(int index)
         {
-            var start = _storage.Cell(index);
+            var start = _storage[index];
             // A missing cell or a blocked slot makes the cell inert.
-            if (!start || start.container.IsBlocked(index))
+            if (start == null || start.container.IsBlocked(index))
             {
                 _active = false;
                 return;
             }
 
-            if (!start.Any)
+            if (!start.IsFull())
             {
                 _active = false;
                 return;
@@ -99,7 +132,7 @@ namespace Survival.Windows.Panels.NewStations.Burner
             
 
             // _item is set only here, so an inactive cell keeps whatever item it had before.
-            _item = start.item;
+            _item = start.Item;
             _active = true;
         }
 
@@ -121,7 +154,7 @@ namespace Survival.Windows.Panels.NewStations.Burner
                 return;
             }
             
-            var go = _dragItem.On(this, eventData, _storage.Source);
+            var go = _dragItem.On(this, eventData, _storage);
             go.sprite = _icon.sprite;
 
             // While a backpack that holds items is dragged, its labels are blanked. Nothing here
@@ -141,13 +174,12 @@ namespace Survival.Windows.Panels.NewStations.Burner
         {
             // A null item, or one with an empty inventory, is never treated as a backpack with
             // contents.
-            if (Item == null || Item.inventory.Length == 0)
+            if (Item == null || _playerBackpacksManager.GetBackpack(Item.Uid) == null)
             {
                 return false;
             }
             
-            var backpackData = _playerBackpacksManager.GetPointer(Item);
-            return backpackData != null && backpackData.storage.Query.Count(x => x.Any) > 0;
+            return _playerBackpacksManager.GetQuantityItemsInBackpack(Item.Uid) > 0;
 
         }
 
@@ -197,5 +229,7 @@ namespace Survival.Windows.Panels.NewStations.Burner
         public virtual void Clear()
         {
         }
+
+        private PointerEventData GetPointerEventData() => new PointerEventData(EventSystem.current) { position = transform.position };
     }
 }

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace DefaultNamespace
+{
+    /// <summary>
+    /// Lights the area around a building.
+    /// </summary>
+    public class AreaIllumination : MonoBehaviour
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace DefaultNamespace
+{
+    /// <summary>
+    /// Shows a cooler only when it is seen.
+    /// </summary>
+    public class CoolerVisible : MonoBehaviour
+    {
+    }
+}

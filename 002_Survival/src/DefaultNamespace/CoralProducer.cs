@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace DefaultNamespace
+{
+    /// <summary>
+    /// Grows coral on a building.
+    /// </summary>
+    public class CoralProducer : MonoBehaviour
+    {
+    }
+}

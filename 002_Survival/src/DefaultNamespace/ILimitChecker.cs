@@ -1,0 +1,9 @@
+namespace DefaultNamespace
+{
+    /// <summary>
+    /// Checks constructions against their limits.
+    /// </summary>
+    public interface ILimitChecker
+    {
+    }
+}

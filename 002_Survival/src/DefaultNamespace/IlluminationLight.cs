@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace DefaultNamespace
+{
+    /// <summary>
+    /// A building's lamp light.
+    /// </summary>
+    public class IlluminationLight : MonoBehaviour
+    {
+    }
+}

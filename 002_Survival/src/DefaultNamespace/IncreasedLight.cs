@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace DefaultNamespace
+{
+    /// <summary>
+    /// Raises the light around a building.
+    /// </summary>
+    public class IncreasedLight : MonoBehaviour
+    {
+    }
+}

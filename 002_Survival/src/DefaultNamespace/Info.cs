@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace DefaultNamespace
+{
+    /// <summary>
+    /// What a building shows about itself.
+    /// </summary>
+    public class Info : MonoBehaviour
+    {
+    }
+}

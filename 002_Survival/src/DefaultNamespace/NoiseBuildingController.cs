@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace DefaultNamespace
+{
+    /// <summary>
+    /// The noise a building makes.
+    /// </summary>
+    public class NoiseBuildingController : MonoBehaviour
+    {
+    }
+}

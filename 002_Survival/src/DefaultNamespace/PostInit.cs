@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace DefaultNamespace
+{
+    /// <summary>
+    /// Finishes setting up a building once it is placed.
+    /// </summary>
+    public class PostInit : MonoBehaviour
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace DefaultNamespace
+{
+    /// <summary>
+    /// Turns a part of a building at random.
+    /// </summary>
+    public class RotateRandomly : MonoBehaviour
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace DefaultNamespace
+{
+    /// <summary>
+    /// Lights a building's spotlights.
+    /// </summary>
+    public class SpotlightGenerator : MonoBehaviour
+    {
+    }
+}

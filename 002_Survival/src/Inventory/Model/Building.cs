@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace Inventory.Model
+{
+    /// <summary>
+    /// A building that keeps items.
+    /// </summary>
+    public class Building : MonoBehaviour
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace Inventory.Model
+{
+    /// <summary>
+    /// A building that makes items.
+    /// </summary>
+    public class Fabric : MonoBehaviour
+    {
+    }
+}

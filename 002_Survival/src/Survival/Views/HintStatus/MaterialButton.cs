@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace Survival.Views.HintStatus
+{
+    /// <summary>
+    /// Marks a hint that a press closes.
+    /// </summary>
+    public class MaterialButton : MonoBehaviour
+    {
+    }
+}
