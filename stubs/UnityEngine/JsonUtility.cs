@@ -23,6 +23,15 @@ namespace UnityEngine
                 return fields;
             }
 
+            /// <summary>Unity keeps arrays and lists as lists; a class of the game is its fields, even one that can be enumerated.</summary>
+            protected override JsonContract CreateContract(Type objectType)
+            {
+                if (objectType.IsClass && !objectType.IsArray && typeof(System.Collections.IEnumerable).IsAssignableFrom(objectType)
+                    && objectType.Namespace?.StartsWith("System") != true && objectType != typeof(string))
+                    return CreateObjectContract(objectType);
+                return base.CreateContract(objectType);
+            }
+
             protected override JsonProperty CreateProperty(MemberInfo member, MemberSerialization memberSerialization)
             {
                 var p = base.CreateProperty(member, memberSerialization);

@@ -58,5 +58,29 @@ namespace AssetBundleLoader
         public const string IOSPath = "iOS/";
         public const string CasualRealisticPath = "CasualRealistic/";
         public const string OthersPath = "Others/";
+
+        /// <summary>
+        /// The older downloaders' places: the manifest bundle (named as the bundles' folder), the
+        /// server's bundles, the device's bundles and their cache, the bundles the build carries.
+        /// </summary>
+        public const bool USE_REMOTE_SERVER_URL = true;
+        public const string MANIFEST_BUNDLE_NAME = Vector.Constants.AssetBundle.Path;
+
+        public static string BASE_ASSET_BUNDLE_URL => ServerUrl;
+
+        public static string GetManifestUrl(bool remote) =>
+            remote ? ServerUrlFull(MANIFEST_BUNDLE_NAME) : new System.Uri(GetLocalAssetBundlePath() + MANIFEST_BUNDLE_NAME).AbsoluteUri;
+
+        public static string GetLocalAssetBundlePath() => AssetBundlesPath + "/";
+
+        public static string GetCachedAssetBundlePath() => Path.Combine(PathToDownload, "Cache") + "/";
+
+        public static string GetRemoteAssetBundlePath() =>
+            Path.Combine(UnityEngine.Application.streamingAssetsPath, Vector.Constants.AssetBundle.Path) + "/";
+
+        /// <summary>
+        /// The versions of the bundles on the device.
+        /// </summary>
+        public static Old.LocalBundleVersions GetPlas() => Old.LocalBundleVersions.Instance;
     }
 }

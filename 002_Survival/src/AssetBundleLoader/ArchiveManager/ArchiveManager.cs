@@ -31,6 +31,17 @@ namespace AssetBundleLoader.ArchiveManager
 
         public bool Error { get; private set; }
 
+        /// <summary>
+        /// Unpacks the archive when it is downloaded, else downloads it.
+        /// </summary>
+        public static void OpenNextArchive(Action download, Action extract)
+        {
+            if (File.Exists(ArchivePath))
+                extract();
+            else
+                download();
+        }
+
         public string[] ToDownload { get; private set; } = new string[0];
 
         /// <summary>

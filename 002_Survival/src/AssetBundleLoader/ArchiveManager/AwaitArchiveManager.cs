@@ -131,5 +131,49 @@ namespace AssetBundleLoader.ArchiveManager
 		}
 
 		private Action<ArchiveExtractState> _extractProgressCallback;
+
+		private readonly string _archiveName;
+
+		private readonly string _saveKey;
+
+		private Old.DownloadHelper _download;
+
+		public AwaitArchiveManager()
+		{
+		}
+
+		/// <summary>
+		/// A manager of one archive of the server, downloaded to the persistent data; its name is
+		/// kept under saveKey once it is there.
+		/// </summary>
+		public AwaitArchiveManager(string archiveName, string saveKey)
+		{
+			this._archiveName = archiveName;
+			this._saveKey = saveKey;
+		}
+
+		public float Progress { get; private set; }
+
+		public void DownloadArchive()
+		{
+			this.Progress = 0f;
+			this._download = new Old.DownloadHelper(Constants.BASE_ASSET_BUNDLE_URL + this._archiveName,
+				Path.Combine(Application.persistentDataPath, this._archiveName)).DownloadFile();
+		}
+
+		/// <summary>
+		/// Ticked each frame while the archive downloads.
+		/// </summary>
+		public void Update()
+		{
+			if (this._download == null || !this._download.IsDone)
+			{
+				return;
+			}
+			this.Progress = 1f;
+			PlayerPrefs.SetString(this._saveKey, this._archiveName);
+			this._download.Dispose();
+			this._download = null;
+		}
 	}
 }

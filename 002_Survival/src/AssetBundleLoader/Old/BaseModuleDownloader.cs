@@ -17,7 +17,7 @@ namespace AssetBundleLoader.Old
         protected enum State { Idle, DownloadAssetBundles, DownloadResources, ExtractResources, Downloaded }
 
         [Serializable]
-        protected class DownloadedBundlesList { public List<string> List; }
+        protected partial class DownloadedBundlesList { public List<string> List; }
 
         #region Events
         private const int EVENT_STEPS = 6;
@@ -320,7 +320,7 @@ namespace AssetBundleLoader.Old
 
                 var serverVersion = _currentBundleJsonList[i].Version;
 
-                if (localVersion != serverVersion)
+                if (localVersion != serverVersion.ToString())
                 {
                     // Only bundles whose local version differs from the server's are counted.
                     // Local entries whose version starts with "@" are ignored. SingleOrDefault

@@ -41,14 +41,40 @@ namespace AssetBundleLoader.Old
         public int Version;
         [Il2CppDummyDll.Token(Token = "0x4000DF4")][Il2CppDummyDll.FieldOffset(Offset = "0x1C")]
         public int Size;
+
+        /// <summary>
+        /// Where the bundle is served, whether it loads at start, and the bundles it needs.
+        /// </summary>
+        public string Path;
+        public bool Loading;
+        public List<BundleJson> Dependencies = new List<BundleJson>();
+
+        public string Filename => Name;
     }
 
     [System.Serializable]
     [Il2CppDummyDll.Token(Token = "0x20002E6")]
-    public class BundleJsonList
+    public class BundleJsonList : IEnumerable<BundleJson>
     {
         [Il2CppDummyDll.Token(Token = "0x4000DF5")][Il2CppDummyDll.FieldOffset(Offset = "0x10")]
         public List<BundleJson> JsonList;
+
+        /// <summary>
+        /// The list read as its entries.
+        /// </summary>
+        private List<BundleJson> Entries => JsonList ??= new List<BundleJson>();
+
+        public int Count => Entries.Count;
+
+        public BundleJson this[int index] => Entries[index];
+
+        public void Clear() => Entries.Clear();
+
+        public void AddRange(IEnumerable<BundleJson> bundles) => Entries.AddRange(bundles);
+
+        public IEnumerator<BundleJson> GetEnumerator() => Entries.GetEnumerator();
+
+        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
     }
 
     /// <summary>

@@ -276,7 +276,7 @@ namespace AssetBundleLoader.Old
 				manifestName = manifestName.Remove(manifestName.IndexOf(".manifest"));
 			}
 			
-			ArchiveManager.OpenNextArchive(OnDownloadArchive, OnExtractArchive);
+			ArchiveManager.ArchiveManager.OpenNextArchive(OnDownloadArchive, OnExtractArchive);
 		}
 
 		private void DeleteArchive()
