@@ -24,6 +24,7 @@ namespace Things.Enums
         Resource,
         Ammo,
         Consumable,
+        TwoHands,
         Free,
         Long
     }

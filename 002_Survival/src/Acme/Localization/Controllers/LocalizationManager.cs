@@ -134,6 +134,11 @@ namespace Acme.Localization.Controllers
         public string GetYourLvlIsLessText() => GetText("YourLvlIsLess");
 
         /// <summary>
+        /// The text of the key; every table's keys are kept together.
+        /// </summary>
+        public string Translate(string table, string key) => GetText(key);
+
+        /// <summary>
         /// The texts are to be loaded again (from the downloaded bundles).
         /// </summary>
         public void clear() => IsLoaded = false;

@@ -12,5 +12,24 @@ namespace DefaultNamespace.ModernShop.Mail
         {
             Debug.Log($"Mail: {title}. {body}");
         }
+
+        private System.Action _onUpdate;
+
+        /// <summary>
+        /// Calls back each time the mail list is saved (a mail put in or taken out).
+        /// </summary>
+        public void DoOnUpdate(System.Action onUpdate)
+        {
+            _onUpdate += onUpdate;
+        }
+
+
+        /// <summary>
+        /// Sends the item to the mail, where the player takes it from.
+        /// </summary>
+        public void AddMail(global::Survival.Controllers.ItemForAdd item)
+        {
+            PutMessage(new MailMessage { Item = item.Uid, Quantity = item.Count, Placement = "reward" });
+        }
     }
 }

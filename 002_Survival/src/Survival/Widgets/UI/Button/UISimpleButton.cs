@@ -284,6 +284,11 @@ namespace Survival.Widgets.UI.Button
         /// </summary>
         public Action OnButton { get => _click; set => _click = value; }
 
+        /// <summary>
+        /// Sets the listener, handing it the given index on a click.
+        /// </summary>
+        public void Listen(Action<int> click, int index) => Listen(() => click(index));
+
         public void Hide() => gameObject.SetActive(false);
 
         /// <summary>
