@@ -64,6 +64,28 @@ namespace Game.Tests.Push
         }
 
         [Fact]
+        public void ATappedPushReArmsTheUncollectedLightningReminderWhileItsFlagIsSet()
+        {
+            var (_, controller, notifications) = Build();
+            var container = new DiContainer();
+            container.Bind<IPushController>().FromInstance(controller).AsSingle();
+            container.Bind<PushManager>().AsSingle();
+            var pushes = container.Resolve<PushManager>();
+            var opened = new List<int>();
+            PushManager.OnLocalOpened = opened.Add;
+
+            pushes.OnLocalPushClicked(201);
+            SharedAware.Aware.SetBool(LocalPushIDs.Lightning_NotCollect.GetDescription(), true);
+            pushes.OnLocalPushClicked(202);
+            SharedAware.Aware.SetBool(LocalPushIDs.Lightning_NotCollect.GetDescription(), false);
+
+            var push = Assert.Single(notifications.Sent);
+            Assert.Equal((int)LocalPushIDs.Lightning_NotCollect, push.Id);
+            Assert.InRange(push.Delay, 290, 300);
+            Assert.Equal(new[] { 201, 202 }, opened);
+        }
+
+        [Fact]
         public void RepeatsShareTheIdAndFollowEachOtherByTheRepeatDelay()
         {
             var (_, controller, notifications) = Build();
