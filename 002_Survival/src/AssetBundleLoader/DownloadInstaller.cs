@@ -7,6 +7,7 @@ using AssetBundleLoader.DownloadManager;
 using AssetBundleLoader.FileDownloader;
 using AssetBundleLoader.FilesDownloadManager;
 using AssetBundleLoader.ManifestGetter;
+using AssetBundleLoader.ProgressView.Windows;
 using AssetBundleLoader.SizeGetter;
 using AssetBundleLoader.SpaceManager;
 using DefaultNamespace.ModernQuestsSystem.Signals;
@@ -60,6 +61,7 @@ namespace AssetBundleLoader
             Container.Bind<IManifestGetter>().To<ManifestFromFileGetter>().FromNewComponentOnNewGameObject().AsSingle();
             Container.Bind<IAssetLoader>().To<AssetsFromDownloadBundlesLoader>().FromNewComponentOnNewGameObject().AsSingle();
             Container.BindWindow<DownloadProgressUIManager, DownloadProgressUIView>("Prefabs/UI/DownloadProgressUI");
+            Container.BindWindow<ProgressPanelManager, ProgressPanelView>("Prefabs/UI/ProgressPanel");
             Container.Bind<AnalyticsManager>().AsSingle();
 
             // Two event managers are keyed by id. true selects the online one and false the

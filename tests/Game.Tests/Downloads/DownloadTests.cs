@@ -6,6 +6,7 @@ using AssetBundleLoader;
 using AssetBundleLoader.ArchiveManager;
 using AssetBundleLoader.AssetLoader;
 using AssetBundleLoader.DownloadManager;
+using AssetBundleLoader.ProgressView.Windows;
 using Ionic.Zip;
 using LoadLevelManager.Signals;
 using Other;
@@ -68,10 +69,18 @@ namespace Game.Tests.Downloads
         {
             var folders = Server("{\"JsonList\":[{\"Name\":\"AssetBundles.zip\",\"Version\":1,\"Size\":100}]}");
 
-            // The HUD comes up and the proxy starts the download; offline, the no-internet popup
-            // opens, and its button starts the download again.
+            ProgressPanelView panel = null;
+            ProgressPanelManager progress = null;
             var states = Download(container =>
             {
+                // The HUD's download button opens the progress window; the HUD comes up and the
+                // proxy starts the download; offline, the no-internet popup opens, and its button
+                // starts the download again.
+                container.Resolve<DownloadProgressUIManager>().Listen();
+                container.Resolve<DownloadProgressUIView>().OnOpenWindowDemand.Invoke();
+                panel = container.Resolve<ProgressPanelView>();
+                progress = container.Resolve<ProgressPanelManager>();
+                Assert.True(progress.IsShown);
                 container.Resolve<OnInterfaceInitialized>().Fire();
                 Assert.True(container.Resolve<NoInternetManager>().IsShown);
                 var ok = typeof(UIPopupWindow1Button).GetField("_ok", BindingFlags.Instance | BindingFlags.NonPublic);
@@ -84,6 +93,11 @@ namespace Game.Tests.Downloads
             Assert.True(File.Exists(Path.Combine(folders.AssetBundles_PathToDownload, "AssetBundles.zip")));
             Assert.Equal("bundle", File.ReadAllText(Path.Combine(folders.AssetBundles_PathToExtract, "Forest", "forest.unity3d")));
             Assert.NotNull(BundlesManager.Bundles["forest"]);
+            // The window refreshes on every 31st tick.
+            for (var i = 0; i < 31; i++)
+                progress.Tick();
+            var line = (ProgressPanelLine)typeof(ProgressPanelView).GetField("_line", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(panel);
+            Assert.Equal("100%", ((UnityEngine.UI.Text)typeof(ProgressPanelLine).GetField("_percentage", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(line)).text);
             Directory.Delete(folders.Root, true);
         }
 

@@ -46,10 +46,29 @@ namespace Acme.Gui.Controllers
             }
             catch (ZenjectException)
             {
-                made = _container.Instantiate<T>();
+                made = SceneWindow<T>() ?? _container.Instantiate<T>();
             }
             _windows[typeof(T)] = made;
             return made;
+        }
+
+        /// <summary>
+        /// The window as a loaded scene binds it (a scene's installers bind its windows).
+        /// </summary>
+        private static T SceneWindow<T>() where T : AbstractWindowManager
+        {
+            foreach (var scene in UnityEngine.Object.FindObjectsOfType<SceneContext>())
+            {
+                try
+                {
+                    if (scene.Container != null)
+                        return scene.Container.Resolve<T>();
+                }
+                catch (ZenjectException)
+                {
+                }
+            }
+            return null;
         }
 
         public bool HasOpen<T>()

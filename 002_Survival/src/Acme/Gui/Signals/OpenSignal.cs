@@ -24,23 +24,7 @@ namespace Acme.Gui.Signals
 
         private WindowsController Windows => _container.Resolve<WindowsController>();
 
-        public void Fire() => Windows.Open(Window());
-
-        /// <summary>
-        /// The window as the opener's container binds it (a scene's windows are bound in the
-        /// scene), else as the windows controller finds it.
-        /// </summary>
-        internal TWindow Window()
-        {
-            try
-            {
-                return _container.Resolve<TWindow>();
-            }
-            catch (ZenjectException)
-            {
-                return Windows.Get<TWindow>();
-            }
-        }
+        public void Fire() => Windows.Open<TWindow>();
 
         public void Open() => Fire();
 
@@ -76,12 +60,7 @@ namespace Acme.Gui.Signals
 
         private WindowsController Windows => _container.Resolve<WindowsController>();
 
-        public void Fire(TValue value)
-        {
-            var window = new OpenSignal<TWindow>(_container).Window();
-            window.Open(value);
-            Windows.Open(window);
-        }
+        public void Fire(TValue value) => Windows.Open<TWindow, TValue>(value);
 
         public void Open(TValue value) => Fire(value);
 

@@ -13,18 +13,30 @@ namespace AssetBundleLoader.ProgressView.Windows
 		/// </summary>
 		public void SetData(ProgressPanelLine.Data data)
 		{
+			_title.text = data.Title;
 		}
 
+		/// <summary>
+		/// The bar and percent follow the progress; the done mark shows once all is done.
+		/// </summary>
 		public void SetProgressInfo(ProgressInfo info)
 		{
+			_fillBar.fillAmount = info.Value;
+			_percentage.text = info.PercentText();
+			_downloadDone.SetActive(info.State == GlobalDownloadState.AllDone);
 		}
 
 		public void EnableInfo()
 		{
+			_info.SetActive(true);
 		}
 
 		public void Clear()
 		{
+			_fillBar.fillAmount = 0f;
+			_percentage.text = "";
+			_info.SetActive(false);
+			_downloadDone.SetActive(false);
 		}
 
 		[SerializeField]

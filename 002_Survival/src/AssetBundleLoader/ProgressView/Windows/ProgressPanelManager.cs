@@ -12,18 +12,24 @@ namespace AssetBundleLoader.ProgressView.Windows
 	{
 		public override void Listen()
 		{
+			this._view.Listen(this.OnClose);
+			this._onBack.Listen(this.OnClose);
 		}
 
 		public override void Unlisten()
 		{
+			this._view.Unlisten();
+			this._onBack.Unlisten(this.OnClose);
 		}
 
 		private void OnClose()
 		{
+			base.Close();
 		}
 
 		private void UpdateData(ProgressInfo info)
 		{
+			this._view.SetProgress(info);
 		}
 
 		public void Tick()
@@ -55,11 +61,12 @@ namespace AssetBundleLoader.ProgressView.Windows
 
 		private bool CheckIfActive()
 		{
-			return false;
+			return base.IsShown;
 		}
 
 		private void Update(ProgressInfo info)
 		{
+			this._view.ShowProgress();
 		}
 
 		private readonly ProgressPanelView _view;
@@ -72,7 +79,7 @@ namespace AssetBundleLoader.ProgressView.Windows
 
 		private const int UpdateDelay = 30;
 
-		private int _delay;
+		private int _delay = UpdateDelay;
 
 		private int _currentID;
 	}

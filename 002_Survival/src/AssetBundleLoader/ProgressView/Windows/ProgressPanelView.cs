@@ -16,10 +16,13 @@ namespace AssetBundleLoader.ProgressView.Windows
 	{
 		public void Listen(Action onClose)
 		{
+			_closeButton.Listen(onClose);
 		}
 
 		public override void Unlisten()
 		{
+			base.Unlisten();
+			_closeButton.Unlisten();
 		}
 
 		/// <summary>
@@ -27,18 +30,27 @@ namespace AssetBundleLoader.ProgressView.Windows
 		/// </summary>
 		public void SetStateLocalizations(List<string> states)
 		{
+			_stateNames = states;
 		}
 
 		public void SetData(ProgressPanelLine.Data data)
 		{
+			_line.SetData(data);
 		}
 
 		public void SetProgress(ProgressInfo info)
 		{
+			_line.SetProgressInfo(info);
+			SetState(info);
 		}
 
+		/// <summary>
+		/// The state's label, by the state's number; without labels, the text of the state's name.
+		/// </summary>
 		private void SetState(ProgressInfo info)
 		{
+			var index = (int)info.State;
+			_state.text = _stateNames != null && index < _stateNames.Count ? _stateNames[index] : _localization.GetText(info.State.ToString());
 		}
 
 		/// <summary>
@@ -67,10 +79,12 @@ namespace AssetBundleLoader.ProgressView.Windows
 
 		public void Clear()
 		{
+			_line.Clear();
 		}
 
 		public void ShowProgress()
 		{
+			_line.EnableInfo();
 		}
 
 		[SerializeField]
