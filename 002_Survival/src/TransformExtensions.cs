@@ -52,4 +52,12 @@ public static class TransformExtensions
         }
         return all.ToArray();
     }
+
+    /// <summary>
+    /// The object's component of the type, added when it has none.
+    /// </summary>
+    public static T GetOrAddComponent<T>(this GameObject gameObject) where T : Component
+    {
+        return gameObject.TryGetComponent(out T component) ? component : gameObject.AddComponent<T>();
+    }
 }

@@ -1,6 +1,4 @@
-using Acme.Cloud.DataService.Controllers;
 using DefaultNamespace.ModernDesertTutorial.FreeResources;
-using DefaultNamespace.MyLocalization;
 using DefaultNamespace.ModernQuestsSystem;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -14,7 +12,7 @@ namespace DefaultNamespace.ModernDesertTutorial
     /// </summary>
     public class TutorialTakeOffExe : ITutorialExe, ITickable
     {
-        private readonly Survival.Islands.View.Shading _shading;
+        private readonly global::Survival.Islands.View.Shading _shading;
         private readonly Statistics.Signals.StatisticsAdd _statisticsAdd;
         private readonly StartAltCorrection _startAltCorrection;
         private bool _isWaitTakeOff;
@@ -27,7 +25,7 @@ namespace DefaultNamespace.ModernDesertTutorial
             _isWaitTakeOff = true;
 
             var camera = Camera.main;
-            _ = camera.transform.parent.gameObject.GetOrAddComponent<Survival.Islands.View.Shading>();
+            _ = camera.transform.parent.gameObject.GetOrAddComponent<global::Survival.Islands.View.Shading>();
             _statisticsAdd.Add("TakeOffQuest", 0);
             // Navigation stays off until OnTakeOff turns it back on, so a quest that never
             // completes leaves UI navigation disabled.

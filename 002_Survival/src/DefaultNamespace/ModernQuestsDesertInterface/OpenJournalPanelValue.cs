@@ -24,6 +24,9 @@ namespace DefaultNamespace.ModernQuestsDesertInterface
         DailyQuests=1,
         Diary=2,
         Rewards=3,
-        Achievements=4
+        Achievements=4,
+        FirstTab=MainQuests,
+        QuestTab=MainQuests,
+        QuestStoryTab=Diary
     }
 }

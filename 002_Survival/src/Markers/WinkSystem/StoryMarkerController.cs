@@ -3,18 +3,12 @@ using System.Collections.Generic;
 using Acme.Localization.Interfaces;
 using Acme.Localization.Signals;
 using Acme.Utils;
-using Acme.Utils.Editor;
 using Markers.WinkSystem.View;
 using TMPro;
-using Survival.Interfaces.State;
-using Survival.Routes;
 using Survival.Views;
 using Survival.Views.Panels;
 using UnityEngine;
 using Zenject;
-using Survival.Configs.Biome;
-using Buildings;
-using Dev;
 using Markers.WinkSystem.Data;
 
 namespace Markers.WinkSystem

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Runtime.InteropServices;
 using Markers.WinkSystem.Data;
-using Survival.Interfaces.State;
 using Markers.WinkSystem.View;
 using UnityEngine;
 using UnityEngine.Serialization;

@@ -28,6 +28,10 @@ namespace Survival.Controllers
 
         public int Capacity => Count;
 
+        public string Name => Uid;
+
+        public int Quantity => Count;
+
         /// <summary>
         /// The item of the uid in the items database.
         /// </summary>

@@ -16,5 +16,14 @@ namespace Survival.Signals
         /// Experience from a place in the world, shown with an effect.
         /// </summary>
         public void Invoke(ExpType type, UnityEngine.Transform from, string fx) => Invoke(type);
+
+        /// <summary>
+        /// The experience of the kind the given number of times, twice as often when doubled.
+        /// </summary>
+        public void Dispatch(ExpType type, int times, bool isDoubled)
+        {
+            for (var i = 0; i < (isDoubled ? 2 : 1) * times; i++)
+                Dispatch(type);
+        }
     }
 }

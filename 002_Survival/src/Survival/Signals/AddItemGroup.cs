@@ -18,5 +18,17 @@ namespace Survival.Signals
             Invoke(group);
             return group;
         }
+
+        /// <summary>
+        /// Sends the amount of the item of the uid, the given number of times (the group is the
+        /// item's own kind).
+        /// </summary>
+        public void Dispatch(Things.Enums.ThingGroup group, string uid, int amount, int times)
+        {
+            var sender = Sender();
+            for (var i = 0; i < times; i++)
+                sender.AddItem(uid, amount);
+            sender.Send();
+        }
     }
 }

@@ -18,5 +18,9 @@ namespace Things.Models
         public int Count => Amount;
 
         public string Uid => Thing;
+
+        public string Number => Thing;
+
+        public Enums.ThingGroup Group => Item?.Group ?? default;
     }
 }

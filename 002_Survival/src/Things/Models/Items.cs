@@ -69,5 +69,12 @@ namespace Things.Models
             var item = GetOrNull(uid);
             return item != null && item.Stackable ? item.StackSize : 1;
         }
+
+        /// <summary>
+        /// The items a prize gives apart from the others (null when the database has none).
+        /// </summary>
+        public Item Dublons => GetOrNull("dublon");
+
+        public Item RandomBox => GetOrNull("random_box");
     }
 }

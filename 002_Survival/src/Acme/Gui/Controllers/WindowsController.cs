@@ -232,5 +232,10 @@ namespace Acme.Gui.Controllers
         /// Opens the window; a window that takes no value opens without it.
         /// </summary>
         public void Open<T>(object value) where T : AbstractWindowManager => Open<T>();
+
+        /// <summary>
+        /// The journal tab shown now; a hint shown over it sorts just above it.
+        /// </summary>
+        public System.Runtime.CompilerServices.StrongBox<DefaultNamespace.ModernQuestsDesertInterface.TabNames> CurrentWindow { get; } = new System.Runtime.CompilerServices.StrongBox<DefaultNamespace.ModernQuestsDesertInterface.TabNames>();
     }
 }

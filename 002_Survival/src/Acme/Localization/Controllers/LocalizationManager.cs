@@ -10,7 +10,7 @@ namespace Acme.Localization.Controllers
     /// Looks texts up by key in the loaded data for the current language; a key with no text
     /// gives the key back.
     /// </summary>
-    public class LocalizationManager : ILocalizationLanguage, ILocalizationInternal
+    public class LocalizationManager : ILocalizationLanguage, ILocalizationInternal, ILocalization
     {
         [Inject] private PlainLocalizationData _data;
 
@@ -154,5 +154,7 @@ namespace Acme.Localization.Controllers
         public string Content(string key) => GetText(key);
 
         public string Fixed(string key) => GetText(key);
+
+        public string this[string table, string key] => GetText(key);
     }
 }

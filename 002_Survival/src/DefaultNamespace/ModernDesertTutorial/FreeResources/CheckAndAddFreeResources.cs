@@ -1,7 +1,7 @@
 using System.Collections.Generic;
+using Containers.Controllers;
 using Survival.Controllers;
 using Survival.Drag.PlayerBackpacks;
-using Survival.Items.Containers.Controllers;
 
 namespace DefaultNamespace.ModernDesertTutorial.FreeResources
 {

@@ -29,7 +29,7 @@ namespace DefaultNamespace.ModernQuestsDesertInterface.EndQuest {
     }
 
     private int GetExp() {
-      return _experienceManager.Data.Values[0].Count;
+      return _experienceManager.GetAmountExperience(Exp.ExpType.Quest);
     }
 
     private void Show() {

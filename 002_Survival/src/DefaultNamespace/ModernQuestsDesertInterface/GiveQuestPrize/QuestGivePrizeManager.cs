@@ -5,9 +5,10 @@ using DefaultNamespace.ModernQuestsSystem.Signals;
 using Dublons.Signals;
 using Survival.Signals;
 using Things.Models;
+using Zenject;
 
 namespace DefaultNamespace.ModernQuestsDesertInterface.GiveQuestPrize {
-  public class QuestGivePrizeManager : IDisposable {
+  public class QuestGivePrizeManager : IInitializable, IDisposable {
     private readonly ModernQuestGivePrize _modernQuestGivePrize;
     private readonly AddItemGroup _addItemGroup;
     private readonly DublonSignals _dublonSignals;
@@ -28,7 +29,7 @@ namespace DefaultNamespace.ModernQuestsDesertInterface.GiveQuestPrize {
     }
 
     private void AddExp(bool isDoubled) {
-      _addExperience.Dispatch(_itemsDb.XP.Number, 1, isDoubled);
+      _addExperience.Dispatch(Exp.ExpType.Quest, 1, isDoubled);
     }
 
     private void AddItems(List<Reward> rewards, bool isDoubled, string uid) {
@@ -38,11 +39,11 @@ namespace DefaultNamespace.ModernQuestsDesertInterface.GiveQuestPrize {
         if (isDoubled)
           quantity *= 2;
         // Dublons go through their own signal instead of the item group.
-        if (_itemsDb.Dublons.Uid == reward.Uid) {
-          _dublonSignals.AddDublon.Dispatch(quantity);
+        if (_itemsDb.Dublons?.Uid == reward.Uid) {
+          _dublonSignals.DublonAdd.Dispatch(quantity);
           continue;
         }
-        if (_itemsDb.RandomBox.Uid == reward.Uid) {
+        if (_itemsDb.RandomBox?.Uid == reward.Uid) {
           // Random boxes are sent with the quest uid and the quantity as text.
           _replaceSignals.Add.Dispatch(uid, $"{quantity}", "");
           continue;
@@ -56,7 +57,12 @@ namespace DefaultNamespace.ModernQuestsDesertInterface.GiveQuestPrize {
       _screenMessage.Dispatch(icon, rewards, isDoubled);
     }
 
+    public void Initialize() {
+      _modernQuestGivePrize.Listen(OnGivePrize);
+    }
+
     public void Dispose() {
+      _modernQuestGivePrize.Unlisten(OnGivePrize);
     }
   }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 
 namespace DefaultNamespace.ModernQuestsSystem.Data
@@ -31,6 +32,13 @@ namespace DefaultNamespace.ModernQuestsSystem.Data
         /// </summary>
         public List<string> FreeBuildings;
         public List<global::Survival.Controllers.ItemForAdd> FreeResources;
+
+        /// <summary>
+        /// As a quest's row shows it: its kind, the count its end conditions need and its task.
+        /// </summary>
+        public string Tag => Kind.ToString();
+        public int Quantity => EndСonditions?.Sum(c => c.RequiredValue) ?? 0;
+        public string Tasks => LocalizationDescr;
     }
 
     /// <summary>

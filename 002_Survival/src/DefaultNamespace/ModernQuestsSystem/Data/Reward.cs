@@ -10,5 +10,12 @@ namespace DefaultNamespace.ModernQuestsSystem.Data
     {
         public string Item;
         public int Quantity;
+
+        public string Uid => Item;
+
+        /// <summary>
+        /// The kind of the rewarded item in the items database.
+        /// </summary>
+        public Things.Enums.ThingGroup Group => Things.Models.Items.Instance?.GetOrNull(Item)?.Group ?? default;
     }
 }

@@ -13,5 +13,25 @@ namespace DefaultNamespace.ModernQuestsSystem.SequenceToPrize
         /// Returns a string for the prize that was taken.
         /// </summary>
         string TakePrize(string uid);
+
+        /// <summary>
+        /// The running sequence: its saved state (told when it changes), its settings, its state
+        /// now and the seconds left in that state; TakePrize claims its prize.
+        /// </summary>
+        ModernQuestsSequenceData Data { get; }
+        Data.ModernQuestsLinkValue Config { get; }
+        void TakePrize();
+        SequenceState GetState();
+        long GetTimer(SequenceState state);
+    }
+
+    /// <summary>
+    /// Counting the days, the prize to take, or waiting for the next sequence.
+    /// </summary>
+    public enum SequenceState
+    {
+        Start,
+        TakePrize,
+        WaitNextPrize
     }
 }

@@ -2,9 +2,7 @@ using DG.Tweening;
 using Markers.WinkSystem.Data;
 using Markers.WinkSystem.Interfaces;
 using Markers.WinkSystem.StationProgress;
-using Markers.WinkSystem.View.Containers;
 using Survival.Models;
-using Survival.Services;
 using System;
 using TMPro;
 using UnityEngine;
@@ -176,6 +174,12 @@ namespace Markers.WinkSystem.View
         public override void SetMaterial(Material material)
         {
             IsBroken = true;
+        }
+
+        protected override void Property()
+        {
+            foreach (var icon in _icons)
+                SetProperty(icon);
         }
     }
 }

@@ -17,16 +17,19 @@ public class TextPanel : MonoBehaviour
 
 	public void SetText(string txt)
     {
-		return;
+		_text.text = txt;
 	}
 
 	public void Show(bool isShow)
     {
-		return;
+		gameObject.SetActive(isShow);
 	}
 
 	public void SetTimer(string txt, string time)
     {
-		return;
+		_text.text = txt;
+		_timer.text = time;
 	}
+
+	public void SetText(string txt, string time) => SetTimer(txt, time);
 }

@@ -105,5 +105,15 @@ namespace Survival.Islands.View
         {
             _image.color = new Color(_image.color.r, _image.color.g, _image.color.b, 1);
         }
-    }
+    
+
+        /// <summary>
+        /// Dims the screen to the given alpha at once.
+        /// </summary>
+        public void SetDim(float alpha)
+        {
+            var image = GetComponent<Image>();
+            image.color = new Color(image.color.r, image.color.g, image.color.b, alpha);
+        }
+}
 }

@@ -29,7 +29,7 @@ namespace DefaultNamespace.ModernQuestsDesertInterface.Quests.QuestList {
     }
 
     private int GetExp() {
-      return _expDataManager.Data.Values[0].Count;
+      return _expDataManager.GetAmountExperience(Exp.ExpType.Quest);
     }
 
     /// <summary>

@@ -14,5 +14,11 @@ namespace DefaultNamespace.ModernQuestsSystem.Daily.DataSource
         public List<ModernQuestType> Types;
         public int RenewWaitHours;
         public int LevelForInit;
+
+        /// <summary>
+        /// The day of the set and the quests run on it.
+        /// </summary>
+        public List<string> LastRunQuests;
+        public int Day;
     }
 }

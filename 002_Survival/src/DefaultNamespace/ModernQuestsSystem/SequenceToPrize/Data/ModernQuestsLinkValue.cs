@@ -18,5 +18,11 @@ namespace DefaultNamespace.ModernQuestsSystem.SequenceToPrize.Data
         /// Counted in hours, so a value of 24 renews the chain once a day.
         /// </summary>
         public int ReNewHours;
+
+        /// <summary>
+        /// The items of the prize, and the days the sequence counts (its length).
+        /// </summary>
+        public List<Things.Models.Ingredient> Prizes = new List<Things.Models.Ingredient>();
+        public int Days => Length;
     }
 }
