@@ -40,6 +40,7 @@ namespace Start
                 "Survival.Ai.Targets.EnemyTargetsInstaller",
                 "DefaultNamespace.IndependentEnemies.IndependentEnemyInstaller",
                 "DefaultNamespace.ModernQuestsSystem.ModernQuestsInstaller", "Things.Installers.InventoryInstaller",
+                "DefaultNamespace.ModernDialogs.ModernDialogsInstaller",
                 "InteractableInterface.FlyingFinger.FlyingFingerInstaller",
                 "InteractableInterface.Installer.InteractableInterfaceInstaller",
                 "InteractableTutorial.Installer.InteractableTutorialInstaller", "DefaultNamespace.MusicInstaller",

@@ -4,6 +4,7 @@ using System.Linq;
 using DefaultNamespace.ModernDialogs.Data;
 using DefaultNamespace.ModernDialogs.Interface;
 using DefaultNamespace.ModernQuestsSystem.EventsSource;
+using Zenject;
 
 namespace DefaultNamespace.ModernDialogs
 {
@@ -11,7 +12,7 @@ namespace DefaultNamespace.ModernDialogs
 	/// Turns statistics events into dialog window sequences, looked up by event name in
 	/// ModernDialogData.
 	/// </summary>
-	public class ModernDialogListener
+	public class ModernDialogListener : IInitializable
 	{
 		private readonly IEventsSourceForDialogs _eventsSource;
 		private readonly IModernDialogStarter _modernDialogStarter;
@@ -85,5 +86,7 @@ namespace DefaultNamespace.ModernDialogs
 		/// When set, all incoming events are dropped until this is called again with false.
 		/// </summary>
 		public void DisableDialogs(bool isDisable) => _isDisableListener = isDisable;
+
+		public void Initialize() => _eventsSource.ListenOnEvents(OnEvent);
 	}
 }

@@ -18,6 +18,9 @@ namespace DefaultNamespace.ModernDialogs
 	{
 		[SerializeField]
 		private ModernDialogData _data;
+
+		[SerializeField]
+		private ModernDialogWindowView _view;
 		
 		public override void InstallBindings()
 		{
@@ -26,7 +29,7 @@ namespace DefaultNamespace.ModernDialogs
 				.AsSingle();
 			
 			Container
-				.Bind<ModernDialogListener>()
+				.BindInterfacesAndSelfTo<ModernDialogListener>()
 				.AsSingle()
 				.NonLazy();
 
@@ -50,6 +53,8 @@ namespace DefaultNamespace.ModernDialogs
 				.Bind<ModernDialogWindowManager>()
 				.AsSingle()
 				.NonLazy();
+
+			Container.BindInstance(_view);
 			
 			// The serialized asset is the single ModernDialogData that the listener and other
 			// users receive.

@@ -51,7 +51,7 @@ namespace Dialogs.Managers
          void OnUnloadLevel()
         {
             _statisticEvent.RemoveListener(VerifyStatisticsForStartDialog);
-            _dialogSignals.start.RemoveListener(OnStartDialog);
+            _dialogSignals.Start.RemoveListener(OnStartDialog);
             _stateChange.RemoveListener(OnStateChange);
             _unloadLevel.RemoveListener(OnUnloadLevel);
         }
@@ -93,13 +93,13 @@ namespace Dialogs.Managers
                 if (dialog.StartEvent != StatisticsKey.StartBattleLittleVirus)
                 {
                     _dialog = dialog;
-                    _dialogSignals.start.RemoveListener(OnStartDialog);
+                    _dialogSignals.Start.RemoveListener(OnStartDialog);
                 }
                 else
                 {
                     _deferredDialog = dialog;
                     _isDeferredDialog = true;
-                    _dialogSignals.start.RemoveListener(OnStartDialog);
+                    _dialogSignals.Start.RemoveListener(OnStartDialog);
                 }
 
                 // Once a deferred dialog is set this returns early for every later dialog too,

@@ -19,6 +19,12 @@ namespace Dialogs.Models
         /// Each phrase names its speaker through CharacterUid rather than a direct reference.
         /// </summary>
         public List<Phrase> Phrases;
+
+        /// <summary>
+        /// The statistic's value the dialog starts at (0: any), and the event that starts it.
+        /// </summary>
+        public int Unique;
+        public string StartEvent => Event;
     }
     
     [Serializable]
@@ -28,5 +34,15 @@ namespace Dialogs.Models
         public string Uid;
         public string CharacterUid;
         public string Text;
+
+        /// <summary>
+        /// The speaker's name and portrait, and the side they speak from; a phrase with no text
+        /// is the call, whose icon is Value2.
+        /// </summary>
+        public string Name;
+        public string PortraitIcon;
+        public bool IsLeft;
+        public string Value2;
+        public bool IsValid => !string.IsNullOrEmpty(Text);
     }
 }

@@ -60,5 +60,11 @@ namespace Dialogs.Views
         {
             _telephone.Show(icon, name);
         }
-    }
+    
+
+        /// <summary>
+        /// Swipes the window out and hides it.
+        /// </summary>
+        public void SwipeAndHide() => Hide(null);
+}
 }

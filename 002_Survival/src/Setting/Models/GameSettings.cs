@@ -251,5 +251,14 @@ namespace Setting.Models
             _settings.Vibration = !_settings.Vibration;
             Save();
         }
-    }
+    
+
+        /// <summary>
+        /// The game's fixed texts.
+        /// </summary>
+        public static class TEXTS
+        {
+            public const string LETS_REDUCTION = "Let's go";
+        }
+}
 }

@@ -22,6 +22,10 @@ namespace Survival.Windows
         /// <summary>
         /// The main menu while the game opens.
         /// </summary>
-        MainMenuOnStart
+        MainMenuOnStart,
+        /// <summary>
+        /// The HUD with the player's health: the plain game screen.
+        /// </summary>
+        Health
     }
 }

@@ -203,5 +203,23 @@ namespace Acme.Gui.Abstractions
                 foreach (var field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     yield return field;
         }
-    }
+    
+
+        /// <summary>
+        /// Run once a window that swipes out has waited its delay (TimeDelay seconds by default).
+        /// </summary>
+        protected Action _onCompleteSwipeOutAction;
+
+        protected const float TimeDelay = 0.3f;
+
+        protected void SetDelay(float seconds)
+        {
+            DG.Tweening.DOVirtual.DelayedCall(seconds, () =>
+            {
+                var action = _onCompleteSwipeOutAction;
+                _onCompleteSwipeOutAction = null;
+                action?.Invoke();
+            });
+        }
+}
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 
 
 namespace DefaultNamespace.ModernDialogs.Data
@@ -11,5 +12,11 @@ namespace DefaultNamespace.ModernDialogs.Data
     {
         public string Character;
         public string Text;
+
+        /// <summary>
+        /// The windows the phrase shows now: its own, said by its character.
+        /// </summary>
+        public List<ModernDialogWindowValue> Enable(DateTime now, Func<string, bool> isQuestDone) =>
+            new List<ModernDialogWindowValue> { new ModernDialogWindowValue { Character = new ModernDialogCharacter { Uid = Character }, Text = Text } };
     }
 }

@@ -13,5 +13,12 @@ namespace DefaultNamespace.ModernDialogs.Data
         public string Uid;
         public string StartKey;
        public List<ModernDialogPhrase> Phrases;
+
+        /// <summary>
+        /// How the windows are shown (all in order, or a shuffled part of them), and the windows:
+        /// one for each phrase.
+        /// </summary>
+        public ModernDialogType Type;
+        public List<ModernDialogPhrase> Windows => Phrases;
     }
 }

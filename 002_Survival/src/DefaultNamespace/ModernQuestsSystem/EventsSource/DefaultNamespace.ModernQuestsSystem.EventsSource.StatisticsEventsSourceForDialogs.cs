@@ -1,5 +1,6 @@
 using System;
 using Statistics.Signals;
+using Zenject;
 
 namespace DefaultNamespace.ModernQuestsSystem.EventsSource
 {
@@ -7,7 +8,7 @@ namespace DefaultNamespace.ModernQuestsSystem.EventsSource
 	/// Forwards statistics events to a single dialog callback; a later ListenOnEvents call replaces
 	/// the earlier one.
 	/// </summary>
-	public class StatisticsEventsSourceForDialogs : IEventsSourceForDialogs, IDisposable
+	public class StatisticsEventsSourceForDialogs : IEventsSourceForDialogs, IInitializable, IDisposable
 	{
 		
 		private readonly StatisticsHappened _statisticsHappened;
@@ -16,6 +17,11 @@ namespace DefaultNamespace.ModernQuestsSystem.EventsSource
 		public void ListenOnEvents(Action<string, int> onEvent)
 		{
 			_onEvent = onEvent;
+		}
+
+		public void Initialize()
+		{
+			_statisticsHappened?.AfterListener(OnStatistics);
 		}
 
 		private void OnStatistics(string name, int count)
