@@ -10,5 +10,11 @@ namespace InteractableInterface
 
 		// Token: 0x04000901 RID: 2305
 		public List<string> ComponentUids;
+
+		/// <summary>
+		/// One step of a path: a window (by its path) or a component (by its uid).
+		/// </summary>
+		public ImpactType Type;
+		public string Parameter;
 	}
 }

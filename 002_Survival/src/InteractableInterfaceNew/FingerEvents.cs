@@ -21,5 +21,10 @@ namespace InteractableInterfaceNew
 
 		// Token: 0x040008CB RID: 2251
 		public string Text;
+
+		/// <summary>
+		/// The events of an object that show the hint.
+		/// </summary>
+		public List<string> Events;
 	}
 }

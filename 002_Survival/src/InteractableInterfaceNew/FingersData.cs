@@ -93,22 +93,22 @@ namespace InteractableInterfaceNew
         /// </summary>
         public List<string> GetStart(string key)
         {
-            return _data.FirstOrDefault(predicate: x => x.Key == key)?.Starts;
+            return _data.FirstOrDefault(predicate: x => x.Uid == key)?.Start;
         }
 
         public List<string> GetHide(string key)
         {
-            return _data.FirstOrDefault(predicate: x => x.Key == key)?.Hides;
+            return _data.FirstOrDefault(predicate: x => x.Uid == key)?.Hide;
         }
 
         public List<KeyValuePair<string, FingerEvents>> GetShow(string key)
         {
-            return _data.FirstOrDefault(predicate: x => x.Key == key)?.Shows;
+            return _data.FirstOrDefault(predicate: x => x.Uid == key)?.Show;
         }
 
         public List<string> GetEnd(string key)
         {
-            return _data.FirstOrDefault(predicate: x => x.Key == key)?.Ends;
+            return _data.FirstOrDefault(predicate: x => x.Uid == key)?.End;
         }
 
         /// <summary>
@@ -121,7 +121,7 @@ namespace InteractableInterfaceNew
 
         public bool ContainsKey(string key)
         {
-            return _data.Any(predicate: x => x.Key == key);
+            return _data.Any(predicate: x => x.Uid == key);
         }
 
         /// <summary>
@@ -129,7 +129,7 @@ namespace InteractableInterfaceNew
         /// </summary>
         public string GetText(string uid, string key)
         {
-            return _data.FirstOrDefault(predicate: x => x.Uid == uid)?.Analytics;
+            return _data.FirstOrDefault(predicate: x => x.Uid == uid)?.AnalyticKey;
         }
 
         public List<Finger> GetAll()

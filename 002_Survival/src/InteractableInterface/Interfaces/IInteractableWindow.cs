@@ -18,5 +18,10 @@ namespace InteractableInterface.Interfaces
 
 		// Token: 0x06000BD8 RID: 3032
 		void Unlisten();
+
+		/// <summary>
+		/// Whether the window is on the selection's path.
+		/// </summary>
+		bool IsSelected { get; }
 	}
 }

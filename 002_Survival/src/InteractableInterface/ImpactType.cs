@@ -1,0 +1,11 @@
+namespace InteractableInterface
+{
+	/// <summary>
+	/// What a step of a selection path selects.
+	/// </summary>
+	public enum ImpactType
+	{
+		Window,
+		Component
+	}
+}
