@@ -92,11 +92,10 @@ namespace DefaultNamespace
             public TierType Tier;
             public int Seconds;
         }
-    
 
         /// <summary>
         /// The daily quests of each day, the first of them run on day 0.
         /// </summary>
         public List<DailyQuestData> DailyQuest = new List<DailyQuestData>();
-}
+    }
 }

@@ -52,11 +52,10 @@ namespace DefaultNamespace
         /// </summary>
         public void Erase() => _buildings = null;
 
-    
 
         /// <summary>
         /// Starts the correction of the altitude.
         /// </summary>
         public void Start() => ShiftAlt();
-}
+    }
 }

@@ -104,11 +104,10 @@ namespace Containers.Controllers
         /// Whether the container holds at least that many of the thing.
         /// </summary>
         public bool IsContainsCount(ThingType value, int count) => Count(value) >= count;
-    
 
         /// <summary>
         /// Puts each item in, as far as it fits; whether all of them went in.
         /// </summary>
         public bool Add(List<Survival.Controllers.ItemForAdd> items) => items.Aggregate(true, (all, x) => Put(x.Uid, x.Count) && all);
-}
+    }
 }

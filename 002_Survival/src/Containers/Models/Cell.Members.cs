@@ -138,6 +138,14 @@ namespace Containers.Models
         public void Clear() => Reset();
 
         public static explicit operator Item(Cell cell) => cell?._thing;
+
+        /// <summary>
+        /// In a station's cell: the resource inside what grows (a frozen plant), and the icons of
+        /// the two items an idle cell takes.
+        /// </summary>
+        public string InnerResource;
+        public string Item1;
+        public string Item2;
     }
 
     /// <summary>

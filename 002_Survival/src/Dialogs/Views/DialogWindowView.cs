@@ -60,11 +60,10 @@ namespace Dialogs.Views
         {
             _telephone.Show(icon, name);
         }
-    
 
         /// <summary>
         /// Swipes the window out and hides it.
         /// </summary>
         public void SwipeAndHide() => Hide(null);
-}
+    }
 }

@@ -251,7 +251,6 @@ namespace Setting.Models
             _settings.Vibration = !_settings.Vibration;
             Save();
         }
-    
 
         /// <summary>
         /// The game's fixed texts.
@@ -260,5 +259,5 @@ namespace Setting.Models
         {
             public const string LETS_REDUCTION = "Let's go";
         }
-}
+    }
 }

@@ -545,5 +545,10 @@ namespace Survival.Views
             _isStealth = false;
             _touchLadder = false;
         }
+
+        /// <summary>
+        /// How far away the markers of stations show.
+        /// </summary>
+        public float DistanceOfStationsToShow = 100f;
     }
 }

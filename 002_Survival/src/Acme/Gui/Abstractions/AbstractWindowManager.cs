@@ -203,7 +203,6 @@ namespace Acme.Gui.Abstractions
                 foreach (var field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     yield return field;
         }
-    
 
         /// <summary>
         /// Run once a window that swipes out has waited its delay (TimeDelay seconds by default).
@@ -221,5 +220,5 @@ namespace Acme.Gui.Abstractions
                 action?.Invoke();
             });
         }
-}
+    }
 }

@@ -35,5 +35,16 @@ namespace Markers.WinkSystem.Data
         /// invoking it.
         /// </summary>
         public Action OnClick;
+
+        /// <summary>
+        /// Turns the marker's views on.
+        /// </summary>
+        public void Show()
+        {
+            IsOn = true;
+            Dot?.ChangeOn(true);
+            Icon?.ChangeOn(true);
+            DotListen?.ChangeOn(true);
+        }
     }
 }

@@ -30,6 +30,12 @@ namespace Markers.WinkSystem.Data
         {
             public string Data;
             public Sprite[] Sprites;
+
+            /// <summary>
+            /// The content's background while the marker is on and while it is off.
+            /// </summary>
+            public Sprite OnBackground;
+            public Sprite OffBackground;
         }
     }
 }

@@ -49,5 +49,11 @@ namespace Markers.WinkSystem.Data
         public float MinDistanceDotIcon; // 0x78
 
         public Transform Anchor; // 0x80
+
+        /// <summary>
+        /// The marked object (markers go under it) and its marker component.
+        /// </summary>
+        public Transform Root => Parent;
+        public WinkMarkerComponent Component;
     }
 }

@@ -11,5 +11,11 @@ namespace Markers.WinkSystem.StationProgress
         public LongEntry Timestamp; // 0x10
         public LongEntry Duration; // 0x18
         public LongEntry Recipe; // 0x20
+
+        /// <summary>
+        /// The station's cells and the state of each.
+        /// </summary>
+        public CellProgress[] CellsInstance;
+        public States[] States;
     }
 }

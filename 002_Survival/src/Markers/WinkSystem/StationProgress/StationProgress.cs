@@ -28,5 +28,17 @@ namespace Markers.WinkSystem.StationProgress
 
             return str;
         }
+
+        /// <summary>
+        /// The seconds left on the first producing cell to be done; -1 when none is producing.
+        /// </summary>
+        public long GetMinimusSeconds()
+        {
+            long min = -1;
+            foreach (var cell in Cells)
+                if (!cell.IsEmpty && cell.IsProduсe && (min < 0 || cell.Minutes * 60 + cell.Second < min))
+                    min = cell.Minutes * 60 + cell.Second;
+            return min;
+        }
     }
 }

@@ -88,5 +88,10 @@ namespace Markers.WinkSystem.View
 		private float _lossy;
 
 		private float _koefScaleDistance;
+
+		/// <summary>
+		/// The marker goes with the point it is tapped at (the pure dot of its target).
+		/// </summary>
+		public void SetTarget(GameObject target, Transform point) => transform.SetParent(point != null ? point : target.transform, false);
 	}
 }

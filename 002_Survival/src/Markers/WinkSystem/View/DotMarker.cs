@@ -156,5 +156,20 @@ namespace Markers.WinkSystem.View
 		private global::DG.Tweening.Sequence _scale;
 
 		private global::DG.Tweening.Sequence _fade;
+
+		/// <summary>
+		/// The kind of place the dot marks on the map.
+		/// </summary>
+		public string MapMarkType;
+
+		/// <summary>
+		/// Shows the dot itself, or only what is around it.
+		/// </summary>
+		public void SetDot(bool on) => _dot.gameObject.SetActive(on);
+
+		/// <summary>
+		/// Lifts the dot's sprite above the station icon it stands with.
+		/// </summary>
+		public void RaiseSprite() => _dotTransform.localPosition += Vector3.up * 0.35f;
 	}
 }

@@ -1,9 +1,9 @@
 namespace Markers.WinkSystem.View
 {
 	/// <summary>
-	/// Adds no members; a separate type keeps drop containers distinct from other station markers.
+	/// Adds no members; a separate type keeps drop containers distinct from other sprite markers.
 	/// </summary>
-	public class DropContainerMarker : StationMarker
+	public class DropContainerMarker : SpriteMarker
 	{
 	}
 }

@@ -54,5 +54,23 @@ namespace Markers.WinkSystem.View
 		private float _maxFill;
 
 		private Image _backImage;
+
+		/// <summary>
+		/// Shows the cell: its icon and how far it is done.
+		/// </summary>
+		public void SetData(Markers.WinkSystem.StationProgress.CellProgress cell, Markers.WinkSystem.StationProgress.States state)
+		{
+			Active(true);
+			if (cell != null && !cell.IsEmpty)
+				SetIcon(cell.Icon);
+			SetProgress(state == Markers.WinkSystem.StationProgress.States.Done ? 1f : cell?.Progress ?? 0f);
+		}
+
+		public void Off() => Active(false);
+
+		/// <summary>
+		/// The field's object: its back.
+		/// </summary>
+		public GameObject gameObject => _back.gameObject;
 	}
 }

@@ -111,5 +111,13 @@ namespace Markers.WinkSystem.View
 		private Sequence _stickSequence;
 
 		private Sequence _iconSequence;
+
+		/// <summary>
+		/// The marked point's index, the kind of place it marks on the map and where the pointer's
+		/// hint stands.
+		/// </summary>
+		public int PointIndex;
+		public string MapMarkType;
+		public Vector3 PionterHintPosition;
 	}
 }

@@ -3,6 +3,7 @@ using Markers.WinkSystem.Data;
 using Markers.WinkSystem.Interfaces;
 using Markers.WinkSystem.StationProgress;
 using Survival.Models;
+using Survival.Services;
 using System;
 using TMPro;
 using UnityEngine;
@@ -180,6 +181,46 @@ namespace Markers.WinkSystem.View
         {
             foreach (var icon in _icons)
                 SetProperty(icon);
+        }
+
+        /// <summary>
+        /// The icons that fill as the work goes on (shown while the gear turns), the producing
+        /// cell's icon and index, the seconds until the first cell is done, the marker's state and
+        /// whether its station is broken.
+        /// </summary>
+        [SerializeField]
+        protected SpriteRenderer[] _fillIcons;
+
+        protected string _icon;
+        protected int _indexFirstEmptyCell;
+        protected long _masterTime;
+
+        public StateMarker State { get; protected set; }
+
+        public bool IsBroken;
+
+        /// <summary>
+        /// From the next frame the fill icons show instead of the plain ones while on, and the
+        /// other way round while off.
+        /// </summary>
+        protected System.Collections.IEnumerator TimeToActive(bool on)
+        {
+            yield return null;
+            foreach (var icon in _icons)
+                icon.transform.localScale = on ? Vector3.zero : Vector3.one;
+            foreach (var icon in _fillIcons)
+                icon.transform.localScale = on ? Vector3.one : Vector3.zero;
+        }
+
+        /// <summary>
+        /// Shows the icon on the sub icon; false when there is none to show.
+        /// </summary>
+        protected bool SetSubIcons(SpriteRenderer render, string icon)
+        {
+            if (string.IsNullOrEmpty(icon))
+                return false;
+            render.sprite = IconService.GetSprite(icon);
+            return true;
         }
     }
 }

@@ -1,5 +1,6 @@
 using Markers.WinkSystem.StationProgress;
 using Survival.Models;
+using Survival.Services;
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -157,5 +157,57 @@ namespace Markers.WinkSystem.View
 
             return false;
         }
+
+        /// <summary>
+        /// The marker's kind (which sprites it takes), its localization key, its text and button,
+        /// and the camera it faces.
+        /// </summary>
+        public string MarkType;
+
+        public string Key => LocalizationKey;
+
+        public Text Text => _header;
+
+        public UnityEngine.UI.Button Button => _button.Button;
+
+        private Camera _camera;
+
+        public void Initialize(Transform anchor, string key)
+        {
+            Anchor = anchor;
+            LocalizationKey = key;
+        }
+
+        public void SetCamera(Camera camera) => _camera = camera;
+
+        /// <summary>
+        /// Shows the marker popped in or out.
+        /// </summary>
+        public void ChangeOn(bool on) => Show(on);
+
+        /// <summary>
+        /// The big look while on, the small one while off.
+        /// </summary>
+        public void ChangeSprite(bool on) => SetSize(on);
+
+        /// <summary>
+        /// The content's background for on or off, fully shown only while on.
+        /// </summary>
+        public void ChangeContent(bool on, Sprite background)
+        {
+            _background.sprite = background;
+            SetAlpha(on ? 1f : 0.5f);
+        }
+
+        public void ChangeSpriteContent(Sprite sprite) => SetIcon(sprite);
+
+        [SerializeField]
+        private Image _background = null;
+
+        private void LateUpdate()
+        {
+            if (_camera != null)
+                transform.forward = _camera.transform.forward;
+        }
     }
 }

@@ -406,11 +406,10 @@ namespace Survival.Drag.PlayerBackpacks
 
 		private IStorage GetSelectedBackpack() =>
 			_pBackPacks.TryGetValue(_selected, out var backpack) ? backpack : _pBackPacks["Small_Container_Storage1"];
-	
 
 		/// <summary>
 		/// The player's containers with a temporary one of the given cells after them, to put items in.
 		/// </summary>
 		public StackContainer CreateContainer(int cells) => GetCombinedContainer(new StackContainer(new Storage((string)null, cells, cells)));
-}
+	}
 }

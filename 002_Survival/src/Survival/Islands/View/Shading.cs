@@ -105,7 +105,6 @@ namespace Survival.Islands.View
         {
             _image.color = new Color(_image.color.r, _image.color.g, _image.color.b, 1);
         }
-    
 
         /// <summary>
         /// Dims the screen to the given alpha at once.
@@ -115,5 +114,5 @@ namespace Survival.Islands.View
             var image = GetComponent<Image>();
             image.color = new Color(image.color.r, image.color.g, image.color.b, alpha);
         }
-}
+    }
 }

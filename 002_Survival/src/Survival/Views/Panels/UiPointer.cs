@@ -5,7 +5,7 @@ namespace Survival.Views.Panels
     /// <summary>
     /// Screen-space helpers for positioning UI.
     /// </summary>
-    public class UiPointer
+    public class UiPointer : MonoBehaviour
     {
         private readonly Camera _uiCamera;
 
@@ -26,5 +26,25 @@ namespace Survival.Views.Panels
             return new Vector3(Mathf.Clamp(value.x, min.x, max.x), Mathf.Clamp(value.y, min.y, max.y),
                 Mathf.Clamp(value.z, min.z, max.z));
         }
+
+        /// <summary>
+        /// The station marker the pointer points at, the marker's view, the player's head, the
+        /// map's camera and the screen's up in the world.
+        /// </summary>
+        public Markers.WinkSystem.View.AbstaractStationMarker PointerView;
+        public Transform MarkerView;
+        public Transform PlayerHead;
+        public Camera MapCamera;
+        public Vector3 ScreenUp = Vector3.up;
+
+        /// <summary>
+        /// Shows or hides the pointer.
+        /// </summary>
+        public void SetOn(bool on) => gameObject.SetActive(on);
+
+        /// <summary>
+        /// Whether the map's camera is the one looking now.
+        /// </summary>
+        public bool CheckCameraAction() => MapCamera != null && MapCamera.isActiveAndEnabled;
     }
 }

@@ -296,5 +296,10 @@ namespace Survival.Widgets.UI.Button
         /// </summary>
         public Acme.Localization.Components.TextLocalization TextComponent =>
             GetComponentInChildren<Acme.Localization.Components.TextLocalization>(true) ?? gameObject.AddComponent<Acme.Localization.Components.TextLocalization>();
+
+        /// <summary>
+        /// Shows or hides the button's object.
+        /// </summary>
+        public void SetVisible(bool visible) => gameObject.SetActive(visible);
     }
 }
