@@ -65,9 +65,19 @@ namespace Start
             if (Loaded.Count == 0) Build(Project, ProjectContext.Instance.gameObject);
             EngineLoop.UnloadScene();
             if (!Scenes.ContainsKey(scene)) Debug.LogWarning("No scene named " + scene);
+            Camera();
             Context = Build(scene, null);
             Loaded.Add(scene);
             SceneManager.Loaded(scene, Scenes.Keys.ToList().IndexOf(scene) - 1);
+        }
+
+        /// <summary>The scene's main camera, as every scene holds one: tagged MainCamera, with the listener and the game's sound player.</summary>
+        static void Camera()
+        {
+            var camera = new GameObject("Main Camera") { tag = "MainCamera" };
+            camera.AddComponent<Camera>();
+            camera.AddComponent<AudioListener>();
+            camera.AddComponent<Other.AudioPlayer>();
         }
 
         static SceneContext Build(string name, GameObject holder)

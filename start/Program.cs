@@ -16,6 +16,9 @@ namespace Start
             host.Load(Host.FirstScene);
             host.Run(frames);
             Console.WriteLine("-- " + frames + " frames run; scenes loaded: " + string.Join(" > ", host.Loaded));
+            var windows = Zenject.ProjectContext.Instance.Container.Resolve<Acme.Gui.Controllers.WindowsController>();
+            Console.WriteLine("-- main screen open: " + windows.HasOpen<DefaultNamespace.MainScreen.MainScreenWindowManager>()
+                + "; window on top: " + (windows.Current?.GetType().Name ?? "none"));
             return 0;
         }
     }

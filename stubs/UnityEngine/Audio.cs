@@ -12,6 +12,7 @@ namespace UnityEngine
         public float volume { get; set; } = 1f;
         public float pitch { get; set; } = 1f;
         public bool loop { get; set; }
+        public bool mute { get; set; }
         public float spatialBlend { get; set; }
         public float time { get; set; }
         public bool isPlaying

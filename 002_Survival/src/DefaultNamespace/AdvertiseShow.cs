@@ -80,6 +80,7 @@ namespace DefaultNamespace
                 if (result == Result.CompleteWatching && onSuccess != null)
                     onSuccess();
                 _interstitialResult = result;
+                TellInterstitialResult(result);
             };
             void ShowInter()
             {
@@ -94,6 +95,7 @@ namespace DefaultNamespace
                     _interstitialClosed = true;
                     if (onSuccess != null)
                         onSuccess();
+                    TellInterstitialResult(_interstitialResult);
                 }          
             }
             
@@ -392,6 +394,29 @@ namespace DefaultNamespace
             _loading.HideBlock();
         }
         
+        private Action<Result> _interstitialOnResult;
+
+        /// <summary>
+        /// Shows an interstitial; onResult is told its result, whatever it is.
+        /// </summary>
+        public void Show(string place, Action<Result> onResult)
+        {
+            _interstitialOnResult = onResult;
+            ShowInterstitial(place);
+        }
+
+        private void TellInterstitialResult(Result result)
+        {
+            var onResult = _interstitialOnResult;
+            _interstitialOnResult = null;
+            onResult?.Invoke(result);
+        }
+
+        /// <summary>
+        /// Shows a rewarded video; onComplete is told its result (the reward is given on CompleteWatching).
+        /// </summary>
+        public void RewardedAd(string place, Action<Result> onComplete) => ShowVideo(place, onComplete);
+
         [Serializable]
         private class VideoUnavailableCounter
         {

@@ -6,6 +6,7 @@ using Acme.Localization.Controllers;
 using Acme.Market;
 using Advertising;
 using Cyvifen.Managers;
+using DefaultNamespace;
 using DefaultNamespace.MainScreen;
 using LoadLevelManager;
 using Extentons.Advertising.AdSDK.Controllers;
@@ -57,6 +58,7 @@ namespace Installers
             Container.Bind<Identifiers>().AsSingle();
             Container.Bind<AdMobController>().AsSingle();
             Container.BindInterfacesAndSelfTo<AdvertiseManager>().AsSingle();
+            Container.BindInterfacesAndSelfTo<AdvertiseShow>().AsSingle();
         }
     }
 }

@@ -4,7 +4,7 @@ using UnityEngine;
 namespace Other
 {
     [RequireComponent(typeof(AudioSource))]
-    public class AudioPlayer : MonoBehaviour
+    public class AudioPlayer : MonoBehaviour, Survival.Scripts.Audio.IAudioPlayer
     {
         public string ClipName { get; private set; }        
         public bool IsPlay => _source.isPlaying;
@@ -70,6 +70,14 @@ namespace Other
             _source.volume = UnityEngine.Random.Range(0.1f, 1f);
             _source.pitch = UnityEngine.Random.Range(0.7f, 1.3f);
             _source.Play();
+        }
+
+        /// <summary>
+        /// Turns the player's sound on or off (the main screen turns it off).
+        /// </summary>
+        public void SetSound(bool on)
+        {
+            _source.mute = !on;
         }
     }
 }
