@@ -5,6 +5,7 @@ using Zenject;
 using Things.Models;
 using Containers.Controllers;
 using Survival.Scales.UI.InCraft;
+using Survival.Widgets.UI.Button;
 
 namespace Survival.Views.Panels
 {
