@@ -48,7 +48,7 @@ namespace Start
                 "Survival.ShowFreeCoins.ShowFreeCoinsPrefabInstaller", "Installers.LocalPushSettingsInstaller",
                 "DefaultNamespace.AdvancedShop.AdvanceShopPanel.AdditionalPrefabs.StopTimersInstaller", "FX.FxInstaller",
                 "Survival.GlobalMap.MapView.MapWindowInstaller",
-                "Construct.Replace.Installers.ReplaceInstaller",
+                "Construct.Replace.Installers.ReplaceInstaller", "DefaultNamespace.NewBuildInstaller",
                 "DefaultNamespace.Noise.NoiseInstaller",
                 "DefaultNamespace.SkinsInstaller",
                 "AssetBundleLoader.DownloadInstaller",

@@ -55,7 +55,7 @@ namespace DefaultNamespace
 
         void LoadGeneration();
 
-        void ReloadProxy(string uid, NewBuild.GameDesignerData.NewConstructions.StartData data);
+        void ReloadProxy(string uid, global::NewBuild.GameDesignerData.NewConstructions.StartData data);
 
         /// <summary>
         /// Shows the preview of the uid at the ground floor's place; BuildProxy builds it there and

@@ -16,8 +16,8 @@ namespace DefaultNamespace
         /// The construction whose skins are picked from (null clears it), and a random skin of the
         /// building.
         /// </summary>
-        void Set(NewBuild.GameDesignerData.NewConstructionsValue construction);
+        void Set(global::NewBuild.GameDesignerData.NewConstructionsValue construction);
 
-        string GetRandomSkin(string buildingUid, NewBuild.GameDesignerData.NewConstructionsValue construction);
+        string GetRandomSkin(string buildingUid, global::NewBuild.GameDesignerData.NewConstructionsValue construction);
     }
 }

@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.Linq;
 using DefaultNamespace;
 using DefaultNamespace.CheckForDestroy;
 using DefaultNamespace.Data;
@@ -12,7 +14,7 @@ namespace DefaultNamespace
 	/// Facade for the building mode; the public members are the operations other systems call by
 	/// instance id or save key.
 	/// </summary>
-	public class NewBuild : INewBuild
+	public class NewBuild : INewBuild, IInitializable
 	{
 		private readonly NewBuildData _data;
 		
@@ -55,6 +57,7 @@ namespace DefaultNamespace
 				value.Unique = CreateUniqueForBuilding();
 			value.Type = (int)construction.Type;
 			value.Scale = construction.Size;
+			value.Data = construction;
 
 			var go = CreateConstructionView(value.Uid, value.Position, value.Angle, value.Skin);
 			value.InstanceId = go.GetInstanceID();
@@ -184,6 +187,148 @@ namespace DefaultNamespace
 		{
 			return _constructions.ForbiddenForReplace.Contains(building.Uid);
 		}
+
+		private GroundFloorData _currentGroundFloor;
+
+		private PositionHolder _positionHolder;
+
+		private bool _isRotateBlocked;
+
+		/// <summary>
+		/// What the lost constructor did: the construction source is the bound one until another is
+		/// set, and each type that has one gets its destroy checker.
+		/// </summary>
+		public void Initialize()
+		{
+			_constructionSource ??= _di.Resolve<IConstructionSource>();
+			_checkers[NewConstructionTypes.Floor] = _di.Instantiate<CheckFloorForDestroy>();
+			_checkers[NewConstructionTypes.Wall] = _di.Instantiate<CheckWallForDestroy>();
+			_checkers[NewConstructionTypes.Ladder] = _di.Instantiate<CheckLadderForDestroy>();
+			_checkers[NewConstructionTypes.Ordinary] = _di.Instantiate<CheckOrdinaryForDestroy>();
+			_checkers[NewConstructionTypes.SupportFloor] = _di.Instantiate<CheckSupportFloorForDestroy>();
+		}
+
+		public GroundFloorData CurrentGroundFloor
+		{
+			get => _currentGroundFloor ??= new GroundFloorData(this);
+			set => _currentGroundFloor = value;
+		}
+
+		/// <summary>
+		/// The ground floor's placement markers, under the constructions' view.
+		/// </summary>
+		public PositionHolder PositionHolder
+		{
+			get
+			{
+				if (_positionHolder != null)
+					return _positionHolder;
+				_positionHolder = new PositionHolder { Position = new GameObject(nameof(PositionHolder)) };
+				_positionHolder.Position.transform.SetParent(_view.transform);
+				return _positionHolder;
+			}
+		}
+
+		public Action EndLoadGeneration { get; set; }
+
+		/// <summary>
+		/// A new ground floor is generated to build on; it is ready at once.
+		/// </summary>
+		public void LoadGeneration()
+		{
+			CurrentGroundFloor = new GroundFloorData(this);
+			EndLoadGeneration?.Invoke();
+		}
+
+		/// <summary>
+		/// Each placed construction of the uid is built again where it stands.
+		/// </summary>
+		public void ReloadProxy(string uid, global::NewBuild.GameDesignerData.NewConstructions.StartData data)
+		{
+			foreach (var value in NewCache.AllNewBuilds.Values.Where(x => x.Uid == uid).ToList())
+			{
+				Destroy(value.InstanceId);
+				CreateConstruction(value);
+			}
+		}
+
+		/// <summary>
+		/// The ground floor's building becomes the uid's construction, which may be turned again.
+		/// </summary>
+		public void PreviewForPlace(string uid, bool isProxy)
+		{
+			CurrentGroundFloor.Building = new NewBuildValue { Uid = uid, Data = _constructions.Get(uid) };
+			_isRotateBlocked = false;
+		}
+
+		/// <summary>
+		/// Builds the ground floor's building at its chosen point (the raised one when chosen, else
+		/// the player's side for a player-side building) and hands over its object.
+		/// </summary>
+		public void BuildProxy(Action<GameObject> onBuild)
+		{
+			var floor = CurrentGroundFloor;
+			var value = floor.Building;
+			value.Position = floor.ActiveCelestialPosition ? floor.CelestialPosition
+				: value.Data != null && value.Data.PlayerSide && floor.ActivePlayerSidePosition ? floor.PlayerSidePosition
+				: floor.Position;
+			CreateConstruction(value);
+			onBuild?.Invoke(_view.GetBuilding(value.InstanceId));
+		}
+
+		/// <summary>
+		/// The placed construction of the object, or a new value of the uid where the object stands.
+		/// </summary>
+		public NewBuildValue CreatePreviewValue(GameObject instance, string uid)
+		{
+			if (NewCache.AllNewBuilds.TryGetValue(instance, out var placed))
+				return placed;
+			return new NewBuildValue
+			{
+				Uid = uid, Position = instance.transform.position, Angle = instance.transform.eulerAngles, Data = _constructions.Get(uid)
+			};
+		}
+
+		public void SetPreviewValue(NewBuildValue value)
+		{
+			CurrentGroundFloor.CurrentPreviewValue = value;
+		}
+
+		public void SetUidPosition(string uid, Vector3 position)
+		{
+			foreach (var pair in NewCache.AllNewBuilds.Where(x => x.Value.Uid == uid))
+			{
+				pair.Value.Position = position;
+				pair.Key.transform.position = position;
+			}
+		}
+
+		/// <summary>
+		/// Turns the ground floor's building to the angle before it is built, unless turning it is
+		/// blocked; it turns at once, so nothing is animated.
+		/// </summary>
+		public void Rotate(int angle, bool isAnimated)
+		{
+			if (_isRotateBlocked || CurrentGroundFloor.Building == null)
+				return;
+			CurrentGroundFloor.Building.Angle = new Vector3(0, angle, 0);
+		}
+
+		public void BlockRotate()
+		{
+			_isRotateBlocked = true;
+		}
+
+		/// <summary>
+		/// The buildings beyond the point on each side: right and left along x, top and down along z.
+		/// </summary>
+		public List<NewBuildFullValue> GetDataToMoveRight(float x, float z) => GetAllBuildings().FindAll(b => b.Value.Position.x > x);
+
+		public List<NewBuildFullValue> GetDataToMoveTop(float x, float z) => GetAllBuildings().FindAll(b => b.Value.Position.z > z);
+
+		public List<NewBuildFullValue> GetDataToMoveLeft(float x, float z) => GetAllBuildings().FindAll(b => b.Value.Position.x < x);
+
+		public List<NewBuildFullValue> GetDataToMoveDown(float x, float z) => GetAllBuildings().FindAll(b => b.Value.Position.z < z);
 
 		private NewBuildValue Get(int instanceId)
 		{

@@ -14,10 +14,32 @@ namespace DefaultNamespace
 	{
 		[SerializeField] private NewConstructions _constructions;
 		[SerializeField] private NewBuildSettings _settings;
+		[SerializeField] private NewBuildView _view;
 		
 		public override void InstallBindings()
 		{
 			InstallLimits();
+			InstallBuild();
+		}
+
+		/// <summary>
+		/// The building facade, its preview and replacer over the placed constructions, the scene's
+		/// views and the construction prefabs from Resources.
+		/// </summary>
+		private void InstallBuild()
+		{
+			Container.BindInstance(_constructions);
+			Container.BindInstance(_settings);
+			Container.BindInstance(ScriptableObject.CreateInstance<NewBuildData>());
+			Container.BindInstance(_view.BuildView);
+			Container.BindInstance(_view.PreviewView);
+			// The four neighbour cells a piece is checked against.
+			Container.BindInstance(new[] { Vector3.forward, Vector3.right, Vector3.back, Vector3.left });
+			Container.Bind<IConstructionSource>().To<ConstructionSourceForRaft>().AsSingle();
+			Container.Bind<BuildNow>().AsSingle();
+			Container.BindInterfacesAndSelfTo<NewBuild>().AsSingle();
+			Container.Bind<INewBuildPreview>().To<NewBuildPreview>().AsSingle();
+			Container.Bind<INewBuildReplacer>().To<NewBuildReplacer>().AsSingle();
 		}
 
 		private void InstallLimits()

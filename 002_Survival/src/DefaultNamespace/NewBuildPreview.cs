@@ -21,7 +21,7 @@ namespace DefaultNamespace
 		private readonly NewBuildPreviewView _view;
 		private readonly DiContainer _di;
 
-		private IConstructionSource _constructionSource;
+		[Inject] private IConstructionSource _constructionSource;
 		private NewConstructionsValue _construction;
 		private INewBuildHelper _helper;
 		private PreviewTrigger _trigger;
@@ -29,6 +29,11 @@ namespace DefaultNamespace
 		private bool _alwaysWrong;
 		private float _altCorrection;
 		private string _skin;
+
+		/// <summary>
+		/// The preview's object (the preview view while none is shown).
+		/// </summary>
+		public Transform Preview => _preview != null ? _preview.transform : _view.transform;
 
 		public void SetConstructionSource(IConstructionSource source)
 		{

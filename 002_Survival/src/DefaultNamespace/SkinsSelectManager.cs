@@ -47,12 +47,12 @@ namespace DefaultNamespace
             }
         }
 
-        NewBuild.GameDesignerData.NewConstructionsValue _construction;
+        global::NewBuild.GameDesignerData.NewConstructionsValue _construction;
 
         /// <summary>
         /// The construction the skins are picked for (null clears it).
         /// </summary>
-        public void Set(NewBuild.GameDesignerData.NewConstructionsValue construction)
+        public void Set(global::NewBuild.GameDesignerData.NewConstructionsValue construction)
         {
             _construction = construction;
         }
@@ -60,7 +60,7 @@ namespace DefaultNamespace
         /// <summary>
         /// The uid of one of the building's skins at random, or null when it has none.
         /// </summary>
-        public string GetRandomSkin(string buildingUid, NewBuild.GameDesignerData.NewConstructionsValue construction)
+        public string GetRandomSkin(string buildingUid, global::NewBuild.GameDesignerData.NewConstructionsValue construction)
         {
             var skins = _data.GetSkinsForBuilding(buildingUid);
             return skins.Count == 0 ? null : skins[UnityEngine.Random.Range(0, skins.Count)].Id;
