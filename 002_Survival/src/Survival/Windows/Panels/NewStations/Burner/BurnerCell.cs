@@ -18,7 +18,7 @@ namespace Survival.Windows.Panels.NewStations.Burner
         {
             base.Set(cell);
             // The fire background shows only on cells outside the player's backpack.
-            ShowFireBack(cell.container.GetName() != "PlayerBackpack");
+            ShowFireBack(cell.container.Uid != "PlayerBackpack");
         }
 
         private void ShowFireBack(bool isShow)
@@ -41,7 +41,7 @@ namespace Survival.Windows.Panels.NewStations.Burner
         {
             // The caller must make sure the cell holds an item; on an empty cell _item may be
             // null.
-            _animationIcon.sprite = _item.icon;
+            _animationIcon.sprite = _item.SmallIcon;
             _animationObject.SetActive(true);
             _icon.gameObject.SetActive(false);
             // The icon comes back after 0.7 seconds. The Invoke is cancelled if the object is

@@ -39,13 +39,13 @@ namespace Survival.Windows.Panels.NewStations.Burner
 
         public void SetInventory(IStorage storage)
         {
-            _dragContainer.Set(storage);
+            _dragContainer.Initialize(storage);
             RefreshInventory();
         }
 
         public void RefreshInventory()
         {
-            _dragContainer.Redraw();
+            _dragContainer.Refresh();
         }
 
         public void SetScore(int score, int max)
@@ -77,13 +77,13 @@ namespace Survival.Windows.Panels.NewStations.Burner
             _dragContainer.Listen(onClick, onDrag, dragItem);
             // This wraps onBurn in a new lambda, so only RemoveAllListeners in Unlisten can take
             // it off again.
-            _burnButton.onClick.AddListener(() => { onBurn?.Invoke(); });
+            _burnButton.AddClick(() => { onBurn?.Invoke(); });
         }
 
         public override void Unlisten()
         {
             _dragContainer.Unlisten();
-            _burnButton.onClick.RemoveAllListeners();
+            _burnButton.RemoveAllListeners();
         }
 
         private void Update()
