@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using Containers.Models;
 using Survival.Models;
+using Things.Models;
 
 namespace Manufactures
 {
@@ -70,7 +71,7 @@ namespace Manufactures
 			return Recipe.Consume.Min(x => Count(x.Thing) / Math.Max(1, x.Amount));
 		}
 
-		private int Count(string thing)
+		private int Count(ThingType thing)
 		{
 			return Input.Where(x => x.Contains(thing)).Sum(x => x.Quantity);
 		}
