@@ -127,6 +127,17 @@ namespace Survival.Drag
         }
 
         public int GetFirstSize(string uid) => GetModel(uid)?.Levels[0].Size ?? 0;
+
+        /// <summary>
+        /// The recipes the cashier, the storage and the backpacks make (market packs, the storage's
+        /// mod, moving a backpack up a size).
+        /// </summary>
+        public string Market500;
+        public string Market1000;
+        public string Market1200;
+        public string ModRecipe;
+        public string TransferBackpack1To2;
+        public string TransferBackpack2To3;
     }
 
     [System.Serializable]
