@@ -18,4 +18,14 @@ public class GeyserGenerator
 	private float _speed;
 	private float _lifeTime;
 	private PlaceForMonster _placeForMonster;
+
+	/// <summary>
+	/// A geyser of sand at the point, gone after its lifetime.
+	/// </summary>
+	public GameObject SpawnGeyser(Vector3 position)
+	{
+		var geyser = UnityEngine.Object.Instantiate(Resources.Load<GameObject>(_prefabUid), position, Quaternion.identity);
+		UnityEngine.Object.Destroy(geyser, _lifeTime);
+		return geyser;
+	}
 }

@@ -1,6 +1,7 @@
 using DefaultNamespace.Data;
 using DefaultNamespace.IndependentEnemies;
 using DefaultNamespace.IndependentEnemies.Fabric;
+using DefaultNamespace.IndependentEnemies.StandardComponents;
 using DG.Tweening;
 using Pathfinding;
 using Survival.Ai.Components;
@@ -67,7 +68,7 @@ public class IndependentEnemyFabric : IIndependentEnemyFabric
 
     private EnemyModel InitModel(string uid, GameObject go)
     {
-        var result = Object.Instantiate( _enemyModels.GetByUid(uid), _place.position, Quaternion.identity);
+        var result = _enemyModels.GetModel(uid).Copy();
         result.Init(go);
         return result;
     }

@@ -23,5 +23,16 @@ namespace DefaultNamespace
             IsPermanent = isPermanent;
             Invoke();
         }
+
+        public AlertType Type { get; private set; }
+
+        /// <summary>
+        /// An alert of a type (a kill) naming what it is about.
+        /// </summary>
+        public void Show(AlertType type, string text)
+        {
+            Type = type;
+            ShowTextInAlert(text, AlertColor.Orange, false);
+        }
     }
 }

@@ -11,5 +11,13 @@ namespace Survival
         {
             component.gameObject.SetActive(value);
         }
+
+        /// <summary>
+        /// The object's component of the type, added when it has none.
+        /// </summary>
+        public static T GetOrAddComponent<T>(this GameObject gameObject) where T : Component
+        {
+            return gameObject.TryGetComponent<T>(out var component) ? component : gameObject.AddComponent<T>();
+        }
     }
 }

@@ -47,6 +47,29 @@ namespace Survival.Ai.Monster
       Alive = false;
       // The callback may be absent, so it is invoked only if one was supplied.
       _onMonsterDie?.Invoke();
+      OnDeath?.Invoke();
+    }
+
+    /// <summary>
+    /// The brain of the monster whose root this is: its behaviour runs on its animator and mortal.
+    /// </summary>
+    public MonsterBrainTree(GameObject root, EnemyModel model, Action onMonsterDie)
+    {
+      _root = root;
+      _model = model;
+      _onMonsterDie = onMonsterDie;
+      _animatorManager = new MonsterAnimatorManager();
+      _behaviour = root.GetComponent<NewMonsterBehaviour>();
+      _attacker = root.GetComponent<IAttacker>();
+      _mortal = root.GetComponent<IMortal>();
+      Alive = true;
+      _behaviour.Init(_animatorManager, _mortal);
+    }
+
+    public event Action OnDeath;
+
+    public void SetSpeed(float speed)
+    {
     }
   }
 }

@@ -45,21 +45,35 @@ namespace Survival.Ai.Monster
 		/// </summary>
 		public void RemoveMonster(float health)
 		{
+			_health = health;
+			_timeRemove = Time.time;
+			_root = null;
+			_monsterSummoner.Reset();
+			_onMonsterUnsummon?.Invoke();
 		}
 
 		public void Init(EnemyModel model)
 		{
+			_monsterModel = model;
+			_health = model.MaxHP;
 		}
 
+		/// <summary>
+		/// The monster appeared with this root: its brain tells the die callback when it dies.
+		/// </summary>
 		public IEnemyController CreateMonsterController(GameObject root)
 		{
-			return null;
+			_root = root;
+			_onMonsterSummon?.Invoke();
+			return new MonsterBrainTree(root, _monsterModel, _onMonsterDie);
 		}
 
+		/// <summary>
+		/// The health kept at its last removal, regenerated since then up to the model's max.
+		/// </summary>
 		public float GetHealth()
 		{
-			float result = default(float);
-			return result;
+			return Mathf.Min(_monsterModel.MaxHP, _health + (Time.time - _timeRemove) * _healthPerSecondRegeneration);
 		}
 
 		/// <summary>
@@ -68,14 +82,38 @@ namespace Survival.Ai.Monster
 		/// </summary>
 		public void Listen(Action OnMonsterSummon, Action OnMonsterUnsummon, Action OnMonsterDie)
 		{
+			_onMonsterSummon += OnMonsterSummon;
+			_onMonsterUnsummon += OnMonsterUnsummon;
+			_onMonsterDie += OnMonsterDie;
+			_unlisten = () =>
+			{
+				_onMonsterSummon -= OnMonsterSummon;
+				_onMonsterUnsummon -= OnMonsterUnsummon;
+				_onMonsterDie -= OnMonsterDie;
+			};
 		}
 
 		public void Unlisten()
 		{
+			_unlisten?.Invoke();
+			_unlisten = null;
 		}
 
 		static MonsterManager()
 		{
+			MonsterUID = "monster";
+		}
+
+		public event Action Summon
+		{
+			add => _onMonsterSummon += value;
+			remove => _onMonsterSummon -= value;
+		}
+
+		public event Action MonsterLeave
+		{
+			add => _onMonsterUnsummon += value;
+			remove => _onMonsterUnsummon -= value;
 		}
 	}
 }

@@ -54,26 +54,43 @@ namespace Survival.Ai.Monster
 
 		private void OnAnxietyMax(bool obj)
 		{
+			_anxietyMax = obj;
 		}
 
 		public void Initialize()
 		{
+			_anxietyMaxSignal.Listen(OnAnxietyMax);
+			_unloadLevel.Listen(Reset);
 		}
 
+		/// <summary>
+		/// Near the top target: a geyser of sand, then the monster; nothing when no place is found.
+		/// </summary>
 		public void SummonMonster()
 		{
+			_position = _placeForMonster.GetPosition(out _rotation);
+			if (_position == Vector3.zero)
+				return;
+
+			_positionOnSand = _placeForMonster.GetPositionOnSand(_position);
+			CreateGeyser();
+			CreateMonster();
 		}
 
 		private void CreateGeyser()
 		{
+			_geyserGenerator.SpawnGeyser(_positionOnSand);
 		}
 
 		private void CreateMonster()
 		{
+			_monster = _enemyFabric.Create(MonsterManager.MonsterUID, _position, _rotation.eulerAngles);
 		}
 
 		private void Unlisten()
 		{
+			_anxietyMaxSignal.Unlisten(OnAnxietyMax);
+			_unloadLevel.Unlisten(Reset);
 		}
 
 		/// <summary>
@@ -81,14 +98,28 @@ namespace Survival.Ai.Monster
 		/// </summary>
 		public void Reset()
 		{
+			_monster = null;
+			_anxietyMax = false;
 		}
 
 		public void Dispose()
 		{
+			Unlisten();
 		}
 
+		/// <summary>
+		/// Summons once for each time anxiety peaks while no monster is out.
+		/// </summary>
 		public void Tick()
 		{
+			if (!_anxietyMax || _monster != null)
+				return;
+
+			_anxietyMax = false;
+			if (UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == BanLevelName)
+				return;
+
+			SummonMonster();
 		}
 	}
 }

@@ -8,7 +8,6 @@ using Survival.Ai.Components.Interfaces;
 using Survival.Ai.Enemy.Models;
 using System.Collections.Generic;
 using Survival.Ai.Monster;
-using Survival.Models.StorageModels;
 using UnityEngine;
 using Zenject;
 
@@ -37,10 +36,14 @@ namespace Survival.Ai.Components.Behaviour
 
         public void Initialize(IMortalAnimation animator)
         {
+            _animator = animator;
+            _monsterUnderground.Listen(OnMonsterUnderground);
         }
 
         private void OnMonsterUnderground(bool underground, GameObject gameobject)
         {
+            if (gameobject == gameObject)
+                _underground = underground;
         }
         
         public EnemyModel Model { get; set; }
@@ -62,6 +65,7 @@ namespace Survival.Ai.Components.Behaviour
 
         public void SetHealth(float health)
         {
+            _health = health;
         }
 
         /// <summary>
@@ -94,7 +98,7 @@ namespace Survival.Ai.Components.Behaviour
         {
             // Advanced skeletons report the follow-up kill alert, every other skeleton type the
             // first-kill alert.
-            var alertType = _animator.Model.SkeletonType == SkeletonType.Advanced
+            var alertType = Model.SkeletonType == SkeletonType.Advanced
                 ? AlertType.KillNext
                 : AlertType.KillFirst;
             _alertsShow.Show(alertType, name);
@@ -110,10 +114,8 @@ namespace Survival.Ai.Components.Behaviour
 
             _animator.Die();
 
-            // Looks up the killed-monster entry by the animator model's type; _animator must
-            // already be set.
-            var killed = DATA.Factory.Models.Monsters.Killed(_animator.Model.Type);
-            ShowAlert(killed.Name);
+            // The alert names the killed monster by its model's name key.
+            ShowAlert(Model.NameKey);
 
             yield return new WaitForSeconds(_timeForDying);
 
@@ -124,12 +126,29 @@ namespace Survival.Ai.Components.Behaviour
         {
         }
 
+        /// <summary>
+        /// The creature leaves: its health is kept for its next appearance and anxiety drops.
+        /// </summary>
         public void Destroy()
         {
+            _monsterManager.RemoveMonster(_health);
+            _anxietyDrop.Fire();
         }
 
         public void OnDestroy()
         {
+            _monsterUnderground.Unlisten(OnMonsterUnderground);
+        }
+
+        public bool IsDeath => _health <= 0;
+
+        public bool DoDamage(float damage, Action onDie)
+        {
+            var wasDead = IsDeath;
+            var dead = Damage(damage);
+            if (dead && !wasDead)
+                onDie?.Invoke();
+            return dead;
         }
     }
 }

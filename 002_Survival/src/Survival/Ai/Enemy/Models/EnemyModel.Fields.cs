@@ -1,3 +1,5 @@
+using UnityEngine;
+
 namespace Survival.Ai.Enemy.Models
 {
 	public partial class EnemyModel
@@ -37,5 +39,14 @@ namespace Survival.Ai.Enemy.Models
 		public DefaultNamespace.Exp.ExpType Experience = DefaultNamespace.Exp.ExpType.Enemy;
 
 		public string FxGetExperience;
+
+		public SkeletonType SkeletonType;
+
+		internal EnemyModel Copy() => (EnemyModel)MemberwiseClone();
+
+		/// <summary>
+		/// Gives the model of one enemy the uid of that enemy's object.
+		/// </summary>
+		public void Init(GameObject go) => Uid = go.GetInstanceID().ToString();
 	}
 }
