@@ -23,13 +23,16 @@ namespace Start
         {
             // Kept across scenes: the services the timer and Loading inject, the timer, the splash and
             // Loading (whose Start loads "Scene"), the window framework, statistics and the game data.
-            [Project] = new[] { "Installers.ProjectInstaller", "Installers.GameInstaller", "Acme.Gui.GuiInstaller", "Installers.StatisticInstaller", "Installers.GameDataInstaller" },
+            [Project] = new[] { "Installers.ProjectInstaller", "Installers.GameInstaller", "Acme.Gui.GuiInstaller", "Installers.StatisticInstaller", "Installers.GameDataInstaller", "SubscriptionInstaller" },
             [FirstScene] = new[] { "Installers.SplashInstaller" },
             // The map scene: MapInstaller's MapStarter opens the main screen, whose Play loads "GameScene".
             ["Scene"] = new[] { "Installers.MapSettings", "Installers.MapInstaller" },
             // The game world: the survival installers with the feature installers whose classes the world's
             // managers and views inject (descriptions, stories, alerts, compass, health bars, location,
-            // enemies, quests, inventory, interactables, music, skills, environment, free coins, pushes).
+            // enemies, quests, inventory, interactables, music, skills, environment, free coins, pushes, building
+            // skins) and the global map's window.
+            // enemies, quests, inventory, interactables, music, skills, environment, free coins, pushes,
+            // downloads) and the global map's window.
             ["GameScene"] = new[] { "Installers.SurvivalSettingsInstaller", "Installers.SurvivalInstaller",
                 "InteractableDescription.Installer.DescriptionInstaller", "Stories.Installers.StoriesInstaller",
                 "DefaultNamespace.AlertsInstaller", "DefaultNamespace.Compass.CompassInstaller",
@@ -38,12 +41,18 @@ namespace Start
                 "DefaultNamespace.IndependentEnemies.IndependentEnemyInstaller",
                 "DefaultNamespace.ModernQuestsSystem.ModernQuestsInstaller", "Things.Installers.InventoryInstaller",
                 "InteractableInterface.FlyingFinger.FlyingFingerInstaller",
-                "InteractableInterface.Installer.InteractableInterfaceInstaller", "DefaultNamespace.MusicInstaller",
+                "InteractableInterface.Installer.InteractableInterfaceInstaller",
+                "InteractableTutorial.Installer.InteractableTutorialInstaller", "DefaultNamespace.MusicInstaller",
                 "DefaultNamespace.SkillsInstaller", "DefaultNamespace.EnvironmentMobileInstaller",
                 "Survival.ShowFreeCoins.ShowFreeCoinsInstaller",
                 "Survival.ShowFreeCoins.ShowFreeCoinsPrefabInstaller", "Installers.LocalPushSettingsInstaller",
                 "DefaultNamespace.AdvancedShop.AdvanceShopPanel.AdditionalPrefabs.StopTimersInstaller", "FX.FxInstaller",
-                "DefaultNamespace.Noise.NoiseInstaller" },
+                "Survival.GlobalMap.MapView.MapWindowInstaller",
+                "Construct.Replace.Installers.ReplaceInstaller",
+                "DefaultNamespace.Noise.NoiseInstaller",
+                "DefaultNamespace.SkinsInstaller",
+                "AssetBundleLoader.DownloadInstaller",
+            },
         };
 
         static readonly Assembly Game = Assembly.Load("Game");

@@ -14,6 +14,11 @@ namespace DropContainers
         public bool IsConfirmed { get; set; }
 
         /// <summary>
+        /// The drop containers placed in the scene, by uid.
+        /// </summary>
+        public System.Collections.Generic.Dictionary<string, Container> Containers { get; } = new System.Collections.Generic.Dictionary<string, Container>();
+
+        /// <summary>
         /// Puts a drop container of the node's uid where the node's object stands.
         /// </summary>
         public DropContainerComponent CreateContainer(GeneratedNode node)

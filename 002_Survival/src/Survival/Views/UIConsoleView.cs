@@ -12,7 +12,7 @@ namespace Survival.Views
 	/// Feeds queued messages one at a time into a fixed set of slots; a slot is free while its
 	/// element's GameObject is inactive.
 	/// </summary>
-	public class UIConsoleView : AbstractPanel
+	public partial class UIConsoleView : AbstractPanel
 	{
 		#region Fields
 
@@ -119,6 +119,16 @@ namespace Survival.Views
 
 			// Cleared so the next Show starts a fresh coroutine once the queue has drained.
 			_routine = null;
+		}
+
+		/// <summary>
+		/// Starts showing the queued messages when none is being shown (a message queued while
+		/// the view was off waits for this).
+		/// </summary>
+		public void UpdateAsync()
+		{
+			if (_routine == null && _list.Count > 0 && isActiveAndEnabled)
+				_routine = StartCoroutine(ShowElements());
 		}
 
 		private void OnHide()

@@ -132,5 +132,22 @@ namespace Acme.Localization.Controllers
         /// The text telling the player's level is below a place's (key "YourLvlIsLess").
         /// </summary>
         public string GetYourLvlIsLessText() => GetText("YourLvlIsLess");
+
+        /// <summary>
+        /// The text of the key; every table's keys are kept together.
+        /// </summary>
+        public string Translate(string table, string key) => GetText(key);
+
+        /// <summary>
+        /// The texts are to be loaded again (from the downloaded bundles).
+        /// </summary>
+        public void clear() => IsLoaded = false;
+
+        /// <summary>
+        /// The text of a key (a label's content, an item's fixed name).
+        /// </summary>
+        public string Content(string key) => GetText(key);
+
+        public string Fixed(string key) => GetText(key);
     }
 }

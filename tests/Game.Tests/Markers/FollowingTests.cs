@@ -1,0 +1,89 @@
+using System.Collections.Generic;
+using Data.Location.Places;
+using DefaultNamespace;
+using DefaultNamespace.Compass.Icons;
+using DefaultNamespace.Compass.Icons.IconViews;
+using DefaultNamespace.Compass.Panel;
+using Markers.WinkSystem.View;
+using Start;
+using Survival.Views;
+using UnityEngine;
+using Xunit;
+using Zenject;
+
+namespace Game.Tests.Markers
+{
+    public class FollowingTests
+    {
+        private readonly Host _host;
+        private readonly Movement _player;
+        private readonly ExtraSettings _settings = ScriptableObject.CreateInstance<ExtraSettings>();
+
+        public FollowingTests()
+        {
+            EngineLoop.Reset();
+            // The player and the settings asset, which the survival installers (still out) bind.
+            _player = new GameObject("Player") { tag = "Player" }.AddComponent<Movement>();
+            Object.DontDestroyOnLoad(_player.gameObject);
+            _settings.PriorityOnRaft = new List<CompassIconType>();
+            _settings.LocationIconSettings = new List<SettingsForLocationIcon>();
+            ProjectContext.Instance.Container.BindInstance(_player);
+            ProjectContext.Instance.Container.BindInstance(_settings);
+            Resources.Load<CompassPanelView>("CompassPanel").GetComponent<RectTransform>().sizeDelta = new Vector2(400, 40);
+            // The map scene, which Loading opens, is left for the world as its Play does.
+            _host = new Host();
+            _host.Load(Host.FirstScene);
+            _host.Run(1);
+            _host.Load("GameScene");
+            var icons = _host.Context.Container.Resolve<IconViewsPrefabs>().IconViews;
+            icons.Add(Resources.Load<IconViewForLocation>("LocationIcon"));
+            icons.Add(Resources.Load<IconViewForSmallLocation>("SmallLocationIcon"));
+        }
+
+        private void AddPlace(Vector3 position)
+        {
+            var place = new GameObject("Rock");
+            place.AddComponent<PlaceSize>().Size = Vector3.one * 10;
+            new GameObject("Environment").AddComponent<HouseEnvironmentMarker>().transform.SetParent(place.transform);
+            place.transform.position = position;
+            _host.Context.Container.Resolve<PlaceCreated>().Invoke(place);
+        }
+
+        private AbstractCompassIconView[] ShownIcons() =>
+            _host.Context.Container.Resolve<CompassPanelView>().Place.GetComponentsInChildren<AbstractCompassIconView>();
+
+        [Fact]
+        public void TheCompassIconAndAMarkerFollowAsThePlayerMoves()
+        {
+            AddPlace(new Vector3(0, 0, 100));
+            var marker = new GameObject("Marker").AddComponent<RotateToPlayer>();
+            marker.transform.position = new Vector3(0, 0, 50);
+
+            _host.Run(1);
+            var icon = ShownIcons()[0];
+            Assert.Equal(0f, icon.GetComponent<RectTransform>().anchoredPosition.x, 2);
+            Assert.Equal(0f, marker.transform.forward.x, 2);
+
+            _player.transform.position = new Vector3(100, 0, 0);
+            _host.Run(1);
+
+            // The place is now 45 degrees to the left: a quarter of the strip left of its middle.
+            Assert.Equal(-100f, icon.GetComponent<RectTransform>().anchoredPosition.x, 2);
+            Assert.True(marker.transform.forward.x < -0.8f);
+        }
+
+        [Fact]
+        public void OfTwoIconsThatCrossOnlyOneIsShown()
+        {
+            _settings.PixelsCrossHide = 50;
+            AddPlace(new Vector3(0, 0, 100));
+            AddPlace(new Vector3(30, 0, 100));
+            _host.Run(1);
+            Assert.Single(ShownIcons());
+
+            _player.transform.position = new Vector3(0, 0, 90);
+            _host.Run(1);
+            Assert.Equal(2, ShownIcons().Length);
+        }
+    }
+}
