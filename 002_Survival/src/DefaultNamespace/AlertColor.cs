@@ -5,6 +5,7 @@ namespace DefaultNamespace
     /// </summary>
     public enum AlertColor
     {
-        Orange
+        Orange,
+        Red
     }
 }

@@ -29,6 +29,11 @@ namespace DefaultNamespace
         /// <summary>
         /// An alert of a type (a kill) naming what it is about.
         /// </summary>
+        public void ShowMessage(string text, UnityEngine.Color color)
+        {
+            ShowTextInAlert(text, color == UnityEngine.Color.red ? AlertColor.Red : AlertColor.Orange, false);
+        }
+
         public void Show(AlertType type, string text)
         {
             Type = type;

@@ -177,5 +177,13 @@ namespace Statistics
 		{
 			OnInc($"{key}_{value}");
 		}
+
+		/// <summary>
+		/// Counts a time the player spent nothing.
+		/// </summary>
+		public void OnZeroSpend()
+		{
+			OnInc("zero_spend");
+		}
 	}
 }
