@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using Survival.Ai.Enemy;
 using Survival.Ai.Enemy.Interfaces;
 using Survival.Views;
@@ -13,13 +14,15 @@ namespace Survival.Ai {
 		/// </summary>
 		private const float DISTANCE_FOR_AGGRESSIVE = 4f;
 
-		public bool IsAggressiveEnemyNear() { return false; }
+		public bool IsAggressiveEnemyNear() { return CheckAggressiveEnemy(FindAggressiveEnemies(), DISTANCE_FOR_AGGRESSIVE); }
 
-		private List<IEnemyManager> FindAggressiveEnemies() { return null; }
+		private List<IEnemyManager> FindAggressiveEnemies() { return _enemyFabric.GetManagers().Values.Where(e => e.IsAggressiveNow()).ToList(); }
 
 		/// <summary>
 		/// Compares each enemy in the list against minDistance.
 		/// </summary>
-		private bool CheckAggressiveEnemy(List<IEnemyManager> enemies, float minDistance) { return false; }
+		private bool CheckAggressiveEnemy(List<IEnemyManager> enemies, float minDistance) {
+			return enemies.Any(e => UnityEngine.Vector3.Distance(e.GetObject.transform.position, _movement.transform.position) <= minDistance);
+		}
 	}
 }

@@ -28,15 +28,32 @@ namespace Survival.Ai {
 		private float _timeFindShark;
 		private bool _needCreateZombieTutorialRaft;
 
-		public void Initialize() { }
+		public void Initialize() { Listen(); }
 
-		private void Listen() { }
+		private void Listen() {
+			_pauseInGame.Listen(OnPauseInGame);
+			_unloadLevel.Listen(UnloadLevel);
+			_enemyDestroy.Listen(OnEnemyDestroy);
+		}
 
-		private void UnloadLevel() { }
+		private void UnloadLevel() {
+			_pauseInGame.Unlisten(OnPauseInGame);
+			_unloadLevel.Unlisten(UnloadLevel);
+			_enemyDestroy.Unlisten(OnEnemyDestroy);
+			_enemyFabric.DestroyAllEnemies();
+		}
 
-		private void OnEnemyDestroy(IEnemyManager enemy, bool unloadScene) { }
+		/// <summary>
+		/// A shark killed while the level goes on comes back where it was after a while.
+		/// </summary>
+		private void OnEnemyDestroy(IEnemyManager enemy, bool unloadScene) {
+			if (unloadScene || enemy == null || enemy.GetObject == null || !(enemy is EnemyShark.SharkManager)) return;
+			_sharkPosition = enemy.GetObject.transform.position;
+			_sharkAngles = enemy.GetObject.transform.eulerAngles;
+			_timeFindShark = TIME_TO_RESURRECT_SHARK;
+		}
 
-		private void OnPauseInGame(bool isPause) { }
+		private void OnPauseInGame(bool isPause) { IsPaused = isPause; }
 
 		private void InitialiazeZombieRaft(string questName) { }
 
@@ -47,6 +64,21 @@ namespace Survival.Ai {
 		/// </summary>
 		public bool IsPaused { get; private set; }
 
-		public void Step() { }
+		public void Step() {
+			if (IsPaused || _timeFindShark <= 0) return;
+			_timeFindShark -= UnityEngine.Time.deltaTime;
+			if (_timeFindShark <= 0)
+				_enemyFabric.Create(Constants.Enemies.ARCTIC_SHRAK, _sharkPosition, _sharkAngles);
+		}
+
+		private UnityEngine.Vector3 _sharkPosition;
+		private UnityEngine.Vector3 _sharkAngles;
+
+		/// <summary>
+		/// The shark's event the level listens to.
+		/// </summary>
+		public void RegisterEvent(string sharkEvent) { _sharkEvent = sharkEvent; }
+
+		private string _sharkEvent;
 	}
 }
