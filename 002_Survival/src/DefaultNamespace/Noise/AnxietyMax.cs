@@ -1,3 +1,4 @@
+using System;
 using Survival.Signals;
 
 namespace DefaultNamespace.Noise
@@ -7,5 +8,10 @@ namespace DefaultNamespace.Noise
     /// </summary>
     public class AnxietyMax : Signal<bool>
     {
+        public event Action<bool> OnAnxietyMax
+        {
+            add => Listen(value);
+            remove => Unlisten(value);
+        }
     }
 }

@@ -1,3 +1,6 @@
+using System;
+using System.Collections.Generic;
+
 namespace Survival.Signals
 {
     /// <summary>
@@ -5,5 +8,24 @@ namespace Survival.Signals
     /// </summary>
     public class CharacteristicChanged : Signal<string, float>
     {
+        private readonly Dictionary<Action<string>, Action<string, float>> _byName = new Dictionary<Action<string>, Action<string, float>>();
+
+        /// <summary>
+        /// The name of each characteristic that changes.
+        /// </summary>
+        public event Action<string> OnCharacteristicChanged
+        {
+            add => Listen(_byName[value] = (name, _) => value(name));
+            remove
+            {
+                if (_byName.Remove(value, out var listener))
+                    Unlisten(listener);
+            }
+        }
+
+        /// <summary>
+        /// Where the characteristics that close things stand.
+        /// </summary>
+        public CharacteristicsClosing CharacteristicsClosing { get; } = new CharacteristicsClosing();
     }
 }

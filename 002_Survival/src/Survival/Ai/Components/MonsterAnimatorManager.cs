@@ -1,5 +1,6 @@
 using Il2CppDummyDll;
 using Survival.Ai.Components.Interfaces;
+using Survival.Ai.Monster;
 using UnityEngine;
 
 namespace Survival.Ai.Components
@@ -48,6 +49,40 @@ namespace Survival.Ai.Components
 				case MonsterState.DigOut: SetDig(false); break;
 				case MonsterState.Die: Die(); break;
 			}
+		}
+
+		/// <summary>
+		/// Plays on the animator of the monster's object.
+		/// </summary>
+		public void Init(MonsterSettings settings, GameObject monster)
+		{
+			this._animator = monster.GetComponentInChildren<Animator>();
+			this._move = "Move";
+		}
+
+		public void DigPlayAnimation() => SetDig(true);
+
+		public void DigOut() => SetDig(false);
+
+		public void WalkPlayAnimation() => Move = true;
+
+		public void StayPlayAnimation() => Move = false;
+
+		public void StopDig() => this._animator.SetFloat("AnimationNumber", 0f);
+
+		/// <summary>
+		/// Whether the dig into the ground (with its idle) has played to its end.
+		/// </summary>
+		public bool HasFinishedIdleAndDig() => this._animator.GetFloat("AnimationNumber") == 9f && GetState().normalizedTime >= 1f;
+
+		/// <summary>
+		/// Whether the dig out has played to its end; null while the monster is not digging out.
+		/// </summary>
+		public bool? HasFinishedDig()
+		{
+			if (this._animator.GetFloat("AnimationNumber") != 10f)
+				return null;
+			return GetState().normalizedTime >= 1f;
 		}
 	}
 }

@@ -205,7 +205,7 @@ namespace Survival.Ai.Monster
         // The player target is always a candidate, added next to the others before sorting.
         var playerToTarget = _targetsManager.ChangePlayToTarget();
         allAvailableTargets.Add(playerToTarget);
-        allAvailableTargets.AddRange(_targetsManager.Get());
+        allAvailableTargets.AddRange(_targetsManager.GetAll());
         SortTargetsByDistance(ref allAvailableTargets);
         // After sorting by distance, index 0 is the nearest candidate; PlayerOnSand is set from
         // whether that candidate is the player.

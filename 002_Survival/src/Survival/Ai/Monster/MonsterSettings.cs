@@ -53,5 +53,9 @@ namespace Survival.Ai.Monster
 		/// </summary>
 		public float SqrStuckDistance;
 		public int CountStuckTries;
+		public float Damage;
+		public float MaxDistanceToTarget;
+		public float MinDistanceToTarget;
+		public float SpeedFly;
 	}
 }

@@ -78,7 +78,7 @@ namespace Survival.Ai.Monster
         {
             // A dead monster or any pause (global or from flying) skips the tree tick and the
             // search timer, so nothing advances.
-            if (_mortal.isDead || IsOnPause()) return;
+            if (_mortal.IsDeath || IsOnPause()) return;
             
             _tree.Tick();
             
@@ -490,6 +490,16 @@ namespace Survival.Ai.Monster
             _anxietyMax.OnAnxietyMax -= OnAnxietyMax;
             _flyManager.OnLanding -= OnLanding;
             _flyManager.OnFlyUp -= OnFlyUp; 
+        }
+
+        /// <summary>
+        /// Keeps the last positions, as many as the tries that tell the monster is stuck.
+        /// </summary>
+        private void AddPositionToLast()
+        {
+            _lastPositions.Enqueue(transform.position);
+            while (_lastPositions.Count > _settings.CountStuckTries)
+                _lastPositions.Dequeue();
         }
     }
 }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using JetBrains.Annotations;
 using Survival.Ai.Targets;
@@ -134,6 +135,22 @@ namespace Survival.Ai.Monster
             
             // The cast to int truncates, so distances below 1 count as inside the restricted area.
             return (int) GeometryUtility.DistanceToPolygon(point, listPointsRoom, radius) == 0;
+        }
+
+        /// <summary>
+        /// The points where the monster may come out of the ground.
+        /// </summary>
+        public List<Vector3> CheckList { get; } = new List<Vector3>();
+
+        /// <summary>
+        /// Looks for a point by the top target to come out at.
+        /// </summary>
+        public void CheckForOpening()
+        {
+            CheckList.Clear();
+            var position = GetPosition(out _);
+            if (position != Vector3.zero)
+                CheckList.Add(position);
         }
     }
 }

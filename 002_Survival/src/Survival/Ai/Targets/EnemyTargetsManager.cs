@@ -71,5 +71,9 @@ namespace Survival.Ai.Targets
         
         public void Dispose()
         {}
+
+        public IEnemyTarget ChangePlayToTarget() => GetAll().FirstOrDefault(t => t.IsPlayer);
+
+        public bool PlayerIsDead => ChangePlayToTarget() == null;
     }
 }

@@ -10,6 +10,13 @@ namespace Survival.Ai.Targets
 		List<IEnemyTarget> GetSomeMorePriority();
 
 		List<IEnemyTarget> GetAll();
+
+		/// <summary>
+		/// The player's target; null while the player is dead.
+		/// </summary>
+		IEnemyTarget ChangePlayToTarget();
+
+		bool PlayerIsDead { get; }
 	}
 
 }

@@ -107,5 +107,15 @@ namespace Survival.Ai.Components.Behaviour
 
         protected virtual void DoAttack()
         { }
+
+        /// <summary>
+        /// Starts an attack on the target, unless one is under way.
+        /// </summary>
+        public void Attack()
+        {
+            if (Attacking) return;
+            _inAttack = true;
+            StartCoroutine(StartAttack());
+        }
     }
 }

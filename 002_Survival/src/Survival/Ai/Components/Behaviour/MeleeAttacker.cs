@@ -24,7 +24,13 @@ namespace Survival.Ai.Components.Behaviour
 
         protected override void DoAttack()
         {
-            
+            _currentTarget?.DoDamage((int)Random.Range(_damageMin, _damageMax), _name);
+        }
+
+        public void Init(float damage)
+        {
+            _damageMin = damage;
+            _damageMax = damage;
         }
     }
 }

@@ -26,5 +26,15 @@ namespace Survival.Ai.Components.Interfaces {
 		/// Switches the attacker (a component) on or off.
 		/// </summary>
 		bool Active { set { if (this is UnityEngine.Behaviour behaviour) behaviour.enabled = value; } }
+
+		/// <summary>
+		/// Sets the damage of each hit.
+		/// </summary>
+		void Init(float damage);
+
+		/// <summary>
+		/// Attacks the target it has.
+		/// </summary>
+		void Attack();
 	}
 }

@@ -81,5 +81,13 @@ namespace Survival.Ai.Targets.TargetRealisations
 		public Vector3 Position => GetPosition();
 
 		public Transform Transform => transform;
+
+		public bool IsEnemyAttacking { get; set; }
+
+		public bool IsPlayer => this is PlayerEnemyTarget;
+
+		public bool OnSand { get; set; }
+
+		public bool ChuniaOnSand { get; set; }
 	}
 }

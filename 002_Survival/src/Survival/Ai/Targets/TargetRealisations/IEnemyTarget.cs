@@ -26,5 +26,24 @@ namespace Survival.Ai.Targets.TargetRealisations
 		Vector3 Position { get; }
 
 		Transform Transform { get; }
+
+		/// <summary>
+		/// Whether the target is attacking its enemy now.
+		/// </summary>
+		bool IsEnemyAttacking { get; }
+
+		Transform transform { get; }
+
+		bool IsPlayer { get; }
+
+		/// <summary>
+		/// Whether the target stands on sand, where the monster can reach it.
+		/// </summary>
+		bool OnSand { get; }
+
+		/// <summary>
+		/// Whether the monster is on the sand by the target.
+		/// </summary>
+		bool ChuniaOnSand { get; }
 	}
 }

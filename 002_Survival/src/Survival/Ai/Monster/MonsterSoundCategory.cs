@@ -1,0 +1,11 @@
+namespace Survival.Ai.Monster
+{
+	/// <summary>
+	/// The monster's sounds: its steps and its roar.
+	/// </summary>
+	public enum MonsterSoundCategory
+	{
+		Walk,
+		Roar
+	}
+}
