@@ -115,5 +115,17 @@ namespace DefaultNamespace
             IsFuelEnd = false;
             _isNowFly = false;
         }
+
+        public event Action OnFlyUp
+        {
+            add => _onFlyUp += value;
+            remove => _onFlyUp -= value;
+        }
+
+        public event Action OnLanding
+        {
+            add => _onLanding += value;
+            remove => _onLanding -= value;
+        }
     }
 }
