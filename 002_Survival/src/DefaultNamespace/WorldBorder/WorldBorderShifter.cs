@@ -1,15 +1,13 @@
 using UnityEngine;
 using Statistics.Signals;
-using Survival.Signals.Interfaces;
 using Zenject;
-using DefaultNamespace.Worlds;
 using DefaultNamespace.Data;
 using Acme.Gui.Signals;
 
 namespace DefaultNamespace.WorldBorder
 {
     /// <summary>
-    /// Holds the border shift dependencies; Start, Shift and OnDestroy are empty.
+    /// Moves the world's border with the raft each time the location is made anew.
     /// </summary>
     public class WorldBorderShifter : MonoBehaviour
     {
@@ -19,14 +17,18 @@ namespace DefaultNamespace.WorldBorder
 
         private void Start()
         {
+            _regenerateLocation.Listen(Shift);
         }
 
         private void Shift(int index)
         {
+            var raft = _flyView.transform.position;
+            transform.position = new Vector3(raft.x, transform.position.y, raft.z);
         }
 
         private void OnDestroy()
         {
+            _regenerateLocation.Unlisten(Shift);
         }
     }
 }

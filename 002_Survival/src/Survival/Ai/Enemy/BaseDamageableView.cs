@@ -1,4 +1,5 @@
 using DamageSystem;
+using Debugging;
 using Markers.Models;
 using System;
 using Acme.Utils;

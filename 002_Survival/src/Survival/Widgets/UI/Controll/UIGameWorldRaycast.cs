@@ -14,5 +14,10 @@ namespace Survival.Widgets.UI.Controll
     /// The middle of the screen.
     /// </summary>
     public Vector2 ScreenCenter() => new Vector2(Screen.width / 2f, Screen.height / 2f);
+
+    /// <summary>
+    /// Stops passing on the clicks on the world.
+    /// </summary>
+    public void OffAll() => enabled = false;
   }
 }
