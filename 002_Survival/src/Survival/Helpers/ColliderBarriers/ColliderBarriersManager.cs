@@ -3,7 +3,7 @@ using System.Linq;
 using DefaultNamespace;
 using DefaultNamespace.Data;
 using DefaultNamespace.ModernQuestsSystem.Signals;
-using DefaultNamespace.NewBuildInstaller;
+using static DefaultNamespace.NewBuildInstaller;
 using UnityEngine;
 using Zenject;
 
@@ -44,14 +44,14 @@ namespace Survival.Helpers.ColliderBarriers
         {
             // Buildings without a ModernColliderBarrier are skipped quietly.
             foreach (var building in buildings)
-                if (building.Go.TryGetComponent(out ModernColliderBarrier barrier))
+                if (building.Object.TryGetComponent(out ModernColliderBarrier barrier))
                     barrier.BuildColliders();
         }
 
         private void CheckAll(NewBuildValue value, GameObject go)
         {
             // Only building types listed in _buildingForBarriers get a barrier.
-            if (!_buildingForBarriers.Contains(value.Type)) return;
+            if (!_buildingForBarriers.Contains(value.Uid)) return;
 
             CreateBarrier(go);
         }
