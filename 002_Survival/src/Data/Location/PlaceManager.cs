@@ -66,5 +66,11 @@ namespace Data.Location
         {
             return _placesData[_namePlaces[_currentNamePlace]];
         }
+    
+
+        /// <summary>
+        /// The ladders of the places that bots climb.
+        /// </summary>
+        public static readonly List<Survival.Ai.Components.Behaviour.LadderForBot> _ladders = new List<Survival.Ai.Components.Behaviour.LadderForBot>();
     }
 }

@@ -7,5 +7,9 @@ namespace Survival.Ai.Components.Behaviour
     /// </summary>
     public class LadderForBot : MonoBehaviour
     {
+        /// <summary>
+        /// Whether the player is on the ladder (the bot then waits).
+        /// </summary>
+        public bool _isPlayer;
     }
 }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Data.Location;
 using Survival.Controllers;
 using Survival.Views;
 using UnityEngine;
@@ -21,12 +22,12 @@ namespace Survival.Ai.Components.Behaviour {
         private void Update() {
             // Any climbing frame resets the counter, so ladders stay set to climbing until 30
             // frames pass with no climbing.
-            if (_movement._isClimbLadder) _pauseTicks = 0;
+            if (_movement.UseLadder) _pauseTicks = 0;
             // Capped at 30 so the equality check below stays true once reached.
             if (_pauseTicks < 30) _pauseTicks++;
             foreach (var ladder in _ladders) {
                 if (ladder != null && _pauseTicks == 30) {
-                    ladder._isPlayer = _movement._isClimbLadder;
+                    ladder._isPlayer = _movement.UseLadder;
                 }
             }
         }
