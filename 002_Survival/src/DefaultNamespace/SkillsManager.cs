@@ -16,11 +16,15 @@ namespace DefaultNamespace
 
 		private void OnButtonShow()
 		{
+			_button.SetSkillsAvailable(GetSkillsAvailableNow());
 		}
 
+		/// <summary>
+		/// The skills the player's level lets them raise now.
+		/// </summary>
 		private int GetSkillsAvailableNow()
 		{
-			return 0;
+			return _upSaver.GetQuantityAvailable(_playerManager.GetPlayerJson().Level);
 		}
 
 		private void OnButtonClick()

@@ -34,6 +34,11 @@ namespace DefaultNamespace.Player
         }
 
         public void UpdateHandTool() => HandToolUpdated?.Invoke();
+
+        /// <summary>
+        /// The character is alive while it is the scene's player.
+        /// </summary>
+        public bool IsAlive => I == this;
     }
 
     public static class IInstance

@@ -69,6 +69,10 @@ namespace Survival.Scales
                 AddCharacteristic(data.Uid, data.Value);
         }
 
+        public int Value(CharacteristicType type) => Get(type).Value;
+
+        public ICharacteristic Get(CharacteristicType type) => GetCharacteristic(type.ToString());
+
         private void OnChangeState(string signal) => _characteristicChanged.Invoke(signal, 1f);
     }
 }

@@ -26,6 +26,9 @@ namespace Survival.Scales.HealthRegenerator
         private void OnPauseSettings(bool pause) =>
             _isPause = pause;
 
+        [Inject]
+        private void Listen() => _pauseSettings.OnPause += OnPauseSettings;
+
         /// <summary>
         /// Regeneration runs only while unpaused and the player is alive; otherwise the goal is
         /// reset to the current health each frame.
@@ -59,9 +62,9 @@ namespace Survival.Scales.HealthRegenerator
                 _timer = 0;
                 currentHealth -= 4;
                 // The new goal is capped at max health; with health 50 and max 40 it becomes 40.
-                _goal = currentHealth < _characteristicsManager.Max(CharacteristicType.Hp).Value
+                _goal = currentHealth < _characteristicsManager.Get(CharacteristicType.Hp).Max
                     ? currentHealth
-                    : _characteristicsManager.Max(CharacteristicType.Hp).Value;
+                    : _characteristicsManager.Get(CharacteristicType.Hp).Max;
                 Debug.Log("New goal: " + _goal);
             }
 
@@ -74,7 +77,7 @@ namespace Survival.Scales.HealthRegenerator
         /// </summary>
         private void EndTick()
         {
-            _goal = _playerManager.Player.CharacteristicsManager.Value(CharacteristicType.Hp);
+            _goal = _characteristicsManager.Value(CharacteristicType.Hp);
             _timer = 0;
         }
     }

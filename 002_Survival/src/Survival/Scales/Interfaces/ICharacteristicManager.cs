@@ -18,5 +18,7 @@ namespace Survival.Scales.Interfaces
         void Save();
         void Load();
         void New();
+        int Value(CharacteristicType type);
+        ICharacteristic Get(CharacteristicType type);
     }
 }
