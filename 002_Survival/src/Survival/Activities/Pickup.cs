@@ -14,8 +14,7 @@ using UnityEngine;
 namespace Survival.Activities
 {
     /// <summary>
-    /// Pickup activity for pickable components; every member shown returns a default value or does
-    /// nothing, so Check never reports it as available.
+    /// Pickup activity for pickable components: Check finds one in reach, Act takes its items.
     /// </summary>
     public class Pickup : IActivityNonThing, IActivity
     {
@@ -77,28 +76,48 @@ namespace Survival.Activities
             }
         }
 
+        /// <summary>
+        /// Picks up what the auto-move walked to.
+        /// </summary>
         private void AutoPickup()
         {
+            if (_autoPickup == null)
+                return;
+
+            ActPickup(_autoPickup);
+            _autoPickup = null;
         }
 
+        /// <summary>
+        /// The pickable's items go to the inventory, then it leaves the scene.
+        /// </summary>
         private void ActPickup(PickableComponent component)
         {
+            _pickables.TakeWithAnalytics(component.ResourceLink, true, OnEnoughSpace);
+            Act(component);
         }
 
         private void Act(PickableComponent component)
         {
+            _getPickable.Invoke();
+            UnityEngine.Object.Destroy(component.gameObject);
+            if (_current == component)
+                _current = null;
         }
 
         /// <summary>
-        /// Always false here, so callers never treat a pickable as in reach.
+        /// True while a pickable lies within reach in front of the player.
         /// </summary>
         public bool Check()
         {
-            return false;
+            _current = _caster.Cast<PickableComponent>(_settings.Distance, _settings.RayCastLayer);
+            _isCheck = _current != null;
+            return _isCheck;
         }
 
         public void Step()
         {
+            AutoPickup();
         }
 
         /// <summary>
@@ -106,19 +125,26 @@ namespace Survival.Activities
         /// </summary>
         public void Act([Optional] Cell cell)
         {
+            if (_current != null)
+                ActPickup(_current);
         }
 
+        /// <summary>
+        /// The "can't pick up" message was closed; the pickable stays where it is.
+        /// </summary>
         private void OnEnoughSpace()
         {
         }
 
         public bool IsUse()
         {
-            return false;
+            return _isCheck;
         }
 
         public void Disable()
         {
+            _current = null;
+            _isCheck = false;
         }
 
         /// <summary>

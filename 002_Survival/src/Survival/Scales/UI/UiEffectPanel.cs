@@ -64,7 +64,9 @@ namespace Survival.Scales.UI
         }
         
         public void ChangeEffect(string uid, string icon, float fill, string hintKey)
-        {}
+        {
+            _effects.Find(e => e.Uid == uid)?.Change(uid, icon, fill);
+        }
         
         public void ClearEffect(string uid)
         {
