@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.Linq;
 using Things.Enums;
 
 namespace DefaultNamespace
@@ -25,47 +27,69 @@ namespace DefaultNamespace
 
 		private static readonly Dictionary<string, List<string>> _items;
 
+		/// <summary>
+		/// Lists, by name, the items of each group, the resources of the recipes making each class
+		/// and the recipes of each station (food recipes under the Food class's name).
+		/// </summary>
 		public void SetLists()
 		{
+			ClearAll();
+			foreach (ThingGroup group in Enum.GetValues(typeof(ThingGroup)))
+				_items[group.ToString()] = GetItemsInGroup(group);
+			foreach (ThingClass kind in Enum.GetValues(typeof(ThingClass)))
+				_res[kind.ToString()] = GetListResourcesForCreateClass(kind);
+			foreach (var station in _stations.List)
+				_recipes[station.Kind] = GetStationRecipes(station.Kind);
+			_recipes[ThingClass.Food.ToString()] = GetListRecipesForFood();
 		}
 
 		private void ClearAll()
 		{
+			_res.Clear();
+			_recipes.Clear();
+			_items.Clear();
 		}
 
 		private List<string> GetItemsInGroup(params ThingGroup[] groups)
 		{
-			return null;
+			return _itemsDb.AllItems.Where(i => groups.Contains(i.Group)).Select(i => i.Uid.Value).ToList();
 		}
 
 		private List<string> GetListResourcesForCreateClass(params ThingClass[] classes)
 		{
-			return null;
+			return _itemsDb.Recipes.Where(r => IsResultOf(r, classes))
+				.SelectMany(r => r.Ingredients.Select(i => i.Thing.Value)).Distinct().ToList();
+		}
+
+		private bool IsResultOf(Things.Models.Recipe recipe, params ThingClass[] classes)
+		{
+			var result = _itemsDb.GetOrNull(recipe.Result.Thing);
+			return result != null && classes.Contains(result.Kind);
 		}
 
 		private List<string> GetStationRecipes(string station)
 		{
-			return null;
+			return _stations.Find(station)?.Recipes.Select(r => r.Uid).ToList() ?? new List<string>();
 		}
 
 		private List<string> GetListRecipesForFood()
 		{
-			return null;
+			return _itemsDb.Recipes.Where(r => IsResultOf(r, ThingClass.Food)).Select(r => r.Uid).ToList();
 		}
 
 		public static bool IsItemInGroup(string group, string item)
 		{
-			return false;
+			return _items.TryGetValue(group, out var list) && list.Contains(item);
 		}
 
 		public static bool IsItemForCreateClass(string itemClass, string item)
 		{
-			return false;
+			return _res.TryGetValue(itemClass, out var list) && list.Contains(item);
 		}
 
 		public static bool IsRecipeInStation(string station, string uid)
 		{
-			return false;
+			return _recipes.TryGetValue(station, out var list) && list.Contains(uid);
 		}
 
 		public void ChangeClothEffects(float coef)
@@ -82,6 +106,9 @@ namespace DefaultNamespace
 
 		static SkillEffectsHelper()
 		{
+			_res = new Dictionary<string, List<string>>();
+			_recipes = new Dictionary<string, List<string>>();
+			_items = new Dictionary<string, List<string>>();
 		}
 	}
 }

@@ -17,6 +17,8 @@ namespace DefaultNamespace
 			Container.Bind<SkillsData>().FromInstance(_data).AsSingle();
 			InstallSignals();
 			Container.BindInterfacesAndSelfTo<SkillsUpSaver>().AsSingle();
+			Container.Bind<SkillEffectsHelper>().AsSingle();
+			Container.BindInterfacesAndSelfTo<SkillEffectsManager>().AsSingle().NonLazy();
 		}
 
 		private void InstallSignals()

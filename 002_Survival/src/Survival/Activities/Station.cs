@@ -13,8 +13,7 @@ using UnityEngine;
 namespace Survival.Activities
 {
     /// <summary>
-    /// Activity for UI stations; Check, IsUse and IsMyTool always return false, and Act, Step and
-    /// Disable are empty.
+    /// Activity for UI stations: Check finds a known station in reach, Act opens it.
     /// </summary>
     public class Station : IActivityNonThing, IActivity
     {
@@ -62,24 +61,33 @@ namespace Survival.Activities
         }
 
         /// <summary>
-        /// Always false, so no station is ever reported as usable.
+        /// True while a station the stations data knows stands within reach in front of the player.
         /// </summary>
         public bool Check()
         {
-            return false;
+            _current = _caster.Cast<UIStationComponent>(_settings.Distance, _settings.RayCastLayer);
+            if (_current != null && _stations.Find(_current.Station) == null)
+                _current = null;
+
+            _isCheck = _current != null;
+            return _isCheck;
         }
 
         public void Act([Optional] Cell cell)
         {
+            if (_current != null)
+                _open.Invoke(_current.Station);
         }
 
         public bool IsUse()
         {
-            return false;
+            return _isCheck;
         }
 
         public void Disable()
         {
+            _current = null;
+            _isCheck = false;
         }
 
         public void Step()

@@ -127,6 +127,16 @@ namespace Survival.Drag
         }
 
         public int GetFirstSize(string uid) => GetModel(uid)?.Levels[0].Size ?? 0;
+
+        /// <summary>
+        /// Recipes no station holds: the market's, the storage mod and the backpack transfers.
+        /// </summary>
+        public string Market500;
+        public string Market1000;
+        public string Market1200;
+        public string ModRecipe;
+        public string TransferBackpack1To2;
+        public string TransferBackpack2To3;
     }
 
     [System.Serializable]

@@ -24,5 +24,13 @@ namespace Survival.Models
 		/// </summary>
 		public int[] SlotCosts;
 		public string Icon;
+
+		public void Inject(Things.Models.Items db)
+		{
+			foreach (var recipe in Recipes)
+				recipe.Inject(db);
+			foreach (var upgrade in Upgrades)
+				upgrade.Inject(db);
+		}
 	}
 }

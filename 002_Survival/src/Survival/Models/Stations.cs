@@ -19,7 +19,7 @@ namespace Survival.Models
         {
             // Returns the first station whose Type matches, or null when none does; a null List
             // throws.
-            return List.Find(x => x.Type == station);
+            return List.Find(x => x.Kind == station);
         }
 
         public void Inject(Items db)
@@ -34,7 +34,7 @@ namespace Survival.Models
         {
             // Replaces List with a new list ordered by UID, so references to the old list keep the
             // previous order.
-            List = List.OrderBy(x => x.UID).ToList();
+            List = List.OrderBy(x => x.Uid).ToList();
         }
 
         public override void Clear()
@@ -44,7 +44,7 @@ namespace Survival.Models
 
         public bool IsContaints(string uid)
         {
-            return List.Any(x => x.UID == uid);
+            return List.Any(x => x.Uid == uid);
         }
 
         /// <summary>
@@ -57,9 +57,9 @@ namespace Survival.Models
             {
                 foreach (StationRecipe l in level.Recipes)
                 {
-                    if (l.UID == recipe)
+                    if (l.Uid == recipe)
                     {
-                        return level.UID;
+                        return level.Uid;
                     }
                 }
             }
@@ -95,7 +95,7 @@ namespace Survival.Models
             {
                 // Stops at the first station holding the UID, so a UID repeated across stations
                 // resolves to the earliest one.
-                StationRecipe item = level.Recipes.FirstOrDefault(x => x.UID == uid);
+                StationRecipe item = level.Recipes.FirstOrDefault(x => x.Uid == uid);
 
                 if (item != null)
                     return item;
@@ -110,7 +110,7 @@ namespace Survival.Models
             {
                 // Matches on Result rather than UID; when several recipes give the same result,
                 // the first in list order wins.
-                StationRecipe item = level.Recipes.FirstOrDefault(x => x.Result == result);
+                StationRecipe item = level.Recipes.FirstOrDefault(x => x.Result.Any(r => r.Thing == result));
 
                 if (item != null)
                     return item;

@@ -1,0 +1,9 @@
+namespace Other
+{
+    /// <summary>
+    /// Corrects the player's armour when skill effects change it.
+    /// </summary>
+    public class ArmorCorrection
+    {
+    }
+}
