@@ -17,5 +17,17 @@ namespace DropContainers
             container.SetActive(false);
             return container;
         }
+
+        /// <summary>
+        /// The prefab of the bag a dead player leaves, in the resources.
+        /// </summary>
+        public const string DROP_KEY = "Drops/DropFromPlayer";
+
+        public int Id { get; private set; }
+        public string Uid { get; private set; }
+
+        public void InitializeId(int id) => Id = id;
+
+        public void SetUid(string uid) => Uid = uid;
     }
 }

@@ -26,5 +26,7 @@ namespace DefaultNamespace.Survival.GameOver.DropFromPlayer
         /// TimeCreate is an Int64, so it is wider than the Int32 fields here.
         /// </summary>
         public long     TimeCreate;
+        public string   Uid;
+        public Quaternion Rotation;
     }
 }
