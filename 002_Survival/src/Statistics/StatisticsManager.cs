@@ -208,5 +208,13 @@ namespace Statistics
 
 			public void Inc(int value) => _manager.OnAdd(_key, value);
 		}
+
+		/// <summary>
+		/// Counts a time the player spent nothing.
+		/// </summary>
+		public void OnZeroSpend()
+		{
+			OnInc("zero_spend");
+		}
 	}
 }
