@@ -1,11 +1,12 @@
 using System.Collections.Generic;
-using Acme.Cloud.DataService;
-using Acme.Cloud.DataService.Interfaces;
 using DefaultNamespace.ModernQuestsSystem;
 using DefaultNamespace.ModernQuestsSystem.Data;
-using DefaultNamespace.ModernQuestsSystem.EventsSource;
 using DefaultNamespace.ModernQuestsSystem.Signals;
+using Start;
 using Statistics.Signals;
+using Survival.Controllers;
+using Survival.Signals;
+using Things.Models;
 using UnityEngine;
 using Xunit;
 using Zenject;
@@ -14,51 +15,70 @@ namespace Game.Tests.Quests
 {
     public class ModernQuestTests
     {
-        [Fact]
-        public void AQuestWhoseConditionIsMetCompletesAndItsPrizeIsGiven()
+        private readonly StatisticsHappened _happened = new StatisticsHappened();
+        private readonly DiContainer _container;
+        private readonly ModernQuestManager _manager;
+        private FullInfoQuest _completed;
+        private ItemsForAdd _prize;
+
+        public ModernQuestTests()
         {
-            var db = ScriptableObject.CreateInstance<ModernQuestsDb>();
-            db.Items.Add(new ModernQuest
+            EngineLoop.Reset();
+            // The statistics and item signals, which the project installers are to bind.
+            var addItems = new AddItemGroup();
+            ProjectContext.Instance.Container.BindInstance(_happened);
+            ProjectContext.Instance.Container.BindInstance(addItems);
+            var host = new Host();
+            host.Load("GameScene");
+            Items.Instance.AllItems.Add(new Item { Uid = "wood", StackSize = 10 });
+            _container = host.Context.Container;
+            _container.Resolve<ModernQuestsDb>().Items.Add(new ModernQuest
             {
                 Uid = "hunter",
                 StartConditions = new List<Condition>(),
                 EndСonditions = new List<Condition> { new Condition { RequiredEvent = "kill_shark", RequiredValue = 2 } },
                 Rewards = new List<Reward> { new Reward { Item = "wood", Quantity = 5 } }
             });
-            var container = new DiContainer();
-            container.Bind<ModernQuestsDb>().FromInstance(db).AsSingle();
-            container.Bind<IDataService>().FromInstance(new DataService()).AsSingle();
-            container.Bind<StatisticsHappened>().AsSingle();
-            container.Bind<ModernQuestsChange>().AsSingle();
-            container.Bind<ModernQuestStart>().AsSingle();
-            container.Bind<ModernQuestComplete>().AsSingle();
-            container.Bind<ModernQuestGivePrize>().AsSingle();
-            container.Bind<QuestsChangerAfterLoad>().AsSingle();
-            container.Bind<IModernQuestSaver>().To<ModernQuestSaver>().AsSingle();
-            container.BindInterfacesAndSelfTo<StatisticsEventsSourceForQuests>().AsSingle();
-            container.BindInterfacesAndSelfTo<ModernQuestManager>().AsSingle();
-            container.Resolve<IModernQuestSaver>().Load();
-            container.Resolve<StatisticsEventsSourceForQuests>().Initialize();
-            container.Resolve<ModernQuestManager>().Initialize();
-            FullInfoQuest completed = null, prized = null;
-            container.Resolve<ModernQuestComplete>().Listen(q => completed = q);
-            container.Resolve<ModernQuestGivePrize>().Listen(q => prized = q);
-            var happened = container.Resolve<StatisticsHappened>();
+            _manager = _container.Resolve<ModernQuestManager>();
+            _container.Resolve<ModernQuestComplete>().Listen(q => _completed = q);
+            addItems.Listen(items => _prize = items);
+            _manager.Restart();
+        }
 
-            Assert.Equal(ModernQuestState.IN_PROGRESS, container.Resolve<IModernQuestSaver>().Get("hunter").InstanceQuestData.ModernQuestState);
-            happened.Invoke("kill_shark", 1);
-            happened.Invoke("kill_bird", 1);
-            Assert.Null(completed);
-            happened.Invoke("kill_shark", 1);
+        [Fact]
+        public void AQuestIsTakenAdvancedByItsConditionAndItsPrizeGiven()
+        {
+            _manager.TryToStartQuest("hunter");
+            _happened.Invoke("kill_shark", 1);
+            _happened.Invoke("kill_bird", 1);
+            Assert.Null(_completed);
+            _happened.Invoke("kill_shark", 1);
 
-            Assert.Equal("hunter", completed.Uid);
-            Assert.True(completed.IsCompleted);
+            Assert.Equal("hunter", _completed.Uid);
+            Assert.True(_completed.IsCompleted);
 
-            container.Resolve<ModernQuestManager>().QuestTakeReward("hunter");
+            _manager.QuestTakeReward("hunter");
 
-            Assert.Equal(5, prized.Config.Rewards[0].Quantity);
-            Assert.Equal(ModernQuestState.NOT_STARTED, container.Resolve<IModernQuestSaver>().Get("hunter").InstanceQuestData.ModernQuestState);
-            Assert.Equal(0, container.Resolve<IModernQuestSaver>().Get("hunter").Value);
+            Assert.Equal("wood", (string)_prize.Items[0].Uid);
+            Assert.Equal(5, _prize.Quantity[0]);
+            var quest = _container.Resolve<IModernQuestSaver>().Get("hunter");
+            Assert.Equal(ModernQuestState.NOT_STARTED, quest.InstanceQuestData.ModernQuestState);
+            Assert.Equal(0, quest.Value);
+        }
+
+        [Fact]
+        public void AQuestNotTakenIsNotAdvancedAndADoubledPrizeGivesTwice()
+        {
+            _happened.Invoke("kill_shark", 2);
+            Assert.Null(_completed);
+            Assert.Equal(0, _container.Resolve<IModernQuestSaver>().Get("hunter").Value);
+
+            _manager.TryToStartQuest("hunter");
+            _happened.Invoke("kill_shark", 2);
+            _container.Resolve<IModernQuestSaver>().Get("hunter").SaveValue.IsDoubled = true;
+            _manager.QuestTakeReward("hunter");
+
+            Assert.Equal(10, _prize.Quantity[0]);
         }
     }
 }

@@ -1,5 +1,6 @@
 using DefaultNamespace.ModernQuestsDesertInterface.Add;
 using DefaultNamespace.ModernQuestsDesertInterface.Button;
+using DefaultNamespace.ModernQuestsDesertInterface.GiveQuestPrize;
 using DefaultNamespace.ModernQuestsSystem.Daily;
 using DefaultNamespace.ModernQuestsSystem.Data;
 using DefaultNamespace.ModernQuestsSystem.EventsSource;
@@ -29,6 +30,7 @@ namespace DefaultNamespace.ModernQuestsSystem {
             Container.Bind<IModernQuestSaver>().To<ModernQuestSaver>().AsSingle();
             Container.BindInterfacesTo<StatisticsEventsSourceForQuests>().AsSingle();
             Container.BindInterfacesAndSelfTo<ModernQuestManager>().AsSingle();
+            Container.BindInterfacesTo<QuestGivePrizeManager>().AsSingle();
         }
 
         private void InstallSignals() {
