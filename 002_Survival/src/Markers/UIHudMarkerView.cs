@@ -488,5 +488,23 @@ namespace Markers
             public GameObject Root;
             public bool On;
         }
+
+        /// <summary>
+        /// The pointer turned on: the markers are drawn again at the next pass; turned off: they
+        /// are hidden; moved: they are redrawn.
+        /// </summary>
+        private void Activate()
+        {
+            enabled = true;
+            _needUpdateInterface = true;
+        }
+
+        private void Deactivate()
+        {
+            foreach (var panel in _objects.Values)
+                panel.Scale(0f);
+        }
+
+        private void Move() => _needUpdateInterface = true;
     }
 }

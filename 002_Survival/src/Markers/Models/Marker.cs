@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 namespace Markers.Models
@@ -86,5 +88,29 @@ namespace Markers.Models
 		/// How high above its object the marker is drawn.
 		/// </summary>
 		public float OffsetY;
+
+		/// <summary>
+		/// The marker's entries: its position, draw radius, whether it marks a scene object (not an
+		/// island), its arrow and icon (over its fields), and the ones it is given (progress,
+		/// timers, recipe).
+		/// </summary>
+		public readonly List<object> Entries = new List<object>();
+
+		public T GetEntry<T>() where T : class => GetEntries<T>().FirstOrDefault();
+
+		public T[] GetEntries<T>() where T : class => FieldEntries().Concat(Entries).OfType<T>().ToArray();
+
+		public bool HasEntry<T>() where T : class => GetEntry<T>() != null;
+
+		private IEnumerable<object> FieldEntries()
+		{
+			yield return new Vector3Entry(this);
+			yield return new RadiusEntry(this);
+			yield return new SceneEntry { IsSceneMarker = MarkerType != Type.Island };
+			if (WithArrow)
+				yield return new ArrowEntry();
+			if (!string.IsNullOrEmpty(Icon))
+				yield return new Markers.Models.Icon();
+		}
 	}
 }

@@ -10,5 +10,7 @@ namespace Survival.Models
 	{
 		public string Key;
 		public long Value;
+
+		public long GetValue() => Value;
 	}
 }

@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 
 namespace Survival.Views.Panels
@@ -46,5 +47,33 @@ namespace Survival.Views.Panels
         /// Whether the map's camera is the one looking now.
         /// </summary>
         public bool CheckCameraAction() => MapCamera != null && MapCamera.isActiveAndEnabled;
+
+        /// <summary>
+        /// The player's icon on the map and the camera the HUD projects with.
+        /// </summary>
+        public Transform IconGPS;
+
+        public Camera UnityCamera => _uiCamera != null ? _uiCamera : Camera.main;
+
+        /// <summary>
+        /// The pointer turns on, off, or moves.
+        /// </summary>
+        public event Action Activate;
+        public event Action Deactivate;
+        public event Action Move;
+
+        private void OnEnable() => Activate?.Invoke();
+
+        private void OnDisable() => Deactivate?.Invoke();
+
+        private Vector3 _lastPosition;
+
+        private void LateUpdate()
+        {
+            if (transform.position == _lastPosition)
+                return;
+            _lastPosition = transform.position;
+            Move?.Invoke();
+        }
     }
 }

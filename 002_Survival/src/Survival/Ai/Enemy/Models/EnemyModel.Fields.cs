@@ -48,5 +48,7 @@ namespace Survival.Ai.Enemy.Models
 		/// Gives the model of one enemy the uid of that enemy's object.
 		/// </summary>
 		public void Init(GameObject go) => Uid = go.GetInstanceID().ToString();
+
+		public string Id => Uid;
 	}
 }

@@ -49,5 +49,12 @@ namespace Survival.Ai.Enemy.Models
         {
             _enemies.Clear();
         }
+
+        /// <summary>
+        /// The enemies in the world now, and the transform of each by its uid.
+        /// </summary>
+        public readonly List<EnemyModel> Collection = new List<EnemyModel>();
+
+        public readonly Dictionary<string, Transform> CachedTransforms = new Dictionary<string, Transform>();
     }
 }
