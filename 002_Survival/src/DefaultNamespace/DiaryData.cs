@@ -22,5 +22,10 @@ namespace DefaultNamespace
 
         public DiaryValue FindRecord(DiarySaveValue value) =>
             value == null ? null : _records.Find(x => x.Uid == value.Uid);
+
+        /// <summary>
+        /// The records with the dates their themes began.
+        /// </summary>
+        public List<DiaryValue> DiaryThemeDates => _records;
     }
 }

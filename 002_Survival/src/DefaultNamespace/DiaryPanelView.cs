@@ -65,7 +65,7 @@ namespace DefaultNamespace
             if (theme.IsFinished)
                 return;
 
-            theme.HasNewRecords(hasNew);
+            theme.SetThemeHasNewRecords(hasNew);
         }
 
         private void DestroyOld()
@@ -89,7 +89,7 @@ namespace DefaultNamespace
         {
             for (var i = 0; i < _themes.Count; i++)
             {
-                _themes[i].SetSelectState(i == index);
+                _themes[i].Select(i == index);
             }
         }
 
@@ -150,8 +150,8 @@ namespace DefaultNamespace
             _nextPageButton.Clear();
             _lastPageButton.Clear();
 
-            _nextPageButton.OnClick.AddListener(() => onChangePage(1));
-            _lastPageButton.OnClick.AddListener(() => onChangePage(-1));
+            _nextPageButton.OnClick(() => onChangePage(1));
+            _lastPageButton.OnClick(() => onChangePage(-1));
         }
 
         public void DestroyOldRecords()

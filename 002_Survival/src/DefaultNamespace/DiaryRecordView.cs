@@ -40,5 +40,21 @@ namespace DefaultNamespace
 			SetNew(false);
 			DiarySaver.SetRead(Uid);
 		}
+
+		/// <summary>
+		/// Shows the record: its name and text, and whether it is new.
+		/// </summary>
+		public void SetDiaryData(DiaryValue data)
+		{
+			Uid = data.Uid;
+			Set(data.LocalizationName, data.LocalizationDescr);
+			SetNew(data.IsNew);
+		}
+
+		public void ResetText() => Set(string.Empty, string.Empty);
+
+		public void Visible(bool isVisible) => gameObject.SetActive(isVisible);
+
+		public void ShowAsNew() => SetNew(true);
 	}
 }

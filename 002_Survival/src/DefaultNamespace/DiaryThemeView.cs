@@ -54,5 +54,22 @@ public class DiaryThemeView : UISimpleButton
         _newRecords.SetActive(hasNew);
     }
     
+
+    /// <summary>
+    /// The theme's name and what a tap on it does; whether it is crossed out as finished.
+    /// </summary>
+    public void SetThemeData(string theme, System.Action onClick)
+    {
+        SetText(theme);
+        AddClick(onClick);
+    }
+
+    public void Set(string icon, string txt) => SetText(txt);
+
+    public bool IsFinished => _zacherkashka.activeSelf;
+
+    public void SetReadThemeText(bool read) => _zacherkashka.SetActive(read);
+
+    public void Finish() => SetReadThemeText(true);
 }
 }

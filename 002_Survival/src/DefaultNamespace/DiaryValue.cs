@@ -16,5 +16,14 @@ namespace DefaultNamespace
         /// </summary>
         [NonSerialized]
         public bool IsNew;
+
+        /// <summary>
+        /// When the record began (Unix milliseconds), whether it shows only while its condition
+        /// holds (and the condition), and the resource it shows with while the player holds it.
+        /// </summary>
+        public long BeginningDate;
+        public bool ByCondition;
+        public string Condition;
+        public DiaryResource Resource;
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using DefaultNamespace;
 
 namespace DefaultNamespace
@@ -70,6 +71,27 @@ public class ThemesWithNewRecords
 	public void RecordsChange()
 	{
 		_onChange?.Invoke();
+	}
+
+	/// <summary>
+	/// The themes of the saved records that have new records.
+	/// </summary>
+	public List<string> Data => _diarySaver.Data.Select(x => x.DiaryTheme).Distinct()
+		.Where(theme => HasNewRecordInTheme(_diarySaver.Data, theme)).ToList();
+
+	/// <summary>
+	/// The theme is opened: its records are seen as of when they began.
+	/// </summary>
+	public void SetTheme(string theme)
+	{
+		foreach (var value in _diarySaver.Data.Where(x => x.DiaryTheme == theme))
+		{
+			var record = _data.FindRecord(value);
+			if (record != null)
+				value.Date = record.BeginningDate;
+		}
+
+		RecordsChange();
 	}
 }
 }

@@ -42,7 +42,7 @@ namespace DefaultNamespace.UltraModern {
                 item.Set(String.Empty, name);
                 int index = i;
                 // The index is copied per iteration so each click handler reports its own theme.
-                item.Add(() => onClick(index));
+                item.AddClick(() => onClick(index));
                 _themes.Add(item);
             }
         }
@@ -50,7 +50,7 @@ namespace DefaultNamespace.UltraModern {
         public void SetThemeWithNewRecords(int index, bool hasNew) {
             // Out-of-range indices, such as -1 from an unknown theme, are ignored.
             if (index < 0 || index >= _themes.Count) return;
-            _themes[index].SetHasNewText(hasNew);
+            _themes[index].SetThemeHasNewRecords(hasNew);
         }
 
         private void DestroyOld() {
@@ -109,5 +109,7 @@ namespace DefaultNamespace.UltraModern {
             if (recordView == null) return;
             recordView.SetRead(true);
         }
+
+        public bool IsShowing => gameObject.activeInHierarchy;
     }
 }

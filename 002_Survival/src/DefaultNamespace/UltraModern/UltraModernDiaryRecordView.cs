@@ -20,11 +20,13 @@ namespace DefaultNamespace.UltraModern
 
         public void Set(string head, string txt)
         {
+            _header.text = head;
+            _mainTxt.text = txt;
         }
 
         public float GetTextSize()
         {
-            return default;
+            return _mainTxt.preferredHeight;
         }
         
         /// <summary>
@@ -32,10 +34,28 @@ namespace DefaultNamespace.UltraModern
         /// </summary>
         public void SetNew(bool isNew)
         {
+            if (_signNewRecord == null)
+                return;
+
+            _signNewRecord.alpha = isNew ? 1 : 0;
         }
 
         public void SetRead()
         {
+            SetNew(false);
+            DiarySaver.SetRead(Uid);
+        }
+
+        public void Set(DiaryValue record)
+        {
+            Uid = record.Uid;
+            Set(record.LocalizationName, record.LocalizationDescr);
+        }
+
+        public void SetRead(bool isRead)
+        {
+            if (isRead)
+                SetRead();
         }
     }
 }

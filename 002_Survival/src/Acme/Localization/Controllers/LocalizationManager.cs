@@ -156,5 +156,12 @@ namespace Acme.Localization.Controllers
         public string Fixed(string key) => GetText(key);
 
         public string this[string table, string key] => GetText(key);
+
+        /// <summary>
+        /// The text of a key with a number put in; the manager as its controller.
+        /// </summary>
+        public string Get(string key, int value) => Format(key, value);
+
+        public LocalizationManager Controller => this;
     }
 }
