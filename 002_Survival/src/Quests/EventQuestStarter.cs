@@ -41,7 +41,7 @@ namespace Quests
             if (neededQuests == null) return;
             foreach (var quest in neededQuests)
             {
-                StartQuest(quest.name);
+                StartQuest(quest.Uid);
             }
 
             CheckTutorialEnd();
@@ -83,10 +83,10 @@ namespace Quests
         {
             if (name == LevelGenerator.PropertyConsts.LEVEL_CONST)
             {
-                return _eventQuest.FindAll(x => x.EventName.Compare(name)).FindAll(x => int.Parse(x.EventValue) == value);
+                return _eventQuest.FindAll(x => x.EventStart.Compare(name)).FindAll(x => int.Parse(x.EventValue) == value);
             }
 
-            return _eventQuest.FindAll(x => x.EventName.Compare(name));
+            return _eventQuest.FindAll(x => x.EventStart.Compare(name));
         }
 
         void CheckTutorialEnd()

@@ -62,5 +62,10 @@ namespace Quests
             Superbox,
             Main
         }
+
+        /// <summary>
+        /// The value of the start event's statistic the quest starts at (for a level's event).
+        /// </summary>
+        public string EventValue;
     }
 }

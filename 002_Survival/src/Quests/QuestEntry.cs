@@ -52,5 +52,13 @@ namespace Quests {
 		[Token(Token = "0x4000317")]
 		[FieldOffset(Offset = "0x48")]
 		public string EventStart; // 0x48
+
+		/// <summary>
+		/// The quest's definition; starting puts the entry in its Start state.
+		/// </summary>
+		[NonSerialized]
+		public Quest Parameters;
+
+		public void Start() => State = QuestState.Start;
 	}
 }
