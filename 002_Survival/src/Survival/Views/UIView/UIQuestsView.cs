@@ -5,7 +5,7 @@ namespace Survival.Views.UIView
 	using Acme.Gui.Interfaces;
 	using Survival.Game.Audio;
 	using Survival.Widgets.UI;
-	using Survival.Widgets.UI.CommonWindow;
+	using Acme.Gui.Abstractions;
 	using Survival.Windows.Panels;
 	using UnityEngine;
 
