@@ -35,6 +35,7 @@ namespace Game.Tests.Quests
             _container.Resolve<ModernQuestsDb>().Items.Add(new ModernQuest
             {
                 Uid = "hunter",
+                Icon = "quests/hunter",
                 StartConditions = new List<Condition>(),
                 EndСonditions = new List<Condition> { new Condition { RequiredEvent = "kill_shark", RequiredValue = 2 } },
                 Rewards = new List<Reward> { new Reward { Item = "wood", Quantity = 5 } }

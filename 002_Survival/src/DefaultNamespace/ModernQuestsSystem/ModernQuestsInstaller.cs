@@ -1,5 +1,6 @@
 using DefaultNamespace.ModernQuestsDesertInterface.Add;
 using DefaultNamespace.ModernQuestsDesertInterface.Button;
+using DefaultNamespace.ModernQuestsDesertInterface.EndQuest;
 using DefaultNamespace.ModernQuestsDesertInterface.GiveQuestPrize;
 using DefaultNamespace.ModernQuestsSystem.Daily;
 using DefaultNamespace.ModernQuestsSystem.Data;
@@ -16,6 +17,7 @@ namespace DefaultNamespace.ModernQuestsSystem {
     /// </summary>
     public class ModernQuestsInstaller : MonoInstaller {
         [SerializeField] private ModernQuestsDb _db;
+        [SerializeField] private EndQuestHintView _endQuestHint;
         public override void InstallBindings() {
             Container.Bind<ModernQuestsDb>().FromInstance(_db).AsSingle();
             InstallSignals();
@@ -31,6 +33,8 @@ namespace DefaultNamespace.ModernQuestsSystem {
             Container.BindInterfacesTo<StatisticsEventsSourceForQuests>().AsSingle();
             Container.BindInterfacesAndSelfTo<ModernQuestManager>().AsSingle();
             Container.BindInterfacesTo<QuestGivePrizeManager>().AsSingle();
+            Container.BindInstance(_endQuestHint);
+            Container.BindInterfacesTo<EndQuestHintManager>().AsSingle();
         }
 
         private void InstallSignals() {

@@ -3,9 +3,10 @@ using DefaultNamespace.ModernQuestsSystem.Data;
 using DefaultNamespace.ModernQuestsSystem.Signals;
 using Survival.Windows.Panels;
 using Things.Models;
+using Zenject;
 
 namespace DefaultNamespace.ModernQuestsDesertInterface.EndQuest {
-  public class EndQuestHintManager : IDisposable {
+  public class EndQuestHintManager : IInitializable, IDisposable {
     private readonly EndQuestHintView _view;
     private readonly ModernQuestComplete _questFinish;
     private readonly Items _items;
@@ -54,7 +55,13 @@ namespace DefaultNamespace.ModernQuestsDesertInterface.EndQuest {
       return TabNames.QuestTab;
     }
 
+    public void Initialize() {
+      _questFinish.Listen(OnQuestFinish);
+      _view.Listen(OnGetReward);
+    }
+
     public void Dispose() {
+      _questFinish.Unlisten(OnQuestFinish);
     }
   }
 }

@@ -5,6 +5,7 @@ using UnityEngine;
 using Zenject;
 
 namespace DefaultNamespace.ModernQuestsDesertInterface.EndQuest {
+  [RequireComponent(typeof(Canvas))]
   public class EndQuestHintView : MonoBehaviour {
     [SerializeField] private float _timeToShow;
     [SerializeField] private Animator _animator;
