@@ -14,7 +14,11 @@ namespace DefaultNamespace.Compass.Icons.IconSources
 
         public List<CompassObject> Get(PlayerPlaceType playerPlace)
         {
-            return default;
+            // The raft is pointed at while the player is away from it, in a place.
+            if (playerPlace == PlayerPlaceType.OutLocation || _flyView == null)
+                return new List<CompassObject>();
+
+            return new List<CompassObject> { new CompassObject { Type = CompassIconType.PlayerRaft, Transform = _flyView.transform } };
         }
     }
 }
