@@ -66,7 +66,9 @@ namespace Start
             EngineLoop.UnloadScene();
             if (!Scenes.ContainsKey(scene)) Debug.LogWarning("No scene named " + scene);
             Camera();
+            var sleeping = SceneObjects(scene);
             Context = Build(scene, null);
+            foreach (var go in sleeping) go.SetActive(true);
             Loaded.Add(scene);
             SceneManager.Loaded(scene, Scenes.Keys.ToList().IndexOf(scene) - 1);
         }
@@ -78,6 +80,29 @@ namespace Start
             camera.AddComponent<Camera>();
             camera.AddComponent<AudioListener>();
             camera.AddComponent<Other.AudioPlayer>();
+        }
+
+        /// <summary>
+        /// The objects a scene holds that its installers and views look up, blank as the scenes aren't here:
+        /// GameScene's player (its movement view, the body the sticks move and the character, with its model
+        /// as first child), bound by its ZenjectBinding, and the map and background windows the survival
+        /// installer finds in the hierarchy. They wake after the context has injected them.
+        /// </summary>
+        static List<GameObject> SceneObjects(string scene)
+        {
+            var objects = new List<GameObject>();
+            if (scene != "GameScene") return objects;
+            var player = new GameObject("Player") { tag = "Player" };
+            player.SetActive(false);
+            new GameObject("Model").AddComponent<Animator>().transform.SetParent(player.transform);
+            var binding = player.AddComponent<ZenjectBinding>();
+            binding.Components = new[] { "Survival.Views.Movement", "Acme.Joys.JoysPlayer", "DefaultNamespace.Player.Player" }
+                .Select(type => player.AddComponent(Game.GetType(type))).ToArray();
+            foreach (var component in binding.Components) Placeholders.Fill(component);
+            objects.Add(player);
+            foreach (var type in new[] { "Installers.MapWindow", "Installers.BackgroundDrawer" })
+                objects.Add(new GameObject(type).AddComponent(Game.GetType(type)).gameObject);
+            return objects;
         }
 
         static SceneContext Build(string name, GameObject holder)

@@ -1,6 +1,7 @@
 // Stand-in for UnityEngine.Resources and prefab instancing (Unity engine). Prefabs and art are not
 // here: Load gives a blank placeholder of the asked type, whose serialized reference fields
 // (Placeholders.Fill) get new blank objects of their types, so views run; numbers stay 0, lists empty.
+// A ScriptableObject whose data the game ships (data/<Type>.json beside the build) is filled from it.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -69,6 +70,9 @@ namespace UnityEngine
             if (typeof(ScriptableObject).IsAssignableFrom(type))
             {
                 var so = ScriptableObject.CreateInstance(type);
+                // The game's own data for an asset of this type, where it ships one (data/<Type>.json).
+                var data = System.IO.Path.Combine(AppContext.BaseDirectory, "data", type.Name + ".json");
+                if (System.IO.File.Exists(data)) JsonUtility.FromJsonOverwrite(System.IO.File.ReadAllText(data), so);
                 Fill(so);
                 return so;
             }

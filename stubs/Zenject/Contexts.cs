@@ -56,6 +56,11 @@ namespace Zenject
         {
             Container = ForProject ? ProjectContext.Instance.Container : new DiContainer(ProjectContext.Instance.Container);
             if (!ForProject) SignalBusInstaller.Install(Container);
+            // The scene objects' ZenjectBinding components bind their components, as the scene holds them.
+            if (!ForProject)
+                foreach (var binding in Object.FindObjectsOfType<ZenjectBinding>(true))
+                    foreach (var component in binding.Components)
+                        Container.Bind(component.GetType()).FromInstance(component);
             foreach (var installer in ScriptableObjectInstallers.Where(i => i != null))
             {
                 Container.Inject(installer);
@@ -133,5 +138,11 @@ namespace Zenject
             try { call(); }
             catch (Exception e) { Debug.LogException(e); }
         }
+    }
+
+    /// <summary>A scene object's binding of its own components into the scene's container.</summary>
+    public class ZenjectBinding : MonoBehaviour
+    {
+        public Component[] Components = new Component[0];
     }
 }

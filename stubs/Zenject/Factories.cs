@@ -28,6 +28,10 @@ namespace Zenject
     {
     }
 
+    public class MonoMemoryPool<TValue> : FactoryBase where TValue : Component
+    {
+    }
+
     /// <summary>A pool of components: it keeps despawned items, switched off, and hands them out again
     /// (switched on) before making new ones.</summary>
     public class MonoMemoryPool<TParam1, TValue> : FactoryBase where TValue : Component

@@ -59,6 +59,12 @@ namespace Installers
             Container.Bind<AdMobController>().AsSingle();
             Container.BindInterfacesAndSelfTo<AdvertiseManager>().AsSingle();
             Container.BindInterfacesAndSelfTo<AdvertiseShow>().AsSingle();
+            Container.Bind<Acme.AbTest.AbTestManager>().AsSingle();
+            Container.Bind<LoadLevelManager.Signals.OnInterfaceInitialized>().AsSingle();
+            Container.Bind<LoadLevelManager.Signals.TimeExit>().AsSingle();
+            Container.Bind<LoadLevelManager.Signals.UnloadLevel>().AsSingle();
+            Container.Bind<OnGetPremium>().AsSingle();
+            Container.Bind<OnGetProVersion>().AsSingle();
         }
     }
 }

@@ -5,6 +5,12 @@ using DefaultNamespace.Survival.GameOver;
 using DG.Tweening;
 using Installers;
 using Other;
+using Save;
+using Survival.Controllers;
+using Survival.Models;
+using Survival.Scales;
+using Survival.Scales.HealthRegenerator;
+using Survival.Signals;
 using Survival.Drawers;
 using Survival.Utils;
 using Survival.Views.UIView;
@@ -71,6 +77,48 @@ namespace Installers
 			SignalBusInstallerHelper.InstallGameHealth(Container);
 			Container.DeclareSignal<RestorationZonesProgressSignal>();
 			Container.DeclareSignal<UpdateQuestProgressSignal>();
+			// The game world's own signals, one of each for the scene, so those who fire and those who listen meet.
+			Container.Bind<Survival.Signals.AddItemMessage>().AsSingle();
+			Container.Bind<Survival.Signals.AddMessage>().AsSingle();
+			Container.Bind<Survival.Signals.AddQuantityExperience>().AsSingle();
+			Container.Bind<Survival.Signals.AddSpecialItem>().AsSingle();
+			Container.Bind<Survival.Signals.AutoMove>().AsSingle();
+			Container.Bind<Survival.Signals.BackpackClose>().AsSingle();
+			Container.Bind<Survival.Signals.Consume>().AsSingle();
+			Container.Bind<Survival.Signals.DamageWithPosition>().AsSingle();
+			Container.Bind<Survival.Signals.DestroyDropContainer>().AsSingle();
+			Container.Bind<Survival.Signals.Die>().AsSingle();
+			Container.Bind<Survival.Signals.DoPickup>().AsSingle();
+			Container.Bind<Survival.Signals.EffectDamage>().AsSingle();
+			Container.Bind<Survival.Signals.EnemyEscape>().AsSingle();
+			Container.Bind<Survival.Signals.FindConstructionPlace>().AsSingle();
+			Container.Bind<Survival.Signals.GetPickable>().AsSingle();
+			Container.Bind<Survival.Signals.HideStatus>().AsSingle();
+			Container.Bind<Survival.Signals.InventoryNext>().AsSingle();
+			Container.Bind<Survival.Signals.ItemCrafted>().AsSingle();
+			Container.Bind<Survival.Signals.LevelUpSignal>().AsSingle();
+			Container.Bind<Survival.Signals.LockInput>().AsSingle();
+			Container.Bind<Survival.Signals.LongrangeHit>().AsSingle();
+			Container.Bind<Survival.Signals.LowStatusSignal>().AsSingle();
+			Container.Bind<Survival.Signals.OpenStation>().AsSingle();
+			Container.Bind<Survival.Signals.PickaxeHit>().AsSingle();
+			Container.Bind<Survival.Signals.PlayerBackpackActivate>().AsSingle();
+			Container.Bind<Survival.Signals.PlayerLookAt>().AsSingle();
+			Container.Bind<Survival.Signals.PlayerOnIsland>().AsSingle();
+			Container.Bind<Survival.Signals.PlayerOutRaft>().AsSingle();
+			Container.Bind<Survival.Signals.PlayerStopLookAt>().AsSingle();
+			Container.Bind<Survival.Signals.PutInPlayer>().AsSingle();
+			Container.Bind<Survival.Signals.RecipeSelect>().AsSingle();
+			Container.Bind<Survival.Signals.RecipeStudyInProgress>().AsSingle();
+			Container.Bind<Survival.Signals.RemoveDropContainer>().AsSingle();
+			Container.Bind<Survival.Signals.RemoveItem>().AsSingle();
+			Container.Bind<Survival.Signals.RemoveSpecialItem>().AsSingle();
+			Container.Bind<Survival.Signals.ResetBuilding>().AsSingle();
+			Container.Bind<Survival.Signals.ShowStatus>().AsSingle();
+			Container.Bind<Survival.Signals.StationRecipeReset>().AsSingle();
+			Container.Bind<Survival.Signals.TabSwitchNow>().AsSingle();
+			Container.Bind<OnPickupDropContainer>().AsSingle();
+			Container.Bind<DefaultNamespace.Stealth.StealthEnable>().AsSingle();
 		}
 
 		private void InstallHelpers()
@@ -279,8 +327,26 @@ namespace Installers
 			Container.Resolve<T>().Enter();
 		}
 
+		/// <summary>
+		/// The survival world's core: the player's save, containers and status, their movement, pickups,
+		/// characteristics and effects, the game's start and death, and the stepper that steps them.
+		/// </summary>
 		private void Create3dPlayer()
 		{
+			Container.BindInterfacesAndSelfTo<PlayerManager>().AsSingle().NonLazy();
+			Container.Bind<SaveGameManager>().AsSingle();
+			Container.Bind<PlayerStatus>().AsSingle();
+			Container.BindInterfacesAndSelfTo<MovementController>().AsSingle().NonLazy();
+			Container.Bind<PickablesManager>().AsSingle();
+			Container.Bind<CharacteristicChanged>().AsSingle();
+			Container.Bind<CharacteristicFabric>().AsSingle();
+			Container.Bind<CharacteristicSaveLoad>().AsSingle();
+			Container.BindInterfacesAndSelfTo<EffectsManager>().AsSingle();
+			Container.BindInterfacesAndSelfTo<CharacteristicsManager>().AsSingle();
+			Container.BindInterfacesAndSelfTo<HealthRegeneratorManager>().AsSingle();
+			Container.BindInterfacesAndSelfTo<GameStarter>().AsSingle();
+			Container.Bind<DeathController>().AsSingle();
+			Container.BindInterfacesTo<Spreadsheets.Stepables.Stepper>().AsSingle();
 		}
 
 		private void Awake()

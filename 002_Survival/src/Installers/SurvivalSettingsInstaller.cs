@@ -43,7 +43,7 @@ namespace Installers
 		{
 			get
 			{
-				return default(Items);
+				return _items;
 			}
 		}
 
@@ -51,7 +51,7 @@ namespace Installers
 		{
 			get
 			{
-				return default(Constructions);
+				return _constructions;
 			}
 		}
 
@@ -59,12 +59,64 @@ namespace Installers
 		{
 			get
 			{
-				return default(Stations);
+				return _stations;
 			}
 		}
 
 		private void BindGraphic()
 		{
+		}
+
+		/// <summary>
+		/// Every settings asset of the game world, for the world's managers to inject.
+		/// </summary>
+		public override void InstallBindings()
+		{
+			Container.BindInstance(_player);
+			Container.BindInstance(_motion);
+			Container.BindInstance(_motion.Settings);
+			Container.BindInstance(_statusesSettings);
+			Container.BindInstance(_healthRegenerationSettings);
+			Container.BindInstance(_startIngredient);
+			Container.BindInstance(_expData);
+			Container.BindInstance(_fuel);
+			Container.BindInstance(_extraSettings);
+			Container.BindInstance(_items);
+			Container.BindInstance(_armsData);
+			Container.BindInstance(_pickables);
+			Container.BindInstance(_resources);
+			Container.BindInstance(_stations);
+			Container.BindInstance(_construction);
+			Container.BindInstance(_constructions);
+			Container.BindInstance(_lootBoxes);
+			Container.BindInstance(_generator);
+			Container.BindInstance(dropContainersData);
+			Container.BindInstance(_mixer);
+			Container.BindInstance(_markerSettingsData);
+			Container.BindInstance(_enemyModels);
+			Container.BindInstance(_enemiesOnIslands);
+			Container.BindInstance(_managers);
+			Container.BindInstance(_monsterSettings);
+			Container.BindInstance(_weaponModels);
+			Container.BindInstance(_characteristicsData);
+			Container.BindInstance(_effectsData);
+			Container.BindInstance(_armor);
+			Container.BindInstance(_timeOffersData);
+			Container.BindInstance(_timeOffersGraphics);
+			Container.BindInstance(_pickupSettings);
+			Container.BindInstance(_stationSettings);
+			Container.BindInstance(_pickupContainerSettings);
+			Container.BindInstance(_worldTime);
+			Container.BindInstance(_eventParams);
+			Container.BindInstance(_boxSettings);
+			Container.BindInstance(_newYearSettings);
+			Container.BindInstance(_socialButtons);
+			Container.BindInstance(_clothData);
+			Container.BindInstance(_scriptableLoader);
+			Container.BindInstance(_weaponPrefabs);
+			Container.BindInstance(_resourcesCategory);
+			Container.BindInstance(_modernShopData);
+			Container.BindInstance(_iapForNeeds);
 		}
 
 		/// <summary>

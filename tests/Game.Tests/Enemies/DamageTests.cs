@@ -32,24 +32,21 @@ namespace Game.Tests.Enemies
             var host = new Host();
             host.Load("GameScene");
             _container = host.Context.Container;
-            // The settings the survival settings installer (still out) binds.
-            var cloth = ScriptableObject.CreateInstance<ClothData>();
+            // The settings assets the survival settings installer binds, filled.
+            var cloth = _container.Resolve<ClothData>();
             var kinds = new[] { ThingClass.Body, ThingClass.Overall, ThingClass.Clothes, ThingClass.Shoes, ThingClass.Headress, ThingClass.Gloves };
             var catalogue = new List<Cloth> { new Cloth { Uid = "helmet", Type = ThingClass.Headress, DisableBodyParts = new TypeBodyParts[0] } };
             for (var i = 0; i < Outfit.Length; i++)
                 catalogue.Add(new Cloth { Uid = Outfit[i], Type = kinds[i], DisableBodyParts = new TypeBodyParts[0] });
             JsonUtility.FromJsonOverwrite("{\"_clothData\":" + Newtonsoft.Json.JsonConvert.SerializeObject(catalogue) + "}", cloth);
-            var effects = ScriptableObject.CreateInstance<EffectsData>();
+            var effects = _container.Resolve<EffectsData>();
             JsonUtility.FromJsonOverwrite(Effects, effects);
-            var armor = ScriptableObject.CreateInstance<ArmorDatabase>();
+            var armor = _container.Resolve<ArmorDatabase>();
             armor.Values = new List<ArmorValue>
             {
                 new ArmorValue { MinArmor = 0, MaxArmor = 0, Reduction = 0 },
                 new ArmorValue { MinArmor = 1, MaxArmor = 100, Reduction = 20 }
             };
-            _container.BindInstance(cloth);
-            _container.BindInstance(effects);
-            _container.BindInstance(armor);
             _container.Resolve<PlayerDoesDamage>().Listen((target, damage) => _dealt.Add((target, damage)));
         }
 

@@ -17,29 +17,25 @@ namespace Game.Tests.Markers
     {
         private readonly Host _host;
         private readonly Movement _player;
-        private readonly ExtraSettings _settings = ScriptableObject.CreateInstance<ExtraSettings>();
+        private readonly ExtraSettings _settings;
 
         public FollowingTests()
         {
             EngineLoop.Reset();
-            // The player and the settings asset, which the survival installers (still out) bind.
-            _player = new GameObject("Player") { tag = "Player" }.AddComponent<Movement>();
-            Object.DontDestroyOnLoad(_player.gameObject);
-            // The ground the player stands on, under its body (a player in the air sways its view).
-            var ground = new GameObject("Ground").AddComponent<BoxCollider>();
-            ground.size = new Vector3(1000, 1, 1000);
-            ground.transform.position = new Vector3(0, 0.22f, 0);
-            Object.DontDestroyOnLoad(ground.gameObject);
-            _settings.PriorityOnRaft = new List<CompassIconType>();
-            _settings.LocationIconSettings = new List<SettingsForLocationIcon>();
-            ProjectContext.Instance.Container.BindInstance(_player);
-            ProjectContext.Instance.Container.BindInstance(_settings);
             Resources.Load<CompassPanelView>("CompassPanel").GetComponent<RectTransform>().sizeDelta = new Vector2(400, 40);
             // The map scene, which Loading opens, is left for the world as its Play does.
             _host = new Host();
             _host.Load(Host.FirstScene);
             _host.Run(1);
             _host.Load("GameScene");
+            // The scene's player, on the ground (a player in the air sways its view), and the settings asset.
+            _player = _host.Context.Container.Resolve<Movement>();
+            var ground = new GameObject("Ground").AddComponent<BoxCollider>();
+            ground.size = new Vector3(1000, 1, 1000);
+            ground.transform.position = new Vector3(0, 0.22f, 0);
+            _settings = _host.Context.Container.Resolve<ExtraSettings>();
+            _settings.PriorityOnRaft = new List<CompassIconType>();
+            _settings.LocationIconSettings = new List<SettingsForLocationIcon>();
             var icons = _host.Context.Container.Resolve<IconViewsPrefabs>().IconViews;
             icons.Add(Resources.Load<IconViewForLocation>("LocationIcon"));
             icons.Add(Resources.Load<IconViewForSmallLocation>("SmallLocationIcon"));

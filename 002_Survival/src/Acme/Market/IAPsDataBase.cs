@@ -30,5 +30,20 @@ namespace Acme.Market
         {
             return Items.FindAll(x => x.Type == type);
         }
+
+        /// <summary>
+        /// The newbie offers, each with the resources it answers.
+        /// </summary>
+        public NewbieOffers Offers = new NewbieOffers();
+
+        [System.Serializable]
+        public class NewbieOffers
+        {
+            public Offers.ManyItemOffer.Data.Need Gold50KNewbieOffer, Gold250KNewbieOffer, Gold4MNewbieOffer, Gold15MNewbieOffer,
+                Mana600NewbieOffer, Cash2AndKitNewbieOffer, Cash6MNewbieOffer, Cash25MNewbieOffer, MegaKit99NewbieOffer,
+                RelicKitNewbieOffer, VipChest5M4DNewbieOffer, CardKitNewbieOffer, Furniture25NewbieOffer, LifeStone50NewbieOffer,
+                BuildingKitNewbieOffer, AnyKitNewbieOffer, GreatBook50NewbieOffer, BigBook25NewbieOffer, Game3NewbieOffer,
+                Game50NewbieOffer, Game300NewbieOffer;
+        }
     }
 }

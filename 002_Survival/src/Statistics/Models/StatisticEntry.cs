@@ -30,7 +30,7 @@ namespace Statistics.Models
 		}
 
 		// ReSharper disable once IdentifierTypo
-		public double this[Quests.Enums.ValueKeyEnum value]
+		public double this[global::Quests.Enums.ValueKeyEnum value]
 		{
 			get { return 0; }
 		}

@@ -135,6 +135,13 @@ namespace Survival.Controllers
 
         private void Move()
         {
+            if (!_disableMove)
+            {
+                if (_autoTarget != null)
+                    AutoMovement(GetSpeed());
+                else
+                    MoveToTarget(GetSpeed());
+            }
             Footstep();
             Look();
             AklManager.AnimCommon.SetFloat(PLAYER_VELOCITY, _player.CurrentSpeed);

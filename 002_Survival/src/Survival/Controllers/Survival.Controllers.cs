@@ -111,8 +111,8 @@ public class PlayerManager : IInitializable
 			Level = 1,
 			Containers = new List<StorageJson>
 			{
-				new StorageJson { U = "backpack", C = new CellData[15] },
-				new StorageJson { U = "belt", C = new CellData[3] }
+				new StorageJson { U = "backpack", C = Enumerable.Range(0, 15).Select(_ => new CellData()).ToArray() },
+				new StorageJson { U = "belt", C = Enumerable.Range(0, 3).Select(_ => new CellData()).ToArray() }
 			},
 			Container = new CellJson { U = "backpack", Backpack = "backpack" },
 			RecipeUids = new List<string>(),

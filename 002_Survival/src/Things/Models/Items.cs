@@ -16,9 +16,14 @@ namespace Things.Models
         [SerializeField] private List<Recipe> _recipes = new List<Recipe>();
 
         /// <summary>
-        /// The uids of the containers an old save held, in their saved order.
+        /// The uids of the containers an old save held, in their saved order (the backpack, the ammo and
+        /// the belt at 12, 13 and 14, as the save's migration reads them).
         /// </summary>
-        public List<string> Containers = new List<string>();
+        public List<string> Containers = new List<string>
+        {
+            "stuffer", "pocket_3", "pocket_4", "pocket_2", "pocket_5", "pocket_9", "pocket_8", "pocket_6", "pocket_7",
+            "pocket_10", "pocket_11", "pocket_1", "inventory", "pocket_0", "belt", "life_support", "pocket_12", "medecine_box"
+        };
 
         public static Items Instance => _instance != null ? _instance : _instance = Resources.Load<Items>(nameof(Items));
 

@@ -38,14 +38,14 @@ namespace Offers.ManyItemOffer.Data
             Debug.Log("IapForNeeds.GetIap");
             foreach (Ingredient item in items)
             {
-                Debug.Log("IapForNeeds.GetIap: item: " + item.Instance);
+                Debug.Log("IapForNeeds.GetIap: item: " + item.Uid);
 
                 foreach (Need need in _needs)
                 {
-                    Debug.Log("IapForNeeds.GetIap: need: " + need.UID);
+                    Debug.Log("IapForNeeds.GetIap: need: " + need.IAP);
                 }
 
-                bool any = _needs.Any(x => x.UID == item.Instance);
+                bool any = _needs.Any(x => x.IAP == item.Uid);
 
                 if (any)
                 {

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace Installers
+{
+    /// <summary>
+    /// A part of the game world that SurvivalInstaller puts on the scene.
+    /// </summary>
+    public class StatManager : MonoBehaviour
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Installers
+{
+    /// <summary>
+    /// A service of the game world that SurvivalInstaller binds.
+    /// </summary>
+    public class TipPopUpController
+    {
+    }
+}

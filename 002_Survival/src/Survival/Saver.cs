@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace Survival
+{
+    /// <summary>
+    /// The game world's saver on the scene.
+    /// </summary>
+    public class Saver : MonoBehaviour
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace Survival.Utils
+{
+    /// <summary>
+    /// The game world's settings object, put on the scene by SurvivalInstaller.
+    /// </summary>
+    public class Settings : MonoBehaviour
+    {
+    }
+}
