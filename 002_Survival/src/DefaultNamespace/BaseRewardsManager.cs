@@ -1,15 +1,9 @@
 using System;
 using System.Collections.Generic;
 using Acme.Cloud.DataService.Interfaces;
-using Acme.Cloud.DataService.ServiceContainer;
-using Acme.TimeLoader;
 using DefaultNamespace.AdvancedShop;
 using DefaultNamespace.IO;
-using Installers.InstallersForPacks.ServerTime;
-using Installers.MailBox;
-using Story.Window;
 using Survival.Controllers;
-using Survival.MainScene;
 using UnityEngine;
 
 namespace DefaultNamespace

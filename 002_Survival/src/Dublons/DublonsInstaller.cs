@@ -8,6 +8,9 @@ namespace Dublons
     {
         public override void InstallBindings()
         {
+            // The player whose dublons these are (its gold), loaded before the managers read it, while the survival
+            // installer binds none.
+            Container.BindInterfacesAndSelfTo<Survival.Controllers.PlayerManager>().AsSingle();
             // Signals are a single shared instance, so DublonsManager and DublonOffersManager see
             // the same events.
             Container.Bind<DublonSignals>().AsSingle();

@@ -20,16 +20,23 @@ namespace Dublons
         {
             // Keeps the player model, so later gold reads show the balance after SubtractGold and
             // AddGold.
-            this._player = this._playerManager.GetModel();
+            this._player = this._playerManager.GetPlayerJson();
             this._signals.SubtractDublons += OnSubtractDublons;
             this._signals.AddDublons += OnAddDublons;
+            this._signals.OnGetted.Listen(OnGetted);
         }
 
         public void Dispose()
         {
             this._signals.SubtractDublons -= OnSubtractDublons;
             this._signals.AddDublons -= OnAddDublons;
+            this._signals.OnGetted.Unlisten(OnGetted);
         }
+
+        /// <summary>
+        /// Dublons bought in the shop (or given) reach the player's gold.
+        /// </summary>
+        private void OnGetted(DublonOperation operation) => OnAddDublons(operation.Amount, "shop");
 
         private void OnSubtractDublons(int value, Action onEnough, Action onNotEnough, string placement)
         {

@@ -29,5 +29,11 @@ namespace Acme.Market
             public float Value;
             public string Currency;
         }
+
+        /// <summary>
+        /// The product's title and text in its window.
+        /// </summary>
+        public string Header;
+        public string Description;
     }
 }

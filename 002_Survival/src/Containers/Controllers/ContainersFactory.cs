@@ -41,7 +41,7 @@ namespace Containers.Controllers {
 		{
 			// Old-save detection looks for the renamed key of the first database container; it
 			// depends on the database listing at least one container.
-			get { return _storages.ContainsKey(RenameOldContainer(_database.Containers[0])); }
+			get { return _database.Containers.Count > 0 && _storages.ContainsKey(RenameOldContainer(_database.Containers[0])); }
 		}
 		
 		public Dictionary<string, LongEntry> Entries{get{return _entries.ToDictionary(x=>x.Key, x=>x.Value);}}

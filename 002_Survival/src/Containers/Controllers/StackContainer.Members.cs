@@ -26,6 +26,13 @@ namespace Containers.Controllers
         }
 
         /// <summary>
+        /// A stack over the storage, for a container of that kind.
+        /// </summary>
+        public StackContainer(Storage storage, ContainerType type) : this(storage)
+        {
+        }
+
+        /// <summary>
         /// Tells the container's and the storage's listeners that which cells are open may have changed.
         /// </summary>
         public void UpdateBlock()

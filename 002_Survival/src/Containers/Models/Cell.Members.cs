@@ -108,6 +108,7 @@ namespace Containers.Models
         /// </summary>
         public void Put(CellData data)
         {
+            if (data == null) return; // a new player's cells: none saved yet, empty
             _isBlocked = data.B;
             if (data.U != null) Put(data.U, data.Q, data.D);
         }

@@ -133,5 +133,10 @@ namespace Containers.Models
             /// </summary>
             public List<Item> UnnecessaryThings = new List<Item>();
         }
+
+        /// <summary>
+        /// True while the storage can still grow: resizable, or with cells left to unlock.
+        /// </summary>
+        public bool IsUpgradable() => Resizable || Unlocked < Length;
     }
 }

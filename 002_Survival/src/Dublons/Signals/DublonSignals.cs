@@ -8,7 +8,7 @@ namespace Dublons.Signals
         public readonly Subtract DublonSubtract;
         public readonly DelayedSubtract DublonDelayedSubtract;
         public readonly Add DublonAdd;
-        public DublonsRefresh Refresh;
+        public DublonsRefresh Refresh = new DublonsRefresh();
         public ShowOffer ShowOffer;
     }
 }

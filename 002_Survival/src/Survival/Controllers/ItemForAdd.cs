@@ -39,5 +39,10 @@ namespace Survival.Controllers
         /// The prefab a reward list names for the thing (a reward window shows some prefabs apart).
         /// </summary>
         public string Prefab;
+
+        /// <summary>
+        /// What the shop sells the thing as (the thing itself or its recipe).
+        /// </summary>
+        public Acme.Market.MarketItemType Type;
     }
 }

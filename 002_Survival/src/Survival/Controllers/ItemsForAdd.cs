@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using Things.Models;
 
 namespace Survival.Controllers
@@ -21,5 +22,10 @@ namespace Survival.Controllers
 			foreach (var item in items)
 				Quantity.Add(1);
 		}
+
+		/// <summary>
+		/// Each item with its quantity.
+		/// </summary>
+		public List<ItemForAdd> Value => Items.Select((item, i) => new ItemForAdd(item.Uid, Quantity[i])).ToList();
 	}
 }

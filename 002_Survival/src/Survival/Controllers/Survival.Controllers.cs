@@ -151,6 +151,26 @@ public class PlayerManager : IInitializable
 	/// Keeps when the statuses last replenished, for the time away to count.
 	/// </summary>
 	public void SaveReplenishRestoreTime() => _dataService.SetLong(REPLENISH_KEY, _timeProvider.GetTime());
+
+	private readonly Dublons.Signals.DublonSignals _dublonSignals;
+
+	/// <summary>
+	/// Gives the player dublons (gold under the save's name), saves when asked, and tells the counter the old and new
+	/// balance when asked.
+	/// </summary>
+	public void AddGold(int value, bool save, bool silent) => SetGold(_player.Dublon + value, save, silent);
+
+	public void SubtractGold(int value, bool save, bool silent) => SetGold(_player.Dublon - value, save, silent);
+
+	private void SetGold(int value, bool save, bool silent)
+	{
+		var old = _player.Dublon;
+		_player.Dublon = value;
+		if (save)
+			SaveData();
+		if (!silent)
+			_dublonSignals.Refresh.Fire(old, value);
+	}
 }
 
 public class CollectorController : MonoBehaviour

@@ -69,5 +69,10 @@ namespace Things.Models
             var item = GetOrNull(uid);
             return item != null && item.Stackable ? item.StackSize : 1;
         }
+
+        /// <summary>
+        /// The items of a kind (its number).
+        /// </summary>
+        public List<Item> GetByType(int type) => _list.FindAll(x => x != null && (int)x.Kind == type);
     }
 }

@@ -203,5 +203,10 @@ namespace Acme.Gui.Abstractions
                 foreach (var field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     yield return field;
         }
+
+        /// <summary>
+        /// The windows controller that holds this window.
+        /// </summary>
+        protected WindowsController WindowsController => _windowsController;
     }
 }

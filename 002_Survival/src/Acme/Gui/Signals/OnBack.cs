@@ -90,5 +90,10 @@ namespace Acme.Gui.Signals
             _listeners.Remove(listener);
             return new SignalSubscription(null);
         }
+
+        /// <summary>
+        /// Back from that window: it closes after the listeners ran.
+        /// </summary>
+        public void Do(Abstractions.AbstractWindowManager window, bool close) => Dispatch(close ? window.Name : null);
     }
 }

@@ -6,13 +6,8 @@ using DefaultNamespace.AdvancedShop.AdvanceShopPanel.AdditionalPrefabs;
 using DefaultNamespace.AdvancedShop.AdvanceShopPanel.Data;
 using DefaultNamespace.AdvancedShop.AdvancedShopWorker;
 using DefaultNamespace.ModernShop.FundedBox;
-using DefaultNamespace.Saves;
 using DefaultNamespace.Survival.AdditionalPanel;
 using Survival;
-using Survival.Ads;
-using Survival.BoxesStuff;
-using Survival.Profile;
-using Survival.Save;
 
 namespace DefaultNamespace.AdvancedShop.AdvanceShopPanel
 {

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Acme.Localization.Abstractions;
 using Acme.Localization.Controllers;
 using Acme.Market;
 using DefaultNamespace.AdvancedShop.AdvanceShopPanel;

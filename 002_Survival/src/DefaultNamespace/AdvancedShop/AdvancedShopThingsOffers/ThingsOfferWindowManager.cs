@@ -44,8 +44,8 @@ namespace DefaultNamespace.AdvancedShop.AdvancedShopThingsOffers
 		public void Open(ThingsOfferWindowValue value)
 		{
 			_value = value;
-			_view.Set(value.Purchase.Header, value.Purchase.Descr, value.Icon);
-			_view.SetPrice(value.Purchase.PriceText, $"{value.OldPrice}", value.Discount);
+			_view.Set(value.Purchase.Header, value.Purchase.Description, value.Icon);
+			_view.SetPrice(value.Purchase.Price, $"{value.OldPrice}", value.Discount);
 
 			var itemsForAdd = GetRewards(value.Purchase);
 			_view.SetBlock(value.Purchase.Type, itemsForAdd);

@@ -10,5 +10,13 @@ namespace DefaultNamespace.AdvancedShop.AdvancedShopThingsOffers
         /// </summary>
         public Action<string> OnBuy;
         public Action<string> OnClose;
+
+        /// <summary>
+        /// The product offered, its picture, and its price before the discount (in percent).
+        /// </summary>
+        public Acme.Market.IAPItem Purchase;
+        public UnityEngine.Sprite Icon;
+        public string OldPrice;
+        public int Discount;
     }
 }

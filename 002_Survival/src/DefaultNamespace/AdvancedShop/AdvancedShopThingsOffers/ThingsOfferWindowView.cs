@@ -27,8 +27,8 @@ namespace DefaultNamespace.AdvancedShop.AdvancedShopThingsOffers
 		/// </summary>
 		public void Listen(Action onBuy, Action onClose)
 		{
-			_buyButton.onClick.AddListener(() => onBuy());
-			_closeButton.onClick.AddListener(() => onClose());
+			_buyButton.AddListenerHandler(() => onBuy());
+			_closeButton.AddListenerHandler(() => onClose());
 		}
 
 		public void Set(string header, string descr, Sprite icon)
@@ -51,13 +51,13 @@ namespace DefaultNamespace.AdvancedShop.AdvancedShopThingsOffers
 
 		public void SetPrice(string newPrice, string oldPrice, int discount)
 		{
-			_priceWithDiscount.Show(newPrice, oldPrice, discount);
+			_priceWithDiscount.Set(newPrice, oldPrice, discount);
 		}
 
 		public override void Unlisten()
 		{
-			_buyButton.onClick.RemoveAllListeners();
-			_closeButton.onClick.RemoveAllListeners();
+			_buyButton.RemoveAllListeners();
+			_closeButton.RemoveAllListeners();
 		}
 
 		public void SetBlock(Acme.Market.IAPsType purchaseType, ItemsForAdd itemsForAdd)

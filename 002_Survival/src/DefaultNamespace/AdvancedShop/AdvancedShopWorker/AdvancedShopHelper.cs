@@ -269,5 +269,57 @@ namespace DefaultNamespace.AdvancedShop.AdvancedShopWorker
 
             return null;
         }
+
+        private readonly AdvancedShopBuyer _buyer;
+
+        /// <summary>
+        /// The windows HideAll hid, in the order they were opened, for ShowBeforeWindow to open again.
+        /// </summary>
+        private static readonly List<Acme.Gui.Abstractions.AbstractWindowManager> Hidden =
+            new List<Acme.Gui.Abstractions.AbstractWindowManager>();
+
+        /// <summary>
+        /// Buys the product from an offer; its rewards are given when the store answers paid.
+        /// </summary>
+        public void Buy(string marketUid)
+        {
+            _buyer.Buy(marketUid, response => { }, "offer");
+        }
+
+        /// <summary>
+        /// Buys the product; onSuccess runs when the store answers paid, onFail otherwise.
+        /// </summary>
+        public void BuyPurchase(IAPItem purchase, System.Action onSuccess, System.Action onFail)
+        {
+            _buyer.Buy(purchase.Uid, response => (response.Success ? onSuccess : onFail)?.Invoke(), "offer");
+        }
+
+        /// <summary>
+        /// Hides every open window, top first, so a pop-up shows alone.
+        /// </summary>
+        public static void HideAll(Acme.Gui.Controllers.WindowsController windows)
+        {
+            for (var window = windows.Current; window != null && window.IsShown; window = windows.Current)
+            {
+                Hidden.Insert(0, window);
+                window.Hide();
+            }
+        }
+
+        /// <summary>
+        /// Opens again the windows HideAll hid.
+        /// </summary>
+        public static void ShowBeforeWindow(Acme.Gui.Controllers.WindowsController windows)
+        {
+            foreach (var window in Hidden)
+                windows.Open(window);
+            Hidden.Clear();
+        }
+
+        /// <summary>
+        /// True while the shop (the bank window) is open.
+        /// </summary>
+        public static bool IsOpen(Acme.Gui.Controllers.WindowsController windows) =>
+            windows.HasWindow("BankManager");
     }
 }

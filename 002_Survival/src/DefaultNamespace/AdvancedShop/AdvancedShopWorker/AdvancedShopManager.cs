@@ -37,6 +37,12 @@ namespace DefaultNamespace.AdvancedShop.AdvancedShopWorker
 
         public void Buy(string iapUid)
         {
+            if (_listeners.TryGetValue(iapUid, out var listener))
+            {
+                listener();
+                return;
+            }
+
             _currentUid = iapUid;
             // Store-window purchases always show a popup and report to no outside callback.
             _buyer.Buy(iapUid, OnBuyFromOtherPlace, "STORE_WINDOW (Магазин)");
@@ -203,7 +209,7 @@ namespace DefaultNamespace.AdvancedShop.AdvancedShopWorker
         {
             _currentUid = purchaseUid;
             _onSuccessVideo = onSuccess;
-            _advertiseShow.RewardedAd(place, OnVideo);
+            _advertiseShow.ShowVideo(place, OnVideo);
         }
 
         private void OnVideo(Advertising.Enums.Result result)
@@ -251,5 +257,13 @@ namespace DefaultNamespace.AdvancedShop.AdvancedShopWorker
         {
             Buy(data.Uid, _selectedPlace ?? "offer", data.OnResult);
         }
+
+        private readonly System.Collections.Generic.Dictionary<string, Action> _listeners =
+            new System.Collections.Generic.Dictionary<string, Action>();
+
+        /// <summary>
+        /// A buy of that product from the store window goes to the listener (an offer that sells it its own way).
+        /// </summary>
+        public void Listen(string iapUid, Action onBuy) => _listeners[iapUid] = onBuy;
     }
 }

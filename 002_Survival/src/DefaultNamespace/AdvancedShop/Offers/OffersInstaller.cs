@@ -1,5 +1,14 @@
+using AdvancedShop.Offers.Food;
+using DefaultNamespace.AdvancedShop.AdvancedShopThingsOffers;
+using DefaultNamespace.AdvancedShop.Offers.Backpacks;
+using DefaultNamespace.AdvancedShop.Offers.Backpacks.BigBackpackWindow;
 using DefaultNamespace.AdvancedShop.Offers.Data;
+using DefaultNamespace.AdvancedShop.Offers.Dublon;
+using DefaultNamespace.AdvancedShop.Offers.Keys;
+using DefaultNamespace.AdvancedShop.Offers.Keys.Window;
+using DefaultNamespace.AdvancedShop.Offers.Things;
 using DefaultNamespace.AdvancedShop.Offers.Things.Data;
+using Acme.Gui.Signals;
 using Installers;
 using UnityEngine;
 using Zenject;
@@ -22,9 +31,9 @@ namespace DefaultNamespace.AdvancedShop.Offers
 
 		private void InstallDublonOffers()
 		{
-			var offers = new DublonOffersController(MonoDI, _offersData);
-			
-			Container.BindInstance(offers).AsCached();
+			// The dublon offers' data and window; DublonsInstaller binds the manager that opens it.
+			Container.BindInstance(_offersData).AsCached();
+			Container.BindWindow<DublonOfferWindowManager, DublonOfferWindowView>("Prefabs/UI/Offers/DublonOfferWindow");
 		}
 
 		/// <summary>
@@ -32,6 +41,9 @@ namespace DefaultNamespace.AdvancedShop.Offers
 		/// </summary>
 		private void InstallThingOffers()
 		{
+			Container.BindInstance(_thingsOfferData).AsCached();
+			Container.Bind<ThingsOfferNeed>().AsSingle();
+			Container.BindWindow<ThingsOfferWindowManager, ThingsOfferWindowView>("Prefabs/UI/Offers/ThingsOfferWindow");
 			InstallBackpackOffers();
 			InstallKeyOffers();
 			InstallFoodOffers();
@@ -39,25 +51,22 @@ namespace DefaultNamespace.AdvancedShop.Offers
 
 		private void InstallBackpackOffers()
 		{
-			// Each controller is created here and bound as an instance, not resolved by the
-			// container.
-			var offers = new BackPackOffersController(MonoDI, _thingsOfferData);
-
-			Container.BindInstance(offers).AsCached();
+			// Each offer's need is one instance, shared by whoever raises it and its listener.
+			Container.Bind<BackpacksOfferNeed>().AsSingle();
+			Container.BindInterfacesAndSelfTo<BackpacksOfferListener>().AsSingle().NonLazy();
+			Container.BindWindow<BigBackpackOfferWindowManager, BigBackpackOfferWindowView>("Prefabs/UI/Offers/BigBackpackOfferWindow");
 		}
 
 		private void InstallKeyOffers()
 		{
-			var offers = new KeyOffersController(MonoDI, _thingsOfferData);
-
-			Container.BindInstance(offers).AsCached();
+			Container.Bind<KeyOfferNeed>().AsSingle();
+			Container.BindInterfacesAndSelfTo<KeyOfferListener>().AsSingle().NonLazy();
+			Container.BindWindow<KeysOfferWindowManager, KeysOfferWindowView>("Prefabs/UI/Offers/KeysOfferWindow");
 		}
 
 		private void InstallFoodOffers()
 		{
-			var offers = new FoodOffersController(MonoDI, _thingsOfferData);
-
-			Container.BindInstance(offers).AsCached();
+			Container.Bind<FoodOfferNeed>().AsSingle();
 		}
 	}
 }

@@ -32,6 +32,11 @@ public class LootBoxModel
 				return default(LootBoxItemEntry);
 			}
 		}
+
+		/// <summary>
+		/// The entry as a thing to give: its count of the named thing.
+		/// </summary>
+		public Survival.Controllers.ItemForAdd ToItemForAdd() => new Survival.Controllers.ItemForAdd(Name, Count);
 	}
 
 	public string Uid;

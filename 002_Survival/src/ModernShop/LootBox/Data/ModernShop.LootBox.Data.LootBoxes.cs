@@ -25,4 +25,6 @@ public class LootBoxes : DownloadableScriptableObject
     {
 		return;
 	}
+
+	public List<LootBoxModel> List => _lootBoxes;
 }

@@ -406,5 +406,10 @@ namespace Survival.Drag.PlayerBackpacks
 
 		private IStorage GetSelectedBackpack() =>
 			_pBackPacks.TryGetValue(_selected, out var backpack) ? backpack : _pBackPacks["Small_Container_Storage1"];
+
+		/// <summary>
+		/// The extendable backpack's storage, as the big backpack offer looks at it.
+		/// </summary>
+		public Storage PlayerBackpacksContainer => Extend as Storage;
 	}
 }

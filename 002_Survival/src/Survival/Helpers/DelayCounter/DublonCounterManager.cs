@@ -45,5 +45,11 @@ namespace Survival.Helpers.DelayCounter
         /// manager.
         /// </summary>
         public void Dispose() => _dublonSignals.Refresh.RemoveListener(OnDublonRefresh);
+
+        /// <summary>
+        /// Listens to the balance's changes from its creation (the lost constructor's part).
+        /// </summary>
+        [Zenject.Inject]
+        private void Listen() => _dublonSignals.Refresh.AddListener(OnDublonRefresh);
     }
 }

@@ -3,14 +3,12 @@ namespace AdvancedShop.Offers.Food.Window
     using System;
     using Acme.Gui.Abstractions;
     using Acme.Gui.Interfaces;
-    using Acme.Unity.Actions.Payment;
     using Acme.Gui.Controllers;
+    using Acme.Gui.Signals;
     using Adrvertise;
     using Acme.Market;
     using DefaultNamespace.AdvancedShop.AdvancedShopWorker;
     using Survival.Controllers;
-    using Survival.DIPlugin;
-    using Survival.UserActions;
 
     public class FoodOfferWindowManager : AbstractWindowManager, IPopUp
     {

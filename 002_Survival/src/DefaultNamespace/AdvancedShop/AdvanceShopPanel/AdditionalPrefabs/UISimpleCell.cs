@@ -66,5 +66,30 @@ namespace DefaultNamespace.AdvancedShop.AdvanceShopPanel.AdditionalPrefabs
         {
             ItemUid = uid;
         }
+
+        /// <summary>
+        /// How a cell shows its item: as the thing, or through the recipe cell it is.
+        /// </summary>
+        public class Filler
+        {
+            public readonly RecipesCell Recipe;
+
+            public Filler()
+            {
+            }
+
+            public Filler(RecipesCell recipe)
+            {
+                Recipe = recipe;
+            }
+        }
+
+        public void SetWith(Filler filler, ItemForAdd item)
+        {
+            if (filler.Recipe != null)
+                filler.Recipe.SetRecipe(item);
+            else
+                Set(item);
+        }
     }
 }

@@ -47,5 +47,11 @@ namespace DefaultNamespace.AdvancedShop.Offers.Backpacks
 		/// Disposing the listener disposes the need source it holds.
 		/// </summary>
 		public void Dispose() => _backpacksOfferNeed.Dispose();
+
+		/// <summary>
+		/// Listens to the need from its creation (the lost constructor's part).
+		/// </summary>
+		[Zenject.Inject]
+		private void Listen() => _backpacksOfferNeed.Execute += OnNeed;
 	}
 }

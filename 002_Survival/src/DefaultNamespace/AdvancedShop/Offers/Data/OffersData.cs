@@ -25,5 +25,11 @@ namespace DefaultNamespace.AdvancedShop.Offers.Data
         {
             return _dublonOffers;
         }
+        /// <summary>
+        /// Set once the big backpack offer has shown, so it is not offered again.
+        /// </summary>
+        public bool IsBoughtBigBackpackBefore { get; private set; }
+
+        public void BoughtBigBackpackBefore() => IsBoughtBigBackpackBefore = true;
     }
 }

@@ -24,5 +24,11 @@ namespace DefaultNamespace.AdvancedShop.Offers.Keys
             if (_keyOfferNeed != null)
                 _keyOfferNeed.Execute -= OnNeed;
         }
+
+        /// <summary>
+        /// Listens to the need from its creation (the lost constructor's part).
+        /// </summary>
+        [Zenject.Inject]
+        private void Listen() => _keyOfferNeed.Execute += OnNeed;
     }
 }

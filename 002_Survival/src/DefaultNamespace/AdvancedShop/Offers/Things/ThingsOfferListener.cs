@@ -90,5 +90,11 @@ namespace DefaultNamespace.AdvancedShop.Offers.Things
             if (_thingsOfferNeed != null)
                 _thingsOfferNeed.Execute -= OnSignal;
         }
+
+        /// <summary>
+        /// Listens to the need from its creation (the lost constructor's part).
+        /// </summary>
+        [Zenject.Inject]
+        private void Listen() => _thingsOfferNeed.Execute += OnSignal;
     }
 }

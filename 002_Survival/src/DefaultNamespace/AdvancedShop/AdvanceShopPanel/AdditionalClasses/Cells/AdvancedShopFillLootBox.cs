@@ -39,7 +39,7 @@ namespace DefaultNamespace.AdvancedShop.AdvanceShopPanel.AdditionalClasses.Cells
         
         private LootBoxModel GetLootBox(string iapUid)
         {
-            var box = _lootBoxesData.List.FirstOrDefault(v => v.IapId == iapUid);
+            var box = _lootBoxesData.List.FirstOrDefault(v => v.Uid == iapUid);
             if (box == null)
                 throw new Exception("Лутбоксов с айди: " + iapUid + " - Нет");
             else
@@ -61,10 +61,28 @@ namespace DefaultNamespace.AdvancedShop.AdvanceShopPanel.AdditionalClasses.Cells
             var items = new List<ItemForAdd>();
             foreach (var item in itemsContainer)
             {
-                if (!_items.GetByType(item.Chance).Any(x => x.Uid == item.UniqueValue))
+                if (!_items.GetByType(item.Chance).Any(x => x.Uid == item.Name))
                     items.Add(item.ToItemForAdd());
             }
             return items;
         }
+
+        private ItemsForAdd _lastItems;
+
+        /// <summary>
+        /// The things of the loot box of a purchase (the box under its uid), kept until Clear.
+        /// </summary>
+        public ItemsForAdd GetItemsForPurchase(string uid)
+        {
+            _lastItems = new ItemsForAdd();
+            foreach (var item in GetLootBoxItems(uid))
+            {
+                _lastItems.Items.Add(_items.Get(item.Name));
+                _lastItems.Quantity.Add(item.Count);
+            }
+            return _lastItems;
+        }
+
+        public void Clear() => _lastItems = null;
     }
 }

@@ -1,6 +1,7 @@
 using System.Linq;
 using Acme.Gui.Abstractions;
 using Acme.Gui.Interfaces;
+using Acme.Localization.Controllers;
 using Adrvertise;
 using Containers.Controllers;
 using DefaultNamespace.AdvancedShop.AdvancedShopWorker;
@@ -41,8 +42,8 @@ namespace DefaultNamespace.AdvancedShop.Offers.Backpacks.BigBackpackWindow
 
 		private void Set()
 		{
-			_view.Set(EnigmaManager.Instance._("Offers/BigBackpack", "Offer1_header"),
-				EnigmaManager.Instance._("Offers/BigBackpack", "Offer1_description"));
+			_view.Set(LocalizationManager.Instance.Translate("Offers/BigBackpack", "Offer1_header"),
+				LocalizationManager.Instance.Translate("Offers/BigBackpack", "Offer1_description"));
 		}
 
 		private void OnBuy()

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using Acme.Particles.Controllers;
 using DefaultNamespace.AdvancedShop.AdvanceShopPanel.Data;
 using Survival.Controllers;
 using UnityEngine;

@@ -1,0 +1,24 @@
+namespace DefaultNamespace
+{
+	/// <summary>
+	/// Resource paths and keys the code names directly.
+	/// </summary>
+	public static class Paths
+	{
+		public static class Daily
+		{
+			public static class Offers
+			{
+				/// <summary>
+				/// The daily limited offer's loot box.
+				/// </summary>
+				public const string Offer = "daily_offer";
+			}
+		}
+
+		public static class Prefabs
+		{
+			public const string CraftInfoView = "Prefabs/UI/AdvancedShop/CraftInfoView";
+		}
+	}
+}

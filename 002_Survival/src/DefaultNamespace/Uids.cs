@@ -1,0 +1,10 @@
+namespace DefaultNamespace
+{
+	/// <summary>
+	/// The uids of the shop's offers that code asks for by name.
+	/// </summary>
+	public static class Uids
+	{
+		public const string BuyBigBackpackOffer = "big_backpack_offer";
+	}
+}
