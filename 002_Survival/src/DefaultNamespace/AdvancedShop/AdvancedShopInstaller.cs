@@ -5,6 +5,11 @@ using DefaultNamespace.AdvancedShop.AdvanceShopPanel.Offers;
 using DefaultNamespace.AdvancedShop.AdvanceShopPanel.Offers.Data;
 using DefaultNamespace.AdvancedShop.AdvancedShopThingsOffers;
 using DefaultNamespace.AdvancedShop.AdvancedShopWorker;
+using Acme.Gui.Signals;
+using DefaultNamespace.AdvancedShop.AdvanceShopPanel.TopOffers;
+using DefaultNamespace.AdvancedShop.AdvancedShopMailPanel;
+using DefaultNamespace.AdvancedShop.AdvancedShopPurchasePopup;
+using DefaultNamespace.ModernShop.Mail;
 using Installers;
 using Survival.Controllers;
 using UnityEngine;
@@ -37,46 +42,39 @@ namespace DefaultNamespace.AdvancedShop
 		{
 			// Top offers and the shop manager are created eagerly and marked NonLazy so they exist
 			// at scene start.
-			var topOffersController = new TopOffersController(MonoDI, _topOffersData);
-
-			Container.BindInstance(topOffersController).AsCached().NonLazy();
+			Container.BindInstance(_topOffersData).AsCached();
+			Container.BindInterfacesAndSelfTo<AdvancedShopTopOffersManager>().AsCached().NonLazy();
+			Container.BindWindow<AdvancedShopTopOffersPanelManager, AdvancedShopTopOffersPanelView>("Prefabs/UI/AdvancedShop/TopOffersPanel");
 		}
 
 		private void InstallWorker()
 		{
 			Container.Bind<AdvancedShopHelper>().AsCached();
-			// The manager takes the container itself and resolves its dependencies from it.
-			Container.BindInstance(new AdvancedShopManager(Container)).AsCached().NonLazy();
+			// The manager resolves its dependencies from the container.
+			Container.Bind<AdvancedShopManager>().AsCached().NonLazy();
 		}
 
 		private void InstallPanel()
 		{
-			Container.Bind<AdvancedShopWindow>().FromNew().AsCached();
-			Container.Bind<MainAdvancePanel>().FromNew().AsCached();
-			Container.Bind<AdvancedSubTabController>().FromNew().AsCached();
 		}
 
 		private void InstallMail()
 		{
-			// Mail controller is built here with the container and bound NonLazy so it starts with
-			// the installer.
-			Container.BindInstance(new MailController(MonoDI, Container)).AsCached().NonLazy();
-			Container.Bind<MailWindow>().FromNew().AsCached();
+			// One mail for the scene: its indexer, the manager and the shop's mail button.
+			Container.Bind<MailIndexer>().AsSingle();
+			Container.Bind<MailManager>().AsSingle();
+			Container.BindWindow<AdvancedShopMailButtonManager, AdvancedShopMailButtonView>("Prefabs/UI/AdvancedShop/MailButton");
 		}
 
 		private void InstallPurchasePopup()
 		{
-			// BindInterfacesAndSelfTo exposes BuyIAPManager under every interface it implements as
-			// well as its own type.
-			Container.BindInterfacesAndSelfTo<BuyIAPManager>().FromNew().AsCached();
-			Container.Bind<BuyPanel>().FromNew().AsCached();
-			Container.BindInstance(new BuyItemController(Container)).AsCached();
+			// The purchase's popup (bound with its interfaces) and the buyer that runs purchases.
+			Container.BindWindow<AdvancedShopPurchasePopupManager, AdvancedShopPurchasePopupView>("Prefabs/UI/AdvancedShop/PurchasePopup");
+			Container.Bind<AdvancedShopBuyer>().AsCached();
 		}
 
 		private void InstallCraftPanel()
 		{
-			// CraftInfoView is instantiated from a prefab resource on first resolve, then cached.
-			Container.Bind<CraftInfoView>().FromNewComponentOnNewPrefabResource(Paths.Prefabs.CraftInfoView).AsCached();
 		}
 	}
 }
