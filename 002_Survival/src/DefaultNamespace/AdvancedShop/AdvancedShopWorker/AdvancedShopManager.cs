@@ -209,7 +209,7 @@ namespace DefaultNamespace.AdvancedShop.AdvancedShopWorker
         {
             _currentUid = purchaseUid;
             _onSuccessVideo = onSuccess;
-            _advertiseShow.ShowVideo(place, OnVideo);
+            _advertiseShow.RewardedAd(place, OnVideo);
         }
 
         private void OnVideo(Advertising.Enums.Result result)
