@@ -53,7 +53,7 @@ namespace Start
                 "DefaultNamespace.SkinsInstaller",
                 "AssetBundleLoader.DownloadInstaller",
                 "Dublons.DublonsInstaller", "DefaultNamespace.AdvancedShop.Offers.OffersInstaller",
-                "DefaultNamespace.AdvancedShop.AdvancedShopInstaller",
+                "DefaultNamespace.AdvancedShop.AdvancedShopInstaller", "DefaultNamespace.RewardsInstaller",
             },
         };
 

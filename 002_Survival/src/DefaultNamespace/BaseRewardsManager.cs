@@ -13,6 +13,7 @@ namespace DefaultNamespace
         private const long TICKS_IN_DAY = TimeSpan.TicksPerDay;
         private readonly IDataService _dataService;
         private readonly GetServerTime _serverTime;
+        private readonly Acme.Analytics.AnalyticsManager _analyticsManager;
 
         private readonly AdvancedShop.AdvancedShopWorker.AdvancedShopManager _advancedShopManager;
 
@@ -23,7 +24,7 @@ namespace DefaultNamespace
         private Action _onReady;
         private string _saveKey;
 
-        public abstract void TakePrize();
+        public virtual void TakePrize() { }
 
         protected enum PrizeStatus
         {
@@ -119,17 +120,17 @@ namespace DefaultNamespace
         public void SendPrize(ItemForAdd prize, string placement)
         {
             ShowSendMailWindow(prize);
-            AnalyticsManager.PrizeTrack(prize.Uid, placement);
+            _analyticsManager.PrizeTrack(prize.Uid, placement);
         }
 
         public void ShowSendMailWindow(ItemForAdd prize, Action onClose = null)
         {
-            SimpleDialog.Instance.ShowGetPrizeWindow(prize, onClose);
+            _advancedShopManager.ShowRewardPurchasePopup(prize.Uid, prize.Count, onClose);
         }
 
         public void LoadTime(Action<bool> endLoad)
         {
-            _serverTime.Get(delegate(long time, TopTableIOResult result)
+            _serverTime.GetTime(delegate(long time, TopTableIOResult result)
             {
                 var res = result == TopTableIOResult.Ok;
                 _lastTimeFromServer = res ? time * TimeSpan.TicksPerSecond : 0;
@@ -149,9 +150,7 @@ namespace DefaultNamespace
             }
             else
             {
-                _value.Day = _dataService.IntGet(_saveKey, DataPath.Set(DataPath.DAY));
-                _value.TimePoint = _dataService.LongGet(_saveKey, DataPath.Set(DataPath.TIME));
-                _value.Status = (PrizeStatus) _dataService.IntGet(_saveKey, DataPath.Set(DataPath.STATUS));
+                _value = _dataService.Load<SaveValue>(_saveKey);
             }
         }
 
@@ -166,13 +165,7 @@ namespace DefaultNamespace
 
         protected void Save()
         {
-            _dataService.IntRegisterValue(_dataService.Get(_saveKey), _value.Day,
-                DataPath.Set(DataPath.DAY));
-            _dataService.LongRegisterValue(_dataService.Get(_saveKey), _value.TimePoint,
-                DataPath.Set(DataPath.TIME));
-            _dataService.IntRegisterValue(_dataService.Get(_saveKey), (int) _value.Status,
-                DataPath.Set(DataPath.STATUS));
-            _dataService.Save();
+            _dataService.Save(_saveKey, _value);
         }
 
         [Serializable]

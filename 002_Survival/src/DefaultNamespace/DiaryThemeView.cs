@@ -54,5 +54,15 @@ public class DiaryThemeView : UISimpleButton
         _newRecords.SetActive(hasNew);
     }
     
+
+    /// <summary>
+    /// The theme's icon (none here) and its text.
+    /// </summary>
+    public void Set(string icon, string text) => SetText(text);
+
+    /// <summary>
+    /// Crosses the theme out once all its records are read.
+    /// </summary>
+    public void SetReadThemeText(bool isRead) => _zacherkashka.SetActive(isRead);
 }
 }

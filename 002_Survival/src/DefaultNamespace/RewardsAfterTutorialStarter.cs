@@ -101,7 +101,7 @@ namespace DefaultNamespace
             
             // The daily window waits for the sequencer only while a prize is due and the actual
             // day is below 7; otherwise it opens at once.
-            if(_dailyRewardsManager.CanGetPrize()
+            if(_dailyRewardsManager.IsActualDayReady()
                && _dailyRewardsManager.GetActualDay() < 7)
                 ShowDaily();
             else
@@ -192,5 +192,11 @@ namespace DefaultNamespace
         private void ShowTimeOnButtons() { }
 
         private void ShowTimeRewardTimeOnButton() { }
+
+        /// <summary>
+        /// Listens from its creation (the lost constructor's part).
+        /// </summary>
+        [Inject]
+        private void Construct() => Listen();
     }
 }

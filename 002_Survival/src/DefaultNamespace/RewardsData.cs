@@ -64,5 +64,23 @@ namespace DefaultNamespace
         /// The timed prizes of a day, in order (the time list).
         /// </summary>
         public List<TimeItemForAdd> TimeTable => _time;
+
+        /// <summary>
+        /// The prefabs of the timed prizes' window and cell, and the resources of the daily prize's.
+        /// </summary>
+        public TimeRewardWindowView TimeWindowPrefab;
+        public TimeRewardCell CellPrefab;
+        public string DailyWindowPrefabName = "UltraModernDailyPrizeWindow";
+        public string DailyCellPrefabName = "UltraModernDailyPrizeCell";
+
+        /// <summary>
+        /// When set, taking the daily prize starts the next day's count from then.
+        /// </summary>
+        public bool ResetNextTimeTake;
+
+        /// <summary>
+        /// The daily prizes, a day each.
+        /// </summary>
+        public ItemForAdd[] DailyDataTable => _daily.ToArray();
     }
 }

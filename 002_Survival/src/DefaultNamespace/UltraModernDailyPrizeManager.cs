@@ -25,7 +25,7 @@ namespace DefaultNamespace
             // state.
             if (day > allDay)
             {
-                day = SaveValue.Counter = 0;
+                day = _value.Day = 0;
             }
 
             return day;

@@ -79,5 +79,11 @@ namespace Acme.Analytics
             Events.Add(new KeyValuePair<string, Dictionary<string, object>>(name, parameters));
             Debug.Log("Analytics: " + name + (parameters.Count == 0 ? "" : " " + string.Join(", ", parameters.Select(x => x.Key + "=" + x.Value))));
         }
+
+        /// <summary>
+        /// A prize given, and where.
+        /// </summary>
+        public void PrizeTrack(string uid, string placement) =>
+            Keep("prize", new Dictionary<string, object> { { "uid", uid }, { "placement", placement } });
     }
 }

@@ -79,6 +79,12 @@ namespace Acme.Signals
             _listeners.Remove(listener);
             return new SignalSubscription(null);
         }
+
+        public event Action<T> On
+        {
+            add => Listen(value);
+            remove => Unlisten(value);
+        }
     }
 
     /// <summary>

@@ -819,5 +819,19 @@ namespace Containers.Controllers {
 			Unblocked = storage.Unlocked,
 			Items = storage.Items.Select((item, i) => new StackJsonCell() { Index = i, Value = item.Item1 }).ToList()
 		};
+
+		/// <summary>
+		/// The storage of the uid made to hold length cells: the kept one grown (or cut) to it, else a new one.
+		/// </summary>
+		public IStorage CreateData(string uid, int length)
+		{
+			if (!_storages.TryGetValue(uid, out var kept) || !(kept is Storage storage))
+				return Container(uid, length, length);
+			if (length > storage.Length)
+				storage.Open(length - storage.Length);
+			else
+				storage.Resize(length);
+			return storage;
+		}
 	}
 }

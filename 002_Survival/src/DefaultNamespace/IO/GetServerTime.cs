@@ -19,6 +19,7 @@ namespace DefaultNamespace.IO
         public void GetTime(Action<long, TopTableIOResult> result)
         {
             _result = result;
+            _state = TimeLoaderState.IN_PROGRESS;
             Get(TIME_URL, OnGet);
         }
 
@@ -27,6 +28,7 @@ namespace DefaultNamespace.IO
         /// </summary>
         private void OnGet(string resultString, TopTableIOResult result)
         {
+            _state = TimeLoaderState.DONE;
             if (result == TopTableIOResult.Ok && long.TryParse(resultString, out var time))
             {
                 _lastServerTime = time;
@@ -36,5 +38,17 @@ namespace DefaultNamespace.IO
             }
             _result.CallSafety(default, result == TopTableIOResult.Ok ? TopTableIOResult.Error : result);
         }
+
+        private TimeLoaderState _state;
+
+        public TimeLoaderState CheckTimeState() => _state;
+
+        /// <summary>
+        /// The server's time now (in ticks), from its last answer and the local time passed since; 0 while the
+        /// server has not answered.
+        /// </summary>
+        public long GetTimeByLocalMoment(int localMoment) => _lastServerTime == 0
+            ? 0
+            : (_lastServerTime + DateTimeOffset.UtcNow.ToUnixTimeSeconds() - _lastRequestLocalTime) * TimeSpan.TicksPerSecond;
     }
 }

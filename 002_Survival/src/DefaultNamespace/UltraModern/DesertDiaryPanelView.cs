@@ -38,11 +38,11 @@ namespace DefaultNamespace.UltraModern {
                 var item = Instantiate(_themePrefab, _themePlace);
                 item.transform.localPosition = Vector3.zero;
                 item.transform.localRotation = Quaternion.identity;
-                var name = _localization.Controller.Get(themeNames[i]);
+                var name = _localization.Get(themeNames[i]);
                 item.Set(String.Empty, name);
                 int index = i;
                 // The index is copied per iteration so each click handler reports its own theme.
-                item.Add(() => onClick(index));
+                item.AddClick(() => onClick(index));
                 _themes.Add(item);
             }
         }
@@ -50,7 +50,7 @@ namespace DefaultNamespace.UltraModern {
         public void SetThemeWithNewRecords(int index, bool hasNew) {
             // Out-of-range indices, such as -1 from an unknown theme, are ignored.
             if (index < 0 || index >= _themes.Count) return;
-            _themes[index].SetHasNewText(hasNew);
+            _themes[index].SetThemeHasNewRecords(hasNew);
         }
 
         private void DestroyOld() {

@@ -20,6 +20,8 @@ namespace DefaultNamespace.UltraModern
 
         public void Set(string head, string txt)
         {
+            _header.text = head;
+            _mainTxt.text = txt;
         }
 
         public float GetTextSize()
@@ -32,10 +34,25 @@ namespace DefaultNamespace.UltraModern
         /// </summary>
         public void SetNew(bool isNew)
         {
+            _signNewRecord.alpha = isNew ? 1 : 0;
         }
 
         public void SetRead()
         {
+            SetNew(false);
         }
+
+        /// <summary>
+        /// The record's texts (localized), its uid and whether it is new.
+        /// </summary>
+        public void Set(DiaryValue value)
+        {
+            Uid = value.Uid;
+            var localization = Acme.Localization.Controllers.LocalizationManager.Instance;
+            Set(localization.Get(value.LocalizationName), localization.Get(value.LocalizationDescr));
+            SetNew(value.IsNew);
+        }
+
+        public void SetRead(bool isRead) => SetNew(!isRead);
     }
 }

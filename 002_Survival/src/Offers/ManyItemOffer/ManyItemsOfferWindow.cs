@@ -28,14 +28,14 @@ namespace Offers.ManyItemOffer
             _hintStatusView = GetComponent<HintStatusView>();
             // These buttons' listeners are cleared only by Unlisten, so calling Listen twice would
             // make each click invoke its handler twice.
-            _closeButton.onClick.AddListener(onClose.Invoke);
-            _buyButton.onClick.AddListener(onBuy.Invoke);
+            _closeButton.AddListenerHandler(onClose.Invoke);
+            _buyButton.AddListenerHandler(onBuy.Invoke);
         }
 
         public override void Unlisten()
         {
-            _closeButton.onClick.RemoveAllListeners();
-            _buyButton.onClick.RemoveAllListeners();
+            _closeButton.RemoveAllListeners();
+            _buyButton.RemoveAllListeners();
         }
 
         public void SetIcon(string icon, int quantity)
@@ -61,7 +61,7 @@ namespace Offers.ManyItemOffer
         public void SetItems(List<ModernShopView.Thing> items)
         {
             for (int i = 0; i < _slots.Length; i++)
-                _slots[i].Set(items[i].Uid, items[i].Quantity, "");
+                _slots[i].Set(items[i].Item.Uid, items[i].Quantity, "");
         }
 
         /// <summary>

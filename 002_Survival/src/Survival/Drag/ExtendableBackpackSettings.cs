@@ -10,6 +10,12 @@ namespace Survival.Drag
     {
         public int ExtendStorageMaxSize;
 
+        /// <summary>
+        /// The backpack's cells per column, and how many columns an extension adds.
+        /// </summary>
+        public int CellsColumn = 5;
+        public int ExtensionAmountColumn = 1;
+
         [SerializeField] private BackpackVariants[] _backpackVariants;
         [SerializeField] private StorageModel[] _models;
         [SerializeField] private StorageModel[] _paidModels;

@@ -232,5 +232,10 @@ namespace Acme.Gui.Controllers
         /// Opens the window; a window that takes no value opens without it.
         /// </summary>
         public void Open<T>(object value) where T : AbstractWindowManager => Open<T>();
+
+        /// <summary>
+        /// Answers whether the player is (true) or is not (false) at the last window, the game under every window.
+        /// </summary>
+        public void InLastWindow(bool value, Action<bool> result) => result?.Invoke(!IsAnyWindowOpened == value);
     }
 }

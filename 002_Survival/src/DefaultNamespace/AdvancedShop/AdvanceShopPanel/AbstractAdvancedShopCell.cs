@@ -42,5 +42,10 @@ namespace DefaultNamespace.AdvancedShop.AdvanceShopPanel
 		/// The stop timer component follows the cell uid given here.
 		/// </summary>
 		public void SetStopTimer(string uid) => _stopTimer.SetUid(uid);
+
+		/// <summary>
+		/// The price block's object (a cell that sells no price hides it).
+		/// </summary>
+		protected AdvancedShopPriceWithDiscount Parend => _priceText;
 	}
 }

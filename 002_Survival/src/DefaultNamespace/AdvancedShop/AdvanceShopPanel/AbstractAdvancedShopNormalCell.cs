@@ -13,5 +13,12 @@ namespace DefaultNamespace.AdvancedShop.AdvanceShopPanel
 
 		public virtual void SetSlots(List<global::Survival.Controllers.ItemForAdd> items) =>
 			UICellHelper.SetSlots(_slots, items);
+
+		private UICellSlots _slotsView;
+
+		/// <summary>
+		/// The cell's item slots, to show a number of them and fill them one by one.
+		/// </summary>
+		protected UICellSlots SlotsView => _slotsView ??= new UICellSlots(_slots);
 	}
 }

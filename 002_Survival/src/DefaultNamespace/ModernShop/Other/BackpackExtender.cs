@@ -16,8 +16,8 @@ namespace DefaultNamespace.ModernShop.Other
             int currentCells = _inventory.Cells.Length;
             int column = currentCells / _settings.CellsColumn + 1;
             int newAmountCells = _settings.ExtensionAmountColumn * column * _settings.CellsColumn;
-            _containersFactory.CreateData(_inventory.Id, newAmountCells);
-            _inventory.Update(entity => { });
+            _containersFactory.CreateData(_inventory.Uid, newAmountCells);
+            _inventory.Fire();
         }
     }
 }

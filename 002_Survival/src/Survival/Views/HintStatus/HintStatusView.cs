@@ -325,5 +325,16 @@ namespace Survival.Views.HintStatus
         {
             _isDestroyed = true;
         }
+
+        /// <summary>
+        /// Puts the shown hint back on its point, for a window that moves to call each frame.
+        /// </summary>
+        public void UpdateHintPosition()
+        {
+            if (_currentHints == null || _data == null) return;
+            foreach (var hint in _currentHints)
+                if (hint != null)
+                    hint.transform.localPosition = _data.Point;
+        }
     }
 }

@@ -91,5 +91,10 @@ namespace DefaultNamespace.AdvancedShop.AdvanceShopPanel.AdditionalPrefabs
             else
                 Set(item);
         }
+
+        /// <summary>
+        /// Shows an item of a cell's list (its icon and quantity).
+        /// </summary>
+        public void SetAdditionalItem(ItemForAdd item) => Set(item);
     }
 }

@@ -87,5 +87,10 @@ namespace Survival.Widgets.UI.Button
         {
             _count.text = quantity.ToString();
         }
+
+        /// <summary>
+        /// The icon and quantity, with a text beside them (none shown here).
+        /// </summary>
+        public void Set(string icon, int quantity, string text) => Set(icon, quantity);
     }
 }
