@@ -10,5 +10,13 @@ namespace DefaultNamespace
     {
         public int NeedLevel;
         public Action OnSuccesfulBuy;
+
+        /// <summary>
+        /// The experience to buy, where the window was opened from, and what to run once it is added (with the
+        /// amount and the purchase's place).
+        /// </summary>
+        public int NeedExp;
+        public string PlaceName;
+        public Action<int, string> OnExpAdded;
     }
 }

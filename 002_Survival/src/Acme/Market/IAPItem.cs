@@ -35,5 +35,10 @@ namespace Acme.Market
         /// </summary>
         public string Header;
         public string Description;
+
+        /// <summary>
+        /// What the product gives (its rewards), each with the experience it holds.
+        /// </summary>
+        public List<Valuable> Values => Rewards;
     }
 }

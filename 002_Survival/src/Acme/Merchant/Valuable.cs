@@ -11,5 +11,10 @@ namespace Acme.Merchant
         public ValuableType Type;
         public string Name;
         public int Amount;
+
+        /// <summary>
+        /// The experience this gives: its amount when it is experience, else none.
+        /// </summary>
+        public int Exp => Type == ValuableType.Experience ? Amount : 0;
     }
 }

@@ -135,5 +135,10 @@ namespace DefaultNamespace.AdvancedShop.AdvancedShopWorker
         {
             _dublonSignals.OnGetted.Dispatch(new DublonOperation(amount));
         }
+
+        /// <summary>
+        /// Hands out every reward of the goods (a restored purchase).
+        /// </summary>
+        public void GiveReward(Goods goods, string placement) => GiveReward(goods.Rewards, placement);
     }
 }

@@ -265,5 +265,21 @@ namespace DefaultNamespace.AdvancedShop.AdvancedShopWorker
         /// A buy of that product from the store window goes to the listener (an offer that sells it its own way).
         /// </summary>
         public void Listen(string iapUid, Action onBuy) => _listeners[iapUid] = onBuy;
+
+        private readonly global::Survival.Signals.AddQuantityExperience _addQuantityExperience;
+
+        /// <summary>
+        /// Gives the player experience (bought, or watched for).
+        /// </summary>
+        public void AddExpFromAdvert(int exp) => _addQuantityExperience.Dispatch(exp);
+
+        /// <summary>
+        /// A purchase the store restores: its rewards are given when it was paid.
+        /// </summary>
+        public void BuyFromRestore(Goods goods, Response response, string place)
+        {
+            if (response.Success)
+                _buyer.GiveReward(goods, place);
+        }
     }
 }

@@ -139,5 +139,10 @@ namespace Survival.Windows.Panels
         AddQuantityExperience(amount);
       onEnd?.Invoke();
     }
+
+    /// <summary>
+    /// The highest level the experience table holds.
+    /// </summary>
+    public int MaxLevel => _expData.LevelMax();
   }
 }
