@@ -16,12 +16,9 @@ namespace DefaultNamespace.TimeOffers
         [SerializeField, UnityEngine.Serialization.FormerlySerializedAs("Data")]
         private List<TimeOffer> _data;
 
-        /// <summary>
-        /// Always returns null, so callers must handle a missing list.
-        /// </summary>
         public List<TimeOffer> Get()
         {
-            return null;
+            return _data;
         }
     }
 }

@@ -50,6 +50,6 @@ public class LootBoxModel
 
 	public LootBoxModel Clone()
     {
-		return default(LootBoxModel);
+		return new LootBoxModel { Uid = Uid, WithoutRepeat = WithoutRepeat, Items = new List<LootBoxItemEntry>(Items) };
 	}
 }

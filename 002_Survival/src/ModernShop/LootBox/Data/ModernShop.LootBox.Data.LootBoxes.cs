@@ -18,7 +18,7 @@ public class LootBoxes : DownloadableScriptableObject
 
 	public LootBoxModel GetLootBox(string uid)
     {
-		return default(LootBoxModel);
+		return _lootBoxes.Find(box => box.Uid == uid);
 	}
 
 	public LootBoxes()

@@ -61,7 +61,8 @@ namespace DefaultNamespace.AdvancedShop.Offers.Keys.Window
 
         private void OnBuyResult(Response response)
         {
-            
+            if (response.Success)
+                OnClose();
         }
         
         /// <summary>
