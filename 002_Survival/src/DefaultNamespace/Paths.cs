@@ -15,10 +15,5 @@ namespace DefaultNamespace
 				public const string Offer = "daily_offer";
 			}
 		}
-
-		public static class Prefabs
-		{
-			public const string CraftInfoView = "Prefabs/UI/AdvancedShop/CraftInfoView";
-		}
 	}
 }
