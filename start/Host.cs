@@ -29,10 +29,8 @@ namespace Start
             ["Scene"] = new[] { "Installers.MapSettings", "Installers.MapInstaller" },
             // The game world: the survival installers with the feature installers whose classes the world's
             // managers and views inject (descriptions, stories, alerts, compass, health bars, location,
-            // enemies, quests, inventory, interactables, music, skills, environment, free coins, pushes, building
-            // skins) and the global map's window.
-            // enemies, quests, inventory, interactables, music, skills, environment, free coins, pushes,
-            // downloads) and the global map's window.
+            // enemies, quests, inventory, interactables, music, skills, environment, free coins, pushes, building,
+            // noise, skins, downloads, dublons, offers, the shop and rewards) and the global map's window.
             ["GameScene"] = new[] { "Installers.SurvivalSettingsInstaller", "Installers.SurvivalInstaller",
                 "InteractableDescription.Installer.DescriptionInstaller", "Stories.Installers.StoriesInstaller",
                 "DefaultNamespace.AlertsInstaller", "DefaultNamespace.Compass.CompassInstaller",
@@ -52,6 +50,8 @@ namespace Start
                 "DefaultNamespace.Noise.NoiseInstaller",
                 "DefaultNamespace.SkinsInstaller",
                 "AssetBundleLoader.DownloadInstaller",
+                "Dublons.DublonsInstaller", "DefaultNamespace.AdvancedShop.Offers.OffersInstaller",
+                "DefaultNamespace.AdvancedShop.AdvancedShopInstaller", "DefaultNamespace.RewardsInstaller",
             },
         };
 

@@ -18,11 +18,13 @@ public class LootBoxes : DownloadableScriptableObject
 
 	public LootBoxModel GetLootBox(string uid)
     {
-		return default(LootBoxModel);
+		return _lootBoxes.Find(box => box.Uid == uid);
 	}
 
 	public LootBoxes()
     {
 		return;
 	}
+
+	public List<LootBoxModel> List => _lootBoxes;
 }

@@ -66,5 +66,35 @@ namespace DefaultNamespace.AdvancedShop.AdvanceShopPanel.AdditionalPrefabs
         {
             ItemUid = uid;
         }
+
+        /// <summary>
+        /// How a cell shows its item: as the thing, or through the recipe cell it is.
+        /// </summary>
+        public class Filler
+        {
+            public readonly RecipesCell Recipe;
+
+            public Filler()
+            {
+            }
+
+            public Filler(RecipesCell recipe)
+            {
+                Recipe = recipe;
+            }
+        }
+
+        public void SetWith(Filler filler, ItemForAdd item)
+        {
+            if (filler.Recipe != null)
+                filler.Recipe.SetRecipe(item);
+            else
+                Set(item);
+        }
+
+        /// <summary>
+        /// Shows an item of a cell's list (its icon and quantity).
+        /// </summary>
+        public void SetAdditionalItem(ItemForAdd item) => Set(item);
     }
 }
