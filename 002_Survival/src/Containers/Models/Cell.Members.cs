@@ -104,12 +104,12 @@ namespace Containers.Models
         public bool Put(CellContent content) => !content.IsEmpty && Put(content.ThingType, content.Quantity, content.Durability);
 
         /// <summary>
-        /// Puts a saved cell back: its thing, quantity, durability and blocked flag.
+        /// Puts a saved cell back: its thing, quantity, durability and blocked flag (a new player's cells have no record).
         /// </summary>
         public void Put(CellData data)
         {
-            _isBlocked = data.B;
-            if (data.U != null) Put(data.U, data.Q, data.D);
+            _isBlocked = data?.B ?? false;
+            if (data?.U != null) Put(data.U, data.Q, data.D);
         }
 
         /// <summary>

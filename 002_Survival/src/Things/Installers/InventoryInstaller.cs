@@ -1,15 +1,44 @@
-using UnityEngine;
+using Containers.Controllers;
+using Survival.Drag.PlayerBackpacks;
+using Survival.Signals;
+using Things.Controllers;
 using Zenject;
 
 namespace Things.Installers
 {
     /// <summary>
-    /// Zenject installer that registers the inventory bindings; as written it binds nothing.
+    /// Zenject installer that registers the inventory bindings: the containers, the player's
+    /// backpacks and the manager that puts the items given to the player into them.
     /// </summary>
     public class InventoryInstaller : MonoInstaller
     {
         public override void InstallBindings()
         {
+            Container.Bind<ContainersFactory>().AsSingle();
+            Container.Bind<AddItemGroup>().AsSingle();
+            Container.Bind<StackContainer>().FromMethod(PlayerContainer).WhenInjectedInto<PlayerBackpacksManager>();
+            Container.Bind<PlayerBackpacksManager>().FromMethod(CreateBackpacks).AsSingle();
+            Container.BindInterfacesAndSelfTo<InventoryManager>().AsSingle().NonLazy();
+        }
+
+        /// <summary>
+        /// The backpacks' _backpack, _belt and _equipment are the player's storages of those names
+        /// (an empty container while the player has none).
+        /// </summary>
+        private static StackContainer PlayerContainer(InjectContext context)
+        {
+            var storage = context.Container.Resolve<ContainersFactory>().GetSavedContainer(context.MemberName.TrimStart('_'));
+            return storage != null ? storage.Container : new StackContainer();
+        }
+
+        /// <summary>
+        /// The backpacks are set up from their settings as they are made.
+        /// </summary>
+        private static PlayerBackpacksManager CreateBackpacks(InjectContext context)
+        {
+            var backpacks = context.Container.Instantiate<PlayerBackpacksManager>();
+            backpacks.Init();
+            return backpacks;
         }
     }
 }

@@ -1,0 +1,56 @@
+using System.Linq;
+using Start;
+using Survival.Controllers;
+using Survival.Drag;
+using Survival.Drag.PlayerBackpacks;
+using Survival.Signals;
+using Things.Models;
+using UnityEngine;
+using Xunit;
+using Zenject;
+
+namespace Game.Tests.Inventory
+{
+    public class AddItemsTests
+    {
+        /// <summary>The world scene with a new player (a 15-cell backpack and a 3-cell belt) loaded.</summary>
+        internal static DiContainer World()
+        {
+            EngineLoop.Reset();
+            PlayerPrefs.DeleteAll();
+            var host = new Host();
+            host.Load("GameScene");
+            var container = host.Context.Container;
+            JsonUtility.FromJsonOverwrite("{\"Containers\":[\"chest\"]}", container.Resolve<Items>());
+            JsonUtility.FromJsonOverwrite("{\"_models\":[{\"_uid\":\"Small_Container_Storage1\",\"_levels\":[{\"Size\":16}]}]}",
+                container.Resolve<ExtendableBackpackSettings>());
+            InventoryTests.Database();
+            container.Instantiate<PlayerManager>().Load();
+            return container;
+        }
+
+        [Fact]
+        public void ItemsGivenToThePlayerStackInTheBackpackAndWhatDoesntFitStaysInTheGroup()
+        {
+            var container = World();
+            var add = container.Resolve<AddItemGroup>();
+
+            var wood = ThingsFactory.CreateItem("wood");
+            var group = new ItemsForAdd { Items = { wood, ThingsFactory.CreateItem("stone") }, Quantity = { 25, 3 } };
+            add.Invoke(group);
+
+            var cells = container.Resolve<PlayerBackpacksManager>().GetLargeBackpack().Cells;
+            Assert.True(group.IsFinish);
+            Assert.Equal(new[] { 20, 5, 3 }, cells.Take(3).Select(c => c.Quantity));
+            Assert.Equal("stone", cells[2].Thing.Uid.Value);
+
+            // 18 cells of the backpack and belt: 15 more wood cells and one more stone fill them.
+            group = new ItemsForAdd { Items = { wood, ThingsFactory.CreateItem("stone") }, Quantity = { 315, 10 } };
+            add.Invoke(group);
+            Assert.False(group.IsFinish);
+            Assert.Equal("stone", group.Items.Single().Uid.Value);
+            Assert.Equal(3, group.Quantity.Single());
+            Assert.False(add.Dispatch(wood).IsFinish);
+        }
+    }
+}
