@@ -1,5 +1,8 @@
+using System.Linq;
 using DefaultNamespace;
 using DropContainers.Models;
+using Survival.Controllers;
+using Survival.Signals;
 using UnityEngine;
 
 namespace DropContainers
@@ -26,6 +29,20 @@ namespace DropContainers
             var container = new GameObject(node.UIDObject).AddComponent<DropContainerComponent>();
             container.transform.position = node.Node.transform.position;
             return container;
+        }
+
+        private readonly AddItemGroup _addItemGroup;
+
+        /// <summary>
+        /// Gives the player everything the current container holds; what doesn't fit stays in the
+        /// container and comes back.
+        /// </summary>
+        public ItemsForAdd TakeAll()
+        {
+            var items = CurrentContainer.GetItemsFromStorage();
+            _addItemGroup.Invoke(items);
+            CurrentContainer.FillStorage(items.Items.Select((item, i) => new ItemForAdd(item.Uid, items.Quantity[i])).ToList());
+            return items;
         }
     }
 }

@@ -1,4 +1,7 @@
+using System.Collections.Generic;
 using System.Linq;
+using DropContainers;
+using DropContainers.Models;
 using Start;
 using Survival.Controllers;
 using Survival.Drag;
@@ -51,6 +54,24 @@ namespace Game.Tests.Inventory
             Assert.Equal("stone", group.Items.Single().Uid.Value);
             Assert.Equal(3, group.Quantity.Single());
             Assert.False(add.Dispatch(wood).IsFinish);
+        }
+    
+        [Fact]
+        public void TakingAllFromADropContainerMovesWhatFitsIntoTheBackpackAndLeavesTheRest()
+        {
+            var container = World();
+            var drops = container.Resolve<DropContainerManager>();
+            drops.CurrentContainer = new Container { Uid = "chest" };
+            drops.CurrentContainer.FillStorage(new List<ItemForAdd> { new ItemForAdd("stone", 25), new ItemForAdd("wood", 340) });
+
+            var rest = drops.TakeAll();
+
+            var backpack = container.Resolve<PlayerBackpacksManager>().GetLargeBackpack();
+            Assert.Equal(25, backpack.Count("stone"));
+            Assert.Equal(300, backpack.Count("wood"));
+            Assert.False(rest.IsFinish);
+            Assert.Equal(40, drops.CurrentContainer.ItemsToDrop.Container.Count("wood"));
+            Assert.Equal(0, drops.CurrentContainer.ItemsToDrop.Container.Count("stone"));
         }
     }
 }

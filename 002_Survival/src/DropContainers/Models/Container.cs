@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using Containers.Models;
 using Survival.Controllers;
 using Things.Models;
@@ -34,7 +35,10 @@ namespace DropContainers.Models
 
         private Storage SetStorage(List<ItemForAdd> items)
         {
-            return null;
+            var storage = new Storage(Uid, TOTAL_SIZE, TOTAL_SIZE);
+            foreach (var item in items)
+                storage.Container.Put(item.Uid, item.Count);
+            return storage;
         }
 
         private Storage SetStorage(List<Survival.Models.ItemEntry> items)
@@ -52,6 +56,8 @@ namespace DropContainers.Models
         /// </summary>
         public void AddItem(Item item, int durability = 100)
         {
+            ItemsToDrop ??= SetStorage(new List<ItemForAdd>());
+            ItemsToDrop.Container.Put(item.Uid, 1, durability);
         }
 
         /// <summary>
@@ -60,11 +66,21 @@ namespace DropContainers.Models
         /// </summary>
         public void FillStorage(List<ItemForAdd> items)
         {
+            ItemsToDrop = SetStorage(items);
         }
 
+        /// <summary>
+        /// What the container holds, a group item by cell.
+        /// </summary>
         public ItemsForAdd GetItemsFromStorage()
         {
-            return null;
+            var result = new ItemsForAdd();
+            foreach (var cell in ItemsToDrop?.Cells.Where(cell => !cell.IsEmpty()) ?? Enumerable.Empty<Cell>())
+            {
+                result.Items.Add(ThingsFactory.CreateItem(cell.Thing.Uid, cell.Durability));
+                result.Quantity.Add(cell.Quantity);
+            }
+            return result;
         }
 
         /// <summary>

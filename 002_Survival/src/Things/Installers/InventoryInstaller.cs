@@ -1,4 +1,5 @@
 using Containers.Controllers;
+using DropContainers;
 using Survival.Drag.PlayerBackpacks;
 using Survival.Signals;
 using Things.Controllers;
@@ -19,6 +20,7 @@ namespace Things.Installers
             Container.Bind<StackContainer>().FromMethod(PlayerContainer).WhenInjectedInto<PlayerBackpacksManager>();
             Container.Bind<PlayerBackpacksManager>().FromMethod(CreateBackpacks).AsSingle();
             Container.BindInterfacesAndSelfTo<InventoryManager>().AsSingle().NonLazy();
+            Container.Bind<DropContainerManager>().AsSingle();
         }
 
         /// <summary>
