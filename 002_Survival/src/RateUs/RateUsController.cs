@@ -10,7 +10,7 @@ namespace RateUs
     /// Subscribes to rate and window-close events only after Listen runs; Unlisten checks the flag
     /// so disposing never detaches handlers that were never attached.
     /// </summary>
-    public class RateUsController : ILateDisposable
+    public class RateUsController : IInitializable, ILateDisposable
     {
         const string SHOW_COUNT_KEY = "RateUs.Show.Count";
         const int MAX_SHOW_COUNT = 100;
@@ -22,6 +22,7 @@ namespace RateUs
         readonly PlayerManager _playerManager;
         bool _isListen;
 
+        public void Initialize() { Listen(); }
         public void LateDispose() { Unlisten(); }
         void Listen()
         {

@@ -19,11 +19,11 @@ public class Consumator
 	private readonly StatisticsInc _statisticsInc;
 
 	/// <summary>
-	/// Returns true only when item.Consumable is null.
+	/// Returns true only when item.OnConsume is null.
 	/// </summary>
 	public bool Consumable(Item item)
 	{
-		return item.Consumable == null;
+		return item.OnConsume == null;
 	}
 
 	private bool Apply(Item item)

@@ -151,6 +151,11 @@ public class PlayerManager : IInitializable
 	/// Keeps when the statuses last replenished, for the time away to count.
 	/// </summary>
 	public void SaveReplenishRestoreTime() => _dataService.SetLong(REPLENISH_KEY, _timeProvider.GetTime());
+
+	/// <summary>
+	/// The player's level.
+	/// </summary>
+	public int Level => _player.Level;
 }
 
 public class CollectorController : MonoBehaviour
