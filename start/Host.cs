@@ -53,6 +53,7 @@ namespace Start
                 "DefaultNamespace.SkinsInstaller",
                 "AssetBundleLoader.DownloadInstaller",
                 "RateUs.RateUsInstaller",
+                "InteractableDescription.NewDescriptions.NewDescriptionsInstaller",
             },
         };
 

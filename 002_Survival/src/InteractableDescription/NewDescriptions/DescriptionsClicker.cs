@@ -5,7 +5,7 @@ using UnityEngine.EventSystems;
 using Zenject;
 
 namespace InteractableDescription.NewDescriptions {
-    public class DescriptionsClicker : MonoBehaviour, IPointerDownHandler, IPointerUpHandler, IDragHandler {
+    public class DescriptionsClicker : MonoBehaviour, IPointerClickHandler, IPointerDownHandler, IPointerUpHandler, IDragHandler {
         [SerializeField] private float _longTapTime;
         private float _pressTime;
         private bool _needClick;
@@ -15,10 +15,10 @@ namespace InteractableDescription.NewDescriptions {
         
 
         /// <summary>
-        /// No IPointerClickHandler is implemented, so this method is never invoked by the event
-        /// system.
+        /// A click starts the object's description.
         /// </summary>
         public void OnPointerClick(PointerEventData eventData) {
+            _signal.onLongClick(gameObject, ClickType.Start);
         }
 
         /// <summary>

@@ -1,4 +1,5 @@
 using InteractableDescription.NewDescriptions.Handlers;
+using Acme.Gui.Signals;
 using Installers;
 using UnityEngine;
 
@@ -6,9 +7,11 @@ namespace InteractableDescription.NewDescriptions {
     public class NewDescriptionsInstaller : BaseMonoInstaller {
         protected override void InstallSignals() {
             Container.DeclareSignal<NewDescriptionsSignal>();
+            Container.Bind<NewDescriptionsSignal>().AsSingle();
         }
 
         protected override void InstallWindows() {
+            Container.BindWindow<ItemDescriptionWindowManager, ItemDescriptionWindow>("UI/ItemDescriptionWindow");
         }
 
         /// <summary>

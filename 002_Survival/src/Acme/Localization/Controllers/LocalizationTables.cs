@@ -6,5 +6,7 @@ namespace Acme.Localization.Controllers
     public static class LocalizationTables
     {
         public const string Desinitions = "Desinitions";
+        public const string ItemDescription = "ItemDescription";
+        public const string UI = "UI";
     }
 }

@@ -11,11 +11,11 @@ namespace InteractableDescription.NewDescriptions.Handlers
     public abstract class AbstractItemHandler : IDescriptionHandler
     {
         /// <summary>
-        /// Always false, so this handler never claims an object through Check.
+        /// The handler claims an object whose key has a description.
         /// </summary>
         public bool Check(GameObject go)
         {
-            return false;
+            return _localization.Has(Get(go));
         }
 
         protected abstract string Get(GameObject go);
@@ -41,8 +41,8 @@ namespace InteractableDescription.NewDescriptions.Handlers
             ItemDescriptionValue value = new ItemDescriptionValue(
                 go.transform.position,
                 null,
-                _localization.Get(LocalizationTable.ItemDescription, Get(go)),
-                _effectData.GetEffectsFor(Get(go), "man").Select(x => new WindowView(x.sprite, _localization.Get(LocalizationTable.UI, x.key))).ToList());
+                _localization.Translate(LocalizationTables.ItemDescription, Get(go)),
+                _effectData.GetEffectsFor(Get(go), "man").Select(x => new WindowView(x.Icon, _localization.Translate(LocalizationTables.UI, x.Localization))).ToList());
             _itemDescriptionWindowManager.Open(value);
         }
 

@@ -18,5 +18,24 @@ namespace InteractableDescription.NewDescriptions.Handlers
 
 		// Token: 0x040009C7 RID: 2503
 		public List<WindowView> Effects;
+
+		/// <summary>
+		/// Where the described object is, on the screen.
+		/// </summary>
+		public Vector3 Position;
+
+		public string NameObject => Header;
+
+		public string FullDescription => Description;
+
+		public List<WindowView> WindowViews => Effects;
+
+		public ItemDescriptionValue(Vector3 position, string header, string description, List<WindowView> effects)
+		{
+			Position = position;
+			Header = header;
+			Description = description;
+			Effects = effects;
+		}
 	}
 }

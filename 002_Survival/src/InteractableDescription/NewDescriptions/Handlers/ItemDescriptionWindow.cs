@@ -52,7 +52,7 @@ namespace InteractableDescription.NewDescriptions.Handlers
         public void Listen(System.Action onClose)
         {
             // Every call adds another listener until Unlisten removes them all.
-            _background.onClick.AddListener(() => onClose());
+            _background.AddListenerHandler(() => onClose());
 
             AnimateCanvasGroupOnOpen();
 
@@ -63,7 +63,7 @@ namespace InteractableDescription.NewDescriptions.Handlers
 
         public override void Unlisten()
         {
-            _background.onClick.RemoveAllListeners();
+            _background.RemoveAllListeners();
         }
 
         public void SetTexts(string header, string description)
@@ -87,8 +87,8 @@ namespace InteractableDescription.NewDescriptions.Handlers
             yield return null;
             
             _rect.localPosition = new Vector3(
-                Mathf.Min((1 - ForesterData.SCREEN_BORDER_X) * Screen.width, Mathf.Max(pos.x, ForesterData.SCREEN_BORDER_X * Screen.width)),
-                Mathf.Min((1 - ForesterData.SCREEN_BORDER_Y) * Screen.height, Mathf.Max(pos.y, ForesterData.SCREEN_BORDER_Y * Screen.height)),
+                Mathf.Min((1 - ItemDescriptionWindowManager.SCREEN_BORDER_X) * Screen.width, Mathf.Max(pos.x, ItemDescriptionWindowManager.SCREEN_BORDER_X * Screen.width)),
+                Mathf.Min((1 - ItemDescriptionWindowManager.SCREEN_BORDER_Y) * Screen.height, Mathf.Max(pos.y, ItemDescriptionWindowManager.SCREEN_BORDER_Y * Screen.height)),
                 0
             );
         }
@@ -168,12 +168,11 @@ namespace InteractableDescription.NewDescriptions.Handlers
             if (effects == null) return;
             
             // Slots past the effects count are hidden; slots within it are never reactivated here.
-            // Odd indices pass true, alternating the layout of the entries.
             for (int i = 0; i < _effectInfo.Length; i++)
             {
                 if (i < effects.Count)
                 {
-                    _effectInfo[i].SetData(effects[i].Sprite, effects[i].Text, i % 2 != 0);
+                    _effectInfo[i].Set(effects[i].Value, effects[i].Icon);
                 }
                 else
                 {

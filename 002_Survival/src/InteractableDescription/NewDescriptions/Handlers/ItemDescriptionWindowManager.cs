@@ -14,8 +14,8 @@ namespace InteractableDescription.NewDescriptions.Handlers
     {
         private const float CLOSE_TIME = 1.5f;
 
-        private const float SCREEN_BORDER_X = 0.1f;
-        private const float SCREEN_BORDER_Y = 0.15f;
+        public const float SCREEN_BORDER_X = 0.1f;
+        public const float SCREEN_BORDER_Y = 0.15f;
 
         private readonly ItemDescriptionWindow _view;
         private readonly OnBack _onBack;

@@ -12,10 +12,24 @@ namespace InteractableDescription.Views.Helpers
         /// <summary>
         /// Fills the description, value and icon of one effect row.
         /// </summary>
-        public void Set(string descr, string value, string image) { }
+        public void Set(string descr, string value, string image)
+        {
+            _descrText.text = descr;
+            Set(value, image);
+        }
         /// <summary>
         /// Overload for rows that have no description text.
         /// </summary>
-        public void Set(string value, string image) { }
+        public void Set(string value, string image)
+        {
+            _valueText.text = value;
+            _icon.sprite = UnityEngine.Resources.Load<UnityEngine.Sprite>(image);
+            gameObject.SetActive(true);
+        }
+
+        /// <summary>
+        /// How tall the row stands in the list.
+        /// </summary>
+        public float GetEffectIndicatorHeight() => (_rect ??= (UnityEngine.RectTransform)transform).rect.height;
     }
 }

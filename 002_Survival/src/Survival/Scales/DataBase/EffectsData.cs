@@ -165,5 +165,13 @@ namespace Survival.Scales.DataBase
 
         public static string GetHead(string uid) =>
             uid.Split('.')[0];
+
+        /// <summary>
+        /// The window views of the uid's effects (its own and those sharing its head) on that scale;
+        /// none when it has none.
+        /// </summary>
+        public List<WindowView> GetEffectsFor(string uid, string scaleType) =>
+            _realEffects.Where(e => e.Uid.Split('.')[0] == uid.Split('.')[0] && e.ScaleType == scaleType)
+                .SelectMany(e => e.WindowsView).OrderBy(v => v.Priority).ToList();
     }
 }
