@@ -138,6 +138,17 @@ namespace Containers.Models
         public void Clear() => Reset();
 
         public static explicit operator Item(Cell cell) => cell?._thing;
+
+        /// <summary>
+        /// How many of its thing the cell still asks for (a lock's cell holds the thing it asks
+        /// for, as many as are still needed).
+        /// </summary>
+        public int CountNeedItemId() => IsEmpty() ? 0 : _quantity;
+
+        /// <summary>
+        /// Whether nothing more is asked of the cell; a background slot asks nothing.
+        /// </summary>
+        public bool HasEnough(bool isBackground) => isBackground || CountNeedItemId() == 0;
     }
 
     /// <summary>

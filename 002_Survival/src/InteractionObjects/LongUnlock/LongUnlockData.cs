@@ -54,7 +54,7 @@ namespace InteractionObjects.LongUnlock
 		/// </summary>
 		public LongUnlockData.LongUnlock Get(string uid)
 		{
-			return null;
+			return _elements.Find(x => x.Uid == uid);
 		}
 		public LongUnlockData()
 		{

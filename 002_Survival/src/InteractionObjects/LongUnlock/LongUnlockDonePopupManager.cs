@@ -18,17 +18,20 @@ namespace InteractionObjects.LongUnlock
 
 		public override void Listen()
 		{
-
+			_view.Set(_data.Header, _data.Description, _data.AmountDublon);
+			_view.Listen(OnClose);
+			_onBack.Add(OnClose);
 		}
 
 		private void OnClose()
 		{
-
+			_onBack.Remove(OnClose);
+			Close();
 		}
 
 		public void Open(LongUnlockDoneData value)
 		{
-
+			_data = value;
 		}
 
 		/// <summary>

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using Acme.Gui.Interfaces;
 using Containers;
 using Containers.Controllers;
@@ -45,51 +46,100 @@ namespace InteractionObjects.LongUnlock
 		public string Uid { get; }
 		public void Attach(Transform parent)
 		{
+			_view.Attach(parent);
+			_uniqueContainerData = _data.Get(LockUid);
+			_storage = CreateStorage(_uniqueContainerData);
+			_view.Set(_storage);
+			Refresh();
 		}
 		private void Refresh()
 		{
+			_view.Refresh();
+			_view.RefreshDescription(_storage);
+			_view.SetButton(_storage.All(UICellForLock.IsDone));
 		}
 		public void Detach()
 		{
+			_view.Detach();
 		}
 		public void Listen()
 		{
+			_view.Listen(OnClick, _uniqueContainerData.Keys, OnInventoryClick, OnInventoryDrag, _uniqueContainerData.Picture);
 		}
 		/// <summary>
-		/// Predicate applied per cell, given the cell, its index and its container.
+		/// Predicate applied per cell, given the cell, its index and its container: a cell of a
+		/// thing the lock still asks for.
 		/// </summary>
 		private bool Filter(Cell cell, int index, CellContainer container)
 		{
-			return default(bool);
+			return !cell.IsEmpty() && _storage.Any(x => x.CountNeedItemId() > 0 && x.Thing.Uid == cell.Thing.Uid);
 		}
 		private void RefreshStorage()
 		{
+			_view.Set(_storage);
+			Refresh();
 		}
 		/// <summary>
 		/// Builds the drop storage from a container entry's item list.
 		/// </summary>
 		private IStorage CreateStorage(LongUnlockData.LongUnlock data)
 		{
-			return null;
+			IStorage storage = null;
+			return InitializeStorage(ref storage, data.Items);
 		}
 		/// <summary>
 		/// Takes the storage by ref, so the caller's variable can be replaced as well as returned.
+		/// The lock's saved storage keeps what was already given; a new one asks for every item.
 		/// </summary>
 		private IStorage InitializeStorage(ref IStorage storage, List<LongUnlockData.Item> items)
 		{
-			return null;
+			storage ??= _containersFactory.GetSavedContainer(LockUid);
+			if (storage != null)
+				return storage;
+			storage = _containersFactory.Container(LockUid, items.Count);
+			for (var i = 0; i < items.Count; i++)
+				storage[i].Set(ThingsFactory.CreateItem(items[i].Uid), items[i].Count);
+			return storage;
 		}
+		/// <summary>
+		/// All the items asked for are given: the lock is gone and the player is told.
+		/// </summary>
 		private void OnClick()
 		{
+			if (!_storage.All(UICellForLock.IsDone))
+				return;
+			_containersFactory.RemoveContainer(LockUid);
+			_statisticsAdd.Invoke(LockUid, 1);
+			_back.Dispatch();
+			_transitions.LongUnlockPopup.Open(new LongUnlockDonePopupManager.LongUnlockDoneData
+			{
+				Header = _localization.GetText(_uniqueContainerData.Keys.Header),
+				Description = _localization.GetText(_uniqueContainerData.Keys.Description),
+				AmountDublon = _uniqueContainerData.Dublons
+			});
 		}
+		/// <summary>
+		/// A cell of the player's inventory gives the lock as many of its thing as the lock asks.
+		/// </summary>
 		private void OnInventoryClick(int index, IStorage storage)
 		{
+			var cell = storage[index];
+			if (!Filter(cell, index, null))
+				return;
+			var asked = _storage.First(x => x.CountNeedItemId() > 0 && x.Thing.Uid == cell.Thing.Uid);
+			var given = Mathf.Min(asked.Quantity, cell.Quantity);
+			cell.Remove(given);
+			asked.Remove(given);
+			storage.Fire();
+			RefreshStorage();
 		}
 		private void OnInventoryDrag(int index, IStorage storage)
 		{
+			OnInventoryClick(index, storage);
 		}
 		public void Unlisten()
 		{
+			_view.Unlisten();
 		}
 	}
 }

@@ -127,7 +127,7 @@ namespace InteractionObjects.LongUnlock
             _iconBacground.gameObject.SetActive(true);
             // The lock icon is taken from the inventory cells atlas by name, the same atlas used
             // for item cells.
-            _iconBacground.overrideSprite = MenuAtlasManager.Instance.GetSprite(MenuAtlas.INVENTORY_CELLS, icon);
+            _iconBacground.overrideSprite = Util.GetAtlasIcon(icon);
 
             // Toggling the object off and on re-runs OnDisable and OnEnable, resetting the
             // animator and layout for the new look.
@@ -160,7 +160,7 @@ namespace InteractionObjects.LongUnlock
         public void SetBackground(string icon)
         {
             _iconBacground.gameObject.SetActive(true);
-            _iconBacground.overrideSprite = MenuAtlasManager.Instance.GetSprite(MenuAtlas.INVENTORY_CELLS, icon);
+            _iconBacground.overrideSprite = Util.GetAtlasIcon(icon);
         }
 
         public void Select()
@@ -185,9 +185,9 @@ namespace InteractionObjects.LongUnlock
             _dragItem.Listen(transform as RectTransform,
                 () => _onEndDrag(gameObject),
                 () => { Destroy(_dragItem.gameObject); },
-                _cell.Icon);
+                _cell.Thing.Icon);
 
-            AudioManager.Instance.PlaySingle(AudioBank.UI, 6);
+            Survival.Game.Audio.CommonAudio.PlayClick();
 
             // End-drag callbacks are dropped once the drag starts, so the drop is reported only
             // through the drag item.
@@ -255,7 +255,7 @@ namespace InteractionObjects.LongUnlock
         /// </summary>
         public static bool IsDone(Cell cell)
         {
-            return cell.IsEmpty || cell.Count == 0 || cell.CountNeedItemId() == 0;
+            return cell.IsEmpty() || cell.Count == 0 || cell.CountNeedItemId() == 0;
         }
 
         private string InColor(string text, Color color)
@@ -275,7 +275,7 @@ namespace InteractionObjects.LongUnlock
             // held count, like "x3".
             if (cell.CountNeedItemId() > 0)
             {
-                text = InColor(Translations.T("locks.unlock.use"), new Color32(0x52, 0x9d, 0x1f, 0xff));
+                text = InColor(Acme.Localization.Controllers.LocalizationManager.Instance.GetText("locks.unlock.use"), new Color32(0x52, 0x9d, 0x1f, 0xff));
             }
             else
             {

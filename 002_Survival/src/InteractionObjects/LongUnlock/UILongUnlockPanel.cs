@@ -42,12 +42,12 @@ namespace InteractionObjects.LongUnlock
             _button.Listen(onClick);
             _header.text = texts.Header;
             _descriprion.text = texts.Description;
-            _buttonText.text = texts.Unlock;
-            _image.overrideSprite = Resources.MenuAtlasManager.Instance.GetSprite(Resources.MenuAtlas.INVENTORY_CELLS, icon);
+            _buttonText.text = texts.Button;
+            _image.overrideSprite = Util.GetAtlasIcon(icon);
         }
         public void Set(IStorage storage)
         {
-            _container.Set(storage);
+            _container.Initialize(storage);
         }
         /// <summary>
         /// The button keeps listening in both states; only its visual switches between normal and
@@ -75,10 +75,10 @@ namespace InteractionObjects.LongUnlock
         {
             ClearDescriptions();
             
-            for (int i = 0; i < storage.Size; i++)
+            for (int i = 0; i < storage.Length; i++)
             {
                 var item = storage[i];
-                if (item.IsEmpty || item.CountNeedItemId() == 0)
+                if (item.IsEmpty() || item.CountNeedItemId() == 0)
                     continue;
                 
                 // Descriptions are parented under the container's seventh child, so the prefab

@@ -75,6 +75,15 @@ namespace Survival.Widgets {
 
 		public void Off() => Hide();
 
+		/// <summary>
+		/// Shows the item's icon where the dragged cell is.
+		/// </summary>
+		public void Listen(RectTransform cell, System.Action onDrop, System.Action onCancel, string icon) {
+			SetItem(icon);
+			Go.position = cell.position;
+			Show();
+		}
+
 		public override string Uid => "UIDragItem";
 
 		public override void Listen() {

@@ -5,5 +5,6 @@ namespace Acme.Localization.Interfaces
     /// </summary>
     public interface ILocalizationInternal
     {
+        string GetText(string key);
     }
 }

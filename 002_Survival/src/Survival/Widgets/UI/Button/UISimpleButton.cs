@@ -296,5 +296,10 @@ namespace Survival.Widgets.UI.Button
         /// </summary>
         public Acme.Localization.Components.TextLocalization TextComponent =>
             GetComponentInChildren<Acme.Localization.Components.TextLocalization>(true) ?? gameObject.AddComponent<Acme.Localization.Components.TextLocalization>();
+
+        /// <summary>
+        /// Lets the button take its clicks again.
+        /// </summary>
+        public void Listen() => interactable = true;
     }
 }
