@@ -9,7 +9,7 @@ using UnityEngine;
 using Zenject;
 
 namespace InteractableDescription {
-    public class DescriptionManager {
+    public class DescriptionManager : IInitializable {
         private readonly List<BaseDescriptionManager> _managers;
         private readonly DescriptionClick _descriptionClick;
         private readonly DescriptionHide _descriptionHide;
@@ -37,7 +37,7 @@ namespace InteractableDescription {
                 obj.IsShow = true;
                 var prefab = GetDescriptionByType(obj.Type);
                 foreach (var lista in _descriptions) {
-                    if(lista.Key == obj.Type)
+                    if(lista.Key == prefab.Type)
                         lista.Value.ForEach(x => x.gameObject.SetActive(true));
                     else
                         lista.Value.ForEach(x => x.gameObject.SetActive(false));
@@ -88,5 +88,24 @@ namespace InteractableDescription {
 
             return null;
         }
+
+        /// <summary>
+        /// Listens to the clicks and hides, and keeps the scene's description views by their type.
+        /// </summary>
+        public void Initialize() {
+            _descriptionClick.Listen(OnClick);
+            _descriptionHide.Listen(OnHide);
+            foreach (var description in UnityEngine.Object.FindObjectsOfType<BaseDescription>(true)) {
+                if (!_descriptions.TryGetValue(description.Type, out var list))
+                    _descriptions[description.Type] = list = new List<BaseDescription>();
+                list.Add(description);
+            }
+        }
+
+        /// <summary>
+        /// The description view of the type the manager of that object type shows.
+        /// </summary>
+        public BaseDescription GetDescriptionByType(ObjectDescriptionType type) =>
+            GetDescriptionByType(_managers.Find(x => x.Type == type)?.TypeDescription ?? DescriptionType.None);
     }
 }

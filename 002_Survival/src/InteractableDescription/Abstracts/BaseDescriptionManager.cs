@@ -15,5 +15,17 @@ namespace InteractableDescription.Abstracts
         public abstract DescriptionType       TypeDescription { get; }
         
         public abstract void Show(Test.BaseObjectDescription obj, BaseDescription description);
+
+        /// <summary>
+        /// Whether the manager's description is the one shown.
+        /// </summary>
+        public bool IsActive { get; set; }
+
+        /// <summary>
+        /// Clears the manager for a second click on its type; it stays active only when it says so.
+        /// </summary>
+        public virtual void SelfClear() => IsActive = false;
+
+        public virtual bool SelfIsActive => IsActive;
     }
 }

@@ -28,6 +28,7 @@ namespace InteractableDescription.Installer
 
         protected override void InstallManagers()
         {
+            Container.BindInterfacesAndSelfTo<DescriptionManager>().AsSingle().NonLazy();
         }
 
         protected override void InstallOthers()

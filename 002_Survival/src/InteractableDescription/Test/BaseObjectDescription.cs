@@ -268,5 +268,15 @@ namespace InteractableDescription.Test
             _onClick?.Unsubscribe(_ => IsVisible = false);
             _onHide?.Unsubscribe(OnHide);
         }
+
+        /// <summary>
+        /// Whether the object's description is shown.
+        /// </summary>
+        public bool IsShow { get => IsVisible; set => IsVisible = value; }
+
+        /// <summary>
+        /// Where the object's description shows: the object's parent.
+        /// </summary>
+        public RectTransform Parent() => (RectTransform)transform.parent;
     }
 }

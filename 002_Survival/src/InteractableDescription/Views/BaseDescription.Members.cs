@@ -13,5 +13,17 @@ namespace InteractableDescription.Views
         /// Places the card beside its target's position; moveable follows the target on each Draw.
         /// </summary>
         protected void SetPosition(RectTransform target, bool moveable) => Init(target.position, moveable);
+
+        /// <summary>
+        /// Shows the card beside the target for its lifetime.
+        /// </summary>
+        public void Show(RectTransform target)
+        {
+            gameObject.SetActive(true);
+            _active = true;
+            SetPosition(target, _moveable);
+            Draw();
+            AddLifeTime();
+        }
     }
 }
