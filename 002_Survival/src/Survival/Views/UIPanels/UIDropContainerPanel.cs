@@ -64,15 +64,24 @@ namespace Survival.Views.UIPanels
 
         public void Set(IStorage storage)
         {
+            _inventory.Initialize(storage);
         }
 
         public void ShowInventoryFull()
         {
+            _inventoryFull.SetTrigger("Show");
         }
 
         public override void Unlisten()
         {
-
+            if (!_onListen)
+                return;
+            _onListen = false;
+            _onTakeAll.Unlisten();
+            _onDouble.Unlisten();
+            _bank.Unlisten();
+            _inventory.Unlisten();
+            _onApplicationQuit = null;
         }
 
         /// <summary>
@@ -81,27 +90,44 @@ namespace Survival.Views.UIPanels
         public void Listen(Action onTakeAll, Action onDouble, Action<int, IStorage> onInventory, Action<int, IStorage> onInventoryDrag,
                                                       UIDragItem dragItem, Action onApplicationQuit, string button = "", string description = "")
         {
-
+            if (_onListen)
+                return;
+            _onListen = true;
+            _onTakeAll.Listen(onTakeAll);
+            _onDouble.Listen(onDouble);
+            _inventory.Listen(onInventory, onInventoryDrag, dragItem);
+            _onApplicationQuit = onApplicationQuit;
+            _button.Key = button;
+            _description.Key = description;
         }
 
         public void SetParameters(string header)
         {
+            _header.text = header;
         }
 
         public void Refresh()
         {
+            _inventory.Refresh();
         }
 
+        /// <summary>
+        /// The double button looks like the video's, or else like the dublons'.
+        /// </summary>
         public void ShowVideoButton(bool cond)
         {
+            _forVideoDouble.SetActive(cond);
+            _forDublonsDouble.SetActive(!cond);
         }
 
         public void SetDoubleCost(int cost)
         {
+            _costDouble.text = cost.ToString();
         }
 
         private void OnApplicationQuit()
         {
+            _onApplicationQuit?.Invoke();
         }
 
         /// <summary>
@@ -110,10 +136,13 @@ namespace Survival.Views.UIPanels
         /// </summary>
         private void OnApplicationPause(bool pauseStatus)
         {
+            if (pauseStatus)
+                _onApplicationQuit?.Invoke();
         }
 
         public void OnBank(Action onBank)
         {
+            _bank.Listen(onBank);
         }
     }
 }
