@@ -22,7 +22,7 @@ namespace DefaultNamespace.InteractionObjects.Windows.WindowNoHaveItem
         /// </summary>
         public void Listen(Action onClose)
         {
-            foreach (var onCloseButton in _onCloseButtons) onCloseButton.OnClick += onClose;
+            foreach (var onCloseButton in _onCloseButtons) onCloseButton.OnButton += onClose;
         }
 
         /// <summary>
@@ -34,15 +34,19 @@ namespace DefaultNamespace.InteractionObjects.Windows.WindowNoHaveItem
         {
             for (var i = 0; i < items.Length; i++)
             {
-                _slots[i].Item = new ItemQuantity(items[i], quantity[i]);
-                _slots[i].UpdateSprite();
-                _slotForNames[i].text = _localization.Get(items[i].TextDisplayName);
+                _slots[i].Set(items[i].Icon, quantity[i]);
+                _slotForNames[i].text = _localization.Get(items[i].Name);
             }
         }
 
         public override void Unlisten()
         {
-            foreach (var onCloseButton in _onCloseButtons) onCloseButton.OnClick -= Close;
+            foreach (var onCloseButton in _onCloseButtons) onCloseButton.OnButton -= Close;
         }
+
+        /// <summary>
+        /// Closes the popup as a close button does.
+        /// </summary>
+        public void Close() => Hide();
     }
 }
