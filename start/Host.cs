@@ -54,6 +54,7 @@ namespace Start
                 "AssetBundleLoader.DownloadInstaller",
                 "RateUs.RateUsInstaller",
                 "InteractableDescription.NewDescriptions.NewDescriptionsInstaller",
+                "Dialogs.Installers.DialogInstaller",
             },
         };
 

@@ -47,5 +47,15 @@ namespace Dialogs
         {
             
         }
+
+        /// <summary>
+        /// The loaded dialogs, for the phrases that look their speaker up.
+        /// </summary>
+        public static Dialogs Instance { get; private set; }
+
+        private void OnEnable()
+        {
+            Instance = this;
+        }
     }
 }

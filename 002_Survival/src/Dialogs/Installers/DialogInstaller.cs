@@ -1,6 +1,7 @@
 using Dialogs.Managers;
 using Dialogs.Signals;
 using Dialogs.Views;
+using Acme.Gui.Signals;
 using Installers;
 using Survival.Signals;
 using UnityEngine;
@@ -20,13 +21,14 @@ namespace Dialogs.Installers
             // Both signals must be declared before any manager that subscribes to them is
             // resolved.
             Container.DeclareSignal<DialogSignals>();
+            Container.Bind<DialogSignals>().AsSingle();
             Container.DeclareSignal<ScreenStateChange>();
         }
 
         protected override void InstallWindows()
         {
             // Pairs the window manager with its view using the SingleDescoped binding.
-            WindowInstaller.Install<DialogWindowManager, DialogWindowView>(BindTarget.SingleDescoped);
+            Container.BindWindow<DialogWindowManager, DialogWindowView>("Prefabs/UI/Dialog Window");
         }
 
         protected override void InstallManagers()
@@ -34,7 +36,7 @@ namespace Dialogs.Installers
             Container.BindValue(_dialogs);
 
             // NonLazy builds the start manager at install time even if nothing injects it.
-            Container.Bind<StartDialogManager>().AsSingle().NonLazy();
+            Container.BindInterfacesAndSelfTo<StartDialogManager>().AsSingle().NonLazy();
         }
 
         protected override void InstallOthers()

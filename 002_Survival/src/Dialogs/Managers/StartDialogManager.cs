@@ -14,7 +14,7 @@ namespace Dialogs.Managers
     /// <summary>
     /// Stepped every frame; decides when a dialog triggered by a statistics event gets opened.
     /// </summary>
-    public class StartDialogManager : IStepable
+    public class StartDialogManager : IStepable, Zenject.IInitializable
     {
         public class Transitions
         {
@@ -51,7 +51,7 @@ namespace Dialogs.Managers
          void OnUnloadLevel()
         {
             _statisticEvent.RemoveListener(VerifyStatisticsForStartDialog);
-            _dialogSignals.start.RemoveListener(OnStartDialog);
+            _dialogSignals.Start.RemoveListener(OnStartDialog);
             _stateChange.RemoveListener(OnStateChange);
             _unloadLevel.RemoveListener(OnUnloadLevel);
         }
@@ -75,7 +75,7 @@ namespace Dialogs.Managers
             if (d == null)
                 return;
 
-            if (d.Unique != 0f && (Savings.PlayerPrefsX.Utils.GetBool(d.StartEvent) || d.Unique != value))
+            if (d.Unique != 0f && (PlayerPrefs.GetInt(d.Event, 0) == 1 || d.Unique != value))
                 return;
 
             if (d.Unique != value) return;
@@ -90,16 +90,16 @@ namespace Dialogs.Managers
             if (!_isDialogWindowOpened)
             {
                 // This start event is held as deferred instead of being dispatched now.
-                if (dialog.StartEvent != StatisticsKey.StartBattleLittleVirus)
+                if (dialog.Event != StatisticsKey.StartBattleLittleVirus)
                 {
                     _dialog = dialog;
-                    _dialogSignals.start.RemoveListener(OnStartDialog);
+                    _dialogSignals.Start.RemoveListener(OnStartDialog);
                 }
                 else
                 {
                     _deferredDialog = dialog;
                     _isDeferredDialog = true;
-                    _dialogSignals.start.RemoveListener(OnStartDialog);
+                    _dialogSignals.Start.RemoveListener(OnStartDialog);
                 }
 
                 // Once a deferred dialog is set this returns early for every later dialog too,
@@ -146,6 +146,19 @@ namespace Dialogs.Managers
         void OnStateChange(ScreenState state)
         {
             _state = state;
+        }
+
+        /// <summary>
+        /// Listens to the statistics, the dialog starts, the screen, the pause and the unload (its
+        /// lost constructor's part).
+        /// </summary>
+        public void Initialize()
+        {
+            _statisticEvent.AddListener(VerifyStatisticsForStartDialog);
+            _dialogSignals.Start.AddListener(OnStartDialog);
+            _stateChange.AddListener(OnStateChange);
+            _unloadLevel.AddListener(OnUnloadLevel);
+            _pause.AddListener(OnPause);
         }
     }
 }

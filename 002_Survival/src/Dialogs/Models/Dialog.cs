@@ -19,6 +19,12 @@ namespace Dialogs.Models
         /// Each phrase names its speaker through CharacterUid rather than a direct reference.
         /// </summary>
         public List<Phrase> Phrases;
+
+        /// <summary>
+        /// The count of its event the dialog starts at (0: at none but a zero count); a dialog with
+        /// a count starts once.
+        /// </summary>
+        public int Unique;
     }
     
     [Serializable]
@@ -28,5 +34,29 @@ namespace Dialogs.Models
         public string Uid;
         public string CharacterUid;
         public string Text;
+
+        /// <summary>
+        /// The speaker's panel is on the left.
+        /// </summary>
+        public bool IsLeft;
+
+        /// <summary>
+        /// The speaker, found by CharacterUid in the loaded dialogs.
+        /// </summary>
+        public Character Character => global::Dialogs.Dialogs.Instance?.GetCharacter(CharacterUid);
+
+        /// <summary>
+        /// A phrase someone says; a phrase without text describes the call (its caller).
+        /// </summary>
+        public bool IsValid => !string.IsNullOrEmpty(Text);
+
+        public string Name => Character?.Name;
+
+        public string PortraitIcon => Character?.Portrait;
+
+        /// <summary>
+        /// The caller's icon on the call screen.
+        /// </summary>
+        public string Value2 => Character?.Icon;
     }
 }

@@ -5,6 +5,6 @@ namespace Dialogs.Signals
         /// <summary>
         /// DialogSignals is partial, so further signals can live in other declarations.
         /// </summary>
-        public StartDialog Start;
+        public readonly StartDialog Start;
     }
 }

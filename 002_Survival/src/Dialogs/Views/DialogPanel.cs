@@ -1,5 +1,6 @@
 using System;
 using Acme.Localization.Controllers;
+using Setting.Models;
 using Survival.Widgets.UI.Button;
 using Zenject;
 using UnityEngine;

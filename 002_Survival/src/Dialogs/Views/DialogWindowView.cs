@@ -60,5 +60,15 @@ namespace Dialogs.Views
         {
             _telephone.Show(icon, name);
         }
+
+        /// <summary>
+        /// The speakers and the call swipe out of sight.
+        /// </summary>
+        public void SwipeAndHide()
+        {
+            _leftPanel.gameObject.SetActive(false);
+            _rightPanel.gameObject.SetActive(false);
+            _telephone.gameObject.SetActive(false);
+        }
     }
 }

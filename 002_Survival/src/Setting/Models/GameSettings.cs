@@ -251,5 +251,16 @@ namespace Setting.Models
             _settings.Vibration = !_settings.Vibration;
             Save();
         }
+
+        /// <summary>
+        /// Fixed texts of the game's windows.
+        /// </summary>
+        public static class TEXTS
+        {
+            /// <summary>
+            /// The button that ends a dialog.
+            /// </summary>
+            public const string LETS_REDUCTION = "Let's go!";
+        }
     }
 }

@@ -22,6 +22,10 @@ namespace Survival.Windows
         /// <summary>
         /// The main menu while the game opens.
         /// </summary>
-        MainMenuOnStart
+        MainMenuOnStart,
+        /// <summary>
+        /// The HUD while the player plays (health and statuses shown).
+        /// </summary>
+        Health
     }
 }

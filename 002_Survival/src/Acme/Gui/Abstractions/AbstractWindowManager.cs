@@ -203,5 +203,30 @@ namespace Acme.Gui.Abstractions
                 foreach (var field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     yield return field;
         }
+
+        /// <summary>
+        /// Runs once the window's view has swiped out (after the delay SetDelay sets).
+        /// </summary>
+        protected Action _onCompleteSwipeOutAction;
+
+        /// <summary>
+        /// How long a view takes to swipe out.
+        /// </summary>
+        protected const float TimeDelay = 0.5f;
+
+        /// <summary>
+        /// The window hides once its view has swiped out, after the delay; then what was asked for
+        /// at the end of the swipe runs (nothing swipes out of a window that isn't shown).
+        /// </summary>
+        protected void SetDelay(float delay)
+        {
+            DG.Tweening.DOVirtual.DelayedCall(delay, () =>
+            {
+                var onComplete = _onCompleteSwipeOutAction;
+                _onCompleteSwipeOutAction = null;
+                if (IsShown)
+                    Hide(onComplete);
+            });
+        }
     }
 }
