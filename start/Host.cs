@@ -52,6 +52,9 @@ namespace Start
                 "AssetBundleLoader.DownloadInstaller",
                 "Dublons.DublonsInstaller", "DefaultNamespace.AdvancedShop.Offers.OffersInstaller",
                 "DefaultNamespace.AdvancedShop.AdvancedShopInstaller", "DefaultNamespace.RewardsInstaller",
+                "RateUs.RateUsInstaller",
+                "InteractableDescription.NewDescriptions.NewDescriptionsInstaller",
+                "Dialogs.Installers.DialogInstaller",
             },
         };
 

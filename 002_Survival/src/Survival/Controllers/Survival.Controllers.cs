@@ -30,7 +30,7 @@ using Zenject;
 
 namespace Survival.Controllers;
 
-public class PlayerManager : IInitializable
+public class PlayerManager
 {
 	// Fields
 	private readonly IDataService _dataService;
@@ -67,7 +67,11 @@ public class PlayerManager : IInitializable
 
 	// Methods
 
-	public void Initialize()
+	/// <summary>
+	/// The player loads as it is made, so the containers are there for whoever is made after it.
+	/// </summary>
+	[Inject]
+	private void Initialize()
 	{
 		Load();
 	}
@@ -171,6 +175,10 @@ public class PlayerManager : IInitializable
 		if (!silent)
 			_dublonSignals.Refresh.Fire(old, value);
 	}
+	/// <summary>
+	/// The player's level.
+	/// </summary>
+	public int Level => _player.Level;
 }
 
 public class CollectorController : MonoBehaviour
