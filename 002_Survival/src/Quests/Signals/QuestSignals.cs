@@ -37,5 +37,10 @@ namespace Quests.Signals {
 		[Token(Token = "0x4000388")]
 		[FieldOffset(Offset = "0x38")]
 		public readonly QuestStepStart QuestStepStart; // 0x38
+
+		/// <summary>
+		/// Puts the quests of these uids back to their start.
+		/// </summary>
+		public readonly QuestResetStates ResetStates;
 	}
 }

@@ -25,6 +25,12 @@ namespace Survival.Windows
             public Action OnNo = () => { };
             public bool GrayIcons;
             public bool YesAfter;
+            /// <summary>
+            /// A header and text of the caller's own, shown instead of the uid's.
+            /// </summary>
+            public string Title;
+            public string Description;
+            public bool NoRed;
         }
         
         private readonly YesNoPopup _view;
@@ -66,6 +72,11 @@ namespace Survival.Windows
                     _view.Header.Row(_localization.GetText("16"));
                     _view.Text.Row(_localization.GetText("131"));
                     break;
+            }
+            if (data.Title != null)
+            {
+                _view.Header.Row(data.Title);
+                _view.Text.Row(data.Description);
             }
             // When true, pressing yes runs the callback but leaves the popup open; the callback
             // must close it.

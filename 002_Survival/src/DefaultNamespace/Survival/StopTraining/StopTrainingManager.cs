@@ -26,15 +26,18 @@ namespace DefaultNamespace.Survival.StopTraining
 
         public bool IsStop => _isStop;
 
+        [Zenject.Inject]
+        private void Initialize() => Load();
+
         /// <summary>
         /// Only quests whose ID is listed in START_QUESTS open the prompt. Any other quest is
         /// ignored.
         /// </summary>
         public void Start(Quest quest)
         {
-            if (Array.Exists(START_QUESTS, x => x == quest.ID))
+            if (Array.Exists(START_QUESTS, x => x == quest.Uid))
             {
-                _isStartQuest = quest.ID;
+                _isStartQuest = quest.Uid;
                 ShowWindow();
             }
         }
@@ -50,7 +53,7 @@ namespace DefaultNamespace.Survival.StopTraining
                 NoRed = false
             };
             
-            _transitions.Popup.Open.Dispatch(data);
+            _transitions.Popup.Open(data);
         }
 
         private void OnNo()
@@ -80,7 +83,7 @@ namespace DefaultNamespace.Survival.StopTraining
 
         private void Save()
         {
-            _dataService.SetForKey(SAVE_KEY, new []{_isStop}, new bool[1]);
+            _dataService.SetValue(SAVE_KEY, new []{_isStop});
         }
 
         public class Transitions
