@@ -129,7 +129,8 @@ namespace Survival.Drag
         public int GetFirstSize(string uid) => GetModel(uid)?.Levels[0].Size ?? 0;
 
         /// <summary>
-        /// Recipes no station holds: the market's, the storage mod and the backpack transfers.
+        /// The recipes the cashier, the storage and the backpacks make (market packs, the storage's
+        /// mod, moving a backpack up a size).
         /// </summary>
         public string Market500;
         public string Market1000;
