@@ -29,10 +29,8 @@ namespace Start
             ["Scene"] = new[] { "Installers.MapSettings", "Installers.MapInstaller" },
             // The game world: the survival installers with the feature installers whose classes the world's
             // managers and views inject (descriptions, stories, alerts, compass, health bars, location,
-            // enemies, quests, inventory, interactables, music, skills, environment, free coins, pushes, building
-            // skins) and the global map's window.
-            // enemies, quests, inventory, interactables, music, skills, environment, free coins, pushes,
-            // downloads) and the global map's window.
+            // enemies, quests, inventory, interactables, music, skills, environment, free coins, pushes, building,
+            // noise, skins, downloads, dublons, offers, the shop and rewards) and the global map's window.
             ["GameScene"] = new[] { "Installers.SurvivalSettingsInstaller", "Installers.SurvivalInstaller",
                 "InteractableDescription.Installer.DescriptionInstaller", "Stories.Installers.StoriesInstaller",
                 "DefaultNamespace.AlertsInstaller", "DefaultNamespace.Compass.CompassInstaller",
@@ -53,6 +51,11 @@ namespace Start
                 "DefaultNamespace.Noise.NoiseInstaller",
                 "DefaultNamespace.SkinsInstaller",
                 "AssetBundleLoader.DownloadInstaller",
+                "Dublons.DublonsInstaller", "DefaultNamespace.AdvancedShop.Offers.OffersInstaller",
+                "DefaultNamespace.AdvancedShop.AdvancedShopInstaller", "DefaultNamespace.RewardsInstaller",
+                "RateUs.RateUsInstaller",
+                "InteractableDescription.NewDescriptions.NewDescriptionsInstaller",
+                "Dialogs.Installers.DialogInstaller",
             },
         };
 
@@ -67,7 +70,9 @@ namespace Start
             EngineLoop.UnloadScene();
             if (!Scenes.ContainsKey(scene)) Debug.LogWarning("No scene named " + scene);
             Camera();
+            var sleeping = SceneObjects(scene);
             Context = Build(scene, null);
+            foreach (var go in sleeping) go.SetActive(true);
             Loaded.Add(scene);
             SceneManager.Loaded(scene, Scenes.Keys.ToList().IndexOf(scene) - 1);
         }
@@ -79,6 +84,29 @@ namespace Start
             camera.AddComponent<Camera>();
             camera.AddComponent<AudioListener>();
             camera.AddComponent<Other.AudioPlayer>();
+        }
+
+        /// <summary>
+        /// The objects a scene holds that its installers and views look up, blank as the scenes aren't here:
+        /// GameScene's player (its movement view, the body the sticks move and the character, with its model
+        /// as first child), bound by its ZenjectBinding, and the map and background windows the survival
+        /// installer finds in the hierarchy. They wake after the context has injected them.
+        /// </summary>
+        static List<GameObject> SceneObjects(string scene)
+        {
+            var objects = new List<GameObject>();
+            if (scene != "GameScene") return objects;
+            var player = new GameObject("Player") { tag = "Player" };
+            player.SetActive(false);
+            new GameObject("Model").AddComponent<Animator>().transform.SetParent(player.transform);
+            var binding = player.AddComponent<ZenjectBinding>();
+            binding.Components = new[] { "Survival.Views.Movement", "Acme.Joys.JoysPlayer", "DefaultNamespace.Player.Player" }
+                .Select(type => player.AddComponent(Game.GetType(type))).ToArray();
+            foreach (var component in binding.Components) Placeholders.Fill(component);
+            objects.Add(player);
+            foreach (var type in new[] { "Installers.MapWindow", "Installers.BackgroundDrawer" })
+                objects.Add(new GameObject(type).AddComponent(Game.GetType(type)).gameObject);
+            return objects;
         }
 
         static SceneContext Build(string name, GameObject holder)

@@ -64,12 +64,18 @@ public class DiaryThemeView : UISimpleButton
         AddClick(onClick);
     }
 
-    public void Set(string icon, string txt) => SetText(txt);
-
     public bool IsFinished => _zacherkashka.activeSelf;
 
-    public void SetReadThemeText(bool read) => _zacherkashka.SetActive(read);
-
     public void Finish() => SetReadThemeText(true);
+
+    /// <summary>
+    /// The theme's icon (none here) and its text.
+    /// </summary>
+    public void Set(string icon, string text) => SetText(text);
+
+    /// <summary>
+    /// Crosses the theme out once all its records are read.
+    /// </summary>
+    public void SetReadThemeText(bool isRead) => _zacherkashka.SetActive(isRead);
 }
 }

@@ -3,11 +3,21 @@ using System.Collections.Generic;
 namespace Markers
 {
     /// <summary>
-    /// The settings markers read: the names of the checkpoints of each season.
+    /// The settings markers read: the player's home and the world's gift (their markers' names),
+    /// and the names of the checkpoints of each season.
     /// </summary>
     public class SettingsHolder
     {
         public static SettingsHolder Instance { get; } = new SettingsHolder();
+
+        public static readonly Place Home = new Place { Name = "home" };
+
+        public const string WorldGiftEntity = "world_gift";
+
+        public class Place
+        {
+            public string Name;
+        }
 
         public readonly CheckPoints Points = new CheckPoints();
 

@@ -331,8 +331,8 @@ namespace Markers
 
                     // With nothing selected, the home, world gift and first seasonal checkpoint
                     // markers get scale 1. The others keep the 1.5 scale set just above.
-                    if (_selectedMarker == "" && marker.Uid == "homes" + Survival.Models.Settings.Home.Name ||
-                        _selectedMarker == "" && marker.Uid == Survival.Models.Settings.WorldGiftEntity ||
+                    if (_selectedMarker == "" && marker.Uid == "homes" + SettingsHolder.Home.Name ||
+                        _selectedMarker == "" && marker.Uid == SettingsHolder.WorldGiftEntity ||
                         _selectedMarker == "" && marker.Uid == "checkPoints" + SettingsHolder.Instance.Points.NameBySeasons[_timeProvider.GetTime().Season][0])
                     {
                         _objects[marker.Uid].transform.localScale = new Vector3(1f, 1f, 1f);

@@ -7,7 +7,6 @@ using Start;
 using Statistics.Signals;
 using UnityEngine;
 using Xunit;
-using Zenject;
 
 namespace Game.Tests.Quests
 {
@@ -17,12 +16,11 @@ namespace Game.Tests.Quests
         public void AStatisticOpensItsDialogUnlessDialogsAreOff()
         {
             EngineLoop.Reset();
-            // The statistics signal, which the project installers are to bind; the dialogs' asset holds one.
-            var happened = new StatisticsHappened();
-            ProjectContext.Instance.Container.BindInstance(happened);
             var host = new Host();
             host.Load("GameScene");
             var container = host.Context.Container;
+            var happened = container.Resolve<StatisticsHappened>();
+            // The dialogs' asset holds one dialog.
             var data = container.Resolve<ModernDialogData>();
             var dialogs = (List<ModernDialogValue>)typeof(ModernDialogData).GetField("_data", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(data);
             dialogs.Add(new ModernDialogValue { StartKey = "kill_shark", Phrases = new List<ModernDialogPhrase> { new ModernDialogPhrase { Character = "captain", Text = "well_done" } } });

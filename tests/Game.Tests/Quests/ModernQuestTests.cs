@@ -2,12 +2,9 @@ using System.Collections.Generic;
 using DefaultNamespace.ModernQuestsSystem;
 using DefaultNamespace.ModernQuestsSystem.Data;
 using DefaultNamespace.ModernQuestsSystem.Signals;
-using Start;
+using Game.Tests.Inventory;
 using Statistics.Signals;
-using Survival.Controllers;
-using Survival.Signals;
-using Things.Models;
-using UnityEngine;
+using Survival.Drag.PlayerBackpacks;
 using Xunit;
 using Zenject;
 
@@ -15,23 +12,14 @@ namespace Game.Tests.Quests
 {
     public class ModernQuestTests
     {
-        private readonly StatisticsHappened _happened = new StatisticsHappened();
-        private readonly DiContainer _container;
+        private readonly DiContainer _container = AddItemsTests.World();
+        private readonly StatisticsHappened _happened;
         private readonly ModernQuestManager _manager;
         private FullInfoQuest _completed;
-        private ItemsForAdd _prize;
 
         public ModernQuestTests()
         {
-            EngineLoop.Reset();
-            // The statistics and item signals, which the project installers are to bind.
-            var addItems = new AddItemGroup();
-            ProjectContext.Instance.Container.BindInstance(_happened);
-            ProjectContext.Instance.Container.BindInstance(addItems);
-            var host = new Host();
-            host.Load("GameScene");
-            Items.Instance.AllItems.Add(new Item { Uid = "wood", StackSize = 10 });
-            _container = host.Context.Container;
+            _happened = _container.Resolve<StatisticsHappened>();
             _container.Resolve<ModernQuestsDb>().Items.Add(new ModernQuest
             {
                 Uid = "hunter",
@@ -42,9 +30,10 @@ namespace Game.Tests.Quests
             });
             _manager = _container.Resolve<ModernQuestManager>();
             _container.Resolve<ModernQuestComplete>().Listen(q => _completed = q);
-            addItems.Listen(items => _prize = items);
             _manager.Restart();
         }
+
+        private int Wood() => _container.Resolve<PlayerBackpacksManager>().GetLargeBackpack().Count("wood");
 
         [Fact]
         public void AQuestIsTakenAdvancedByItsConditionAndItsPrizeGiven()
@@ -60,8 +49,7 @@ namespace Game.Tests.Quests
 
             _manager.QuestTakeReward("hunter");
 
-            Assert.Equal("wood", (string)_prize.Items[0].Uid);
-            Assert.Equal(5, _prize.Quantity[0]);
+            Assert.Equal(5, Wood());
             var quest = _container.Resolve<IModernQuestSaver>().Get("hunter");
             Assert.Equal(ModernQuestState.NOT_STARTED, quest.InstanceQuestData.ModernQuestState);
             Assert.Equal(0, quest.Value);
@@ -79,7 +67,7 @@ namespace Game.Tests.Quests
             _container.Resolve<IModernQuestSaver>().Get("hunter").SaveValue.IsDoubled = true;
             _manager.QuestTakeReward("hunter");
 
-            Assert.Equal(10, _prize.Quantity[0]);
+            Assert.Equal(10, Wood());
         }
     }
 }

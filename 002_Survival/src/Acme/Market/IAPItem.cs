@@ -29,5 +29,16 @@ namespace Acme.Market
             public float Value;
             public string Currency;
         }
+
+        /// <summary>
+        /// The product's title and text in its window.
+        /// </summary>
+        public string Header;
+        public string Description;
+
+        /// <summary>
+        /// What the product gives (its rewards), each with the experience it holds.
+        /// </summary>
+        public List<Valuable> Values => Rewards;
     }
 }

@@ -38,7 +38,7 @@ namespace DefaultNamespace.UltraModern {
                 var item = Instantiate(_themePrefab, _themePlace);
                 item.transform.localPosition = Vector3.zero;
                 item.transform.localRotation = Quaternion.identity;
-                var name = _localization.Controller.Get(themeNames[i]);
+                var name = _localization.Get(themeNames[i]);
                 item.Set(String.Empty, name);
                 int index = i;
                 // The index is copied per iteration so each click handler reports its own theme.

@@ -34,28 +34,25 @@ namespace DefaultNamespace.UltraModern
         /// </summary>
         public void SetNew(bool isNew)
         {
-            if (_signNewRecord == null)
-                return;
-
             _signNewRecord.alpha = isNew ? 1 : 0;
         }
 
         public void SetRead()
         {
             SetNew(false);
-            DiarySaver.SetRead(Uid);
         }
 
-        public void Set(DiaryValue record)
+        /// <summary>
+        /// The record's texts (localized), its uid and whether it is new.
+        /// </summary>
+        public void Set(DiaryValue value)
         {
-            Uid = record.Uid;
-            Set(record.LocalizationName, record.LocalizationDescr);
+            Uid = value.Uid;
+            var localization = Acme.Localization.Controllers.LocalizationManager.Instance;
+            Set(localization.Get(value.LocalizationName), localization.Get(value.LocalizationDescr));
+            SetNew(value.IsNew);
         }
 
-        public void SetRead(bool isRead)
-        {
-            if (isRead)
-                SetRead();
-        }
+        public void SetRead(bool isRead) => SetNew(!isRead);
     }
 }

@@ -21,10 +21,10 @@ namespace Dialogs.Models
         public List<Phrase> Phrases;
 
         /// <summary>
-        /// The statistic's value the dialog starts at (0: any), and the event that starts it.
+        /// The count of its event the dialog starts at (0: at none but a zero count); a dialog with
+        /// a count starts once.
         /// </summary>
         public int Unique;
-        public string StartEvent => Event;
     }
     
     [Serializable]
@@ -36,13 +36,27 @@ namespace Dialogs.Models
         public string Text;
 
         /// <summary>
-        /// The speaker's name and portrait, and the side they speak from; a phrase with no text
-        /// is the call, whose icon is Value2.
+        /// The speaker's panel is on the left.
         /// </summary>
-        public string Name;
-        public string PortraitIcon;
         public bool IsLeft;
-        public string Value2;
+
+        /// <summary>
+        /// The speaker, found by CharacterUid in the loaded dialogs.
+        /// </summary>
+        public Character Character => global::Dialogs.Dialogs.Instance?.GetCharacter(CharacterUid);
+
+        /// <summary>
+        /// A phrase someone says; a phrase without text describes the call (its caller).
+        /// </summary>
         public bool IsValid => !string.IsNullOrEmpty(Text);
+
+        public string Name => Character?.Name;
+
+        public string PortraitIcon => Character?.Portrait;
+
+        /// <summary>
+        /// The caller's icon on the call screen.
+        /// </summary>
+        public string Value2 => Character?.Icon;
     }
 }

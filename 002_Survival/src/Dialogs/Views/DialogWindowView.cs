@@ -62,8 +62,13 @@ namespace Dialogs.Views
         }
 
         /// <summary>
-        /// Swipes the window out and hides it.
+        /// The speakers and the call swipe out of sight.
         /// </summary>
-        public void SwipeAndHide() => Hide(null);
+        public void SwipeAndHide()
+        {
+            _leftPanel.gameObject.SetActive(false);
+            _rightPanel.gameObject.SetActive(false);
+            _telephone.gameObject.SetActive(false);
+        }
     }
 }

@@ -253,11 +253,14 @@ namespace Setting.Models
         }
 
         /// <summary>
-        /// The game's fixed texts.
+        /// Fixed texts of the game's windows.
         /// </summary>
         public static class TEXTS
         {
-            public const string LETS_REDUCTION = "Let's go";
+            /// <summary>
+            /// The button that ends a dialog.
+            /// </summary>
+            public const string LETS_REDUCTION = "Let's go!";
         }
     }
 }

@@ -24,7 +24,7 @@ namespace Survival.Windows
         /// </summary>
         MainMenuOnStart,
         /// <summary>
-        /// The HUD with the player's health: the plain game screen.
+        /// The HUD while the player plays (health and statuses shown).
         /// </summary>
         Health
     }

@@ -205,19 +205,32 @@ namespace Acme.Gui.Abstractions
         }
 
         /// <summary>
-        /// Run once a window that swipes out has waited its delay (TimeDelay seconds by default).
+        /// The windows controller that holds this window.
+        /// </summary>
+        protected WindowsController WindowsController => _windowsController;
+
+        /// <summary>
+        /// Runs once the window's view has swiped out (after the delay SetDelay sets).
         /// </summary>
         protected Action _onCompleteSwipeOutAction;
 
-        protected const float TimeDelay = 0.3f;
+        /// <summary>
+        /// How long a view takes to swipe out.
+        /// </summary>
+        protected const float TimeDelay = 0.5f;
 
-        protected void SetDelay(float seconds)
+        /// <summary>
+        /// The window hides once its view has swiped out, after the delay; then what was asked for
+        /// at the end of the swipe runs (nothing swipes out of a window that isn't shown).
+        /// </summary>
+        protected void SetDelay(float delay)
         {
-            DG.Tweening.DOVirtual.DelayedCall(seconds, () =>
+            DG.Tweening.DOVirtual.DelayedCall(delay, () =>
             {
-                var action = _onCompleteSwipeOutAction;
+                var onComplete = _onCompleteSwipeOutAction;
                 _onCompleteSwipeOutAction = null;
-                action?.Invoke();
+                if (IsShown)
+                    Hide(onComplete);
             });
         }
     }

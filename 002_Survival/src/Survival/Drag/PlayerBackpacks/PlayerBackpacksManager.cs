@@ -411,5 +411,10 @@ namespace Survival.Drag.PlayerBackpacks
 		/// The player's containers with a temporary one of the given cells after them, to put items in.
 		/// </summary>
 		public StackContainer CreateContainer(int cells) => GetCombinedContainer(new StackContainer(new Storage((string)null, cells, cells)));
+
+		/// <summary>
+		/// The extendable backpack's storage, as the big backpack offer looks at it.
+		/// </summary>
+		public Storage PlayerBackpacksContainer => Extend as Storage;
 	}
 }

@@ -301,5 +301,10 @@ namespace Survival.Widgets.UI.Button
         /// Shows or hides the button's object.
         /// </summary>
         public void SetVisible(bool visible) => gameObject.SetActive(visible);
+
+        /// <summary>
+        /// Lets the button take its clicks again.
+        /// </summary>
+        public void Listen() => interactable = true;
     }
 }
