@@ -1,5 +1,6 @@
 // Stand-in for Unity's Screen and Input (Unity engine): a fixed 1920x1080 screen, and input that answers as
-// a device nobody touches: no touches, keys or mouse buttons down, axes at 0, the pointer at the corner.
+// a device nobody touches: no touches, keys or mouse buttons down, the pointer at the corner; an axis is 0
+// unless a test pushes its stick (SetAxis).
 namespace UnityEngine
 {
     public enum ScreenOrientation { Portrait = 1, PortraitUpsideDown = 2, LandscapeLeft = 3, LandscapeRight = 4, AutoRotation = 5 }
@@ -22,7 +23,9 @@ namespace UnityEngine
     {
         public static Vector3 mousePosition { get { return Vector3.zero; } }
         public static Touch[] touches { get { return new Touch[0]; } }
-        public static float GetAxis(string axisName) { return 0f; }
+        static readonly System.Collections.Generic.Dictionary<string, float> Axes = new System.Collections.Generic.Dictionary<string, float>();
+        public static float GetAxis(string axisName) { return Axes.TryGetValue(axisName, out var value) ? value : 0f; }
+        public static void SetAxis(string axisName, float value) { Axes[axisName] = value; }
         public static bool GetKeyDown(KeyCode key) { return false; }
         public static bool GetMouseButton(int button) { return false; }
         public static bool GetMouseButtonDown(int button) { return false; }

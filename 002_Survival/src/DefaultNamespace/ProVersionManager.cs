@@ -14,6 +14,7 @@ namespace DefaultNamespace
         private readonly OnGetProVersion _getProVersion;
         private readonly MarketController _market;
 
+        [Zenject.Inject]
         private void InitPro()
         {
             GetInfoFromMarket();

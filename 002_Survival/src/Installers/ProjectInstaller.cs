@@ -65,6 +65,8 @@ namespace Installers
             Container.Bind<LoadLevelManager.Signals.UnloadLevel>().AsSingle();
             Container.Bind<OnGetPremium>().AsSingle();
             Container.Bind<OnGetProVersion>().AsSingle();
+            Container.Bind<ProVersionManager>().AsSingle().NonLazy();
+            Container.Bind<RaftAudioMixer>().FromResource("RaftAudioMixer").AsSingle();
         }
     }
 }

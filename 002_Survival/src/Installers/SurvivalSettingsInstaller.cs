@@ -92,6 +92,7 @@ namespace Installers
 			Container.BindInstance(_generator);
 			Container.BindInstance(dropContainersData);
 			Container.BindInstance(_mixer);
+			Container.Bind<Setting.Models.GameSettings>().AsSingle().NonLazy();
 			Container.BindInstance(_markerSettingsData);
 			Container.BindInstance(_enemyModels);
 			Container.BindInstance(_enemiesOnIslands);

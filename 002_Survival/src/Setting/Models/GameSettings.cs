@@ -120,6 +120,17 @@ namespace Setting.Models
             _data.SaveObject("settings", serialized);
         }
 
+        /// <summary>
+        /// The settings start full volume and sensitivity, with vibration, and take the saved ones (the lost
+        /// constructor's part).
+        /// </summary>
+        [Zenject.Inject]
+        private void Init()
+        {
+            _settings = new InnerSettings { Volume = 1, Volume2 = 1, Sensitivity = 1, Vibration = true };
+            Load();
+        }
+
         private void Load()
         {
             if (_data == null)
