@@ -76,6 +76,16 @@ public static class Constants
         public const int MINUTE = 60;
     }
 
+    /// <summary>
+    /// The global map's journeys: the speed at which a journey counts as a line fight, the delays of
+    /// outdoorsmen's and recruits' journeys (seconds) and the fixed points journeys are measured from.
+    /// </summary>
+    public const int P_LINE_FIGHT_CORRECT_SPEED = 10;
+    public const int P_OUTDOORSMAN_DELTAY_START = 0;
+    public const int RECRUIT_ADD_TIME_S = 0;
+    public static readonly UnityEngine.Vector3 StartPointForCalcs = UnityEngine.Vector3.zero;
+    public static readonly UnityEngine.Vector3 TANYUSHA_POSTITION = UnityEngine.Vector3.zero;
+
     public static class Ads
     {
         public const string ADS_INTERSTITIAL = "interstitial";

@@ -52,4 +52,13 @@ public static class TransformExtensions
         }
         return all.ToArray();
     }
+
+    /// <summary>
+    /// The object's component of that type, added first when it has none.
+    /// </summary>
+    public static T GetOrAddComponent<T>(this GameObject gameObject) where T : Component
+    {
+        var component = gameObject.GetComponent<T>();
+        return component != null ? component : gameObject.AddComponent<T>();
+    }
 }

@@ -48,5 +48,9 @@ namespace Adrvertise
                 parameters["result"] = result;
             return parameters;
         }
+
+        /// <summary>An advert's step at its place (before showing, preloading...).</summary>
+        public void AdvAction(AnalyticsAdvActions action) =>
+            _analyticsManager.TrackEvent("adv_action", "action", action.ToString());
     }
 }

@@ -44,5 +44,17 @@ namespace Audio
         /// </summary>
         [Il2CppDummyDll.Token(Token = "0x400039D")][Il2CppDummyDll.FieldOffset(Offset = "0x28")]
         public List<string> Clips;
+
+        /// <summary>
+        /// The clip picked for this entry (loaded on first play), where it starts, how long before its
+        /// end the next one fades in, whether it cuts in at once, and whether it is stopping now.
+        /// </summary>
+        [NonSerialized]
+        public AudioClip Clip;
+        public float PlayTime;
+        public float DeltaFadingNext;
+        public bool IsImportant;
+        [NonSerialized]
+        public bool Stopping;
     }
 }

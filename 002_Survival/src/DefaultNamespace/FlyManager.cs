@@ -115,5 +115,13 @@ namespace DefaultNamespace
             IsFuelEnd = false;
             _isNowFly = false;
         }
+
+        /// <summary>
+        /// Raised as the player flies up and as they land (beside the listeners given to Listen), and
+        /// whether the player is flying now.
+        /// </summary>
+        public event Action FlyUp { add => _onFlyUp += value; remove => _onFlyUp -= value; }
+        public event Action Landing { add => _onLanding += value; remove => _onLanding -= value; }
+        public bool FlyHere => _isNowFly;
     }
 }

@@ -677,5 +677,19 @@ namespace DefaultNamespace
             var building = random ? ground[UnityEngine.Random.Range(0, ground.Count)] : ground[0];
             return building.Object.transform.position + Vector3.up;
         }
+
+        /// <summary>
+        /// What the last placed building took: the resources whose particles show while one like it is built.
+        /// </summary>
+        public BuildRecipe GetRecipe() => new BuildRecipe
+        {
+            resourceParticleEffects = GetAll().LastOrDefault()?.Value?.Data?.NeedResources?.Select(x => x.Thing.Value).ToList()
+                ?? new List<string>()
+        };
+
+        public class BuildRecipe
+        {
+            public List<string> resourceParticleEffects;
+        }
     }
 }

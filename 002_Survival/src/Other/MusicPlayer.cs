@@ -239,7 +239,7 @@ namespace Other
         {
             if (musicValue.Clip == null)
             {
-                musicValue.Clip = GetClip(musicValue.MusicClip);
+                musicValue.Clip = GetClip(musicValue.Clips);
             }
 
             if (_currentMusicValue == null)
@@ -291,7 +291,7 @@ namespace Other
 
         private void SetPause(MusicValue musicValue)
         {
-            musicValue.Pause = true;
+            musicValue.Pause = 1f;
         }
 
         private void SetFading(bool withFading)
@@ -307,9 +307,9 @@ namespace Other
         /// </summary>
         private MusicValue GetMusicValue(MusicType type)
         {
-            foreach (var value in _music.Values)
+            foreach (var value in _music.List)
             {
-                if (value.Type == type)
+                if (value.MusicType == type)
                 {
                     return value;
                 }

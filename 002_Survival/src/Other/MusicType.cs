@@ -12,6 +12,9 @@ namespace Other
         Main,
         Map,
         Monster,
-        IS_SOUND
+        IS_SOUND,
+        On,
+        OffTwo,
+        WinOne
     }
 }

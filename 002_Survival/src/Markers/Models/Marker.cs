@@ -16,7 +16,9 @@ namespace Markers.Models
 			// Token: 0x04003C32 RID: 15410
 			Island,
 			// Token: 0x04003C33 RID: 15411
-			BubbleGrower
+			BubbleGrower,
+			/// <summary>A point of the global map.</summary>
+			Point
 		}
 
 		// Token: 0x040006B6 RID: 1718

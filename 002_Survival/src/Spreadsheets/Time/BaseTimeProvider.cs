@@ -24,5 +24,16 @@ namespace Spreadsheets.Time
         public DateTime ToDate(long delay) => GetCurrentTime().AddSeconds(delay);
 
         public long GetTicks(DateTime date) => date.Ticks;
+
+        /// <summary>The clock behind this provider: itself.</summary>
+        public BaseTimeProvider TimeProvider => this;
+
+        public long CurrentTimeUnixSec => GetTime() / 1000;
+    }
+
+    public static class UnixTimeExtensions
+    {
+        /// <summary>Whether this moment (Unix seconds) is at or past the given one.</summary>
+        public static bool IsPassed(this long now, long time) => now >= time;
     }
 }

@@ -1,3 +1,7 @@
+using System;
+using Survival.GlobalMap.Data;
+using UnityEngine;
+
 namespace Survival.GlobalMap
 {
     /// <summary>
@@ -5,5 +9,23 @@ namespace Survival.GlobalMap
     /// </summary>
     public class PlayerPositionManager
     {
+        public event Action<PositionType> OnPositionTypeChanged;
+
+        public Vector3 CurrentGlobalMapPosition { get; private set; }
+        public PositionType PositionType { get; private set; }
+
+        /// <summary>
+        /// The map cell under the player: world x and z, truncated to whole numbers.
+        /// </summary>
+        public MapPoint GetPositionAsPoint() =>
+            new MapPoint((int)CurrentGlobalMapPosition.x, (int)CurrentGlobalMapPosition.z);
+
+        public void SetPosition(Vector3 position) => CurrentGlobalMapPosition = position;
+
+        public void SetPosition(PositionType type)
+        {
+            PositionType = type;
+            OnPositionTypeChanged?.Invoke(type);
+        }
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using Acme.Cloud.DataService.Interfaces;
 using Adrvertise;
+using Advertising.Enums;
 using DefaultNamespace;
 using JetBrains.Annotations;
 using Statistics;
@@ -41,7 +42,7 @@ namespace Survival.Helpers
             _time = DateTimeOffset.Now.Ticks;
             Save();
             _analyticsRaft.AdvAction(AnalyticsAdvActions.BackpackStess);
-            _advertise.Show(  _advertise.ForType(AdvertiseType.Backpack), OnShowInterstitial);
+            _advertise.ShowInterstitial(nameof(AnalyticsAdvActions.BackpackStess), OnShowInterstitial);
         }
 
         public void PreloadInBackpack()
@@ -53,7 +54,7 @@ namespace Survival.Helpers
 
             // Sends the same analytics action as showing the advert, so preloads are reported too.
             _analyticsRaft.AdvAction(AnalyticsAdvActions.BackpackStess);
-            _advertise.Preload(_advertise.ForType(AdvertiseType.Backpack));
+            _advertise.Preload(AdvertiseType.Interstitial);
         }
 
         private bool IsConditionForBackpack()
@@ -70,30 +71,32 @@ namespace Survival.Helpers
         public void ShowOnReturnIsland()
         {
             _analyticsRaft.AdvAction(AnalyticsAdvActions.FirstEnterFailBase);
-            _advertise.Show(_advertise.ForType(AdvertiseType.FailIsland), OnShowInterstitial);
+            _advertise.ShowInterstitial(nameof(AnalyticsAdvActions.FirstEnterFailBase), OnShowInterstitial);
         }
 
         private void OnShowInterstitial()
         {
+            _countInterstitial++;
         }
 
         public void PreloadForIsland()
         {
             _analyticsRaft.AdvAction(AnalyticsAdvActions.FirstEnterFailBase);
-            _advertise.Preload(_advertise.ForType(AdvertiseType.FailIsland));
+            _advertise.Preload(AdvertiseType.Interstitial);
         }
         
         //----
 
         public void Initialize()
         {
+            Load();
         }
 
         private void Save()
         {
             // Stores the time of the last shown advert, despite the key's name.
             _dataService.SetLong(NEXT_ADV_TIME_KEY, _time);
-            _statistics.Event(_statistics.CreateCustomStatistics(StatisticsType.Classic, "interstitial"));
+            _statistics.OnAdd("interstitial", 1);
         }
 
         private void Load()

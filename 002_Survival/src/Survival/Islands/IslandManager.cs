@@ -14,8 +14,9 @@ using Survival.Controllers;
 using Survival.Helpers;
 using Survival.Ai.Enemy;
 using Survival.GlobalMap;
+using Survival.GlobalMap.Data;
+using Survival.GlobalMap.Pathway.Data;
 using Survival.Islands.Data;
-using Survival.Islands.ResOnIsland;
 using Survival.Islands.View;
 using Survival.Islands.View.Windows.MapWindows;
 using Survival.Signals;
@@ -34,11 +35,13 @@ namespace Survival.Islands
     public class IslandManager
     {
         private Marker _marker;
+        [Inject(Optional = true)]
         private IslandModel _model;
         private GameObject _island;
         /// <summary>
         /// Callback used to persist state after island changes.
         /// </summary>
+        [Inject(Optional = true)]
         private Action _save;
 
         [Inject] 
@@ -67,8 +70,6 @@ namespace Survival.Islands
         private StatisticsAdd _statisticsAdd;
         [Inject] 
         private SpawingObjectsManagerForIsland _spawing;
-        [Inject] 
-        private SpawningResOnIslandManager _resSpawing;
         [Inject] 
         private IslandMarkerData _islandMarkerDB;
         [Inject] 
@@ -102,14 +103,26 @@ namespace Survival.Islands
         /// Island has only a getter, so it is fixed once the object is built.
         /// </summary>
         public GameObject Island { get; }
+        [Inject(Optional = true)]
         public IslandView IslandView { get; private set; }
+
+        /// <summary>
+        /// Callback used to persist state after island changes.
+        /// </summary>
+        public Action Save => _save;
 
         /// <summary>
         /// Builds the view matching the island type under the given parent.
         /// </summary>
         private IslandView PrepareIslandView(IslandTypes type, Transform parent)
         {
-            return null;
+            var resource = _islandPrefabs.GetIsland(type);
+            _island = UnityEngine.Object.Instantiate(resource.View, parent);
+            var view = _island.GetComponent<IslandView>();
+            if (view == null)
+                view = _di.InstantiateComponent<IslandView>(_island);
+            view.Initial(_islandPrefabs.GetPath(resource));
+            return view;
         }
         
         /// <summary>
@@ -118,34 +131,73 @@ namespace Survival.Islands
         /// </summary>
         public void CreateIsland(IslandModel model, Transform parent)
         {
+            _model = model;
+            IslandView = PrepareIslandView(model.IslandType, parent);
+            IslandView.transform.position = model.Position;
+            CreateMarker();
         }
 
         private void SetMarker(MarkerData data)
         {
+            _marker = new Marker
+            {
+                Uid = _model.Index.GetUid(),
+                Icon = data.Icon,
+                NewRomb = data.Marker,
+                Position = _model.Position,
+                Scale = data.ScaleFloat,
+                MarkerType = Marker.Type.Island
+            };
         }
 
+        /// <summary>
+        /// Takes the island's markers and what was spawned on it away; its object is destroyed by its owner.
+        /// </summary>
         public void DestroyIsland()
         {
+            DestroyMarkers();
+            _spawing.Destroy();
         }
 
         public void CreateTutorialMarker()
         {
+            if (_marker == null)
+                CreateMarker();
+            _marker.WithFinger = true;
+            _marker.WithArrow = true;
+            _marker.IsAlwaysVisible = true;
+            MarkerOn();
         }
 
         public void MarkerOn()
         {
+            if (_marker == null)
+                return;
+            _unlistenMarker.Dispatch(_marker);
+            _listenMarker.Dispatch(_marker);
         }
 
         private void CreateMarker()
         {
+            SetMarker(_islandMarkerDB.GetMarkerData(_model.IslandType));
+            MarkerOn();
         }
 
+        /// <summary>
+        /// Offers the swim to this island from where the player is.
+        /// </summary>
         public void OnIslandClick()
         {
+            var goal = new MapPoint((int)_model.Position.x, (int)_model.Position.z, _model.GetDescription())
+            {
+                Number = _model.Index.GetNumber()
+            };
+            _mapSwimWindows.OpenWindow(PathOwner.Player, goal, OnSwim);
         }
 
         private void OnSwim(bool isSpeedUp)
         {
+            MovingToIsland();
         }
 
         /// <summary>
@@ -153,7 +205,7 @@ namespace Survival.Islands
         /// </summary>
         public bool IsNorm()
         {
-            return false;
+            return CheckObject(_model, "model") && CheckObject(IslandView, "view");
         }
 
         /// <summary>
@@ -161,6 +213,9 @@ namespace Survival.Islands
         /// </summary>
         private bool CheckObject(object obj, string name)
         {
+            if (obj is UnityEngine.Object unityObject ? unityObject != null : obj != null)
+                return true;
+            Debug.LogError($"Island {name} is missing");
             return false;
         }
         
@@ -169,30 +224,71 @@ namespace Survival.Islands
         /// </summary>
         public void MovingToIsland(Action callback = null, int time = 0)
         {
+            _onIsland = callback;
+            _model.InMoving = true;
+            if (time <= 0)
+                MoveToIsland();
+            else
+                DG.Tweening.DOVirtual.DelayedCall(time, MoveToIsland);
         }
 
         private void MoveToIsland()
         {
+            _model.InMoving = false;
+            SetPlayerPosition();
+            StartScene();
+            _onIsland?.Invoke();
         }
 
+        /// <summary>
+        /// The player is on the island: it gets its resources and the island's arrival is told.
+        /// </summary>
         public void StartScene()
         {
+            ResSpawing();
+            _playerOnIsland.Dispatch(true, _model.Index);
         }
 
+        /// <summary>
+        /// Spawns the island's resources on the places its environment marks.
+        /// </summary>
         public void ResSpawing()
         {
+            var environment = IslandView.GetComponentInChildren<EnvironmentModel>(true);
+            _spawing.Create(environment, _model);
+            _spawing.CreateResources(_model, environment);
         }
 
         private void SetPlayerPosition()
         {
+            var spawn = IslandView.Island != null && IslandView.Island.PlayerSpawn != null
+                ? IslandView.Island.PlayerSpawn.position
+                : _model.Position;
+            _movement.SetPosition(spawn);
         }
 
         public void UpdateMarker()
         {
+            DestroyMarkers();
+            CreateMarker();
         }
 
         public void DestroyMarkers()
         {
+            if (_marker != null)
+                _unlistenMarker.Dispatch(_marker);
+            if (_boatMarker != null)
+                _unlistenMarker.Dispatch(_boatMarker);
+            _marker = null;
+            _boatMarker = null;
+        }
+
+        /// <summary>
+        /// Shows the island itself.
+        /// </summary>
+        public void GoVisible()
+        {
+            IslandView.IslandOn();
         }
         
         /// <summary>

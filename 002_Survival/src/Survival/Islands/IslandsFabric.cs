@@ -25,7 +25,7 @@ namespace Survival.Islands
         private readonly DiContainer _di;
         private readonly IslandsEnvironmentObjects _environmentObjects;
         private readonly EnemiesOnIslands _enemiesOnIslands;
-        private MapIslandGenerator _mapIslandGenerator;
+        private readonly MapIslandGenerator _mapIslandGenerator;
         private readonly IslandsSystem _islandsSystem;
         private readonly IslandDropData _islandDropData;
 
@@ -55,11 +55,11 @@ namespace Survival.Islands
         public IslandManager CreateIsland(Index index, Action save)
         {
             var model = _mapIslandGenerator.CreateModel();
-            model.index = index;
-            model.islandGameObjectSource = index.GetPlaceIndex().Type.GetGameObject();
-            model.enemiesOnIslands = CreateEnemies(model.index, model.index.GetPlaceIndex().Type);
-            model.drop = CreateContainersFromTable(model);
-            model.position = GetPosition(index);
+            model.Index = index;
+            model.islandGameObjectSource = model.IslandType.GetGameObject();
+            model.Enemies = CreateEnemies(model.Index, model.IslandType);
+            model.Containers = CreateContainersFromTable(model);
+            model.Position = GetPosition(index);
             
             return CreateFromModel(model, save);
         }
@@ -70,7 +70,7 @@ namespace Survival.Islands
             int max = 0;
             // Only plain islands whose Default value is a multiple of COUNT_ISLAND + 1 get neutral
             // enemies; all other islands and types use the aggressive count and max.
-            if (type == IslandTypes.Island && index.Default % (IslandPlaceFinderService.COUNT_ISLAND + 1) == 0)
+            if (type == IslandTypes.Island && index.GetNumber() % (IslandPlaceFinderService.COUNT_ISLAND + 1) == 0)
             {
                 count = _enemiesOnIslands.CountNeutral.Value;
                 max = _enemiesOnIslands.Neutral.Max;
@@ -106,13 +106,13 @@ namespace Survival.Islands
 
         private int CheckMax(int max, Helpers.Range range, int archipelago, IslandTypes island)
         {
-            var count = range.GetRandomInt();
+            var count = range.Random();
             return CheckMax(max, count, archipelago, island);
         }
 
         public List<DropContainersForIsland> CreateContainersFromTable(IslandModel model)
         {
-            return CreateContainersFromTable(model.index.Get(), model.index.GetPlaceIndex().Type);
+            return CreateContainersFromTable(model.Index.GetNumber().ToString(), model.IslandType);
         }
 
         /// <summary>
@@ -136,7 +136,7 @@ namespace Survival.Islands
                 boxesOnIslands = _islandDropData.StandardBoxes;
 
             allData.Add(new DropContainersForIsland(islandIndex,
-                EnumHelper.Enum<ContainerType>(boxesOnIslands.TypeId).GetValue(),
+                EnumHelper.Enum<DropContainers.TypeDropContainers>(boxesOnIslands.TypeId).GetValue(),
                 CheckMax(boxesOnIslands.Max.Value, boxesOnIslands.Count, 0, islandType),
                 boxesOnIslands.Spawns));
 
@@ -152,7 +152,7 @@ namespace Survival.Islands
                 var increase = SettingsHelper.GlobalSettings.Link.GetLevelOrNull(i).Value * 0.01f;
 
                 allData.Add(new DropContainersForIsland(islandIndex + "_" + i,
-                    EnumHelper.Enum<ContainerType>(boxesOnIslands.TypeId).GetValue(),
+                    EnumHelper.Enum<DropContainers.TypeDropContainers>(boxesOnIslands.TypeId).GetValue(),
                     CheckMax(boxesOnIslands.Max.Value, boxesOnIslands.Count, i, islandType),
                     boxesOnIslands.Spawns.Select(x => new DropSpawn(x.Point,
                         Mathf.Clamp01(x.Chance + increase))).ToList()));
@@ -169,7 +169,7 @@ namespace Survival.Islands
             var distance = _mapIslandGenerator.CreateVectorBetween();
 
             var next = DefaultNamespace.Helpers.WorldPositionFromVectorHelper.GetNext(
-                _islandsSystem.Managers.Last().Model.position,
+                _islandsSystem.Managers.Last().GetModel().Position,
                 distance);
 
             return next;
@@ -179,23 +179,24 @@ namespace Survival.Islands
         {
             // The island is parented under the shared IslandSpawner object, which is found or
             // created on first use.
-            var islandGameObject = model.islandGameObjectSource.Instantiate(GetParent());
+            var islandGameObject = UnityEngine.Object.Instantiate(model.islandGameObjectSource, GetParent());
+            islandGameObject.transform.position = model.Position;
             var info = _mapIslandGenerator.CreateInfo();
-            model.drop.ForEach(x => x.Init(_environmentObjects.DropContainers, info.IslandType));
+            model.Containers.ForEach(x => x.Init(_environmentObjects.DropContainers, info.IslandType));
             // The enemy type is taken straight from the numeric value of the island type.
-            model.enemiesOnIslands.ForEach(x => { x.IslandIndex.Enemy = (EnemyTypes) info.IslandType; });
-            var countEnemiesMax = _islandsSystem.CreateCountEnemiesMax(model.index, model.enemiesOnIslands.Count);
-            var trash = CreateTrash(_environmentObjects.Trashes.Get(info.IslandType), _environmentObjects.TrashesMax);
+            model.Enemies.ForEach(x => { x.IslandIndex.Enemy = (EnemyTypes) info.IslandType; });
+            var countEnemiesMax = _islandsSystem.CreateCountEnemiesMax(model.Index, model.Enemies.Count);
+            var trash = CreateTrash(_environmentObjects.GetAvailableTrash(), _environmentObjects.GetMaxTrashPlacesForIsland(info.IslandType));
             var islandsAtmosphericEffectsCreator = _islandsSystem.CreateAtmosphereCreator(islandGameObject, trash);
             // Bounds span a unit cube from the island position, with a fixed search distance of
             // 350.
-            var islandInfo = new IslandInfo(model, min: model.position, max: model.position + Vector3.one,
-                center: model.position, distance: 350);
+            var islandInfo = new IslandInfo(model, min: model.Position, max: model.Position + Vector3.one,
+                center: model.Position, distance: 350);
             var findPointOnIsland = _islandsSystem.CreateFindPointOnIsland(islandInfo);
             var island = _di.InstantiateComponent<IslandView>(islandGameObject);
             var islandManager = _di.Instantiate<IslandManager>(new object[]
             {
-                model, island, info, countEnemiesMax, model.drop, trash, islandsAtmosphericEffectsCreator, findPointOnIsland, save
+                model, island, info, countEnemiesMax, model.Containers, trash, islandsAtmosphericEffectsCreator, findPointOnIsland, save
             });
             // BoatMaker is expected somewhere under every island prefab. If it is absent, only an
             // error is logged and the island is still returned.
@@ -213,13 +214,13 @@ namespace Survival.Islands
             var result = new List<TrashForIsland>();
             foreach (var trash in trashes)
             {
-                var count = trash.Count.GetRandomInt();
+                var count = trash.Count.Random();
                 for (int i = 0; i < count; i++)
                 {
                     // Each trash roll passes only when its Chance is at least a random value in
                     // [0, maxTrash). The integer Range excludes maxTrash.
                     var chance = UnityEngine.Random.Range(0, maxTrash);
-                    if (trash.Chance < chance)
+                    if (trash.Probability < chance)
                         continue;
 
                     // The w component holds one of 10 placement slots. Up to 10 rerolls try to
@@ -236,7 +237,7 @@ namespace Survival.Islands
 
                     // The item count is rolled again here, independently of the count of rolls
                     // used by the outer loop. Scale components fall in 0.5..1.
-                    result.Add(new TrashForIsland(trash.ItemId, trash.Count.GetRandomInt(), true,
+                    result.Add(new TrashForIsland(trash.Uid, trash.Count.Random(), true,
                         new Vector4(UnityEngine.Random.Range(0.5f, 1f),
                             UnityEngine.Random.Range(0.5f, 1f),
                             UnityEngine.Random.Range(0.5f, 1f),

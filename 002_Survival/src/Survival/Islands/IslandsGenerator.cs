@@ -33,7 +33,7 @@ namespace Survival.Islands
         public IslandManager GetTutorialIsland()
         {
             return IslandManagers
-                .FirstOrDefault(x => x.Model.index.GetPlaceIndex().Type == IslandTypes.TutorialIsland);
+                .FirstOrDefault(x => x.GetModel().IslandType == IslandTypes.Tutorial);
         }
 
         /// <summary>
@@ -42,6 +42,7 @@ namespace Survival.Islands
         /// </summary>
         public void Initialize()
         {
+            _islandManagers = _islandsSystem.Managers;
             _islandsSystem.DisableEnemiesChanged += islandManagers =>
             {
                 DestroyIslands(islandManagers);
@@ -50,7 +51,7 @@ namespace Survival.Islands
             _islandsSystem.UpdateMarkers += UpdateMarkers;
            _islandsSystem.CreateIslands += index =>
             {
-                if (_islandManagers.Any(x => x.Model.index == index))
+                if (_islandManagers.Any(x => x.GetModel().Index == index))
                     return;
                 
                 CreateIsland(index);
@@ -64,9 +65,9 @@ namespace Survival.Islands
         {
             foreach (var island in islands)
             {
-                island.Dispose();
+                island.DestroyIsland();
                 _islandManagers.Remove(island);
-                MonoBehaviour.Destroy(island.View.gameObject);
+                MonoBehaviour.Destroy(island.IslandView.gameObject);
             }
         }
 
@@ -77,13 +78,13 @@ namespace Survival.Islands
 
         public void CreateAbsentIslands(int islandId)
         {
-            var centerIndex = Index.Get(islandId);
+            var centerIndex = new Index(islandId);
             var neededIndexes = _islandsSystem.GetCoveredIndexes(centerIndex);
 
             foreach (var index in neededIndexes)
             {
                 var alreadyExists = _islandManagers.Any(islandManager =>
-                    islandManager.Model.index == index);
+                    islandManager.GetModel().Index == index);
 
                 if (alreadyExists) continue;
                 CreateIsland(index);
@@ -98,14 +99,14 @@ namespace Survival.Islands
         public void CreateIslandsForAnchor(int anchor)
         {
             var neededIslands = _islandsSystem.GetIslandsForAnchor(anchor).Select(int.Parse).ToList();
-            var toDelete = _islandManagers.Where(m => !neededIslands.Contains(m.Model.index.Get())).ToList();
+            var toDelete = _islandManagers.Where(m => !neededIslands.Contains(m.GetModel().Index.GetNumber())).ToList();
             DestroyIslands(toDelete);
             for (int i = 0; i < neededIslands.Count; i++)
             {
                 int id = neededIslands[i];
 
-                if (!_islandManagers.Any(m => m.Model.index.Get() == id))
-                    CreateIsland(Index.Get(neededIslands[i]));
+                if (!_islandManagers.Any(m => m.GetModel().Index.GetNumber() == id))
+                    CreateIsland(new Index(neededIslands[i]));
             }
         }
 
@@ -114,15 +115,15 @@ namespace Survival.Islands
             // The save callback refreshes the map for enemies of whichever manager currently holds
             // this index, so it still works after the island is regenerated.
             var model = _fabric.CreateIsland(island, () => 
-                _islandManagers.SelectApply(m => m.Model.index == island, 
-                    manager => manager.Model.enemiesOnIslands.ForEach(enemy => enemy.UpdateMap())));
-            Debug.Log($"Создаем остров {island.Get()} с индексом {model.index.Get()}");
+                _islandManagers.SelectApply(m => m.GetModel().Index == island, 
+                    manager => manager.GetModel().Enemies.ForEach(enemy => enemy.UpdateMap())));
+            Debug.Log($"Создаем остров {island.GetNumber()} с индексом {model.GetModel().Index.GetNumber()}");
             _islandManagers.Add(model);
         }
 
         public void RegenerateIsland(Index island)
         {
-            var manager = _islandManagers.FirstOrDefault(x => x.Model.index == island);
+            var manager = _islandManagers.FirstOrDefault(x => x.GetModel().Index == island);
 
             if (manager != null)
             {
@@ -130,9 +131,9 @@ namespace Survival.Islands
                 // hook.
                 var save = manager.Save;
 
-                manager.Dispose();
+                manager.DestroyIsland();
                 _islandManagers.Remove(manager);
-                MonoBehaviour.Destroy(manager.View.gameObject);
+                MonoBehaviour.Destroy(manager.IslandView.gameObject);
                 
                 var model = _fabric.CreateIsland(island, save);
 
@@ -150,8 +151,8 @@ namespace Survival.Islands
 
         public void StartIsland(Index index)
         {
-            var position = _islandManagers.FirstOrDefault(i => i.Model.index == index);
-            StartIsland(position.Model.position);
+            var position = _islandManagers.FirstOrDefault(i => i.GetModel().Index == index);
+            StartIsland(position.GetModel().Position);
         }
 
         public void StartIsland(Vector3 position)
@@ -159,7 +160,7 @@ namespace Survival.Islands
             // The player is placed 3 units from the island toward the world origin, at the height
             // of the first managed island.
             var pos = Vector3.MoveTowards(position,  Vector3.zero, 3f);
-            pos.y = _islandsSystem.Managers[0].Model.position.y;
+            pos.y = _islandsSystem.Managers[0].GetModel().Position.y;
             // The position type is set to Raft before the move, which triggers the view change
             // before the player is moved.
             _islandsSystem.PlayerManager.SetPosition(PositionType.Raft);
@@ -177,12 +178,14 @@ namespace Survival.Islands
 
         public IslandManager GetIsland(IslandView view)
         {
-            return _islandManagers.FirstOrDefault(x => x.View == view);
+            return _islandManagers.FirstOrDefault(x => x.IslandView == view);
         }
 
         public void GoVisible()
         {
-            _islandManagers.Where(x => x.Model.index.GetPlaceIndex().Type != IslandTypes.PirateIsland).ForEach(x => x.GoVisible());
+            _islandManagers.Where(x => x.GetModel().IslandType != IslandTypes.PirateIsland).ForEach(x => x.GoVisible());
         }
+
+        public int Count => _islandManagers.Count;
     }
 }

@@ -61,21 +61,21 @@ namespace Survival.Islands
             // are rebuilt first, using -1 when no anchor is saved.
             var island = SettingsHelper.GlobalSettings.CurrentIslandIndex;
 
-            _islandsGenerator.IslandManagers.FirstOrDefault(i => i.Model.index.Get() == island)
+            _islandsGenerator.IslandManagers.FirstOrDefault(i => i.GetModel().Index.GetNumber() == island)
                 .SafeIf(x => x == null && island != -1).SelectApply(x =>
                     _islandsGenerator.CreateIslandsForAnchor(
                         SettingsHelper.GlobalSettings.CurrentSpawnAnchor.Value.NullOrDefaultValue(-1)));
 
             // When the island exists, a copy of its source prefab is spawned under it and its
             // spawn area is enabled. Otherwise the previous copy and spawn area are destroyed.
-            _islandsGenerator.IslandManagers.FirstOrDefault(i => i.Model.index.Get() == island).SafeIf(x => x != null)
+            _islandsGenerator.IslandManagers.FirstOrDefault(i => i.GetModel().Index.GetNumber() == island).SafeIf(x => x != null)
                 .SelectOrDefault(x =>
                 {
-                    _construction = x.Model.islandGameObjectSource.Instantiate(x.View.transform);
+                    _construction = Object.Instantiate(x.GetModel().islandGameObjectSource, x.IslandView.transform);
 
                     // Find returns null when the child is missing, so a prefab without
                     // "PlayerBlockSpawnArea" throws here.
-                    _spawnZone = x.View.transform.Find("PlayerBlockSpawnArea").gameObject;
+                    _spawnZone = x.IslandView.transform.Find("PlayerBlockSpawnArea").gameObject;
                     _spawnZone.SetActive(true);
 
                     return x;

@@ -85,18 +85,36 @@ namespace Survival.Islands
 		{
 			_model = model;
 			_environmentModel = places;
+			_usedPlaces = new List<int>();
 		}
 
 		private void Listen()
 		{
+			if (_isListen)
+				return;
+			_isListen = true;
+			_enemyDestroy.Listen(OnEnemyDestroy);
 		}
 
 		private void Unlisten()
 		{
+			if (!_isListen)
+				return;
+			_isListen = false;
+			_enemyDestroy.Unlisten(OnEnemyDestroy);
 		}
 
+		/// <summary>
+		/// Takes away what was spawned on the island: its resources and trash.
+		/// </summary>
 		public void Destroy()
 		{
+			Unlisten();
+			if (_model != null)
+				DestroyResourcesOnIsland(_model.id);
+			if (_trashes != null)
+				foreach (var id in new List<string>(_trashes.Keys))
+					DestroyTrash(id);
 		}
 
 		private void CreateEnemies()
@@ -107,7 +125,17 @@ namespace Survival.Islands
 		/// <summary>
 		/// The result is meant as an index below max.
 		/// </summary>
-		private int GetRandomPlace(int max) => 0;
+		private int GetRandomPlace(int max)
+		{
+			// A place not used yet when there is one; once all are taken any place will do.
+			var free = new List<int>();
+			for (var i = 0; i < max; i++)
+				if (!_usedPlaces.Contains(i))
+					free.Add(i);
+			var place = free.Count > 0 ? free[Random.Range(0, free.Count)] : Random.Range(0, max);
+			_usedPlaces.Add(place);
+			return place;
+		}
 
 		public void CreateTrash(IslandModel model, EnvironmentModel places)
 		{
@@ -121,30 +149,104 @@ namespace Survival.Islands
 		{
 		}
 
+		/// <summary>
+		/// Puts a pickable the generator chooses on each resource place of the island, each with its
+		/// marker; a pickable that goes (picked up) leaves the island's list.
+		/// </summary>
 		public void CreateResources(IslandModel island, EnvironmentModel places)
 		{
+			_model = island;
+			_environmentModel = places;
+			_resources ??= new Dictionary<string, List<PickableComponent>>();
+			_markerForResources ??= new Dictionary<int, Marker>();
+			if (!_resources.TryGetValue(island.id ?? string.Empty, out var onIsland))
+				_resources[island.id ?? string.Empty] = onIsland = new List<PickableComponent>();
+
+			for (var i = 0; i < places.GetMaxResourcesPlaces(); i++)
+			{
+				var item = _itemGenerator.Get();
+				if (item == null)
+					continue;
+
+				var place = places.GetPlaceForResources(i);
+				var obj = Object.Instantiate(Resources.Load<GameObject>($"Pickables/{item.Uid}"), place.position, place.rotation, place);
+				var pickable = obj.GetComponent<PickableComponent>();
+				if (pickable == null)
+					pickable = obj.AddComponent<PickableComponent>();
+				pickable.ResourceLink = item.Uid;
+				onIsland.Add(pickable);
+				pickable.DestroyEvent += () => onIsland.Remove(pickable);
+				CreateResourceMarker(pickable, false);
+			}
 		}
 
+		/// <summary>
+		/// The resources lying on the island now.
+		/// </summary>
 		public PickableComponent[] GetResources()
-			=> null;
+			=> _model != null && _resources != null && _resources.TryGetValue(_model.id ?? string.Empty, out var onIsland)
+				? onIsland.ToArray()
+				: new PickableComponent[0];
 
+		/// <summary>
+		/// One of the resources, each as likely as the generator makes its kind (equally when it does not know it).
+		/// </summary>
 		private PickableComponent GetRandomResourceByWeight(PickableComponent[] items)
-			=> null;
+		{
+			float Weight(PickableComponent item) => _itemGenerator.GetPickableRandom(item.ResourceLink)?.ChanceToSpawn ?? 1f;
+			var total = 0f;
+			foreach (var item in items)
+				total += Weight(item);
+			var roll = Random.Range(0f, total);
+			foreach (var item in items)
+			{
+				roll -= Weight(item);
+				if (roll <= 0)
+					return item;
+			}
+			return items.Length > 0 ? items[items.Length - 1] : null;
+		}
 
 		private void CreateResourceMarker(PickableComponent obj, bool withArrow)
 		{
+			var marker = new Marker
+			{
+				Uid = obj.ResourceLink,
+				Position = obj.transform.position,
+				OffsetY = obj.CompassOffset,
+				MarkerType = obj.CompassType,
+				WithArrow = withArrow
+			};
+			var uid = obj.GetInstanceID();
+			_markerForResources[uid] = marker;
+			_listenMarker.Dispatch(marker);
+			obj.DestroyEvent += () => GetResource(uid);
 		}
 
 		public void DestroyResourcesOnIsland(string islandId)
 		{
+			if (_resources == null || !_resources.TryGetValue(islandId ?? string.Empty, out var onIsland))
+				return;
+			foreach (var pickable in onIsland.ToArray())
+				if (pickable != null)
+					Object.Destroy(pickable.gameObject);
+			_resources.Remove(islandId ?? string.Empty);
 		}
 
 		public void Dispose()
 		{
+			Destroy();
 		}
 
+		/// <summary>
+		/// The resource of that uid is gone (picked up): its marker goes.
+		/// </summary>
 		private void GetResource(int uid)
 		{
+			if (!_markerForResources.TryGetValue(uid, out var marker))
+				return;
+			_markerForResources.Remove(uid);
+			_unlistenMarker.Dispatch(marker);
 		}
 
 		private void CreateDropContainers()
@@ -186,7 +288,7 @@ namespace Survival.Islands
 		{
 		}
 
-		public IslandModel GetModel() => null;
+		public IslandModel GetModel() => _model;
 
 		private void LogsLoad()
 		{

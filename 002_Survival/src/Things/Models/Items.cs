@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 namespace Things.Models
@@ -69,5 +70,11 @@ namespace Things.Models
             var item = GetOrNull(uid);
             return item != null && item.Stackable ? item.StackSize : 1;
         }
+
+        /// <summary>
+        /// The recipes, one for each thing they make (the first recipe of a thing stands for it).
+        /// </summary>
+        public List<Recipe> GetUnique() =>
+            _recipes.GroupBy(r => r.Result?.Thing.Value ?? r.Uid).Select(g => g.First()).ToList();
     }
 }

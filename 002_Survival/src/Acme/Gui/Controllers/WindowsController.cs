@@ -232,5 +232,37 @@ namespace Acme.Gui.Controllers
         /// Opens the window; a window that takes no value opens without it.
         /// </summary>
         public void Open<T>(object value) where T : AbstractWindowManager => Open<T>();
+
+        private readonly Dictionary<Type, object> _values = new Dictionary<Type, object>();
+
+        /// <summary>
+        /// Keeps the value the window taking it is to open with (null forgets it).
+        /// </summary>
+        public void SetValue<T>(T value) => _values[typeof(T)] = value;
+
+        private static IOpen<T> Opening<T>(DiContainer container)
+        {
+            try
+            {
+                return container?.Resolve<IOpen<T>>();
+            }
+            catch (ZenjectException)
+            {
+                return null;
+            }
+        }
+
+        /// <summary>
+        /// Keeps the value and opens the window bound as taking it (here or in a loaded scene), with it.
+        /// </summary>
+        public void SetValueAndOpenWindow<T>(T value)
+        {
+            SetValue(value);
+            var window = Opening<T>(_container);
+            foreach (var scene in UnityEngine.Object.FindObjectsOfType<SceneContext>())
+                window ??= Opening<T>(scene.Container);
+            window.Open(value);
+            Open((AbstractWindowManager)window);
+        }
     }
 }

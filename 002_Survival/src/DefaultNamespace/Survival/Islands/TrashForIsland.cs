@@ -12,5 +12,24 @@ namespace DefaultNamespace.Survival.Islands
         /// there.
         /// </summary>
         [HideInInspector] public int Place;
+        public int Count;
+        public bool Active;
+        /// <summary>
+        /// The scale (x, y, z) and, in w, the place slot.
+        /// </summary>
+        public Vector4 position;
+
+        public TrashForIsland()
+        {
+        }
+
+        public TrashForIsland(string uid, int count, bool active, Vector4 position)
+        {
+            Uid = uid;
+            Count = count;
+            Active = active;
+            this.position = position;
+            Place = (int)position.w;
+        }
     }
 }

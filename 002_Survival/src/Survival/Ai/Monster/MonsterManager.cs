@@ -77,5 +77,11 @@ namespace Survival.Ai.Monster
 		static MonsterManager()
 		{
 		}
+
+		/// <summary>
+		/// Raised as the monster is summoned and as it leaves (beside the listeners given to Listen).
+		/// </summary>
+		public event Action Summon { add => _onMonsterSummon += value; remove => _onMonsterSummon -= value; }
+		public event Action MonsterLeave { add => _onMonsterUnsummon += value; remove => _onMonsterUnsummon -= value; }
 	}
 }

@@ -406,5 +406,10 @@ namespace Survival.Drag.PlayerBackpacks
 
 		private IStorage GetSelectedBackpack() =>
 			_pBackPacks.TryGetValue(_selected, out var backpack) ? backpack : _pBackPacks["Small_Container_Storage1"];
+
+		/// <summary>
+		/// The player's own things: backpack, belt and equipment together.
+		/// </summary>
+		public StackContainer PlayerContainer => _combinedContainer;
 	}
 }

@@ -17,6 +17,22 @@ namespace Survival.GlobalMap.Data
 		public float TimeToEnergyKoef;
 
 		/// <summary>
+		/// The whole store of energy, the most a journey can hold.
+		/// </summary>
+		public int TotalEnergy => Max;
+
+		/// <summary>
+		/// What the owner's journeys may do: speed up when a sped-up trip of theirs is shorter.
+		/// </summary>
+		public OwnerEnergy Get(PathOwner owner) =>
+			new OwnerEnergy { IsSpeedUp = GetTicksForPath(owner, 1f, true) < GetTicksForPath(owner, 1f) };
+
+		public class OwnerEnergy
+		{
+			public bool IsSpeedUp;
+		}
+
+		/// <summary>
 		/// With fewer than two points the length stays zero, so the energy is zero.
 		/// </summary>
 		public int GetNeedEnergy(List<Vector3> points)

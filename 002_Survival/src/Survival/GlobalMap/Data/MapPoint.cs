@@ -24,5 +24,16 @@ namespace Survival.GlobalMap.Data
 		}
 
 		public Vector2Int Position => new Vector2Int(X, Y);
+
+		/// <summary>
+		/// Two points are the same when they stand on the same cell.
+		/// </summary>
+		public static bool operator ==(MapPoint a, MapPoint b) => a.X == b.X && a.Y == b.Y;
+
+		public static bool operator !=(MapPoint a, MapPoint b) => !(a == b);
+
+		public override bool Equals(object obj) => obj is MapPoint other && this == other;
+
+		public override int GetHashCode() => X * 397 ^ Y;
 	}
 }

@@ -7,7 +7,9 @@ namespace Survival.GlobalMap.Data
 	{
 		Bottom = 0,
 		Center = 1,
-		Up = 2
+		Up = 2,
+		/// <summary>The whole anchor rather than one of its points.</summary>
+		All = 3
 	}
 
 }

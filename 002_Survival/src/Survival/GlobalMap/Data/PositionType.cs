@@ -8,7 +8,8 @@ namespace Survival.GlobalMap.Data
 		Anchor = 0,
 		Island = 1,
 		InMove = 2,
-		EnemyAnchor = 3
+		EnemyAnchor = 3,
+		Raft = 4
 	}
 
 }

@@ -5,7 +5,16 @@ namespace Survival.GlobalMap.MapView {
     using Survival.GlobalMap.MapView.MapPin;
     using Survival.GlobalMap.MapView.MapWindowInterface;
     using Survival.GlobalMap.MapView.Other;
+    using InteractableInterface.Signals;
+    using Statistics.Signals;
+    using Survival.GlobalMap.Energy;
+    using Survival.GlobalMap.Pathway;
     using Survival.GlobalMap.Pathway.Data;
+    using Survival.Islands;
+    using Survival.Islands.Data;
+    using Survival.Islands.IslandDrop;
+    using Survival.Islands.ResOnIsland;
+    using Survival.Islands.View.Windows.MapWindows;
     using UnityEngine;
     using Zenject;
     using Object = UnityEngine.Object;
@@ -24,6 +33,23 @@ namespace Survival.GlobalMap.MapView {
         private AnchorRequired _anchorRequired;
         [SerializeField]
         private PathViewSettings _pathViewSettings;
+        [SerializeField]
+        private EnergyData _energyData;
+        [SerializeField]
+        private IslandMarkerData _islandMarkerData;
+        [SerializeField]
+        private IslandsEnvironmentObjects _islandsEnvironmentObjects;
+        [SerializeField]
+        private IslandDropData _islandDropData;
+        [SerializeField]
+        private IslandRequired _islandRequired;
+
+        [SerializeField, Header("Map")]
+        private PathFinder _pathFinder;
+        [SerializeField]
+        private PlayerView _playerView;
+        [SerializeField]
+        private MapWindowBaseView _swimIslandView;
 
         /// <summary>
         /// Panels are bound before the signals are installed, and scriptables after them.
@@ -51,6 +77,55 @@ namespace Survival.GlobalMap.MapView {
 
             var p = _mapComplexView.GetComponentInChildren<CodeRequired>(true);
             Container.Bind<ICodeRequired>().FromInstance(p);
+
+            InstallPaths();
+            InstallIslands();
+        }
+
+        /// <summary>
+        /// The global map's paths: the player's place on it, the path finder (the map generator is the
+        /// one it stands on) and the journeys along paths, with their information and windows.
+        /// </summary>
+        private void InstallPaths() {
+            Container.BindInstance(_energyData);
+            Container.BindInstance(_pathFinder);
+            Container.BindInstance(_playerView);
+            Container.Bind<MapIslandGenerator>().FromComponentInHierarchy().AsSingle();
+            Container.Bind<PlayerPositionManager>().AsSingle();
+            Container.Bind<StartPlace>().AsSingle();
+            Container.Bind<PathCalculator>().AsSingle();
+            Container.Bind<PathInformer>().AsSingle();
+            Container.BindInterfacesAndSelfTo<PathController>().AsSingle();
+            Container.Bind<EnergyDistributor>().AsSingle();
+            Container.BindInstance(_swimIslandView);
+            Container.Bind<MapSwimWindows>().AsSingle();
+            Container.BindInterfacesAndSelfTo<SwimIslandWindows>().AsSingle();
+            // The map generator injects these signals, which no other installer of the scene binds.
+            Container.Bind<StatisticsAdd>().AsSingle();
+            Container.Bind<UpdateInterfaceTree>().AsSingle();
+        }
+
+        /// <summary>
+        /// The islands: their data, the fabric and generator that make them, and what they spawn.
+        /// </summary>
+        private void InstallIslands() {
+            // The islands' prefabs are the asset kept under Resources, which island types also load.
+            Container.BindInstance(IslandPrefabs.Instance);
+            Container.BindInstance(_islandMarkerData);
+            Container.BindInstance(_islandsEnvironmentObjects);
+            Container.BindInstance(_islandDropData);
+            Container.BindInstance(_islandRequired);
+            Container.Bind<IslandsFabric>().AsSingle();
+            Container.BindInterfacesAndSelfTo<IslandsGenerator>().AsSingle();
+            Container.BindInterfacesAndSelfTo<IslandsViewManager>().AsSingle();
+            Container.Bind<IslandCheckConditions>().AsSingle();
+            Container.Bind<SpawingObjectsManagerForIsland>().AsSingle();
+            Container.Bind<UseFulDropManager>().AsSingle();
+            Container.Bind<DestroyTimeStorage>().AsSingle();
+            Container.Bind<IslandContainersSaver>().AsSingle();
+            Container.Bind<JourneyManager>().AsSingle();
+            Container.Bind<ChangePositionForDropFromPlayer>().AsSingle();
+            Container.Inject(_islandsSystem);
         }
 
         private void InstallSignals() {

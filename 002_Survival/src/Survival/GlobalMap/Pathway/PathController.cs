@@ -115,10 +115,12 @@ namespace Survival.GlobalMap.Pathway
             {
                 OwnerType    = owner.Type,
                 OwnerId      = owner.ID,
-                StartMap     = isForBack ? end : start,
-                FinishMap    = isForBack ? start : end,
+                Start     = isForBack ? end : start,
+                End    = isForBack ? start : end,
                 Energy       = _energyData.TotalEnergy,
-                CorrectSpeed = isSpeedUp ? 5 : 1
+                CorrectSpeed = isSpeedUp ? 5 : 1,
+                StartTime    = _timeProvider.TimeProvider.CurrentTimeUnixSec,
+                FinishTime   = _timeProvider.TimeProvider.CurrentTimeUnixSec + _energyData.GetTicksForPath(owner, distance, isSpeedUp) / TimeSpan.TicksPerSecond
             };
 
             Save(path);
@@ -144,7 +146,7 @@ namespace Survival.GlobalMap.Pathway
                 if (path == null)
                     return;
 
-                _pathCalculator.AddPath(owner, _pathFinder.FindPath(path.StartMap, path.FinishMap));
+                _pathCalculator.AddPath(owner, _pathFinder.FindPath(path.Start, path.End));
             }
         }
 
@@ -157,12 +159,12 @@ namespace Survival.GlobalMap.Pathway
 
         private void Save()
         {
-            _dataService.Save(new PathDataForSave(_pathData), _saveKey);
+            _dataService.Save(_saveKey, new PathDataForSave(_pathData));
         }
 
         private void Load()
         {
-            _pathData = _dataService.Data?.PathDataForSave?.PathDatas ?? new List<PathData>();
+            _pathData = _dataService.Get<PathDataForSave>(_saveKey)?.Get() ?? new List<PathData>();
 
             var delete = new List<PathData>();
 
@@ -187,21 +189,21 @@ namespace Survival.GlobalMap.Pathway
 
         private void LoadPaths(PathDataForSave paths)
         {
-            _pathData         = paths?.PathDatas ?? new List<PathData>();
+            _pathData         = paths?.Get() ?? new List<PathData>();
             _forDelete        = new List<PathData>();
             
             foreach (var p in _pathData)
             {
                 // Routes are not saved, only their end points, so each one is found again by
                 // pathfinding after a reload.
-                _pathCalculator.AddPath(p.Owner, _pathFinder.FindPath(p.StartMap, p.FinishMap));
+                _pathCalculator.AddPath(p.Owner, _pathFinder.FindPath(p.Start, p.End));
             }
         }
 
         private void DeletePath(PathOwner owner, MapPoint finish)
         {
             var firstPaths = _pathData.FindAll(
-                p => p.Owner == owner && p.FinishMap == finish && p.Done == false &&
+                p => p.Owner == owner && p.End == finish && p.Done == false &&
                     p.CorrectSpeed < Constants.P_LINE_FIGHT_CORRECT_SPEED);
 
             // When more than one unfinished journey of this owner ends at this point, the first
@@ -210,7 +212,7 @@ namespace Survival.GlobalMap.Pathway
             if (firstPaths.Count > 1)
             {
                 var index1 = _pathData.FindIndex(
-                    p => p.Owner == owner && p.FinishMap == finish && p.Done == false &&
+                    p => p.Owner == owner && p.End == finish && p.Done == false &&
                         p.CorrectSpeed < Constants.P_LINE_FIGHT_CORRECT_SPEED);
 
                 if (_pathData[index1].OwnerType == OwnerTypes.Outdoorsman)
@@ -226,7 +228,7 @@ namespace Survival.GlobalMap.Pathway
                 {
                     var path = _pathData[i];
 
-                    if (path.Owner == owner && path.FinishMap == finish && path.Done == false)
+                    if (path.Owner == owner && path.End == finish && path.Done == false)
                     {
                         if (path.OwnerType == OwnerTypes.Outdoorsman)
                             _energyDistributor.Free(path);
@@ -364,7 +366,7 @@ namespace Survival.GlobalMap.Pathway
                 if (path.Owner != owner)
                     continue;
 
-                return path.FinishMap;
+                return path.End;
             }
 
             return default;

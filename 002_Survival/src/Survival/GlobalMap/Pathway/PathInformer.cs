@@ -28,12 +28,28 @@ namespace Survival.GlobalMap.Pathway
             _pathDistance.Invoke(owner, start, finish, GetDistance);
         }
 
+        /// <summary>
+        /// The same for a path from a given start.
+        /// </summary>
+        public void GetInfo(PathOwner owner, MapPoint start, MapPoint finish, Action<PathInfo> onInfoReady)
+        {
+            _onInfoReady = onInfoReady;
+
+            _pathDistance.Invoke(owner, start, finish, GetDistance);
+        }
+
         private void GetDistance(PathOwner owner, MapPoint finish, float distance)
         {
             var info = new PathInfo {
                 Distance = distance,
                 Finish   = finish,
-                Owner    = owner
+                Owner    = owner,
+                // The trip's seconds at the owner's speed and sped up, and the energy a speed-up takes;
+                // an island's point has its number, the raft's none.
+                PathSecond       = (int)(_energyData.GetTicksForPath(owner, distance) / TimeSpan.TicksPerSecond),
+                SpeedUpSecond    = (int)(_energyData.GetTicksForPath(owner, distance, true) / TimeSpan.TicksPerSecond),
+                EnergyForSpeedUp = _energyData.GetNeedEnergy(_energyData.GetTicksForPath(owner, distance, true)),
+                PathType         = finish.Number < 0 ? PathType.Raft : PathType.Island
             };
 
             _onInfoReady?.Invoke(info);

@@ -9,9 +9,12 @@ namespace Survival.Islands.Data
     [SerializeField]
     private MarkerData[] _markerData;
 
+    /// <summary>
+    /// The marker of the island type, or the default marker when the type has none.
+    /// </summary>
     public MarkerData GetMarkerData(IslandTypes type)
     {
-      return default(MarkerData);
+      return Array.Find(_markerData ?? new MarkerData[0], x => x.Type == type) ?? MarkerData.Default;
     }
   }
 
@@ -36,7 +39,7 @@ namespace Survival.Islands.Data
     {
       get
       {
-        return default(MarkerData);
+        return new MarkerData { Icon = "island", Marker = "island", Scale = IconScale.Normal };
       }
     }
 
@@ -47,7 +50,7 @@ namespace Survival.Islands.Data
     {
       get
       {
-        return 0.0f;
+        return Scale == IconScale.Large ? 1.5f : 1f;
       }
     }
   }

@@ -21,6 +21,10 @@ namespace Survival.Islands.Data
         public List<TrashForIsland> Trash;
         public int TimerId;
         public bool InMoving;
+        /// <summary>
+        /// The prefab the island is made from (not saved: it comes from the island's type).
+        /// </summary>
+        [NonSerialized] public GameObject islandGameObjectSource;
 
         /// <summary>
         /// Shows one-based numbers to the player, so index 0-0 reads as Archipelago 1, Island 1.

@@ -38,6 +38,13 @@ namespace Survival.Islands.Data
             return result.Picture;
         }
 
+        private static IslandPrefabs _instance;
+
+        /// <summary>
+        /// The loaded asset, for code that is not injected.
+        /// </summary>
+        public static IslandPrefabs Instance => _instance != null ? _instance : _instance = Resources.Load<IslandPrefabs>(nameof(IslandPrefabs));
+
         [Serializable]
         public class IslandResource
         {

@@ -24,6 +24,9 @@ namespace Survival.Islands.Data
         Hangar,
         Village,
         Bunker,
-        Tutorial
+        Tutorial,
+        Island,
+        Ruins,
+        PirateIsland
     }
 }

@@ -26,27 +26,33 @@ namespace Survival.Islands.Data
 
     public int GetMaxEnemiesPlacesForIsland(IslandTypes type)
     {
-      return 0;
+      return GetPlace(type)?.MaxEnemy ?? 0;
     }
 
     public int GetMaxTrashPlacesForIsland(IslandTypes type)
     {
-      return 0;
+      return GetPlace(type)?.MaxTrash ?? 0;
     }
 
     public int GetMaxContainerPlacesForIsland(IslandTypes type)
     {
-      return 0;
+      return GetPlace(type)?.MaxContainer ?? 0;
     }
 
+    /// <summary>
+    /// The limits of the island type; none (no places) when the type has no entry.
+    /// </summary>
     private IslandsEnvironmentObjects.MaxPlaces GetPlace(IslandTypes island)
     {
-      return default(IslandsEnvironmentObjects.MaxPlaces);
+      return Array.Find(_maxPlaces ?? new MaxPlaces[0], x => x.ForIsland == island);
     }
 
+    /// <summary>
+    /// Every trash that may lie on islands, each with a chance above zero.
+    /// </summary>
     public List<IslandsEnvironmentObjects.Trashes> GetAvailableTrash()
     {
-      return default(List<IslandsEnvironmentObjects.Trashes>);
+      return new List<IslandsEnvironmentObjects.Trashes>(Array.FindAll(_trashes ?? new Trashes[0], x => x.Probability > 0));
     }
 
     /// <summary>
@@ -76,6 +82,16 @@ namespace Survival.Islands.Data
       /// Stored as a whole number, not a fraction.
       /// </summary>
       public int Probability;
+
+      /// <summary>
+      /// How many of it an island gets.
+      /// </summary>
+      public Survival.Helpers.Range Count;
     }
+
+    [SerializeField]
+    private IslandDropContainers _dropContainers = new IslandDropContainers();
+
+    public IslandDropContainers DropContainers => _dropContainers;
   }
 }

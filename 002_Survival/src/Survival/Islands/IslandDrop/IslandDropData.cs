@@ -32,5 +32,11 @@ namespace Survival.Islands.IslandDrop
             var result = list.ToList();
             return result;
         }
+
+        /// <summary>
+        /// The loot boxes of ruins and of ordinary islands.
+        /// </summary>
+        public GameDtbInterface.Tables.BoxesOnIslands RuinBoxes;
+        public GameDtbInterface.Tables.BoxesOnIslands StandardBoxes;
     }
 }

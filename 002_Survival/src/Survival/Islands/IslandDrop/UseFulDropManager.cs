@@ -22,7 +22,7 @@ namespace Survival.Islands.IslandDrop
             var result = new List<ItemForAdd>(3);
             var recipes = _itemsDb.GetUnique();
             // Items with no database entry count as not owned and are always offered.
-            result.AddRange(from item in recipes where !PlayerAlreadyHasAllThings(item) select new ItemForAdd(item.Id, 1));
+            result.AddRange(from item in recipes where !PlayerAlreadyHasAllThings(item) select new ItemForAdd(item.Uid, 1));
 
             return result;
         }
@@ -41,12 +41,12 @@ namespace Survival.Islands.IslandDrop
         bool PlayerAlreadyHasAllThings(Recipe recipe)
         {
             var backpack = _playerBackpacksManager.PlayerContainer;
-            var necessaryIngredient = _itemsDb.GetItemForId(recipe.Id);
+            var necessaryIngredient = _itemsDb.GetItemForId(recipe.Uid);
             if (necessaryIngredient == null)
                 return false;
             
-            var quantity = backpack.GetItemQuantity(recipe.Id);
-            var maxQuantity = _itemsDb.GetStackSize(recipe.Id);
+            var quantity = backpack.Count(recipe.Uid);
+            var maxQuantity = _itemsDb.GetStackSize(recipe.Uid);
 
             // Only an exactly full stack counts as owned; holding more than one stack's size is
             // not equal and counts as missing.

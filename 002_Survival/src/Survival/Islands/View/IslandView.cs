@@ -20,24 +20,55 @@ namespace Survival.Islands.View
 		/// </summary>
 		public IslandPoints Island => _island;
 
+		/// <summary>
+		/// Finds the island's points and its far sprite among its children; the island's object comes from
+		/// its path.
+		/// </summary>
 		public void Initial(string islandPath)
 		{
+			_islandPath = islandPath;
+			_island = GetComponentInChildren<IslandPoints>(true);
+			_image = GetComponentInChildren<IslandSprite>(true);
 		}
 
+		/// <summary>
+		/// Shows the island as its far sprite, or not.
+		/// </summary>
 		public void SpriteOn(bool sprite)
 		{
+			if (_image != null)
+				_image.gameObject.SetActive(sprite);
 		}
 
+		/// <summary>
+		/// Only the picture of the island is shown.
+		/// </summary>
 		public void ImageOn()
 		{
+			if (Image != null)
+				Image.SetActive(true);
+			SpriteOn(false);
+			if (_island != null)
+				_island.gameObject.SetActive(false);
 		}
 
+		/// <summary>
+		/// The whole island is shown, its picture and sprite hidden.
+		/// </summary>
 		public void IslandOn()
 		{
+			if (_island != null)
+				_island.gameObject.SetActive(true);
+			if (Image != null)
+				Image.SetActive(false);
+			SpriteOn(false);
 		}
 
 		public void IslandOff()
 		{
+			if (_island != null)
+				_island.gameObject.SetActive(false);
+			SpriteOn(true);
 		}
 	}
 }

@@ -26,5 +26,17 @@ namespace Survival.Ai.Enemy.Models
             !(x == y);
 
         public string ToString() => Index;
+
+        /// <summary>
+        /// Where the enemy stands: the kind of enemy the island gives it.
+        /// </summary>
+        public EnemyIslandIndex IslandIndex = new EnemyIslandIndex();
+
+        /// <summary>
+        /// Raised when the enemy's place on the map is to be redrawn.
+        /// </summary>
+        public event Action MapUpdated;
+
+        public void UpdateMap() => MapUpdated?.Invoke();
     }
 }

@@ -26,7 +26,7 @@ namespace Survival.GlobalMap.MapView.MapGenerator
         
         [Header("MigMap\n")]
         [SerializeField] private GameObject _onMapObjects; // Острова на миникарте
-        private GameObject _islandPositions; // Координаты островов (empty)
+        [SerializeField] private GameObject _islandPositions; // Координаты островов (empty)
         [SerializeField] private GameObject _payerAnchors; // Якоря для игрока (empty)
         [SerializeField] private GameObject _enemyAnchors; // Якоря для NPC (empty)
         [SerializeField] private Transform _enemiesFolder; // уменьшить число объектов, складывать весь флот в одну папку
@@ -82,12 +82,55 @@ namespace Survival.GlobalMap.MapView.MapGenerator
         {
             _mapPoints = MapPointConfigurator.CreatePoints();
             _anchorsButtons = new UIMapButton[_payerAnchors.transform.childCount];
-            // _islandPositions is not serialized and is not assigned in this file, so this line
-            // and every other use of it depend on it being set elsewhere first.
             _islandButtons = new UIMapButton[_islandPositions.transform.childCount];
         }
 
         #region Public Behaviour
+
+        /// <summary>
+        /// Where the island at the map point (x, y) stands: the island position nearest to it on the map
+        /// (world x and z), or the point itself on a map without islands.
+        /// </summary>
+        public Vector3 GetIslandBy(int x, int y)
+        {
+            var point = new Vector3(x, 0, y);
+            var islands = _islandPositions.transform.Cast<Transform>().Select(t => t.position).ToList();
+            if (islands.Count == 0)
+                return point;
+            return islands.OrderBy(p => (new Vector2(p.x, p.z) - new Vector2(x, y)).sqrMagnitude).First();
+        }
+
+        /// <summary>
+        /// A new island's model: an ordinary island with nothing on it yet.
+        /// </summary>
+        public Islands.Data.IslandModel CreateModel() => new Islands.Data.IslandModel
+        {
+            IslandType = Islands.Data.IslandTypes.Island,
+            Enemies = new List<Survival.Ai.Enemy.Models.EnemyIndex>(),
+            Containers = new List<Islands.Data.DropContainersForIsland>(),
+            Trash = new List<DefaultNamespace.Survival.Islands.TrashForIsland>()
+        };
+
+        /// <summary>
+        /// The way from one island to the next: a random heading, between half and the whole of the
+        /// farthest distance.
+        /// </summary>
+        public Vector3 CreateVectorBetween() =>
+            Quaternion.Euler(0, UnityEngine.Random.Range(0f, 360f), 0) * Vector3.forward
+            * UnityEngine.Random.Range(IslandsFabric.MAX_DISTANCE / 2, IslandsFabric.MAX_DISTANCE);
+
+        /// <summary>
+        /// How a new island looks: one of the ordinary island kinds.
+        /// </summary>
+        public IslandGenerationInfo CreateInfo() => new IslandGenerationInfo
+        {
+            IslandType = (Islands.Data.IslandTypes)UnityEngine.Random.Range(0, (int)Islands.Data.IslandTypes.Tutorial)
+        };
+
+        /// <summary>
+        /// The map's layer of markers of that type: the layers are numbered by the types.
+        /// </summary>
+        public int GetIndex(Markers.Models.Marker.Type type) => (int)type;
 
         public Camera GetCamera()
         {
@@ -144,8 +187,8 @@ namespace Survival.GlobalMap.MapView.MapGenerator
 
         void InitializeIslands()
         {
-            InitializePoint(_payerAnchors.transform, MapPointType.Player);
-            InitializePoint(_enemyAnchors.transform, MapPointType.Enemy);
+            InitializePoint(_payerAnchors.transform, MapPointType.PlayerAnchor);
+            InitializePoint(_enemyAnchors.transform, MapPointType.EnemyAnchor);
             _playerUIPin = GameObject.FindObjectOfType<UIPin>(true);
         }
 

@@ -1,3 +1,4 @@
+using Survival.GlobalMap.Data;
 using UnityEngine;
 
 namespace Survival.GlobalMap.MapView.MapGenerator
@@ -7,5 +8,11 @@ namespace Survival.GlobalMap.MapView.MapGenerator
     /// </summary>
     public class MovableMapThing : MonoBehaviour
     {
+        /// <summary>
+        /// The map point (anchor) it stands at.
+        /// </summary>
+        public MapPoint Point = MapPoint.DefaultPoint;
+
+        public MapPoint ToButtonPlacement() => Point;
     }
 }

@@ -1,3 +1,5 @@
+using Survival.GlobalMap.Data;
+
 namespace Survival.GlobalMap.MapView.MapGenerator
 {
     /// <summary>
@@ -5,5 +7,11 @@ namespace Survival.GlobalMap.MapView.MapGenerator
     /// </summary>
     public class StartPlace
     {
+        /// <summary>
+        /// Whether the game is still loading, while the start place stands for the player's place.
+        /// </summary>
+        public bool IsLoading;
+
+        public MapPoint MapPoint = MapPoint.DefaultPoint;
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using DG.Tweening;
 using Survival.GlobalMap.MapView.MapPin.Data;
 using UnityEngine;
 using Zenject;
@@ -180,6 +181,15 @@ namespace Survival.GlobalMap.MapView.MapPin
         private bool InY(float y)
         {
             return y > _minScreen.y && y < _maxScreen.y;
+        }
+
+        /// <summary>
+        /// Moves the pin of that type to the point over the time given.
+        /// </summary>
+        public void Move(int type, Vector3 to, TimeSpan time)
+        {
+            var hook = _pinHooks.FirstOrDefault(p => (int)p.Data.Type == type);
+            hook?.Data.Point.DOMove(to, (float)time.TotalSeconds);
         }
     }
 }

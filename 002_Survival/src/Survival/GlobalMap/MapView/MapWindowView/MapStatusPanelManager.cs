@@ -29,8 +29,8 @@ namespace Survival.GlobalMap.MapView.MapWindowView
 			this.ChangeLocation(this._point);
 			// The characteristics are looked up by the names held in ENERGY_NAME and
 			// ENERGY_TIMER_NAME, so those keys must match what the characteristic manager holds.
-			this._energy = this._characteristicManager.Current("Energy");
-			this._energyTimer = this._characteristicManager.Current("EnergyTimer");
+			this._energy = this._characteristicManager.GetCharacteristic("Energy");
+			this._energyTimer = this._characteristicManager.GetCharacteristic("EnergyTimer");
 		}
 
 		public void Detach()
@@ -45,20 +45,23 @@ namespace Survival.GlobalMap.MapView.MapWindowView
 		public void Listen()
 		{
 			this._view.ShowShopButton();
-			this._energy.OnChange += this.OnEnergyChange;
+			this._energy.Listen(this.OnEnergyChange);
 			// The handler is invoked once right away, so the bar shows the current energy before
 			// any change event arrives.
 			this.OnEnergyChange(this._energy.Value, this._energy.Min, this._energy.Max);
-			this._energyTimer.OnChange += this.OnEnergyTimerChange;
+			this._energyTimer.Listen(this.OnEnergyTimerChange);
 			this.OnEnergyTimerChange(this._energyTimer.Value, this._energyTimer.Min, this._energyTimer.Max);
 		}
 
 		private void ChangeLocation(MapPoint point)
 		{
+			this._point = point;
+			this._view.SetLocationText(point.Name);
 		}
 
 		private void OnLanguageChange()
 		{
+			this.ChangeLocation(this._point);
 		}
 
 		/// <summary>
@@ -68,16 +71,18 @@ namespace Survival.GlobalMap.MapView.MapWindowView
 		public void Unlisten()
 		{
 			this._view.Unlisten();
-			this._energy.OnChange -= this.OnEnergyChange;
-			this._energyTimer.OnChange -= this.OnEnergyTimerChange;
+			this._energy.Unlisten();
+			this._energyTimer.Unlisten();
 		}
 
 		private void OnEnergyChange(int value, int min, int max)
 		{
+			this._view.SetEnergy(value, max);
 		}
 
 		private void OnEnergyTimerChange(int value, int min, int max)
 		{
+			this._view.SetTimer(value);
 		}
 
 		// Token: 0x04001E1B RID: 7707

@@ -24,6 +24,16 @@ namespace Survival.GlobalMap.MapView.Other {
             gameObject.SetActive(false);
         }
 
+        /// <summary>
+        /// Raised when the button is clicked.
+        /// </summary>
+        public event System.Action OnClickWhenClick;
+
+        protected override void Click() {
+            base.Click();
+            OnClickWhenClick?.Invoke();
+        }
+
         private void SetValue(int value) {
             _value.text = value.ToString();
         }

@@ -49,25 +49,53 @@ namespace Survival.GlobalMap.MapView.Other
 			this._press = press;
 		}
 
+		/// <summary>
+		/// Listens to the press going down and to the click on release; nulls clear both.
+		/// </summary>
+		public virtual void ListenButtonUp(Action down, Action up)
+		{
+			this._press = down == null ? null : pressed => { if (pressed) down(); };
+			this._callback = up;
+		}
+
 		public virtual void Unlisten()
 		{
+			this._callback = null;
+			this._callbackWithUid = null;
+			this._callbackWithIndex = null;
+			this._callbackWithId = null;
+			this._press = null;
 		}
 
 		private void OnMouseDown()
 		{
+			this._press?.Invoke(true);
+			this._timeToNoClick = Time.time + MapView.Constants.CLICK_TIME;
 		}
 
+		/// <summary>
+		/// A release within the click time of the press is a click.
+		/// </summary>
 		private void OnMouseUp()
 		{
+			this._press?.Invoke(false);
+			if (Time.time <= this._timeToNoClick)
+				this.Click();
 		}
 
 		private bool IsListen()
 		{
-			return default(bool);
+			return this._callback != null || this._callbackWithUid != null || this._callbackWithIndex != null || this._callbackWithId != null;
 		}
 
 		private void Click()
 		{
+			if (!this.IsListen())
+				return;
+			this._callback?.Invoke();
+			this._callbackWithUid?.Invoke(this._uid);
+			this._callbackWithIndex?.Invoke(this._index);
+			this._callbackWithId?.Invoke(this._id);
 		}
 
 		// Token: 0x04001E12 RID: 7698

@@ -17,6 +17,21 @@ namespace Survival.GlobalMap.Pathway.Data {
         public long FinishTime;
         public long? SpeedUpTime;
 
+        public OwnerTypes OwnerType;
+        public int OwnerId;
+        public int Energy;
+        /// <summary>
+        /// How many times faster than planned the journey goes (5 when sped up).
+        /// </summary>
+        public int CorrectSpeed;
+        public bool Done;
+        public bool ForDelete;
+        /// <summary>
+        /// Seconds after the start before the journey moves.
+        /// </summary>
+        public long Delay;
+        public PathTypes Type;
+
         public override string ToString() {
             var timeNow = DateTimeOffset.Now.ToUnixTimeSeconds();
             // Negative once the finish time has passed, e.g. finish 100 at now 130 gives -30.

@@ -9,6 +9,13 @@ namespace Survival.GlobalMap.Pathway.Data {
     public class PathDataForSave {
         public PathData[] Datas;
 
+        public PathDataForSave() {
+        }
+
+        public PathDataForSave(List<PathData> datas) {
+            Set(datas);
+        }
+
         public List<PathData> Get() {
             // A missing array, as after deserialising a save with no paths, gives an empty list.
             return (Datas ?? new PathData[] {}).ToList();

@@ -1,3 +1,4 @@
+using Survival.GlobalMap.Data;
 using UnityEngine;
 
 namespace Survival.GlobalMap.Pathway.Data
@@ -10,5 +11,13 @@ namespace Survival.GlobalMap.Pathway.Data
         public int PathSecond;
         public int EnergyForSpeedUp;
         public int SpeedUpSecond;
+
+        public float Distance;
+        public MapPoint Finish;
+        public PathOwner Owner;
+        /// <summary>
+        /// What lies at the finish: an island, an enemy or the raft.
+        /// </summary>
+        public PathType PathType;
     }
 }

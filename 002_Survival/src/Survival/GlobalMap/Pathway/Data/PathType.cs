@@ -12,5 +12,9 @@ namespace Survival.GlobalMap.Pathway.Data
 		PlayerSpeedUp,
 		Raft,
 		Raider,
+		Normal,
+		Other,
+		Island,
+		Enemy,
     }
 }

@@ -1,6 +1,7 @@
 namespace Survival.GlobalMap.Pathway.View {
     using System;
     using System.Collections.Generic;
+    using Markers.Models;
     using Survival.GlobalMap.Data;
     using Survival.GlobalMap.MapView.MapGenerator;
     using Survival.GlobalMap.MapView.Other;

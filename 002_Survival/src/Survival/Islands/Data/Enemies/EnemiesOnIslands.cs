@@ -33,5 +33,13 @@ namespace Survival.Islands.Data.Enemies
     public override void Clear()
     {
     }
+
+    /// <summary>
+    /// How many enemies neutral and aggressive islands get, and the most of each.
+    /// </summary>
+    public Survival.Helpers.SettingValue<int> CountNeutral = new Survival.Helpers.SettingValue<int>();
+    public EnemiesOnIsland Neutral = new EnemiesOnIsland();
+    public Survival.Helpers.SettingValue<int> CountAggressive = new Survival.Helpers.SettingValue<int>();
+    public EnemiesOnIsland Aggressive = new EnemiesOnIsland();
   }
 }

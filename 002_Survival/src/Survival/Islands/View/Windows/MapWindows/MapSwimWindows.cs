@@ -34,7 +34,7 @@ namespace Survival.Islands.View.Windows.MapWindows
 
             // The window opens from the path callback, so the stored fields must be set before
             // ShowPath runs.
-            _pathInformer.ShowPath(owner, goal, ShowSwimWindow);
+            _pathInformer.GetInfo(owner, goal, ShowSwimWindow);
         }
         public void OpenWindow(PathOwner owner, MapPoint start, MapPoint goal,Action<bool> onSwim)
         {
@@ -43,7 +43,7 @@ namespace Survival.Islands.View.Windows.MapWindows
             _start = start;
             _owner = owner;
 
-            _pathInformer.ShowPath(owner, start, goal, ShowSwimWindow);
+            _pathInformer.GetInfo(owner, start, goal, ShowSwimWindow);
         }
         /// <summary>
         /// Path types not listed here open nothing.
@@ -66,7 +66,7 @@ namespace Survival.Islands.View.Windows.MapWindows
         private void IslandWindow(PathInfo info)
         {
             // A path owner that is not SomeShip reaches the window as null.
-            SomeShip pathOwner = _owner as SomeShip;
+            SomeShip pathOwner = (object)_owner as SomeShip;
             _windowsController.SetValueAndOpenWindow(new SwimIslandWindows.Value(pathOwner, _start,_goal, info, OnSwim));
         }
         /// <summary>
@@ -85,6 +85,7 @@ namespace Survival.Islands.View.Windows.MapWindows
         /// </summary>
         private void OnSwim(bool isSpeedUp)
         {
+            _createPath.Dispatch(_owner, _start, _goal, isSpeedUp);
             _onSwim(isSpeedUp);
         }
     }

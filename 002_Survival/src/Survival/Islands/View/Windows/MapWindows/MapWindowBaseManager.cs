@@ -20,8 +20,31 @@ namespace Survival.Islands.View.Windows.MapWindows
         private Action<bool> _onSwim;
         protected int _energy;
 
+        /// <summary>
+        /// Go sets off at the planned speed, acceleration sped up (when the energy for it can be spent);
+        /// back and both close buttons close.
+        /// </summary>
         public override void Listen()
         {
+            _view.Listen(() => Swim(false), () => Swim(true), Close);
+            _onBack.Subscribe(Close);
+        }
+        public override void Unlisten()
+        {
+            _view.Unlisten();
+            _onBack.Unsubscribe(Close);
+        }
+        private void Swim(bool isSpeedUp)
+        {
+            if (isSpeedUp && !_energyDistributor.SpendEnergy(_energy))
+            {
+                LowEnergy();
+                return;
+            }
+            if (isSpeedUp) OnAcceleration();
+            else OnGo();
+            Close();
+            _onSwim?.Invoke(isSpeedUp);
         }
         protected virtual void OnAcceleration()
         {
@@ -30,27 +53,33 @@ namespace Survival.Islands.View.Windows.MapWindows
         {
         }
         
+        /// <summary>
+        /// Not enough energy to speed up: only the planned trip is offered.
+        /// </summary>
         private void LowEnergy()
         {
+            _view.ShowGoButton(true);
         }
         private void SetEnergy(int valueEnergy)
         {
+            _view.SetNeededEnergy(valueEnergy);
         }
         private void SetTimes(int acc, int go)
         {
+            _view.SetTimes(acc, go);
         }
         
         /// <summary>
-        /// Setting a null window closes whatever window is shown.
+        /// Closes the window shown on top.
         /// </summary>
         protected void Close()
         {
-            _windows.SetWindow(null);
+            _windows.Close();
         }
 
         public void Open(MapWindowValue value)
         {
-            _windows.SetWindow(_view);
+            _windows.Open(this);
             _onSwim = value.OnSwim;
             
             _view.togle.isOn = value.IsFastSwimming;

@@ -17,6 +17,11 @@ namespace Survival.Islands.View.Windows.MapWindows
         [SerializeField] private Text _timeToGo;
         [SerializeField] private Text _timeToAcc;
         [SerializeField] private GameObject _goTimer;
+        /// <summary>
+        /// The fast trip switch and the sail timer.
+        /// </summary>
+        public Toggle togle;
+        public TimerIsland timerIsland;
         
         [Header("Slots"),SerializeField] private UIUpgradableResultSlot[] _trophies;
         

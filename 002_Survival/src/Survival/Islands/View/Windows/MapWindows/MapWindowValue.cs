@@ -11,5 +11,9 @@ namespace Survival.Islands.View.Windows.MapWindows
         public int AccelerationTime;
         public int GoTime;
         public Action<bool> OnSwim;
+        /// <summary>
+        /// Whether the window opens for the fast trip.
+        /// </summary>
+        public bool IsFastSwimming;
     }
 }

@@ -16,5 +16,7 @@ namespace Survival.Islands.View.Windows.MapWindows.SwimHomeRaft
         {
             _view.Listen(OnGo, OnAcceleration, _signalBus.Fire<Acme.Gui.Signals.OnBack>);
         }
+
+        private readonly SignalBus _signalBus;
     }
 }

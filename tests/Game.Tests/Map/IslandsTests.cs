@@ -1,0 +1,124 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using Acme.Cloud.DataService.Interfaces;
+using Adrvertise;
+using DefaultNamespace.Survival.Islands;
+using Markers.Models;
+using Markers.Signals;
+using Observer;
+using Other;
+using Start;
+using Survival.Ai.Enemy;
+using Survival.Ai.Enemy.Models;
+using Survival.Components;
+using Survival.Controllers;
+using Survival.GlobalMap;
+using Survival.GlobalMap.Data;
+using Survival.GlobalMap.MapView.MapGenerator;
+using Survival.GlobalMap.Pathway;
+using Survival.GlobalMap.Pathway.Data;
+using Survival.Helpers;
+using Survival.Islands;
+using Survival.Islands.Data;
+using Survival.Islands.View;
+using Survival.Islands.View.Windows.MapWindows;
+using Survival.Models;
+using Survival.Signals;
+using Survival.Widgets.UI.Button;
+using UnityEngine;
+using Xunit;
+using Zenject;
+
+namespace Game.Tests.Map
+{
+    public class IslandsTests
+    {
+        private const BindingFlags Private = BindingFlags.Instance | BindingFlags.NonPublic;
+        private readonly Host _host = new Host();
+        private readonly DiContainer _container;
+
+        public IslandsTests()
+        {
+            EngineLoop.Reset();
+            _host.Load("GameScene");
+            _container = _host.Context.Container;
+        }
+
+        private static T Get<T>(object target, string field) => (T)target.GetType().GetField(field, Private).GetValue(target);
+
+        private static Transform Add(Transform parent, string name, Vector3 position)
+        {
+            var child = new GameObject(name).transform;
+            child.SetParent(parent);
+            child.localPosition = position;
+            return child;
+        }
+
+        [Fact]
+        public void SwimmingToAnIslandOpensItsWindowAndGoTravelsTheMapsPathFromThePlayersIsland()
+        {
+            // Two islands on the map the path finder stands on; the player is at the first.
+            var islands = Get<GameObject>(Get<MapIslandGenerator>(_container.Resolve<PathFinder>(), "_mapIslandGenerator"), "_islandPositions").transform;
+            Add(islands, "0", Vector3.zero);
+            Add(islands, "1", new Vector3(30, 0, 40));
+            _container.Resolve<EnergyData>().Speed = 5;
+            _container.Resolve<PlayerPositionManager>().SetPosition(new Vector3(1, 0, 2));
+            MapPoint? created = null;
+            var done = false;
+            _container.Resolve<PathCreated>().Subscribe((owner, point) => created = point);
+            _container.Resolve<PathDone>().Subscribe((owner, point) => done = true);
+            bool? speedUp = null;
+
+            _container.Resolve<MapSwimWindows>().OpenWindow(PathOwner.Player, new MapPoint(29, 41) { Number = 1 }, s => speedUp = s);
+            Assert.True(_container.Resolve<SwimIslandWindows>().IsShown);
+            Get<UISimpleButton>(_container.Resolve<MapWindowBaseView>(), "_goButton").OnButton();
+
+            Assert.False(speedUp);
+            Assert.False(_container.Resolve<SwimIslandWindows>().IsShown);
+            Assert.Equal(new MapPoint(1, 2), created.Value);
+            // The route runs from island to island: halfway is the middle of the 50 units between them,
+            // which take 10 seconds at the player's speed; the journey has only begun.
+            Assert.Equal(new Vector3(15, 0, 20), _container.Resolve<PathCalculator>().GetPoint(PathOwner.Player, 0.5));
+            var path = _container.Resolve<IDataService>().Get<PathDataForSave>("PathController_SAVE_PATH_0").Get().Single();
+            Assert.Equal(10, path.FinishTime - path.StartTime);
+            Assert.Equal(new MapPoint(29, 41), path.End);
+            Assert.False(done);
+        }
+
+        [Fact]
+        public void AnIslandMadeFromItsModelStandsAtItsPositionAndSpawnsAMarkedResourceOnEachResourcePlace()
+        {
+            // What the survival installers (still out) bind for an island's manager.
+            var generator = ScriptableObject.CreateInstance<ItemGenerator>();
+            typeof(ItemGenerator).GetField("_generators", Private).SetValue(generator,
+                new List<PickableRandom> { new PickableRandom { Id = "stone", ChanceToSpawn = 1 } });
+            _container.BindInstance(generator);
+            _container.Bind<ListenMarker>().AsSingle();
+            _container.Bind<UnlistenMarker>().AsSingle();
+            _container.Bind<PlayerOnIsland>().AsSingle();
+            foreach (var type in new[] { typeof(MovementController), typeof(Shading), typeof(MapComplexStarter), typeof(AnalyticsRaft),
+                         typeof(ObserverManager), typeof(InterstitialController), typeof(EnemyFabric), typeof(MusicPlayer) })
+                _container.Bind(type).FromInstance(null);
+            var markers = new List<Marker>();
+            _container.Resolve<ListenMarker>().Listen(markers.Add);
+            var prefab = new GameObject("Island");
+            var environment = prefab.AddComponent<EnvironmentModel>();
+            typeof(EnvironmentModel).GetField("_placesForResources", Private).SetValue(environment,
+                new[] { Add(prefab.transform, "Shore", new Vector3(2, 0, 0)), Add(prefab.transform, "Hill", new Vector3(0, 1, 3)) });
+            var model = new IslandModel { Index = new Index(0, 1), id = "0-1", IslandType = IslandTypes.Island, Position = new Vector3(30, 0, 40),
+                Enemies = new List<EnemyIndex>(), Containers = new List<DropContainersForIsland>(), Trash = new List<TrashForIsland>(),
+                islandGameObjectSource = prefab };
+
+            var island = _container.Resolve<IslandsFabric>().CreateFromModel(model, null);
+            island.ResSpawing();
+
+            Assert.Same(model, island.GetModel());
+            Assert.Equal(new Vector3(30, 0, 40), island.IslandView.transform.position);
+            var resources = island.IslandView.GetComponentsInChildren<PickableComponent>();
+            Assert.Equal(new[] { "stone", "stone" }, resources.Select(r => r.ResourceLink));
+            Assert.Equal(new[] { new Vector3(32, 0, 40), new Vector3(30, 1, 43) }, resources.Select(r => r.transform.position));
+            Assert.Equal(new[] { "stone", "stone" }, markers.Select(m => m.Uid));
+        }
+    }
+}
