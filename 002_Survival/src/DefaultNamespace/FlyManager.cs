@@ -116,12 +116,21 @@ namespace DefaultNamespace
             _isNowFly = false;
         }
 
+        public event Action OnFlyUp
+        {
+            add => _onFlyUp += value;
+            remove => _onFlyUp -= value;
+        }
+
+        public event Action OnLanding
+        {
+            add => _onLanding += value;
+            remove => _onLanding -= value;
+        }
+
         /// <summary>
-        /// Raised as the player flies up and as they land (beside the listeners given to Listen), and
-        /// whether the player is flying now.
+        /// Whether the player is flying now.
         /// </summary>
-        public event Action FlyUp { add => _onFlyUp += value; remove => _onFlyUp -= value; }
-        public event Action Landing { add => _onLanding += value; remove => _onLanding -= value; }
         public bool FlyHere => _isNowFly;
     }
 }

@@ -72,8 +72,8 @@ namespace Other
             _fadingVolumeRandomSounds = _volumeRandomSounds;
             _fadingVolumeRandomSoundsSign = 1.0f;
 
-            _flyManager.FlyUp += OnFlyUp;
-            _flyManager.Landing += OnLanding;
+            _flyManager.OnFlyUp += OnFlyUp;
+            _flyManager.OnLanding += OnLanding;
 
             _monsterManager.Summon += OnMonsterSummon;
             _monsterManager.MonsterLeave += OnMonsterLeave;
@@ -83,8 +83,8 @@ namespace Other
 
         private void OnDestroy()
         {
-            _flyManager.FlyUp -= OnFlyUp;
-            _flyManager.Landing -= OnLanding;
+            _flyManager.OnFlyUp -= OnFlyUp;
+            _flyManager.OnLanding -= OnLanding;
             
             _monsterManager.Summon -= OnMonsterSummon;
             _monsterManager.MonsterLeave -= OnMonsterLeave;

@@ -89,7 +89,8 @@ namespace Game.Tests.Map
         [Fact]
         public void AnIslandMadeFromItsModelStandsAtItsPositionAndSpawnsAMarkedResourceOnEachResourcePlace()
         {
-            // What the survival installers (still out) bind for an island's manager.
+            // What the survival installers (still out) bind for an island's manager: those the scene does not
+            // bind yet stand empty.
             var generator = ScriptableObject.CreateInstance<ItemGenerator>();
             typeof(ItemGenerator).GetField("_generators", Private).SetValue(generator,
                 new List<PickableRandom> { new PickableRandom { Id = "stone", ChanceToSpawn = 1 } });
@@ -99,7 +100,10 @@ namespace Game.Tests.Map
             _container.Bind<PlayerOnIsland>().AsSingle();
             foreach (var type in new[] { typeof(MovementController), typeof(Shading), typeof(MapComplexStarter), typeof(AnalyticsRaft),
                          typeof(ObserverManager), typeof(InterstitialController), typeof(EnemyFabric), typeof(MusicPlayer) })
-                _container.Bind(type).FromInstance(null);
+            {
+                try { typeof(DiContainer).GetMethod("Resolve", new System.Type[0]).MakeGenericMethod(type).Invoke(_container, null); }
+                catch (TargetInvocationException) { _container.Bind(type).FromInstance(null); }
+            }
             var markers = new List<Marker>();
             _container.Resolve<ListenMarker>().Listen(markers.Add);
             var prefab = new GameObject("Island");
