@@ -18,10 +18,12 @@ namespace Survival.MapEvents
         
         public void OnBeforeSerialize()
         {
+            _jsons = (List ?? new List<EventData>()).ConvertAll(e => new EventJson { U = e.Uid, S = e.IsStart, T = e.EndTime, R = e.Rewards, D = e.DublonPrice });
         }
 
         public void OnAfterDeserialize()
         {
+            List = (_jsons ?? new List<EventJson>()).ConvertAll(j => new EventData { Uid = j.U, IsStart = j.S, EndTime = j.T, Rewards = j.R, DublonPrice = j.D, Required = new int[0] });
         }
     }
 }
