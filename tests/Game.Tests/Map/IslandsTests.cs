@@ -124,5 +124,24 @@ namespace Game.Tests.Map
             Assert.Equal(new[] { new Vector3(32, 0, 40), new Vector3(30, 1, 43) }, resources.Select(r => r.transform.position));
             Assert.Equal(new[] { "stone", "stone" }, markers.Select(m => m.Uid));
         }
+
+        [Fact]
+        public void OnAMapWithoutIslandsAPathRunsBetweenThePointsAndASwimToTheRaftOpensNoIslandWindow()
+        {
+            _container.Resolve<PlayerPositionManager>().SetPosition(new Vector3(3, 0, 4));
+            PathInfo info = null;
+            var created = false;
+            _container.Resolve<PathCreated>().Subscribe((owner, point) => created = true);
+            bool? speedUp = null;
+
+            _container.Resolve<PathInformer>().GetInfo(PathOwner.PlayerRaft, new MapPoint(33, 44), i => info = i);
+            _container.Resolve<MapSwimWindows>().OpenWindow(PathOwner.PlayerRaft, new MapPoint(33, 44), s => speedUp = s);
+
+            Assert.Equal(50f, info.Distance, 3);
+            Assert.Equal(PathType.Raft, info.PathType);
+            Assert.False(_container.Resolve<SwimIslandWindows>().IsShown);
+            Assert.Null(speedUp);
+            Assert.False(created);
+        }
     }
 }
