@@ -2,6 +2,7 @@ using Acme.Cloud.DataService.Interfaces;
 using Survival.Islands;
 using Survival.Islands.Data;
 using Survival.GlobalMap.Data;
+using UnityEngine;
 
 namespace Survival.GlobalMap
 {
@@ -28,7 +29,7 @@ namespace Survival.GlobalMap
     {
       get
         {
-            return null;
+            return "available.places";
         }
     }
 
@@ -36,28 +37,63 @@ namespace Survival.GlobalMap
     {
       get
         {
-            return null;
+            return _places;
         }
     }
 
+    /// <summary>
+    /// Opens the islands the quest opens (adding those not yet among the places).
+    /// </summary>
     private void TryOpenIsland(string quest)
     {
+      foreach (var island in _islandsSystem.Islands)
+      {
+        if (island.QuestForOpen != quest)
+          continue;
+        if (_places.GetIsland(island.Island) == null)
+          _places.AddIsland(new PlaceIndex { Index = island.Island });
+        _places.SetIslandOpen(island.Island);
+      }
+      Save();
     }
 
     public void Save()
     {
+      _dataService.SaveString(SaveKey, JsonUtility.ToJson(_places));
     }
 
+    /// <summary>
+    /// The saved places, or the first ones when none are saved.
+    /// </summary>
     public void Load()
     {
+      if (_dataService.HasKey(SaveKey))
+        _places = JsonUtility.FromJson<AvailablePlaces>(_dataService.GetObject(SaveKey));
+      else
+        AddFirstPlaces();
     }
 
     public void Clear()
     {
+      _dataService.RemoveKey(SaveKey);
+      _places = null;
     }
 
+    /// <summary>
+    /// The map's islands, regions and anchors as they stand at the start: those marked open are open.
+    /// </summary>
     public void AddFirstPlaces()
     {
+      _places = JsonUtility.FromJson<AvailablePlaces>("{\"_islands\":[],\"_anchors\":[],\"_regions\":[]}");
+      foreach (var island in _islandsSystem.Islands)
+      {
+        _places.AddIsland(new PlaceIndex { Index = island.Island, IsOpen = island.Open });
+        if (_places.GetRegion(island.Region) == null)
+          _places.AddRegion(new PlaceInt { UID = island.Region, IsOpen = island.Open });
+        if (_places.GetAnchor(island.Anchor) == null)
+          _places.AddAnchor(new PlaceInt { UID = island.Anchor, RegionOwnerUID = island.Region, IsOpen = island.Open });
+      }
+      Save();
     }
 
     /// <summary>
@@ -65,7 +101,7 @@ namespace Survival.GlobalMap
     /// </summary>
     public bool IslandIsOpen(Index island)
     {
-      return false;
+      return _places != null && _places.IslandIsOpen(island);
     }
 
     /// <summary>
@@ -73,11 +109,13 @@ namespace Survival.GlobalMap
     /// </summary>
     public void VisitIsland(Index island)
     {
+      if (_places != null && _places.VisitIsland(island))
+        Save();
     }
 
     public override string ToString()
     {
-      return default(string);
+      return _places?.ToString();
     }
 
   }

@@ -41,6 +41,8 @@ namespace Survival.GlobalMap.Data
 
         [Inject] public PlayerPositionManager PlayerManager { get; private set; }
 
+        public IReadOnlyList<ModelIsland> Islands => _islands;
+
         public ModelIsland GetIsland(Index index) => _islands.FirstOrDefault(i => i.Island == index);
 
         /// <summary>
