@@ -89,12 +89,10 @@ namespace Game.Tests.Map
         [Fact]
         public void AnIslandMadeFromItsModelStandsAtItsPositionAndSpawnsAMarkedResourceOnEachResourcePlace()
         {
-            // What the survival installers (still out) bind for an island's manager: those the scene does not
-            // bind yet stand empty.
-            var generator = ScriptableObject.CreateInstance<ItemGenerator>();
-            typeof(ItemGenerator).GetField("_generators", Private).SetValue(generator,
+            // The pickables' generator gives stones; what the survival installer (still out) binds for an
+            // island's manager stands empty where the scene does not bind it yet.
+            typeof(ItemGenerator).GetField("_generators", Private).SetValue(_container.Resolve<ItemGenerator>(),
                 new List<PickableRandom> { new PickableRandom { Id = "stone", ChanceToSpawn = 1 } });
-            _container.BindInstance(generator);
             _container.Bind<ListenMarker>().AsSingle();
             _container.Bind<UnlistenMarker>().AsSingle();
             _container.Bind<PlayerOnIsland>().AsSingle();

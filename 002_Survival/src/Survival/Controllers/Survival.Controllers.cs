@@ -30,7 +30,7 @@ using Zenject;
 
 namespace Survival.Controllers;
 
-public class PlayerManager : IInitializable
+public class PlayerManager
 {
 	// Fields
 	private readonly IDataService _dataService;
@@ -67,7 +67,11 @@ public class PlayerManager : IInitializable
 
 	// Methods
 
-	public void Initialize()
+	/// <summary>
+	/// The player loads as it is made, so the containers are there for whoever is made after it.
+	/// </summary>
+	[Inject]
+	private void Initialize()
 	{
 		Load();
 	}
@@ -111,8 +115,8 @@ public class PlayerManager : IInitializable
 			Level = 1,
 			Containers = new List<StorageJson>
 			{
-				new StorageJson { U = "backpack", C = new CellData[15] },
-				new StorageJson { U = "belt", C = new CellData[3] }
+				new StorageJson { U = "backpack", C = Enumerable.Range(0, 15).Select(_ => new CellData()).ToArray() },
+				new StorageJson { U = "belt", C = Enumerable.Range(0, 3).Select(_ => new CellData()).ToArray() }
 			},
 			Container = new CellJson { U = "backpack", Backpack = "backpack" },
 			RecipeUids = new List<string>(),
@@ -151,6 +155,30 @@ public class PlayerManager : IInitializable
 	/// Keeps when the statuses last replenished, for the time away to count.
 	/// </summary>
 	public void SaveReplenishRestoreTime() => _dataService.SetLong(REPLENISH_KEY, _timeProvider.GetTime());
+
+	private readonly Dublons.Signals.DublonSignals _dublonSignals;
+
+	/// <summary>
+	/// Gives the player dublons (gold under the save's name), saves when asked, and tells the counter the old and new
+	/// balance when asked.
+	/// </summary>
+	public void AddGold(int value, bool save, bool silent) => SetGold(_player.Dublon + value, save, silent);
+
+	public void SubtractGold(int value, bool save, bool silent) => SetGold(_player.Dublon - value, save, silent);
+
+	private void SetGold(int value, bool save, bool silent)
+	{
+		var old = _player.Dublon;
+		_player.Dublon = value;
+		if (save)
+			SaveData();
+		if (!silent)
+			_dublonSignals.Refresh.Fire(old, value);
+	}
+	/// <summary>
+	/// The player's level.
+	/// </summary>
+	public int Level => _player.Level;
 }
 
 public class CollectorController : MonoBehaviour

@@ -17,9 +17,14 @@ namespace Things.Models
         [SerializeField] private List<Recipe> _recipes = new List<Recipe>();
 
         /// <summary>
-        /// The uids of the containers an old save held, in their saved order.
+        /// The uids of the containers an old save held, in their saved order (the backpack, the ammo and
+        /// the belt at 12, 13 and 14, as the save's migration reads them).
         /// </summary>
-        public List<string> Containers = new List<string>();
+        public List<string> Containers = new List<string>
+        {
+            "stuffer", "pocket_3", "pocket_4", "pocket_2", "pocket_5", "pocket_9", "pocket_8", "pocket_6", "pocket_7",
+            "pocket_10", "pocket_11", "pocket_1", "inventory", "pocket_0", "belt", "life_support", "pocket_12", "medecine_box"
+        };
 
         public static Items Instance => _instance != null ? _instance : _instance = Resources.Load<Items>(nameof(Items));
 
@@ -76,5 +81,10 @@ namespace Things.Models
         /// </summary>
         public List<Recipe> GetUnique() =>
             _recipes.GroupBy(r => r.Result?.Thing.Value ?? r.Uid).Select(g => g.First()).ToList();
+
+        /// <summary>
+        /// The items of a kind (its number).
+        /// </summary>
+        public List<Item> GetByType(int type) => _list.FindAll(x => x != null && (int)x.Kind == type);
     }
 }

@@ -264,5 +264,10 @@ namespace Acme.Gui.Controllers
             window.Open(value);
             Open((AbstractWindowManager)window);
         }
+
+        /// <summary>
+        /// Answers whether the player is (true) or is not (false) at the last window, the game under every window.
+        /// </summary>
+        public void InLastWindow(bool value, Action<bool> result) => result?.Invoke(!IsAnyWindowOpened == value);
     }
 }

@@ -37,6 +37,12 @@ namespace DefaultNamespace.AdvancedShop.AdvancedShopWorker
 
         public void Buy(string iapUid)
         {
+            if (_listeners.TryGetValue(iapUid, out var listener))
+            {
+                listener();
+                return;
+            }
+
             _currentUid = iapUid;
             // Store-window purchases always show a popup and report to no outside callback.
             _buyer.Buy(iapUid, OnBuyFromOtherPlace, "STORE_WINDOW (Магазин)");
@@ -250,6 +256,30 @@ namespace DefaultNamespace.AdvancedShop.AdvancedShopWorker
         public void Buy(BuyIapSignalData data)
         {
             Buy(data.Uid, _selectedPlace ?? "offer", data.OnResult);
+        }
+
+        private readonly System.Collections.Generic.Dictionary<string, Action> _listeners =
+            new System.Collections.Generic.Dictionary<string, Action>();
+
+        /// <summary>
+        /// A buy of that product from the store window goes to the listener (an offer that sells it its own way).
+        /// </summary>
+        public void Listen(string iapUid, Action onBuy) => _listeners[iapUid] = onBuy;
+
+        private readonly global::Survival.Signals.AddQuantityExperience _addQuantityExperience;
+
+        /// <summary>
+        /// Gives the player experience (bought, or watched for).
+        /// </summary>
+        public void AddExpFromAdvert(int exp) => _addQuantityExperience.Dispatch(exp);
+
+        /// <summary>
+        /// A purchase the store restores: its rewards are given when it was paid.
+        /// </summary>
+        public void BuyFromRestore(Goods goods, Response response, string place)
+        {
+            if (response.Success)
+                _buyer.GiveReward(goods, place);
         }
     }
 }

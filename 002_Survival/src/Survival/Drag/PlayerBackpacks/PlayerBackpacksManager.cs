@@ -411,5 +411,10 @@ namespace Survival.Drag.PlayerBackpacks
 		/// The player's own things: backpack, belt and equipment together.
 		/// </summary>
 		public StackContainer PlayerContainer => _combinedContainer;
+
+		/// <summary>
+		/// The extendable backpack's storage, as the big backpack offer looks at it.
+		/// </summary>
+		public Storage PlayerBackpacksContainer => Extend as Storage;
 	}
 }
