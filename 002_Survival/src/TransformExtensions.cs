@@ -54,10 +54,11 @@ public static class TransformExtensions
     }
 
     /// <summary>
-    /// The object's component of the type, added when it has none.
+    /// The object's component of that type, added first when it has none.
     /// </summary>
     public static T GetOrAddComponent<T>(this GameObject gameObject) where T : Component
     {
-        return gameObject.TryGetComponent(out T component) ? component : gameObject.AddComponent<T>();
+        var component = gameObject.GetComponent<T>();
+        return component != null ? component : gameObject.AddComponent<T>();
     }
 }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 namespace Things.Models
@@ -81,6 +82,12 @@ namespace Things.Models
         public Item Dublons => GetOrNull("dublon");
 
         public Item RandomBox => GetOrNull("random_box");
+
+        /// <summary>
+        /// The recipes, one for each thing they make (the first recipe of a thing stands for it).
+        /// </summary>
+        public List<Recipe> GetUnique() =>
+            _recipes.GroupBy(r => r.Result?.Thing.Value ?? r.Uid).Select(g => g.First()).ToList();
 
         /// <summary>
         /// The items of a kind (its number).

@@ -413,6 +413,11 @@ namespace Survival.Drag.PlayerBackpacks
 		public StackContainer CreateContainer(int cells) => GetCombinedContainer(new StackContainer(new Storage((string)null, cells, cells)));
 
 		/// <summary>
+		/// The player's own things: backpack, belt and equipment together.
+		/// </summary>
+		public StackContainer PlayerContainer => _combinedContainer;
+
+		/// <summary>
 		/// The extendable backpack's storage, as the big backpack offer looks at it.
 		/// </summary>
 		public Storage PlayerBackpacksContainer => Extend as Storage;
