@@ -52,6 +52,7 @@ namespace Start
                 "DefaultNamespace.Noise.NoiseInstaller",
                 "DefaultNamespace.SkinsInstaller",
                 "AssetBundleLoader.DownloadInstaller",
+                "Survival.Windows.HudInstaller",
             },
         };
 

@@ -52,4 +52,31 @@ public static class TransformExtensions
         }
         return all.ToArray();
     }
+
+    /// <summary>
+    /// The direct children of the root, in child order.
+    /// </summary>
+    public static System.Collections.Generic.IEnumerable<Transform> Children(this Transform root)
+    {
+        return root.Transform(x => x);
+    }
+
+    /// <summary>
+    /// Makes the rect fill its parent.
+    /// </summary>
+    public static void Stretch(this RectTransform rect)
+    {
+        rect.anchorMin = Vector2.zero;
+        rect.anchorMax = Vector2.one;
+        rect.offsetMin = Vector2.zero;
+        rect.offsetMax = Vector2.zero;
+    }
+
+    /// <summary>
+    /// The interactable component on the object or above it (null when there is none).
+    /// </summary>
+    public static InteractableInterface.StandartView.InteractableComponent GetInteractable(this GameObject gameObject)
+    {
+        return gameObject == null ? null : gameObject.GetComponentInParent<InteractableInterface.StandartView.InteractableComponent>();
+    }
 }

@@ -87,5 +87,35 @@ namespace Advertising
         public void SetPause(bool pause)
         {
         }
+
+        /// <summary>
+        /// Fired when an interstitial asked for with ShowInterstitialWithTimout is over (shown or
+        /// not).
+        /// </summary>
+        public event Action OnSplashEnd;
+
+        /// <summary>
+        /// Shows the interstitial for the place, then fires OnSplashEnd; with none ready the end
+        /// comes after the timeout in seconds.
+        /// </summary>
+        public void ShowInterstitialWithTimout(string place, float timeout)
+        {
+            ShowInterstitial(place, result =>
+            {
+                if (result == Result.NoAdvertise)
+                    DG.Tweening.DOVirtual.DelayedCall(timeout, () => OnSplashEnd?.Invoke(), true);
+                else
+                    OnSplashEnd?.Invoke();
+            });
+        }
+
+        public bool HaveRewardVideo() => IsVideoReady();
+
+        public bool IsReadyInterstitial() => IsInterstitialReady();
+
+        /// <summary>
+        /// Hands the reward a video gives (that amount) to show.
+        /// </summary>
+        public void ShowReward(int amount, Action<int> show) => show?.Invoke(amount);
     }
 }

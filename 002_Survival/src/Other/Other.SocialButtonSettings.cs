@@ -17,12 +17,27 @@ namespace Other
 
 		public Survival.Map.SocialButton.Settings Get(string id)
 		{
-			return null;
+			return SocialButtons?.Find(x => x.Id == id);
 		}
 
 		public string GetUrl(string id)
 		{
-			return null;
+			return Get(id)?.Url;
 		}
+
+		public string InstagramUrl => GetUrl("instagram");
+
+		public string TwitterUrl => GetUrl("twitter");
+
+		public string FacebookUrl => GetUrl("facebook");
+
+		public string VkUrl => GetUrl("vk");
+
+		public string YouTubeUrl => GetUrl("youtube");
+
+		/// <summary>
+		/// The social links, each with its token and whether it is shown.
+		/// </summary>
+		public List<Survival.Map.SocialButton.Settings> Settings => SocialButtons;
 	}
 }

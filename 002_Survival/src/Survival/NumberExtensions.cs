@@ -11,5 +11,15 @@ namespace Survival
         {
             return value.ToString("N0", CultureInfo.InvariantCulture);
         }
+
+        /// <summary>
+        /// The number short: below a thousand as it is, then in thousands with one decimal and a
+        /// K (1500 reads "1.5K").
+        /// </summary>
+        public static string ToTextK(this int value)
+        {
+            return value < 1000 ? value.ToString(CultureInfo.InvariantCulture)
+                : (value / 1000f).ToString("0.#", CultureInfo.InvariantCulture) + "K";
+        }
     }
 }

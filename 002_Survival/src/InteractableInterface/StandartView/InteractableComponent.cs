@@ -103,5 +103,15 @@ namespace InteractableInterface.StandartView
         /// The component's interaction model (its defaults).
         /// </summary>
         public T GetModel<T>() where T : new() => new T();
+
+        /// <summary>
+        /// Fired with the time the press takes to reload, each time the component is pressed.
+        /// </summary>
+        public event Action<float> OnPress;
+
+        /// <summary>
+        /// Presses the component from code, as a press that takes that long to reload.
+        /// </summary>
+        public void EmulatePress(float reload) => OnPress?.Invoke(reload);
     }
 }

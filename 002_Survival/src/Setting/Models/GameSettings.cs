@@ -103,7 +103,15 @@ namespace Setting.Models
 
         public bool Vibration => _settings.Vibration;
 
-        public bool Fps => _settings.FpsOn;
+        public bool Fps
+        {
+            get => _settings.FpsOn;
+            set
+            {
+                _settings.FpsOn = value;
+                Save();
+            }
+        }
 
         public void Save()
         {
@@ -250,6 +258,40 @@ namespace Setting.Models
         {
             _settings.Vibration = !_settings.Vibration;
             Save();
+        }
+
+        public enum GraphicType
+        {
+            Low,
+            Medium,
+            High
+        }
+
+        /// <summary>
+        /// The graphics level (the stored Graphics number).
+        /// </summary>
+        public GraphicType GraphicsQuality
+        {
+            get => (GraphicType) Graphics;
+            set => Graphics = (int) value;
+        }
+
+        /// <summary>
+        /// Music on: its volume up; off: silent.
+        /// </summary>
+        public bool Music
+        {
+            get => Volume1 > 0;
+            set => Volume1 = value ? 1f : 0f;
+        }
+
+        /// <summary>
+        /// Sounds on: their volume up; off: silent.
+        /// </summary>
+        public bool Sound
+        {
+            get => Volume2 > 0;
+            set => Volume2 = value ? 1f : 0f;
         }
     }
 }

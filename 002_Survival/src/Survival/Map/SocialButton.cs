@@ -16,6 +16,16 @@ namespace Survival.Map
             public string Id;
             public string Url;
             public Sprite Icon;
+
+            /// <summary>
+            /// The link's token (its id).
+            /// </summary>
+            public string Token => Id;
+
+            /// <summary>
+            /// A link is shown when it has an address.
+            /// </summary>
+            public bool IsActive => !string.IsNullOrEmpty(Url);
         }
         
         [SerializeField] private Image _icon;

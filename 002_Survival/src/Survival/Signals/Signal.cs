@@ -124,6 +124,10 @@ namespace Survival.Signals
         public void Fire(T value) => Invoke(value);
 
         public void Send(T value) => Invoke(value);
+
+        public void Handle(Action<T> listener) => Listen(listener);
+
+        public void Execute(T value) => Invoke(value);
     }
 
     public abstract class Signal<T1, T2>

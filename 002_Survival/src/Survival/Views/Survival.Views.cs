@@ -69,5 +69,12 @@ namespace Survival.Views
 
 		[SerializeField]
 		private UISimpleButton _closeButton;
+
+		/// <summary>
+		/// The close and play buttons' UI buttons, for listeners added beside Listen's.
+		/// </summary>
+		public Button Close => _closeButton.Button;
+
+		public Button Play => _playButton.Button;
 	}
 }

@@ -21,7 +21,7 @@ namespace Survival.Views
 
 		public void Listen(Action onClose)
 		{
-			_close.OnClick.Subscribe(onClose);
+			_close.OnClick(onClose);
 		}
 
 		public override void Unlisten()

@@ -19,6 +19,7 @@ namespace Survival.Windows
 
         public override void Listen()
         {
+            _view.Listen(OnClose);
         }
 
 
@@ -33,6 +34,7 @@ namespace Survival.Windows
 
         private void OnClose()
         {
+            _onBack.Dispatch(Name);
         }
 
 
@@ -42,6 +44,8 @@ namespace Survival.Windows
         /// </summary>
         public void Open(Item item)
         {
+            _view.Refresh(_localization.Localize(item.Name), _localization.Localize(item.Description));
+            _view.SetIcon(item.Icon, item.BackgroundIcon);
         }
     }
 }

@@ -25,6 +25,7 @@ using Other;
 using Setting;
 using Survival.Views;
 using Zenject;
+using Unity.Services.Authentication;
 
 namespace Survival.Windows
 {
@@ -186,8 +187,8 @@ namespace Survival.Windows
 			
 			_transitions.YesNo.Open(new YesNoPopupManager.Data
 			{
-				Header = L.I["TM_MainMenu"],
-				Message = L.I["TM_LosingMessage"],
+				Header = _localization["TM_MainMenu"],
+				Message = _localization["TM_LosingMessage"],
 				OnYes = OnYesMainMenu
 			});
 		}
@@ -208,8 +209,8 @@ namespace Survival.Windows
 			{
 				_transitions.YesNo.Open(new YesNoPopupManager.Data
 				{
-					Header = L.I["TM_MainMenu"],
-					Message = L.I["TM_LosingMessage"],
+					Header = _localization["TM_MainMenu"],
+					Message = _localization["TM_LosingMessage"],
 					OnYes = OnMainMenu
 				});
 			}
@@ -249,7 +250,7 @@ namespace Survival.Windows
 
 			_transitions.YesNo.Open(new YesNoPopupManager.Data
 			{
-				Header = L.I["TE_RestorePMessage"],
+				Header = _localization["TE_RestorePMessage"],
 				Message = "",
 				OnYes = Restore
 			});

@@ -34,6 +34,9 @@ namespace Survival.Windows
 		
 		private void OnPlay()
 		{
+			_analytics.SendEvent("sandbox_play");
+			SaveGameManager.SandboxEnabled = true;
+			_loading.LoadScene("GameScene");
 		}
  
 		/// <summary>

@@ -22,6 +22,11 @@ namespace Survival.Windows
         /// <summary>
         /// The main menu while the game opens.
         /// </summary>
-        MainMenuOnStart
+        MainMenuOnStart,
+        /// <summary>
+        /// The game world with no window over it.
+        /// </summary>
+        Game,
+        Island = Game
     }
 }

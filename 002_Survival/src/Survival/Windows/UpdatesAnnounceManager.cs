@@ -38,7 +38,7 @@ namespace Survival.Windows{
         private void OnClose() {
             var socials = new[] { TGSocialButton.TOKEN, VKSocialButton.TOKEN, GPSocialButton.TOKEN };
             // Both branches hide the window the same way, whatever the social settings are.
-            if (_settings.Settings.TrueForAny(f => socials.Contains(f.Token) && f.IsActive)) {
+            if (_settings.Settings.Exists(f => socials.Contains(f.Token) && f.IsActive)) {
                 Hide(delegate {
                 });
             }

@@ -25,6 +25,11 @@ namespace Survival.Windows
             public Action OnNo = () => { };
             public bool GrayIcons;
             public bool YesAfter;
+            /// <summary>
+            /// The popup's own header and text, shown over the defaults when set.
+            /// </summary>
+            public string Header;
+            public string Message;
         }
         
         private readonly YesNoPopup _view;
@@ -67,6 +72,10 @@ namespace Survival.Windows
                     _view.Text.Row(_localization.GetText("131"));
                     break;
             }
+            if (data.Header != null)
+                _view.Header.Row(data.Header);
+            if (data.Message != null)
+                _view.Text.Row(data.Message);
             // When true, pressing yes runs the callback but leaves the popup open; the callback
             // must close it.
             _yesAfter = data.YesAfter;

@@ -22,6 +22,27 @@ namespace Acme.Gui.Interfaces
         /// The panel's place on the screen, for a panel that is a scene object (none otherwise).
         /// </summary>
         PanelTransformation Transformation => this is Component component ? new PanelTransformation(component.transform) : null;
+
+        /// <summary>
+        /// The panel's transform, for a panel that is a scene object (none otherwise).
+        /// </summary>
+        Transform transform => (this as Component)?.transform;
+
+        /// <summary>
+        /// The parent the panel is attached under.
+        /// </summary>
+        Transform Container => transform?.parent;
+
+        /// <summary>
+        /// Hands the panel what its container held before it came (nothing to do by default).
+        /// </summary>
+        void Initialize(GameObject[] before)
+        {
+        }
+
+        void Show() => transform?.gameObject.SetActive(true);
+
+        void Hide() => transform?.gameObject.SetActive(false);
     }
 
     /// <summary>

@@ -36,5 +36,12 @@ namespace Acme.Gui.Signals
             Time.timeScale = pause ? 0f : 1f;
             IsPaused = pause;
         }
+
+        /// <summary>
+        /// Fired with the game's settings when the pause window changes them.
+        /// </summary>
+        public event Action<Setting.Models.GameSettings> OnSettings;
+
+        public void Execute(Setting.Models.GameSettings settings) => OnSettings?.Invoke(settings);
     }
 }

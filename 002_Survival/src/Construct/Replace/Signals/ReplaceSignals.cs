@@ -47,5 +47,25 @@ namespace Construct.Replace.Signals
             ResetReplace.AddListener(OnResetReplace);
             _unloadLevel.AddListener(OnUnloadLevel);
         }
+
+        public readonly AppEventSignal AppEvent;
+        public readonly ChangeMenuSignal ChangeMenu;
+
+        /// <summary>
+        /// Whether the construction controller is free (not replacing); when it is busy, retry
+        /// runs once replace mode ends.
+        /// </summary>
+        public bool CheckConstructionController(System.Action retry)
+        {
+            if (!IsReplace)
+                return true;
+            void Retry()
+            {
+                ResetReplace.RemoveListener(Retry);
+                retry?.Invoke();
+            }
+            ResetReplace.AddListener(Retry);
+            return false;
+        }
     }
 }

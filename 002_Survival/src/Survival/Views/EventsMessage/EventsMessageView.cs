@@ -320,7 +320,7 @@ namespace Survival.Views.EventsMessage
             if (_item != null)
             {
                 // A broken item shows its name in the second line instead of the message.
-                SetText2(_item.ItemName.Or(_item.name));
+                SetText2(_item.Name);
                 _text2.gameObject.SetActive(true);
                 SetText1("");
             }
@@ -367,6 +367,15 @@ namespace Survival.Views.EventsMessage
         {
             public string Name;
             public EventMessageType Type;
+        }
+
+        /// <summary>
+        /// Shows the message in the current language; an alert stays longer than the other kinds.
+        /// </summary>
+        private void ApplyMessage(EventMessageType type, string message)
+        {
+            _duration = type == EventMessageType.Alert ? 3f : 2f;
+            SetText1(_localizationManager.Localize(message));
         }
     }
 }

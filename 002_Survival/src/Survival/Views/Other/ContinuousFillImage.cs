@@ -94,5 +94,12 @@ namespace Survival.Views.Other
     {
       _image.color = isText ? Color.white : _redColorPoloska;
     }
+
+    /// <summary>
+    /// The fill's own material, and the one it is copied from (a meter copies it so that its fill
+    /// changes no other meter's).
+    /// </summary>
+    public Material fillMaterial;
+    public Material _fillMaterial;
   }
 }

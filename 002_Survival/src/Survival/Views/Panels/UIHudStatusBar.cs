@@ -1,11 +1,79 @@
+using System;
+using Acme.Gui.Abstractions;
+using Survival.Widgets.Enums;
+using Survival.Widgets.UI.Button;
 using UnityEngine;
+using UnityEngine.UI;
 
 namespace Survival.Views.Panels
 {
     /// <summary>
-    /// A status bar of the HUD (health, hunger, thirst).
+    /// The HUD's status bar: the health, hunger and thirst bars, each with its restore button, and
+    /// the player's level with its experience bar.
     /// </summary>
-    public class UIHudStatusBar : MonoBehaviour
+    public class UIHudStatusBar : AbstractPanel
     {
+        [SerializeField] private Image _health;
+        [SerializeField] private Image _hunger;
+        [SerializeField] private Image _thirst;
+        [SerializeField] private UISimpleButton _restoreHealth;
+        [SerializeField] private UISimpleButton _restoreHunger;
+        [SerializeField] private UISimpleButton _restoreThirst;
+        [SerializeField] private Text _level;
+        [SerializeField] private Image _experience;
+
+        /// <summary>
+        /// Fills the bar of that status to the share of its maximum.
+        /// </summary>
+        public void SetStatus(RestoringType type, float normalized)
+        {
+            Bar(type).fillAmount = Mathf.Clamp01(normalized);
+        }
+
+        public float GetStatus(RestoringType type) => Bar(type).fillAmount;
+
+        /// <summary>
+        /// Shows the level and fills the experience bar to the share of the level gained.
+        /// </summary>
+        public void SetExperience(int level, float normalized)
+        {
+            _level.text = level.ToString();
+            _experience.fillAmount = Mathf.Clamp01(normalized);
+        }
+
+        public string Level => _level.text;
+
+        public float Experience => _experience.fillAmount;
+
+        /// <summary>
+        /// Each restore button reports its status and itself.
+        /// </summary>
+        public void ListenRestoring(Action<RestoringType, UISimpleButton> onRestore)
+        {
+            _restoreHealth.Listen(() => onRestore(RestoringType.Health, _restoreHealth));
+            _restoreHunger.Listen(() => onRestore(RestoringType.Hunger, _restoreHunger));
+            _restoreThirst.Listen(() => onRestore(RestoringType.Thirst, _restoreThirst));
+        }
+
+        public override void Unlisten()
+        {
+            _restoreHealth.Unlisten();
+            _restoreHunger.Unlisten();
+            _restoreThirst.Unlisten();
+        }
+
+        /// <summary>
+        /// A locked restore button takes no clicks.
+        /// </summary>
+        public void LockRestoring(RestoringType type, bool locked)
+        {
+            Restore(type).SetBlocked(locked);
+        }
+
+        public UISimpleButton Restore(RestoringType type) =>
+            type == RestoringType.Health ? _restoreHealth : type == RestoringType.Hunger ? _restoreHunger : _restoreThirst;
+
+        private Image Bar(RestoringType type) =>
+            type == RestoringType.Health ? _health : type == RestoringType.Hunger ? _hunger : _thirst;
     }
 }

@@ -24,6 +24,8 @@ namespace Survival.Views.UIView
 
         public void Listen(Action onClose)
         {
+            _okButton.Listen(onClose);
+            _closeButton.Listen(onClose);
         }
 
         /// <summary>
@@ -32,6 +34,9 @@ namespace Survival.Views.UIView
         /// </summary>
         public override void Unlisten()
         {
+            _okButton.Unlisten();
+            _closeButton.Unlisten();
+            base.Unlisten();
         }
 
         /// <summary>
@@ -39,6 +44,8 @@ namespace Survival.Views.UIView
         /// </summary>
         public void Refresh(string header, string description)
         {
+            _header.text = header;
+            _description.text = description;
         }
     }
 }

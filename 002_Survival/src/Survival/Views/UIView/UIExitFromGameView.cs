@@ -24,5 +24,15 @@ namespace Survival.Views.UIView
         public void QuitGame()
         {
         }
+
+        /// <summary>
+        /// The close button runs onClose.
+        /// </summary>
+        public void SubscribeCloseButton(Action onClose) => _close.Listen(onClose);
+
+        /// <summary>
+        /// The back (keep playing) button runs onBack.
+        /// </summary>
+        public void SubscribeBackButton(Action onBack) => _cancel.Listen(onBack);
     }
 }

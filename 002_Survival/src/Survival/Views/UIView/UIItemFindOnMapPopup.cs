@@ -14,7 +14,7 @@ namespace Survival.Views.UIView
 
         public void SetIcon(string icon, string background)
         {
-            _icon.sprite = ImageProvider.GetKey(icon);
+            _icon.sprite = Acme.Extensions.ObjectExtensions.LoadSprite(icon);
             _content.SetBackground(background, "GrayCircle");
         }
     }

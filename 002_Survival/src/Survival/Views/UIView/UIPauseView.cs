@@ -369,5 +369,40 @@ namespace Survival.Views.UIView
 			onShow?.Invoke();
 			yield break;
 		}
+
+		[Header("Pause menu")]
+		public Text BackMenuDescription;
+		public GameObject MainMenu;
+		public GameObject Restart;
+		public GameObject ApplyButton;
+		public Toggle Music;
+		public Toggle Sound;
+		public Toggle Fps;
+		public Text RewardText;
+		public Text GraphicsTypeText;
+		public Button GoMainMenuButton;
+		public Button TwitterButton;
+		public Button YouTubeButton;
+		public Button RateUs;
+
+		/// <summary>
+		/// The height the panel takes (taller in debug builds).
+		/// </summary>
+		public Vector2 SizeDelta;
+
+		public GameObject Close => _close.gameObject;
+		public Slider GraphicsType => _graphics;
+		public Slider Sensitivity => _sensivity;
+		public Text Version => _versionName;
+		public Button CloseButton => _close.Button;
+		public Button MainMenuButton => _mainMenuButton.Button;
+		public Button RestoreP => _restorePurchases.Button;
+		public Button RestartButton => _newGame.Button;
+		public Button CopyPlayerId => _copy.Button;
+		public Button InstagramButton => _instagramButton.Button;
+		public Button FacebookButton => _facebookButton.Button;
+		public Button VKButton => _vkButton.Button;
+		public Button LeftButton => _languageBack.Button;
+		public Button RightButton => _languageFwd.Button;
 	}
 }

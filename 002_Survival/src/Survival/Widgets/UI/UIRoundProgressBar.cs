@@ -16,6 +16,7 @@ namespace Survival.Widgets.UI
 
         public void StartProgress(float delay)
         {
+            StartCoroutine(DoProgress(delay));
         }
 
         private IEnumerator DoProgress(float delay)
@@ -33,6 +34,33 @@ namespace Survival.Widgets.UI
             transform.DOKill();
             StopAllCoroutines();
             _image.fillAmount = 0;
+        }
+
+        private Tween _fill;
+
+        /// <summary>
+        /// Whether no fill is running (the ring is ready).
+        /// </summary>
+        public bool IsComplete => _fill == null || !_fill.IsActive();
+
+        /// <summary>
+        /// Fills the ring from empty over that many seconds.
+        /// </summary>
+        public void SetTime(float time)
+        {
+            _fill?.Kill();
+            _image.fillAmount = 0;
+            _fill = _image.DOFillAmount(1, time).SetEase(Ease.Linear);
+        }
+
+        /// <summary>
+        /// Stops any fill and empties the ring.
+        /// </summary>
+        public void Restart()
+        {
+            _fill?.Kill();
+            _fill = null;
+            OnDisable();
         }
     }
 }

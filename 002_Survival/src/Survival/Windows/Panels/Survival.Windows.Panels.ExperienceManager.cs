@@ -18,7 +18,7 @@ namespace Survival.Windows.Panels
   /// Status-bar panel for experience and level; Zenject calls Initialize after injection and
   /// Dispose on teardown, because it implements IInitializable and IDisposable.
   /// </summary>
-  public class ExperienceManager : IHud, IPanel, IInitializable, IDisposable
+  public class ExperienceManager : IHud, IPanel, IInitializable, IDisposable, ILevelController
   {
     private readonly UIHudStatusBar _view;
     private readonly AddExperience _addExperience;
@@ -34,7 +34,7 @@ namespace Survival.Windows.Panels
     {
         get
         {
-            return null;
+            return _playerManager.GetPlayerJson();
         }
     }
 
@@ -58,35 +58,53 @@ namespace Survival.Windows.Panels
 
     public void Attach(Transform parent)
     {
+      _view.Attach(parent, -1);
     }
 
     public void Detach()
     {
+      _view.Detach();
     }
 
     public void Listen()
     {
+      Show(0);
     }
 
     public void Unlisten()
     {
     }
 
+    /// <summary>
+    /// Shows the level and the share of it gained; amount is what was just added.
+    /// </summary>
     private void Show(int amount)
     {
+      if (Player == null)
+        return;
+      PlayerLevel = Player.Level;
+      CurrentExperience = (int) Player.CurrentExpirience;
+      var from = NeedExpForGetLevel(PlayerLevel);
+      var to = PlayerLevel >= _expData.LevelMax() ? from : NeedExpForGetLevel(PlayerLevel + 1);
+      _view.SetExperience(PlayerLevel, to > from ? (CurrentExperience - from) / (float) (to - from) : 1f);
     }
 
     private void AddExperience(ExpType type)
     {
+      AddExp(Mathf.RoundToInt(GetAmountExperience(type) * MultipleExpForSkills(type)));
     }
 
     public void AddQuantityExperience(int quantity)
     {
+      AddExp(quantity);
     }
 
+    /// <summary>
+    /// No skill raises experience here: each kind counts once.
+    /// </summary>
     private float MultipleExpForSkills(ExpType type)
     {
-      return new float();
+      return 1f;
     }
 
     /// <summary>
@@ -94,11 +112,17 @@ namespace Survival.Windows.Panels
     /// </summary>
     public int GetAmountExperience(ExpType type)
     {
-      return new int();
+      return _expData.ExpForType(type, Player.Level);
     }
 
     private void AddExp(int amount)
     {
+      if (Player == null || amount <= 0)
+        return;
+      Player.CurrentExpirience += amount;
+      _statisticsAdd.Dispatch("experience", amount);
+      AddSomeLevels(amount);
+      Show(amount);
     }
 
     /// <summary>
@@ -106,15 +130,27 @@ namespace Survival.Windows.Panels
     /// </summary>
     private int AddSomeLevels(int amount)
     {
-      return new int();
+      var levels = 0;
+      while (Player.Level < _expData.LevelMax() && Player.CurrentExpirience >= NeedExpForGetLevel(Player.Level + 1))
+      {
+        UpLevel();
+        levels++;
+      }
+      return levels;
     }
 
     private void UpLevel()
     {
+      Player.Level++;
+      PlayerLevel = Player.Level;
+      _analytics.TrackEvent("level_up", "level", Player.Level);
     }
 
     public void Initialize()
     {
+      _addExperience.Listen(AddExperience);
+      _addQuantityExperience.Listen(AddQuantityExperience);
+      Global.Set<ILevelController>(this);
     }
 
     /// <summary>
@@ -122,11 +158,22 @@ namespace Survival.Windows.Panels
     /// </summary>
     public int NeedExpForGetLevel(int level)
     {
-      return new int();
+      return _expData.ForLevel(level);
     }
 
     public void Dispose()
     {
+      _addExperience.Unlisten(AddExperience);
+      _addQuantityExperience.Unlisten(AddQuantityExperience);
+    }
+
+    /// <summary>
+    /// Raises the level by one, as a full experience bar does.
+    /// </summary>
+    public void IncrimentLevel()
+    {
+      UpLevel();
+      Show(0);
     }
 
     /// <summary>

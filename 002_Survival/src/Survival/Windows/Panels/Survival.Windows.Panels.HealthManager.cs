@@ -4,12 +4,10 @@ using Acme.Gui.Signals;
 using DefaultNamespace;
 using Advertising.Enums;
 using Construct.Replace.Signals;
-using DefaultNamespace.RatingRaft;
 using LoadLevelManager.Signals;
 using Observer.Interfaces;
 using Spreadsheets.Stepables;
 using Survival.Controllers;
-using Survival.Extensions;
 using Survival.Models;
 using Survival.Scales.Interfaces;
 using Survival.Signals;
@@ -70,44 +68,88 @@ namespace Survival.Windows.Panels
 
     public void Attach(Transform parent)
     {
+      _view.Attach(parent, -1);
     }
 
     public void Detach()
     {
+      _view.Detach();
+      Unlisten();
     }
 
     public void Listen()
     {
+      _pause.Unlisten(OnPause);
+      _pause.Listen(OnPause);
+      _unloadLevel.Listen(OnLevelUnload);
+      _screenStateChange.Listen(OnScreenStateChange);
+      _view.ListenRestoring(OnRestoringButton);
+      _currentHunger = _statusPlayer.Hunger.Normalized();
+      _currentThirst = _statusPlayer.Thirst.Normalized();
+      Step();
     }
 
     public void Unlisten()
     {
+      _pause.Unlisten(OnPause);
+      _unloadLevel.Unlisten(OnLevelUnload);
+      _screenStateChange.Unlisten(OnScreenStateChange);
+      _view.Unlisten();
     }
 
-    public bool IsPaused { get; }
+    public bool IsPaused => _isPaused;
 
+    /// <summary>
+    /// Health shows at once; the hunger and thirst bars move toward their values.
+    /// </summary>
     public void Step()
     {
+      _currentHunger = Mathf.MoveTowards(_currentHunger, _statusPlayer.Hunger.Normalized(), Time.deltaTime);
+      _currentThirst = Mathf.MoveTowards(_currentThirst, _statusPlayer.Thirst.Normalized(), Time.deltaTime);
+      _view.SetStatus(RestoringType.Health, _statusPlayer.Health.Normalized());
+      _view.SetStatus(RestoringType.Hunger, _currentHunger);
+      _view.SetStatus(RestoringType.Thirst, _currentThirst);
+      ButtonLocked(RestoringType.Health);
+      ButtonLocked(RestoringType.Hunger);
+      ButtonLocked(RestoringType.Thirst);
     }
 
     private void OnScreenStateChange(ScreenState screenState)
     {
+      _screenState = screenState;
     }
 
     private void OnPause(bool cond)
     {
+      _isPaused = cond;
     }
 
     private void OnLevelUnload()
     {
+      Unlisten();
     }
 
+    /// <summary>
+    /// A status short of its maximum can be restored for a video, once the player agrees.
+    /// </summary>
     private void OnRestoringButton(RestoringType kind, UISimpleButton button)
     {
+      _restoringType = kind;
+      _currentStatus = Status(kind);
+      if (_currentStatus.Value >= _currentStatus.Maximum)
+        return;
+      _transitions.YesNoPopup.Open(new YesNoPopupManager.Data
+      {
+        Uid = "restore_" + kind,
+        OnYes = () => OnWatch(kind)
+      });
     }
 
     private void OnWatch(RestoringType type)
     {
+      _showVideo = true;
+      _show++;
+      _advertise.ShowVideo("restore_" + type, result => OnCompleteVideo(result, type));
     }
 
     /// <summary>
@@ -116,6 +158,12 @@ namespace Survival.Windows.Panels
     /// </summary>
     private void OnCompleteVideo(Result result, RestoringType type)
     {
+      _showVideo = false;
+      if (result != Result.Success)
+        return;
+      Status(type).DecreaseToMax();
+      _analytics.TrackEvent("restore_status", "type", type.ToString());
+      ButtonLocked(type);
     }
 
     /// <summary>
@@ -123,7 +171,12 @@ namespace Survival.Windows.Panels
     /// </summary>
     private void ButtonLocked(RestoringType type)
     {
+      var status = Status(type);
+      _view.LockRestoring(type, status.Value >= status.Maximum);
     }
+
+    private IStatus Status(RestoringType type) =>
+      type == RestoringType.Health ? _statusPlayer.Health : type == RestoringType.Hunger ? _statusPlayer.Hunger : _statusPlayer.Thirst;
 
     public class Transitions
     {

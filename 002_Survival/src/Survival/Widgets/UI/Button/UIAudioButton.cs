@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.EventSystems;
 using Zenject;
-using Audio = Other.AudioPlayer;
 
 namespace Survival.Widgets.UI.Button
 {
@@ -16,7 +15,7 @@ namespace Survival.Widgets.UI.Button
         /// Filled in by Zenject; Click fails on a sound clip if injection did not happen.
         /// </summary>
         [Inject]
-        private Audio _audioPlayer;
+        private Other.AudioPlayer _audioPlayer;
         
         /// <summary>
         /// Replaces the click callback but keeps any press handler set earlier.
@@ -37,7 +36,7 @@ namespace Survival.Widgets.UI.Button
         {
             // Unity's bool check on the clip also treats a destroyed clip as absent.
             if (_onClickSound)
-                _audioPlayer.PlayUIClip(_onClickSound);
+                _audioPlayer.Play(_onClickSound);
             _callback?.Invoke();
         }
 

@@ -15,5 +15,17 @@ namespace Survival.Widgets.UI.Button {
 			this._enabled.SetActive(enable);
 			this._disabled.SetActive(!enable);
 		}
+
+		/// <summary>
+		/// The click listener, handed this button; null takes it off.
+		/// </summary>
+		public System.Action<UISwitchButton> Action {
+			set { if (value == null) Unlisten(); else Listen(() => value(this)); }
+		}
+
+		/// <summary>
+		/// Hides the button, or shows it when hide is false.
+		/// </summary>
+		public void Hide(bool hide) => gameObject.SetActive(!hide);
 	}
 }

@@ -1,0 +1,13 @@
+// Stand-in for Unity Gaming Services' Authentication (a sign-in service): no service is reached and
+// nobody is signed in, so there is no player id.
+namespace Unity.Services.Authentication
+{
+    public class AuthenticationService
+    {
+        public static AuthenticationService Instance { get; } = new AuthenticationService();
+
+        public bool IsSignedIn => false;
+
+        public string PlayerId => null;
+    }
+}
