@@ -1,5 +1,6 @@
 using Acme.Gui.Signals;
 using Spreadsheets.Stepables;
+using Survival.Signals;
 using Survival.Views;
 using Survival.Views.Panels;
 using Survival.Views.UIView;
@@ -17,18 +18,26 @@ namespace Survival.Windows
     {
         public override void InstallBindings()
         {
-            Container.Bind<UIHudStatusBar>().FromComponentInNewPrefab(Resources.Load<UIHudStatusBar>("Prefabs/UI/HudStatusBar")).AsSingle();
-            Container.BindInterfacesAndSelfTo<HealthManager>().AsSingle();
-            Container.BindInterfacesAndSelfTo<ExperienceManager>().AsSingle();
+            Install(Container);
+        }
 
-            Container.BindWindow<PauseManager, UIPauseView>("Prefabs/UI/Windows/Pause");
-            Container.BindWindow<ExitFromGameManager, UIExitFromGameView>("Prefabs/UI/Windows/ExitFromGame");
-            Container.BindWindow<SandboxWindowManager, SandboxWindow>("Prefabs/UI/Windows/Sandbox");
-            Container.BindWindow<UpdatesAnnounceManager, UIUpdatesAnnounceView>("Prefabs/UI/Windows/UpdatesAnnounce");
-            Container.BindWindow<ThirstHungerAlertManager, UIThirstHungerAlertView>("Popups/ThirstHungerAlert");
-            Container.BindWindow<ItemFindOnMapPopupManager, UIItemFindOnMapPopup>("Popups/ItemFindOnMap");
+        public static void Install(DiContainer container)
+        {
+            container.Bind<UIHudStatusBar>().FromComponentInNewPrefab(Resources.Load<UIHudStatusBar>("Prefabs/UI/HudStatusBar")).AsSingle();
+            container.BindInterfacesAndSelfTo<HealthManager>().AsSingle();
+            container.BindInterfacesAndSelfTo<ExperienceManager>().AsSingle();
+            // The experience the world gives reaches the experience panel through these.
+            container.Bind<AddExperience>().AsSingle();
+            container.Bind<AddQuantityExperience>().AsSingle();
 
-            Container.BindInterfacesTo<Stepper>().AsSingle();
+            container.BindWindow<PauseManager, UIPauseView>("Prefabs/UI/Windows/Pause");
+            container.BindWindow<ExitFromGameManager, UIExitFromGameView>("Prefabs/UI/Windows/ExitFromGame");
+            container.BindWindow<SandboxWindowManager, SandboxWindow>("Prefabs/UI/Windows/Sandbox");
+            container.BindWindow<UpdatesAnnounceManager, UIUpdatesAnnounceView>("Prefabs/UI/Windows/UpdatesAnnounce");
+            container.BindWindow<ThirstHungerAlertManager, UIThirstHungerAlertView>("Popups/ThirstHungerAlert");
+            container.BindWindow<ItemFindOnMapPopupManager, UIItemFindOnMapPopup>("Popups/ItemFindOnMap");
+
+            container.BindInterfacesTo<Stepper>().AsSingle();
         }
     }
 }
