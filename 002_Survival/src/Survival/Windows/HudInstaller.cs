@@ -36,6 +36,7 @@ namespace Survival.Windows
             container.BindWindow<UpdatesAnnounceManager, UIUpdatesAnnounceView>("Prefabs/UI/Windows/UpdatesAnnounce");
             container.BindWindow<ThirstHungerAlertManager, UIThirstHungerAlertView>("Popups/ThirstHungerAlert");
             container.BindWindow<ItemFindOnMapPopupManager, UIItemFindOnMapPopup>("Popups/ItemFindOnMap");
+            container.BindWindow<SpeedUpPopupManager, SpeedUpPopup>("Popups/SpeedUp");
 
             container.BindInterfacesTo<Stepper>().AsSingle();
         }

@@ -45,15 +45,24 @@ namespace Survival.Windows
 
 		public override void Show()
 		{
+			Load();
+			_openCounter++;
+			Save();
+			base.Show();
+			ShowVariantByOpenCount();
 		}
 
 		private void ShowVariantByOpenCount()
 		{
+			// Once a cycle the alert also tells the player the backpack is full.
+			_statisticsAdd.Dispatch("not_enough_space", _openCounter);
+			if (_openCounter % FREQUENCY_SHOW_INAPP == 0)
+				_alertsShow.ShowTextInAlert("not_enough_space", AlertColor.Red, false);
 		}
 
 		private bool CheckBackpackQuest()
 		{
-			return default;
+			return !_playerBackpacksManager.IsAlreadyExtendMaxSize();
 		}
 
 		private bool CheckForUniqueTools(string uid)
@@ -63,34 +72,58 @@ namespace Survival.Windows
 
 		public override void Hide(Action onComplete)
 		{
+			// Closed without extending, the caller's not-extend action runs once the popup is gone.
+			var notExtend = _onNotExtend;
+			_onNotExtend = null;
+			base.Hide(() =>
+			{
+				notExtend?.Invoke();
+				onComplete?.Invoke();
+			});
 		}
 
 		public override void Listen()
 		{
+			_view.Listen(OnExtend, OnClose);
 		}
 
 		private void OnClose()
 		{
+			_onBack.Dispatch(Name);
 		}
 
 		private void OnExtend()
 		{
+			// The caller's extend action, or else, while the backpack can still grow, the crafting of
+			// a backpack.
+			var extend = _onExtend;
+			_onNotExtend = null;
+			Hide(null);
+			if (extend != null)
+				extend();
+			else if (CheckBackpackQuest())
+				_transitions.Crafting.Open(new CraftingStudiedManager.CraftOpenValue { Recipe = Constants.Tags.Items.BACKPACK_1 });
 		}
 
 		public void Open(Action[] values)
 		{
+			_onExtend = values.Length > 0 ? values[0] : null;
+			_onNotExtend = values.Length > 1 ? values[1] : null;
 		}
 
 		private void Save()
 		{
+			_dataService.SetValue(SAVE_KEY, _openCounter);
 		}
 
 		private void Load()
 		{
+			_openCounter = _dataService.TryGetValue(SAVE_KEY, 0);
 		}
 
 		public override void Unlisten()
 		{
+			_view.Unlisten();
 		}
 
 		public class Transitions
@@ -98,7 +131,7 @@ namespace Survival.Windows
 			/// <summary>
 			/// Signal that opens the crafting window with a CraftOpenValue.
 			/// </summary>
-			public OpenSignal<CraftingStudiedManager, CraftingStudiedManager.CraftOpenValue> Crafting;
+			public readonly OpenSignal<CraftingStudiedManager, CraftingStudiedManager.CraftOpenValue> Crafting;
 		}
 	}
 }

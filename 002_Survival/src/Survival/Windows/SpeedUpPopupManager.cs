@@ -28,30 +28,51 @@ namespace Survival.Windows
 
 		public override void Listen()
 		{
+			_view.Listen(OnVideo, OnDublons, OnFree, OnClose);
 		}
 
+		/// <summary>
+		/// A free speed-up shows only the free button; otherwise dublons, and the video while enough
+		/// time is left and the layout has one.
+		/// </summary>
 		public void Open(SpeedUpPopupManager.Data data)
 		{
+			_data = data;
+			var free = data.OnFree != null && data.DublonsCost <= 0;
+			var video = !free && data.WindowType != Data.Type.WithoutVideo && data.RemainingTime >= MIN_SECONDS_FOR_VIDEO_BUTTON;
+			_view.SetDublonButton(data.DublonsCost, data.Description);
+			_view.SetVideoButton(data.VideoSpeedUp);
+			_view.ShowButtons(video, !free, free);
+			SetStationIcon(data);
 		}
 
 		private void SetStationIcon(SpeedUpPopupManager.Data data)
 		{
+			var station = string.IsNullOrEmpty(data.StationName) ? null : _stations.Find(data.StationName);
+			if (station != null)
+				_view.SetIcon(station.Icon);
 		}
 
 		private void OnVideo()
 		{
+			_statisticsHappened.Dispatch("speed_up_video", 1);
+			Hide(_data.OnVideo);
 		}
 
 		private void OnDublons()
 		{
+			_statisticsHappened.Dispatch("speed_up_dublons", _data.DublonsCost);
+			Hide(_data.OnDublons);
 		}
 
 		private void OnFree()
 		{
+			Hide(_data.OnFree);
 		}
 
 		private void OnClose()
 		{
+			_onBack.Dispatch(Name);
 		}
 
 		public class Data

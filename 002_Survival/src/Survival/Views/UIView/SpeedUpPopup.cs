@@ -47,10 +47,13 @@ namespace Survival.Views.UIView
 		/// </summary>
 		public void SetDublonButton(int dublonsCost, string description)
 		{
+			_dudlonsCost.text = dublonsCost.ToString();
+			_description.text = description;
 		}
 
 		public void SetVideoButton(string txt)
 		{
+			_videoSpeedUp.text = txt;
 		}
 
 		/// <summary>
@@ -59,6 +62,9 @@ namespace Survival.Views.UIView
 		/// </summary>
 		public void ShowButtons(bool showVideo, bool showDublon, bool showFree)
 		{
+			_videoButton.gameObject.SetActive(showVideo);
+			_dublonsButton.gameObject.SetActive(showDublon);
+			_freeButton.gameObject.SetActive(showFree);
 		}
 
 		/// <summary>
@@ -67,10 +73,18 @@ namespace Survival.Views.UIView
 		/// </summary>
 		public void Listen(Action onVideo, Action onDublons, Action onFree, Action onClose)
 		{
+			_videoButton.Listen(onVideo);
+			_dublonsButton.Listen(onDublons);
+			_freeButton.Listen(onFree);
+			_close.Listen(onClose);
 		}
 
 		public override void Unlisten()
 		{
+			_videoButton.Unlisten();
+			_dublonsButton.Unlisten();
+			_freeButton.Unlisten();
+			_close.Unlisten();
 		}
 
 		/// <summary>
@@ -78,6 +92,7 @@ namespace Survival.Views.UIView
 		/// </summary>
 		public void SetIcon(string icon)
 		{
+			_icon.sprite = ObjectExtensions.LoadSprite(icon);
 		}
 	}
 }

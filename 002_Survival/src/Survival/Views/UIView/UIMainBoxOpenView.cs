@@ -64,12 +64,18 @@ namespace Survival.Views.UIView
 
         public void ListenWindow(Action onClose, Action onOpen)
         {
-						
+            foreach (var close in _close)
+                close.Listen(onClose);
+            _open.Listen(onOpen);
         }
 
         public void ClearPrizes()
         {
-						
+            if (_prizes == null)
+                _prizes = new List<UIUpgradableResultSlot>();
+            foreach (var prize in _prizes)
+                Destroy(prize.gameObject);
+            _prizes.Clear();
         }
 
         /// <summary>
@@ -77,32 +83,44 @@ namespace Survival.Views.UIView
         /// </summary>
         public void SetCoinsButton(bool forCoins, int cost = 0)
         {
-						
+            // For coins the box costs its price, or opens free when it costs nothing; else a video.
+            _forCoins.SetActive(forCoins && cost > 0);
+            _forFree.SetActive(forCoins && cost <= 0);
+            _forVideo.SetActive(!forCoins);
+            _cost.text = cost.ToString();
         }
 
         public void ShowOpenButton(bool show)
         {
-						
+            _open.gameObject.SetActive(show);
         }
 
         public void AddPrizeForShow(Item item, int count)
         {
-						
+            if (_prizes == null)
+                _prizes = new List<UIUpgradableResultSlot>();
+            var slot = Instantiate(_prefabItemSlot, _layout);
+            slot.Set(item.Icon, count);
+            _prizes.Add(slot);
         }
 
         public void RemovePrize(int index)
         {
-						
+            Destroy(_prizes[index].gameObject);
+            _prizes.RemoveAt(index);
         }
 
         public void UnlistenWindow()
         {
-						
+            foreach (var close in _close)
+                close.Unlisten();
+            _open.Unlisten();
         }
 
         public override void Unlisten()
         {
-						
+            UnlistenWindow();
+            base.Unlisten();
         }
     }
 }

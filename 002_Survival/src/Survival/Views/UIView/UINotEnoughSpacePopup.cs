@@ -20,12 +20,15 @@ namespace Survival.Views.UIView
         /// </summary>
         public void Listen(Action onCreate, Action onClose)
         {
-						
+            _createButton.Listen(onCreate);
+            _closeButton.Listen(onClose);
         }
 
         public override void Unlisten()
         {
-						
+            _createButton.Unlisten();
+            _closeButton.Unlisten();
+            base.Unlisten();
         }
     }
 }
