@@ -13,6 +13,11 @@ namespace UnityEngine
     public static partial class Application
     {
         public static int loadedLevel { get { return SceneManagement.SceneManager.GetActiveScene().buildIndex; } }
+
+        /// <summary>Set once the game asked to quit (the host stops nothing on its own).</summary>
+        public static bool IsQuitRequested { get; private set; }
+
+        public static void Quit() { IsQuitRequested = true; Debug.Log("Application.Quit"); }
     }
 
     public partial class Transform

@@ -35,6 +35,12 @@ namespace Game.Tests.Windows
 
             Assert.Equal((1, 0), (yes, no));
             Assert.False(windows.IsAnyWindowOpened);
+
+            // A second opening's yes runs its caller once.
+            new OpenSignal<YesNoPopupManager, YesNoPopupManager.Data>(container)
+                .Fire(new YesNoPopupManager.Data { OnYes = () => yes++ });
+            view.BtnYes.onClick.Invoke();
+            Assert.Equal(2, yes);
         }
     }
 }

@@ -16,16 +16,20 @@ namespace Survival.Windows
     
         public override void Listen()
         {
+            _view.SubscribeCloseButton(OnClose);
+            _view.SubscribeBackButton(OnBack);
         }
     
 
         private void OnClose()
         {
+            Hide();
         }
 
 
         private void OnBack()
         {
+            Hide();
         }
     }
 }

@@ -37,6 +37,11 @@ namespace Survival.Windows
             container.BindWindow<ThirstHungerAlertManager, UIThirstHungerAlertView>("Popups/ThirstHungerAlert");
             container.BindWindow<ItemFindOnMapPopupManager, UIItemFindOnMapPopup>("Popups/ItemFindOnMap");
             container.BindWindow<SpeedUpPopupManager, SpeedUpPopup>("Popups/SpeedUp");
+            container.BindWindow<AlertPopupManager, UIAlertPopup>("Popups/Alert");
+            container.BindWindow<AlertAttentionPopupManager, UIAlertAttentionPopup>("Popups/AlertAttention");
+            // The new game's question comes in the yes/no popup's view.
+            container.BindWindow<YesNoPopupManager, YesNoPopup>("Popups/YesNo");
+            container.BindInterfacesAndSelfTo<NewGameManager>().AsSingle();
 
             container.BindInterfacesTo<Stepper>().AsSingle();
         }

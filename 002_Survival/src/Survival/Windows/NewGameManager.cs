@@ -49,10 +49,20 @@ namespace Survival.Windows
 
 		public override void Listen()
 		{
+			_view.BtnYes.onClick.AddListener(OnNewGame);
+			_view.BtnNo.onClick.AddListener(OnClose);
 		}
 
 		private void OnNewGame()
 		{
+			// A fresh player (empty backpack and belt, the start recipes) is saved over the old one,
+			// then the world loads again.
+			_analytics.SendEvent("new_game");
+			_playerManager.RemoveAllContainers();
+			_playerManager.Create();
+			_playerManager.SaveData();
+			_onBack.Dispatch(Name);
+			_loading.LoadScene("GameScene");
 		}
 
 		private void SelectHook()
@@ -61,6 +71,13 @@ namespace Survival.Windows
 
 		private void OnClose()
 		{
+			_onBack.Dispatch(Name);
+		}
+
+		public override void Unlisten()
+		{
+			_view.BtnYes.onClick.RemoveListener(OnNewGame);
+			_view.BtnNo.onClick.RemoveListener(OnClose);
 		}
 	}
 }

@@ -96,5 +96,14 @@ namespace Survival.Windows
             _onBack.Dispatch();
         }
 
+        /// <summary>
+        /// Takes off what Listen added, so the next opening's yes runs once.
+        /// </summary>
+        public override void Unlisten()
+        {
+            _view.BtnYes.onClick.RemoveListener(OnYes);
+            _view.BtnNo.onClick.RemoveListener(OnNo);
+        }
+
     }
 }

@@ -22,6 +22,8 @@ namespace Survival.Views.UIView
 		/// </summary>
 		public override void Unlisten()
 		{
+			_animator.RemoveAllListeners();
+			base.Unlisten();
 		}
 
 		/// <summary>

@@ -28,6 +28,8 @@ namespace Survival.Views.UIView
 		/// </summary>
 		public void Listen(Action onClose)
 		{
+			_okButton.Listen(onClose);
+			_closeButton.Listen(onClose);
 		}
 
 		/// <summary>
@@ -36,10 +38,16 @@ namespace Survival.Views.UIView
 		/// </summary>
 		public override void Unlisten()
 		{
-        }
+			_okButton.Unlisten();
+			_closeButton.Unlisten();
+			base.Unlisten();
+		}
 
 		public void Refresh(string header, string attention, string description)
-		{ 
+		{
+			_header.text = header;
+			_attention.text = attention;
+			_description.text = description;
 		}
 	}
 }

@@ -16,6 +16,7 @@ namespace Survival.Views.UIView
 
         public override void Listen(Action onClose, Action onCancel, Action onOk)
         {
+            base.Listen(onClose, onCancel, onOk ?? QuitGame);
         }
 
         /// <summary>
@@ -23,6 +24,7 @@ namespace Survival.Views.UIView
         /// </summary>
         public void QuitGame()
         {
+            Application.Quit();
         }
 
         /// <summary>
