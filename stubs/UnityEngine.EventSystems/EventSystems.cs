@@ -61,6 +61,7 @@ namespace UnityEngine.EventSystems
         public RaycastResult pointerPressRaycast { get; set; }
         public int pointerId { get; set; }
         public Vector2 position { get; set; }
+        public Vector2 delta { get; set; }
     }
 
     public interface IEventSystemHandler { }

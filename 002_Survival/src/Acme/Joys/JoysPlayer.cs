@@ -50,6 +50,14 @@ namespace Acme.Joys
             _sensitivity = value;
         }
 
+        /// <summary>
+        /// Turns the body about the up axis by a look drag, in degrees times the sensitivity.
+        /// </summary>
+        public void Look(float delta)
+        {
+            transform.Rotate(0f, delta * _sensitivity, 0f);
+        }
+
         private void Update()
         {
             if (CurrentSpeed <= 0f)

@@ -51,6 +51,15 @@ namespace Acme.Joys
 			_axisY = Y;
 		}
 		
+		/// <summary>
+		/// The stick steers the player: X to the right, Y forward, a full push at one unit a second.
+		/// </summary>
+		public void Listen(JoysPlayer player)
+		{
+			float x = 0f, y = 0f;
+			Listen(value => player.SetDirection(y, x = value, 1f), value => player.SetDirection(y = value, x, 1f));
+		}
+
 		public void Unlisten()
 		{
 			_axisX = null;

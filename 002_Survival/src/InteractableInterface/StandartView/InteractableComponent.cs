@@ -113,5 +113,10 @@ namespace InteractableInterface.StandartView
         /// Presses the component from code, as a press that takes that long to reload.
         /// </summary>
         public void EmulatePress(float reload) => OnPress?.Invoke(reload);
+
+        /// <summary>
+        /// Where the HUD's aim is based when it points at this component.
+        /// </summary>
+        public Transform AimBasis => transform;
     }
 }

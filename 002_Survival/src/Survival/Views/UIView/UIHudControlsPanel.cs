@@ -10,6 +10,7 @@ using Survival.Signals;
 using Survival.Windows;
 using Survival.Widgets.UI.Button;
 using Survival.Widgets.UI.Controll;
+using Acme.Interfaces;
 using Survival.Views.PrimitiveView;
 using Survival.Views.PrimitiveView.Models;
 using InteractableInterface.StandartView;
@@ -37,9 +38,9 @@ namespace Survival.Views.UIView
         private GameObject _joystickLook;
         [SerializeField] private GameObject _joystickMove;
 
-        [SerializeField] private UIProgressBarHideable _power;
+        [SerializeField] private Widgets.UI.UIProgressBarHideable _power;
         [SerializeField] private Transform _aim;
-        [SerializeField] private UIRoundProgressBar[] _reloads;
+        [SerializeField] private Widgets.UI.UIRoundProgressBar[] _reloads;
 
         [SerializeField] private SplashView _itemAdd;
 
@@ -98,7 +99,7 @@ namespace Survival.Views.UIView
             for (var i = 0; i < _reloads.Length; i++)
             {
                 _reloads[i].gameObject.SetActive(true);
-                _reloads[i].Reload(delay);
+                _reloads[i].SetTime(delay);
             }
         }
 
@@ -117,21 +118,21 @@ namespace Survival.Views.UIView
             _exitGame = onExitGame;
             // Buttons that expect an argument get wrappers that discard it and call the
             // argument-free callbacks.
-            _questButton.Listen((_) => onQuest());
-            _settingsButton.Listen((_) => onPause());
+            _questButton.Listen(() => onQuest());
+            _settingsButton.Listen(() => onPause());
             // The photo button hides itself before the callback runs, so one press cannot start a
             // second photo. VisiblePhotoButton or ShowAroundButtons brings it back.
-            _photoButton.Listen((_) => { _photoButton.gameObject.SetActive(false); onPhoto(); });
-            _backpackButton.Listen((_) => { onBackpack(); });
-            _craftingButton.Listen((_) => { onCrafting(); });
-            _jumpButton.Listen((_) => { onJump(); });
+            _photoButton.Listen(() => { _photoButton.gameObject.SetActive(false); onPhoto(); });
+            _backpackButton.Listen(() => { onBackpack(); });
+            _craftingButton.Listen(() => { onCrafting(); });
+            _jumpButton.Listen(() => { onJump(); });
 
             // The index is copied into j so each lambda keeps its own button index instead of the
             // shared loop variable. Presses report no pointer data.
             for (var i = 0; i < _actionButtons.Length; i++)
             {
                 var j = i;
-                _actionButtons[i].Listen((_) => { onPress(j, false, default(PointerEventData)); });
+                _actionButtons[i].Listen(() => { onPress(j, false, default(PointerEventData)); });
             }
 
             _replaceButton.Button.onClick.AddListener(
@@ -189,8 +190,8 @@ namespace Survival.Views.UIView
         /// </summary>
         public void SetBlockForButtons(bool craft, bool map, bool backpack = false)
         {
-            _craftingButton.Block(craft);
-            _backpackButton.Block(backpack);
+            _craftingButton.SetBlocked(craft);
+            _backpackButton.SetBlocked(backpack);
         }
 
         /// <summary>
@@ -212,7 +213,7 @@ namespace Survival.Views.UIView
         {
             if (!_isPlayerOutRaft)
             {
-                _power.Refresh(amount);
+                _power.Set(amount);
             }
         }
 
@@ -243,7 +244,7 @@ namespace Survival.Views.UIView
         {
             if (_opened == ScreenState.None && obj == ScreenState.Game)
             {
-                _windows.Open<UIPauseWindow>();
+                _windows.Open<PauseManager>();
             }
 
             if (obj == ScreenState.Game)
@@ -252,7 +253,7 @@ namespace Survival.Views.UIView
             }
             else
             {
-                _windows.Open<UIPauseWindow>();
+                _windows.Open<PauseManager>();
             }
 
             _opened = obj;
@@ -261,7 +262,7 @@ namespace Survival.Views.UIView
         public void ShowItemGet(
             ItemAdd item)
         {
-            _itemAdd.Set(item);
+            _itemAdd.ShowItemGet(item);
         }
 
         /// <summary>
@@ -276,11 +277,11 @@ namespace Survival.Views.UIView
             {
                 if (i == index && cond)
                 {
-                    _actionButtons[i].SetBlink(true);
+                    _actionButtons[i].Blink(true);
                     continue;
                 }
 
-                _actionButtons[i].SetBlink(false);
+                _actionButtons[i].Blink(false);
             }
         }
 
@@ -292,13 +293,13 @@ namespace Survival.Views.UIView
             index = Mathf.Clamp(index, 0, _actionButtons.Length - 1);
             Unhighlight();
 
-            _actionButtons[index].SetBlink(true);
+            _actionButtons[index].Blink(true);
 
             void Unhighlight()
             {
                 for (var i = 0; i < _actionButtons.Length; i++)
                 {
-                    _actionButtons[i].SetBlink(false);
+                    _actionButtons[i].Blink(false);
                 }
             }
         }
@@ -331,7 +332,7 @@ namespace Survival.Views.UIView
 
         public void PressActionButton(int index)
         {
-            _actionButtons[index].Press();
+            _actionButtons[index].OnClick();
         }
 
         /// <summary>
@@ -351,7 +352,7 @@ namespace Survival.Views.UIView
 
         public void SelectCraftButton(bool select)
         {
-            _craftingButton.Select(select);
+            _craftingButton.Focus(select);
         }
 
         public void ShowEnemyDamage(int amount)

@@ -68,5 +68,14 @@ namespace Survival.Widgets.UI.Button
         {
             _durabilityImage.color = _damageColor.Evaluate(durability);
         }
+
+        /// <summary>
+        /// Shows the thing's icon (from CraftedItems) and its durability.
+        /// </summary>
+        public void Set(string icon, float durability)
+        {
+            SetSprite(UnityEngine.Resources.Load<Sprite>($"CraftedItems/{icon}"), false);
+            SetDurability(durability);
+        }
     }
 }

@@ -296,5 +296,12 @@ namespace Survival.Widgets.UI.Button
         /// </summary>
         public Acme.Localization.Components.TextLocalization TextComponent =>
             GetComponentInChildren<Acme.Localization.Components.TextLocalization>(true) ?? gameObject.AddComponent<Acme.Localization.Components.TextLocalization>();
+
+        [SerializeField] private UnityEngine.UI.Button _protector;
+
+        /// <summary>
+        /// The overlay over the button that takes the taps meant for it.
+        /// </summary>
+        public UnityEngine.UI.Button Protector => _protector;
     }
 }
