@@ -5,8 +5,8 @@ using Survival.Views;
 namespace Survival.Windows
 {
     /// <summary>
-    /// Exit confirmation popup for the map; it implements IPopUp, and all of its handlers have
-    /// empty bodies.
+    /// Exit confirmation popup for the map; it implements IPopUp, and both its close and back
+    /// buttons hide it.
     /// </summary>
     public class ExitFromGameManagerForMap : AbstractWindowManager, IPopUp
     {

@@ -1,25 +1,13 @@
 using Acme.Analytics;
-using Acme.Cloud.DataService.Abstractions;
 using Acme.Cloud.DataService.Interfaces;
 using Acme.Utils;
-using Advertises;
-using DefaultNamespace.Survival.GameOver.ScoreItemsForGameOver;
-using Enums;
-using Session;
-using Static;
-using Survival.Analytics;
+using static DefaultNamespace.Survival.GameOver.ScoreItemsForGameOver;
 using Survival.Controllers;
 using Survival.Signals;
-using Things.Models.Currencies;
 using Zenject;
 using UnityEngine;
-using Acme.Gui.Models;
 using Acme.Gui.Signals;
-using Acme.Gui.Views.PopUps;
 using Save.Models;
-using Construct.Levels.Signals;
-using Construct.Data;
-using Acme.Gui.ViewModels;
 using Other;
 
 namespace Survival.Windows {
@@ -40,34 +28,49 @@ namespace Survival.Windows {
         private bool _isSwapped;
 
         /// <summary>
-        /// Entry point for a new game; empty, so nothing is reset or saved.
+        /// Entry point for a new game: a fresh player is saved and the world loads.
         /// </summary>
         public void OnNewGame() {
+            _analytics.AddEvent("respawn_new_game");
+            StartNew();
+            Next();
         }
 
         private void Next() {
+            SavePlayer();
+            GoToGame();
         }
 
         private void StartNew() {
+            // A new run: a fresh player, its old containers gone.
+            _playerManager.RemoveAllContainers();
+            _player = _playerManager.Create();
         }
 
         /// <summary>
-        /// Entry point for a paid respawn; empty, so no save or resume takes place.
+        /// Entry point for a paid respawn: the player is saved alive and the world loads.
         /// </summary>
         public void OnPaid() {
+            // A paid respawn: the same player comes back to life where the run was.
+            _analytics.AddEvent("respawn_paid");
+            _player = _playerManager.GetPlayerJson();
+            _player.IsDie = false;
+            Next();
         }
 
         private void SavePlayer() {
+            _playerManager.SaveData(_player);
         }
 
         private void GoToGame() {
+            _loading.LoadScene("GameScene");
         }
 
         /// <summary>
-        /// Always returns null, so callers must handle having no game-over items.
+        /// The counts saved at game over; null when none were saved.
         /// </summary>
         public ItemsForGameOver GetItemsForGameOver() {
-            return default;
+            return _dataService.Load<ItemsForGameOver>(SAVED_ITEMS_QUANTITY);
         }
     }
 }
