@@ -48,12 +48,17 @@ namespace UnityEngine
             if (typeof(GameObject) == type || typeof(Component).IsAssignableFrom(type))
             {
                 if (type.IsAbstract || type.IsInterface) return null;
-                var go = new GameObject(name) { IsAsset = true };
+                // A prefab whose component holds UI controls is a UI object, laid out by a RectTransform.
+                var go = IsUi(type) ? new GameObject(name, typeof(RectTransform)) { IsAsset = true } : new GameObject(name) { IsAsset = true };
                 if (type == typeof(GameObject)) return go;
                 return go.AddComponent(type);
             }
             return Blank(type, null, name);
         }
+
+        static bool IsUi(Type type) => type != typeof(GameObject) && SerializedFields(type)
+            .Select(f => f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType)
+            .Any(t => t.Namespace == "UnityEngine.UI" && typeof(Component).IsAssignableFrom(t));
 
         static Object Blank(Type type, GameObject owner, string name)
         {

@@ -14,7 +14,7 @@ namespace Setting.Models
     /// Holds the player's preferences and writes the whole set under the "settings" key after every
     /// change, so the stored copy always matches the last setter that ran.
     /// </summary>
-    public class GameSettings
+    public class GameSettings : Zenject.IInitializable
     {
         /// <summary>
         /// Serialized through JsonUtility, so only these public fields persist; renaming one drops
@@ -258,6 +258,16 @@ namespace Setting.Models
         {
             _settings.Vibration = !_settings.Vibration;
             Save();
+        }
+
+        /// <summary>
+        /// Starts from the defaults (sound and music on, medium graphics) and takes the saved
+        /// settings over them, as the lost constructor did.
+        /// </summary>
+        public void Initialize()
+        {
+            _settings = new InnerSettings { Volume = 1f, Volume2 = 1f, Sensitivity = 1f, Graphics = (int) GraphicType.Medium };
+            Load();
         }
 
         public enum GraphicType

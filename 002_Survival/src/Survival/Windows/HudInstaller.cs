@@ -1,4 +1,5 @@
 using Acme.Gui.Signals;
+using Setting.Models;
 using Spreadsheets.Stepables;
 using Survival.Signals;
 using Survival.Views;
@@ -31,6 +32,10 @@ namespace Survival.Windows
             container.Bind<AddQuantityExperience>().AsSingle();
 
             container.BindWindow<PauseManager, UIPauseView>("Prefabs/UI/Windows/Pause");
+            container.Bind<PauseManager.Transitions>().AsSingle();
+            // The player's settings, which the pause window changes (nothing else binds them).
+            container.BindInterfacesAndSelfTo<GameSettings>().AsSingle();
+            container.Bind<Other.SocialButtonSettings>().FromInstance(Resources.Load<Other.SocialButtonSettings>("SocialButtonSettings")).AsSingle();
             container.BindWindow<ExitFromGameManager, UIExitFromGameView>("Prefabs/UI/Windows/ExitFromGame");
             container.BindWindow<SandboxWindowManager, SandboxWindow>("Prefabs/UI/Windows/Sandbox");
             container.BindWindow<UpdatesAnnounceManager, UIUpdatesAnnounceView>("Prefabs/UI/Windows/UpdatesAnnounce");

@@ -374,7 +374,7 @@ namespace Survival.Views.UIView
 		public Text BackMenuDescription;
 		public GameObject MainMenu;
 		public GameObject Restart;
-		public GameObject ApplyButton;
+		[SerializeField] private Button _apply;
 		public Toggle Music;
 		public Toggle Sound;
 		public Toggle Fps;
@@ -391,6 +391,7 @@ namespace Survival.Views.UIView
 		public Vector2 SizeDelta;
 
 		public GameObject Close => _close.gameObject;
+		public GameObject ApplyButton => _apply.gameObject;
 		public Slider GraphicsType => _graphics;
 		public Slider Sensitivity => _sensivity;
 		public Text Version => _versionName;
@@ -404,5 +405,30 @@ namespace Survival.Views.UIView
 		public Button VKButton => _vkButton.Button;
 		public Button LeftButton => _languageBack.Button;
 		public Button RightButton => _languageFwd.Button;
+
+		/// <summary>
+		/// The window's layout as Show and Hide find it: the social buttons in a row (a horizontal
+		/// layout) four levels under the window, and the FPS toggle's "Delimiter" mark, the line
+		/// shown while the FPS is on. A window made without them gets the plainest such layout.
+		/// </summary>
+		private void Awake()
+		{
+			if (_facebookButton.transform.parent == transform)
+			{
+				var row = transform;
+				for (var i = 0; i < 4; i++)
+				{
+					var level = new GameObject("Social", typeof(RectTransform)).transform;
+					level.SetParent(row, false);
+					level.SetSiblingIndex(0);
+					row = level;
+				}
+				row.gameObject.AddComponent<HorizontalLayoutGroup>().childAlignment = TextAnchor.MiddleLeft;
+				foreach (var button in new[] { _facebookButton, _vkButton, _instagramButton, _discordButton })
+					button.transform.SetParent(row, false);
+			}
+			if (Fps.transform.Find("Delimiter") == null)
+				new GameObject("Delimiter").transform.SetParent(Fps.transform, false);
+		}
 	}
 }
