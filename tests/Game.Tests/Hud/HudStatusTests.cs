@@ -1,15 +1,12 @@
 using System.Collections.Generic;
-using System.Reflection;
-using Acme.Gui;
 using DefaultNamespace.Exp;
-using Save.Models;
+using Spreadsheets.Stepables;
+using Start;
 using Survival.Controllers;
 using Survival.Models;
-using Status = Survival.Scales.Statuses.Status;
 using Survival.Signals;
 using Survival.Views.Panels;
 using Survival.Widgets.Enums;
-using Survival.Windows;
 using Survival.Windows.Panels;
 using UnityEngine;
 using Xunit;
@@ -19,40 +16,31 @@ namespace Game.Tests.Hud
 {
     public class HudStatusTests
     {
-        static void Set(object target, string field, object value) =>
-            target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
+        private readonly DiContainer _scene;
 
-        static DiContainer Hud()
+        public HudStatusTests()
         {
-            var statuses = ScriptableObject.CreateInstance<StatusesSettings>();
-            Set(statuses, "_settings", new[]
-            {
-                new Status.Settings { Uid = PlayerStatus.HEALTH, Maximum = 100, Start = 100 },
-                new Status.Settings { Uid = PlayerStatus.HUNGER, Maximum = 50, Start = 50 },
-                new Status.Settings { Uid = PlayerStatus.THIRST, Maximum = 50, Start = 50 }
-            });
-            var container = new DiContainer();
-            GuiInstaller.Install(container);
-            container.Bind<PlayerStatus>().FromInstance(new PlayerStatus(statuses)).AsSingle();
-            HudInstaller.Install(container);
-            return container;
+            EngineLoop.Reset();
+            var host = new Host();
+            host.Load("GameScene");
+            _scene = host.Context.Container;
         }
 
         [Fact]
         public void TheHealthBarFollowsThePlayersHealthEachStep()
         {
-            var container = Hud();
-            var health = container.Resolve<HealthManager>();
-            var view = container.Resolve<UIHudStatusBar>();
-            var stepper = container.Resolve<List<ITickable>>()[0];
+            var health = _scene.Resolve<HealthManager>();
+            var view = _scene.Resolve<UIHudStatusBar>();
 
             health.Attach(new GameObject("hud").transform);
             health.Listen();
             Assert.Equal(1f, view.GetStatus(RestoringType.Health));
             Assert.True(view.Restore(RestoringType.Health).IsBlock);
 
-            container.Resolve<PlayerStatus>().Health.SetValue(25);
-            stepper.Tick();
+            _scene.Resolve<PlayerStatus>().Health.SetValue(25);
+            foreach (var stepper in _scene.Resolve<List<ITickable>>())
+                if (stepper is Stepper)
+                    stepper.Tick();
 
             Assert.Equal(0.25f, view.GetStatus(RestoringType.Health));
             Assert.False(view.Restore(RestoringType.Health).IsBlock);
@@ -61,32 +49,21 @@ namespace Game.Tests.Hud
         [Fact]
         public void ExperiencePastALevelsNeedRaisesTheLevelAndTheBarShowsTheShareOfTheNext()
         {
-            var container = Hud();
-            var data = ScriptableObject.CreateInstance<ExpData>();
-            Set(data, "_res", new List<ExpValue>
-            {
-                new ExpValue { Level = 1, ForLevel = 0, Loot = 30 },
-                new ExpValue { Level = 2, ForLevel = 100, Loot = 30 },
-                new ExpValue { Level = 3, ForLevel = 200, Loot = 30 }
-            });
-            container.Bind<ExpData>().FromInstance(data);
-            var player = new PlayerManager();
-            Set(player, "_player", new PlayerJson { Level = 1 });
-            container.Bind<PlayerManager>().FromInstance(player);
-            var experience = container.Resolve<ExperienceManager>();
-            experience.Initialize();
-            var view = container.Resolve<UIHudStatusBar>();
+            var player = _scene.Resolve<PlayerManager>().GetPlayerJson();
+            var view = _scene.Resolve<UIHudStatusBar>();
+            player.Level = 1;
+            player.CurrentExpirience = 0;
 
-            container.Resolve<AddQuantityExperience>().Dispatch(90);
-            container.Resolve<AddExperience>().Dispatch(ExpType.Loot);
+            _scene.Resolve<AddQuantityExperience>().Dispatch(95);
+            _scene.Resolve<AddExperience>().Dispatch(ExpType.Quest);
 
-            Assert.Equal(2, player.GetPlayerJson().Level);
+            Assert.Equal(2, player.Level);
             Assert.Equal("2", view.Level);
-            Assert.Equal(0.2f, view.Experience, 3);
+            Assert.Equal(0.3f, view.Experience, 3);
 
-            container.Resolve<AddQuantityExperience>().Dispatch(200);
+            _scene.Resolve<AddQuantityExperience>().Dispatch(1000);
 
-            Assert.Equal(3, player.GetPlayerJson().Level);
+            Assert.Equal(5, player.Level);
         }
     }
 }

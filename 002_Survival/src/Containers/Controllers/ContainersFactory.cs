@@ -41,7 +41,7 @@ namespace Containers.Controllers {
 		{
 			// Old-save detection looks for the renamed key of the first database container; it
 			// depends on the database listing at least one container.
-			get { return _storages.ContainsKey(RenameOldContainer(_database.Containers[0])); }
+			get { return _database.Containers.Count > 0 && _storages.ContainsKey(RenameOldContainer(_database.Containers[0])); }
 		}
 		
 		public Dictionary<string, LongEntry> Entries{get{return _entries.ToDictionary(x=>x.Key, x=>x.Value);}}
@@ -819,5 +819,19 @@ namespace Containers.Controllers {
 			Unblocked = storage.Unlocked,
 			Items = storage.Items.Select((item, i) => new StackJsonCell() { Index = i, Value = item.Item1 }).ToList()
 		};
+
+		/// <summary>
+		/// The storage of the uid made to hold length cells: the kept one grown (or cut) to it, else a new one.
+		/// </summary>
+		public IStorage CreateData(string uid, int length)
+		{
+			if (!_storages.TryGetValue(uid, out var kept) || !(kept is Storage storage))
+				return Container(uid, length, length);
+			if (length > storage.Length)
+				storage.Open(length - storage.Length);
+			else
+				storage.Resize(length);
+			return storage;
+		}
 	}
 }

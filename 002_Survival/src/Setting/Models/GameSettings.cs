@@ -303,5 +303,16 @@ namespace Setting.Models
             get => Volume2 > 0;
             set => Volume2 = value ? 1f : 0f;
         }
+
+        /// <summary>
+        /// Fixed texts of the game's windows.
+        /// </summary>
+        public static class TEXTS
+        {
+            /// <summary>
+            /// The button that ends a dialog.
+            /// </summary>
+            public const string LETS_REDUCTION = "Let's go!";
+        }
     }
 }

@@ -1,6 +1,5 @@
 using Acme.Gui.Signals;
 using Setting.Models;
-using Spreadsheets.Stepables;
 using Survival.Signals;
 using Survival.Views;
 using Survival.Views.Panels;
@@ -12,8 +11,8 @@ using Zenject;
 namespace Survival.Windows
 {
     /// <summary>
-    /// The game world's HUD: the status bar with its health and experience panels, the windows
-    /// and popups opened from the HUD, and the stepper that steps the scene's stepables.
+    /// The game world's HUD: the status bar with its health and experience panels, and the windows
+    /// and popups opened from the HUD.
     /// </summary>
     public class HudInstaller : MonoInstaller
     {
@@ -27,15 +26,13 @@ namespace Survival.Windows
             container.Bind<UIHudStatusBar>().FromComponentInNewPrefab(Resources.Load<UIHudStatusBar>("Prefabs/UI/HudStatusBar")).AsSingle();
             container.BindInterfacesAndSelfTo<HealthManager>().AsSingle();
             container.BindInterfacesAndSelfTo<ExperienceManager>().AsSingle();
-            // The experience the world gives reaches the experience panel through these.
+            // The experience the world gives by kind reaches the experience panel through this.
             container.Bind<AddExperience>().AsSingle();
-            container.Bind<AddQuantityExperience>().AsSingle();
 
             container.BindWindow<PauseManager, UIPauseView>("Prefabs/UI/Windows/Pause");
             container.Bind<PauseManager.Transitions>().AsSingle();
             // The player's settings, which the pause window changes (nothing else binds them).
             container.BindInterfacesAndSelfTo<GameSettings>().AsSingle();
-            container.Bind<Other.SocialButtonSettings>().FromInstance(Resources.Load<Other.SocialButtonSettings>("SocialButtonSettings")).AsSingle();
             container.BindWindow<ExitFromGameManager, UIExitFromGameView>("Prefabs/UI/Windows/ExitFromGame");
             container.BindWindow<SandboxWindowManager, SandboxWindow>("Prefabs/UI/Windows/Sandbox");
             container.BindWindow<UpdatesAnnounceManager, UIUpdatesAnnounceView>("Prefabs/UI/Windows/UpdatesAnnounce");
@@ -47,8 +44,6 @@ namespace Survival.Windows
             // The new game's question comes in the yes/no popup's view.
             container.BindWindow<YesNoPopupManager, YesNoPopup>("Popups/YesNo");
             container.BindInterfacesAndSelfTo<NewGameManager>().AsSingle();
-
-            container.BindInterfacesTo<Stepper>().AsSingle();
         }
     }
 }

@@ -187,8 +187,8 @@ namespace Survival.Windows
 			
 			_transitions.YesNo.Open(new YesNoPopupManager.Data
 			{
-				Header = _localization["TM_MainMenu"],
-				Message = _localization["TM_LosingMessage"],
+				Title = _localization["TM_MainMenu"],
+				Description = _localization["TM_LosingMessage"],
 				OnYes = OnYesMainMenu
 			});
 		}
@@ -209,8 +209,8 @@ namespace Survival.Windows
 			{
 				_transitions.YesNo.Open(new YesNoPopupManager.Data
 				{
-					Header = _localization["TM_MainMenu"],
-					Message = _localization["TM_LosingMessage"],
+					Title = _localization["TM_MainMenu"],
+					Description = _localization["TM_LosingMessage"],
 					OnYes = OnMainMenu
 				});
 			}
@@ -250,8 +250,8 @@ namespace Survival.Windows
 
 			_transitions.YesNo.Open(new YesNoPopupManager.Data
 			{
-				Header = _localization["TE_RestorePMessage"],
-				Message = "",
+				Title = _localization["TE_RestorePMessage"],
+				Description = "",
 				OnYes = Restore
 			});
 		}

@@ -24,9 +24,13 @@ namespace Survival.Windows
         /// </summary>
         MainMenuOnStart,
         /// <summary>
-        /// The game world with no window over it.
+        /// The HUD while the player plays (health and statuses shown).
         /// </summary>
-        Game,
-        Island = Game
+        Health,
+        /// <summary>
+        /// The game world with no window over it, as the HUD shows it.
+        /// </summary>
+        Game = Health,
+        Island = Health
     }
 }

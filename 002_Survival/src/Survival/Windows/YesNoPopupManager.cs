@@ -26,10 +26,11 @@ namespace Survival.Windows
             public bool GrayIcons;
             public bool YesAfter;
             /// <summary>
-            /// The popup's own header and text, shown over the defaults when set.
+            /// A header and text of the caller's own, shown instead of the uid's.
             /// </summary>
-            public string Header;
-            public string Message;
+            public string Title;
+            public string Description;
+            public bool NoRed;
         }
         
         private readonly YesNoPopup _view;
@@ -72,10 +73,11 @@ namespace Survival.Windows
                     _view.Text.Row(_localization.GetText("131"));
                     break;
             }
-            if (data.Header != null)
-                _view.Header.Row(data.Header);
-            if (data.Message != null)
-                _view.Text.Row(data.Message);
+            if (data.Title != null)
+            {
+                _view.Header.Row(data.Title);
+                _view.Text.Row(data.Description);
+            }
             // When true, pressing yes runs the callback but leaves the popup open; the callback
             // must close it.
             _yesAfter = data.YesAfter;

@@ -32,6 +32,11 @@ public class LootBoxModel
 				return default(LootBoxItemEntry);
 			}
 		}
+
+		/// <summary>
+		/// The entry as a thing to give: its count of the named thing.
+		/// </summary>
+		public Survival.Controllers.ItemForAdd ToItemForAdd() => new Survival.Controllers.ItemForAdd(Name, Count);
 	}
 
 	public string Uid;
@@ -45,6 +50,6 @@ public class LootBoxModel
 
 	public LootBoxModel Clone()
     {
-		return default(LootBoxModel);
+		return new LootBoxModel { Uid = Uid, WithoutRepeat = WithoutRepeat, Items = new List<LootBoxItemEntry>(Items) };
 	}
 }

@@ -186,5 +186,10 @@ namespace Survival.Windows.Panels
         AddQuantityExperience(amount);
       onEnd?.Invoke();
     }
+
+    /// <summary>
+    /// The highest level the experience table holds.
+    /// </summary>
+    public int MaxLevel => _expData.LevelMax();
   }
 }

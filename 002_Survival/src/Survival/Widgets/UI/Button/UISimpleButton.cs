@@ -303,5 +303,10 @@ namespace Survival.Widgets.UI.Button
         /// The overlay over the button that takes the taps meant for it.
         /// </summary>
         public UnityEngine.UI.Button Protector => _protector;
+
+        /// <summary>
+        /// Lets the button take its clicks again.
+        /// </summary>
+        public void Listen() => interactable = true;
     }
 }
