@@ -127,5 +127,10 @@ namespace DefaultNamespace
             add => _onLanding += value;
             remove => _onLanding -= value;
         }
+
+        /// <summary>
+        /// Whether the player is flying now.
+        /// </summary>
+        public bool FlyHere => _isNowFly;
     }
 }

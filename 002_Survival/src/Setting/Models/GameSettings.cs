@@ -14,7 +14,7 @@ namespace Setting.Models
     /// Holds the player's preferences and writes the whole set under the "settings" key after every
     /// change, so the stored copy always matches the last setter that ran.
     /// </summary>
-    public class GameSettings : Zenject.IInitializable
+    public class GameSettings
     {
         /// <summary>
         /// Serialized through JsonUtility, so only these public fields persist; renaming one drops
@@ -126,6 +126,17 @@ namespace Setting.Models
 
             var serialized = JsonUtility.ToJson(_settings);
             _data.SaveObject("settings", serialized);
+        }
+
+        /// <summary>
+        /// The settings start full volume and sensitivity, with vibration, and take the saved ones (the lost
+        /// constructor's part).
+        /// </summary>
+        [Zenject.Inject]
+        private void Init()
+        {
+            _settings = new InnerSettings { Volume = 1, Volume2 = 1, Sensitivity = 1, Vibration = true };
+            Load();
         }
 
         private void Load()
@@ -258,16 +269,6 @@ namespace Setting.Models
         {
             _settings.Vibration = !_settings.Vibration;
             Save();
-        }
-
-        /// <summary>
-        /// Starts from the defaults (sound and music on, medium graphics) and takes the saved
-        /// settings over them, as the lost constructor did.
-        /// </summary>
-        public void Initialize()
-        {
-            _settings = new InnerSettings { Volume = 1f, Volume2 = 1f, Sensitivity = 1f, Graphics = (int) GraphicType.Medium };
-            Load();
         }
 
         public enum GraphicType

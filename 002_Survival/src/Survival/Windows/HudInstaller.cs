@@ -1,5 +1,4 @@
 using Acme.Gui.Signals;
-using Setting.Models;
 using Survival.Signals;
 using Survival.Views;
 using Survival.Views.Panels;
@@ -31,8 +30,6 @@ namespace Survival.Windows
 
             container.BindWindow<PauseManager, UIPauseView>("Prefabs/UI/Windows/Pause");
             container.Bind<PauseManager.Transitions>().AsSingle();
-            // The player's settings, which the pause window changes (nothing else binds them).
-            container.BindInterfacesAndSelfTo<GameSettings>().AsSingle();
             container.BindWindow<ExitFromGameManager, UIExitFromGameView>("Prefabs/UI/Windows/ExitFromGame");
             container.BindWindow<SandboxWindowManager, SandboxWindow>("Prefabs/UI/Windows/Sandbox");
             container.BindWindow<UpdatesAnnounceManager, UIUpdatesAnnounceView>("Prefabs/UI/Windows/UpdatesAnnounce");
