@@ -417,6 +417,22 @@ namespace DefaultNamespace
         /// </summary>
         public void RewardedAd(string place, Action<Result> onComplete) => ShowVideo(place, onComplete);
 
+        /// <summary>
+        /// Told the result of each rewarded video that ShowRewardedVideoo shows, as it closes.
+        /// </summary>
+        public event Action<Result> OnClose;
+
+        public void ShowRewardedVideoo() => ShowVideo("video", result => OnClose?.Invoke(result));
+
+        /// <summary>
+        /// Shows a rewarded video and runs the action of its result: watched, not available (no internet or no
+        /// ad), closed before the end, or failed.
+        /// </summary>
+        public void ShowAdvertisement(Action onSuccessDublon, Action onFaild, Action onNotAvailable, Action onNotWatched, string place) =>
+            ShowVideo(place, result => (result == Result.Success ? onSuccessDublon
+                : result == Result.NoInternet || result == Result.NoAdvertise ? onNotAvailable
+                : result == Result.Fail ? onNotWatched : onFaild)?.Invoke());
+
         [Serializable]
         private class VideoUnavailableCounter
         {
