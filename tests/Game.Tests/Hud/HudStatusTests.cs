@@ -32,8 +32,8 @@ namespace Game.Tests.Hud
             var health = _scene.Resolve<HealthManager>();
             var view = _scene.Resolve<UIHudStatusBar>();
 
-            health.Attach(new GameObject("hud").transform);
-            health.Listen();
+            // The game opens on the HUD, which holds the status bar.
+            Assert.Same(_scene.Resolve<Survival.Views.HudPanelView>().transform, view.transform.parent);
             Assert.Equal(1f, view.GetStatus(RestoringType.Health));
             Assert.True(view.Restore(RestoringType.Health).IsBlock);
 

@@ -342,5 +342,8 @@ public class GameStarter : IInitializable
 
 	// Methods
 
-	public void Initialize() { }
+	/// <summary>
+	/// The game opens on the HUD with its panels.
+	/// </summary>
+	public void Initialize() => _windowsController.Open<Survival.Windows.HudPanelManager>();
 }

@@ -9,6 +9,28 @@ namespace Survival.Views
     {
         private Action _onInitialized;
 
+        /// <summary>
+        /// Told one frame after the view is attached.
+        /// </summary>
+        public event Action Initialized
+        {
+            add => _onInitialized += value;
+            remove => _onInitialized -= value;
+        }
+
+        /// <summary>
+        /// The models the HUD window hands the view and its parts.
+        /// </summary>
+        public object Model;
+        public Part Gsp = new Part(), Cos = new Part(), Psp = new Part(), Msp = new Part(), Ssp = new Part(),
+            Lsp = new Part(), Csp = new Part(), Crp = new Part();
+
+        [Serializable]
+        public class Part
+        {
+            public object Model;
+        }
+
         public void Listen(Action onInitialized)
         {
             _onInitialized = onInitialized;

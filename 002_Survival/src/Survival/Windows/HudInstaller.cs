@@ -22,6 +22,8 @@ namespace Survival.Windows
 
         public static void Install(DiContainer container)
         {
+            // The HUD window: its panels are every IHud bound in the scene.
+            container.BindWindow<HudPanelManager, HudPanelView>("Prefabs/UI/Hud");
             container.Bind<UIHudStatusBar>().FromComponentInNewPrefab(Resources.Load<UIHudStatusBar>("Prefabs/UI/HudStatusBar")).AsSingle();
             container.BindInterfacesAndSelfTo<HealthManager>().AsSingle();
             container.BindInterfacesAndSelfTo<ExperienceManager>().AsSingle();

@@ -49,5 +49,7 @@ namespace Survival.Windows
       panelView.Initialized -= this.OnInitialized;
       base.Unlisten();
     }
+
+    private readonly HudPanelView _view;
   }
 }

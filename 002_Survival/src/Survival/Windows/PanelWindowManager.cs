@@ -11,6 +11,11 @@ namespace Survival.Windows
 	{
 		private readonly List<T> _panels;
 
+		/// <summary>
+		/// What the window hands its view.
+		/// </summary>
+		protected Survival.Models.HudWindowModel Model { get; } = new Survival.Models.HudWindowModel();
+
 		public override void Listen()
 		{
 		}
