@@ -26,6 +26,11 @@ namespace Survival.Windows
         /// <summary>
         /// The HUD while the player plays (health and statuses shown).
         /// </summary>
-        Health
+        Health,
+        /// <summary>
+        /// The game world with no window over it, as the HUD shows it.
+        /// </summary>
+        Game = Health,
+        Island = Health
     }
 }
