@@ -38,7 +38,7 @@ namespace Start
                 "Survival.Ai.Targets.EnemyTargetsInstaller",
                 "DefaultNamespace.IndependentEnemies.IndependentEnemyInstaller",
                 "DefaultNamespace.ModernQuestsSystem.ModernQuestsInstaller", "Things.Installers.InventoryInstaller",
-                "DefaultNamespace.ModernDialogs.ModernDialogsInstaller",
+                "DefaultNamespace.ModernDialogs.ModernDialogsInstaller", "Markers.HudMarkerInstaller",
                 "InteractableInterface.FlyingFinger.FlyingFingerInstaller",
                 "InteractableInterface.Installer.InteractableInterfaceInstaller",
                 "InteractableTutorial.Installer.InteractableTutorialInstaller", "DefaultNamespace.MusicInstaller",

@@ -23,7 +23,13 @@ namespace Markers
 
         public class CheckPoints
         {
-            public readonly Dictionary<int, List<string>> NameBySeasons = new Dictionary<int, List<string>>();
+            public readonly Dictionary<int, List<string>> NameBySeasons = new Dictionary<int, List<string>>
+            {
+                [0] = new List<string> { "winter" },
+                [1] = new List<string> { "spring" },
+                [2] = new List<string> { "summer" },
+                [3] = new List<string> { "autumn" }
+            };
         }
     }
 }

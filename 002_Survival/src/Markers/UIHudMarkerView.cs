@@ -17,9 +17,8 @@ using Color = UnityEngine.Color;
 namespace Markers
 {
     /// <summary>
-    /// Keeps one panel, one timer data entry and one scene root per marker. OnCreate and OnRemove
-    /// must stay paired, and each marker's Uid must be unique, or the dictionaries throw on Add and
-    /// on index.
+    /// Keeps one panel per marker Uid, one timer data entry and one scene root per marker. OnCreate
+    /// and OnRemove must stay paired.
     /// </summary>
     public class UIHudMarkerView : AbstractPanel
     {
@@ -95,9 +94,9 @@ namespace Markers
             panel.Scale(0f);
 
             _markers.Add(marker);
-            // A duplicate Uid throws here, after the panel has been instantiated and the marker
-            // added to _markers, leaving the three collections out of step.
-            _objects.Add(marker.Uid, panel);
+            // Markers of the same resource share their Uid: the last one's panel is the one kept
+            // under it.
+            _objects[marker.Uid] = panel;
 
             // Durations and TimeStamps are read once at creation. The timers later use only
             // element 0 of each, so both arrays must be non-empty when the marker has those
@@ -129,8 +128,8 @@ namespace Markers
         }
 
         /// <summary>
-        /// Throws if the marker's Uid has no panel. The scene root is looked up with TryGetValue,
-        /// but the panel is not.
+        /// Takes off the marker, its scene root and the panel of its Uid (already gone when a
+        /// marker of the same Uid was taken off).
         /// </summary>
         public void OnRemove(Marker marker)
         {
@@ -144,8 +143,8 @@ namespace Markers
                 _sceneMarkers.Remove(marker);
             }
 
-            Destroy(_objects[marker.Uid].gameObject);
-            _objects.Remove(marker.Uid);
+            if (_objects.Remove(marker.Uid, out var panel))
+                Destroy(panel.gameObject);
             _markers.Remove(marker);
         }
 

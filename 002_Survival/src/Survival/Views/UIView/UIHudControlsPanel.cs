@@ -374,5 +374,12 @@ namespace Survival.Views.UIView
             _isPlayerOutRaft = outRaft;
             _power.gameObject.SetActive(!outRaft);
         }
+
+        /// <summary>
+        /// The map's button (markers off the scene show while it is on).
+        /// </summary>
+        [SerializeField] private UISimpleButton _map;
+
+        public UISimpleButton Map => _map;
     }
 }
