@@ -1,4 +1,5 @@
 using Acme.Gui.Interfaces;
+using UnityEngine;
 
 namespace Survival.Interfaces
 {
@@ -7,5 +8,18 @@ namespace Survival.Interfaces
     /// </summary>
     public interface IQuest : IPanel
     {
+        /// <summary>
+        /// The name the quests window finds the panel by, whether it is still there, where it is
+        /// put, showing it, and whether the window shows the health panel with it.
+        /// </summary>
+        string QuestName => Uid;
+
+        bool IsAlive => true;
+
+        Transform Parent { set => Attach(value); }
+
+        void Show() => Listen();
+
+        bool IsNeedHealth => false;
     }
 }

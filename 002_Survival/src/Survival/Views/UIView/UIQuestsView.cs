@@ -73,5 +73,25 @@ namespace Survival.Views.UIView
 			// alive.
 			panel.GameObject().transform.SetParent(null);
 		}
+
+		/// <summary>
+		/// Where the quest panel goes, the close button (its place and its button), the blocker
+		/// behind the window that closes it too, the health panel's place, and whether the view
+		/// is still there.
+		/// </summary>
+		[SerializeField]
+		private UnityEngine.UI.Button _blocker;
+
+		public Transform QuestPanel => _main;
+
+		public Transform CloseTransform => _close.transform;
+
+		public UnityEngine.UI.Button CloseButton => _close.Button;
+
+		public UnityEngine.UI.Button Blocker => _blocker;
+
+		public GameObject HealthPanel => _top.gameObject;
+
+		public bool IsAlive => this != null;
 	}
 }
