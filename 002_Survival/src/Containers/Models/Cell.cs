@@ -154,16 +154,14 @@ namespace Containers.Models
         }
 
         /// <summary>
-        /// Swaps only item and quantity; durability stays with each slot.
+        /// Swaps the contents, with their durability and stack size; the blocked state stays with each slot.
         /// </summary>
         public bool Swap(Cell other)
         {
-            Item thing = _thing;
-            var quantity = _quantity;
-            _thing = other._thing;
-            _quantity = other._quantity;
-            other._thing = thing;
-            other._quantity = quantity;
+            (_thing, other._thing) = (other._thing, _thing);
+            (_quantity, other._quantity) = (other._quantity, _quantity);
+            (_durability, other._durability) = (other._durability, _durability);
+            (_stackSize, other._stackSize) = (other._stackSize, _stackSize);
             return true;
         }
 
