@@ -151,6 +151,13 @@ namespace MainScreen
 		public void PlayAnimation()
 		{
 		}
+
+		/// <summary>
+		/// The panel's fade, and what it tells when the game launches from it or the launch is cancelled.
+		/// </summary>
+		public CanvasGroup CanvasGroup => GetComponent<CanvasGroup>() ?? gameObject.AddComponent<CanvasGroup>();
+		public UnityEngine.Events.UnityEvent onLaunch = new UnityEngine.Events.UnityEvent();
+		public UnityEngine.Events.UnityEvent onCancel = new UnityEngine.Events.UnityEvent();
 	}
 
 	/// <summary>

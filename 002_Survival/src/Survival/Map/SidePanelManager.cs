@@ -25,5 +25,30 @@ namespace Survival.Map
             if (_type == SidePanelType.Text)
                 _text.text = _message;
         }
+
+        /// <summary>
+        /// The panels it holds (money, market, new buildings, reserve, bulk), each shown when the main screen shows it.
+        /// </summary>
+        public Part MoneyManager, MarketManager, NewBuildingPanel, ReservePanelManager, BulkPanel;
+
+        /// <summary>
+        /// Whether the panel takes touches now.
+        /// </summary>
+        public bool IsAvailable { get; private set; } = true;
+
+        public void SlideToActive() => gameObject.SetActive(true);
+
+        public void SwitchAvailability() => IsAvailable = true;
+
+        public void SwitchUnAvailability() => IsAvailable = false;
+
+        public class Part : MonoBehaviour
+        {
+            public void ShowWindow() => gameObject.SetActive(true);
+
+            public void ShowMoney() => ShowWindow();
+
+            public void WindowShow() => ShowWindow();
+        }
     }
 }
