@@ -9,5 +9,8 @@ namespace Adrvertise
     {
         public void SendEvent(string name, params (string Key, object Value)[] parameters) =>
             _analyticsManager.SendEvent(name, parameters.ToDictionary(p => p.Key, p => p.Value));
+
+        public void SendEvent(string name, System.Collections.Generic.Dictionary<string, object> parameters) =>
+            _analyticsManager.SendEvent(name, parameters);
     }
 }

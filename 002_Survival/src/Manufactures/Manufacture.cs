@@ -99,7 +99,7 @@ namespace Manufactures
 			foreach (var result in Recipe.Result)
 			{
 				var cell = Output.FirstOrDefault(x => x.Contains(result.Thing)) ?? Output.First(x => x.IsEmpty());
-				cell.Put(result.Item, result.Amount);
+				cell.Put(result.Thing, result.Amount);
 			}
 		}
 	}

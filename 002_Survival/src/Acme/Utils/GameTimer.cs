@@ -264,5 +264,10 @@ namespace Acme.Utils
             public string Scene;
             public bool NotSavedTimer;
         }
+
+        /// <summary>
+        /// Whether the player has the premium subscription.
+        /// </summary>
+        public bool IsPremium => SubscriptionManager.IsPremium;
     }
 }

@@ -14,6 +14,7 @@ namespace Advertising.Enums
         NoAdvertise,                
         Fail,
         GlobalError,
-        SUCCESS = Success, CompleteWatching = Success, FAILURE = Fail, Error = Fail
+        SUCCESS = Success, CompleteWatching = Success, FAILURE = Fail, Error = Fail,
+        Finished = Success
     }
 }

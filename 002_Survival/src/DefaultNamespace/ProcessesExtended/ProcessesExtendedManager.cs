@@ -1,3 +1,7 @@
+using Survival.Controllers;
+using Survival.Drag.PlayerBackpacks;
+using Things.Models;
+
 namespace DefaultNamespace.ProcessesExtended
 {
     /// <summary>
@@ -5,5 +9,25 @@ namespace DefaultNamespace.ProcessesExtended
     /// </summary>
     public class ProcessesExtendedManager
     {
+        private readonly PlayerBackpacksManager _backpacks;
+        private readonly Items _items;
+
+        /// <summary>
+        /// The processes running now.
+        /// </summary>
+        public int Current { get; private set; }
+
+        public void UpdateProcesses(int current)
+        {
+            Current = current;
+        }
+
+        /// <summary>
+        /// The extended process the player holds in the backpack, or null.
+        /// </summary>
+        public Item GetExtendedProcessFromInventory()
+        {
+            return _backpacks.GetLargeBackpack().Count(ProcessesManager.EXTENDED_PROCESS) > 0 ? _items.GetOrNull(ProcessesManager.EXTENDED_PROCESS) : null;
+        }
     }
 }

@@ -29,5 +29,10 @@ namespace Dublons.Signals
         public void Take(UI.MoneyType type, int value) => SubtractDublons?.Invoke(value, null, null, type.ToString());
 
         public void UpdateChild(bool update) => IsChildUpdating = update;
+
+        /// <summary>
+        /// Takes the price from the player and runs onEnough when the player has it.
+        /// </summary>
+        public void RemoveDublons(int price, string where, Action onEnough) => SubtractDublons?.Invoke(price, onEnough, null, where);
     }
 }

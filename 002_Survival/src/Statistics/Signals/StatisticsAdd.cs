@@ -7,5 +7,14 @@ namespace Statistics.Signals
     /// </summary>
     public class StatisticsAdd : Signal<string, double>
     {
+        /// <summary>
+        /// Counts the buy of the item (its "buy." statistic) and tells whether it is had without paying
+        /// (an item that costs nothing).
+        /// </summary>
+        public bool forBuy(Things.Models.Item item)
+        {
+            Invoke("buy." + item.Uid, 1);
+            return item.Cost == 0;
+        }
     }
 }

@@ -18,8 +18,8 @@ namespace Survival.Components {
 		public string Station => _station;
 
 		public string Uid {
-			get => null;
-			set { }
+			get => _uid;
+			set => _uid = value;
 		}
 
 		public event Action Disposed;

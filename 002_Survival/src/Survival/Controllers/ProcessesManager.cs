@@ -26,6 +26,17 @@ namespace Survival.Controllers
 		private const string STATE = "Status";
 		private const string SAVE_CURRENT = "data.processes";
 		private const float UPDATE_PERIOD = 2f;
+		/// <summary>
+		/// Rewarded videos kept ready for the processes (the buy of a slot by video tells which).
+		/// </summary>
+		private const int ADS_BUFFER = 1;
+		/// <summary>
+		/// The items of the processes' windows: the slot bought for dublons, the extended process and
+		/// the warehouse it is kept in.
+		/// </summary>
+		public const string DUBLONS_PROCESS = "dublons_process";
+		public const string EXTENDED_PROCESS = "extended_process";
+		public const string WAREHOUSE_CONTAINER_UID = "warehouse";
 		
 		private readonly IDataService _dataService;
 		private readonly GameTimer _gameTimer;
@@ -107,7 +118,7 @@ namespace Survival.Controllers
 
 		private void Correct()
 		{
-			_currentTime = _timeProvider.Now().ToUnixTimeMilliseconds();
+			_currentTime = _timeProvider.GetTime();
 			CorrectStations();
 			if (IsLimit())
 			{
@@ -220,9 +231,9 @@ namespace Survival.Controllers
 
 		private bool IsNeedDeleteForStationUpg(StationData station)
 		{
-			// The stored upgrade state is read only when Installers.ADS_BUFFER is positive;
+			// The stored upgrade state is read only when ADS_BUFFER is positive;
 			// otherwise an upgrade never causes a deletion.
-			var hasBuffer = Installers.ADS_BUFFER > 0;
+			var hasBuffer = ADS_BUFFER > 0;
 			var storage = hasBuffer ? _dataService.Get<Dictionary<string, string>>($"construct_stations_build.storage.{station.Uid}") : null;
 			if (storage != null)
 			{
@@ -288,7 +299,7 @@ namespace Survival.Controllers
 
 		private void OnEnough()
 		{
-			var rvIndex = Installers.ADS_BUFFER;
+			var rvIndex = ADS_BUFFER;
 			if (rvIndex > 0)
 			{
 				_analyticsRaft.SendEvent("RVShow", new Dictionary<string, object> {{"Placement", $"buy_process_{rvIndex-1}"}});
@@ -378,7 +389,7 @@ namespace Survival.Controllers
 		
 		public bool IsGeneratorBuild()
 		{
-			return _newBuild.Contains(new BuildNewPair("Gen16Instance", 30));
+			return _newBuild.IsBuild("Gen16Instance", 30);
 		}
 		
 		private void OnGetPremium(bool state)
@@ -496,6 +507,23 @@ namespace Survival.Controllers
 			return output;
 		}
 		
+		/// <summary>
+		/// The running process of the station of that uid, or null.
+		/// </summary>
+		public object GetCurrentProcess(string uid)
+		{
+			return _stations.FirstOrDefault(x => x.Uid == uid);
+		}
+
+		/// <summary>
+		/// A slot won by a video: the index of the slot chosen.
+		/// </summary>
+		public void Add(int index)
+		{
+			_index = index;
+			OnEnough();
+		}
+
 		public List<PurchasedProcesses> GetPurchasedProcesses()
 		{
 			// Purchased entries whose Id matches no running station Uid are pruned before the list

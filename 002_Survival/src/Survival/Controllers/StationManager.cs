@@ -1,13 +1,22 @@
 using System.Collections.Generic;
+using System.Linq;
+using Containers;
+using Containers.Controllers;
+using Containers.Models;
+using DefaultNamespace;
+using Manufactures;
+using Spreadsheets.Time;
 using Survival.Components;
+using Survival.Models;
 using UnityEngine;
+using Zenject;
 
 namespace Survival.Controllers
 {
     /// <summary>
     /// Keeps the player's stations and their processes.
     /// </summary>
-    public class StationManager
+    public class StationManager : ITickable
     {
         private readonly Dictionary<UIStationComponent, Vector3> _stations = new Dictionary<UIStationComponent, Vector3>();
 
@@ -17,11 +26,78 @@ namespace Survival.Controllers
         public void Add(UIStationComponent station, Vector3 offset)
         {
             _stations[station] = offset;
+            Create(station);
         }
 
         public void Clear()
         {
             _stations.Clear();
+            foreach (var instance in Stations)
+            {
+                instance.Unlisten();
+                _processes.RemoveProcess(instance);
+            }
+            Stations.Clear();
+        }
+
+        [Inject] private DiContainer _container;
+        private readonly Models.Stations _data;
+        private readonly ContainersFactory _containers;
+        private readonly BaseTimeProvider _time;
+        private readonly ProcessesManager _processes;
+
+        /// <summary>
+        /// The built stations' productions, in the order they were built; a station's uid is its place
+        /// in this list.
+        /// </summary>
+        public readonly List<StationInstance> Stations = new List<StationInstance>();
+
+        public StationInstance FindInstance(string uid) => Stations.Find(x => x.Uid == uid);
+
+        /// <summary>
+        /// The production of a built station of a kind the stations' data knows: its input and output
+        /// storages (kept by the containers under the station's kind and uid), no recipe chosen yet.
+        /// </summary>
+        private void Create(UIStationComponent component)
+        {
+            var station = _data.Find(component.Station);
+            if (station == null)
+                return;
+            component.Uid ??= Stations.Count.ToString();
+            var uid = component.Uid;
+            var timestamp = new LongEntry { Key = "Timestamp" };
+            var recipe = new LongEntry { Key = "Recipe", Value = -1 };
+            var entries = (station.Entries ?? new LongEntry[0]).Select(x => new LongEntry(x.Value) { Key = x.Key })
+                .Append(timestamp).Append(recipe).ToArray();
+            Stations.Add(_container.Instantiate<StationInstance>(new object[]
+            {
+                uid, station, Storage(station, uid, 0), Storage(station, uid, 1), entries,
+                station.StringEntries ?? new StringEntry[0], timestamp, recipe, new Manufacture()
+            }));
+        }
+
+        private IStorage Storage(Station station, string uid, int index)
+        {
+            var id = $"{station.Kind}.{uid}.{index}";
+            var size = station.Containers != null && index < station.Containers.Length ? station.Containers[index].Size : 1;
+            return _containers.GetSavedContainer(id) ?? _containers.Container(id, size);
+        }
+
+        /// <summary>
+        /// Each station makes its recipe for the time gone by; a station at work counts as a process, one
+        /// at rest no more.
+        /// </summary>
+        public void Tick()
+        {
+            var now = _time.GetTime();
+            foreach (var instance in Stations)
+            {
+                instance.Refresh(now);
+                if (instance.Manufacture.RecipeIsActual())
+                    _processes.AddProcess(instance);
+                else
+                    _processes.RemoveProcess(instance);
+            }
         }
     }
 }

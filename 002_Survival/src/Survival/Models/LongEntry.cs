@@ -10,5 +10,14 @@ namespace Survival.Models
 	{
 		public string Key;
 		public long Value;
+
+		public LongEntry()
+		{
+		}
+
+		public LongEntry(long value)
+		{
+			Value = value;
+		}
 	}
 }

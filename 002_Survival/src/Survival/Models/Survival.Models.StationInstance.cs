@@ -251,5 +251,31 @@ namespace Survival.Models
         {
             return StorageOutput.Cells[index].Thing?.Uid ?? string.Empty;
         }
+
+        /// <summary>
+        /// The station's process as the processes count it: the time left (ms) to make what its input
+        /// allows, from when (ms), and whether it runs (1) or not (0).
+        /// </summary>
+        public ProcessSummary Summary
+        {
+            get
+            {
+                var running = Manufacture.RecipeIsActual();
+                var left = running ? (Manufacture.Estimated + (Manufacture.CalculateSteps() - 1L) * Manufacture.Duration) * 1000 : 0;
+                return new ProcessSummary
+                {
+                    Durations = new[] { new LongEntry(left) },
+                    Timestamps = new[] { new LongEntry(_timestamp.Value) },
+                    States = new[] { new LongEntry(running ? 1 : 0) }
+                };
+            }
+        }
+
+        public class ProcessSummary
+        {
+            public LongEntry[] Durations;
+            public LongEntry[] Timestamps;
+            public LongEntry[] States;
+        }
     }
 }

@@ -42,5 +42,21 @@ namespace Things.Models
         public string CurrentSkin;
 
         public bool IsTwoHand => Use == Things.Enums.ThingUse.TwoHands;
+
+        /// <summary>
+        /// An unlocked item; the "noPlaceProcesses" item is unlocked while no process slot is free.
+        /// </summary>
+        public bool Unlock;
+
+        /// <summary>
+        /// A real item is bought; a developer's item is given.
+        /// </summary>
+        public EProductionType ProductionType;
+
+        public enum EProductionType
+        {
+            Real,
+            Dev
+        }
     }
 }

@@ -79,5 +79,10 @@ namespace Things.Models
         /// The items of a kind (its number).
         /// </summary>
         public List<Item> GetByType(int type) => _list.FindAll(x => x != null && (int)x.Kind == type);
+
+        /// <summary>
+        /// The item of that uid (the container it is kept in doesn't change which).
+        /// </summary>
+        public Item GetBy(string uid, string container = null) => GetOrNull(uid);
     }
 }

@@ -1,5 +1,6 @@
 using Acme.Gui.Controllers;
 using Acme.Gui.Signals;
+using DefaultNamespace.ProcessesExtended.ProcessesExtendedWindow;
 using Statistics.Signals;
 using Survival.Controllers.Processes.Windows.UnblockProcessesWindow;
 using Survival.Controllers.Windows;
@@ -36,22 +37,20 @@ namespace Survival.Controllers.Processes {
 				return;
 			}
 
-			_windows.TryOpen(WindowsController.WindowUid.PROCESSES_EXTENDED,
-				OpenWindowSignal<ProcessesExtendedWindowManager, ProcessesExtendedWindowValue>.Get()
-					.SetWindowValue(new ProcessesExtendedWindowValue()
+			_windows.Open<ProcessesExtendedWindowManager, ProcessesExtendedWindowValue>(
+					new ProcessesExtendedWindowValue()
 					{
-						onYesClick = OnBuyExtendedProcess
-					}));
+						OnBuy = OnBuyExtendedProcess
+					});
 		}
 
 		private void ShowUnblockWindow()
 		{
-			_windows.TryOpen(WindowsController.WindowUid.PROCESSES_UNBLOCK_EXTENDED,
-				OpenWindowSignal<UnblockProcessesWindowManager, UnblockProcessesWindowValue>.Get().
-					SetWindowValue(new UnblockProcessesWindowValue
+			_windows.Open<UnblockProcessesWindowManager, UnblockProcessesWindowValue>(
+					new UnblockProcessesWindowValue
 					{
-						onBuySuccess = OnUnblock
-					}));
+						OnUnblock = OnUnblock
+					});
 		}
 
 		private void OnUnblock()
@@ -63,18 +62,11 @@ namespace Survival.Controllers.Processes {
 
 		private void ShowExtendedProcessesWindow(string item, bool forDublons)
 		{
-			if (_windows.TryOpenByUid(new OpenWindowSignal()
+			_windows.Open<ProcessesExtendedWindowManager, ProcessesExtendedWindowValue>(new ProcessesExtendedWindowValue()
 				{
-					uid = WindowsController.WindowUid.PROCESSES,
-					object1 = SignalBus.Get<OpenExtendedProcessWindow>()
-						.SetValues(item, forDublons),
-					asPopup = false
-				}) == Response.OpenStatus.Success)
-			{
-				// These signals fire only when the processes window really opened.
-				SignalBus.Get<PlayerCASRequested>().Invoke();
-				SignalBus.Get<DisableBackSignal>().Invoke(WindowsController.Type.Processes);
-			}
+					Item = _itemsDb.GetBy(item),
+					IsForDublons = forDublons
+				});
 		}
 
 		public void ShowWithRepeat(System.Action onRepeat, string item) {

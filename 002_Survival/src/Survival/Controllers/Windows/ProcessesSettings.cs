@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 using Zenject;
 
@@ -77,6 +78,38 @@ namespace Survival.Controllers.Windows
         {
             public int Time;
             public int Cost;
+        }
+
+        /// <summary>
+        /// The process slots at most and their timers (paid first, then free).
+        /// </summary>
+        public TimerTable Max => new TimerTable(_maxFinish, _paidTimers.Concat(_timers).ToArray());
+
+        /// <summary>
+        /// The slots a new player starts with.
+        /// </summary>
+        public TimerTable StartMax => new TimerTable(_maxStart, _paidTimers.Concat(_timers).ToArray());
+
+        /// <summary>
+        /// The paid timers, for as many slots as the player may buy; premium players may buy MaxPremium.
+        /// </summary>
+        public TimerTable Purchased => new TimerTable(_maxFinish, _paidTimers);
+
+        public TimerTable PurchasedPremium => new TimerTable(_maxPremium, _paidTimers);
+
+        /// <summary>
+        /// A number of process slots with the timer of each.
+        /// </summary>
+        public class TimerTable
+        {
+            public readonly int TimersCount;
+            public readonly ProcessTimer[] Timers;
+
+            public TimerTable(int count, ProcessTimer[] timers)
+            {
+                TimersCount = count;
+                Timers = timers;
+            }
         }
     }
 }

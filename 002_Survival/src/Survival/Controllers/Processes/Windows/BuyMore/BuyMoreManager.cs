@@ -38,6 +38,7 @@ namespace Survival.Controllers.Processes.Windows.BuyMore
         private void OnClick(int index)
         {
             _advertiseIndex = index;
+            _advertise.ShowVideo("buy_process", OnCompleteVideo);
         }
 
         /// <summary>

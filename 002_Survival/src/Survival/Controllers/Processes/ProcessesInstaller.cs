@@ -1,0 +1,32 @@
+using DefaultNamespace.ProcessesExtended;
+using Observer.Interfaces;
+using Observer.Models;
+using Survival.Controllers.Windows;
+using UnityEngine;
+using Zenject;
+
+namespace Survival.Controllers.Processes
+{
+    /// <summary>
+    /// The game world's stations and processes: the built stations' productions (StationManager, which
+    /// the builder hands each built station), the processes they run and their limits, and the
+    /// processes' windows starter.
+    /// </summary>
+    public class ProcessesInstaller : MonoInstaller
+    {
+        [SerializeField] private ProcessesSettings _settings;
+
+        public override void InstallBindings()
+        {
+            Container.BindInstance(_settings);
+            // The processes count down with the time of the game in play (the activity on).
+            var activity = new Observable<bool>(false);
+            activity.SetValue(true);
+            Container.Bind<IObserverLite<bool>>().FromInstance(activity).WhenInjectedInto<ProcessesManager>();
+            Container.BindInterfacesAndSelfTo<ProcessesManager>().AsSingle().NonLazy();
+            Container.Bind<ProcessesExtendedManager>().AsSingle();
+            Container.Bind<ProcessesWindowsStarter>().AsSingle();
+            Container.BindInterfacesAndSelfTo<StationManager>().AsSingle();
+        }
+    }
+}
