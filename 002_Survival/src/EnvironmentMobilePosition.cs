@@ -20,4 +20,29 @@ public partial class EnvironmentMobilePosition : EnvironmentMobile.IGetPosition
 	{
 		return _movement.transform.position;
 	}
+
+	private readonly EnvironmentMobile.EnvironmentMobileData _data;
+
+	/// <summary>
+	/// Around the player (the scene's movement) within the data's spawn range.
+	/// </summary>
+	public EnvironmentMobilePosition(EnvironmentMobile.EnvironmentMobileData data)
+	{
+		_data = data;
+		_movement = Object.FindObjectOfType<Survival.Views.Movement>(true);
+	}
+
+	/// <summary>
+	/// A point at the player's height, at a random spot within the spawn range around the player.
+	/// </summary>
+	public Vector3 GetPosition()
+	{
+		var offset = Random.insideUnitCircle * _data.SpawnRange;
+		return GetCurrentPosition() + new Vector3(offset.x, 0f, offset.y);
+	}
+
+	public Vector3 GetOffsetPosition()
+	{
+		return GetCurrentPosition() - GetStartPosition();
+	}
 }

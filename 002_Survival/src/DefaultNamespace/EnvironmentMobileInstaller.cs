@@ -12,6 +12,12 @@ namespace DefaultNamespace
         {
             // Binds the inspector-assigned asset as a single shared instance for injection.
             Container.Bind<EnvironmentMobileData>().FromInstance(_environmentMobileData).AsSingle();
+            // The moving environment made around the player as time goes: the scene it is made for (the
+            // game world's), the player's position, the pools of its objects, and the generator.
+            Container.Bind<ActiveScene>().FromInstance(new ActiveScene("GameScene")).AsSingle();
+            Container.Bind<IGetPosition>().To<EnvironmentMobilePosition>().AsSingle();
+            Container.Bind<ResourcePreload>().AsSingle();
+            Container.BindInterfacesTo<EnvironmentMobileGenerator>().AsSingle();
         }
     }
 }

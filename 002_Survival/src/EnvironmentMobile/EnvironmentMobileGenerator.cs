@@ -40,7 +40,7 @@ namespace EnvironmentMobile
 
             // Helpers are built here rather than injected, so each generator owns its own
             // position, validity and hit instances.
-            _generationProperties = new EnvironmentMobileGenerationProperties();
+            _generationProperties = _di.Instantiate<EnvironmentMobileGenerationProperties>();
             _position = new EnvironmentMobilePosition(_environmentMobileData);
             _environmentMobileHitManager = new EnvironmentMobileHitManager();
             

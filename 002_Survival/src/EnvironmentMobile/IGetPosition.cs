@@ -9,5 +9,13 @@ namespace EnvironmentMobile
     {
         Vector3 GetStartPosition();
         Vector3 GetCurrentPosition();
+        /// <summary>
+        /// A place to make an object at, around the present position.
+        /// </summary>
+        Vector3 GetPosition();
+        /// <summary>
+        /// How far the present position is from the starting one.
+        /// </summary>
+        Vector3 GetOffsetPosition();
     }
 }

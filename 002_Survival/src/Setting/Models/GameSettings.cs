@@ -262,5 +262,12 @@ namespace Setting.Models
             /// </summary>
             public const string LETS_REDUCTION = "Let's go!";
         }
+
+        [Zenject.Inject] private Zenject.DiContainer _container;
+
+        /// <summary>
+        /// The game's settings of that type (the asset the scene binds).
+        /// </summary>
+        public T Get<T>() => _container.Resolve<T>();
     }
 }
