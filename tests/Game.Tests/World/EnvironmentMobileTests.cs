@@ -18,8 +18,8 @@ namespace Game.Tests.World
             ground.AddComponent<BoxCollider>().size = new Vector3(100f, 1f, 100f);
             var player = Object.FindObjectOfType<Survival.Views.Movement>().transform.position;
 
-            // The data's first batch comes within 40 seconds: three tries on the ground within 30 of the player.
-            for (var i = 0; i < 41 / Time.Step; i++)
+            // The data's first batch comes within 10 seconds: three tries on the ground within 30 of the player.
+            for (var i = 0; i < 11 / Time.Step; i++)
                 EngineLoop.Frame();
 
             var made = Object.FindObjectsOfType<EnvironmentMobileChanger>();
