@@ -103,7 +103,15 @@ namespace Setting.Models
 
         public bool Vibration => _settings.Vibration;
 
-        public bool Fps => _settings.FpsOn;
+        public bool Fps
+        {
+            get => _settings.FpsOn;
+            set
+            {
+                _settings.FpsOn = value;
+                Save();
+            }
+        }
 
         public void Save()
         {
@@ -118,6 +126,17 @@ namespace Setting.Models
 
             var serialized = JsonUtility.ToJson(_settings);
             _data.SaveObject("settings", serialized);
+        }
+
+        /// <summary>
+        /// The settings start full volume and sensitivity, with vibration, and take the saved ones (the lost
+        /// constructor's part).
+        /// </summary>
+        [Zenject.Inject]
+        private void Init()
+        {
+            _settings = new InnerSettings { Volume = 1, Volume2 = 1, Sensitivity = 1, Vibration = true };
+            Load();
         }
 
         private void Load()
@@ -250,6 +269,40 @@ namespace Setting.Models
         {
             _settings.Vibration = !_settings.Vibration;
             Save();
+        }
+
+        public enum GraphicType
+        {
+            Low,
+            Medium,
+            High
+        }
+
+        /// <summary>
+        /// The graphics level (the stored Graphics number).
+        /// </summary>
+        public GraphicType GraphicsQuality
+        {
+            get => (GraphicType) Graphics;
+            set => Graphics = (int) value;
+        }
+
+        /// <summary>
+        /// Music on: its volume up; off: silent.
+        /// </summary>
+        public bool Music
+        {
+            get => Volume1 > 0;
+            set => Volume1 = value ? 1f : 0f;
+        }
+
+        /// <summary>
+        /// Sounds on: their volume up; off: silent.
+        /// </summary>
+        public bool Sound
+        {
+            get => Volume2 > 0;
+            set => Volume2 = value ? 1f : 0f;
         }
 
         /// <summary>

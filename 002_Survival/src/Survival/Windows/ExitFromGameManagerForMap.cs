@@ -5,8 +5,8 @@ using Survival.Views;
 namespace Survival.Windows
 {
     /// <summary>
-    /// Exit confirmation popup for the map; it implements IPopUp, and all of its handlers have
-    /// empty bodies.
+    /// Exit confirmation popup for the map; it implements IPopUp, and both its close and back
+    /// buttons hide it.
     /// </summary>
     public class ExitFromGameManagerForMap : AbstractWindowManager, IPopUp
     {
@@ -16,16 +16,20 @@ namespace Survival.Windows
     
         public override void Listen()
         {
+            _view.SubscribeCloseButton(OnClose);
+            _view.SubscribeBackButton(OnBack);
         }
     
 
         private void OnClose()
         {
+            Hide();
         }
 
 
         private void OnBack()
         {
+            Hide();
         }
     }
 }

@@ -369,5 +369,66 @@ namespace Survival.Views.UIView
 			onShow?.Invoke();
 			yield break;
 		}
+
+		[Header("Pause menu")]
+		public Text BackMenuDescription;
+		public GameObject MainMenu;
+		public GameObject Restart;
+		[SerializeField] private Button _apply;
+		public Toggle Music;
+		public Toggle Sound;
+		public Toggle Fps;
+		public Text RewardText;
+		public Text GraphicsTypeText;
+		public Button GoMainMenuButton;
+		public Button TwitterButton;
+		public Button YouTubeButton;
+		public Button RateUs;
+
+		/// <summary>
+		/// The height the panel takes (taller in debug builds).
+		/// </summary>
+		public Vector2 SizeDelta;
+
+		public GameObject Close => _close.gameObject;
+		public GameObject ApplyButton => _apply.gameObject;
+		public Slider GraphicsType => _graphics;
+		public Slider Sensitivity => _sensivity;
+		public Text Version => _versionName;
+		public Button CloseButton => _close.Button;
+		public Button MainMenuButton => _mainMenuButton.Button;
+		public Button RestoreP => _restorePurchases.Button;
+		public Button RestartButton => _newGame.Button;
+		public Button CopyPlayerId => _copy.Button;
+		public Button InstagramButton => _instagramButton.Button;
+		public Button FacebookButton => _facebookButton.Button;
+		public Button VKButton => _vkButton.Button;
+		public Button LeftButton => _languageBack.Button;
+		public Button RightButton => _languageFwd.Button;
+
+		/// <summary>
+		/// The window's layout as Show and Hide find it: the social buttons in a row (a horizontal
+		/// layout) four levels under the window, and the FPS toggle's "Delimiter" mark, the line
+		/// shown while the FPS is on. A window made without them gets the plainest such layout.
+		/// </summary>
+		private void Awake()
+		{
+			if (_facebookButton.transform.parent == transform)
+			{
+				var row = transform;
+				for (var i = 0; i < 4; i++)
+				{
+					var level = new GameObject("Social", typeof(RectTransform)).transform;
+					level.SetParent(row, false);
+					level.SetSiblingIndex(0);
+					row = level;
+				}
+				row.gameObject.AddComponent<HorizontalLayoutGroup>().childAlignment = TextAnchor.MiddleLeft;
+				foreach (var button in new[] { _facebookButton, _vkButton, _instagramButton, _discordButton })
+					button.transform.SetParent(row, false);
+			}
+			if (Fps.transform.Find("Delimiter") == null)
+				new GameObject("Delimiter").transform.SetParent(Fps.transform, false);
+		}
 	}
 }

@@ -1,0 +1,69 @@
+using System.Collections.Generic;
+using DefaultNamespace.Exp;
+using Spreadsheets.Stepables;
+using Start;
+using Survival.Controllers;
+using Survival.Models;
+using Survival.Signals;
+using Survival.Views.Panels;
+using Survival.Widgets.Enums;
+using Survival.Windows.Panels;
+using UnityEngine;
+using Xunit;
+using Zenject;
+
+namespace Game.Tests.Hud
+{
+    public class HudStatusTests
+    {
+        private readonly DiContainer _scene;
+
+        public HudStatusTests()
+        {
+            EngineLoop.Reset();
+            var host = new Host();
+            host.Load("GameScene");
+            _scene = host.Context.Container;
+        }
+
+        [Fact]
+        public void TheHealthBarFollowsThePlayersHealthEachStep()
+        {
+            var health = _scene.Resolve<HealthManager>();
+            var view = _scene.Resolve<UIHudStatusBar>();
+
+            health.Attach(new GameObject("hud").transform);
+            health.Listen();
+            Assert.Equal(1f, view.GetStatus(RestoringType.Health));
+            Assert.True(view.Restore(RestoringType.Health).IsBlock);
+
+            _scene.Resolve<PlayerStatus>().Health.SetValue(25);
+            foreach (var stepper in _scene.Resolve<List<ITickable>>())
+                if (stepper is Stepper)
+                    stepper.Tick();
+
+            Assert.Equal(0.25f, view.GetStatus(RestoringType.Health));
+            Assert.False(view.Restore(RestoringType.Health).IsBlock);
+        }
+
+        [Fact]
+        public void ExperiencePastALevelsNeedRaisesTheLevelAndTheBarShowsTheShareOfTheNext()
+        {
+            var player = _scene.Resolve<PlayerManager>().GetPlayerJson();
+            var view = _scene.Resolve<UIHudStatusBar>();
+            player.Level = 1;
+            player.CurrentExpirience = 0;
+
+            _scene.Resolve<AddQuantityExperience>().Dispatch(95);
+            _scene.Resolve<AddExperience>().Dispatch(ExpType.Quest);
+
+            Assert.Equal(2, player.Level);
+            Assert.Equal("2", view.Level);
+            Assert.Equal(0.3f, view.Experience, 3);
+
+            _scene.Resolve<AddQuantityExperience>().Dispatch(1000);
+
+            Assert.Equal(5, player.Level);
+        }
+    }
+}
