@@ -34,6 +34,12 @@ namespace Survival.Controllers.Windows.NeedMore
         public override void Listen()
         {
             base.Listen();
+            _view.Listen(OnClose, OnClose, Ok);
+        }
+
+        public override void Unlisten()
+        {
+            _view.Unlisten();
         }
 
         /// <summary>

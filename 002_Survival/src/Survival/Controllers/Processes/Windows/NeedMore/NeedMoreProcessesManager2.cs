@@ -16,7 +16,7 @@ namespace Survival.Controllers.Processes.Windows.NeedMore
     {
         private readonly LocalizationManager _localization;
         private readonly GameTimer _gameTimer;
-        private readonly NeedMoreProcessesView2 _view; 
+        private readonly NeedMoreProcessesView _view;
         private bool _isShow;
         private int _amountTimers;
 
@@ -40,7 +40,7 @@ namespace Survival.Controllers.Processes.Windows.NeedMore
             if (_view != null)
             {
                 // The text reads as "running/max", for example "2/3".
-                _view.SetParameters(_amountTimers,_processes.MaxItem());
+                _view.SetParameters(_amountTimers,_processes.GetMax());
             }
         }
 
@@ -74,8 +74,15 @@ namespace Survival.Controllers.Processes.Windows.NeedMore
         }
 
         public bool IsPaused { get; private set; }
+        /// <summary>
+        /// While shown, the count follows the running processes.
+        /// </summary>
         public void Step()
         {
+            if (!_isShow || _view == null)
+                return;
+            _amountTimers = _processes.GetCurrent();
+            _view.SetParameters(_amountTimers, _processes.GetMax());
         }
     }
 }
