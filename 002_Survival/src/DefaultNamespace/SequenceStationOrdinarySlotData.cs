@@ -9,7 +9,7 @@ namespace DefaultNamespace
         /// </summary>
         public string Icon => Recipe == null ?
             ItemsIcons.GetSpriteName(SurvivalItemType.Empty) : 
-            ItemsIcons.GetSpriteName(Recipe.Result.ItemType);
+            ItemsIcons.GetSpriteName(Recipe.Result[0].Thing);
         public StationRecipe Recipe;
         public SequenceStationCellState State;
 

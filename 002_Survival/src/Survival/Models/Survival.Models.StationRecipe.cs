@@ -89,5 +89,10 @@ namespace Survival.Models
         {
             return Array.TrueForAll(Consume, x => cells.Where(c => c.Contains(x.Thing)).Sum(c => c.Quantity) >= x.Amount);
         }
+
+        /// <summary>
+        /// How many of its (first) result the recipe makes.
+        /// </summary>
+        public int Count => Result != null && Result.Length > 0 ? Result[0].Amount : 0;
     }
 }
