@@ -1,11 +1,13 @@
 using System.Collections.Generic;
 using System.Linq;
+using Acme.Gui.Controllers;
 using Containers;
 using Containers.Controllers;
 using Containers.Models;
 using DefaultNamespace;
 using Manufactures;
 using Spreadsheets.Time;
+using Survival.Controllers.Processes.Windows.NeedMore;
 using Survival.Components;
 using Survival.Models;
 using UnityEngine;
@@ -45,6 +47,7 @@ namespace Survival.Controllers
         private readonly ContainersFactory _containers;
         private readonly BaseTimeProvider _time;
         private readonly ProcessesManager _processes;
+        private readonly WindowsController _windows;
 
         /// <summary>
         /// The built stations' productions, in the order they were built; a station's uid is its place
@@ -85,13 +88,19 @@ namespace Survival.Controllers
 
         /// <summary>
         /// Each station makes its recipe for the time gone by; a station at work counts as a process, one
-        /// at rest no more.
+        /// at rest no more. A station that would start a process when every slot is taken doesn't: its
+        /// recipe is dropped and the popup of the process limit opens.
         /// </summary>
         public void Tick()
         {
             var now = _time.GetTime();
             foreach (var instance in Stations)
             {
+                if (instance.Manufacture.RecipeIsActual() && _processes.GetCurrentProcess(instance.Uid) == null && _processes.IsLimit())
+                {
+                    instance.SetRecipe(-1);
+                    _windows.Open<NeedMoreProcessesManager2>();
+                }
                 instance.Refresh(now);
                 if (instance.Manufacture.RecipeIsActual())
                     _processes.AddProcess(instance);

@@ -1,6 +1,9 @@
+using Acme.Gui.Signals;
 using DefaultNamespace.ProcessesExtended;
 using Observer.Interfaces;
 using Observer.Models;
+using Survival.Controllers.Processes.Windows.NeedMore;
+using Survival.Controllers.Windows.NeedMore;
 using Survival.Controllers.Windows;
 using UnityEngine;
 using Zenject;
@@ -10,7 +13,7 @@ namespace Survival.Controllers.Processes
     /// <summary>
     /// The game world's stations and processes: the built stations' productions (StationManager, which
     /// the builder hands each built station), the processes they run and their limits, and the
-    /// processes' windows starter.
+    /// processes' windows starter, and the popup of the process limit.
     /// </summary>
     public class ProcessesInstaller : MonoInstaller
     {
@@ -27,6 +30,7 @@ namespace Survival.Controllers.Processes
             Container.Bind<ProcessesExtendedManager>().AsSingle();
             Container.Bind<ProcessesWindowsStarter>().AsSingle();
             Container.BindInterfacesAndSelfTo<StationManager>().AsSingle();
+            Container.BindWindow<NeedMoreProcessesManager2, NeedMoreProcessesView>("Prefabs/UI/Windows/NeedMoreProcesses");
         }
     }
 }
