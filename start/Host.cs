@@ -56,6 +56,7 @@ namespace Start
                 "RateUs.RateUsInstaller",
                 "InteractableDescription.NewDescriptions.NewDescriptionsInstaller",
                 "Dialogs.Installers.DialogInstaller",
+                "Survival.Controllers.Processes.ProcessesInstaller",
             },
         };
 
