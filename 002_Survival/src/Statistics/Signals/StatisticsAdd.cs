@@ -8,5 +8,15 @@ namespace Statistics.Signals
     public class StatisticsAdd : Signal<string, double>
     {
         public void Add(string key, double value) => Invoke(key, value);
+
+        /// <summary>
+        /// Counts the buy of the item (its "buy." statistic) and tells whether it is had without paying
+        /// (an item that costs nothing).
+        /// </summary>
+        public bool forBuy(Things.Models.Item item)
+        {
+            Invoke("buy." + item.Uid, 1);
+            return item.Cost == 0;
+        }
     }
 }

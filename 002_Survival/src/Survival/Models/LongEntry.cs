@@ -12,5 +12,14 @@ namespace Survival.Models
 		public long Value;
 
 		public long GetValue() => Value;
+
+		public LongEntry()
+		{
+		}
+
+		public LongEntry(long value)
+		{
+			Value = value;
+		}
 	}
 }
