@@ -36,6 +36,8 @@ namespace Installers
         {
             Container.Bind<IDataService>().To<DataService>().AsSingle();
             Container.Bind<DateTimeProvider>().AsSingle();
+            Container.Bind<BaseTimeProvider>().FromMethod(c => c.Container.Resolve<DateTimeProvider>()).AsSingle();
+            Container.Bind<Observer.ObserverManager>().AsSingle();
             Container.BindInterfacesAndSelfTo<EndGameTimer>().AsSingle();
             Container.Bind<LevelManager>().AsSingle();
             Container.Bind<Trofy>().FromResource("Trofy").AsSingle();

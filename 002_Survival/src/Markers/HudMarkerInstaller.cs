@@ -19,13 +19,9 @@ namespace Markers
             Container.Bind<UnlistenMarker>().AsSingle();
             Container.Bind<UiPointer>().FromComponentInNewPrefab(Resources.Load<UiPointer>("Prefabs/UI/Pointer")).AsSingle();
             // The view hides markers while a shark attacks and shows the scene's ones while the
-            // controls' map is on; nothing else binds these yet (the controls tell the open screen; the
-            // observables' registry).
+            // controls' map is on; nothing else binds these yet (the controls tell the open screen).
             Container.Bind<Acme.Gui.Signals.SharkAttacked>().AsSingle();
             Container.Bind<Survival.Windows.OpenWindow>().AsSingle();
-            Container.Bind<Observer.ObserverManager>().AsSingle();
-            // The project binds the game's clock as the date provider only.
-            Container.Bind<Spreadsheets.Time.BaseTimeProvider>().FromMethod(c => c.Container.Resolve<Spreadsheets.Time.DateTimeProvider>()).AsSingle();
             Container.Bind<UIHudControlsPanel>().FromComponentInNewPrefab(Resources.Load<UIHudControlsPanel>("Prefabs/UI/HudControls")).AsSingle();
             Container.Bind<UIHudMarkerView>().FromComponentInNewPrefab(Resources.Load<UIHudMarkerView>("Prefabs/UI/HudMarkers")).AsSingle();
             Container.BindInterfacesAndSelfTo<HudMarkerManager>().AsSingle();
