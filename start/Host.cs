@@ -27,11 +27,11 @@ namespace Start
             [FirstScene] = new[] { "Installers.SplashInstaller" },
             // The map scene: MapInstaller's MapStarter opens the main screen, whose Play loads "GameScene".
             ["Scene"] = new[] { "Installers.MapSettings", "Installers.MapInstaller" },
-            // The game world: the survival installers with the feature installers whose classes the world's
+            // The game world: the survival installers (settings, bindings, prefabs) with the feature installers whose classes the world's
             // managers and views inject (descriptions, stories, alerts, compass, health bars, location,
             // enemies, quests, inventory, interactables, music, skills, environment, free coins, pushes, building,
             // noise, skins, downloads, dublons, offers, the shop and rewards) and the global map's window.
-            ["GameScene"] = new[] { "Installers.SurvivalSettingsInstaller", "Installers.SurvivalInstaller",
+            ["GameScene"] = new[] { "Installers.SurvivalSettingsInstaller", "Installers.SurvivalInstaller", "Installers.PrefabsInstaller",
                 "InteractableDescription.Installer.DescriptionInstaller", "Stories.Installers.StoriesInstaller",
                 "DefaultNamespace.AlertsInstaller", "DefaultNamespace.Compass.CompassInstaller",
                 "DamageSystem.ModernHealthBars.ModernHealthBarsInstaller", "DefaultNamespace.LocationInstaller",

@@ -1,9 +1,6 @@
 using System;
-using Content.Survival.ModernShopSystem;
-using Drawers;
 using DG.Tweening;
 using Markers.WinkSystem.View;
-using Members.Utils;
 using Survival.Drawers.ShopCells;
 using UnityEngine;
 using UnityEngine.UI;
