@@ -55,6 +55,7 @@ namespace Start
                 "RateUs.RateUsInstaller",
                 "InteractableDescription.NewDescriptions.NewDescriptionsInstaller",
                 "Dialogs.Installers.DialogInstaller",
+                "Survival.Activities.ActivitiesInstaller",
             },
         };
 

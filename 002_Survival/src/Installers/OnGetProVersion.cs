@@ -11,5 +11,15 @@ namespace Installers
         /// Tells the pro version status to the listeners.
         /// </summary>
         public void Get(bool isPro) => Invoke(isPro);
+
+        public bool IsPro() => Value;
+
+        public const string IsCoreProVersionAndIgnory = "IsCoreProVersionAndIgnory";
+
+        public event System.Action<bool> OnBecamePro
+        {
+            add => Listen(value);
+            remove => Unlisten(value);
+        }
     }
 }

@@ -1,4 +1,3 @@
-using Extensions;
 using Observer;
 using Observer.Interfaces;
 using Observer.Models;

@@ -111,5 +111,10 @@ namespace Containers.Controllers
         /// Whether the container holds at least that many of the thing.
         /// </summary>
         public bool IsContainsCount(ThingType value, int count) => Count(value) >= count;
+
+        /// <summary>
+        /// The first cell of that part holding the item, or null.
+        /// </summary>
+        public Cell FindCell(ContainerTypes type, string uid) => Cells.FirstOrDefault(c => !c.IsEmpty() && c.Thing.Uid.Value == uid);
     }
 }

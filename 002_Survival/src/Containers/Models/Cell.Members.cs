@@ -150,6 +150,7 @@ namespace Containers.Models
         /// Whether nothing more is asked of the cell; a background slot asks nothing.
         /// </summary>
         public bool HasEnough(bool isBackground) => isBackground || CountNeedItemId() == 0;
+        public CellContent Content => Value;
     }
 
     /// <summary>

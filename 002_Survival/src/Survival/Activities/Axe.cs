@@ -37,19 +37,20 @@ namespace Survival.Activities
 
         private IObserverLite<PositionType> _playerPosition;
 
-        /// <summary>
-        /// Returns default(ThingUse) in place of the base value.
-        /// </summary>
         public override ThingUse Type
         {
             get
             {
-                return default(ThingUse);
+                return ThingUse.Axe;
             }
         }
 
+        /// <summary>
+        /// The axe swings like any weapon.
+        /// </summary>
         public override void Act([Optional] Cell cell)
         {
+            base.Act(cell);
         }
 
         private void DestroyBuildings()

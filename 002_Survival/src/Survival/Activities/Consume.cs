@@ -2,6 +2,7 @@ using Containers.Models;
 using Containers.Controllers;
 using Survival.Interfaces;
 using Survival.Windows;
+using Survival.Controllers;
 using Things.Enums;
 using JetBrains.Annotations;
 
@@ -17,7 +18,7 @@ namespace Survival.Activities
 
         private bool _isCheck;
 
-        public ThingUse Type => ThingUse.Consumables;
+        public ThingUse Type => ThingUse.Consume;
 
         public string Icon => null;
 

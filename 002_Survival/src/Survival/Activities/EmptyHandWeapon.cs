@@ -14,10 +14,22 @@ namespace Survival.Activities {
         public override ThingUse Type => ThingUse.EmptyHandWeapon;
 
         /// <summary>
-        /// Does nothing, so an empty-hand action has no effect.
+        /// A punch: the hand's weapon model gives its damage, and the arms show the empty-hand attack.
         /// </summary>
         public override void Act(Cell cell = null) {
+            if (_isUse || !GetWeapon(Hand))
+                return;
+
+            _armsDrawer.ShowEmptyHandAttack();
+            DoActual(null);
         }
+
+        public const string Hand = "Hand";
+
+        /// <summary>
+        /// No empty-hand attack is running.
+        /// </summary>
+        public bool IsEmpty() => !_isUse;
 
         protected virtual void Hit(Item item) {
         }

@@ -5,5 +5,6 @@ namespace Survival.Activities
     /// </summary>
     public interface IActivityIfEmpty
     {
+        bool IsEmpty();
     }
 }

@@ -17,19 +17,40 @@ namespace Survival.Activities {
         private readonly LongrangeHit _longrangeHit;
         private readonly PlayerBackpacksManager _playerBackpacksManager;
         protected IShooter _shooter;
+        protected Item _item;
 
         public override ThingUse Type => ThingUse.LongrangeWeapon;
 
+        /// <summary>
+        /// The drawn tool's shooter fires, and the shot hits the enemy in range.
+        /// </summary>
         protected override void Hit(Item item) {
+            _item = item;
+            GetShooter();
+            _shooter?.Shoot(_range);
+            ShootEnemy();
         }
 
         private void ShootEnemy() {
+            CheckEnemyHit();
+            if (_target == null) {
+                PlayMiss();
+                return;
+            }
+
+            OnHit(_target, null);
         }
 
         protected void GetShooter() {
+            _shooter = _armsDrawer.Current != null ? _armsDrawer.GetShooter() : null;
         }
 
         private void OnHit(GameObject hitObject, GameObject ammo) {
+            if (!_damageManager.DoDamage(hitObject, GetDamage()))
+                return;
+
+            PlayAttack();
+            _longrangeHit.Invoke();
         }
 
         /// <summary>

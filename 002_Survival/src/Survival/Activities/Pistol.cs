@@ -1,4 +1,5 @@
 using DefaultNamespace.Noise;
+using DefaultNamespace.Noise.Data;
 using Survival.Interfaces;
 using Things.Enums;
 using Things.Models;
@@ -13,12 +14,17 @@ namespace Survival.Activities {
         public override ThingUse Type => ThingUse.Pistol;
 
         /// <summary>
-        /// Currently performs no hit and sends no noise.
+        /// A shot is heard where the player stands.
         /// </summary>
         protected override void Hit(Item item) {
+            base.Hit(item);
+            SendNoise(item);
         }
 
         private void SendNoise(Item item) {
+            var camera = UnityEngine.Camera.main;
+            var position = camera != null ? camera.transform.position : UnityEngine.Vector3.zero;
+            _noiseHappened.Dispatch(new NoiseInfo(item?.Uid.Value, NoiseType.ShootPistol, position, 1f));
         }
     }
 }

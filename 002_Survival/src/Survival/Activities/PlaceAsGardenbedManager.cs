@@ -4,8 +4,6 @@ using Data.Location.Places;
 using DefaultNamespace;
 using Gardenbed;
 using Gardenbed.Components;
-using Managers.GardenBed;
-using Markers.Objects;
 using Markers.WinkSystem;
 using UnityEngine;
 
@@ -21,7 +19,7 @@ namespace Survival.Activities
         private readonly GardenbedObjectsData _data;
         private readonly PlaceCreated _placeCreated;
         private readonly SceneMarkerSystem _sceneMarkerSystem;
-        private readonly GardenbedMarkerActions.GardenBedMarkerAction _markerActions;
+        private readonly Gardenbed.GardenbedMarkerActions.GardenBedMarkerAction _markerActions;
 
         private void CreateGardenbedFromLocation(GameObject location)
         {

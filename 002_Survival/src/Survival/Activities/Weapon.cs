@@ -58,63 +58,133 @@ namespace Survival.Activities {
 
         public virtual ThingUse Type => ThingUse.EmptyHandWeapon;
 
+        /// <summary>
+        /// Swings the weapon of the cell: its model gives range, damage and attack time, and the hit
+        /// lands when the arms' swing ends (at once when no tool is drawn).
+        /// </summary>
         public virtual void Act(Cell cell = null) {
+            var item = cell?.Thing;
+            if (_isUse || item == null || !GetWeapon(item.Uid.Value))
+                return;
+
+            UseItem(cell);
+            DoActual(item);
         }
 
         /// <summary>
-        /// Overridden by subclasses; the base does nothing.
+        /// A melee hit; long-range weapons shoot instead.
         /// </summary>
         protected virtual void Hit(Item item) {
+            HitEnemy();
         }
 
+        /// <summary>
+        /// Deals the weapon's damage to the enemy in front, or plays the miss.
+        /// </summary>
         protected void HitEnemy() {
+            CheckEnemyHit();
+            if (_target == null || !_damageManager.DoDamage(_target, GetDamage())) {
+                PlayMiss();
+                CheckEnvironmentMobileHit();
+                return;
+            }
+
+            PlayAttack();
         }
 
         private void CheckEnvironmentMobileHit() {
         }
 
         /// <summary>
-        /// Always returns 0 for now, whatever the min and max damage are.
+        /// A random damage between the weapon's bounds, doubled for a head shot.
         /// </summary>
         protected float GetDamage() {
-            return default;
+            var damage = Random.Range(_damageMin, _damageMax);
+            return _isHeadShot ? damage * 2f : damage;
         }
 
         protected void UseItem(Cell cell) {
+            _currentCell = cell;
+            _useItem = cell?.Thing?.Uid.Value;
         }
 
         private void EndAttack(int id) {
+            if (id == _id)
+                _isUse = false;
         }
 
         /// <summary>
-        /// Always returns false, so callers see the weapon as not found.
+        /// Takes range, damage and attack time from the weapon's model; false when the uid has none.
         /// </summary>
         protected bool GetWeapon(string uid) {
-            return default;
-        }
+            var model = _weaponsDB.Get(uid);
+            if (model == null)
+                return false;
 
-        protected void DoActual(Item item) {
-        }
-
-        protected void CheckEnemyHit() {
+            _weaponType = model.Type;
+            _range = model.Range;
+            _damageMin = model.MinDamage;
+            _damageMax = model.MaxDamage;
+            _timeForAttack = model.TimeForAttack;
+            return true;
         }
 
         /// <summary>
-        /// Always returns null.
+        /// Starts the swing; a weapon disabled before its swing ends doesn't hit.
+        /// </summary>
+        protected void DoActual(Item item) {
+            _isUse = true;
+            _isDisable = false;
+            var id = ++_id;
+            UpdateAudioData(item?.Uid.Value ?? "Hand");
+            PlayRandomActionAudio();
+
+            void Land() {
+                if (id != _id || _isDisable)
+                    return;
+                Hit(item);
+                EndAttack(id);
+            }
+
+            if (!_armsDrawer.Use(Land, null, _timeForAttack))
+                Land();
+        }
+
+        /// <summary>
+        /// The enemy the camera looks at within the weapon's range, or null.
+        /// </summary>
+        protected void CheckEnemyHit() {
+            _camera = _camera != null ? _camera : Camera.main;
+            _ray = new Ray(_camera.transform.position, _camera.transform.forward);
+            _layerMask = _layerMask == 0 ? Physics.DefaultRaycastLayers : _layerMask;
+            _target = Physics.Raycast(_ray, out var hit, _range, _layerMask)
+                ? FindInParentMain(hit.collider.transform).gameObject
+                : null;
+            CheckHeadShot();
+        }
+
+        /// <summary>
+        /// The object that holds the enemy's manager: the hit part itself or one of its parents
+        /// (the topmost when none does).
         /// </summary>
         protected Transform FindInParentMain(Transform transform) {
-            return default;
+            var main = transform;
+            while (main.GetComponent<Survival.Ai.Enemy.Interfaces.IEnemyManager>() == null && main.parent != null)
+                main = main.parent;
+            return main.GetComponent<Survival.Ai.Enemy.Interfaces.IEnemyManager>() != null ? main : transform.root;
         }
 
         private void CheckHeadShot() {
+            _isHeadShot = _target != null && Physics.Raycast(_ray, out var hit, _range, _layerMask) && hit.collider.name.Contains("Head");
         }
 
         public virtual bool IsUse() {
-            // Always reports the weapon as not in use.
-            return default;
+            return _isUse;
         }
 
         public virtual void Disable() {
+            _isDisable = true;
+            _isUse = false;
         }
     }
 }

@@ -2,6 +2,7 @@ using Containers.Controllers;
 using Containers.Models;
 using Other;
 using Statistics.Signals;
+using Survival.Models;
 using Survival.Signals;
 using Things.Models;
 using UnityEngine;
@@ -18,6 +19,8 @@ public class Consumator
 
 	private readonly StatisticsInc _statisticsInc;
 
+	private readonly PlayerStatus _status;
+
 	/// <summary>
 	/// Returns true only when item.OnConsume is null.
 	/// </summary>
@@ -26,8 +29,36 @@ public class Consumator
 		return item.OnConsume == null;
 	}
 
+	/// <summary>
+	/// Eats the first item the food container holds.
+	/// </summary>
+	public void Use()
+	{
+		var item = _container.Head();
+		if (item != null)
+			Apply(item);
+	}
+
+	/// <summary>
+	/// One of the item is taken from the container; its health, hunger and thirst go to the
+	/// player's status (up to each maximum) and the consume is told.
+	/// </summary>
 	private bool Apply(Item item)
 	{
-		return false;
+		if (item.OnConsume == null || !_container.Remove(item.Uid))
+			return false;
+
+		Raise(_status.Health, item.OnConsume.Health);
+		Raise(_status.Hunger, item.OnConsume.Hunger);
+		Raise(_status.Thirst, item.OnConsume.Thirst);
+		_audioPlayer?.Play("Consume");
+		_consume.Invoke(item);
+		_statisticsInc.Invoke("Consume");
+		return true;
 	}
+
+	private static void Raise(Survival.Scales.Interfaces.IStatus status, int value) =>
+		status.SetValue(Mathf.Clamp(status.Value + value, 0, status.Maximum));
+
+	public Cell[] ForEatCells => _container.Cells;
 }

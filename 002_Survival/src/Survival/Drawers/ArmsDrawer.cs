@@ -256,7 +256,7 @@ namespace Survival.Drawers
             if (CurrentUse() == Pickaxe.Name)
             {
                 _current.Animator().Play("Pickaxe_slag");
-                _animator.PlayUse(TypeArmsAnimation.Pickup);
+                _animator.PlayUse(TypeArmsAnimation.PickUp);
                 StartCoroutine(DisableObject(0.0f));
             }
         }
@@ -442,9 +442,9 @@ namespace Survival.Drawers
             DisableHook();
         }
 
-        public IShooter GetShooter()
+        public Activities.IShooter GetShooter()
         {
-            var shooter = _current.GetComponent<IShooter>();
+            var shooter = _current.GetComponent<Activities.IShooter>();
             return shooter;
         }
 

@@ -72,5 +72,13 @@ namespace Survival.Drawers
                     break;
             }
         }
+
+        /// <summary>Plays the pick-up, waits the delay and then calls back.</summary>
+        public System.Collections.IEnumerator ShowPickUpAction(Action onEnd, float delay)
+        {
+            PlayUse(TypeArmsAnimation.PickUp);
+            yield return new WaitForSeconds(delay);
+            onEnd?.Invoke();
+        }
     }
 }

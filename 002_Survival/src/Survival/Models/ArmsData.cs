@@ -18,5 +18,10 @@ namespace Survival.Models
         {
             return List.First(x => x.Name == name);
         }
+
+        /// <summary>The tool prefabs the arms draw, one instance each.</summary>
+        public ToolsSettings[] Tools = new ToolsSettings[0];
+
+        public Tools this[string uid] => Get(uid);
     }
 }

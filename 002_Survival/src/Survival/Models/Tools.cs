@@ -21,5 +21,8 @@ namespace Survival.Models
         /// Sounds grouped by ToolsAudioState.
         /// </summary>
         public ToolsAudio[] Clips;
+
+        public string Uid => Name;
+        public TypeTools Type => Draw;
     }
 }

@@ -3,6 +3,7 @@ using Acme.Gui.Abstractions;
 using Acme.Gui.Interfaces;
 using Acme.Joys;
 using Survival.PhotoMode.Camera.Controllers;
+using Joystick = Survival.PhotoMode.Camera.Controllers.Joystick;
 using Survival.Widgets.UI.Controll;
 using UnityEngine;
 

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Containers;
-using Damage.Views;
-using Extension;
 using Things.Enums;
 using Things.Models;
 using UnityEngine;

@@ -26,6 +26,7 @@ namespace Things.Enums
         Consumable,
         TwoHands,
         Free,
-        Long
+        Long,
+        EmptyHandWeapon
     }
 }

@@ -411,5 +411,11 @@ namespace Survival.Drag.PlayerBackpacks
 		/// The extendable backpack's storage, as the big backpack offer looks at it.
 		/// </summary>
 		public Storage PlayerBackpacksContainer => Extend as Storage;
+
+		/// <summary>
+		/// The backpack or the belt, whichever holds the item; null when neither does.
+		/// </summary>
+		public StackContainer GetContainerWithType(string item) =>
+			new[] { _backpack, _belt }.FirstOrDefault(c => c != null && c.Count(item) > 0);
 	}
 }

@@ -1,0 +1,35 @@
+using Containers.Controllers;
+using Survival.Controllers;
+using Survival.Drag.PlayerBackpacks;
+using Survival.Drawers;
+using Zenject;
+
+namespace Survival.Activities
+{
+    /// <summary>
+    /// The player's tools and weapons: the arms that draw them, the weapons that hit and shoot, and
+    /// the eating of food, all working on the player's belt.
+    /// </summary>
+    public class ActivitiesInstaller : MonoInstaller
+    {
+        public override void InstallBindings()
+        {
+            Container.Bind<Other.UnityHelper>().FromNewComponentOnNewGameObject().AsSingle();
+            Container.Bind<Other.AudioPlayer>().FromComponentInHierarchy().AsSingle();
+            Container.Bind<ArmsDrawer>().FromResourceCache("ArmsDrawer").AsSingle();
+            Container.Bind<StackContainer>().FromMethod(Belt).WhenInjectedInto<Weapon>();
+            Container.Bind<StackContainer>().FromMethod(Belt).WhenInjectedInto<Consumator>();
+            Container.Bind<Consumator>().AsSingle();
+            Container.Bind<Consume>().AsSingle();
+            Container.BindInterfacesAndSelfTo<EmptyHandWeapon>().AsSingle();
+            Container.Bind<Weapon>().AsSingle();
+            Container.Bind<Axe>().AsSingle();
+            Container.Bind<Hook>().AsSingle();
+            Container.Bind<Bow>().AsSingle();
+            Container.Bind<Pistol>().AsSingle();
+        }
+
+        private static StackContainer Belt(InjectContext context) =>
+            context.Container.Resolve<PlayerBackpacksManager>().GetBelt();
+    }
+}

@@ -1,0 +1,81 @@
+using System.Collections.Generic;
+using DamageSystem;
+using Game.Tests.Inventory;
+using Survival.Activities;
+using Survival.Ai.Enemy;
+using Survival.Ai.Enemy.Models;
+using Survival.Ai.EnemyShark;
+using Survival.Drag.PlayerBackpacks;
+using Survival.Models;
+using Survival.Weapon.Models;
+using Things.Models;
+using UnityEngine;
+using Xunit;
+using Zenject;
+
+namespace Game.Tests.Player
+{
+    public class ActivitiesTests
+    {
+        // A spear that hits for 10 within 5 metres; a fish that fills 20 hunger.
+        const string Things = "{\"_list\":[{\"_uid\":\"spear\",\"StackSize\":1},{\"_uid\":\"fish\",\"StackSize\":10,\"OnConsume\":{\"Hunger\":20,\"Health\":5}}]}";
+        const string Weapons = "{\"_weapons\":[{\"Uid\":\"spear\",\"Range\":5,\"_minDamage\":10,\"_maxDamage\":10}]}";
+
+        private readonly DiContainer _container = AddItemsTests.World();
+        private readonly List<(GameObject, float)> _dealt = new List<(GameObject, float)>();
+
+        public ActivitiesTests()
+        {
+            JsonUtility.FromJsonOverwrite(Things, InventoryTests.Database());
+            JsonUtility.FromJsonOverwrite(Weapons, _container.Resolve<WeaponModels>());
+            _container.Resolve<PlayerDoesDamage>().Listen((target, damage) => _dealt.Add((target, damage)));
+        }
+
+        private GameObject Shark(float distance)
+        {
+            var shark = new GameObject("Shark");
+            shark.transform.position = Camera.main.transform.position + Camera.main.transform.forward * distance;
+            shark.AddComponent<BoxCollider>();
+            var manager = shark.AddComponent<SharkManager>();
+            manager.Initialiaze(shark, new EnemyModel { MaxHP = 100 });
+            _container.Resolve<EnemyFabric>().GetManagers()[shark.GetInstanceID()] = manager;
+            return shark;
+        }
+
+        [Fact]
+        public void ASpearSwungAtASharkInRangeTakesItsDamageAndOneOutOfRangeIsMissed()
+        {
+            var belt = _container.Resolve<PlayerBackpacksManager>().GetBelt();
+            belt.Put("spear");
+            var weapon = _container.Resolve<Weapon>();
+
+            var far = Shark(8);
+            weapon.Act(belt.Cells[0]);
+            Assert.Empty(_dealt);
+
+            var near = Shark(3);
+            weapon.Act(belt.Cells[0]);
+            Assert.Equal(new[] { (near, 10f) }, _dealt);
+            Assert.False(weapon.IsUse());
+        }
+
+        [Fact]
+        public void EatingTakesTheFoodFromTheBeltAndRaisesHungerAndHealthUpToTheirMaximum()
+        {
+            var belt = _container.Resolve<PlayerBackpacksManager>().GetBelt();
+            belt.Put("fish", 2);
+            var status = _container.Resolve<PlayerStatus>();
+            status.Hunger.SetValue(50);
+            status.Health.SetValue(98);
+            var eaten = new List<Item>();
+            _container.Resolve<Survival.Signals.Consume>().Listen(eaten.Add);
+
+            _container.Resolve<Consume>().Act();
+
+            Assert.Equal(70, status.Hunger.Value);
+            Assert.Equal(100, status.Health.Value);
+            Assert.Equal(1, belt.Count("fish"));
+            Assert.Equal("fish", Assert.Single(eaten).Uid.Value);
+        }
+    }
+}
