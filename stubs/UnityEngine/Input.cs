@@ -28,4 +28,11 @@ namespace UnityEngine
         public static bool GetMouseButtonDown(int button) { return false; }
         public static bool GetMouseButtonUp(int button) { return false; }
     }
+
+    /// <summary>The phone's vibrator: counts the times it was asked to vibrate.</summary>
+    public static class Handheld
+    {
+        public static int Vibrations { get; private set; }
+        public static void Vibrate() { Vibrations++; }
+    }
 }

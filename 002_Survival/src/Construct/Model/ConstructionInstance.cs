@@ -42,5 +42,15 @@ namespace Construct.Model
         }
 
         public int Level => _section.Level;
+
+        /// <summary>
+        /// The layer the construction stands on (a raft's or a stair's).
+        /// </summary>
+        public int Layerr => gameObject.layer;
+
+        /// <summary>
+        /// An enemy's damage breaks the construction.
+        /// </summary>
+        public void DestroyObject(Survival.Signals.Damage damage) => Destroy();
     }
 }

@@ -262,5 +262,25 @@ namespace Setting.Models
             /// </summary>
             public const string LETS_REDUCTION = "Let's go!";
         }
+
+        /// <summary>
+        /// How fast a shaking hit's vibration grows each second: none while vibration is off.
+        /// </summary>
+        public float VibrationStep => _settings.Vibration ? 1f : 0f;
+
+        /// <summary>
+        /// Sounds (the second volume) are heard.
+        /// </summary>
+        public bool IsSoundOn => _settings.Volume2 > 0f;
+
+        /// <summary>
+        /// The player's settings: sound, music and vibration on until the saved ones are loaded.
+        /// </summary>
+        [Zenject.Inject]
+        private void Create()
+        {
+            _settings = new InnerSettings { Volume = 1f, Volume2 = 1f, Sensitivity = 1f, Vibration = true };
+            Load();
+        }
     }
 }

@@ -375,5 +375,25 @@ namespace Survival.Controllers
             if (_settings.Jump == 0) return;
             AklManager.AnimCommon.SetBool("DoJump", true);
         }
+
+        /// <summary>
+        /// The layers of the raft's floor and of its stairs.
+        /// </summary>
+        public static readonly int LayerOfRaft = LayerMask.NameToLayer("Raft");
+        public static readonly int LayerOfStair = LayerMask.NameToLayer("Stair");
+
+        private readonly Damage _damage;
+
+        /// <summary>
+        /// The player's body: the movement view's object.
+        /// </summary>
+        public Transform transform => _view.transform;
+
+        public T GetComponent<T>() => _view.GetComponent<T>();
+
+        /// <summary>
+        /// An enemy's bite: the player takes that damage.
+        /// </summary>
+        public void ReduceHealthFromAttack(int damage) => _damage.Invoke(true, "enemy", damage);
     }
 }

@@ -7,5 +7,9 @@ namespace Survival.Signals
     /// </summary>
     public class DamageWithPosition : Signal<string, int, Vector3>
     {
+        /// <summary>
+        /// Tells where a hit came from; its amount went with the damage itself.
+        /// </summary>
+        public void Invoke(Vector3 position, string kind) => Invoke(kind, 0, position);
     }
 }

@@ -11,5 +11,7 @@ namespace Survival.Signals
         /// The enemy with this uid finished its action.
         /// </summary>
         public void Fire(string uid) => Fire(uid, TypeEndAction.Done);
+
+        public void Invoke(string uid) => Fire(uid);
     }
 }
