@@ -408,6 +408,11 @@ namespace Survival.Drag.PlayerBackpacks
 			_pBackPacks.TryGetValue(_selected, out var backpack) ? backpack : _pBackPacks["Small_Container_Storage1"];
 
 		/// <summary>
+		/// The player's own things: backpack, belt and equipment together.
+		/// </summary>
+		public StackContainer PlayerContainer => _combinedContainer;
+
+		/// <summary>
 		/// The extendable backpack's storage, as the big backpack offer looks at it.
 		/// </summary>
 		public Storage PlayerBackpacksContainer => Extend as Storage;

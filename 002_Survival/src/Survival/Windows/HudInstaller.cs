@@ -1,0 +1,46 @@
+using Acme.Gui.Signals;
+using Survival.Signals;
+using Survival.Views;
+using Survival.Views.Panels;
+using Survival.Views.UIView;
+using Survival.Windows.Panels;
+using UnityEngine;
+using Zenject;
+
+namespace Survival.Windows
+{
+    /// <summary>
+    /// The game world's HUD: the status bar with its health and experience panels, and the windows
+    /// and popups opened from the HUD.
+    /// </summary>
+    public class HudInstaller : MonoInstaller
+    {
+        public override void InstallBindings()
+        {
+            Install(Container);
+        }
+
+        public static void Install(DiContainer container)
+        {
+            container.Bind<UIHudStatusBar>().FromComponentInNewPrefab(Resources.Load<UIHudStatusBar>("Prefabs/UI/HudStatusBar")).AsSingle();
+            container.BindInterfacesAndSelfTo<HealthManager>().AsSingle();
+            container.BindInterfacesAndSelfTo<ExperienceManager>().AsSingle();
+            // The experience the world gives by kind reaches the experience panel through this.
+            container.Bind<AddExperience>().AsSingle();
+
+            container.BindWindow<PauseManager, UIPauseView>("Prefabs/UI/Windows/Pause");
+            container.Bind<PauseManager.Transitions>().AsSingle();
+            container.BindWindow<ExitFromGameManager, UIExitFromGameView>("Prefabs/UI/Windows/ExitFromGame");
+            container.BindWindow<SandboxWindowManager, SandboxWindow>("Prefabs/UI/Windows/Sandbox");
+            container.BindWindow<UpdatesAnnounceManager, UIUpdatesAnnounceView>("Prefabs/UI/Windows/UpdatesAnnounce");
+            container.BindWindow<ThirstHungerAlertManager, UIThirstHungerAlertView>("Popups/ThirstHungerAlert");
+            container.BindWindow<ItemFindOnMapPopupManager, UIItemFindOnMapPopup>("Popups/ItemFindOnMap");
+            container.BindWindow<SpeedUpPopupManager, SpeedUpPopup>("Popups/SpeedUp");
+            container.BindWindow<AlertPopupManager, UIAlertPopup>("Popups/Alert");
+            container.BindWindow<AlertAttentionPopupManager, UIAlertAttentionPopup>("Popups/AlertAttention");
+            // The new game's question comes in the yes/no popup's view.
+            container.BindWindow<YesNoPopupManager, YesNoPopup>("Popups/YesNo");
+            container.BindInterfacesAndSelfTo<NewGameManager>().AsSingle();
+        }
+    }
+}
