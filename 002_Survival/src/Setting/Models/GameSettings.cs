@@ -322,18 +322,8 @@ namespace Setting.Models
         public float VibrationStep => _settings.Vibration ? 1f : 0f;
 
         /// <summary>
-        /// Sounds (the second volume) are heard.
+        /// Sounds are heard.
         /// </summary>
-        public bool IsSoundOn => _settings.Volume2 > 0f;
-
-        /// <summary>
-        /// The player's settings: sound, music and vibration on until the saved ones are loaded.
-        /// </summary>
-        [Zenject.Inject]
-        private void Create()
-        {
-            _settings = new InnerSettings { Volume = 1f, Volume2 = 1f, Sensitivity = 1f, Vibration = true };
-            Load();
-        }
+        public bool IsSoundOn => Sound;
     }
 }

@@ -27,7 +27,6 @@ namespace Survival.Activities
             Container.Bind<Hook>().AsSingle();
             Container.Bind<Bow>().AsSingle();
             Container.Bind<Pistol>().AsSingle();
-            Container.Bind<Setting.Models.GameSettings>().AsSingle();
             // The player's body as enemies see it: the constructions it stands in and the shaking of a hit.
             Container.Bind<Attack>().FromMethod(c => c.Container.Resolve<Views.Movement>().gameObject.AddComponent<Attack>()).AsSingle().NonLazy();
             Container.Bind<PlayerController>().FromMethod(c => c.Container.Resolve<Views.Movement>().gameObject.AddComponent<PlayerController>()).AsSingle().NonLazy();
