@@ -38,5 +38,10 @@ namespace Survival.Ai.Enemy.Models
         public event Action MapUpdated;
 
         public void UpdateMap() => MapUpdated?.Invoke();
+
+        /// <summary>
+        /// The enemy's object in the scene, when it has one (the shooter of a bullet).
+        /// </summary>
+        [NonSerialized] public Transform transform;
     }
 }
