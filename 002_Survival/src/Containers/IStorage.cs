@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Containers.Controllers;
 using Containers.Models;
 using Things.Models;
@@ -94,5 +95,19 @@ namespace Containers
         /// Writes the content (its thing and quantity) with the durability into the cell at index.
         /// </summary>
         void Set(CellContent value, int durability, int index);
+
+        /// <summary>
+        /// The equipment's cells by the cloth worn in them, and its items (none for an empty cell).
+        /// </summary>
+        bool Empty(Survival.Player3d.ClothType type) => (int)type >= Length || this[(int)type] == null || this[(int)type].IsEmpty();
+
+        Things.Models.Item Get(Survival.Player3d.ClothType type) => Empty(type) ? null : this[(int)type].Thing;
+
+        Things.Models.Item[] Objects => Cells.Select(c => c.IsEmpty() ? null : c.Thing).ToArray();
+
+        /// <summary>
+        /// Puts one of the item in the first free cell.
+        /// </summary>
+        void Put(Things.Models.Item item) => Cells.FirstOrDefault(c => c.IsEmpty() && c.IsActivated)?.Put(item);
     }
 }

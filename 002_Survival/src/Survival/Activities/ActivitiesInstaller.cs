@@ -27,6 +27,12 @@ namespace Survival.Activities
             Container.Bind<Hook>().AsSingle();
             Container.Bind<Bow>().AsSingle();
             Container.Bind<Pistol>().AsSingle();
+            // The player's equipment and the model that wears it, turned by the touchpad.
+            Container.Bind<Containers.IStorage>().WithId(Containers.Identity.Equipment)
+                .FromMethod(c => c.Container.Resolve<PlayerBackpacksManager>().Equipment);
+            Container.Bind<Player3d.Player3dView>().FromResourceCache("Player3dView").AsSingle();
+            Container.Bind<Player3d.Player3dManager>().AsSingle();
+            Container.Bind<Other.ArmorCorrection>().AsSingle();
             // The player's body as enemies see it: the constructions it stands in and the shaking of a hit.
             Container.Bind<Attack>().FromMethod(c => c.Container.Resolve<Views.Movement>().gameObject.AddComponent<Attack>()).AsSingle().NonLazy();
             Container.Bind<PlayerController>().FromMethod(c => c.Container.Resolve<Views.Movement>().gameObject.AddComponent<PlayerController>()).AsSingle().NonLazy();

@@ -18,5 +18,7 @@ namespace Survival.Player3d
 		/// The object a bot shows while wearing this cloth.
 		/// </summary>
 		public GameObject Prefab;
+
+		public string UID => Uid;
 	}
 }

@@ -14,14 +14,18 @@ namespace Survival.Player3d
         private const float ROTATE_SPEED = 25f;
         private float _angle;
 
+        /// <summary>
+        /// Horizontal drags across the touchpad turn the player's model.
+        /// </summary>
         public void Listen(UITouchpad touchpad)
         {
-            return;
+            touchpad.MoveX += OnMoveX;
         }
 
         private void OnMoveX(float delta)
         {
-            return;
+            _angle += delta * ROTATE_SPEED * Time.deltaTime;
+            _view.SetAngle(_angle);
         }
 	}
 }

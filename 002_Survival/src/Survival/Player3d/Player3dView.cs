@@ -130,7 +130,7 @@ namespace Survival.Player3d
 				return;
 
 			// When the slot was emptied, the old item's type picks the markers to hide.
-			var type = after?.Type ?? before.Type;
+			var type = after?.Kind ?? before.Kind;
 
 			var markers = _clothGameobjects.Where
 				(
@@ -213,12 +213,13 @@ namespace Survival.Player3d
 
 		private void SetCloth()
 		{
-			// Refreshes the cache first, so each Changed call below gets the same item as both
-			// before and after.
+			// Each slot goes from what was worn to what the equipment holds now, so a cloth taken
+			// off is hidden.
+			var worn = (Item[])_currentCloth.Clone();
 			CreateCurrentCloth();
 
 			for (var i = (int)ClothType.Head; i < _currentCloth.Length; i++)
-				this.Changed(_currentCloth[i], _equipment.Empty((ClothType) i) ? null : _equipment.Objects[i]);
+				this.Changed(worn[i], _equipment.Empty((ClothType) i) ? null : _equipment.Objects[i]);
 
 			this.SetDefaultIfEmpty();
 		}
@@ -226,7 +227,7 @@ namespace Survival.Player3d
 		private void SetDefaultIfEmpty()
 		{
 			// Default outfit appears only when the slot at ThingClass.Armor's index is empty.
-			if (!this.IsEmptyByType(ThingClass.Armor))
+			if (!this.IsEmptyByType(ClothType.Chest))
 				return;
 			
 			foreach (var cloth in this._defaultSet)
@@ -241,15 +242,23 @@ namespace Survival.Player3d
 			}
 		}
 
-		private bool IsEmptyByType(ThingClass type) => _currentCloth[(int) type] == null;
+		private bool IsEmptyByType(ClothType type) => _currentCloth[(int) type] == null;
 		
+		/// <summary>
+		/// Finds the model's camera, cloth markers and body parts, takes the default outfit, listens
+		/// to the pause and dresses the model; from then on it follows the equipment each frame.
+		/// </summary>
 		private void Start()
 		{
+			_camera = GetComponentInChildren<Camera>(true);
+			_clothGameobjects = GetComponentsInChildren<ClothMarker>(true).ToList();
+			_bodyParts = GetComponentsInChildren<BodyParts>(true).ToList();
+			_defaultSet = _clothData.GetDefaultSet();
+			_pause.OnChangeValue.Listen(OnPause);
+			InitCloth();
+			_lastProVersion = true;
 		}
 
-		/// <summary>
-		/// Only unsubscribes; no subscription to OnChangeValue is made in this class.
-		/// </summary>
 		private void OnDestroy() => this._pause.OnChangeValue.Remove(this.OnPause);
 
 		private void OnPause(bool state)
@@ -272,8 +281,6 @@ namespace Survival.Player3d
 
 		private void CollectCloth()
 		{
-			CreateCurrentCloth();
-
 			// Rebuilds the marker list from the current one, so markers whose objects are not
 			// found are dropped for good.
 			this._clothGameobjects = this.GetClothMarkerFromNames();
@@ -395,7 +402,7 @@ namespace Survival.Player3d
 			{
 				// Only Armor and Helmet items whose lower-cased uid has a marker named like this
 				// renderer are used.
-				var list = this._equipment.Items.ToList()
+				var list = this._equipment.Objects.Where(x => x != null).ToList()
 					.FindAll
 					(
 						x =>
@@ -410,7 +417,7 @@ namespace Survival.Player3d
 				{
 					LoaderModel loaderModel;
 					loaderModel.Uid = current.Uid.Value;
-					loaderModel.Name = current.Name.Value ?? string.Empty;
+					loaderModel.Name = current.Name ?? string.Empty;
 
 					var itemAtlas = AtlasRepository.Cache.LoadIcon(loaderModel);
 
@@ -445,6 +452,15 @@ namespace Survival.Player3d
 					// Only the first matching item is applied to each renderer.
 					break;
 				}
+			}
+		}
+	
+		private static class Base
+		{
+			/// <summary>The uid an empty cell reads as.</summary>
+			public static class UID
+			{
+				public const string None = "empty";
 			}
 		}
 	}

@@ -33,5 +33,8 @@ namespace Acme.Gui.Signals
             IsAdver = false;
             Fire(_remembered);
         }
+
+        /// <summary>The pause changing, for listeners added and removed by their handler.</summary>
+        public Pause OnChangeValue => this;
     }
 }

@@ -422,5 +422,10 @@ namespace Survival.Drag.PlayerBackpacks
 		/// </summary>
 		public StackContainer GetContainerWithType(string item) =>
 			new[] { _backpack, _belt }.FirstOrDefault(c => c != null && c.Count(item) > 0);
+
+		/// <summary>
+		/// The player's equipment: the cloths worn.
+		/// </summary>
+		public StackContainer Equipment => _equipment;
 	}
 }

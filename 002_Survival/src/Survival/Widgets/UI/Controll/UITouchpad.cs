@@ -29,8 +29,17 @@ namespace Survival.Widgets.UI.Controll
 
         public void OnBeginDrag(PointerEventData eventData) => onStart.Invoke();
 
-        public void OnDrag(PointerEventData eventData) => _player?.Look(eventData.delta.x);
+        public void OnDrag(PointerEventData eventData)
+        {
+            _player?.Look(eventData.delta.x);
+            MoveX?.Invoke(eventData.delta.x);
+        }
 
         public void OnEndDrag(PointerEventData eventData) => onStop.Invoke();
+
+        /// <summary>
+        /// Each drag's horizontal move, for whatever else the touchpad turns.
+        /// </summary>
+        public event System.Action<float> MoveX;
     }
 }
