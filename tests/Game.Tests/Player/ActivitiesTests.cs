@@ -18,8 +18,9 @@ namespace Game.Tests.Player
     public class ActivitiesTests
     {
         // A spear that hits for 10 within 5 metres; a fish that fills 20 hunger.
-        const string Things = "{\"_list\":[{\"_uid\":\"spear\",\"StackSize\":1},{\"_uid\":\"fish\",\"StackSize\":10,\"OnConsume\":{\"Hunger\":20,\"Health\":5}}]}";
-        const string Weapons = "{\"_weapons\":[{\"Uid\":\"spear\",\"Range\":5,\"_minDamage\":10,\"_maxDamage\":10}]}";
+        const string Things = "{\"_list\":[{\"_uid\":\"spear\",\"StackSize\":1},{\"_uid\":\"pistol\",\"StackSize\":1},{\"_uid\":\"fish\",\"StackSize\":10,\"OnConsume\":{\"Hunger\":20,\"Health\":5}}]}";
+        const string Weapons = "{\"_weapons\":[{\"Uid\":\"spear\",\"Range\":5,\"_minDamage\":10,\"_maxDamage\":10}," +
+            "{\"Uid\":\"pistol\",\"Type\":1,\"Range\":30,\"_minDamage\":25,\"_maxDamage\":25}]}";
 
         private readonly DiContainer _container = AddItemsTests.World();
         private readonly List<(GameObject, float)> _dealt = new List<(GameObject, float)>();
@@ -57,6 +58,24 @@ namespace Game.Tests.Player
             weapon.Act(belt.Cells[0]);
             Assert.Equal(new[] { (near, 10f) }, _dealt);
             Assert.False(weapon.IsUse());
+        }
+
+        [Fact]
+        public void APistolShotHitsASharkFarOffTellsTheHitAndIsHeard()
+        {
+            var belt = _container.Resolve<PlayerBackpacksManager>().GetBelt();
+            belt.Put("pistol");
+            var hits = 0;
+            _container.Resolve<Survival.Signals.LongrangeHit>().Listen(() => hits++);
+            var noises = new List<DefaultNamespace.Noise.Data.NoiseType>();
+            _container.Resolve<DefaultNamespace.Noise.NoiseHappened>().Listen(noises.Add);
+
+            var shark = Shark(20);
+            _container.Resolve<Pistol>().Act(belt.Cells[0]);
+
+            Assert.Equal(new[] { (shark, 25f) }, _dealt);
+            Assert.Equal(1, hits);
+            Assert.Contains(DefaultNamespace.Noise.Data.NoiseType.ShootPistol, noises);
         }
 
         [Fact]
