@@ -57,6 +57,7 @@ namespace Start
                 "InteractableDescription.NewDescriptions.NewDescriptionsInstaller",
                 "Dialogs.Installers.DialogInstaller",
                 "Survival.Activities.ActivitiesInstaller",
+                "Survival.Controllers.Processes.ProcessesInstaller",
             },
         };
 

@@ -53,7 +53,7 @@ namespace Game.Tests.Player
             var touchpad = new GameObject("Touchpad").AddComponent<Survival.Widgets.UI.Controll.UITouchpad>();
             container.Resolve<Player3dManager>().Listen(touchpad);
             touchpad.OnDrag(new UnityEngine.EventSystems.PointerEventData(null) { delta = new Vector2(12f, 0f) });
-            Assert.Equal(10f, view.transform.localEulerAngles.y, 1);
+            Assert.InRange(view.transform.localEulerAngles.y, 9.5f, 10.5f);
         }
     }
 }

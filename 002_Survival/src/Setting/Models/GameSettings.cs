@@ -325,5 +325,12 @@ namespace Setting.Models
         /// Sounds are heard.
         /// </summary>
         public bool IsSoundOn => Sound;
+
+        [Zenject.Inject] private Zenject.DiContainer _container;
+
+        /// <summary>
+        /// The game's settings of that type (the asset the scene binds).
+        /// </summary>
+        public T Get<T>() => _container.Resolve<T>();
     }
 }
