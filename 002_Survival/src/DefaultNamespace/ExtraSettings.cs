@@ -92,5 +92,34 @@ namespace DefaultNamespace
             public TierType Tier;
             public int Seconds;
         }
+
+
+        [Header("Baits")]
+        public TutorialsSettings Tutorials = new TutorialsSettings();
+        public TowerDefenceSettings TowerDefence = new TowerDefenceSettings();
+
+        /// <summary>
+        /// Whether a tutorial's bait waits for a click before it works.
+        /// </summary>
+        [System.Serializable]
+        public class TutorialsSettings
+        {
+            public bool IsClick;
+        }
+
+        /// <summary>
+        /// The ground's walkable areas at their heights, where a turret minion bait is set.
+        /// </summary>
+        [System.Serializable]
+        public class TowerDefenceSettings
+        {
+            public NavMeshArea[] NavMeshAreas = new NavMeshArea[0];
+        }
+
+        [System.Serializable]
+        public class NavMeshArea
+        {
+            public float Height;
+        }
     }
 }

@@ -6,5 +6,7 @@ namespace DefaultNamespace
 	public static class Uids
 	{
 		public const string BuyBigBackpackOffer = "big_backpack_offer";
+		public const string Poison = "poison";
+		public const string TurretMinion = "turret_minion";
 	}
 }

@@ -6,5 +6,6 @@ namespace FX
 	public static class FxUid
 	{
 		public const string SHOT = "shot";
+		public const string SET_BAIT = "set_bait";
 	}
 }

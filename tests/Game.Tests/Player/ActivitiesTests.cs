@@ -18,7 +18,7 @@ namespace Game.Tests.Player
     public class ActivitiesTests
     {
         // A spear that hits for 10 within 5 metres; a fish that fills 20 hunger.
-        const string Things = "{\"_list\":[{\"_uid\":\"spear\",\"StackSize\":1},{\"_uid\":\"pistol\",\"StackSize\":1},{\"_uid\":\"fish\",\"StackSize\":10,\"OnConsume\":{\"Hunger\":20,\"Health\":5}}]}";
+        const string Things = "{\"_list\":[{\"_uid\":\"spear\",\"StackSize\":1},{\"_uid\":\"pistol\",\"StackSize\":1},{\"_uid\":\"worm\",\"StackSize\":10},{\"_uid\":\"fish\",\"StackSize\":10,\"OnConsume\":{\"Hunger\":20,\"Health\":5}}]}";
         const string Weapons = "{\"_weapons\":[{\"Uid\":\"spear\",\"Range\":5,\"_minDamage\":10,\"_maxDamage\":10}," +
             "{\"Uid\":\"pistol\",\"Type\":1,\"Range\":30,\"_minDamage\":25,\"_maxDamage\":25}]}";
 
@@ -76,6 +76,21 @@ namespace Game.Tests.Player
             Assert.Equal(new[] { (shark, 25f) }, _dealt);
             Assert.Equal(1, hits);
             Assert.Contains(DefaultNamespace.Noise.Data.NoiseType.ShootPistol, noises);
+        }
+
+        [Fact]
+        public void ABaitFromTheBeltIsSetUnderThePlayerAsATargetForTheEnemies()
+        {
+            var belt = _container.Resolve<PlayerBackpacksManager>().GetBelt();
+            belt.Put("worm", 3);
+            belt.Cells[0].Select();
+            var player = _container.Resolve<Survival.Views.Movement>().Position;
+
+            _container.Resolve<Bait>().Act();
+
+            var bait = Assert.Single(_container.Resolve<Survival.Ai.Targets.IEnemyTargetsManager>().GetAll(), t => !t.IsPlayer);
+            Assert.Equal(player + Vector3.down * 5f, bait.GetPosition());
+            Assert.Equal(2, belt.Count("worm"));
         }
 
         [Fact]

@@ -116,5 +116,24 @@ namespace Containers.Controllers
         /// The first cell of that part holding the item, or null.
         /// </summary>
         public Cell FindCell(ContainerTypes type, string uid) => Cells.FirstOrDefault(c => !c.IsEmpty() && c.Thing.Uid.Value == uid);
+
+
+        /// <summary>
+        /// The item of the selected cell, and the cell; none while nothing is selected.
+        /// </summary>
+        public Item Get(out Cell cell)
+        {
+            cell = Cells.FirstOrDefault(c => c.IsSelected && !c.IsEmpty());
+            return cell?.Thing;
+        }
+
+        /// <summary>
+        /// Changes the count of the first cell holding the item, as a click on that cell does.
+        /// </summary>
+        public void UpdateCount(Item item, int count, out Cell cell)
+        {
+            cell = FindCell(ContainerTypes.Items, item.Uid.Value);
+            cell?.Model.Update(count);
+        }
     }
 }

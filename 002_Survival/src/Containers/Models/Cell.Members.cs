@@ -151,6 +151,21 @@ namespace Containers.Models
         /// </summary>
         public bool HasEnough(bool isBackground) => isBackground || CountNeedItemId() == 0;
         public CellContent Content => Value;
+
+        public Cell Model => this;
+
+        /// <summary>
+        /// Changes the count by the amount: int.MinValue stands for one use (one taken).
+        /// </summary>
+        public void Update(int count)
+        {
+            if (count == int.MinValue)
+                Remove();
+            else if (count > 0)
+                Add(count);
+            else
+                Remove(-count);
+        }
     }
 
     /// <summary>

@@ -19,6 +19,7 @@ namespace Survival.Activities
             Container.Bind<ArmsDrawer>().FromResourceCache("ArmsDrawer").AsSingle();
             Container.Bind<StackContainer>().FromMethod(Belt).WhenInjectedInto<Weapon>();
             Container.Bind<StackContainer>().FromMethod(Belt).WhenInjectedInto<Consumator>();
+            Container.Bind<StackContainer>().FromMethod(Belt).WhenInjectedInto<Bait>();
             Container.Bind<Consumator>().AsSingle();
             Container.Bind<Consume>().AsSingle();
             Container.BindInterfacesAndSelfTo<EmptyHandWeapon>().AsSingle();
@@ -27,6 +28,7 @@ namespace Survival.Activities
             Container.Bind<Hook>().AsSingle();
             Container.Bind<Bow>().AsSingle();
             Container.Bind<Pistol>().AsSingle();
+            Container.Bind<Bait>().AsSingle();
             // The player's equipment and the model that wears it, turned by the touchpad.
             Container.Bind<Containers.IStorage>().WithId(Containers.Identity.Equipment)
                 .FromMethod(c => c.Container.Resolve<PlayerBackpacksManager>().Equipment);

@@ -44,7 +44,7 @@ namespace Survival.Activities {
             UseItem(cell);
             CreateWorkItem(_item);
             _isUse = false;
-            _fxSpawner.SpawnFX(FxTypes.SetBaitFx, Vector3.zero, Quaternion.identity);
+            _fxSpawner.Spawn(FxUid.SET_BAIT, Vector3.zero, Quaternion.identity);
         }
 
         private void CreateWorkItem(Item item) {
