@@ -1,3 +1,4 @@
+using System.Linq;
 using System;
 using System.Collections.Generic;
 using Random = UnityEngine.Random;
@@ -36,15 +37,25 @@ namespace DropContainers.Resource {
         }
 
         public DropContainers.Models.DropContainerModel Get(string uid) {
-            return null;
+            return _containers?.Find(c => c.Uid == uid);
         }
 
         public System.Collections.Generic.List<DropContainers.Resource.DropContainersData.ItemWithQuantity> GetRandomPrizesFromContainer(string uid) {
             return default(System.Collections.Generic.List<DropContainers.Resource.DropContainersData.ItemWithQuantity>);
         }
 
+        /// <summary>
+        /// One of the container's items, drawn by its chance, in a quantity between its bounds; none
+        /// from an unknown or empty container.
+        /// </summary>
         public DropContainers.Resource.DropContainersData.ItemWithQuantity GetRandomPrizeFromContainer(string uid) {
-            return null;
+            var entries = Get(uid)?.Content?.DropByTypes?.SelectMany(d => d.Items).ToList();
+            if (entries == null || entries.Count == 0)
+                return null;
+
+            var roll = UnityEngine.Random.Range(0f, entries.Sum(e => e.Chance));
+            var entry = entries.FirstOrDefault(e => (roll -= e.Chance) < 0f) ?? entries.Last();
+            return new ItemWithQuantity(entry.Name, UnityEngine.Random.Range(entry.Min, entry.Max + 1));
         }
 
         public System.Collections.Generic.List<DropContainers.Resource.DropContainersData.ItemWithQuantity> GetRarePrizesFromContainer(string uid, int requiredPrizes) {

@@ -135,5 +135,12 @@ namespace Save.Models {
 		/// Seconds played in this game.
 		/// </summary>
 		public int Seconds;
+
+		/// <summary>
+		/// The fishing minigame's saves: its pay, the fish it gave and those kept.
+		/// </summary>
+		public PlayerSalary Salary = new PlayerSalary();
+		public QuestInfoJson QuestInfo = new QuestInfoJson();
+		public FishingInventoryJson FishingInventory = new FishingInventoryJson();
 	}
 }

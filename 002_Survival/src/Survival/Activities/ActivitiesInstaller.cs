@@ -29,6 +29,11 @@ namespace Survival.Activities
             Container.Bind<Bow>().AsSingle();
             Container.Bind<Pistol>().AsSingle();
             Container.Bind<Bait>().AsSingle();
+            // Fishing: the rod's line and the bobber's panel.
+            Container.Bind<FishingDrawer>().FromResourceCache("FishingDrawer").AsSingle();
+            Container.Bind<UIFishingBobber>().FromResourceCache("UIFishingBobber").AsSingle();
+            Container.Bind<Windows.Panels.HudFishingBobber>().AsSingle();
+            Container.Bind<Fishing>().AsSingle();
             // The player's equipment and the model that wears it, turned by the touchpad.
             Container.Bind<Containers.IStorage>().WithId(Containers.Identity.Equipment)
                 .FromMethod(c => c.Container.Resolve<PlayerBackpacksManager>().Equipment);

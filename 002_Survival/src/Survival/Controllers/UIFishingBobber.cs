@@ -200,7 +200,7 @@ namespace Survival.Controllers {
 		private void LateUpdate() {
 			// The bobber only animates while the player is standing still, at a squared speed of
 			// 0.333 or less; any movement takes the else branch and hides it.
-			if(IsNoMove(_movement) && _movement.player.velocity.sqrMagnitude <= 0.333 && _seed > 0) {
+			if(IsNoMove(_movement) && _movement.Controller.velocity.sqrMagnitude <= 0.333 && _seed > 0) {
 				CalculateAction();
 				if(_scale.y <= 0.9) {
 					_scale = Vector3.MoveTowards(_scale, _endScale, 8 * Time.deltaTime);
@@ -212,9 +212,9 @@ namespace Survival.Controllers {
 				if(Vector3.Distance(_scale, _endScale) > 0) {
 					Touch.localScale = _scale;
 
-					_playerForward = (_movement.player.transform.position + _movement.ModelTransform.forward * -1);
+					_playerForward = (_movement.Controller.transform.position + _movement.ModelTransform.forward * -1);
 					_playerForward.y = transform.position.y;
-					_bobberDirection = _movement.player.transform.position - transform.position;
+					_bobberDirection = _movement.Controller.transform.position - transform.position;
 					// The signed angle around up compares the player's back direction with the
 					// direction to the bobber, and its sign gates the highlight below.
 					_angle = Vector3.SignedAngle(_playerForward - transform.position, _bobberDirection, Vector3.up);
@@ -295,5 +295,37 @@ namespace Survival.Controllers {
 			if(_seed != -1)
 				Unlisten();
 		}
+	
+		/// <summary>
+		/// The fish caught today, by uid.
+		/// </summary>
+		public readonly System.Collections.Generic.Dictionary<string, int> TodayRewards = new System.Collections.Generic.Dictionary<string, int>();
+
+		/// <summary>
+		/// Fishing on shows the bobber; off hides it.
+		/// </summary>
+		public void SetState(bool isFishing)
+		{
+			_isFishing = isFishing;
+			if (isFishing)
+				Activate();
+			else
+				Deactivate();
+		}
+
+		/// <summary>
+		/// Hides the line's mark on the panel.
+		/// </summary>
+		public void HideLeger() => _uiSprite.enabled = false;
+
+		/// <summary>
+		/// The catch is over: the bobber shrinks back.
+		/// </summary>
+		public void FishingEnd() => StartAnimate();
+
+		/// <summary>
+		/// The player stands still: on the ground, not pushed by the sticks.
+		/// </summary>
+		private static bool IsNoMove(Movement movement) => movement.Grounded && movement.Velocity.sqrMagnitude <= 0.333f;
 	}
 }

@@ -66,5 +66,24 @@ namespace Survival.Drawers
                 }
             }
         }
+
+        private object _activator;
+
+        /// <summary>
+        /// A tool's panel (the fishing bobber) takes the arms: they reel in until it lets go.
+        /// </summary>
+        public void Activate(object by)
+        {
+            if (_activator == by) return;
+            _activator = by;
+            IsAnimate = true;
+            _animator.PlayUse(Models.TypeArmsAnimation.Fishing);
+        }
+
+        public void Deactivate()
+        {
+            _activator = null;
+            IsAnimate = false;
+        }
     }
 }

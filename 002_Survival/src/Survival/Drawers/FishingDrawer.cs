@@ -41,8 +41,10 @@ namespace Survival.Drawers
 		{
 			if (IsFishing)
 			{
-				if (_flying && Physics.Raycast(_position, _velocity, out var hit, (_position - _previous).magnitude))
+				// The line flies on each frame; a surface within this frame's flight stops or bounces it.
+				if (_flying)
 				{
+					var isHit = Physics.Raycast(_position, _velocity, out var hit, _velocity.magnitude * Time.fixedDeltaTime);
 					// _hit is the ground point found under the rod in Drop; reaching its height
 					// ends the flight.
 					if (_position.y <= _hit.point.y)
@@ -54,7 +56,7 @@ namespace Survival.Drawers
 						return;
 					}
 
-					if (Physics.Raycast(hit.point, Vector3.down, out var hit2, 0.027f) && hit2.collider == hit.collider)
+					if (isHit && Physics.Raycast(hit.point, Vector3.down, out var hit2, 0.027f) && hit2.collider == hit.collider)
 					{
 						_velocity = _velocity.normalized;
 						// Bounces off the surface at a speed derived from the hit distance, then
@@ -165,6 +167,18 @@ namespace Survival.Drawers
 		
 		public void Unlisten() {
 			_startPosition = null;
+		}
+
+		/// <summary>
+		/// Fishing on its own (the rod keeps casting) and the rod's level; isFishing is IsFishing.
+		/// </summary>
+		public bool isAlwaysFishing;
+		public int Level;
+
+		public bool isFishing
+		{
+			get => IsFishing;
+			set => IsFishing = value;
 		}
 	}
 }

@@ -545,5 +545,10 @@ namespace Survival.Views
             _isStealth = false;
             _touchLadder = false;
         }
+
+        /// <summary>
+        /// The player's model: the body's first child.
+        /// </summary>
+        public Transform ModelTransform => transform.childCount > 0 ? transform.GetChild(0) : transform;
     }
 }

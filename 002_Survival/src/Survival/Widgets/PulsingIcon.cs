@@ -71,5 +71,10 @@ namespace Survival.Widgets
 			_sprite.localScale = new Vector3(1, 1, 1);
 			_sprite.localRotation = Quaternion.Euler(new Vector3(0, 0, 0));
 		}
+
+		/// <summary>
+		/// Pulses again for the duration last given.
+		/// </summary>
+		public void Pulse() => Pulse(_duration);
 	}
 }
