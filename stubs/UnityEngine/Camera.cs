@@ -24,6 +24,7 @@ namespace UnityEngine
         }
 
         public float orthographicSize { get; set; } = 5f;
+        public float fieldOfView { get; set; } = 60f;
         public int cullingMask { get; set; } = -1;
         public DepthTextureMode depthTextureMode { get; set; }
         public int pixelWidth { get { return Screen.width; } }

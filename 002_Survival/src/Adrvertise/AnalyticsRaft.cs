@@ -5,5 +5,15 @@ namespace Adrvertise
     /// </summary>
     public partial class AnalyticsRaft
     {
+        /// <summary>
+        /// A section of the game opened, a task's progress, and an action on a map resource.
+        /// </summary>
+        public void Section(enums.AnalyticsSectionName section) => SendEvent("section", ("name", section.ToString()));
+
+        public void Progress(enums.AnalyticsProgressStatus status, enums.AnalyticsTaskName task, string data) =>
+            SendEvent("progress", ("status", status.ToString()), ("task", task.ToString()), ("data", data));
+
+        public void Map(enums.AnalyticsMapAction action, enums.AnalyticsMapResource resource, string data) =>
+            SendEvent("map", ("action", action.ToString()), ("resource", resource.ToString()), ("data", data));
     }
 }

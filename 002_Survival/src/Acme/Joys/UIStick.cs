@@ -161,5 +161,12 @@ namespace Acme.Joys
             _axisX?.Invoke(0);
             _axisY?.Invoke(0);
         }
+
+        /// <summary>
+        /// The stick moves the object: X to its right, Y forward, a full push at one unit a second.
+        /// </summary>
+        public void Listen(GameObject target) =>
+            Listen(x => target.transform.position += target.transform.right * (x * Time.deltaTime),
+                y => target.transform.position += target.transform.forward * (y * Time.deltaTime));
     }
 }

@@ -2,6 +2,7 @@ using Containers.Controllers;
 using Survival.Controllers;
 using Survival.Drag.PlayerBackpacks;
 using Survival.Drawers;
+using Acme.Gui.Signals;
 using Zenject;
 
 namespace Survival.Activities
@@ -34,6 +35,12 @@ namespace Survival.Activities
             Container.Bind<UIFishingBobber>().FromResourceCache("UIFishingBobber").AsSingle();
             Container.Bind<Windows.Panels.HudFishingBobber>().AsSingle();
             Container.Bind<Fishing>().AsSingle();
+            // Photo mode: its window, the scene's photo camera, the file its photos are saved to, and
+            // the photo's share or save window.
+            Container.Bind<PhotoMode.Camera.CameraManager>().FromComponentInHierarchy().AsSingle();
+            Container.Bind<PhotoMode.Helper.FileTexture>().FromNewComponentOnNewGameObject().AsSingle();
+            Container.BindWindow<PhotoMode.PhotoModeManager, PhotoMode.UIPhotoModeView>("Gui/Prefabs/Windows/PhotoMode");
+            Container.BindWindow<PhotoMode.TwoButtonManager, PhotoMode.View.TwoButtonView>(PhotoMode.PathName.TwoButton);
             // The player's equipment and the model that wears it, turned by the touchpad.
             Container.Bind<Containers.IStorage>().WithId(Containers.Identity.Equipment)
                 .FromMethod(c => c.Container.Resolve<PlayerBackpacksManager>().Equipment);

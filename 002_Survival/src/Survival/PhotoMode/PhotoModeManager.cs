@@ -45,7 +45,8 @@ namespace Survival.PhotoMode
 
 		public override void Show()
 		{
-			this._modeView.Show();
+			// The base shows the view and starts listening to it.
+			base.Show();
 			this._analyticsRaft.Section(enums.AnalyticsSectionName.PhotoMode);
 		}
 
@@ -53,6 +54,7 @@ namespace Survival.PhotoMode
 
 		private void PhotoReady(Sprite sprite)
 		{
+			this._photo = sprite.texture;
 			var data = new TwoButtonManager.Data
 			{
 				Sprite = sprite,
@@ -60,7 +62,7 @@ namespace Survival.PhotoMode
 				OnSave = this.OnSave
 			};
 
-			this._transitions.Photo(data);
+			this._transitions.Photo.Fire(data);
 		}
 
 		private bool OnSave()
@@ -68,6 +70,7 @@ namespace Survival.PhotoMode
 			// Both notice text and return value come from this key, so success means the save call
 			// returned true.
 			var key = this._fileTexture.Save(this._photo) ? PathName.PictureFileName : PathName.FileNameError;
+			this._filename = this._fileTexture.LastFile;
 
 			var content = new Content();
 
@@ -97,7 +100,7 @@ namespace Survival.PhotoMode
 			_analyticsRaft.Map(enums.AnalyticsMapAction.Share, enums.AnalyticsMapResource.Photo, "");
 		}
 		
-		private void OnHome() => this._onBack();
+		private void OnHome() => this._onBack.Invoke();
 
 		public override void Unlisten() => this._modeView.Unlisten();
 	}

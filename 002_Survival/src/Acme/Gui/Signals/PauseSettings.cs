@@ -43,5 +43,18 @@ namespace Acme.Gui.Signals
         public event Action<Setting.Models.GameSettings> OnSettings;
 
         public void Execute(Setting.Models.GameSettings settings) => OnSettings?.Invoke(settings);
+
+        /// <summary>
+        /// The notices given to the player (the photo saved), the last one last.
+        /// </summary>
+        public readonly System.Collections.Generic.List<(Content Content, enums.Notification Type)> Notifications = new System.Collections.Generic.List<(Content, enums.Notification)>();
+
+        public event Action<Content, enums.Notification> OnNotification;
+
+        public void CreateNotification(Content content, enums.Notification type)
+        {
+            Notifications.Add((content, type));
+            OnNotification?.Invoke(content, type);
+        }
     }
 }

@@ -108,5 +108,26 @@ namespace Survival.PhotoMode.Camera
         {
             transform.rotation = Quaternion.identity;
         }
+
+        private Joystick _controller;
+
+        /// <summary>
+        /// The joystick the camera is driven by: its axes turn it around the player, and the move
+        /// stick moves it.
+        /// </summary>
+        public Joystick Controller => _controller ??= new Joystick
+        {
+            Pitch = new AxisActive(), UpDown = new AxisActive(), Sideways = new AxisActive(), Stick = transform
+        };
+
+        /// <summary>
+        /// The camera takes the model's controller and field of view.
+        /// </summary>
+        public void OnCameraController(ModelCamera model)
+        {
+            _cameraData.Controller = model.Controller;
+            _camera.fieldOfView = model.FieldOfView;
+            Listen(Controller);
+        }
     }
 }

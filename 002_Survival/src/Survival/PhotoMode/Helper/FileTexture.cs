@@ -46,6 +46,36 @@ namespace Survival.PhotoMode.Helper
             return filename;
         }
 
+        /// <summary>
+        /// Saves the photo as a PNG; false when it can't be written.
+        /// </summary>
+        public bool Save(Texture2D texture)
+        {
+            try
+            {
+                LastFile = SaveToPng(texture);
+                return true;
+            }
+            catch (IOException)
+            {
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// The file the last photo was saved to.
+        /// </summary>
+        public string LastFile { get; private set; }
+
+        /// <summary>
+        /// Takes the main camera's picture and hands it on as a sprite.
+        /// </summary>
+        public void Capture(Action<Sprite> onReady)
+        {
+            var photo = UnityEngine.Camera.main.TakePicture();
+            onReady(Sprite.Create(photo, new Rect(0, 0, photo.width, photo.height), new Vector2(0.5f, 0.5f)));
+        }
+
         #endregion Save
 
         #region Load

@@ -20,5 +20,10 @@ namespace Survival.PhotoMode.Camera.Controllers
 
             (_feedback ?? (f => { }))(Value);
         }
+
+        /// <summary>
+        /// The touchpad that drives this axis now, if any.
+        /// </summary>
+        public Survival.Widgets.UI.Controll.UITouchpad Touchpad { get; set; }
     }
 }

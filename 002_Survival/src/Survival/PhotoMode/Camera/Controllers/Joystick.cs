@@ -11,5 +11,10 @@ namespace Survival.PhotoMode.Camera.Controllers
 		public AxisActive Pitch;
 		public AxisActive Yaw;
 		public AxisActive Roll;
+
+		/// <summary>
+		/// The object the move stick moves (the photo camera).
+		/// </summary>
+		public UnityEngine.Transform Stick;
 	}
 }
