@@ -116,5 +116,29 @@ namespace Containers.Controllers
         /// Puts each item in, as far as it fits; whether all of them went in.
         /// </summary>
         public bool Add(List<Survival.Controllers.ItemForAdd> items) => items.Aggregate(true, (all, x) => Put(x.Uid, x.Count) && all);
+
+        /// <summary>
+        /// The first cell of that part holding the item, or null.
+        /// </summary>
+        public Cell FindCell(ContainerTypes type, string uid) => Cells.FirstOrDefault(c => !c.IsEmpty() && c.Thing.Uid.Value == uid);
+
+
+        /// <summary>
+        /// The item of the selected cell, and the cell; none while nothing is selected.
+        /// </summary>
+        public Item Get(out Cell cell)
+        {
+            cell = Cells.FirstOrDefault(c => c.IsSelected && !c.IsEmpty());
+            return cell?.Thing;
+        }
+
+        /// <summary>
+        /// Changes the count of the first cell holding the item, as a click on that cell does.
+        /// </summary>
+        public void UpdateCount(Item item, int count, out Cell cell)
+        {
+            cell = FindCell(ContainerTypes.Items, item.Uid.Value);
+            cell?.Model.Update(count);
+        }
     }
 }

@@ -316,6 +316,16 @@ namespace Setting.Models
             public const string LETS_REDUCTION = "Let's go!";
         }
 
+        /// <summary>
+        /// How fast a shaking hit's vibration grows each second: none while vibration is off.
+        /// </summary>
+        public float VibrationStep => _settings.Vibration ? 1f : 0f;
+
+        /// <summary>
+        /// Sounds are heard.
+        /// </summary>
+        public bool IsSoundOn => Sound;
+
         [Zenject.Inject] private Zenject.DiContainer _container;
 
         /// <summary>

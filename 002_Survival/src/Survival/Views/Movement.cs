@@ -550,5 +550,10 @@ namespace Survival.Views
         /// How far away the markers of stations show.
         /// </summary>
         public float DistanceOfStationsToShow = 100f;
+
+        /// <summary>
+        /// The player's model: the body's first child.
+        /// </summary>
+        public Transform ModelTransform => transform.childCount > 0 ? transform.GetChild(0) : transform;
     }
 }

@@ -1,0 +1,58 @@
+using Containers.Controllers;
+using Survival.Controllers;
+using Survival.Drag.PlayerBackpacks;
+using Survival.Drawers;
+using Acme.Gui.Signals;
+using Zenject;
+
+namespace Survival.Activities
+{
+    /// <summary>
+    /// The player's tools and weapons: the arms that draw them, the weapons that hit and shoot, and
+    /// the eating of food, all working on the player's belt.
+    /// </summary>
+    public class ActivitiesInstaller : MonoInstaller
+    {
+        public override void InstallBindings()
+        {
+            Container.Bind<Other.UnityHelper>().FromNewComponentOnNewGameObject().AsSingle();
+            Container.Bind<Other.AudioPlayer>().FromComponentInHierarchy().AsSingle();
+            Container.Bind<ArmsDrawer>().FromResourceCache("ArmsDrawer").AsSingle();
+            Container.Bind<StackContainer>().FromMethod(Belt).WhenInjectedInto<Weapon>();
+            Container.Bind<StackContainer>().FromMethod(Belt).WhenInjectedInto<Consumator>();
+            Container.Bind<StackContainer>().FromMethod(Belt).WhenInjectedInto<Bait>();
+            Container.Bind<Consumator>().AsSingle();
+            Container.Bind<Consume>().AsSingle();
+            Container.BindInterfacesAndSelfTo<EmptyHandWeapon>().AsSingle();
+            Container.Bind<Weapon>().AsSingle();
+            Container.Bind<Axe>().AsSingle();
+            Container.Bind<Hook>().AsSingle();
+            Container.Bind<Bow>().AsSingle();
+            Container.Bind<Pistol>().AsSingle();
+            Container.Bind<Bait>().AsSingle();
+            // Fishing: the rod's line and the bobber's panel.
+            Container.Bind<FishingDrawer>().FromResourceCache("FishingDrawer").AsSingle();
+            Container.Bind<UIFishingBobber>().FromResourceCache("UIFishingBobber").AsSingle();
+            Container.Bind<Windows.Panels.HudFishingBobber>().AsSingle();
+            Container.Bind<Fishing>().AsSingle();
+            // Photo mode: its window, the scene's photo camera, the file its photos are saved to, and
+            // the photo's share or save window.
+            Container.Bind<PhotoMode.Camera.CameraManager>().FromComponentInHierarchy().AsSingle();
+            Container.Bind<PhotoMode.Helper.FileTexture>().FromNewComponentOnNewGameObject().AsSingle();
+            Container.BindWindow<PhotoMode.PhotoModeManager, PhotoMode.UIPhotoModeView>("Gui/Prefabs/Windows/PhotoMode");
+            Container.BindWindow<PhotoMode.TwoButtonManager, PhotoMode.View.TwoButtonView>(PhotoMode.PathName.TwoButton);
+            // The player's equipment and the model that wears it, turned by the touchpad.
+            Container.Bind<Containers.IStorage>().WithId(Containers.Identity.Equipment)
+                .FromMethod(c => c.Container.Resolve<PlayerBackpacksManager>().Equipment);
+            Container.Bind<Player3d.Player3dView>().FromResourceCache("Player3dView").AsSingle();
+            Container.Bind<Player3d.Player3dManager>().AsSingle();
+            Container.Bind<Other.ArmorCorrection>().AsSingle();
+            // The player's body as enemies see it: the constructions it stands in and the shaking of a hit.
+            Container.Bind<Attack>().FromMethod(c => c.Container.Resolve<Views.Movement>().gameObject.AddComponent<Attack>()).AsSingle().NonLazy();
+            Container.Bind<PlayerController>().FromMethod(c => c.Container.Resolve<Views.Movement>().gameObject.AddComponent<PlayerController>()).AsSingle().NonLazy();
+        }
+
+        private static StackContainer Belt(InjectContext context) =>
+            context.Container.Resolve<PlayerBackpacksManager>().GetBelt();
+    }
+}

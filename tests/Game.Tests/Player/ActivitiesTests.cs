@@ -1,0 +1,146 @@
+using System.Collections.Generic;
+using System.Reflection;
+using DamageSystem;
+using Game.Tests.Inventory;
+using Survival.Activities;
+using Survival.Ai.Enemy;
+using Survival.Ai.Enemy.Models;
+using Survival.Ai.EnemyShark;
+using Survival.Drag.PlayerBackpacks;
+using Survival.Models;
+using Survival.Weapon.Models;
+using Things.Models;
+using UnityEngine;
+using Xunit;
+using Zenject;
+
+namespace Game.Tests.Player
+{
+    public class ActivitiesTests
+    {
+        // A spear that hits for 10 within 5 metres; a fish that fills 20 hunger.
+        const string Things = "{\"_list\":[{\"_uid\":\"spear\",\"StackSize\":1},{\"_uid\":\"pistol\",\"StackSize\":1},{\"_uid\":\"worm\",\"StackSize\":10},{\"_uid\":\"rod\",\"StackSize\":1,\"Use\":\"FishingRod\"},{\"_uid\":\"fish\",\"StackSize\":10,\"OnConsume\":{\"Hunger\":20,\"Health\":5}}]}";
+        const string Weapons = "{\"_weapons\":[{\"Uid\":\"spear\",\"Range\":5,\"_minDamage\":10,\"_maxDamage\":10}," +
+            "{\"Uid\":\"pistol\",\"Type\":1,\"Range\":30,\"_minDamage\":25,\"_maxDamage\":25}]}";
+
+        private readonly DiContainer _container = AddItemsTests.World();
+        private readonly List<(GameObject, float)> _dealt = new List<(GameObject, float)>();
+
+        public ActivitiesTests()
+        {
+            JsonUtility.FromJsonOverwrite(Things, InventoryTests.Database());
+            JsonUtility.FromJsonOverwrite(Weapons, _container.Resolve<WeaponModels>());
+            _container.Resolve<PlayerDoesDamage>().Listen((target, damage) => _dealt.Add((target, damage)));
+        }
+
+        private GameObject Shark(float distance)
+        {
+            var shark = new GameObject("Shark");
+            shark.transform.position = Camera.main.transform.position + Camera.main.transform.forward * distance;
+            shark.AddComponent<BoxCollider>();
+            var manager = shark.AddComponent<SharkManager>();
+            manager.Initialiaze(shark, new EnemyModel { MaxHP = 100 });
+            _container.Resolve<EnemyFabric>().GetManagers()[shark.GetInstanceID()] = manager;
+            return shark;
+        }
+
+        [Fact]
+        public void ASpearSwungAtASharkInRangeTakesItsDamageAndOneOutOfRangeIsMissed()
+        {
+            var belt = _container.Resolve<PlayerBackpacksManager>().GetBelt();
+            belt.Put("spear");
+            var weapon = _container.Resolve<Weapon>();
+
+            var far = Shark(8);
+            weapon.Act(belt.Cells[0]);
+            Assert.Empty(_dealt);
+
+            var near = Shark(3);
+            weapon.Act(belt.Cells[0]);
+            Assert.Equal(new[] { (near, 10f) }, _dealt);
+            Assert.False(weapon.IsUse());
+        }
+
+        [Fact]
+        public void APistolShotHitsASharkFarOffTellsTheHitAndIsHeard()
+        {
+            var belt = _container.Resolve<PlayerBackpacksManager>().GetBelt();
+            belt.Put("pistol");
+            var hits = 0;
+            _container.Resolve<Survival.Signals.LongrangeHit>().Listen(() => hits++);
+            var noises = new List<DefaultNamespace.Noise.Data.NoiseType>();
+            _container.Resolve<DefaultNamespace.Noise.NoiseHappened>().Listen(noises.Add);
+
+            var shark = Shark(20);
+            _container.Resolve<Pistol>().Act(belt.Cells[0]);
+
+            Assert.Equal(new[] { (shark, 25f) }, _dealt);
+            Assert.Equal(1, hits);
+            Assert.Contains(DefaultNamespace.Noise.Data.NoiseType.ShootPistol, noises);
+        }
+
+        [Fact]
+        public void ABaitFromTheBeltIsSetUnderThePlayerAsATargetForTheEnemies()
+        {
+            var belt = _container.Resolve<PlayerBackpacksManager>().GetBelt();
+            belt.Put("worm", 3);
+            belt.Cells[0].Select();
+            var player = _container.Resolve<Survival.Views.Movement>().Position;
+
+            _container.Resolve<Bait>().Act();
+
+            var bait = Assert.Single(_container.Resolve<Survival.Ai.Targets.IEnemyTargetsManager>().GetAll(), t => !t.IsPlayer);
+            Assert.Equal(player + Vector3.down * 5f, bait.GetPosition());
+            Assert.Equal(2, belt.Count("worm"));
+        }
+
+        [Fact]
+        public void ARodCastsItsLineAndAPressAfterTheBiteTakesTheFishOfTheFishingDrop()
+        {
+            JsonUtility.FromJsonOverwrite("{\"_containers\":[{\"Uid\":\"fishing\",\"Content\":{\"DropByTypes\":[{\"Items\":[{\"Name\":\"fish\",\"Chance\":1,\"Min\":2,\"Max\":2}]}]}}]}",
+                _container.Resolve<DropContainers.Resource.DropContainersData>());
+            var belt = _container.Resolve<PlayerBackpacksManager>().GetBelt();
+            belt.Put("rod");
+            belt.Cells[0].Select();
+            // The rod's line two metres over the ground (the sea floor under the rod), in the grass,
+            // with a bucket for the fish.
+            var drawer = _container.Resolve<Survival.Drawers.FishingDrawer>();
+            foreach (var (field, value) in new[] { ("_speed", 4f), ("_gravity", 9.8f) })
+                typeof(Survival.Drawers.FishingDrawer).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(drawer, value);
+            drawer.transform.SetParent(new GameObject("Grass").AddComponent<Survival.Drawers.Grass>().transform);
+            drawer.transform.position = new Vector3(0f, 2f, 0f);
+            var ground = new GameObject("Ground") { layer = LayerMask.NameToLayer("Terrain") };
+            ground.AddComponent<BoxCollider>().size = new Vector3(0.2f, 0.2f, 0.2f);
+            new GameObject("Bucket").AddComponent<Survival.Drawers.Bucket>();
+            var fishing = _container.Resolve<Fishing>();
+
+            fishing.Act();
+            for (var i = 0; i < 2f / Time.Step; i++)
+                EngineLoop.Frame();
+            fishing.Act();
+
+            Assert.Equal(2, _container.Resolve<PlayerBackpacksManager>().GetLargeBackpack().Count("fish"));
+            Assert.Equal("fish", fishing.GetRewardFish());
+            Assert.False(drawer.IsFishing);
+        }
+
+        [Fact]
+        public void EatingTakesTheFoodFromTheBeltAndRaisesHungerAndHealthUpToTheirMaximum()
+        {
+            var belt = _container.Resolve<PlayerBackpacksManager>().GetBelt();
+            belt.Put("fish", 2);
+            var status = _container.Resolve<PlayerStatus>();
+            status.Hunger.SetValue(50);
+            status.Health.SetValue(98);
+            var eaten = new List<Item>();
+            _container.Resolve<Survival.Signals.Consume>().Listen(eaten.Add);
+
+            _container.Resolve<Consume>().Act();
+
+            Assert.Equal(70, status.Hunger.Value);
+            Assert.Equal(100, status.Health.Value);
+            Assert.Equal(1, belt.Count("fish"));
+            Assert.Equal("fish", Assert.Single(eaten).Uid.Value);
+        }
+    }
+}
