@@ -1,4 +1,5 @@
 using System;
+using Acme.Utils;
 using Acme.Gui.Interfaces;
 using DefaultNamespace;
 using Survival.Controllers;

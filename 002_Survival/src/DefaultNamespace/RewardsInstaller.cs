@@ -27,7 +27,9 @@ namespace DefaultNamespace
 
         private void InstallWeekly()
         {
-            
+            // The daily and weekly prizes' manager and the quests window's panel that shows them.
+            Container.Bind<DailyRewardsManager>().AsSingle();
+            Container.BindWindow<DailyRewardsPanelManager, DailyRewardPanelView>("Prefabs/UI/Quests/DailyRewardsPanel");
         }
 
         private void InstallTime()

@@ -63,5 +63,16 @@ namespace Acme.Market
         {
             _count = System.Math.Max(0, _count + change);
         }
+
+        /// <summary>
+        /// Whether the goods can be bought now, their name and limits, and their title.
+        /// </summary>
+        public bool Active = true;
+
+        public GoodsMetadata Metadata => _metadata ??= new GoodsMetadata { Name = Item.Header ?? Uid, DisplayName = Item.Header ?? Uid };
+
+        private GoodsMetadata _metadata;
+
+        public string Title => Metadata.Name;
     }
 }

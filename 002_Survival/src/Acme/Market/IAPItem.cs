@@ -40,5 +40,24 @@ namespace Acme.Market
         /// What the product gives (its rewards), each with the experience it holds.
         /// </summary>
         public List<Valuable> Values => Rewards;
+
+        /// <summary>
+        /// The product's info (the product itself), and its id (its uid).
+        /// </summary>
+        public IAPItem Info => this;
+
+        public string Id => Uid;
+
+        /// <summary>
+        /// The price with its currency, as the store signs it.
+        /// </summary>
+        public string SignedPrice => Price;
+
+        /// <summary>
+        /// The product's id in the store, and its price in millionths.
+        /// </summary>
+        public string SKU => Uid;
+
+        public long DefaultPriceMicros => (long)(ValueData.Value * 1000000);
     }
 }

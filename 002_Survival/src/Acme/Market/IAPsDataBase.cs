@@ -45,5 +45,30 @@ namespace Acme.Market
                 BuildingKitNewbieOffer, AnyKitNewbieOffer, GreatBook50NewbieOffer, BigBook25NewbieOffer, Game3NewbieOffer,
                 Game50NewbieOffer, Game300NewbieOffer;
         }
+
+        public IAPItem GetProductById(string uid) => GetMarketUid(uid);
+
+        /// <summary>
+        /// The products as goods to buy.
+        /// </summary>
+        public IAPsMetadata Metadata => new IAPsMetadata(this);
+
+        public class IAPsMetadata
+        {
+            private readonly IAPsDataBase _data;
+
+            public IAPsMetadata(IAPsDataBase data) => _data = data;
+
+            private Goods Goods(IAPItem item) => item == null ? null : new Goods(item, item.Price);
+
+            public Goods Find(string uid) => Goods(_data.GetMarketUid(uid));
+
+            public Goods Find(System.Predicate<Goods> match) => _data.Items.ConvertAll(Goods).Find(match);
+
+            public Goods Find(ConvertToItemType type, string uid) => FindAll(type).ConvertAll(Goods).Find(x => x.Uid == uid);
+
+            public List<IAPItem> FindAll(ConvertToItemType type) =>
+                _data.Items.FindAll(x => x.Type == IAPsType.Lootbox && (type == ConvertToItemType.AllLootboxes || !string.IsNullOrEmpty(x.Price)));
+        }
     }
 }

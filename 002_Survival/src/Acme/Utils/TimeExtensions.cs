@@ -13,5 +13,7 @@ namespace Acme.Utils
             var time = TimeSpan.FromSeconds(Math.Max(0, seconds));
             return $"{(int)time.TotalHours:00}:{time.Minutes:00}:{time.Seconds:00}";
         }
+
+        public static string ToTimeString(this long seconds) => seconds.Time();
     }
 }

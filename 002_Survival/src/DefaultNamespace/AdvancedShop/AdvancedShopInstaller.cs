@@ -10,6 +10,10 @@ using DefaultNamespace.AdvancedShop.AdvanceShopPanel.TopOffers;
 using DefaultNamespace.AdvancedShop.AdvancedShopMailPanel;
 using DefaultNamespace.AdvancedShop.AdvancedShopPurchasePopup;
 using DefaultNamespace.ModernShop.Mail;
+using DefaultNamespace.ModernShop.FundedBox;
+using DefaultNamespace.AdvancedShop.AdvanceShopPanel.AdditionalClasses.Cells;
+using DefaultNamespace.AdvancedShop.AdvancedShopCraftPanel;
+using ModernShop.LootBox;
 using Installers;
 using Survival.Controllers;
 using UnityEngine;
@@ -56,6 +60,20 @@ namespace DefaultNamespace.AdvancedShop
 
 		private void InstallPanel()
 		{
+			// The shop's panel (its rubrics and cells), the cells' fillers, and the boxes it sells: loot boxes
+			// (their buyer, buy window and box window) and the funded box (its prizes, purchase and window).
+			Container.Bind<AdvancedShopPanelView>().FromComponentInNewPrefab(Resources.Load<AdvancedShopPanelView>("Prefabs/UI/AdvancedShop/ShopPanel")).AsSingle();
+			Container.Bind<AdvancedShopPanelManager>().AsSingle();
+			Container.Bind<IAdvancedShopCellsFill>().To<AdvancedShopCellsFillOrdinary>().AsSingle();
+			Container.Bind<IAdvancedShopCellsFill>().To<AdvancedShopCellsFillFundedBox>().AsSingle();
+			Container.Bind<IAdvancedShopCellsFill>().To<AdvancedShopFillLootBox>().AsSingle();
+			Container.BindInterfacesAndSelfTo<AdvancedShopCellsFillAdditionalData>().AsSingle().NonLazy();
+			Container.Bind<AdvancedShopLootBoxesBuyer>().AsSingle();
+			Container.BindWindow<LootboxBuyManager, LootboxBuyWindow>("Prefabs/UI/AdvancedShop/LootboxBuyWindow");
+			Container.BindWindow<LootboxManager, LootboxWindow>("Prefabs/UI/AdvancedShop/LootboxWindow");
+			Container.Bind<FundedBoxContainer>().AsSingle();
+			Container.BindInterfacesAndSelfTo<FundedBoxShop>().AsSingle().NonLazy();
+			Container.BindWindow<FundedBoxWindowManager, FundedBoxWindow>("Prefabs/UI/AdvancedShop/FundedBoxWindow");
 		}
 
 		private void InstallMail()
@@ -64,6 +82,7 @@ namespace DefaultNamespace.AdvancedShop
 			Container.Bind<MailIndexer>().AsSingle();
 			Container.Bind<MailManager>().AsSingle();
 			Container.BindWindow<AdvancedShopMailButtonManager, AdvancedShopMailButtonView>("Prefabs/UI/AdvancedShop/MailButton");
+			Container.BindWindow<AdvancedShopMailPanelManager, AdvancedShopMailPanelView>("Prefabs/UI/AdvancedShop/MailPanel");
 		}
 
 		private void InstallPurchasePopup()
@@ -75,6 +94,9 @@ namespace DefaultNamespace.AdvancedShop
 
 		private void InstallCraftPanel()
 		{
+			// The craft window's shop tab.
+			Container.Bind<AdvancedShopCraftPanelView>().FromComponentInNewPrefab(Resources.Load<AdvancedShopCraftPanelView>("Prefabs/UI/AdvancedShop/CraftPanel")).AsSingle();
+			Container.BindInterfacesAndSelfTo<AdvancedShopCraftPanelManager>().AsSingle();
 		}
 	}
 }

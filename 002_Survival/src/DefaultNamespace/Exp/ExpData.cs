@@ -85,5 +85,19 @@ namespace DefaultNamespace.Exp
 
             return _res[index].ForLevel;
         }
+
+        /// <summary>
+        /// The experience of each level, by level (0 for a level the table lacks).
+        /// </summary>
+        public LevelTable ExpTable => new LevelTable(this);
+
+        public class LevelTable
+        {
+            private readonly ExpData _data;
+
+            public LevelTable(ExpData data) => _data = data;
+
+            public int this[int level] => _data._res.FirstOrDefault(x => x.Level == level)?.ForLevel ?? 0;
+        }
     }
 }

@@ -30,6 +30,7 @@ using Survival.Windows.Panels;
 using MainScreen;
 using ModernShop.TimerOff.Signals;
 using Things.Models;
+using Plugins.Extensions.Acme.Market.Controllers;
 using UnityEngine;
 using UnityEngine.UI;
 using Zenject;

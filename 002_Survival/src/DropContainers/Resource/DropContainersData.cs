@@ -96,5 +96,11 @@ namespace DropContainers.Resource {
                 Quantity = quantity;
             }
         }
+
+        /// <summary>
+        /// The funded box's prizes: the id its storage keeps them under, and the things it draws from.
+        /// </summary>
+        public string ID = "funded.box";
+        public string[] Prize = new string[0];
     }
 }

@@ -29,5 +29,11 @@ namespace Dublons.Signals
         public void Take(UI.MoneyType type, int value) => SubtractDublons?.Invoke(value, null, null, type.ToString());
 
         public void UpdateChild(bool update) => IsChildUpdating = update;
+
+        /// <summary>
+        /// Buys the goods for dublons: onBuy gets their place when the player has enough.
+        /// </summary>
+        public void Send(DublonGoods goods, Action<int> onBuy) =>
+            SubtractDublons?.Invoke(goods.Price, () => onBuy(goods.Index), null, goods.Metadata.DisplayName);
     }
 }

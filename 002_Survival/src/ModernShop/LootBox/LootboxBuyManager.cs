@@ -16,6 +16,7 @@ using Adrvertise;
 using ModernShop.LootBox.Data;
 using Plugins.Extensions.Acme.Market.Controllers;
 using UnityEngine;
+using Other.StringSupport;
 
 namespace ModernShop.LootBox
 {
@@ -34,7 +35,7 @@ namespace ModernShop.LootBox
         private readonly AdvancedShopManager _advancedShop;
 		
 		private List<IAPItem> _boxes;
-		private List<LootboxBuyData> _boxesData;
+		private List<LootboxBuyData> _boxesData => _lootBoxes.Buys;
 		private LootboxBuyData _data;
 
         private const string CURRENT_DATA_KEY = "Current.Lootboxbuy.Data";
@@ -64,7 +65,7 @@ namespace ModernShop.LootBox
         {
             var bundle = _boxesData[index].Bundle;
             
-            Buy(BundleFactory.GetBundle(bundle));
+            Buy(_boxesData.Find(x => x.Bundle == bundle));
             
             var iap = _boxes.Find(i => i.SKU == _boxesData[index].Iap);
             
@@ -92,7 +93,7 @@ namespace ModernShop.LootBox
         
         public void Buy(ModernShop.LootBox.Data.LootboxData data, int index)
         {
-            var goods = DublonGoods.New(_boxesData[index].DublonReward);
+            var goods = DublonGoods.New(_boxesData[index].DublonReward, index);
             
             goods.Metadata.DisplayName = data.Name;
 
@@ -147,7 +148,7 @@ namespace ModernShop.LootBox
 
             text = text.Replace("#name", StringExtension.FormatName(_data.Name));
 
-		    RewardsPopup.Instance.Open(title, text, _data.Tier, (p) => { AddLootbox(_data.Iap, quantity); });
+		    _advancedShop.ShowSimpleRewardPurchasePopup(title + "\n" + text, _data.Icon, () => { AddLootbox(_data.Iap, quantity); });
 
             AdvancedShopManager.SetBuyBundle(_data.Iap, quantity);
 		}
@@ -187,7 +188,7 @@ namespace ModernShop.LootBox
             
             goods.Active = !(GameAnalyticsStats.Count(AnalyticKeys.IAP_FLOW, iapUid) >= goods.Metadata.PurchaseLimit);
             
-            InterfaceManager.I.Open(this, new DataLookResult());
+            Show();
 			
             GetData(iapUid);
 
@@ -210,7 +211,7 @@ namespace ModernShop.LootBox
 	                {
 		                hasCurrentSelect = true;
 		                PlayerPrefs.SetString("Current.SelectedPack", item.BundleUid);
-		                InterfaceManager.I.Get<LootboxBuyWindow>().SetBoxes(selected);
+		                _lootboxBuyWindow.SetBoxes(selected);
 		                break;
 	                }
                 }
@@ -234,7 +235,7 @@ namespace ModernShop.LootBox
 		            }
 	            }
 	            
-	            InterfaceManager.I.Get<LootboxBuyWindow>().SetBoxes(lootBoxes);
+	            _lootboxBuyWindow.SetBoxes(lootBoxes);
             }
         }
 		
@@ -260,14 +261,14 @@ namespace ModernShop.LootBox
                     
                     void BuyWithoutReward()
                     {
-                        InterfaceManager.I.Close(this);
+                        Hide();
 
                         if (int.TryParse(tmp.RewardData, out var quantity))
                         {
                             SendLootboxToMail(quantity);
                         }
                         
-                        InterfaceManager.I.Open(_lootboxWindow, new DataLookResult(), "+" +
+                        _lootboxWindow.Open("+" +
                             _localizationManager.GetString(LocalizationKeys.LOOTBOX_1_WAS_BOUGHT)
                                 .Replace("#name", goods.Metadata.Name));
                     }
@@ -276,5 +277,21 @@ namespace ModernShop.LootBox
 			
 			_data = find;
 		}
+
+        private readonly LootBoxes _lootBoxes;
+
+        /// <summary>
+        /// Opens the buy window for a box the shop describes (its product's boxes to buy).
+        /// </summary>
+        public void Open(LootboxData data) => Open(data.IapUid);
+
+        /// <summary>
+        /// Buys the box of that place in the window at once, for dublons.
+        /// </summary>
+        public void OpenRandomly(LootboxData data, int index)
+        {
+            GetData(data.IapUid);
+            Buy(data, index);
+        }
     }
 }

@@ -12,6 +12,7 @@ using Acme.Localization;
 using Acme.Localization.Controllers;
 using ModernShop.LootBox.Data;
 using UnityEngine;
+using Other.StringSupport;
 using Random = System.Random;
 
 namespace ModernShop.LootBox
@@ -45,7 +46,7 @@ namespace ModernShop.LootBox
             {
                 [_data.Tier.ToString()] = GetIgnore()
             };
-            InterfaceManager.I.Open(this, new DataLookResult());
+            Show();
         }
         
         public void InitRandom()
@@ -58,12 +59,12 @@ namespace ModernShop.LootBox
 
         private void OnClose()
         {
-            InterfaceManager.I.Close(_lootboxWindow);
+            Hide();
         }
 
         private void OnOpen()
         {
-            InterfaceManager.I.Close(this);
+            Hide();
             var random = GetRandom(_randomize[_data.Tier.ToString()]);
             var item = _data.All[random];
             var prise = new HashSet<int>();
@@ -118,7 +119,7 @@ namespace ModernShop.LootBox
 
             AdvancedShopManager.AddItem(new SpendItem() { itemName =  item.Item, quantity = item.ItemQuantity.Current });
 
-            _transitions.LootBoxBuyManager.Invoke(null, null);
+            _transitions.LootBoxBuyManager.Invoke(_data.IapUid);
         }
         
         private void SendMail(IEnumerable<int> prise)
@@ -202,8 +203,7 @@ namespace ModernShop.LootBox
 
             void BuyWithoutReward()
             {
-                InterfaceManager.I.Open(_lootboxWindow, new DataLookResult(),
-                    "+" + LocalizationKeys.LOOTBOX_1_WAS_BOUGHT);
+                _lootboxWindow.Open("+" + LocalizationKeys.LOOTBOX_1_WAS_BOUGHT);
             }
         }
 
@@ -211,6 +211,33 @@ namespace ModernShop.LootBox
         {
             public readonly OpenSignal<LootboxBuyManager, string> LootBoxBuyManager;
             public readonly OpenSignal<AdvancedShopPurchasePopupManager, AdvancedShopPurchasePopupValue> PurchasePopup;
+        }
+
+        /// <summary>
+        /// Keeps what the boxes gave (each stack's quantity by item and tier).
+        /// </summary>
+        private void Save()
+        {
+            foreach (var item in Inventory.Current.Storage)
+                PlayerPrefs.SetInt($"lootbox.inventory.{item.Item}.{item.Tier}", item.Quantity);
+        }
+
+        /// <summary>
+        /// The box's drop: a thing and how many.
+        /// </summary>
+        public static class Data
+        {
+            public class Item
+            {
+                public string Name;
+                public int Quantity;
+
+                public Item(string name, int quantity)
+                {
+                    Name = name;
+                    Quantity = quantity;
+                }
+            }
         }
     }
 }

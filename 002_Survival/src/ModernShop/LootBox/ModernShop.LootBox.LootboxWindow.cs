@@ -67,17 +67,27 @@ public class LootboxWindow : Survival.Views.UIView.SlidingWindowPrefab
 
 	public void Listen(Action onBuy, Action onOpen, Action onClose)
     {
-		return;
+		_onOpen = onOpen;
+		_buyButton.Listen(() => onBuy?.Invoke());
+		_openButton.Listen(() => _onOpen?.Invoke());
+		foreach (var button in _closeButtons)
+			button.Listen(() => onClose?.Invoke());
 	}
 
 	public override void Unlisten()
     {
-		return;
+		_buyButton.Unlisten();
+		_openButton.Unlisten();
+		foreach (var button in _closeButtons)
+			button.Unlisten();
 	}
 
 	public void SetBox(LootboxData data)
     {
-		return;
+		_data = data;
+		_headerText.text = data.Name;
+		_icon.sprite = data.Source;
+		_count.text = data.Count.ToString();
 	}
 
 	public void SetLockButton(bool on)
@@ -150,5 +160,31 @@ public class LootboxWindow : Survival.Views.UIView.SlidingWindowPrefab
 
 	static LootboxWindow()
     {
+	}
+
+	/// <summary>
+	/// The window shows again with a line over it (a box bought).
+	/// </summary>
+	public void Open(string header)
+	{
+		_headerText.text = header;
+		Show();
+	}
+
+	public void Listen(Action onOpen, Action onClose) => Listen(null, onOpen, onClose);
+
+	/// <summary>
+	/// What the box dropped, and how many of each.
+	/// </summary>
+	public void SetDropItems(SimpleDropItemsBody body) =>
+		_count.text = string.Join(", ", body.Items.ConvertAll(item => item.Name + " x" + item.Quantity));
+
+	/// <summary>
+	/// The box is opened: its open button goes grey until the next box.
+	/// </summary>
+	public void OnCloseElements()
+	{
+		_openButton.gameObject.SetActive(false);
+		_greyOpenButton.SetActive(true);
 	}
 }

@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Text;
 
 namespace Other.StringSupport
@@ -22,5 +23,12 @@ namespace Other.StringSupport
         /// The object of the JSON text.
         /// </summary>
         public static T FromJson<T>(this string json) => UnityEngine.JsonUtility.FromJson<T>(json);
+
+        /// <summary>
+        /// A thing's name as shown: its uid's parts (split at '_') capitalised and joined by spaces.
+        /// </summary>
+        public static string FormatName(string name) =>
+            string.Join(" ", (name ?? string.Empty).Split('_', System.StringSplitOptions.RemoveEmptyEntries)
+                .Select(part => char.ToUpper(part[0]) + part.Substring(1)));
     }
 }

@@ -6,5 +6,7 @@ namespace Survival.Common
     public static class WindowsUids
     {
         public const string AdvancedShopMailPanel = "AdvancedShopMailPanelManager";
+
+        public const string NewPopUpReward = "RewardCollectorWindowPresenter";
     }
 }

@@ -24,6 +24,18 @@ namespace Survival.Controllers
             ForceSettings = forceSettings;
         }
 
+        /// <summary>
+        /// A prize with its chance, and whether it is put to use as it is given.
+        /// </summary>
+        public ItemForAdd(string uid, int count, float chance, bool activateOnAdd) : this(uid, count)
+        {
+            Chance = chance;
+            ActivateOnAdd = activateOnAdd;
+        }
+
+        public float Chance;
+        public bool ActivateOnAdd;
+
         public int Num => Count;
 
         public int Capacity => Count;
@@ -44,5 +56,12 @@ namespace Survival.Controllers
         /// What the shop sells the thing as (the thing itself or its recipe).
         /// </summary>
         public Acme.Market.MarketItemType Type;
+
+        /// <summary>
+        /// The art a view shows for it, by name ("Icon").
+        /// </summary>
+        [NonSerialized] public System.Collections.Generic.Dictionary<string, UnityEngine.Object> Views;
+
+        public void AddView(string name, UnityEngine.Object view) => (Views ??= new System.Collections.Generic.Dictionary<string, UnityEngine.Object>())[name] = view;
     }
 }

@@ -179,6 +179,11 @@ public class PlayerManager
 	/// The player's level.
 	/// </summary>
 	public int Level => _player.Level;
+
+	/// <summary>
+	/// The player's experience.
+	/// </summary>
+	public int GetExperience() => (int)_player.CurrentExpirience;
 }
 
 public class CollectorController : MonoBehaviour

@@ -18,5 +18,24 @@ namespace Survival.Signals
             Invoke(group);
             return group;
         }
+
+        /// <summary>
+        /// Adds the items (each with its amount); the receipt tells which went in.
+        /// </summary>
+        public Receipt Process(List<Item> items)
+        {
+            var group = new ItemsForAdd(items);
+            group.Quantity.Clear();
+            group.Quantity.AddRange(items.ConvertAll(x => x.Amount));
+            Invoke(group);
+            return new Receipt { AddedItems = group.IsFinish ? items : new List<Item>() };
+        }
+
+        public class Receipt
+        {
+            public List<Item> AddedItems;
+
+            public void DoOnReceive(System.Action<Receipt> onReceive) => onReceive(this);
+        }
     }
 }

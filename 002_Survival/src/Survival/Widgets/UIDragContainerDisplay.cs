@@ -300,6 +300,23 @@ namespace Survival.Widgets
         public List<AbstractDragCell> GetCells() => Cells;
 
         public List<T> GetInventory<T>() => Cells.Select(cell => cell.GetComponent<T>()).ToList();
+
+        /// <summary>
+        /// Shows every cell of the storage.
+        /// </summary>
+        public void Set(IStorage storage) => Initialize(storage, storage.Length);
+
+        public int ItemsCount => Length;
+
+        /// <summary>
+        /// A value of the cell's content: "uid" is its item's uid.
+        /// </summary>
+        public string GetValue(int index, string key) => key == "uid" ? _storage.Cells[index].Item?.Name : null;
+
+        /// <summary>
+        /// A cell whose prize is not given yet shows blocked.
+        /// </summary>
+        public void SetItemParams(int index, bool accepted) => Cells[index].ShowBlocked(!accepted);
     }
 
     public enum UIDragType

@@ -79,5 +79,14 @@ namespace Things.Models
         /// The items of a kind (its number).
         /// </summary>
         public List<Item> GetByType(int type) => _list.FindAll(x => x != null && (int)x.Kind == type);
+
+        /// <summary>
+        /// The needs (hunger, thirst...) the list holds as things; a shop cell shows no icon for them.
+        /// </summary>
+        public List<string> Needs = new List<string>();
+
+        public Item this[string uid] => Get(uid);
+
+        public Item GetThing(string uid) => Get(uid);
     }
 }

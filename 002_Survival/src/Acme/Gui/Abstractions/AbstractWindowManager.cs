@@ -233,5 +233,10 @@ namespace Acme.Gui.Abstractions
                     Hide(onComplete);
             });
         }
+
+        /// <summary>
+        /// The window as the manager class it is, or null.
+        /// </summary>
+        public T AsType<T>() where T : class => this as T;
     }
 }

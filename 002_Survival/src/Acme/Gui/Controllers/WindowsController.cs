@@ -207,9 +207,10 @@ namespace Acme.Gui.Controllers
         /// <summary>
         /// Opens the known window of that name, as Open(name).
         /// </summary>
-        public void Show(string name)
+        public AbstractWindowManager Show(string name)
         {
             Open(name);
+            return Find(name);
         }
 
         /// <summary>

@@ -95,5 +95,10 @@ namespace Acme.Gui.Signals
         /// Back from that window: it closes after the listeners ran.
         /// </summary>
         public void Do(Abstractions.AbstractWindowManager window, bool close) => Dispatch(close ? window.Name : null);
+
+        /// <summary>
+        /// Back from the window of that view (the top one).
+        /// </summary>
+        public void Invoke(UnityEngine.GameObject view) => Dispatch();
     }
 }

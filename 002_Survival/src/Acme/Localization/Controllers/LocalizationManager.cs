@@ -154,5 +154,34 @@ namespace Acme.Localization.Controllers
         public string Content(string key) => GetText(key);
 
         public string Fixed(string key) => GetText(key);
+
+        /// <summary>
+        /// Puts the texts under the object in the language: a text that is a key gets its text.
+        /// </summary>
+        public void SetLanguage(UnityEngine.GameObject root)
+        {
+            foreach (var text in root.GetComponentsInChildren<UnityEngine.UI.Text>(true))
+                if (text.text != null && TryGetValue(text.text, out var value))
+                    text.text = value;
+        }
+
+        /// <summary>
+        /// One of the key's variants ("a_description" has "a_0_description", "a_1_description"...), at random;
+        /// the key's own text when it has none.
+        /// </summary>
+        public string GetRand(string key)
+        {
+            var split = key.LastIndexOf('_');
+            var variants = new System.Collections.Generic.List<string>();
+            for (var i = 0; split > 0 && Has($"{key.Substring(0, split)}_{i}{key.Substring(split)}"); i++)
+                variants.Add(GetText($"{key.Substring(0, split)}_{i}{key.Substring(split)}"));
+            return variants.Count > 0 ? variants[UnityEngine.Random.Range(0, variants.Count)] : GetText(key);
+        }
+
+        /// <summary>
+        /// A price as the shop shows it (the "Price" text with the amount, when there is one).
+        /// </summary>
+        public string GetTextPrice(string price) =>
+            string.IsNullOrEmpty(price) || !Has("Price") ? price : Format("Price", price);
     }
 }

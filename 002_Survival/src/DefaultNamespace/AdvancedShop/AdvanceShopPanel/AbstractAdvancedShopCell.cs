@@ -47,5 +47,52 @@ namespace DefaultNamespace.AdvancedShop.AdvanceShopPanel
 		/// The price block's object (a cell that sells no price hides it).
 		/// </summary>
 		protected AdvancedShopPriceWithDiscount Parend => _priceText;
+
+		/// <summary>
+		/// A cell with item slots shows the items; the plain cell has none.
+		/// </summary>
+		public virtual void SetSlots(System.Collections.Generic.List<global::Survival.Controllers.ItemForAdd> items)
+		{
+		}
+
+		/// <summary>
+		/// The product the cell sells; a click reports it with the item (IapAndItemUid).
+		/// </summary>
+		public string IapUid
+		{
+			get => Uid;
+			set => Uid = value;
+		}
+
+		public string IapAndItemUid => Uid;
+
+		/// <summary>
+		/// What the cell's click does (one action, replaced by the next).
+		/// </summary>
+		public System.Action OnClick
+		{
+			set => Listen(_ => value?.Invoke());
+		}
+
+		/// <summary>
+		/// Asked for the argument the cell's additional button hands on.
+		/// </summary>
+		public event System.Func<string> AdditionalButtonClickReturnsArgument;
+
+		public string AdditionalArgument => AdditionalButtonClickReturnsArgument?.Invoke();
+
+		public RectTransform Rt => transform as RectTransform ?? gameObject.AddComponent<RectTransform>();
+
+		public void GenerateLayoutsEverywhere()
+		{
+			foreach (var rect in GetComponentsInChildren<RectTransform>())
+				LayoutRebuilder.ForceRebuildLayoutImmediate(rect);
+		}
+
+		public T As<T>() where T : AbstractAdvancedShopCell => (T)this;
+
+		public void Show() => gameObject.SetActive(true);
+
+		public void Hide() => gameObject.SetActive(false);
 	}
 }

@@ -10,5 +10,9 @@ namespace DefaultNamespace.AdvancedShop.AdvanceShopPanel
 	{
 		[SerializeField] private Text _coinsQuantity;
 		public void SetQuantityCoins(int coins) => _coinsQuantity.text = coins.EasyUnitConvert();
+
+		[SerializeField] private Text _topText;
+
+		public void SetTopText(string text) => _topText.text = text;
 	}
 }

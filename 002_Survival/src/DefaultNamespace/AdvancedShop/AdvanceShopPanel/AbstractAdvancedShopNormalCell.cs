@@ -11,7 +11,7 @@ namespace DefaultNamespace.AdvancedShop.AdvanceShopPanel
 	{
 		[SerializeField] protected List<UISimpleCell> _slots;
 
-		public virtual void SetSlots(List<global::Survival.Controllers.ItemForAdd> items) =>
+		public override void SetSlots(List<global::Survival.Controllers.ItemForAdd> items) =>
 			UICellHelper.SetSlots(_slots, items);
 
 		private UICellSlots _slotsView;
@@ -20,5 +20,11 @@ namespace DefaultNamespace.AdvancedShop.AdvanceShopPanel
 		/// The cell's item slots, to show a number of them and fill them one by one.
 		/// </summary>
 		protected UICellSlots SlotsView => _slotsView ??= new UICellSlots(_slots);
+
+		/// <summary>
+		/// The open mark of a cell already opened, and its icon.
+		/// </summary>
+		public GameObject Open;
+		public UnityEngine.UI.Image IconOpen;
 	}
 }

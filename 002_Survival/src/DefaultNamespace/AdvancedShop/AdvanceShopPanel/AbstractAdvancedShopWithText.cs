@@ -16,5 +16,12 @@ namespace DefaultNamespace.AdvancedShop.AdvanceShopPanel
 			_headerText.text = header;
 			_descriptionText.text = description;
 		}
+
+		public void SetDescription(string description, string header) => SetTexts(header, description);
+
+		/// <summary>
+		/// The header alone; its kind (lode type) does not change the text.
+		/// </summary>
+		public void SetHeader(string header, string lodeType) => _headerText.text = header;
 	}
 }

@@ -171,5 +171,10 @@ namespace DefaultNamespace.AdvancedShop.AdvanceShopPanel
 			_currentRubric = uid;
 			_view.SelectActiveRubric(uid);
 		}
+
+		/// <summary>
+		/// The shop's videos go through its manager.
+		/// </summary>
+		private AdvancedShopManager AdsManager => _manager;
 	}
 }

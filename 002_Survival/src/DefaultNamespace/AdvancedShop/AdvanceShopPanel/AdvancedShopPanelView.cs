@@ -12,6 +12,28 @@ namespace DefaultNamespace.AdvancedShop.AdvanceShopPanel
     {
         public AdvancedShopRubrics Rubrics;
         public AdvancedShopCells Cells;
-        
+
+        private string _rubric;
+
+        public void ClearRubrics() => Rubrics.Clear();
+
+        public void SetRubrics(System.Collections.Generic.List<DefaultNamespace.AdvancedShop.AdvanceShopPanel.Data.AdvancedShopRubricValue> rubrics) => Rubrics.Show(rubrics);
+
+        public void SetRubricCallback(System.Action<string> onRubric) => Rubrics.Listen(onRubric);
+
+        public void SelectActiveRubric(string uid)
+        {
+            _rubric = uid;
+            Rubrics.Select(uid);
+        }
+
+        public void ClearCells() => Cells.Clear();
+
+        /// <summary>
+        /// The selected rubric's cells.
+        /// </summary>
+        public void SetCells(System.Collections.Generic.List<DefaultNamespace.AdvancedShop.AdvanceShopPanel.Data.AdvancedShopCellValue> cells) => Cells.SetCells(_rubric ?? string.Empty, cells);
+
+        public void SetCellCallback(System.Action<string> onBuy) => Cells.ListenCells(onBuy);
     }
 }

@@ -147,6 +147,7 @@ namespace DefaultNamespace.AdvancedShop.AdvancedShopMailPanel
 
 		private void OnTakeSuccessful(int index)
 		{
+			_mailManager.Delete(_messages[index]);
 			_view.ShowCell(index, false);
 		}
 

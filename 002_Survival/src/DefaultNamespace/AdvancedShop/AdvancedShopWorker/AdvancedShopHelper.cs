@@ -321,5 +321,39 @@ namespace DefaultNamespace.AdvancedShop.AdvancedShopWorker
         /// </summary>
         public static bool IsOpen(Acme.Gui.Controllers.WindowsController windows) =>
             windows.HasWindow("BankManager");
+
+        private readonly DefaultNamespace.AdvancedShop.AdvanceShopPanel.Data.AdvancedShopData _shopData;
+
+        /// <summary>
+        /// Every rubric of the shop, with its cells.
+        /// </summary>
+        public List<DefaultNamespace.AdvancedShop.AdvanceShopPanel.Data.AdvancedShopRubricValue> all_advanced_content => _shopData.ShopRubrics;
+
+        private readonly global::ModernShop.LootBox.Data.LootBoxes _lootBoxes;
+        private readonly global::Survival.Signals.AddItemGroup _addItemGroup;
+
+        /// <summary>
+        /// The mail message whose pack is being opened.
+        /// </summary>
+        public DefaultNamespace.ModernShop.Mail.MailMessage SuperCaseMessage { get; private set; }
+
+        public void RegisterSuperCaseMessage(DefaultNamespace.ModernShop.Mail.MailMessage message) => SuperCaseMessage = message;
+
+        /// <summary>
+        /// Opens a pack (the box of that uid): each of its things goes to the player.
+        /// </summary>
+        public void OpenPackOfItems(string pack)
+        {
+            var box = _lootBoxes.GetLootBox(pack);
+            if (box == null)
+                return;
+
+            var sender = _addItemGroup.Sender();
+            foreach (var entry in box.Items)
+                sender.AddItem(entry.Name, entry.Count);
+            sender.Send();
+        }
+
+        public void OpenPackOfItems(DefaultNamespace.ModernShop.Mail.ILootBox box) => OpenPackOfItems(box.Uid);
     }
 }

@@ -98,5 +98,25 @@ namespace DefaultNamespace.AdvancedShop.AdvancedShopWorker
 
             return icons;
         }
+
+        /// <summary>
+        /// Opens the buy flow of the box of that kind (its product is named after it).
+        /// </summary>
+        public void Buy(BoxType type) => BuyLootBox(type.ToString());
+
+        /// <summary>
+        /// A message holding a bought box opens it (the box's window, with the box's things), and leaves the mail;
+        /// false for any other message.
+        /// </summary>
+        public bool TakeLootBox(MailMessage message, int index, bool randomly, System.Action<bool> onTake)
+        {
+            if (message.Placement != "lootbox" || _lootBoxes.GetIapUid(message.Item) == null)
+                return false;
+
+            _windows.Open<LootboxManager, LootboxData>(GetData(message.Item));
+            _mailManager.RemoveLootBox(message.Item);
+            onTake?.Invoke(true);
+            return true;
+        }
     }
 }

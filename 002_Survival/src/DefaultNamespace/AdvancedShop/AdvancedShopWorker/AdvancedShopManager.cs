@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Acme.Gui.Controllers;
 using Acme.Gui.Interfaces;
 using Acme.Localization.Controllers;
@@ -62,6 +63,7 @@ namespace DefaultNamespace.AdvancedShop.AdvancedShopWorker
             switch (response.Result)
             {
                 case ResponseType.Success:
+                    PlayerPrefs.SetInt(BoughtKey(_currentUid), 1);
                     ShowSuccessfulWindow();
                     break;
                 case ResponseType.Unsuccess:
@@ -76,6 +78,9 @@ namespace DefaultNamespace.AdvancedShop.AdvancedShopWorker
 
         private void OnBuy(Response response)
         {
+            if (response.Success)
+                PlayerPrefs.SetInt(BoughtKey(_currentUid), 1);
+
             if (!_isSpecialPurchase)
             {
                 switch (response.Result)
@@ -281,5 +286,56 @@ namespace DefaultNamespace.AdvancedShop.AdvancedShopWorker
             if (response.Success)
                 _buyer.GiveReward(goods, place);
         }
+
+        /// <summary>
+        /// Whether a product counts as free now (a funded box already paid), the last answer, and the minutes
+        /// before that answer is asked again.
+        /// </summary>
+        public Func<string, bool> IsConsideredAsFree;
+        public CheckFreeResult NewCheckFreeResult;
+        public int MinutesBeforeReset;
+
+        /// <summary>
+        /// Whether the one-time product was bought.
+        /// </summary>
+        public bool IsBought(string iapUid) => PlayerPrefs.GetInt(BoughtKey(iapUid)) == 1;
+
+        private static string BoughtKey(string iapUid) => "advanced.shop.bought." + iapUid;
+
+        /// <summary>
+        /// Whether a video can be shown now (the shop's video cells).
+        /// </summary>
+        public bool VideoAdIsFree() => _advertiseShow.IsVideoReady();
+
+        /// <summary>
+        /// A video cell: the product's rewards are given when the video is watched.
+        /// </summary>
+        public void ShowForMenuVideo(string iapUid) => BuyForVideo(iapUid, () => GiveReward(_helper.GetItemRewards(iapUid), "Shop"));
+
+        /// <summary>
+        /// The boxes a product gives (a box product's rewards), or null for a product that is no box.
+        /// </summary>
+        public LootboxBox GetBox(string iapUid)
+        {
+            var iap = _helper.GetIapItem(iapUid);
+            return iap?.Type == IAPsType.Lootbox ? new LootboxBox { lootboxAmount = iap.Rewards.Sum(r => r.Amount) } : null;
+        }
+
+        public class LootboxBox
+        {
+            public int lootboxAmount;
+        }
+
+        /// <summary>
+        /// Counts the boxes of a bundle the player bought.
+        /// </summary>
+        public static void SetBuyBundle(string iapUid, int quantity) =>
+            PlayerPrefs.SetInt("advanced.shop.bundle." + iapUid, PlayerPrefs.GetInt("advanced.shop.bundle." + iapUid) + quantity);
+
+        /// <summary>
+        /// Counts a thing the player got from the shop.
+        /// </summary>
+        public static void AddItem(SpendItem item) =>
+            PlayerPrefs.SetInt("advanced.shop.item." + item.itemName, PlayerPrefs.GetInt("advanced.shop.item." + item.itemName) + item.quantity);
     }
 }

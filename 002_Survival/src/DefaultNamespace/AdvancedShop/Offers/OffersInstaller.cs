@@ -43,6 +43,8 @@ namespace DefaultNamespace.AdvancedShop.Offers
 		{
 			Container.BindInstance(_thingsOfferData).AsCached();
 			Container.Bind<ThingsOfferNeed>().AsSingle();
+			Container.Bind<ThingsOfferManager>().AsSingle();
+			Container.BindInterfacesAndSelfTo<ThingsOfferListener>().AsSingle().NonLazy();
 			Container.BindWindow<ThingsOfferWindowManager, ThingsOfferWindowView>("Prefabs/UI/Offers/ThingsOfferWindow");
 			InstallBackpackOffers();
 			InstallKeyOffers();

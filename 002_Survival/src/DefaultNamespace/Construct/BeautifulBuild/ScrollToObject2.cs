@@ -323,5 +323,16 @@ namespace DefaultNamespace.Construct.BeautifulBuild
 		{
 			_scrollRect.enabled = isEnable;
 		}
+
+		/// <summary>
+		/// The objects the scroll goes between (the shop's current cell container).
+		/// </summary>
+		public RectTransform ObjContainer
+		{
+			get => (RectTransform)_objectsParent;
+			set => _objectsParent = value;
+		}
+
+		public void ScrollToChild(int index) => ScrollTo(index, false);
 	}
 }

@@ -5,6 +5,8 @@ using Acme.Gui.Controllers;
 using Acme.Gui.Interfaces;
 using Acme.Localization.Controllers;
 using Acme.Market;
+using Containers;
+using Survival.Windows;
 using DefaultNamespace.AdvancedShop.AdvancedShopWorker;
 using DefaultNamespace.ModernShop.Mail;
 using Plugins.Extensions.Acme.Market.Controllers;
@@ -60,20 +62,20 @@ namespace DefaultNamespace.ModernShop.FundedBox
         
         private void OnBuyComplete(Goods goods, Response response)
         {
-            if (response == Response.Error)
+            if (response.Result == ResponseType.Error)
             {
                 _windows.ClosePopup<FundedBoxWindowManager>();
-                _windows.ShowPopup<FundedBoxManager, string>(_localization.Get("error.message"));
+                _windows.ShowPopup<AlertAttentionPopupManager, string>(_localization.Get("error.message"));
                 return;
             }
 
-            if (response == Response.Null)
+            if (response.Result == ResponseType.Unsuccess)
             {
                 _windows.ClosePopup<FundedBoxWindowManager>();
                 return;
             }
 
-            if (response == Response.Complete)
+            if (response.Success)
             {
                 _dataService.Change(new Settings(SAVE_KEY, true));
                 
@@ -172,12 +174,20 @@ namespace DefaultNamespace.ModernShop.FundedBox
                 Placement = "shop"
             };
             
-            MailManager mailManager = new MailManager(null, _marketProxy.GetPlayerInventory(), null, null);
+            MailManager mailManager = _mailManager;
             mailManager.PutMessage(message);
         }
 
         private void ShowPurchaseSuccessfulWindow()
         {
         }
+
+        private readonly MailManager _mailManager;
+
+        /// <summary>
+        /// A funded box counts as free while its prizes wait to be given; it is free again a minute after.
+        /// </summary>
+        private bool CheckAsFree(string iapUid) =>
+            iapUid == GetIapUid(0) && IsBuy && _fundedBoxContainer.Container.Storage.Get("index", 0) < _fundedBoxContainer.Container.Storage.Get("count", 0);
     }
 }

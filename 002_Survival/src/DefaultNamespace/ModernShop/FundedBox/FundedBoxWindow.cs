@@ -63,18 +63,23 @@ namespace DefaultNamespace.ModernShop.FundedBox
         public void Listen(Action onClose, Action onBuy)
         {
             foreach (UISimpleButton button in _closeButtons)
-                button.OnClick += onClose;
-            _buyButton.OnClick += onBuy;
+                button.AddClick(onClose);
+            _buyButton.AddClick(onBuy);
         }
 
         public override void Unlisten()
         {
             foreach (UISimpleButton button in _closeButtons)
-                button.OnClick = null;
+                button.Unlisten();
             
-            _buyButton.OnClick = null;
+            _buyButton.Unlisten();
             
             base.Unlisten();
         }
+
+        /// <summary>
+        /// The key under which the storage keeps whether the prize before this one was given.
+        /// </summary>
+        private static string GetPrevItemKey(IStorage storage, int index) => $"prize.{index - 1}";
     }
 }

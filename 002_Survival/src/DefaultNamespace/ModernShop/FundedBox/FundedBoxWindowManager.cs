@@ -30,7 +30,8 @@ namespace DefaultNamespace.ModernShop.FundedBox
 
         private void SetParameters()
         {
-            _userLevel = _playerManager.GetExpLevel();
+            _userLevel = _playerManager.Level;
+            _storage = _fundedBoxContainer.GetContainer();
             SetItems();
             SetExp();
             SetPrice(_fundedBoxShop.GetPrice(_userLevel));
@@ -48,7 +49,7 @@ namespace DefaultNamespace.ModernShop.FundedBox
 
         private void SetExp()
         {
-            var level = _playerManager.GetExpLevel();
+            var level = _playerManager.Level;
             var exp = _playerManager.GetExperience();
             
             var maxForLevel = _expData.ExpTable[level + 1] - _expData.ExpTable[level];
@@ -69,5 +70,9 @@ namespace DefaultNamespace.ModernShop.FundedBox
         {
             _onBuySuccessful = value;
         }
+
+        private string GetNextItem() => _fundedBoxContainer.GetNextItem(_userLevel);
+
+        private void OnClose() => Hide();
     }
 }

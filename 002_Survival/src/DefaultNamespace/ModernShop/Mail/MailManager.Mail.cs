@@ -31,5 +31,14 @@ namespace DefaultNamespace.ModernShop.Mail
         {
             PutMessage(new MailMessage { Item = item.Uid, Quantity = item.Count, Placement = "reward" });
         }
+
+        public void Add(MailMessage message) => PutMessage(message);
+
+        /// <summary>
+        /// The messages the purchases sent (the mail's messages).
+        /// </summary>
+        public System.Collections.Generic.List<MailMessage> GetPurchases() => GetMessages();
+
+        public void Delete(MailMessage message) => RemoveMessage(message.Index);
     }
 }

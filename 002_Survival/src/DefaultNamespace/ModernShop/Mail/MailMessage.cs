@@ -25,5 +25,44 @@ namespace DefaultNamespace.ModernShop.Mail
 
             return -1;
         }
+
+        /// <summary>
+        /// The message's title, as its sender writes it.
+        /// </summary>
+        [NonSerialized] public string Header;
+
+        public MailMessage()
+        {
+        }
+
+        /// <summary>
+        /// A message giving a quantity of a thing, under the name shown.
+        /// </summary>
+        public MailMessage(string name, int quantity, string item)
+        {
+            Name = name;
+            Quantity = quantity;
+            Item = item;
+        }
+
+        /// <summary>
+        /// The message's category (the mail's filters), as its sender sorts it.
+        /// </summary>
+        public int PocketType;
+
+        /// <summary>
+        /// What the message holds: its thing, with its quantity.
+        /// </summary>
+        public MailMaterials Materials => new MailMaterials(this);
+
+        /// <summary>
+        /// The super box the message gives (a message from a super box's place), or null.
+        /// </summary>
+        public SuperBox GetSuperBox() => Placement == "superbox" ? new SuperBox { Prefab = Item } : null;
+
+        public class SuperBox
+        {
+            public string Prefab;
+        }
     }
 }

@@ -24,5 +24,24 @@ namespace ModernShop.LootBox.Data
         public string Icon;
 
         public int Count;
+
+        /// <summary>
+        /// The window's title, the things' kinds and icons, the thing that opens it and how many (other names
+        /// the shop gives them), and its product.
+        /// </summary>
+        public string Title { get => Name; set => Name = value; }
+        public List<ThingClass> KindsLabels { get => Kinds; set => Kinds = value; }
+        public List<string> Icons { get => IconsForItems; set => IconsForItems = value; }
+        public UnityEngine.Sprite Source;
+        public int OpenAmount { get => Count; set => Count = value; }
+        public Acme.Market.IAPItem IapItem;
+
+        /// <summary>
+        /// The box's tier, its items with their chances, and the random that draws them.
+        /// </summary>
+        public int Tier;
+        public List<LootBoxModel.LootBoxItemEntry> All => Items;
+        public List<int> Chance => Items.ConvertAll(x => x.Chance);
+        public System.Random Randomize = new System.Random();
     }
 }

@@ -37,6 +37,22 @@ public class LootBoxModel
 		/// The entry as a thing to give: its count of the named thing.
 		/// </summary>
 		public Survival.Controllers.ItemForAdd ToItemForAdd() => new Survival.Controllers.ItemForAdd(Name, Count);
+
+		public string ItemId => Name;
+
+		public string Item => Name;
+
+		public int ItemCount => Count;
+
+		/// <summary>
+		/// How many it gives now.
+		/// </summary>
+		public Quantity ItemQuantity => new Quantity { Current = Count };
+
+		public struct Quantity
+		{
+			public int Current;
+		}
 	}
 
 	public string Uid;
@@ -52,4 +68,16 @@ public class LootBoxModel
     {
 		return new LootBoxModel { Uid = Uid, WithoutRepeat = WithoutRepeat, Items = new List<LootBoxItemEntry>(Items) };
 	}
+
+	/// <summary>
+	/// The thing that opens the box, and how many of it.
+	/// </summary>
+	public string RequiredItemToOpen;
+
+	public int AmountForOpen;
+
+	/// <summary>
+	/// The items the box can give (every entry; the reward named is the box's own).
+	/// </summary>
+	public List<LootBoxItemEntry> LongGetPossibleItems(string reward) => Items;
 }

@@ -27,4 +27,17 @@ public class LootBoxes : DownloadableScriptableObject
 	}
 
 	public List<LootBoxModel> List => _lootBoxes;
+
+	/// <summary>
+	/// The boxes the buy window offers.
+	/// </summary>
+	[SerializeField]
+	private List<LootboxBuyData> _buys = new List<LootboxBuyData>();
+
+	public List<LootboxBuyData> Buys => _buys;
+
+	/// <summary>
+	/// The box a product sells.
+	/// </summary>
+	public LootBoxModel GetIapUid(string iapUid) => GetLootBox(iapUid);
 }

@@ -66,5 +66,11 @@ namespace DefaultNamespace.AdvancedShop.AdvanceShopPanel.AdditionalClasses
                 selector.Select(selector.Uid == uid);
             }
         }
+
+        public void Clear()
+        {
+            _rubricViews.ForEach(x => Destroy(x.gameObject));
+            _rubricViews.Clear();
+        }
     }
 }

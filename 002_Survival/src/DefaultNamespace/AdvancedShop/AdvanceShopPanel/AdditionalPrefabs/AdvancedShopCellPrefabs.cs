@@ -43,5 +43,20 @@ namespace DefaultNamespace.AdvancedShop.AdvanceShopPanel.AdditionalPrefabs
         public GameObject ClothesPrefab;
         public GameObject SructurePrefab;
         public GameObject IAPPrefab;
+
+        /// <summary>
+        /// The cell of a type with no prefab of its own.
+        /// </summary>
+        public AbstractAdvancedShopCell DefaultCell;
+
+        public List<ContainerForShopCells> Containers => _containers;
+
+        public ContainerForShopCells GetContainer(AdvancedShopCellType type, int slot) =>
+            _containers.Find(x => x.Type == type && x.Slot == slot) ?? GetContainer(type);
+
+        public AbstractAdvancedShopCell CreateStandaloneCell(Transform parent, AdvancedShopCellType type) =>
+            Instantiate(Get(type) ?? DefaultCell, parent);
+
+        public GameObject Ribbon(AdvancedShopRibbonType type, Transform parent) => Instantiate(GetRibbonPrefab(type), parent);
     }
 }

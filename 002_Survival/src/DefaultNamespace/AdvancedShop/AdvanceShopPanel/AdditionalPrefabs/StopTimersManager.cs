@@ -34,7 +34,9 @@ namespace DefaultNamespace.AdvancedShop.AdvanceShopPanel.AdditionalPrefabs
             {
                 Time = TimeManager.UTCProviderUnixSec,
                 Uid = uid,
+                HoursDuration = _settings.GetTime(uid),
             });
+            Save();
         }
 
         /// <summary>
@@ -96,6 +98,24 @@ namespace DefaultNamespace.AdvancedShop.AdvanceShopPanel.AdditionalPrefabs
         private void Save()
         {
             _dataService.Save(_list, SAVE_KEY, true);
+        }
+
+        public void Stop(string uid)
+        {
+            RemoveTime(new StopTimerSaveValue { Uid = uid });
+            Save();
+        }
+
+        public bool TryCreate(DefaultNamespace.AdvancedShop.AdvanceShopPanel.Data.AdvancedShopCellValue cell)
+        {
+            if (IsStart(cell.Uid))
+                return false;
+
+            Start(cell.Uid);
+            if (cell.NeedStopTimer.HoursDuration > 0)
+                _list.Find(x => x.Uid == cell.Uid).HoursDuration = cell.NeedStopTimer.HoursDuration;
+            Save();
+            return true;
         }
     }
 }

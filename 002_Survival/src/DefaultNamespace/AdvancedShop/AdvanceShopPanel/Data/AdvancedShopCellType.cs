@@ -19,6 +19,9 @@ namespace DefaultNamespace.AdvancedShop.AdvanceShopPanel.Data
         CraftOneItem,
         SmallCoins = CoinsVertical,
         Funded = FundedBox,
-        HorizontalThread = Horizontal
+        HorizontalThread = Horizontal,
+        VideoCell = HorizontalVideo,
+        HalfScreen = 11,
+        StopTimerCell = 12
     }
 }

@@ -38,5 +38,28 @@ namespace DefaultNamespace.AdvancedShop.AdvanceShopPanel.Data
 		}
 		
 		public List<AdvancedShopRubricValue> GetCraftAll() => _craftData;
+
+		public List<AdvancedShopRubricValue> ShopRubrics => _data;
+
+		/// <summary>
+		/// The craft shop's rubrics.
+		/// </summary>
+		public List<AdvancedShopRubricValue> FreeRubrics => _craftData;
+
+		/// <summary>
+		/// The funded boxes the shop sells, by their product.
+		/// </summary>
+		[SerializeField] private List<FundedBoxValue> _fundedBoxes = new List<FundedBoxValue>();
+
+		public List<FundedBoxValue> FundedBoxes => _fundedBoxes;
+
+		[Serializable]
+		public class FundedBoxValue
+		{
+			public string IapId;
+			public string Icon;
+			public int Count;
+			public string[] Reward;
+		}
 	}
 }

@@ -9,6 +9,8 @@ namespace DefaultNamespace.AdvancedShop.AdvancedShopMailPanel.Filters
         Weapon,
         Equipment,
         Consumables,
-        Resources
+        Resources,
+        Decoration,
+        Packs
     }
 }

@@ -34,10 +34,16 @@ namespace DefaultNamespace.Survival.GameOver.WatchBuy
         /// </summary>
         public void Set(string amount, int amountFree, string cost, string icon)
         {
+            Set(amount, cost, icon);
+            _forFree.SetActive(amountFree > 0);
+            _amountFree.text = amountFree.ToString();
         }
         
         public void Set(string amount, string cost, string icon)
         {
+            _amount.text = amount;
+            _cost.text = cost;
+            _icon.sprite = Resources.Load<Sprite>(icon);
         }
 
         /// <summary>
@@ -45,10 +51,28 @@ namespace DefaultNamespace.Survival.GameOver.WatchBuy
         /// </summary>
         public void Listen(Action<int> onBuy, int index)
         {
+            _buttonBuy.Listen(() => onBuy(index));
         }
 
         public void Unlisten()
         {
+            _buttonBuy.Unlisten();
         }
+
+        private bool _forDublons;
+
+        /// <summary>
+        /// A box to buy: its boxes, its price (in dublons when it has a dublon price) and icon.
+        /// </summary>
+        public void Set(global::ModernShop.LootBox.LootboxBuyData data)
+        {
+            _forDublons = data.DublonCost > 0;
+            Set(data.Count.ToString(), _forDublons ? data.DublonCost.ToString() : data.Cost, data.Icon);
+        }
+
+        /// <summary>
+        /// The button buys for dublons when its box has a dublon price, else in the store.
+        /// </summary>
+        public void Listen(Action onBuy, Action onBuyForDublons) => _buttonBuy.Listen(() => (_forDublons ? onBuyForDublons : onBuy)());
     }
 }

@@ -23,7 +23,7 @@ namespace DefaultNamespace.AdvancedShop.AdvanceShopPanel.AdditionalClasses.Cells
         [Inject] private Acme.Localization.Controllers.LocalizationManager _localization;
         [Inject] private DiContainer _di;
         
-        private readonly Dictionary<string, List<AbstractAdvancedShopCell>> _cells;
+        private readonly Dictionary<string, List<AbstractAdvancedShopCell>> _cells = new Dictionary<string, List<AbstractAdvancedShopCell>>();
         private ContainerForShopCells _currentContainer;
         
         private Action<string> _onRubricScroll;
@@ -215,5 +215,25 @@ namespace DefaultNamespace.AdvancedShop.AdvanceShopPanel.AdditionalClasses.Cells
                     ribbon.transform.localScale = new Vector3(-1, 1, 1);
             }
         }
+
+        /// <summary>
+        /// Makes the cells of one rubric's values, in order, under that rubric.
+        /// </summary>
+        public void SetCells(string rubricUid, List<AdvancedShopCellValue> cells)
+        {
+            _cells[rubricUid] = (cells ?? new List<AdvancedShopCellValue>()).Select(CreateCell).ToList();
+        }
+
+        public void Clear()
+        {
+            foreach (var cell in _cells.Values.SelectMany(v => v))
+                Destroy(cell.gameObject);
+            _cells.Clear();
+        }
+
+        /// <summary>
+        /// The cells made, by rubric.
+        /// </summary>
+        public IEnumerable<AbstractAdvancedShopCell> All => _cells.Values.SelectMany(v => v);
     }
 }

@@ -27,10 +27,9 @@ namespace DefaultNamespace.AdvancedShop.AdvanceShopPanel.AdditionalClasses.Cells
         private List<ItemForAdd> GetItems(Cell[] cells)
         {
             var items = new List<ItemForAdd>();
-            foreach (var item in cells.Where(v => v.Items != null))
+            foreach (var item in cells.Where(v => !v.IsEmpty()))
             {
-                // The pick is random, so refilling can show different items.
-                var itemController = item.Items.GetRandomItemForAdd();
+                var itemController = new ItemForAdd(item.Item.Name, item.Count);
                 items.Add(new ItemForAdd(itemController.Uid, itemController.Count,
                     itemController.Chance, itemController.ActivateOnAdd));
             }

@@ -61,7 +61,32 @@ namespace Plugins.Extensions.Acme.Market.Controllers
                 return;
             }
 
-            Store.Purchase(goods.ProductId, code => onComplete?.Invoke(goods, new Response(code)));
+            Store.Purchase(goods.ProductId, code =>
+            {
+                var response = new Response(code);
+                onComplete?.Invoke(goods, response);
+                BuyCompleteSignal?.Invoke(goods, response);
+            });
         }
+
+        public IPlayer GetPlayer() => new MarketPlayer(_iaps.Items.ConvertAll(item => GetGoods(item.Uid)), Buy);
+
+        /// <summary>
+        /// Tells of a purchase the store restored (a product bought before, on another install).
+        /// </summary>
+        public event Action<Goods, Response> RestoreComplete;
+
+        /// <summary>
+        /// Tells of every purchase the store answered, and of each one it restored.
+        /// </summary>
+        public event Action<Goods, Response> BuyCompleteSignal;
+
+        public event Action<Goods, Response> RestoreCompleteSignal
+        {
+            add => RestoreComplete += value;
+            remove => RestoreComplete -= value;
+        }
+
+        public void Buy(Goods goods, Action<Response> onComplete) => Buy(goods.Uid, (_, response) => onComplete?.Invoke(response));
     }
 }

@@ -22,5 +22,13 @@ namespace DefaultNamespace.AdvancedShop.AdvanceShopPanel.AdditionalClasses.Cells
         {
             return FillPlaces >= MaxPlaces;
         }
+
+        /// <summary>
+        /// The rubric layout the container is for (its cells' type and slot), and the selector that makes
+        /// its cells.
+        /// </summary>
+        public AdvancedShopCellType Type;
+        public int Slot;
+        public ShopCellsSelector Select;
     }
 }

@@ -1,0 +1,10 @@
+namespace DefaultNamespace
+{
+    /// <summary>
+    /// The daily rewards' panel, as the quests window finds it.
+    /// </summary>
+    public static class DailyRewardsPanel
+    {
+        public const string UID = "DailyRewardsPanel";
+    }
+}
