@@ -216,5 +216,12 @@ namespace Statistics
 		{
 			OnInc("zero_spend");
 		}
+
+		/// <summary>
+		/// A statistic of the game's own (its key, counted as the kind says), and one more of it.
+		/// </summary>
+		public string CreateCustomStatistics(StatisticsType type, string key) => key;
+
+		public void Event(string key) => OnAdd(key, 1);
 	}
 }

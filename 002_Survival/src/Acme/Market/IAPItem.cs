@@ -59,5 +59,29 @@ namespace Acme.Market
         public string SKU => Uid;
 
         public long DefaultPriceMicros => (long)(ValueData.Value * 1000000);
+
+        /// <summary>
+        /// The product's uid, the thing it sells (its first reward) and its price (amount and currency), under
+        /// the offers' names.
+        /// </summary>
+        public string uid { get => Uid; set => Uid = value; }
+
+        public string itemId
+        {
+            get => SItemId;
+            set => Rewards = new List<Valuable> { new Valuable { Type = ValuableType.Item, Name = value, Amount = 1 } };
+        }
+
+        public string SItemId => Rewards.Count > 0 ? Rewards[0].Name : null;
+
+        public Price price
+        {
+            get => new Price { count = (int)ValueData.Value, id = ValueData.Currency, type = Type.ToString() };
+            set
+            {
+                ValueData.Value = value.count;
+                ValueData.Currency = value.id;
+            }
+        }
     }
 }

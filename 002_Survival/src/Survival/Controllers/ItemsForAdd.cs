@@ -27,5 +27,18 @@ namespace Survival.Controllers
 		/// Each item with its quantity.
 		/// </summary>
 		public List<ItemForAdd> Value => Items.Select((item, i) => new ItemForAdd(item.Uid, Quantity[i])).ToList();
+
+		/// <summary>
+		/// A count of one thing.
+		/// </summary>
+		public ItemsForAdd(string uid, int count)
+		{
+			var item = ThingsFactory.CreateItem(uid);
+			if (item == null)
+				return;
+			item.Amount = count;
+			Items.Add(item);
+			Quantity.Add(count);
+		}
 	}
 }

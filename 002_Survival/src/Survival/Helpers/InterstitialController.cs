@@ -1,6 +1,7 @@
 using System;
 using Acme.Cloud.DataService.Interfaces;
 using Adrvertise;
+using Advertising.Enums;
 using DefaultNamespace;
 using JetBrains.Annotations;
 using Statistics;
@@ -41,7 +42,7 @@ namespace Survival.Helpers
             _time = DateTimeOffset.Now.Ticks;
             Save();
             _analyticsRaft.AdvAction(AnalyticsAdvActions.BackpackStess);
-            _advertise.Show(  _advertise.ForType(AdvertiseType.Backpack), OnShowInterstitial);
+            _advertise.ShowInterstitial(AdvertisePlaces.Backpack, OnShowInterstitial);
         }
 
         public void PreloadInBackpack()
@@ -53,7 +54,7 @@ namespace Survival.Helpers
 
             // Sends the same analytics action as showing the advert, so preloads are reported too.
             _analyticsRaft.AdvAction(AnalyticsAdvActions.BackpackStess);
-            _advertise.Preload(_advertise.ForType(AdvertiseType.Backpack));
+            _advertise.Preload(AdvertiseType.Interstitial);
         }
 
         private bool IsConditionForBackpack()
@@ -70,7 +71,7 @@ namespace Survival.Helpers
         public void ShowOnReturnIsland()
         {
             _analyticsRaft.AdvAction(AnalyticsAdvActions.FirstEnterFailBase);
-            _advertise.Show(_advertise.ForType(AdvertiseType.FailIsland), OnShowInterstitial);
+            _advertise.ShowInterstitial(AdvertisePlaces.FailIsland, OnShowInterstitial);
         }
 
         private void OnShowInterstitial()
@@ -80,13 +81,23 @@ namespace Survival.Helpers
         public void PreloadForIsland()
         {
             _analyticsRaft.AdvAction(AnalyticsAdvActions.FirstEnterFailBase);
-            _advertise.Preload(_advertise.ForType(AdvertiseType.FailIsland));
+            _advertise.Preload(AdvertiseType.Interstitial);
         }
         
         //----
 
         public void Initialize()
         {
+            Load();
+        }
+
+        /// <summary>
+        /// The places the interstitials show in.
+        /// </summary>
+        private static class AdvertisePlaces
+        {
+            public const string Backpack = "Backpack";
+            public const string FailIsland = "FailIsland";
         }
 
         private void Save()

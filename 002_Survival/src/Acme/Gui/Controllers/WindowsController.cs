@@ -238,5 +238,14 @@ namespace Acme.Gui.Controllers
         /// Answers whether the player is (true) or is not (false) at the last window, the game under every window.
         /// </summary>
         public void InLastWindow(bool value, Action<bool> result) => result?.Invoke(!IsAnyWindowOpened == value);
+
+        /// <summary>
+        /// Opens the window unless it is open already (its options as the caller gives them).
+        /// </summary>
+        public void ShowOnce<T>(params bool[] options) where T : AbstractWindowManager
+        {
+            if (!HasOpen<T>())
+                Open<T>();
+        }
     }
 }

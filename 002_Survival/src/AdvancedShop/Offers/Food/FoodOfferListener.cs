@@ -24,6 +24,13 @@ namespace AdvancedShop.Offers.Food
 
         public void Dispose()
         {
+            this._foodOfferNeed.Unlisten(this.OnNeed);
         }
+
+        /// <summary>
+        /// Listens to the need from its creation (the lost constructor's part).
+        /// </summary>
+        [Inject]
+        private void Listen() => this._foodOfferNeed.Listen(this.OnNeed);
     }
 }

@@ -355,5 +355,19 @@ namespace DefaultNamespace.AdvancedShop.AdvancedShopWorker
         }
 
         public void OpenPackOfItems(DefaultNamespace.ModernShop.Mail.ILootBox box) => OpenPackOfItems(box.Uid);
+
+        /// <summary>
+        /// The shop item of a product, or null for a uid the list lacks.
+        /// </summary>
+        public AdvancedShopItem Get(string marketUid)
+        {
+            var iap = _iaPsData.GetMarketUid(marketUid);
+            return iap == null
+                ? null
+                : new AdvancedShopItem { Product = new AdvancedShopItem.ShopProduct { Uid = iap.Uid, SItemId = iap.SItemId, Price = iap.price } };
+        }
+
+        public AdvancedShopWithArguments GetWithArguments(string marketUid) =>
+            new AdvancedShopWithArguments { ShopItem = Get(marketUid), ShopArguments = marketUid };
     }
 }

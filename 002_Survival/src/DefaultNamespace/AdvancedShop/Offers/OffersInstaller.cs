@@ -1,4 +1,5 @@
 using AdvancedShop.Offers.Food;
+using AdvancedShop.Offers.Food.Window;
 using DefaultNamespace.AdvancedShop.AdvancedShopThingsOffers;
 using DefaultNamespace.AdvancedShop.Offers.Backpacks;
 using DefaultNamespace.AdvancedShop.Offers.Backpacks.BigBackpackWindow;
@@ -69,6 +70,8 @@ namespace DefaultNamespace.AdvancedShop.Offers
 		private void InstallFoodOffers()
 		{
 			Container.Bind<FoodOfferNeed>().AsSingle();
+			Container.BindInterfacesAndSelfTo<FoodOfferListener>().AsSingle().NonLazy();
+			Container.BindWindow<FoodOfferWindowManager, FoodOfferWindowView>("Prefabs/UI/Offers/FoodOfferWindow");
 		}
 	}
 }

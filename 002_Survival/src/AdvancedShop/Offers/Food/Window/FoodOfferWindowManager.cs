@@ -61,8 +61,7 @@ namespace AdvancedShop.Offers.Food.Window
         {
             AdvancedShopWithArguments shopWithArguments = this._advancedShopHelper.GetWithArguments(IAPUid);
             // "offer_lack" marks where this purchase came from; the result callback does nothing.
-            BuyListener.Buy(shopWithArguments.ShopItem, shopWithArguments.ShopArguments, this._onBack,
-                this.OnBuyResult, "offer_lack");
+            this._advancedShopManager.Buy(shopWithArguments.ShopItem.Product.Uid, "offer_lack", this.OnBuyResult);
         }
 
         private void OnBuyResult(Acme.Market.Response response)
@@ -71,6 +70,7 @@ namespace AdvancedShop.Offers.Food.Window
 
         private void OnClose()
         {
+            this.Hide();
         }
     }
 }

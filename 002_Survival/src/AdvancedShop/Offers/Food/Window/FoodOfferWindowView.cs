@@ -29,14 +29,22 @@ namespace AdvancedShop.Offers.Food.Window
         
         public void Set(Acme.Market.IAPItem iap)
         {
+            this._header.text = this._localization.Get("Thing.Name_" + iap.itemId);
+            this.SetPrice(iap.price.count + " " + iap.price.id);
         }
 
         public void SetSlots(ItemsForAdd items)
         {
+            for (var i = 0; i < items.Items.Count; i++)
+            {
+                var slot = this._container.InstantiatePrefabForComponent<FoodOfferWindowSlot>(this._slotPrefab, this._slotsArea.transform);
+                slot.Set(this._localization.Get("Thing.Name_" + items.Items[i].Name), items.Items[i].Icon, items.Quantity[i]);
+            }
         }
 
         public void SetPrice(string price)
         {
+            this._price.Set(price);
         }
 
         public void Listen(Action onBuy, Action onClose)

@@ -1,0 +1,10 @@
+namespace Statistics
+{
+    /// <summary>
+    /// How a statistic counts: Classic adds up.
+    /// </summary>
+    public enum StatisticsType
+    {
+        Classic
+    }
+}
