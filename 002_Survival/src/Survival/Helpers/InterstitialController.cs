@@ -42,7 +42,7 @@ namespace Survival.Helpers
             _time = DateTimeOffset.Now.Ticks;
             Save();
             _analyticsRaft.AdvAction(AnalyticsAdvActions.BackpackStess);
-            _advertise.ShowInterstitial(AdvertisePlaces.Backpack, OnShowInterstitial);
+            _advertise.ShowInterstitial(nameof(AnalyticsAdvActions.BackpackStess), OnShowInterstitial);
         }
 
         public void PreloadInBackpack()
@@ -71,11 +71,12 @@ namespace Survival.Helpers
         public void ShowOnReturnIsland()
         {
             _analyticsRaft.AdvAction(AnalyticsAdvActions.FirstEnterFailBase);
-            _advertise.ShowInterstitial(AdvertisePlaces.FailIsland, OnShowInterstitial);
+            _advertise.ShowInterstitial(nameof(AnalyticsAdvActions.FirstEnterFailBase), OnShowInterstitial);
         }
 
         private void OnShowInterstitial()
         {
+            _countInterstitial++;
         }
 
         public void PreloadForIsland()
@@ -91,20 +92,11 @@ namespace Survival.Helpers
             Load();
         }
 
-        /// <summary>
-        /// The places the interstitials show in.
-        /// </summary>
-        private static class AdvertisePlaces
-        {
-            public const string Backpack = "Backpack";
-            public const string FailIsland = "FailIsland";
-        }
-
         private void Save()
         {
             // Stores the time of the last shown advert, despite the key's name.
             _dataService.SetLong(NEXT_ADV_TIME_KEY, _time);
-            _statistics.Event(_statistics.CreateCustomStatistics(StatisticsType.Classic, "interstitial"));
+            _statistics.OnAdd("interstitial", 1);
         }
 
         private void Load()

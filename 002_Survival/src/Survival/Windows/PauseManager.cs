@@ -25,6 +25,7 @@ using Other;
 using Setting;
 using Survival.Views;
 using Zenject;
+using Unity.Services.Authentication;
 
 namespace Survival.Windows
 {
@@ -186,8 +187,8 @@ namespace Survival.Windows
 			
 			_transitions.YesNo.Open(new YesNoPopupManager.Data
 			{
-				Header = L.I["TM_MainMenu"],
-				Message = L.I["TM_LosingMessage"],
+				Title = _localization["TM_MainMenu"],
+				Description = _localization["TM_LosingMessage"],
 				OnYes = OnYesMainMenu
 			});
 		}
@@ -208,8 +209,8 @@ namespace Survival.Windows
 			{
 				_transitions.YesNo.Open(new YesNoPopupManager.Data
 				{
-					Header = L.I["TM_MainMenu"],
-					Message = L.I["TM_LosingMessage"],
+					Title = _localization["TM_MainMenu"],
+					Description = _localization["TM_LosingMessage"],
 					OnYes = OnMainMenu
 				});
 			}
@@ -249,8 +250,8 @@ namespace Survival.Windows
 
 			_transitions.YesNo.Open(new YesNoPopupManager.Data
 			{
-				Header = L.I["TE_RestorePMessage"],
-				Message = "",
+				Title = _localization["TE_RestorePMessage"],
+				Description = "",
 				OnYes = Restore
 			});
 		}
