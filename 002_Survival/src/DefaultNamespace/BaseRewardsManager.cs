@@ -16,6 +16,7 @@ namespace DefaultNamespace
         private readonly Acme.Analytics.AnalyticsManager _analyticsManager;
 
         private readonly AdvancedShop.AdvancedShopWorker.AdvancedShopManager _advancedShopManager;
+        private readonly DefaultNamespace.ModernShop.Mail.MailManager _mailManager;
 
         protected SaveValue _value;
         private long _lastTimeFromServer;
@@ -106,8 +107,8 @@ namespace DefaultNamespace
         protected void TakePrize(List<ItemForAdd> items)
         {
             _value.Status = PrizeStatus.Awaiting;
-            Save();
             _value.Day++;
+            Save();
 
             _onTake?.Invoke();
 
@@ -119,6 +120,7 @@ namespace DefaultNamespace
 
         public void SendPrize(ItemForAdd prize, string placement)
         {
+            _mailManager.AddMail(prize);
             ShowSendMailWindow(prize);
             _analyticsManager.PrizeTrack(prize.Uid, placement);
         }

@@ -29,6 +29,8 @@ namespace DefaultNamespace
         {
             // The daily and weekly prizes' manager and the quests window's panel that shows them.
             Container.Bind<DailyRewardsManager>().AsSingle();
+            // The prizes wait for the server's time, whose request runs on the scene's helper.
+            Container.Bind<Other.UnityHelper>().FromNewComponentOnNewGameObject().AsSingle();
             Container.BindWindow<DailyRewardsPanelManager, DailyRewardPanelView>("Prefabs/UI/Quests/DailyRewardsPanel");
         }
 

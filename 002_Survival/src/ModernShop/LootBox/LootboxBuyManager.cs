@@ -151,6 +151,7 @@ namespace ModernShop.LootBox
 		    _advancedShop.ShowSimpleRewardPurchasePopup(title + "\n" + text, _data.Icon, () => { AddLootbox(_data.Iap, quantity); });
 
             AdvancedShopManager.SetBuyBundle(_data.Iap, quantity);
+            _mailManager.PutLootbox(_data.Iap, quantity);
 		}
 		
 		public void AddLootbox(string iapUid, int quantity)

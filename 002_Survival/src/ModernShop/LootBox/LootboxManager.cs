@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Acme.Gui;
 using Acme.Gui.Abstractions;
 using Acme.Gui.Interfaces;
@@ -133,9 +134,16 @@ namespace ModernShop.LootBox
             }
         }
 
+        /// <summary>
+        /// A thing drawn is not drawn again for the box's count without repeat (at most MaxCountWithoutRepeat).
+        /// </summary>
         private RandomIgnore GetIgnore()
         {
-            return new RandomIgnore();
+            return new RandomIgnore
+            {
+                CountWithoutRepeat = Math.Min(_data.CountWithoutRepeat, MaxCountWithoutRepeat),
+                Items = _data.All.Select(x => x.Item).Distinct().ToDictionary(x => x, x => 0)
+            };
         }
         
         private int GetTotalChance(RandomIgnore ignore)

@@ -51,6 +51,7 @@ namespace DefaultNamespace.AdvancedShop.AdvancedShopWorker
             var lootbox = new LootboxData()
             {
                 Title = _localization["LootBoxes.Btn.BuyConfirm.Title"],
+                Items = items,
                 KindsLabels = kinds,
                 Icons = GetIconsForItems(items),
                 IapUid = marketUid,

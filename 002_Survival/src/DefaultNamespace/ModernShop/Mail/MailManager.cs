@@ -58,6 +58,7 @@ namespace DefaultNamespace.ModernShop.Mail
 
             for (int i = 0; i < list.Count; i++)
                 _data.Messages.Remove(list[i]);
+            Save();
         }
 
         private string GetLootboxHeader(string lootbox)

@@ -44,18 +44,17 @@ namespace DefaultNamespace.AdvancedShop.AdvanceShopPanel.AdditionalPrefabs
         public GameObject SructurePrefab;
         public GameObject IAPPrefab;
 
-        /// <summary>
-        /// The cell of a type with no prefab of its own.
-        /// </summary>
-        public AbstractAdvancedShopCell DefaultCell;
-
         public List<ContainerForShopCells> Containers => _containers;
 
         public ContainerForShopCells GetContainer(AdvancedShopCellType type, int slot) =>
             _containers.Find(x => x.Type == type && x.Slot == slot) ?? GetContainer(type);
 
+        /// <summary>
+        /// A cell of its type's prefab; a type the list lacks takes the normal cell (slots, texts and price) kept
+        /// under its type's name in the resources.
+        /// </summary>
         public AbstractAdvancedShopCell CreateStandaloneCell(Transform parent, AdvancedShopCellType type) =>
-            Instantiate(Get(type) ?? DefaultCell, parent);
+            Instantiate(Get(type) ?? Resources.Load<AbstractAdvancedShopNormalCell>("Prefabs/UI/AdvancedShop/Cells/" + type), parent);
 
         public GameObject Ribbon(AdvancedShopRibbonType type, Transform parent) => Instantiate(GetRibbonPrefab(type), parent);
     }

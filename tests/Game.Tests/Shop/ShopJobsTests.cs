@@ -1,0 +1,164 @@
+using System.Collections.Generic;
+using System.Linq;
+using Acme.Billing.Client;
+using Acme.Market;
+using Acme.Merchant;
+using DefaultNamespace;
+using DefaultNamespace.AdvancedShop.AdvanceShopPanel;
+using DefaultNamespace.AdvancedShop.AdvanceShopPanel.Data;
+using DefaultNamespace.AdvancedShop.AdvancedShopWorker;
+using DefaultNamespace.ModernShop.FundedBox;
+using DefaultNamespace.ModernShop.Mail;
+using DropContainers.Resource;
+using Dublons.Signals;
+using ModernShop.LootBox;
+using ModernShop.LootBox.Data;
+using Survival.Widgets.UI.Button;
+using Things.Models;
+using Start;
+using Survival.Controllers;
+using UnityEngine;
+using Xunit;
+using Zenject;
+
+namespace Game.Tests.Shop
+{
+    public class ShopJobsTests : System.IDisposable
+    {
+        // The assets stay loaded across tests, as in Unity: each test gives back the data it changed.
+        private readonly List<(Object Asset, string Json)> _kept = new List<(Object, string)>();
+
+        private T Keep<T>(T asset) where T : Object
+        {
+            _kept.Add((asset, JsonUtility.ToJson(asset)));
+            return asset;
+        }
+
+        public void Dispose() => Enumerable.Reverse(_kept).ToList().ForEach(k => JsonUtility.FromJsonOverwrite(k.Json, k.Asset));
+
+        private DiContainer Scene()
+        {
+            EngineLoop.Reset();
+            PlayerPrefs.DeleteAll();
+            var host = new Host();
+            host.Load("GameScene");
+            return host.Context.Container;
+        }
+
+        private void Product(DiContainer scene, string uid, IAPsType type, Valuable reward)
+        {
+            Keep(scene.Resolve<IAPsDataBase>()).Items.Add(new IAPItem { Uid = uid, Type = type, Price = "0.99", Rewards = new List<Valuable> { reward } });
+        }
+
+        [Fact]
+        public void TheShopPanelSellsAOneTimeProductOnlyWhenTheStoreAnswersPaidAndThenHidesIt()
+        {
+            var scene = Scene();
+            Product(scene, "Big_dublons", IAPsType.Shop, new Valuable { Type = ValuableType.Dublons, Amount = 30 });
+            Keep(scene.Resolve<AdvancedShopData>()).ShopRubrics.Add(new AdvancedShopRubricValue
+            {
+                Uid = "dublons", Icon = "",
+                Cells = new List<AdvancedShopCellValue>
+                {
+                    new AdvancedShopCellValue { PurchaseUid = "Big_dublons", Uid = "Big_dublons", IsBoughtOneTime = true, AdditionalData = new AdditionalCellData { Items = new List<ItemForAdd>() } }
+                }
+            });
+            var player = scene.Resolve<PlayerManager>().GetPlayerJson();
+            var panel = scene.Resolve<AdvancedShopPanelManager>();
+            var view = scene.Resolve<AdvancedShopPanelView>();
+
+            panel.Show("dublons");
+            Assert.Single(view.Cells.All);
+            panel.OnBuy("Big_dublons");
+            Assert.Equal(0, player.Dublon);
+
+            scene.Resolve<StoreClient>().SetPaid("Big_dublons");
+            panel.OnBuy("Big_dublons");
+            Assert.Equal(30, player.Dublon);
+            Assert.True(scene.Resolve<AdvancedShopManager>().IsBought("Big_dublons"));
+            Assert.Empty(view.Cells.All);
+        }
+
+        [Fact]
+        public void ALootBoxBoughtForDublonsGoesToTheMailAndOpensFromItIntoItsThings()
+        {
+            var scene = Scene();
+            JsonUtility.FromJsonOverwrite("{\"_list\":[{\"_uid\":\"key\"},{\"_uid\":\"wood\",\"StackSize\":20}]}", Keep(scene.Resolve<Items>()));
+            Product(scene, "lootbox_small", IAPsType.Lootbox, new Valuable { Type = ValuableType.Item, Name = "lootbox_small", Amount = 1 });
+            var boxes = Keep(scene.Resolve<LootBoxes>());
+            boxes.List.Add(new LootBoxModel
+            {
+                Uid = "lootbox_small", RequiredItemToOpen = "key",
+                Items = new List<LootBoxModel.LootBoxItemEntry> { new LootBoxModel.LootBoxItemEntry { Name = "wood", Count = 3, Chance = 100 } }
+            });
+            boxes.Buys.Add(new LootboxBuyData { Uid = "lootbox_small", Head = "Small", Count = 1, Cost = "1.99", Icon = "", DublonCost = 20 });
+            // The buy window's three box buttons, as its prefab holds them.
+            typeof(LootboxBuyWindow).GetField("_buttons", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .SetValue(scene.Resolve<LootboxBuyWindow>(), new[] { 0, 1, 2 }.Select(i => Resources.Load<DefaultNamespace.Survival.GameOver.WatchBuy.WatchBuyButton>("LootboxBuyButton" + i)).ToArray());
+            var mail = scene.Resolve<MailManager>();
+            var buyer = scene.Resolve<AdvancedShopLootBoxesBuyer>();
+            var player = scene.Resolve<PlayerManager>().GetPlayerJson();
+
+            buyer.BuyLootBox("lootbox_small", 0);
+            Assert.Equal(0, mail.GetLootboxCount("lootbox_small"));
+
+            scene.Resolve<DublonSignals>().GiveDublons(UI.MoneyType.Donat, 30);
+            buyer.BuyLootBox("lootbox_small", 0);
+            Assert.Equal((10, 1), (player.Dublon, mail.GetLootboxCount("lootbox_small")));
+
+            var message = mail.GetPurchases().Find(m => m.Placement == "lootbox");
+            Assert.True(buyer.TakeLootBox(message, 0, false, null));
+            Assert.Equal(0, mail.GetLootboxCount("lootbox_small"));
+            var open = System.Array.Find(scene.Resolve<LootboxWindow>().GetComponentsInChildren<UISimpleButton>(true), b => b.name == "_openButton");
+            open.OnClick();
+            Assert.Contains(mail.GetMessages(), m => m.Item == "wood" && m.Quantity == 3);
+        }
+
+        [Fact]
+        public void AFundedBoxSendsItsRewardOnlyWhenTheStoreAnswersPaid()
+        {
+            var scene = Scene();
+            JsonUtility.FromJsonOverwrite("{\"_list\":[{\"_uid\":\"wood\",\"StackSize\":20}]}", Keep(scene.Resolve<Items>()));
+            Keep(scene.Resolve<DropContainersData>()).Prize = new[] { "wood" };
+            Keep(scene.Resolve<AdvancedShopData>()).FundedBoxes.Add(new AdvancedShopData.FundedBoxValue
+                { IapId = "funded_box", Icon = "", Count = 3, Reward = new[] { "reward:wood", "count:10" } });
+            Product(scene, "funded_box", IAPsType.Shop, new Valuable { Type = ValuableType.Item, Name = "wood", Amount = 1 });
+            var shop = scene.Resolve<FundedBoxShop>();
+            var mail = scene.Resolve<MailManager>();
+            var bought = 0;
+
+            shop.BuyFundedBox(() => bought++);
+            Assert.Equal(0, bought);
+            Assert.DoesNotContain(mail.GetMessages(), m => m.Item == "wood");
+
+            scene.Resolve<StoreClient>().SetPaid("funded_box");
+            shop.BuyFundedBox(() => bought++);
+            Assert.Equal(1, bought);
+            Assert.Contains(mail.GetMessages(), m => m.Item == "wood" && m.Quantity == 10);
+        }
+
+        [Fact]
+        public void TheDailyPrizeGoesToTheMailOnceItsDayHasComeByTheServersTime()
+        {
+            var scene = Scene();
+            var server = System.IO.Directory.CreateTempSubdirectory().FullName;
+            System.IO.File.WriteAllText(System.IO.Path.Combine(server, "time.php"), (System.DateTime.Now.Ticks / System.TimeSpan.TicksPerSecond + 1).ToString());
+            JsonUtility.FromJsonOverwrite("{\"_serverName\":\"file://" + server + "/\"}", Keep(scene.Resolve<ExtraSettings>()));
+            JsonUtility.FromJsonOverwrite("{\"_list\":[{\"_uid\":\"wood\",\"StackSize\":20}]}", Keep(scene.Resolve<Items>()));
+            Keep(scene.Resolve<RewardsData>()).GetDailyRewards().Add(new ItemForAdd("wood", 2));
+            var daily = scene.Resolve<DailyRewardsManager>();
+            var mail = scene.Resolve<MailManager>();
+            var loaded = new List<bool>();
+
+            // Frames run without the scene's own loading of the next scene.
+            daily.StartGetPrize(loaded.Add);
+            EngineLoop.Frame();
+            daily.StartGetPrize(loaded.Add);
+            EngineLoop.Frame();
+
+            Assert.Equal(new[] { true, true }, loaded);
+            Assert.Equal(1, daily.ActualDay);
+            Assert.Single(mail.GetMessages(), m => m.Item == "wood" && m.Quantity == 2);
+        }
+    }
+}
