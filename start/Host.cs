@@ -38,6 +38,7 @@ namespace Start
                 "Survival.Ai.Targets.EnemyTargetsInstaller",
                 "DefaultNamespace.IndependentEnemies.IndependentEnemyInstaller",
                 "DefaultNamespace.ModernQuestsSystem.ModernQuestsInstaller", "Things.Installers.InventoryInstaller",
+                "DefaultNamespace.ModernDialogs.ModernDialogsInstaller", "Markers.HudMarkerInstaller",
                 "InteractableInterface.FlyingFinger.FlyingFingerInstaller",
                 "InteractableInterface.Installer.InteractableInterfaceInstaller",
                 "InteractableTutorial.Installer.InteractableTutorialInstaller", "DefaultNamespace.MusicInstaller",
@@ -56,6 +57,7 @@ namespace Start
                 "RateUs.RateUsInstaller",
                 "InteractableDescription.NewDescriptions.NewDescriptionsInstaller",
                 "Dialogs.Installers.DialogInstaller",
+                "Survival.Controllers.Processes.ProcessesInstaller",
             },
         };
 

@@ -56,6 +56,19 @@ public class DiaryThemeView : UISimpleButton
     
 
     /// <summary>
+    /// The theme's name and what a tap on it does; whether it is crossed out as finished.
+    /// </summary>
+    public void SetThemeData(string theme, System.Action onClick)
+    {
+        SetText(theme);
+        AddClick(onClick);
+    }
+
+    public bool IsFinished => _zacherkashka.activeSelf;
+
+    public void Finish() => SetReadThemeText(true);
+
+    /// <summary>
     /// The theme's icon (none here) and its text.
     /// </summary>
     public void Set(string icon, string text) => SetText(text);

@@ -15,6 +15,7 @@ namespace Advertising.Enums
         Fail,
         GlobalError,
         SUCCESS = Success, CompleteWatching = Success, FAILURE = Fail, Error = Fail,
-        Succes = Success, Faild = GlobalError, NotAvailable = NoAdvertise, NotWatched = Fail
+        Succes = Success, Faild = GlobalError, NotAvailable = NoAdvertise, NotWatched = Fail,
+        Finished = Success
     }
 }

@@ -109,5 +109,7 @@ namespace DefaultNamespace.UltraModern {
             if (recordView == null) return;
             recordView.SetRead(true);
         }
+
+        public bool IsShowing => gameObject.activeInHierarchy;
     }
 }

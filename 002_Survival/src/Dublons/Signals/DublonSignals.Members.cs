@@ -35,5 +35,10 @@ namespace Dublons.Signals
         /// </summary>
         public void Send(DublonGoods goods, Action<int> onBuy) =>
             SubtractDublons?.Invoke(goods.Price, () => onBuy(goods.Index), null, goods.Metadata.DisplayName);
+
+        /// <summary>
+        /// Takes the price from the player and runs onEnough when the player has it.
+        /// </summary>
+        public void RemoveDublons(int price, string where, Action onEnough) => SubtractDublons?.Invoke(price, onEnough, null, where);
     }
 }

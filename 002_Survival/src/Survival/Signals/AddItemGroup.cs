@@ -37,5 +37,17 @@ namespace Survival.Signals
 
             public void DoOnReceive(System.Action<Receipt> onReceive) => onReceive(this);
         }
+
+        /// <summary>
+        /// Sends the amount of the item of the uid, the given number of times (the group is the
+        /// item's own kind).
+        /// </summary>
+        public void Dispatch(Things.Enums.ThingGroup group, string uid, int amount, int times)
+        {
+            var sender = Sender();
+            for (var i = 0; i < times; i++)
+                sender.AddItem(uid, amount);
+            sender.Send();
+        }
     }
 }

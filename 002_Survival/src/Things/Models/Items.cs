@@ -77,6 +77,13 @@ namespace Things.Models
         }
 
         /// <summary>
+        /// The items a prize gives apart from the others (null when the database has none).
+        /// </summary>
+        public Item Dublons => GetOrNull("dublon");
+
+        public Item RandomBox => GetOrNull("random_box");
+
+        /// <summary>
         /// The recipes, one for each thing they make (the first recipe of a thing stands for it).
         /// </summary>
         public List<Recipe> GetUnique() =>
@@ -95,5 +102,10 @@ namespace Things.Models
         public Item this[string uid] => Get(uid);
 
         public Item GetThing(string uid) => Get(uid);
+
+        /// <summary>
+        /// The item of that uid (the container it is kept in doesn't change which).
+        /// </summary>
+        public Item GetBy(string uid, string container = null) => GetOrNull(uid);
     }
 }

@@ -267,6 +267,11 @@ namespace Acme.Gui.Controllers
         }
 
         /// <summary>
+        /// The journal tab shown now; a hint shown over it sorts just above it.
+        /// </summary>
+        public System.Runtime.CompilerServices.StrongBox<DefaultNamespace.ModernQuestsDesertInterface.TabNames> CurrentWindow { get; } = new System.Runtime.CompilerServices.StrongBox<DefaultNamespace.ModernQuestsDesertInterface.TabNames>();
+
+        /// <summary>
         /// Answers whether the player is (true) or is not (false) at the last window, the game under every window.
         /// </summary>
         public void InLastWindow(bool value, Action<bool> result) => result?.Invoke(!IsAnyWindowOpened == value);

@@ -408,6 +408,11 @@ namespace Survival.Drag.PlayerBackpacks
 			_pBackPacks.TryGetValue(_selected, out var backpack) ? backpack : _pBackPacks["Small_Container_Storage1"];
 
 		/// <summary>
+		/// The player's containers with a temporary one of the given cells after them, to put items in.
+		/// </summary>
+		public StackContainer CreateContainer(int cells) => GetCombinedContainer(new StackContainer(new Storage((string)null, cells, cells)));
+
+		/// <summary>
 		/// The player's own things: backpack, belt and equipment together.
 		/// </summary>
 		public StackContainer PlayerContainer => _combinedContainer;

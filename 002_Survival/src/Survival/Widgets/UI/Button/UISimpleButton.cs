@@ -305,6 +305,11 @@ namespace Survival.Widgets.UI.Button
         public UnityEngine.UI.Button Protector => _protector;
 
         /// <summary>
+        /// Shows or hides the button's object.
+        /// </summary>
+        public void SetVisible(bool visible) => gameObject.SetActive(visible);
+
+        /// <summary>
         /// Lets the button take its clicks again.
         /// </summary>
         public void Listen() => interactable = true;
