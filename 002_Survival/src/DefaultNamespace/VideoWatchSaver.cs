@@ -97,5 +97,15 @@ namespace DefaultNamespace
             var str = JsonUtility.ToJson(new SaveList {Items = _list});
             PlayerPrefsWrapper.SetString(SAVE_KEY, str);
         }
+
+        /// <summary>
+        /// Counts a video watched under the key and keeps its date, then runs onSaved.
+        /// </summary>
+        public void SetWatchedDate(string key, System.Action onSaved)
+        {
+            PlayerPrefs.SetString(key + ".watched.date", System.DateTime.UtcNow.ToString("o"));
+            AddWatch(key);
+            onSaved?.Invoke();
+        }
     }
 }

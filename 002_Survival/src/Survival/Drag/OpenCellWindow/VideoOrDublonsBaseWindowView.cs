@@ -68,5 +68,25 @@ namespace Survival.Drag.OpenCellWindow
 
             _currentBlock.DisableVideoButton(isEnable);
         }
+
+        /// <summary>
+        /// The popup's buttons (the shown block's), its shop buttons, main interface and animator.
+        /// </summary>
+        public UISimpleButton CloseButton => _closeButton;
+
+        private VideoOrDublonsExtendedBlockView Block => _currentBlock ?? _blocks.FirstOrDefault();
+
+        public UISimpleButton ButtonVideo => Block.VideoButton;
+
+        public VideoOrDublonsExtendedBlockView ButtonBuy => Block;
+
+        public DefaultNamespace.ShopButtonsController ShopButtonsController;
+        public GameObject ShowMainUI;
+        public Animator Animator;
+
+        /// <summary>
+        /// Only the shown block stays.
+        /// </summary>
+        public void OnHidePopup() => _blocks.ForEach(x => x.gameObject.SetActive(x == Block));
     }
 }

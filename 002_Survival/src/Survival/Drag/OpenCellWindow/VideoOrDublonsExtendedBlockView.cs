@@ -42,5 +42,17 @@ namespace Survival.Drag.OpenCellWindow
         {
             _videoButton.GetComponent<Button>().interactable = isEnable;
         }
+
+        public UISimpleButton VideoButton => _videoButton;
+
+        public void Listen(Action buy) => _buyButton.Listen(buy);
+
+        /// <summary>
+        /// The price shown on the buy button.
+        /// </summary>
+        public int Price
+        {
+            set => SetCost(value);
+        }
     }
 }

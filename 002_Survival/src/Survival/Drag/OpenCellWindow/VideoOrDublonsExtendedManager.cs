@@ -38,6 +38,7 @@ namespace Survival.Drag.OpenCellWindow
 
 		private void OnClose()
 		{
+			Hide();
 		}
 
 		/// <summary>
@@ -91,7 +92,7 @@ namespace Survival.Drag.OpenCellWindow
 			// Without a ShopButtonsController instance the generic offers popup is the fallback
 			// screen.
 			if (instance == null)
-				UIController.Instance.OpenWindow(UIWindows.Offers_Popup);
+				_windowsController.Open(UIWindows.Offers_Popup);
 			else
 				instance.ShopAndUpgradeStation.ScreenHandler.Open(new ShopAndUpgradeParams
 				{
@@ -167,5 +168,10 @@ namespace Survival.Drag.OpenCellWindow
 		}
 
 		#endregion IOpen implementation
+
+		/// <summary>
+		/// Closes the open window of that name.
+		/// </summary>
+		private void Close(string name) => _windowsController.Close(name);
 	}
 }

@@ -14,5 +14,16 @@ namespace Survival.Drag.OpenCellWindow
 		/// </summary>
 		public Action OnBuy;
 		public string Analytics;
+
+		/// <summary>
+		/// The cell's place (its video and watch date are kept under it), whether it is being bought, whether
+		/// the popup shows its buy button and the shop, the box's price and the advert's id.
+		/// </summary>
+		public int Position;
+		public bool IsBuying;
+		public bool ShowShop;
+		public bool ShowBuy;
+		public int PriceBox;
+		public int AdvertisingId;
 	}
 }
