@@ -1,7 +1,6 @@
 using Acme.Gui.Controllers;
 using Acme.Gui.Interfaces;
 using Acme.Gui.Signals;
-using Acme.Gui.Window;
 using Acme.Market;
 using Survival.GlobalMap.Data;
 using Survival.Windows;
@@ -79,6 +78,44 @@ namespace Survival.ShowFreeCoins
         public class Transitions
         {
             public readonly OpenSignal<VideoForDublonsManager, ItemsPurchasePopupManager.Data> VideoForDublons;
+        }
+
+        private readonly Set _set;
+        private readonly Hide _hide;
+
+        /// <summary>
+        /// A coin goods' purchase is made (one of them is used).
+        /// </summary>
+        public class Set : Survival.Signals.Signal
+        {
+        }
+
+        /// <summary>
+        /// The panel of that path and uid hides the free coins; IsDispatching while its listeners run.
+        /// </summary>
+        public class Hide : Survival.Signals.Signal<string, string>
+        {
+            public bool IsDispatching { get; private set; }
+
+            public new void Dispatch(string path, string uid)
+            {
+                IsDispatching = true;
+                try { Invoke(path, uid); }
+                finally { IsDispatching = false; }
+            }
+        }
+
+        /// <summary>
+        /// The coin goods are the first video product that gives dublons; the panel follows the signals from its
+        /// creation (the lost constructor's part).
+        /// </summary>
+        [Inject]
+        private void Construct()
+        {
+            var iap = _goods.GetIAPs().Find(x => x.Type == IAPsType.RewardVideo && x.Rewards.Exists(r => r.Type == Acme.Merchant.ValuableType.Dublons));
+            _coinGoods = iap == null ? null : new Goods(iap, iap.Price);
+            _set.Listen(() => OnSet(1, 1));
+            _hide.Listen((path, uid) => OnHide());
         }
     }
 }

@@ -47,6 +47,21 @@ namespace Survival.Windows
             /// Integer value; default is 0.
             /// </summary>
             public int Value=default;
+
+            public Data()
+            {
+            }
+
+            /// <summary>
+            /// The goods' dublons (its rewards of dublons) as the value.
+            /// </summary>
+            public Data(Acme.Market.Goods goods)
+            {
+                Goods = goods;
+                Value = goods == null ? 0 : System.Linq.Enumerable.Sum(goods.Rewards, r => r.Type == Acme.Merchant.ValuableType.Dublons ? r.Amount : 0);
+            }
+
+            public Acme.Market.Goods Goods;
         }
     }
 }
