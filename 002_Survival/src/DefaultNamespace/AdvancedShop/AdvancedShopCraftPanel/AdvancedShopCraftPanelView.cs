@@ -15,10 +15,13 @@ namespace DefaultNamespace.AdvancedShop.AdvancedShopCraftPanel
         /// </summary>
         public void Create(AdvancedShopRubricValue rubric)
         {
+            _cellsCreator.Clear();
+            _cellsCreator.SetCells(rubric.Uid, rubric.Cells);
         }
 
         public void ListenCells(Action<string> onBuy)
         {
+            _cellsCreator.ListenCells(onBuy);
         }
     }
 }
