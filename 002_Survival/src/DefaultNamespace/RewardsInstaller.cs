@@ -27,7 +27,10 @@ namespace DefaultNamespace
 
         private void InstallWeekly()
         {
-            
+            // The daily and weekly prizes' manager and the quests window's panel that shows them.
+            Container.Bind<DailyRewardsManager>().AsSingle();
+            // The prizes wait for the server's time, whose request runs on the scene's helper (the activities bind it).
+            Container.BindWindow<DailyRewardsPanelManager, DailyRewardPanelView>("Prefabs/UI/Quests/DailyRewardsPanel");
         }
 
         private void InstallTime()

@@ -40,5 +40,48 @@ namespace Acme.Market
         /// What the product gives (its rewards), each with the experience it holds.
         /// </summary>
         public List<Valuable> Values => Rewards;
+
+        /// <summary>
+        /// The product's info (the product itself), and its id (its uid).
+        /// </summary>
+        public IAPItem Info => this;
+
+        public string Id => Uid;
+
+        /// <summary>
+        /// The price with its currency, as the store signs it.
+        /// </summary>
+        public string SignedPrice => Price;
+
+        /// <summary>
+        /// The product's id in the store, and its price in millionths.
+        /// </summary>
+        public string SKU => Uid;
+
+        public long DefaultPriceMicros => (long)(ValueData.Value * 1000000);
+
+        /// <summary>
+        /// The product's uid, the thing it sells (its first reward) and its price (amount and currency), under
+        /// the offers' names.
+        /// </summary>
+        public string uid { get => Uid; set => Uid = value; }
+
+        public string itemId
+        {
+            get => SItemId;
+            set => Rewards = new List<Valuable> { new Valuable { Type = ValuableType.Item, Name = value, Amount = 1 } };
+        }
+
+        public string SItemId => Rewards.Count > 0 ? Rewards[0].Name : null;
+
+        public Price price
+        {
+            get => new Price { count = (int)ValueData.Value, id = ValueData.Currency, type = Type.ToString() };
+            set
+            {
+                ValueData.Value = value.count;
+                ValueData.Currency = value.id;
+            }
+        }
     }
 }

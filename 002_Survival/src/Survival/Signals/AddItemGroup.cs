@@ -20,6 +20,25 @@ namespace Survival.Signals
         }
 
         /// <summary>
+        /// Adds the items (each with its amount); the receipt tells which went in.
+        /// </summary>
+        public Receipt Process(List<Item> items)
+        {
+            var group = new ItemsForAdd(items);
+            group.Quantity.Clear();
+            group.Quantity.AddRange(items.ConvertAll(x => x.Amount));
+            Invoke(group);
+            return new Receipt { AddedItems = group.IsFinish ? items : new List<Item>() };
+        }
+
+        public class Receipt
+        {
+            public List<Item> AddedItems;
+
+            public void DoOnReceive(System.Action<Receipt> onReceive) => onReceive(this);
+        }
+
+        /// <summary>
         /// Sends the amount of the item of the uid, the given number of times (the group is the
         /// item's own kind).
         /// </summary>

@@ -95,6 +95,15 @@ namespace Things.Models
         public List<Item> GetByType(int type) => _list.FindAll(x => x != null && (int)x.Kind == type);
 
         /// <summary>
+        /// The needs (hunger, thirst...) the list holds as things; a shop cell shows no icon for them.
+        /// </summary>
+        public List<string> Needs = new List<string>();
+
+        public Item this[string uid] => Get(uid);
+
+        public Item GetThing(string uid) => Get(uid);
+
+        /// <summary>
         /// The item of that uid (the container it is kept in doesn't change which).
         /// </summary>
         public Item GetBy(string uid, string container = null) => GetOrNull(uid);

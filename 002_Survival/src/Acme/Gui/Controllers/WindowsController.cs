@@ -207,9 +207,10 @@ namespace Acme.Gui.Controllers
         /// <summary>
         /// Opens the known window of that name, as Open(name).
         /// </summary>
-        public void Show(string name)
+        public AbstractWindowManager Show(string name)
         {
             Open(name);
+            return Find(name);
         }
 
         /// <summary>
@@ -274,5 +275,14 @@ namespace Acme.Gui.Controllers
         /// Answers whether the player is (true) or is not (false) at the last window, the game under every window.
         /// </summary>
         public void InLastWindow(bool value, Action<bool> result) => result?.Invoke(!IsAnyWindowOpened == value);
+
+        /// <summary>
+        /// Opens the window unless it is open already (its options as the caller gives them).
+        /// </summary>
+        public void ShowOnce<T>(params bool[] options) where T : AbstractWindowManager
+        {
+            if (!HasOpen<T>())
+                Open<T>();
+        }
     }
 }

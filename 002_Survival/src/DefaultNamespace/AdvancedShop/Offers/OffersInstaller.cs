@@ -1,4 +1,5 @@
 using AdvancedShop.Offers.Food;
+using AdvancedShop.Offers.Food.Window;
 using DefaultNamespace.AdvancedShop.AdvancedShopThingsOffers;
 using DefaultNamespace.AdvancedShop.Offers.Backpacks;
 using DefaultNamespace.AdvancedShop.Offers.Backpacks.BigBackpackWindow;
@@ -43,6 +44,8 @@ namespace DefaultNamespace.AdvancedShop.Offers
 		{
 			Container.BindInstance(_thingsOfferData).AsCached();
 			Container.Bind<ThingsOfferNeed>().AsSingle();
+			Container.Bind<ThingsOfferManager>().AsSingle();
+			Container.BindInterfacesAndSelfTo<ThingsOfferListener>().AsSingle().NonLazy();
 			Container.BindWindow<ThingsOfferWindowManager, ThingsOfferWindowView>("Prefabs/UI/Offers/ThingsOfferWindow");
 			InstallBackpackOffers();
 			InstallKeyOffers();
@@ -67,6 +70,8 @@ namespace DefaultNamespace.AdvancedShop.Offers
 		private void InstallFoodOffers()
 		{
 			Container.Bind<FoodOfferNeed>().AsSingle();
+			Container.BindInterfacesAndSelfTo<FoodOfferListener>().AsSingle().NonLazy();
+			Container.BindWindow<FoodOfferWindowManager, FoodOfferWindowView>("Prefabs/UI/Offers/FoodOfferWindow");
 		}
 	}
 }
