@@ -10,5 +10,16 @@ namespace InteractableInterface
 
 		// Token: 0x04000901 RID: 2305
 		public List<string> ComponentUids;
+
+		public ImpactType Type;
+
+		public string Parameter;
+	}
+
+	/// <summary>What a path step points at: a window (by its path) or a component (by its path).</summary>
+	internal enum ImpactType
+	{
+		Window,
+		Component
 	}
 }

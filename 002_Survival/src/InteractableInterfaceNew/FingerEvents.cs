@@ -21,5 +21,7 @@ namespace InteractableInterfaceNew
 
 		// Token: 0x040008CB RID: 2251
 		public string Text;
+
+		public List<string> Events;
 	}
 }

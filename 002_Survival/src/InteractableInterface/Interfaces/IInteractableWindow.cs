@@ -18,5 +18,7 @@ namespace InteractableInterface.Interfaces
 
 		// Token: 0x06000BD8 RID: 3032
 		void Unlisten();
+
+		bool IsSelected { get; set; }
 	}
 }

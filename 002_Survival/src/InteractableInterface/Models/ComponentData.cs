@@ -11,5 +11,15 @@ namespace InteractableInterface.Models
 
 		// Token: 0x04000916 RID: 2326
 		public readonly Transform Transform;
+
+		public ComponentData(IInteractableComponent component)
+		{
+			IComponent = component;
+			Transform = ((Component)component).transform;
+		}
+
+		public string ComponentUid => IComponent.ComponentUid;
+
+		internal Path ToPath() => new Path { Type = ImpactType.Component, Parameter = IComponent.Path };
 	}
 }

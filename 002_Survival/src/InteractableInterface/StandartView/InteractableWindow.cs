@@ -44,5 +44,7 @@ namespace InteractableInterface.StandartView {
         private void OnDisable() {
             _updateState?.Invoke();
         }
+
+        public bool IsSelected { get; set; }
     }
 }
