@@ -6,6 +6,7 @@ namespace DefaultNamespace
     public enum AlertType
     {
         KillFirst,
-        KillNext
+        KillNext,
+        WARNING
     }
 }

@@ -9,6 +9,8 @@ namespace DefaultNamespace
         First,
         Second,
         SecondEnemy,
-        SecondPermanent
+        SecondPermanent,
+        FingerPrintAlert,
+        PriorityAlert
     }
 }

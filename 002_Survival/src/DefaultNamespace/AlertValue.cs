@@ -17,5 +17,9 @@ namespace DefaultNamespace
         public string Icon;
         public AlertActionClickType Action;
         public string AlertActionParameter;
+        public AlertParameters.Color Color;
+        public bool IsPermanent;
+
+        public string Message => Txt;
     }
 }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Acme.Gui.Interfaces;
+using DefaultNamespace.Core;
 using DG.Tweening;
 using Survival;
 using TMPro;
@@ -272,10 +273,14 @@ namespace DefaultNamespace
 
         public void Listen()
         {
+            _alertsShow.Listen(OnAlertsShow);
+            _alertsHide.Listen(OnAlertsHide);
         }
 
         void IPanel.Unlisten()
         {
+            _alertsShow.Unlisten(OnAlertsShow);
+            _alertsHide.Unlisten(OnAlertsHide);
         }
 
         /// <summary>

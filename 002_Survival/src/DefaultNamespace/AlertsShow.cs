@@ -39,5 +39,21 @@ namespace DefaultNamespace
             Type = type;
             ShowTextInAlert(text, AlertColor.Orange, false);
         }
+
+        /// <summary>
+        /// The uid AlertsHide hides the alert by, and how long it is meant to stay.
+        /// </summary>
+        public string Uid { get; private set; }
+
+        public float Time { get; private set; }
+
+        /// <summary>
+        /// An alert of a type that stays for the given seconds.
+        /// </summary>
+        public void AddAlert(AlertType type, string text, float time)
+        {
+            Time = time;
+            Show(type, text);
+        }
     }
 }

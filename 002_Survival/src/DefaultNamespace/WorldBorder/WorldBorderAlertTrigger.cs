@@ -13,7 +13,7 @@ namespace DefaultNamespace.WorldBorder
         private float _pause;
         private void OnTriggerEnter(Collider other)
         {
-            if (other.CompareTag("Player") && NetGame.Instance.playerController.playerId == other.GetComponent<Survival.Controllers.PlayerController>().playerId)
+            if (other.CompareTag("Player") && NetGame.Instance.playerController.playerId == other.GetComponent<global::Survival.Controllers.PlayerController>().playerId)
                 PlayerEnter();
         }
 

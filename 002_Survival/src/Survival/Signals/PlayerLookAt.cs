@@ -11,5 +11,25 @@ namespace Survival.Signals
         /// Turns the view to the point at once.
         /// </summary>
         public void LookAtCreateVector(Vector3 point) => Invoke(point, 0f);
+
+        /// <summary>
+        /// The object the view is turned to, with its id and description; none until ShowTarget.
+        /// </summary>
+        public Transform Data { get; private set; }
+
+        public string TargetId { get; private set; }
+
+        public string Description { get; private set; }
+
+        /// <summary>
+        /// Turns the view to a target: to its transform's position raised by the offset.
+        /// </summary>
+        public void ShowTarget(string id, Transform target, string description, Vector3 offset)
+        {
+            TargetId = id;
+            Data = target;
+            Description = description;
+            Invoke(target.position + offset, 0f);
+        }
     }
 }

@@ -1,0 +1,29 @@
+using Survival;
+using Survival.Controllers;
+using UnityEngine;
+
+namespace DefaultNamespace
+{
+    /// <summary>
+    /// The game session: its local player's controller, on the object tagged Player.
+    /// </summary>
+    public class NetGame
+    {
+        public static NetGame Instance { get; } = new NetGame();
+
+        private PlayerController _playerController;
+
+        public PlayerController playerController
+        {
+            get
+            {
+                if (_playerController == null)
+                {
+                    var player = GameObject.FindWithTag("Player");
+                    _playerController = player == null ? null : player.GetOrAddComponent<PlayerController>();
+                }
+                return _playerController;
+            }
+        }
+    }
+}
