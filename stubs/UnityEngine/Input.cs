@@ -1,4 +1,4 @@
-// Stand-in for Unity's Screen and Input (Unity engine): a fixed 1920x1080 screen, and input that answers as
+// Stand-in for Unity's Screen, Input and Cursor (Unity engine): a fixed 1920x1080 screen, and input that answers as
 // a device nobody touches: no touches, keys or mouse buttons down, axes at 0, the pointer at the corner.
 namespace UnityEngine
 {
@@ -27,5 +27,17 @@ namespace UnityEngine
         public static bool GetMouseButton(int button) { return false; }
         public static bool GetMouseButtonDown(int button) { return false; }
         public static bool GetMouseButtonUp(int button) { return false; }
+    }
+}
+
+namespace UnityEngine
+{
+    public enum CursorLockMode { None, Locked, Confined }
+
+    /// <summary>The mouse cursor: whether it is locked to the window's centre, kept inside it, and shown.</summary>
+    public static class Cursor
+    {
+        public static CursorLockMode lockState { get; set; }
+        public static bool visible { get; set; } = true;
     }
 }

@@ -3,7 +3,7 @@ namespace Survival.Controllers
     /// <summary>
     /// Keeps what the player has selected in the containers.
     /// </summary>
-    public class SelectionManager
+    public partial class SelectionManager
     {
     }
 }

@@ -31,5 +31,19 @@ namespace InteractableDescription.Views.Helpers
         /// How tall the row stands in the list.
         /// </summary>
         public float GetEffectIndicatorHeight() => (_rect ??= (UnityEngine.RectTransform)transform).rect.height;
+
+        public void SetActive(bool active) => gameObject.SetActive(active);
+
+        public void Hide() => gameObject.SetActive(false);
+
+        /// <summary>
+        /// A row for an effect: its text, and the effect's value and icon.
+        /// </summary>
+        public void SetEffect(Survival.Scales.DataBase.IBuffable effect, string text)
+        {
+            _descrText.text = text;
+            if (effect is Survival.Scales.DataBase.WindowView view)
+                Set(view.Value, view.Icon);
+        }
     }
 }

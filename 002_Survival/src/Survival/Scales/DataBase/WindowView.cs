@@ -3,7 +3,7 @@ namespace Survival.Scales.DataBase
     /// <summary>
     /// Localization holds a key, not display text.
     /// </summary>
-    public class WindowView
+    public class WindowView : IBuffable
     {
         public string Localization;
         public string Icon;
@@ -39,5 +39,10 @@ namespace Survival.Scales.DataBase
         public int GetModifier() => _modifier;
 
         public WindowView Clone() => (WindowView)MemberwiseClone();
+
+        /// <summary>
+        /// The text of the effect's row: its localized name.
+        /// </summary>
+        public string DescriptionText => Acme.Localization.Controllers.LocalizationManager.Instance?.GetText(Localization) ?? Localization;
     }
 }

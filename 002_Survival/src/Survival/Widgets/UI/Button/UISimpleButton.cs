@@ -301,5 +301,26 @@ namespace Survival.Widgets.UI.Button
         /// Lets the button take its clicks again.
         /// </summary>
         public void Listen() => interactable = true;
+
+        /// <summary>
+        /// The button's click, to add listeners to.
+        /// </summary>
+        public UISimpleButton ButtonClicked => this;
+
+        public void SetActive(bool active) => gameObject.SetActive(active);
+
+        /// <summary>
+        /// The tint of the button's graphic.
+        /// </summary>
+        public UnityEngine.Color color
+        {
+            get => GetComponent<UnityEngine.UI.Graphic>()?.color ?? UnityEngine.Color.white;
+            set
+            {
+                var graphic = GetComponent<UnityEngine.UI.Graphic>();
+                if (graphic != null)
+                    graphic.color = value;
+            }
+        }
     }
 }

@@ -1,0 +1,35 @@
+using Containers.Models;
+
+namespace Survival.Controllers
+{
+    public partial class SelectionManager
+    {
+        /// <summary>
+        /// The cell the player looks at (the selected thing and its count).
+        /// </summary>
+        public Cell LookData { get; private set; } = new Cell();
+
+        /// <summary>
+        /// Whether the selection is pinned (kept while the player looks for the thing).
+        /// </summary>
+        public bool IsPinned { get; private set; }
+
+        public void Look(Cell cell)
+        {
+            LookData = cell ?? new Cell();
+            IsPinned = false;
+        }
+
+        public void Pin() => IsPinned = true;
+
+        /// <summary>
+        /// Repairs the selected thing to its full durability.
+        /// </summary>
+        public void RepairTarget() => LookData.Repair();
+
+        /// <summary>
+        /// Uses one of the selected thing.
+        /// </summary>
+        public void UseTarget() => LookData.UseItem();
+    }
+}
