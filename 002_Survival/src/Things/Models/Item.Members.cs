@@ -42,5 +42,10 @@ namespace Things.Models
         public string CurrentSkin;
 
         public bool IsTwoHand => Use == Things.Enums.ThingUse.TwoHands;
+
+        /// <summary>
+        /// The item's picture (its small icon).
+        /// </summary>
+        public UnityEngine.Sprite Sprite => SmallIcon;
     }
 }

@@ -79,5 +79,10 @@ namespace Things.Models
         /// The items of a kind (its number).
         /// </summary>
         public List<Item> GetByType(int type) => _list.FindAll(x => x != null && (int)x.Kind == type);
+
+        /// <summary>
+        /// The items by uid.
+        /// </summary>
+        public Dictionary<string, Item> Things => System.Linq.Enumerable.ToDictionary(_list.FindAll(x => x != null), x => x.Uid.Value);
     }
 }

@@ -63,5 +63,12 @@ namespace Acme.Gui.Abstractions
         protected List<IPanel> Panels = new List<IPanel>();
 
         protected void AttachPanels() => Panels = GetComponentsInChildren<IPanel>(true).ToList();
+
+        /// <summary>
+        /// The window's close button.
+        /// </summary>
+        public UnityEngine.UI.Button Close => _close != null ? _close : (_close = gameObject.AddComponent<UnityEngine.UI.Button>());
+
+        [SerializeField] private UnityEngine.UI.Button _close;
     }
 }

@@ -95,5 +95,22 @@ namespace Acme.Gui.Signals
         /// Back from that window: it closes after the listeners ran.
         /// </summary>
         public void Do(Abstractions.AbstractWindowManager window, bool close) => Dispatch(close ? window.Name : null);
+
+        /// <summary>
+        /// The back signal's name, as a signal button sends it, with the window it goes back from.
+        /// </summary>
+        public const string Event = "OnBack";
+
+        public class Data
+        {
+            public readonly Abstractions.AbstractWindowManager Window;
+
+            public Data(Abstractions.AbstractWindowManager window) => Window = window;
+        }
+
+        /// <summary>
+        /// A window's close button: the window closes.
+        /// </summary>
+        public static void OnClose(Abstractions.AbstractWindowManager window) => window.Hide();
     }
 }

@@ -25,7 +25,7 @@ namespace DefaultNamespace.InteractionObjects.Windows.WindowNoHaveItem
 
             // The back button both sends the back signal and triggers the close button.
             _view.backButton.Signal(OnBack.Event).PushData(new OnBack.Data(this)).PopData();
-            _view.backButton.Bind<Button>().AddListener(_view.Close.onClick.Invoke);
+            _view.backButton.Bind<Button>().AddListener(View.Close.onClick.Invoke);
         }
 
         private void OnClose() => OnBack.OnClose(this);

@@ -6,6 +6,7 @@ using Things.Models;
 using UnityEngine;
 using UnityEngine.UI;
 using Zenject;
+using Acme.Gui.Signals;
 
 namespace DefaultNamespace.InteractionObjects.Windows.WindowNoHaveItem
 {
@@ -48,5 +49,13 @@ namespace DefaultNamespace.InteractionObjects.Windows.WindowNoHaveItem
         /// Closes the popup as a close button does.
         /// </summary>
         public void Close() => Hide();
+
+        /// <summary>
+        /// The exchange the popup shows: the counts and pictures of what is missing, and the back button.
+        /// </summary>
+        public Text[] texts = new Text[2];
+        public Image[] icons = new Image[2];
+        public GameObject exchange;
+        public SignalButton backButton;
     }
 }
