@@ -9,5 +9,11 @@ namespace DefaultNamespace
     {
         public string Unique;
         public string Group;
+
+        /// <summary>
+        /// The height of the ground under the point, or -1 where there is none.
+        /// </summary>
+        public static float GetPlace(Vector3 position) =>
+            Physics.Raycast(new Vector3(position.x, 300f, position.z), Vector3.down, out var hit, 1000f) ? hit.point.y : -1f;
     }
 }

@@ -121,5 +121,14 @@ namespace DefaultNamespace {
                         return container;
             return null;
         } 
+
+        /// <summary>
+        /// The drop points a place held when it went, kept by the place's unique for when it comes back.
+        /// </summary>
+        private readonly Dictionary<string, List<DropGeneratorComponent>> _points = new Dictionary<string, List<DropGeneratorComponent>>();
+
+        public void Save(string unique, List<DropGeneratorComponent> components) => _points[unique] = components;
+
+        public bool TryGetData(string unique, out List<DropGeneratorComponent> components) => _points.TryGetValue(unique, out components);
     }
 }

@@ -26,6 +26,8 @@ namespace DefaultNamespace {
         private LocationDropData _dropGeneratorData;
         [SerializeField]
         private NewLocationData _locationData;
+        [SerializeField]
+        private DropGeneratorData _dropPointsData;
 
         /// <summary>
         /// Zenject calls this while the scene container is being built.
@@ -57,6 +59,9 @@ namespace DefaultNamespace {
         private void InstallDrop(){
             Container.BindInstance(_dropGeneratorData);
             Container.Bind<DropGeneratorSaver>().AsSingle();
+            // The places lay out drops on their drop points as they are made (PlaceGenerator's generator).
+            Container.BindInstance(_dropPointsData);
+            Container.Bind<IDropGenerator>().To<global::Data.Location.DropGeneratorForPlaces>().AsSingle();
         }
 
         private void InstallPlaces() {

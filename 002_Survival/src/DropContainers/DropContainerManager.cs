@@ -42,7 +42,39 @@ namespace DropContainers
             var items = CurrentContainer.GetItemsFromStorage();
             _addItemGroup.Invoke(items);
             CurrentContainer.FillStorage(items.Items.Select((item, i) => new ItemForAdd(item.Uid, items.Quantity[i])).ToList());
+            if (CurrentContainer.ItemsToDrop.Cells.All(cell => cell.IsEmpty()))
+                CurrentContainer.OnClose?.Invoke(CurrentContainer.dropContainer, CurrentContainer);
             return items;
+        }
+
+        private readonly PlayerManager _playerManager;
+
+        /// <summary>
+        /// Lays a drop container of the model at the position (on the surface named), filled from the model's
+        /// drop table for the player's level; onOpen and onClose run as the player opens and empties it.
+        /// The drop point it stands for is kept in the container's cache.
+        /// </summary>
+        public DropContainerComponent Create(Vector3 position, string surface, DropContainerModel model,
+            System.Action<GameObject, Container> onOpen, System.Action<GameObject, Container> onClose, string point)
+        {
+            var component = new GameObject(model.Uid).AddComponent<DropContainerComponent>();
+            component.transform.position = position;
+            var container = new Container
+            {
+                Uid = model.Uid + "_" + component.GetInstanceID(),
+                Name = model.Name,
+                Icon = model.Icon,
+                TypeDropContainers = model.TypeDropContainer,
+                IsOpenAnimation = model.IsAnimation,
+                IsInLocation = true,
+                Cache = new Container.ContainerCache { DropGeneratorPoint = point, Surface = surface },
+                OnOpen = onOpen,
+                OnClose = onClose,
+                dropContainer = component.gameObject
+            };
+            container.FillStorage(model.Content.GetEntries(_playerManager?.GetPlayerJson()?.Level ?? 1));
+            Containers[container.Uid] = container;
+            return component;
         }
     }
 }

@@ -26,7 +26,7 @@ namespace Data.Location
 
             var info = _data.GetData()[unique];
             
-            Generate(unique, info, _dropContainersData.GetData(), info.Components);
+            Generate(unique, info, _dropContainersData.GetData(), new List<DropGeneratorComponent>(go.GetComponentsInChildren<DropGeneratorComponent>()));
         }
 
         private void GenerateAfterLoad(string unique, List<DropGeneratorComponent> components)

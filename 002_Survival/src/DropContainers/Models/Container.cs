@@ -43,12 +43,23 @@ namespace DropContainers.Models
 
         private Storage SetStorage(List<Survival.Models.ItemEntry> items)
         {
-            return null;
+            var storage = new Storage(Uid, TOTAL_SIZE, TOTAL_SIZE);
+            foreach (var item in items)
+            {
+                var thing = Things.Models.Items.Instance?.GetOrNull(item.Uid);
+                storage.Container.Put(item.Uid, UnityEngine.Mathf.Max(1, item.Count), thing == null ? 0 : GetCurrentDurability(item, thing.Durability));
+            }
+            return storage;
         }
 
+        /// <summary>
+        /// The entry's durability, a random share of the thing's full durability between its bounds (in percent).
+        /// </summary>
         private int GetCurrentDurability(Survival.Models.ItemEntry current, int maxDurability)
         {
-            return 0;
+            if (current.MaxDurability <= 0)
+                return maxDurability;
+            return maxDurability * UnityEngine.Random.Range(current.MinDurability, current.MaxDurability + 1) / 100;
         }
 
         /// <summary>
@@ -65,6 +76,11 @@ namespace DropContainers.Models
         /// ItemEntry lists.
         /// </summary>
         public void FillStorage(List<ItemForAdd> items)
+        {
+            ItemsToDrop = SetStorage(items);
+        }
+
+        public void FillStorage(List<Survival.Models.ItemEntry> items)
         {
             ItemsToDrop = SetStorage(items);
         }
@@ -88,5 +104,19 @@ namespace DropContainers.Models
         /// </summary>
         public UnityEngine.GameObject dropContainer;
         public List<UnityEngine.GameObject> dropObject = new List<UnityEngine.GameObject>();
+
+        /// <summary>
+        /// What the container was laid out for (the drop point, the surface it lies on), and what runs as the
+        /// player opens and empties it.
+        /// </summary>
+        public ContainerCache Cache = new ContainerCache();
+        public System.Action<UnityEngine.GameObject, Container> OnOpen;
+        public System.Action<UnityEngine.GameObject, Container> OnClose;
+
+        public class ContainerCache
+        {
+            public string DropGeneratorPoint;
+            public string Surface;
+        }
     }
 }

@@ -17,6 +17,10 @@ namespace DropContainers.Models
         public string Icon;
         public TypeDropContainers TypeDropContainer;
         public string Name;
+        /// <summary>
+        /// A container that only does an action (nothing to take), which is not laid out as a drop.
+        /// </summary>
+        public bool IsOnlyAction;
 
         /// <summary>
         /// Serializable so the nested drop table can be stored and edited with the model; it shares

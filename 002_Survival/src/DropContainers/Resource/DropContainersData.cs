@@ -23,6 +23,11 @@ namespace DropContainers.Resource {
         /// </summary>
         public string Item;
 
+        /// <summary>
+        /// Every drop container.
+        /// </summary>
+        public System.Collections.Generic.List<DropContainers.Models.DropContainerModel> GetData() => _containers;
+
         public DropContainers.Models.DropContainerModel Get(TypeDropContainers drop) {
             return null;
         }

@@ -17,5 +17,16 @@ namespace Data.Location.Data
         /// Returns the first entry with this UID, or null when none matches.
         /// </summary>
         public DropGeneratorValue Get(string uid) => _data.Find(x => x.LocationUid == uid);
+
+        /// <summary>
+        /// The values by their uid.
+        /// </summary>
+        public Dictionary<string, DropGeneratorValue> GetData()
+        {
+            var data = new Dictionary<string, DropGeneratorValue>();
+            foreach (var value in _data)
+                data[value.LocationUid] = value;
+            return data;
+        }
     }
 }

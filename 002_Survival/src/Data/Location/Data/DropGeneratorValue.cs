@@ -18,5 +18,9 @@ namespace Data.Location.Data
         public int MaxDropContainers;
         [Il2CppDummyDll.Token(Token = "0x40007B6")][Il2CppDummyDll.FieldOffset(Offset = "0x1C")]
         public int MaxDropInHouse;
+        /// <summary>
+        /// How many drop points at most make one group, of which a random number get a drop.
+        /// </summary>
+        public int MaxInGroup;
     }
 }
