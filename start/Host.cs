@@ -54,7 +54,7 @@ namespace Start
                 "DefaultNamespace.AdvancedShop.AdvancedShopInstaller", "DefaultNamespace.RewardsInstaller",
                 "RateUs.RateUsInstaller",
                 "InteractableDescription.NewDescriptions.NewDescriptionsInstaller",
-                "Dialogs.Installers.DialogInstaller",
+                "Dialogs.Installers.DialogInstaller", "DefaultNamespace.DiaryInstaller",
             },
         };
 

@@ -62,7 +62,8 @@ namespace UnityEngine
             if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
             {
                 if (owner == null) return Asset(type, name);
-                var go = new GameObject(name) { IsAsset = owner.IsAsset };
+                // A part of a prefab stands in its layout as a UI element does (a RectTransform is a Transform).
+                var go = new GameObject(name, typeof(RectTransform)) { IsAsset = owner.IsAsset };
                 go.transform.SetParent(owner.transform, false);
                 if (type == typeof(GameObject)) return go;
                 return go.AddComponent(type);

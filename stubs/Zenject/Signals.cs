@@ -111,11 +111,17 @@ namespace Zenject
     public class SignalBus
     {
         readonly DiContainer _container;
-        public SignalBus(DiContainer container) { _container = container; }
+        public SignalBus(DiContainer container) { _container = container; _instance = this; }
+
+        static SignalBus _instance;
+
+        /// <summary>The bus installed last (the loaded scene's), for code that isn't injected; before any, one with no signals.</summary>
+        public static SignalBus Instance { get { return _instance ?? (_instance = new SignalBus(new DiContainer())); } }
 
         public void Fire<TSignal>() { Fire(typeof(TSignal), New(typeof(TSignal)), true); }
         public void Fire<TSignal>(TSignal signal) { Fire(typeof(TSignal), signal, true); }
-        public void TryFire<TSignal>(TSignal signal) { Fire(typeof(TSignal), signal, false); }
+        /// <summary>Fires the signal if it is declared; answers whether it was.</summary>
+        public bool TryFire<TSignal>(TSignal signal) { return Fire(typeof(TSignal), signal, false); }
 
         public void Subscribe<TSignal>(Action callback) { Declaration(typeof(TSignal)).Handlers.Add(new KeyValuePair<object, Action<object>>(callback, s => callback())); }
         public void Unsubscribe<TSignal>(Action callback) { Remove(typeof(TSignal), callback); }
@@ -139,15 +145,16 @@ namespace Zenject
             return found ?? signal.GetType().GetInterfaces().Select(i => _container.FindSignal(i, null)).FirstOrDefault(d => d != null);
         }
 
-        void Fire(Type type, object signal, bool mustBeDeclared)
+        bool Fire(Type type, object signal, bool mustBeDeclared)
         {
             var declaration = Find(type, signal);
             if (declaration == null)
             {
                 if (mustBeDeclared) throw new ZenjectException("Fired undeclared signal '" + type + "'");
-                return;
+                return false;
             }
             foreach (var handler in declaration.Handlers.ToList()) handler.Value(signal);
+            return true;
         }
 
         void Remove(Type type, object callback)

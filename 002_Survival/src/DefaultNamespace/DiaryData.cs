@@ -22,5 +22,10 @@ namespace DefaultNamespace
 
         public DiaryValue FindRecord(DiarySaveValue value) =>
             value == null ? null : _records.Find(x => x.Uid == value.Uid);
+
+        /// <summary>
+        /// Each theme with the date it began (its first record's).
+        /// </summary>
+        public List<DiaryValue> DiaryThemeDates => _records.GroupBy(x => x.Theme).Select(g => g.First()).ToList();
     }
 }

@@ -13,7 +13,7 @@ namespace DefaultNamespace
     /// Unlocks journal entries from story statistics, saves new ones and queues the journal window
     /// and highlight sound through the window open sequencer.
     /// </summary>
-    public class DiaryManager 
+    public class DiaryManager : IInitializable, IDisposable
     {
         private readonly DiarySaver _diarySaver;
         private readonly StatisticsHappened _statisticsHappened;
@@ -195,6 +195,21 @@ namespace DefaultNamespace
             
             if (_diaryLastTaken.ActiveIndex == _diaryData.Records.Count)
                 SignalBus.Instance.TryFire(new OpenCutSceneDiaryComplete());
+        }
+
+        /// <summary>
+        /// Listens to the story statistics and to the level unloading (what the lost constructor subscribed).
+        /// </summary>
+        public void Initialize()
+        {
+            _statisticsHappened.Listen(OnStatistics);
+            _unloadLevel.Listen(OnUnloadLevel);
+        }
+
+        public void Dispose()
+        {
+            _statisticsHappened.Unlisten(OnStatistics);
+            _unloadLevel.Unlisten(OnUnloadLevel);
         }
     }
 }

@@ -36,7 +36,7 @@ namespace DefaultNamespace
 
             // Picks the first theme with unread records that is present in the panel list;
             // Append(0) makes theme 0 the fallback so First never throws on an empty sequence.
-            var firstIndexWithNewRecord = _themesWithNewRecords.ThemesWithNewRecords.Select(theme => _themes.IndexOf(theme)).Where(index => index >= 0).Append(0).First();
+            var firstIndexWithNewRecord = _themesWithNewRecords.Data.Select(theme => _themes.IndexOf(theme)).Where(index => index >= 0).Append(0).First();
 
             OnThemeClick(firstIndexWithNewRecord);
             _view.ListenPageButtons(OnChangePage);
@@ -67,7 +67,7 @@ namespace DefaultNamespace
 
         private void SetThemesWithNewRecords()
         {
-            var themes = _themesWithNewRecords.ThemesWithNewRecords;
+            var themes = _themesWithNewRecords.Data;
             
             for (var index = 0; index < themes.Count; index++)
                 _view.SetThemeWithNewRecords(index, true);

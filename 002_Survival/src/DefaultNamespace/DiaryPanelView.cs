@@ -150,8 +150,8 @@ namespace DefaultNamespace
             _nextPageButton.Clear();
             _lastPageButton.Clear();
 
-            _nextPageButton.OnClick.AddListener(() => onChangePage(1));
-            _lastPageButton.OnClick.AddListener(() => onChangePage(-1));
+            _nextPageButton.AddListener(() => onChangePage(1));
+            _lastPageButton.AddListener(() => onChangePage(-1));
         }
 
         public void DestroyOldRecords()

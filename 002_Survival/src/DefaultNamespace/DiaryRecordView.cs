@@ -40,5 +40,25 @@ namespace DefaultNamespace
 			SetNew(false);
 			DiarySaver.SetRead(Uid);
 		}
+
+		/// <summary>
+		/// Shows the record: its name, its text, and whether it is new.
+		/// </summary>
+		public void SetDiaryData(DiaryValue value)
+		{
+			Uid = value.Uid;
+			var localization = Acme.Localization.Controllers.LocalizationManager.Instance;
+			Set(localization.Get(value.LocalizationName), localization.Get(value.Diary ?? value.LocalizationDescr));
+			SetNew(value.IsNew);
+		}
+
+		/// <summary>
+		/// Back to the plain look (not marked new).
+		/// </summary>
+		public void ResetText() => SetNew(false);
+
+		public void ShowAsNew() => SetNew(true);
+
+		public void Visible(bool isVisible) => gameObject.SetActive(isVisible);
 	}
 }

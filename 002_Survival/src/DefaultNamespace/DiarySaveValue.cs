@@ -11,5 +11,11 @@ namespace DefaultNamespace
         public string Uid;
         public DiaryValueState State;
         public bool IsRead;
+        /// <summary>
+        /// Whether its theme is finished, the theme and when it was taken (unix milliseconds).
+        /// </summary>
+        public bool IsFinished;
+        public string DiaryTheme;
+        public long Date;
     }
 }

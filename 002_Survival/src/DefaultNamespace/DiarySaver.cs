@@ -27,6 +27,7 @@ namespace DefaultNamespace
         {
             if (record == null || Contains(record.Uid))
                 return;
+            record.IsNew = true;
             _saveValues.Add(record);
             _data.Add(new DiarySaveValue { Uid = record.Uid, State = DiaryValueState.Taken });
         }

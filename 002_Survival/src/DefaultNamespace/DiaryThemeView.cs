@@ -64,5 +64,25 @@ public class DiaryThemeView : UISimpleButton
     /// Crosses the theme out once all its records are read.
     /// </summary>
     public void SetReadThemeText(bool isRead) => _zacherkashka.SetActive(isRead);
+
+    /// <summary>
+    /// Whether the theme is finished (crossed out).
+    /// </summary>
+    public bool IsFinished => _zacherkashka.activeSelf;
+
+    /// <summary>
+    /// The theme's localized name and what a click on it does.
+    /// </summary>
+    public void SetThemeData(string theme, System.Action onClick)
+    {
+        SetText(Acme.Localization.Controllers.LocalizationManager.Instance.Get(theme));
+        AddClick(onClick);
+    }
+
+    public void HasNewRecords(bool hasNew) => SetThemeHasNewRecords(hasNew);
+
+    public void Finish() => SetReadThemeText(true);
+
+    public void SetSelectState(bool isSelected) => Select(isSelected);
 }
 }

@@ -16,5 +16,19 @@ namespace DefaultNamespace
         /// </summary>
         [NonSerialized]
         public bool IsNew;
+        /// <summary>
+        /// The record's text key, its hint, the date it is dated and its order among its theme's records;
+        /// the date its theme began (unix milliseconds); whether it is read (this session).
+        /// </summary>
+        public string Diary;
+        public string Hint;
+        public string Date;
+        public string Id;
+        public long BeginningDate;
+        [NonSerialized]
+        public bool IsRead;
+
+        public static implicit operator DiarySaveValue(DiaryValue value) =>
+            value == null ? null : new DiarySaveValue { Uid = value.Uid, IsRead = value.IsRead };
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using DefaultNamespace;
 
 namespace DefaultNamespace
@@ -71,5 +72,24 @@ public class ThemesWithNewRecords
 	{
 		_onChange?.Invoke();
 	}
+
+	/// <summary>
+	/// The themes that hold records taken and not yet opened (new).
+	/// </summary>
+	public List<string> Data => _diarySaver.SaveValues.Where(x => x.IsNew).Select(x => x.Theme).Distinct().ToList();
+
+	/// <summary>
+	/// The theme is opened: its records are no longer new.
+	/// </summary>
+	public void SetTheme(string theme)
+	{
+		foreach (var record in _diarySaver.SaveValues.Where(x => x.Theme == theme))
+			record.IsNew = false;
+		RecordsChange();
+	}
+
+	public void OpenCategory(string theme) => SetTheme(theme);
+
+	public bool HasRecordWithNewCategory(string theme) => Data.Contains(theme);
 }
 }

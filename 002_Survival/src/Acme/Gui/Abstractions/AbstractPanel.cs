@@ -18,6 +18,10 @@ namespace Acme.Gui.Abstractions
             gameObject.SetActive(true);
         }
 
+        public virtual void Show() => gameObject.SetActive(true);
+
+        public virtual void Hide() => gameObject.SetActive(false);
+
         public virtual void Attach(Transform parent)
         {
             transform.SetParent(parent, false);

@@ -154,5 +154,15 @@ namespace Acme.Localization.Controllers
         public string Content(string key) => GetText(key);
 
         public string Fixed(string key) => GetText(key);
+
+        /// <summary>
+        /// A parameter's text (a text the game keeps by a fixed key).
+        /// </summary>
+        public string GetParameter(string key) => GetText(key);
+
+        /// <summary>
+        /// The text of the key with the value put in.
+        /// </summary>
+        public string Get(string key, object value) => Format(key, value);
     }
 }

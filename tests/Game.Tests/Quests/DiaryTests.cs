@@ -1,0 +1,36 @@
+using System.Linq;
+using DefaultNamespace;
+using Start;
+using Statistics.Signals;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests.Quests
+{
+    public class DiaryTests
+    {
+        [Fact]
+        public void AJournalStatisticTakesItsRecordWhichTheDiaryPanelShowsUnderItsThemeAndMarksRead()
+        {
+            EngineLoop.Reset();
+            var host = new Host();
+            host.Load("GameScene");
+            var container = host.Context.Container;
+            JsonUtility.FromJsonOverwrite("{\"_records\":[{\"Uid\":\"JournalR1\",\"Theme\":\"Camp\",\"Diary\":\"JournalR2\",\"Id\":\"1\"}," +
+                "{\"Uid\":\"JournalR2\",\"Theme\":\"Camp\",\"Id\":\"2\"},{\"Uid\":\"JournalZ1\",\"Theme\":\"Cave\",\"Id\":\"1\"}]}",
+                container.Resolve<DiaryData>());
+            var saver = container.Resolve<DiarySaver>();
+
+            container.Resolve<StatisticsHappened>().Invoke(StatisticsNames.TheJournalDiaryReceived, 0);
+            container.Resolve<DiaryManager>().ActivateAndUseDiaryRecord();
+
+            Assert.Equal(new[] { "JournalR2" }, saver.SaveValues.Select(x => x.Uid));
+            Assert.Equal(new[] { "Camp" }, container.Resolve<ThemesWithNewRecords>().Data);
+            container.Resolve<DiaryPanelManager>().Attach(new GameObject("journal").transform);
+
+            Assert.Single(Object.FindObjectsOfType<DiaryRecordView>().Where(x => x.Uid == "JournalR2" && x.gameObject.activeInHierarchy));
+            Assert.True(saver.IsRead("JournalR2"));
+            Assert.Empty(container.Resolve<ThemesWithNewRecords>().Data);
+        }
+    }
+}
