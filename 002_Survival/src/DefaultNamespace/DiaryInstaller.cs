@@ -20,6 +20,8 @@ namespace DefaultNamespace
             Container.BindInterfacesAndSelfTo<DiaryManager>().AsSingle();
             Container.Bind<DiaryPanelView>().FromComponentInNewPrefab(Resources.Load<DiaryPanelView>("Prefabs/UI/Journal/DiaryPanel")).AsSingle();
             Container.Bind<DiaryPanelManager>().AsSingle();
+            Container.Bind<UltraModern.DesertDiaryPanelView>().FromComponentInNewPrefab(Resources.Load<UltraModern.DesertDiaryPanelView>("Prefabs/UI/Journal/DesertDiaryPanel")).AsSingle();
+            Container.Bind<UltraModern.DesertDiaryPanelManager>().AsSingle();
         }
     }
 }

@@ -25,6 +25,12 @@ namespace DefaultNamespace
         public string Date;
         public string Id;
         public long BeginningDate;
+        /// <summary>
+        /// A record shown only while its condition holds, or only while its resource is at hand.
+        /// </summary>
+        public bool ByCondition;
+        public string Condition;
+        public DiaryResource Resource;
         [NonSerialized]
         public bool IsRead;
 

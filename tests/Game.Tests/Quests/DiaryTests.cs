@@ -1,5 +1,6 @@
 using System.Linq;
 using DefaultNamespace;
+using DefaultNamespace.UltraModern;
 using Start;
 using Statistics.Signals;
 using UnityEngine;
@@ -31,6 +32,12 @@ namespace Game.Tests.Quests
             Assert.Single(Object.FindObjectsOfType<DiaryRecordView>().Where(x => x.Uid == "JournalR2" && x.gameObject.activeInHierarchy));
             Assert.True(saver.IsRead("JournalR2"));
             Assert.Empty(container.Resolve<ThemesWithNewRecords>().Data);
+
+            // The desert journal's panel lists the data's themes; a theme opened shows its records, marked read.
+            var desert = container.Resolve<DesertDiaryPanelManager>();
+            desert.Attach(new GameObject("desert journal").transform);
+            desert.OnThemeClick("Cave");
+            Assert.Contains(saver.Data, x => x.Uid == "JournalZ1" && x.IsRead);
         }
     }
 }

@@ -33,11 +33,15 @@ namespace DefaultNamespace.UltraModern {
         }
 
         private void CreateThemes() {
+            _themes = _data.Data.Select(x => x[0].Theme).ToList();
+            _currentPage = 1;
+            _view.CreateThemes(_themes, OnThemeClick);
+            SetThemesWithNewRecords();
             DiarySaveValue savedTheme;
             // This theme is marked finished only from the saved isFinished flag, not from its
             // records.
-            savedTheme = _diarySaver.Data.Find(x => x.uid == "Втекачі");
-            if (savedTheme != null && savedTheme.isFinished) 
+            savedTheme = _diarySaver.Data.Find(x => x.Uid == "Втекачі");
+            if (savedTheme != null && savedTheme.IsFinished) 
                 _view.SetThemeFinished(_themes.IndexOf("Втекачі"));
         }
 
@@ -50,13 +54,13 @@ namespace DefaultNamespace.UltraModern {
         }
 
         private void SetZacherkaskaIfFinished() {
-            var finalRec = _diarySaver.Data.FirstOrDefault((DiarySaveValue x) => x.uid == "Записка 2");
+            var finalRec = _diarySaver.Data.FirstOrDefault((DiarySaveValue x) => x.Uid == "Записка 2");
             var finalRecIsRead = false;
-            if (finalRec != null) finalRecIsRead = finalRec.isRead;
+            if (finalRec != null) finalRecIsRead = finalRec.IsRead;
             var zacherkaRec = _diarySaver.Data
-                .FirstOrDefault((DiarySaveValue x) => x.uid == "Записка 1");
+                .FirstOrDefault((DiarySaveValue x) => x.Uid == "Записка 1");
             var zacherkaRecIsRead = false;
-            if (zacherkaRec != null) zacherkaRecIsRead = zacherkaRec.isRead;
+            if (zacherkaRec != null) zacherkaRecIsRead = zacherkaRec.IsRead;
             // Index 2 is the theme holding both notes; it counts as finished once both are read.
             if (finalRecIsRead && zacherkaRecIsRead) _view.SetThemeFinished(2);
         }
@@ -84,9 +88,9 @@ namespace DefaultNamespace.UltraModern {
         private void VerifyAndSetFinishedTheme(string theme) {
             if (theme == "Втекачі") {
                 DiarySaveValue savedTheme;
-                savedTheme = _diarySaver.Data.FirstOrDefault(x => x.uid == "Втекачі");
+                savedTheme = _diarySaver.Data.FirstOrDefault(x => x.Uid == "Втекачі");
                 if (savedTheme != null) {
-                    if (savedTheme.isFinished) { _view.SetThemeFinished(_themes.IndexOf("Втекачі")); }
+                    if (savedTheme.IsFinished) { _view.SetThemeFinished(_themes.IndexOf("Втекачі")); }
                 }
             }
             else if (theme == "Записка") 
@@ -112,13 +116,13 @@ namespace DefaultNamespace.UltraModern {
                     case "Записка 1":
                     {
                         var finalRec = _diarySaver.Data
-                            .FirstOrDefault((DiarySaveValue x) => x.uid == "Записка 2");
+                            .FirstOrDefault((DiarySaveValue x) => x.Uid == "Записка 2");
                         var finalRecIsRead = false;
-                        if (finalRec != null) finalRecIsRead = finalRec.isRead;
+                        if (finalRec != null) finalRecIsRead = finalRec.IsRead;
                         var zacherkaRec = _diarySaver.Data
-                            .FirstOrDefault((DiarySaveValue x) => x.uid == "Записка 1");
+                            .FirstOrDefault((DiarySaveValue x) => x.Uid == "Записка 1");
                         var zacherkaRecIsRead = false;
-                        if (zacherkaRec != null) zacherkaRecIsRead = zacherkaRec.isRead;
+                        if (zacherkaRec != null) zacherkaRecIsRead = zacherkaRec.IsRead;
                         // Once both notes are read, the first note is hidden from the list.
                         if (finalRecIsRead && zacherkaRecIsRead) break;
                         diaryValues.Add(record);
@@ -131,9 +135,9 @@ namespace DefaultNamespace.UltraModern {
                         var f = _data.Data[1].Find(x => x.Uid == "Втекачі");
                         if (f == null) break;
                         DiarySaveValue savedRec;
-                        savedRec = _diarySaver.Data.FirstOrDefault(x => x.uid == "Втекачі");
+                        savedRec = _diarySaver.Data.FirstOrDefault(x => x.Uid == "Втекачі");
                         var isRead = false;
-                        if (savedRec != null) isRead = savedRec.isRead;
+                        if (savedRec != null) isRead = savedRec.IsRead;
                         if (isRead) break;
                         diaryValues.Add(f);
                         break;
@@ -171,12 +175,12 @@ namespace DefaultNamespace.UltraModern {
                 if (i >= _allDiaryRecords.Count) break;
                 var diaryValue = _allDiaryRecords[i];
                 var readRecord =
-                    records.FirstOrDefault((DiarySaveValue x) => x.uid == diaryValue.Uid);
+                    records.FirstOrDefault((DiarySaveValue x) => x.Uid == diaryValue.Uid);
                 // Records that already have a save entry are skipped, so saved flags are never
                 // overwritten here.
                 if (readRecord == null) {
                     listToSave.Add(new DiarySaveValue
-                        {uid = diaryValue.Uid, isRead = true, isFinished = false});
+                        {Uid = diaryValue.Uid, IsRead = true, IsFinished = false});
                     _view.SetRead(diaryValue.Uid);
                 }
             }

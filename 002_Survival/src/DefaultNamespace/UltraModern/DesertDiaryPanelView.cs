@@ -104,6 +104,8 @@ namespace DefaultNamespace.UltraModern {
         /// <summary>
         /// Uids not on the current page are ignored.
         /// </summary>
+        public bool IsShowing => gameObject.activeInHierarchy;
+
         public void SetRead(string uid) {
             var recordView = _records.Find((UltraModernDiaryRecordView x) => x.Uid == uid);
             if (recordView == null) return;
