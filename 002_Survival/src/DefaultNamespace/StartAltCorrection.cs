@@ -52,5 +52,10 @@ namespace DefaultNamespace
         /// </summary>
         public void Erase() => _buildings = null;
 
+
+        /// <summary>
+        /// Starts the altitude correction.
+        /// </summary>
+        public void Start() => ShiftAlt();
     }
 }

@@ -111,5 +111,16 @@ namespace Containers.Controllers
         /// Whether the container holds at least that many of the thing.
         /// </summary>
         public bool IsContainsCount(ThingType value, int count) => Count(value) >= count;
+
+        /// <summary>
+        /// Puts each of the items; whether every one found room.
+        /// </summary>
+        public bool Add(List<Survival.Controllers.ItemForAdd> items)
+        {
+            var all = true;
+            foreach (var item in items)
+                all &= Put(item.Uid, item.Count);
+            return all;
+        }
     }
 }

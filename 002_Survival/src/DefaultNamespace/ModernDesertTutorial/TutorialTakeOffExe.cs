@@ -1,6 +1,4 @@
-using Acme.Cloud.DataService.Controllers;
 using DefaultNamespace.ModernDesertTutorial.FreeResources;
-using DefaultNamespace.MyLocalization;
 using DefaultNamespace.ModernQuestsSystem;
 using UnityEngine;
 using UnityEngine.EventSystems;

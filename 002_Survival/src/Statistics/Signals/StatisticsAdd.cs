@@ -7,5 +7,6 @@ namespace Statistics.Signals
     /// </summary>
     public class StatisticsAdd : Signal<string, double>
     {
+        public void Add(string key, double value) => Invoke(key, value);
     }
 }

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using Survival.Controllers;
 using Survival.Drag.PlayerBackpacks;
-using Survival.Items.Containers.Controllers;
+using Containers.Controllers;
 
 namespace DefaultNamespace.ModernDesertTutorial.FreeResources
 {
@@ -54,7 +54,7 @@ namespace DefaultNamespace.ModernDesertTutorial.FreeResources
         {
             foreach (var item in free)
             {
-                Put(item.Name,item.Quantity);
+                Put(item.Uid,item.Count);
             }
         }
 

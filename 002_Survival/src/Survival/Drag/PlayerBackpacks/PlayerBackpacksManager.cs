@@ -416,5 +416,11 @@ namespace Survival.Drag.PlayerBackpacks
 		/// The extendable backpack's storage, as the big backpack offer looks at it.
 		/// </summary>
 		public Storage PlayerBackpacksContainer => Extend as Storage;
+
+		/// <summary>
+		/// A container of the player's backpacks, belt and equipment with size more cells after them, for
+		/// what is given at once: it fills the backpacks first.
+		/// </summary>
+		public StackContainer CreateContainer(int size) => GetCombinedContainer(new StackContainer(new Storage((string)null, size, size)));
 	}
 }
