@@ -423,5 +423,10 @@ namespace DefaultNamespace
             public int Counter;
             public long TimeStamp;
         }
+
+        /// <summary>
+        /// Lets the advertising go (what showed it closed).
+        /// </summary>
+        public void Free() => IsAdvertiseShowNow = false;
     }
 }

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using Acme.Gui.Signals;
 using InteractionObjects.Model;
-using InteractionObjectsInstaller;
+using static InteractionObjects.InteractionObjectsInstaller;
 using UnityEngine;
 using UnityEngine.Events;
 using Zenject;
@@ -72,7 +72,7 @@ namespace InteractionObjects
         /// </summary>
         private void Born()
         {
-            SendSignal(InteractionAction.Born);
+            SendSignal(InteractionAction.IWasBorn);
         }
 
         private void OnEnableComponent(string uid)
@@ -91,7 +91,7 @@ namespace InteractionObjects
             {
                 if (other.gameObject.CompareTag("Player"))
                 {
-                    SendSignal(InteractionAction.DoEvent);
+                    SendSignal(InteractionAction.CameToArea);
                 }
             }
         }
@@ -161,5 +161,25 @@ namespace InteractionObjects
                 _interactionEnable.Signal.RemoveListener(OnEnableComponent);
             }
         }
+
+        /// <summary>
+        /// The point's data (its events by step), which the interaction manager gives it as it is born.
+        /// </summary>
+        private InteractionObject _data;
+
+        public void SetData(InteractionObject data) => _data = data;
+
+        /// <summary>
+        /// The event of the current step, or null when the point has no more.
+        /// </summary>
+        public EventsByRules GetEvents() =>
+            _data?.Events != null && _step >= 0 && _step < _data.Events.Count ? _data.Events[_step] : null;
+
+        public string GetPicture() => GetEvents()?.Picture;
+
+        /// <summary>
+        /// Runs the events bound to the current step.
+        /// </summary>
+        public void DoEvent() => DoEvent(_step);
     }
 }

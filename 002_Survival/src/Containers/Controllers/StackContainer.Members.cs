@@ -122,5 +122,22 @@ namespace Containers.Controllers
                 all &= Put(item.Uid, item.Count);
             return all;
         }
+
+        /// <summary>
+        /// How many of each thing the container holds, by uid.
+        /// </summary>
+        public Dictionary<string, int> GetCount()
+        {
+            var count = new Dictionary<string, int>();
+            foreach (var cell in _items.Values.Where(x => !x.IsEmpty()))
+                count[cell.Thing.Uid.Value] = count.TryGetValue(cell.Thing.Uid.Value, out var n) ? n + cell.Quantity : cell.Quantity;
+            return count;
+        }
+
+        /// <summary>
+        /// The pinned cells holding the thing (every pinned cell when no thing is given).
+        /// </summary>
+        public IEnumerable<Cell> GetFilteredPinnedBy(Item thing) =>
+            _items.Values.Where(x => x.Selected && !x.IsEmpty() && (thing == null || x.Thing.Uid == thing.Uid));
     }
 }

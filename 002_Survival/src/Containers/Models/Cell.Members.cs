@@ -6,6 +6,11 @@ namespace Containers.Models
 {
     public partial class Cell
     {
+        /// <summary>
+        /// Whether the cell takes part in its container (a cell laid out for a thing is active).
+        /// </summary>
+        [NonSerialized] public CellState State;
+
         [NonSerialized] private CellContent _value;
 
         /// <summary>

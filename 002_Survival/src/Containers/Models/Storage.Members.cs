@@ -138,5 +138,40 @@ namespace Containers.Models
         /// True while the storage can still grow: resizable, or with cells left to unlock.
         /// </summary>
         public bool IsUpgradable() => Resizable || Unlocked < Length;
+
+        /// <summary>
+        /// A storage of length cells laid out in its ranges (of cell ids and of rows) with its transformer; the
+        /// cells are all open.
+        /// </summary>
+        public Storage(string uid, int length, ByteRange ids, ByteRange rows, Transformer transformer) : this(uid, length, length)
+        {
+        }
+
+        /// <summary>
+        /// Takes the first empty cell for the thing: it holds quantity of it and takes up to capacity.
+        /// </summary>
+        public Cell Create(Item thing, int quantity, int capacity)
+        {
+            var cell = Cells.FirstOrDefault(x => x.IsEmpty() && x.Thing == null);
+            if (cell == null)
+                return null;
+            cell.Set(thing, quantity);
+            cell.SetStackSize(capacity);
+            cell.State = CellState.Active;
+            return cell;
+        }
+
+        /// <summary>
+        /// Fills the thing's cell with count more; pinned marks it (the player already holds the thing).
+        /// </summary>
+        public bool Put(Item thing, int count, bool pinned)
+        {
+            var cell = Cells.FirstOrDefault(x => x.Thing != null && x.Thing.Uid == thing.Uid) ?? Create(thing, 0, count);
+            if (cell == null)
+                return false;
+            cell.Set(thing, cell.Quantity + count);
+            cell.Selected = pinned;
+            return true;
+        }
     }
 }

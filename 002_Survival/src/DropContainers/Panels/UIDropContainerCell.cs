@@ -17,5 +17,12 @@ namespace DropContainers.Panels {
 
         public void Clear() {
         }
+
+        /// <summary>
+        /// Whether a click on the cell pops its description up.
+        /// </summary>
+        public bool PopUpOnClick;
+
+        public void Set(Containers.Models.Cell cell) => Set(cell, cell.Thing?.Name, UnityEngine.Color.white);
     }
 }

@@ -33,5 +33,13 @@ namespace DropContainers.Panels {
         /// </summary>
         public void Refresh(int number, Containers.Models.Cell cell, string name, UnityEngine.Color color) {
         }
+
+        /// <summary>
+        /// Where the rows go, how many columns they stand in, and the row prefabs for one column and for more.
+        /// </summary>
+        public UnityEngine.Transform ContainerTransform => _container != null ? _container : transform;
+        public int Columns = 1;
+        public UnityEngine.GameObject ItemPrefab;
+        public UnityEngine.GameObject ColumnsItemPrefab;
     }
 }

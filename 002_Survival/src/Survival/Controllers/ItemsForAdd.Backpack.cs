@@ -11,5 +11,10 @@ namespace Survival.Controllers
         /// <summary>The container the group is taken from, and its cells.</summary>
         public Containers.Controllers.StackContainer Container;
         public ContainerItem[] Cells;
+
+        /// <summary>
+        /// How many items the group holds.
+        /// </summary>
+        public int Count => Items.Count;
     }
 }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using Survival.Controllers;
 using Things.Models;
 
@@ -17,6 +18,35 @@ namespace Survival.Signals
             var group = new ItemsForAdd(new List<Item> { item });
             Invoke(group);
             return group;
+        }
+
+        /// <summary>
+        /// Sends the items by uid and count; what comes back is what went in (each item with the count given).
+        /// </summary>
+        public ItemsForAdd Dispatch(Dictionary<string, int> items)
+        {
+            var group = new ItemsForAdd();
+            foreach (var item in items)
+            {
+                var thing = ThingsFactory.CreateItem(item.Key);
+                if (thing == null)
+                    continue;
+                group.Items.Add(thing);
+                group.Quantity.Add(item.Value);
+            }
+            var asked = group.Items.Select((item, i) => (item, group.Quantity[i])).ToList();
+            Invoke(group);
+            var given = new ItemsForAdd();
+            foreach (var (item, quantity) in asked)
+            {
+                var index = group.Items.IndexOf(item);
+                var left = index < 0 ? 0 : group.Quantity[index];
+                if (quantity - left <= 0)
+                    continue;
+                given.Items.Add(item);
+                given.Quantity.Add(quantity - left);
+            }
+            return given;
         }
     }
 }

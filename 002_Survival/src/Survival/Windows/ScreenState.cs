@@ -26,6 +26,10 @@ namespace Survival.Windows
         /// <summary>
         /// The HUD while the player plays (health and statuses shown).
         /// </summary>
-        Health
+        Health,
+        /// <summary>
+        /// The home screen: the world with its bottom bar.
+        /// </summary>
+        Home
     }
 }

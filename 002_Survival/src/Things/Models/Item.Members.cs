@@ -47,5 +47,12 @@ namespace Things.Models
         /// The item's picture (its small icon).
         /// </summary>
         public UnityEngine.Sprite Sprite => SmallIcon;
+
+        /// <summary>
+        /// The item's id (its uid), and the item itself as its container's object.
+        /// </summary>
+        public string GetId() => _uid;
+
+        public Item GetObject() => this;
     }
 }

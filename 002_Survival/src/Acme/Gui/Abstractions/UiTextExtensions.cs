@@ -12,5 +12,14 @@ namespace Acme.Gui.Abstractions
             if (!string.IsNullOrEmpty(value))
                 text.text = value;
         }
+
+        /// <summary>
+        /// The text back as it comes from the pool: empty, to be set again.
+        /// </summary>
+        public static Text Pooled(this Text text)
+        {
+            text.text = "";
+            return text;
+        }
     }
 }

@@ -8,7 +8,6 @@ using Containers.Models;
 using DefaultNamespace.InteractionObjects.Windows.WindowNoHaveItem;
 using InteractableInterface;
 using InteractableInterface.StandartView;
-using InteractionObjects.Gui;
 using Survival;
 using Survival.Controllers;
 using Survival.Widgets;

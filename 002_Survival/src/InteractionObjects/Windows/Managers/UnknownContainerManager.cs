@@ -11,6 +11,7 @@ using Survival.Views.UIPanels;
 using Acme.Localization.Controllers;
 using Survival;
 using Survival.Signals;
+using Survival.Windows;
 using Things.Models;
 using UnityEngine;
 using UnityEngine.UI;

@@ -130,5 +130,10 @@ namespace InteractionObjects.Windows.View
             var model = new ScrollGridItemModel(number, cell, null, color);
             Survival.Signals.Communication.GiveItem.Listen(name, model, false, null, null);
         }
+
+        /// <summary>
+        /// The panel goes (its object is destroyed).
+        /// </summary>
+        public void Destroy() => Destroy(gameObject);
     }
 }

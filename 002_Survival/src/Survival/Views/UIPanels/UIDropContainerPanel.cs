@@ -144,5 +144,33 @@ namespace Survival.Views.UIPanels
         {
             _bank.Listen(onBank);
         }
+
+        /// <summary>
+        /// What the panel tells its manager: the player has what it needs, or asks to take all; its take-all
+        /// button and the place its container is laid out in.
+        /// </summary>
+        public readonly UnityEngine.Events.UnityEvent OnEnoughIngredients = new UnityEngine.Events.UnityEvent();
+        public readonly UnityEngine.Events.UnityEvent OnGiveAll = new UnityEngine.Events.UnityEvent();
+
+        public Button TakeAll => _onTakeAll.Button;
+
+        public Transform Container => _inventory.transform;
+
+        [Inject] private Acme.Gui.Controllers.WindowsController _windows;
+
+        /// <summary>
+        /// The panel's header, as the screen it is opened on names it.
+        /// </summary>
+        public void Set(string header, Survival.Windows.ScreenState state)
+        {
+            _header.text = header;
+        }
+
+        /// <summary>
+        /// Asks the player (a yes/no popup); yes runs the action.
+        /// </summary>
+        public void Dialog(string header, string content, Action onYes, string caller) =>
+            _windows.Open<Survival.Windows.YesNoPopupManager, Survival.Windows.YesNoPopupManager.Data>(
+                new Survival.Windows.YesNoPopupManager.Data { Uid = caller, Title = header, Description = content, OnYes = onYes });
     }
 }

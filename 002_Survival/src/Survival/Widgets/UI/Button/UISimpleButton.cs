@@ -322,5 +322,14 @@ namespace Survival.Widgets.UI.Button
                     graphic.color = value;
             }
         }
+
+        /// <summary>
+        /// The button's one command: it replaces what the button did.
+        /// </summary>
+        public void SetCommand(Action command)
+        {
+            Unlisten();
+            Listen(command);
+        }
     }
 }
