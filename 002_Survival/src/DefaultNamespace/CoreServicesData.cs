@@ -1,29 +1,20 @@
-using System;
 using System.Collections.Generic;
-using System.Linq;
 
 namespace DefaultNamespace
 {
     /// <summary>
-    /// What the game's services keep for the session: the dates of the players' victories by theme.
+    /// When the player reached each theme's goal (Unix milliseconds), and who did: a theme's
+    /// records that began before are no longer new.
     /// </summary>
     public static class CoreServicesData
     {
-        public static List<VictoryDate> VictoryDates { get; } = new List<VictoryDate>();
+        public static readonly List<VictoryDate> VictoryDates = new List<VictoryDate>();
 
-        /// <summary>
-        /// Whether any of the values reaches the top (meets the condition).
-        /// </summary>
-        public static bool ReachTop<T>(this IEnumerable<T> values, Func<T, bool> condition) => values.Any(condition);
-    }
-
-    /// <summary>
-    /// A victory of a player in a theme, with its date (unix milliseconds).
-    /// </summary>
-    public class VictoryDate
-    {
-        public string Theme;
-        public string Player;
-        public long Value1;
+        public class VictoryDate
+        {
+            public string Theme;
+            public string Player;
+            public long Value1;
+        }
     }
 }

@@ -24,8 +24,8 @@ namespace DefaultNamespace
             value == null ? null : _records.Find(x => x.Uid == value.Uid);
 
         /// <summary>
-        /// Each theme with the date it began (its first record's).
+        /// The records with the dates their themes began.
         /// </summary>
-        public List<DiaryValue> DiaryThemeDates => _records.GroupBy(x => x.Theme).Select(g => g.First()).ToList();
+        public List<DiaryValue> DiaryThemeDates => _records;
     }
 }

@@ -42,23 +42,19 @@ namespace DefaultNamespace
 		}
 
 		/// <summary>
-		/// Shows the record: its name, its text, and whether it is new.
+		/// Shows the record: its name and text, and whether it is new.
 		/// </summary>
-		public void SetDiaryData(DiaryValue value)
+		public void SetDiaryData(DiaryValue data)
 		{
-			Uid = value.Uid;
-			var localization = Acme.Localization.Controllers.LocalizationManager.Instance;
-			Set(localization.Get(value.LocalizationName), localization.Get(value.Diary ?? value.LocalizationDescr));
-			SetNew(value.IsNew);
+			Uid = data.Uid;
+			Set(data.LocalizationName, data.LocalizationDescr);
+			SetNew(data.IsNew);
 		}
 
-		/// <summary>
-		/// Back to the plain look (not marked new).
-		/// </summary>
-		public void ResetText() => SetNew(false);
-
-		public void ShowAsNew() => SetNew(true);
+		public void ResetText() => Set(string.Empty, string.Empty);
 
 		public void Visible(bool isVisible) => gameObject.SetActive(isVisible);
+
+		public void ShowAsNew() => SetNew(true);
 	}
 }

@@ -29,7 +29,7 @@ namespace DefaultNamespace
                 return;
             record.IsNew = true;
             _saveValues.Add(record);
-            _data.Add(new DiarySaveValue { Uid = record.Uid, State = DiaryValueState.Taken });
+            _data.Add(new DiarySaveValue { Uid = record.Uid, State = DiaryValueState.Taken, DiaryTheme = record.Theme });
         }
 
         public void AppendNewRecords(List<DiarySaveValue> records)

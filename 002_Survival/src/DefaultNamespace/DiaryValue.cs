@@ -16,21 +16,23 @@ namespace DefaultNamespace
         /// </summary>
         [NonSerialized]
         public bool IsNew;
+
         /// <summary>
-        /// The record's text key, its hint, the date it is dated and its order among its theme's records;
-        /// the date its theme began (unix milliseconds); whether it is read (this session).
+        /// When the record began (Unix milliseconds), whether it shows only while its condition
+        /// holds (and the condition), and the resource it shows with while the player holds it.
+        /// </summary>
+        public long BeginningDate;
+        public bool ByCondition;
+        public string Condition;
+        public DiaryResource Resource;
+        /// <summary>
+        /// The record's text key, its hint, its date and its order among its theme's records; whether it
+        /// is read (this session).
         /// </summary>
         public string Diary;
         public string Hint;
         public string Date;
         public string Id;
-        public long BeginningDate;
-        /// <summary>
-        /// A record shown only while its condition holds, or only while its resource is at hand.
-        /// </summary>
-        public bool ByCondition;
-        public string Condition;
-        public DiaryResource Resource;
         [NonSerialized]
         public bool IsRead;
 

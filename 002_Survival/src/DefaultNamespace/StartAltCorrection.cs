@@ -54,7 +54,7 @@ namespace DefaultNamespace
 
 
         /// <summary>
-        /// Starts the altitude correction.
+        /// Starts the correction of the altitude.
         /// </summary>
         public void Start() => ShiftAlt();
     }

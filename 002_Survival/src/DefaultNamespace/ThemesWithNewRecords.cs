@@ -74,17 +74,23 @@ public class ThemesWithNewRecords
 	}
 
 	/// <summary>
-	/// The themes that hold records taken and not yet opened (new).
+	/// The themes of the saved records that have new records.
 	/// </summary>
-	public List<string> Data => _diarySaver.SaveValues.Where(x => x.IsNew).Select(x => x.Theme).Distinct().ToList();
+	public List<string> Data => _diarySaver.Data.Select(x => x.DiaryTheme).Distinct()
+		.Where(theme => HasNewRecordInTheme(_diarySaver.Data, theme)).ToList();
 
 	/// <summary>
-	/// The theme is opened: its records are no longer new.
+	/// The theme is opened: its records are seen as of when they began.
 	/// </summary>
 	public void SetTheme(string theme)
 	{
-		foreach (var record in _diarySaver.SaveValues.Where(x => x.Theme == theme))
-			record.IsNew = false;
+		foreach (var value in _diarySaver.Data.Where(x => x.DiaryTheme == theme))
+		{
+			var record = _data.FindRecord(value);
+			if (record != null)
+				value.Date = record.BeginningDate;
+		}
+
 		RecordsChange();
 	}
 

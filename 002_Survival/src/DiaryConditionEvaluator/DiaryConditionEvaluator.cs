@@ -1,14 +1,12 @@
-using DefaultNamespace.Core;
-using Statistics;
+using UnityEngine;
 
 namespace DiaryConditionEvaluator
 {
     /// <summary>
-    /// Whether a diary record's condition holds: the condition names a statistic, which must have happened.
+    /// A diary record's condition: the flag of its name is set in the player's prefs.
     /// </summary>
     public class DiaryConditionEvaluator
     {
-        public bool IsTrue(string condition) =>
-            string.IsNullOrEmpty(condition) || MainInstaller.Resolve<StatisticsManager>().Get(condition) > 0;
+        public bool IsTrue(string condition) => !string.IsNullOrEmpty(condition) && PlayerPrefs.GetInt(condition, 0) > 0;
     }
 }

@@ -22,6 +22,9 @@ namespace InteractableInterfaceNew
 		// Token: 0x040008CB RID: 2251
 		public string Text;
 
+		/// <summary>
+		/// The events of an object that show the hint.
+		/// </summary>
 		public List<string> Events;
 	}
 }

@@ -32,7 +32,8 @@ namespace Game.Tests.Map
 
             Assert.NotEmpty(drops.Containers);
             Assert.All(drops.Containers.Values, x => Assert.StartsWith("crate", x.Uid));
-            Assert.All(drops.Containers.Values, x => Assert.Equal(0.5f, x.dropContainer.transform.position.y, 3));
+            Assert.All(drops.Containers.Values.Select(x => x.dropContainer.transform.position),
+                x => Assert.Equal(DropGeneratorComponent.GetPlace(x), x.y, 3));
             var saver = container.Resolve<DropGeneratorSaver>();
             saver.Create("40", "point", 1, "crate");
             drops.CurrentContainer = drops.Containers.Values.First();

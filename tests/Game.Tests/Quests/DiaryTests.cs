@@ -18,7 +18,7 @@ namespace Game.Tests.Quests
             host.Load("GameScene");
             var container = host.Context.Container;
             JsonUtility.FromJsonOverwrite("{\"_records\":[{\"Uid\":\"JournalR1\",\"Theme\":\"Camp\",\"Diary\":\"JournalR2\",\"Id\":\"1\"}," +
-                "{\"Uid\":\"JournalR2\",\"Theme\":\"Camp\",\"Id\":\"2\"},{\"Uid\":\"JournalZ1\",\"Theme\":\"Cave\",\"Id\":\"1\"}]}",
+                "{\"Uid\":\"JournalR2\",\"Theme\":\"Camp\",\"Id\":\"2\",\"BeginningDate\":1},{\"Uid\":\"JournalZ1\",\"Theme\":\"Cave\",\"Id\":\"1\"}]}",
                 container.Resolve<DiaryData>());
             var saver = container.Resolve<DiarySaver>();
 

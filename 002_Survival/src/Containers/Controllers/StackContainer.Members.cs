@@ -113,15 +113,9 @@ namespace Containers.Controllers
         public bool IsContainsCount(ThingType value, int count) => Count(value) >= count;
 
         /// <summary>
-        /// Puts each of the items; whether every one found room.
+        /// Puts each item in, as far as it fits; whether all of them went in.
         /// </summary>
-        public bool Add(List<Survival.Controllers.ItemForAdd> items)
-        {
-            var all = true;
-            foreach (var item in items)
-                all &= Put(item.Uid, item.Count);
-            return all;
-        }
+        public bool Add(List<Survival.Controllers.ItemForAdd> items) => items.Aggregate(true, (all, x) => Put(x.Uid, x.Count) && all);
 
         /// <summary>
         /// How many of each thing the container holds, by uid.

@@ -19,6 +19,9 @@ namespace InteractableInterface.Interfaces
 		// Token: 0x06000BD8 RID: 3032
 		void Unlisten();
 
-		bool IsSelected { get; set; }
+		/// <summary>
+		/// Whether the window is on the selection's path.
+		/// </summary>
+		bool IsSelected { get; }
 	}
 }

@@ -15,11 +15,14 @@ namespace InteractableInterface.Models
 		public ComponentData(IInteractableComponent component)
 		{
 			IComponent = component;
-			Transform = ((Component)component).transform;
+			Transform = (component as Component)?.transform;
 		}
 
 		public string ComponentUid => IComponent.ComponentUid;
 
-		internal Path ToPath() => new Path { Type = ImpactType.Component, Parameter = IComponent.Path };
+		/// <summary>
+		/// The path that selects the component again.
+		/// </summary>
+		internal Path ToPath() => new Path { Type = ImpactType.Component, Parameter = ComponentUid };
 	}
 }

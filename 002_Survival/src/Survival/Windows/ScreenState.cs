@@ -28,6 +28,11 @@ namespace Survival.Windows
         /// </summary>
         Health,
         /// <summary>
+        /// The game world with no window over it, as the HUD shows it.
+        /// </summary>
+        Game = Health,
+        Island = Health,
+        /// <summary>
         /// The home screen: the world with its bottom bar.
         /// </summary>
         Home

@@ -10,7 +10,7 @@ namespace Acme.Localization.Controllers
     /// Looks texts up by key in the loaded data for the current language; a key with no text
     /// gives the key back.
     /// </summary>
-    public class LocalizationManager : ILocalizationLanguage, ILocalizationInternal
+    public class LocalizationManager : ILocalizationLanguage, ILocalizationInternal, ILocalization
     {
         [Inject] private PlainLocalizationData _data;
 
@@ -155,14 +155,18 @@ namespace Acme.Localization.Controllers
 
         public string Fixed(string key) => GetText(key);
 
+        public string this[string table, string key] => GetText(key);
+
+        /// <summary>
+        /// The text of a key with a number put in; the manager as its controller.
+        /// </summary>
+        public string Get(string key, int value) => Format(key, value);
+
+        public LocalizationManager Controller => this;
+
         /// <summary>
         /// A parameter's text (a text the game keeps by a fixed key).
         /// </summary>
         public string GetParameter(string key) => GetText(key);
-
-        /// <summary>
-        /// The text of the key with the value put in.
-        /// </summary>
-        public string Get(string key, object value) => Format(key, value);
     }
 }

@@ -1,7 +1,7 @@
 namespace Acme.Localization.Enums
 {
     /// <summary>
-    /// The keys of the texts the game shows under fixed names.
+    /// Localization keys the game's views name in code.
     /// </summary>
     public static class StaticLocalizationKey
     {

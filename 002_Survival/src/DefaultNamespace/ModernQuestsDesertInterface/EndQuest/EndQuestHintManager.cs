@@ -3,9 +3,10 @@ using DefaultNamespace.ModernQuestsSystem.Data;
 using DefaultNamespace.ModernQuestsSystem.Signals;
 using Survival.Windows.Panels;
 using Things.Models;
+using Zenject;
 
 namespace DefaultNamespace.ModernQuestsDesertInterface.EndQuest {
-  public class EndQuestHintManager : IDisposable {
+  public class EndQuestHintManager : IInitializable, IDisposable {
     private readonly EndQuestHintView _view;
     private readonly ModernQuestComplete _questFinish;
     private readonly Items _items;
@@ -29,7 +30,7 @@ namespace DefaultNamespace.ModernQuestsDesertInterface.EndQuest {
     }
 
     private int GetExp() {
-      return _experienceManager.Data.Values[0].Count;
+      return _experienceManager.GetAmountExperience(Exp.ExpType.Quest);
     }
 
     private void Show() {
@@ -54,7 +55,13 @@ namespace DefaultNamespace.ModernQuestsDesertInterface.EndQuest {
       return TabNames.QuestTab;
     }
 
+    public void Initialize() {
+      _questFinish.Listen(OnQuestFinish);
+      _view.Listen(OnGetReward);
+    }
+
     public void Dispose() {
+      _questFinish.Unlisten(OnQuestFinish);
     }
   }
 }

@@ -16,6 +16,7 @@ namespace Survival.Views.UIView
 
         public override void Listen(Action onClose, Action onCancel, Action onOk)
         {
+            base.Listen(onClose, onCancel, onOk ?? QuitGame);
         }
 
         /// <summary>
@@ -23,6 +24,17 @@ namespace Survival.Views.UIView
         /// </summary>
         public void QuitGame()
         {
+            Application.Quit();
         }
+
+        /// <summary>
+        /// The close button runs onClose.
+        /// </summary>
+        public void SubscribeCloseButton(Action onClose) => _close.Listen(onClose);
+
+        /// <summary>
+        /// The back (keep playing) button runs onBack.
+        /// </summary>
+        public void SubscribeBackButton(Action onBack) => _cancel.Listen(onBack);
     }
 }
