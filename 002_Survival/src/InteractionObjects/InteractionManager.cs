@@ -269,7 +269,7 @@ namespace InteractionObjects
 
 		private void OnSignal(InteractionSignalModel signal)
 		{
-			var component = InteractionObjectsModel.Components.Find(x => x.Uid == signal.Uid) ??
+			var component = InteractionObjectsModel.Components.OfType<InteractionObjectComponent>().FirstOrDefault(x => x.Uid == signal.Uid) ??
 				UnityEngine.Object.FindObjectsOfType<InteractionObjectComponent>(true).FirstOrDefault(x => x.Uid == signal.Uid);
 			if (component != null)
 				OnSignalFromComponent(component, signal.Action);

@@ -23,10 +23,23 @@ namespace InteractionObjects.Model
 		/// </summary>
 		public InteractionObject Get(string uid)
 		{
-			return null;
+			return _objects?.Find(x => x.Uid == uid);
 		}
 		public InteractionObjectsModel()
 		{
 		}
+
+		/// <summary>
+		/// The interaction points standing in the world (those that listen from the start).
+		/// </summary>
+		public static readonly List<MonoBehaviour> Components = new List<MonoBehaviour>();
+
+		public static void AddComponent(MonoBehaviour component)
+		{
+			if (!Components.Contains(component))
+				Components.Add(component);
+		}
+
+		public static void DestroyComponent(MonoBehaviour component) => Components.Remove(component);
 	}
 }
