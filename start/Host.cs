@@ -58,6 +58,7 @@ namespace Start
                 "InteractableDescription.NewDescriptions.NewDescriptionsInstaller",
                 "Dialogs.Installers.DialogInstaller",
                 "Survival.Activities.ActivitiesInstaller",
+                "DefaultNamespace.DiaryInstaller",
                 "Survival.Controllers.Processes.ProcessesInstaller",
             },
         };

@@ -1,6 +1,6 @@
-// Stand-in for Unity's Screen and Input (Unity engine): a fixed 1920x1080 screen, and input that answers as
+// Stand-in for Unity's Screen, Input and Cursor (Unity engine): a fixed 1920x1080 screen, and input that answers as
 // a device nobody touches: no touches, keys or mouse buttons down, the pointer at the corner; an axis is 0
-// unless a test pushes its stick (SetAxis).
+// unless a test pushes its stick (SetAxis). The cursor keeps its lock state and visibility.
 namespace UnityEngine
 {
     public enum ScreenOrientation { Portrait = 1, PortraitUpsideDown = 2, LandscapeLeft = 3, LandscapeRight = 4, AutoRotation = 5 }
@@ -37,5 +37,17 @@ namespace UnityEngine
     {
         public static int Vibrations { get; private set; }
         public static void Vibrate() { Vibrations++; }
+    }
+}
+
+namespace UnityEngine
+{
+    public enum CursorLockMode { None, Locked, Confined }
+
+    /// <summary>The mouse cursor: whether it is locked to the window's centre, kept inside it, and shown.</summary>
+    public static class Cursor
+    {
+        public static CursorLockMode lockState { get; set; }
+        public static bool visible { get; set; } = true;
     }
 }

@@ -27,8 +27,9 @@ namespace DefaultNamespace
         {
             if (record == null || Contains(record.Uid))
                 return;
+            record.IsNew = true;
             _saveValues.Add(record);
-            _data.Add(new DiarySaveValue { Uid = record.Uid, State = DiaryValueState.Taken });
+            _data.Add(new DiarySaveValue { Uid = record.Uid, State = DiaryValueState.Taken, DiaryTheme = record.Theme });
         }
 
         public void AppendNewRecords(List<DiarySaveValue> records)

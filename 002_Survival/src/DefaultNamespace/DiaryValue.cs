@@ -25,5 +25,18 @@ namespace DefaultNamespace
         public bool ByCondition;
         public string Condition;
         public DiaryResource Resource;
+        /// <summary>
+        /// The record's text key, its hint, its date and its order among its theme's records; whether it
+        /// is read (this session).
+        /// </summary>
+        public string Diary;
+        public string Hint;
+        public string Date;
+        public string Id;
+        [NonSerialized]
+        public bool IsRead;
+
+        public static implicit operator DiarySaveValue(DiaryValue value) =>
+            value == null ? null : new DiarySaveValue { Uid = value.Uid, IsRead = value.IsRead };
     }
 }

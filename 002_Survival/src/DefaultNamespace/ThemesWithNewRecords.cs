@@ -93,5 +93,9 @@ public class ThemesWithNewRecords
 
 		RecordsChange();
 	}
+
+	public void OpenCategory(string theme) => SetTheme(theme);
+
+	public bool HasRecordWithNewCategory(string theme) => Data.Contains(theme);
 }
 }

@@ -33,6 +33,10 @@ namespace DefaultNamespace.UltraModern {
         }
 
         private void CreateThemes() {
+            _themes = _data.Data.Select(x => x[0].Theme).ToList();
+            _currentPage = 1;
+            _view.CreateThemes(_themes, OnThemeClick);
+            SetThemesWithNewRecords();
             DiarySaveValue savedTheme;
             // This theme is marked finished only from the saved isFinished flag, not from its
             // records.

@@ -31,6 +31,10 @@ namespace Survival.Windows
         /// The game world with no window over it, as the HUD shows it.
         /// </summary>
         Game = Health,
-        Island = Health
+        Island = Health,
+        /// <summary>
+        /// The home screen: the world with its bottom bar.
+        /// </summary>
+        Home
     }
 }

@@ -44,6 +44,18 @@ namespace Things.Models
         public bool IsTwoHand => Use == Things.Enums.ThingUse.TwoHands;
 
         /// <summary>
+        /// The item's picture (its small icon).
+        /// </summary>
+        public UnityEngine.Sprite Sprite => SmallIcon;
+
+        /// <summary>
+        /// The item's id (its uid), and the item itself as its container's object.
+        /// </summary>
+        public string GetId() => _uid;
+
+        public Item GetObject() => this;
+
+        /// <summary>
         /// An unlocked item; the "noPlaceProcesses" item is unlocked while no process slot is free.
         /// </summary>
         public bool Unlock;

@@ -104,6 +104,11 @@ namespace Things.Models
         public Item GetThing(string uid) => Get(uid);
 
         /// <summary>
+        /// The items by uid.
+        /// </summary>
+        public Dictionary<string, Item> Things => System.Linq.Enumerable.ToDictionary(_list.FindAll(x => x != null), x => x.Uid.Value);
+
+        /// <summary>
         /// The item of that uid (the container it is kept in doesn't change which).
         /// </summary>
         public Item GetBy(string uid, string container = null) => GetOrNull(uid);

@@ -100,5 +100,22 @@ namespace Acme.Gui.Signals
         /// Back from the window of that view (the top one).
         /// </summary>
         public void Invoke(UnityEngine.GameObject view) => Dispatch();
+
+        /// <summary>
+        /// The back signal's name, as a signal button sends it, with the window it goes back from.
+        /// </summary>
+        public const string Event = "OnBack";
+
+        public class Data
+        {
+            public readonly Abstractions.AbstractWindowManager Window;
+
+            public Data(Abstractions.AbstractWindowManager window) => Window = window;
+        }
+
+        /// <summary>
+        /// A window's close button: the window closes.
+        /// </summary>
+        public static void OnClose(Abstractions.AbstractWindowManager window) => window.Hide();
     }
 }

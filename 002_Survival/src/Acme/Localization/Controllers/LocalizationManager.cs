@@ -192,5 +192,10 @@ namespace Acme.Localization.Controllers
         public string Get(string key, int value) => Format(key, value);
 
         public LocalizationManager Controller => this;
+
+        /// <summary>
+        /// A parameter's text (a text the game keeps by a fixed key).
+        /// </summary>
+        public string GetParameter(string key) => GetText(key);
     }
 }

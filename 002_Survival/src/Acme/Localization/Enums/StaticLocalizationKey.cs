@@ -5,6 +5,7 @@ namespace Acme.Localization.Enums
     /// </summary>
     public static class StaticLocalizationKey
     {
+        public const string DiaryTheme = "DiaryTheme";
         public const string PageNumber = "PageNumber";
     }
 }

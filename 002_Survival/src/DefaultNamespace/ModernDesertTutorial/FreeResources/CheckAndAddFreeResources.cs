@@ -54,7 +54,7 @@ namespace DefaultNamespace.ModernDesertTutorial.FreeResources
         {
             foreach (var item in free)
             {
-                Put(item.Name,item.Quantity);
+                Put(item.Uid,item.Count);
             }
         }
 
