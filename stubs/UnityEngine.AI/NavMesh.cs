@@ -41,6 +41,7 @@ namespace UnityEngine.AI
     {
         public int areaMask { get; set; } = NavMesh.AllAreas;
         public Vector3 destination { get; set; }
+        public float speed { get; set; } = 3.5f;
         public bool SetDestination(Vector3 target) { destination = target; return true; }
     }
 }

@@ -44,6 +44,10 @@ namespace UnityEngine
         public void SetFloat(int id, float value) { _parameters[id] = value; }
         public float GetFloat(string name) { return GetFloat(StringToHash(name)); }
         public float GetFloat(int id) { return Get<float>(id); }
+        public void SetInteger(string name, int value) { SetInteger(StringToHash(name), value); }
+        public void SetInteger(int id, int value) { _parameters[id] = value; }
+        public int GetInteger(string name) { return GetInteger(StringToHash(name)); }
+        public int GetInteger(int id) { return Get<int>(id); }
         /// <summary>A trigger stays set until reset (there are no transitions to use it up).</summary>
         public void SetTrigger(string name) { SetTrigger(StringToHash(name)); }
         public void SetTrigger(int id) { _parameters[id] = true; }

@@ -90,6 +90,7 @@ namespace UnityEngine
         public void StopAllCoroutines() { foreach (var c in Coroutines.ToArray()) c.Stop(); }
 
         public void Invoke(string methodName, float time) { EngineLoop.After(time, () => EngineLoop.Send(this, methodName)); }
+        public void InvokeRepeating(string methodName, float time, float repeatRate) { EngineLoop.Repeat(this, methodName, time, repeatRate); }
         public void CancelInvoke() { EngineLoop.CancelInvoke(this, null); }
         public void CancelInvoke(string methodName) { EngineLoop.CancelInvoke(this, methodName); }
     }

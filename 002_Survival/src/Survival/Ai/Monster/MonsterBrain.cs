@@ -88,6 +88,7 @@ namespace Survival.Ai.Monster
 
     public void SetSpeed(float speed)
     {
+      _moversComposite.Speed = speed;
     }
 
     public void Climb(bool state, float direction)

@@ -99,9 +99,12 @@ namespace Survival.Ai.Spider
             Alive = false;                                                                 
         }
 
+        /// <summary>
+        /// The mover started or stopped: the animator's state follows (1 crawling, 0 still).
+        /// </summary>
         public void CheckMoveActity()
         {
- 
+            _gameObject.GetComponent<Animator>().SetInteger(_stateAnimator, _inMove ? 1 : 0);
         }
 
         public void SetSpeed(float speed)

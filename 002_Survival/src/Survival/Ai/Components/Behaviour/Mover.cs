@@ -33,6 +33,9 @@ namespace Survival.Ai.Components.Behaviour
 
         public void Initialize(object controller, float speed)
         {
+            _controller = (IMoveController)controller;
+            _locator = controller as ILocatorController;
+            _speed = speed;
         }
 
         public Vector3 Point
@@ -57,14 +60,44 @@ namespace Survival.Ai.Components.Behaviour
 
         private void LateUpdate()
         {
+            if (_pause || _controller == null)
+                return;
+            Move();
         }
 
         protected void Awake()
         {
+            _character = GetComponent<CharacterController>();
+            _point = _lastPosition = transform.position;
+            if (_waterAvoidanceOn)
+                _waterAvoidance = new Checkers.WaterAvoidance(_playerOutRaft, gameObject);
         }
 
+        /// <summary>
+        /// Walks toward Point on the ground (gravity pulls it down each frame) and tells the
+        /// controller when it starts or stops.
+        /// </summary>
         private void Move()
         {
+            var direction = _point - transform.position;
+            direction.y = 0f;
+            var speed = CalculateSpeed();
+            var inMove = speed > 0f && direction.magnitude > _minDistance
+                && (_waterAvoidance == null || _waterAvoidance.Check());
+            var motion = Vector3.down * (GRAVITY * Time.deltaTime);
+            if (inMove)
+            {
+                motion += direction.normalized * Mathf.Min(speed * Time.deltaTime, direction.magnitude - _minDistance);
+                transform.rotation = Quaternion.LookRotation(direction);
+            }
+
+            _lastPosition = transform.position;
+            _character.Move(motion);
+            if (inMove == _inMove)
+                return;
+            SetMotion(inMove);
+            _controller.InMove = inMove;
+            _controller.CheckMoveActity();
         }
 
         private float CalculateSpeed()

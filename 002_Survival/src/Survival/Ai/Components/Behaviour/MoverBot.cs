@@ -27,6 +27,8 @@ namespace Survival.Ai.Components.Behaviour
 
         public void Initialize(object controller, float speed)
         {
+            _controller = (IMoveController)controller;
+            _speed = speed;
         }
 
         public Vector3 Point
@@ -51,18 +53,41 @@ namespace Survival.Ai.Components.Behaviour
         
         private void LateUpdate()
         {
+            if (_pause || _controller == null)
+                return;
+            Move();
         }
 
         protected void Awake()
         {
+            _character = GetComponent<NavMeshAgent>();
+            _point = _lastPosition = transform.position;
         }
 
+        /// <summary>
+        /// Walks on while farther than MinDistance from Point, and waits at a ladder the player is
+        /// on; tells the controller when it starts or stops.
+        /// </summary>
         private void Move()
         {
+            var inMove = Vector3.Distance(transform.position, _point) > _minDistance
+                && (_botLadder == null || !_botLadder._isPlayer);
+            if (inMove)
+                Moving();
+            else
+                _character.SetDestination(transform.position);
+            _lastPosition = transform.position;
+            if (inMove == _inMove)
+                return;
+            SetMotion(inMove);
+            _controller.InMove = inMove;
+            _controller.CheckMoveActity();
         }
 
         private void Moving()
         {
+            _character.speed = CalculateSpeed();
+            _character.SetDestination(_point);
         }
 
         private void SetMotion(bool inMove)
@@ -83,6 +108,12 @@ namespace Survival.Ai.Components.Behaviour
         /// </summary>
         private void OnTriggerStay(Collider other)
         {
+            var ladder = other.GetComponent<LadderForBot>();
+            if (ladder == null || _controller == null)
+                return;
+            // On a ladder it climbs toward Point's height, unless the player is on it.
+            _botLadder = ladder;
+            _controller.Climb(!ladder._isPlayer, Mathf.Sign(_point.y - transform.position.y));
         }
     }
 }

@@ -53,14 +53,47 @@ namespace Survival.Ai.Components.Behaviour
 
         public void Initialize(object controller, float speed)
         {
+            _controller = (IMoveController)controller;
+            _locator = controller as ILocatorController;
+            _digController = controller as IDigController;
+            _speed = speed;
         }
 
         private void LateUpdate()
         {
+            if (_isPause || _controller == null)
+                return;
+            Move();
         }
 
+        /// <summary>
+        /// Walks toward Point on the ground; a monster that walked no farther than the stuck
+        /// distance since the last frame digs in.
+        /// </summary>
         private void Move()
         {
+            _distance = Vector3.Distance(transform.position, _lastPosition);
+            if (_isInMove && _distance <= _stuckDeltaDistance)
+                _digController?.DigIn();
+
+            var direction = _point - transform.position;
+            direction.y = 0f;
+            var speed = CalculateSpeed();
+            var inMove = speed > 0f && direction.magnitude > _minDistance;
+            var motion = Vector3.down * (Mover.GRAVITY * Time.deltaTime);
+            if (inMove)
+            {
+                motion += direction.normalized * Mathf.Min(speed * Time.deltaTime, direction.magnitude - _minDistance);
+                transform.rotation = Quaternion.LookRotation(direction);
+            }
+
+            _lastPosition = transform.position;
+            _character.Move(motion);
+            if (inMove == _isInMove)
+                return;
+            SetMotion(inMove);
+            _controller.InMove = inMove;
+            _controller.CheckMoveActity();
         }
 
         private float CalculateSpeed()
@@ -72,6 +105,8 @@ namespace Survival.Ai.Components.Behaviour
 
         protected void Awake()
         {
+            _character = GetComponent<CharacterController>();
+            _point = _lastPosition = transform.position;
         }
 
         private void SetMotion(bool inMove)

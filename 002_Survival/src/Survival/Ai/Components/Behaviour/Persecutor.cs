@@ -21,22 +21,37 @@ namespace Survival.Ai.Components.Behaviour
 
         public void Initialize(Interfaces.INavigatorController controller, float reaction)
         {
+            _controller = controller;
+            _reaction = reaction;
         }
 
         private void Start()
         {
+            _sqrStopDistance = _stopDistance * _stopDistance;
+            _player = GameObject.FindGameObjectWithTag("Player")?.transform;
         }
         
+        /// <summary>
+        /// The first refresh comes after the reaction time.
+        /// </summary>
         private void OnEnable()
         {
+            InvokeRepeating(nameof(Run), _reaction, _timeInterval);
         }
 
         private void OnDisable()
         {
+            CancelInvoke(nameof(Run));
         }
 
+        /// <summary>
+        /// Sends the navigator to where the player is now, unless the player is already near.
+        /// </summary>
         private void Run()
         {
+            if (_controller == null || _player == null || CheckDistance())
+                return;
+            _controller.Point = _player.position;
         }
 
         public bool Active { set => enabled = value; }

@@ -28,20 +28,34 @@ namespace Survival.Ai.Components.Behaviour
             _locatorController = locatorController;
         }
 
+        /// <summary>
+        /// An active bot goes its own way; an idle one keeps by the player.
+        /// </summary>
         public void SetBotAsActive(bool active)
         {
+            enabled = !active;
         }
         
         private void OnEnable()
         {
+            InvokeRepeating(nameof(Locate), 0f, _timeInterval);
         }
 
         private void OnDisable()
         {
+            CancelInvoke(nameof(Locate));
         }
 
+        /// <summary>
+        /// Turns the controller to the player whenever the player has moved since the last look.
+        /// </summary>
         private void Locate()
         {
+            var player = GameObject.FindGameObjectWithTag("Player");
+            if (_locatorController == null || player == null || player.transform.position == _target)
+                return;
+            _target = player.transform.position;
+            _locatorController.SetNewTarget(player.transform);
         }
     }
 }

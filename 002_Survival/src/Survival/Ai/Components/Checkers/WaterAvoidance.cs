@@ -28,5 +28,15 @@ namespace Survival.Ai.Components.Checkers
 
 		[FieldOffset(Offset = "0x20")]
 		private bool _playerSwiming;
+
+		/// <summary>
+		/// Follows the player's swimming (the player out of the raft) for the object it hides.
+		/// </summary>
+		public WaterAvoidance(PlayerOutRaft playerOutRaft, GameObject gameObject)
+		{
+			this._playerOutRaft = playerOutRaft;
+			this._gameObject = gameObject;
+			this._playerOutRaft.Listen(this.SetPlayerSwiming);
+		}
 	}
 }
