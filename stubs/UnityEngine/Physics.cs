@@ -64,8 +64,8 @@ namespace UnityEngine
 
     public static class Physics
     {
-        const int DefaultRaycastLayers = ~(1 << 2);
-        const int AllLayers = ~0;
+        public const int DefaultRaycastLayers = ~(1 << 2);
+        public const int AllLayers = ~0;
 
         static IEnumerable<Collider> Colliders(int layerMask)
         {

@@ -30,24 +30,43 @@ namespace DamageSystem
 
         public virtual void OnDamage()
         {
+            PlaySound(_getDamageSound);
         }
 
+        /// <summary>
+        /// A death cry, then the body waits with a marker to be picked up.
+        /// </summary>
         public void OnDie()
         {
+            PlayRandom(_dieSounds);
+            CreateMarkerForPickUp();
         }
 
-        public Transform ViewDamage => null;
+        public Transform ViewDamage => _marker;
 
         private void PlayRandom(AudioClip[] clips)
         {
+            if (clips == null || clips.Length == 0)
+                return;
+            PlaySound(clips[Random.Range(0, clips.Length)]);
         }
 
         private void PlaySound(AudioClip clip)
         {
+            if (clip == null)
+                return;
+            if (_audio == null)
+                _audio = GetComponent<AudioSource>() ?? gameObject.AddComponent<AudioSource>();
+            _audio.PlayOneShot(clip);
         }
 
+        /// <summary>
+        /// The player took what the body held.
+        /// </summary>
         protected void PickUp()
         {
+            _onPickupDropContainer.Fire();
+            OnPickup();
         }
 
         /// <summary>
@@ -55,6 +74,7 @@ namespace DamageSystem
         /// </summary>
         public void SetModel(EnemyModel model)
         {
+            _model = model;
         }
 
         /// <summary>
@@ -62,10 +82,15 @@ namespace DamageSystem
         /// </summary>
         public virtual void CreateMarkerForPickUp()
         {
+            _sceneMarkerSystem.RegisterMarker(ViewDamage != null ? ViewDamage : transform, Markers.WinkSystem.MarkerType.FrontWink, transform.position, false);
         }
 
+        /// <summary>
+        /// The picked body goes.
+        /// </summary>
         public virtual void OnPickup()
         {
+            Destroy(gameObject);
         }
     }
 }

@@ -27,14 +27,20 @@ namespace DamageSystem.ModernHealthBars
         /// </summary>
         public void ShowEnemy(EnemyModel model, float currentHp)
         {
+            var hp = model.MaxHP > 0 ? Mathf.Clamp01(currentHp / model.MaxHP) : 0f;
+            ShowBar(true);
+            _view.Set(_localization.GetText(model.NameKey), hp);
+            _view.ShowSecondLine(model.Uid, hp);
         }
 
         public void SetPosition(Vector3 newPos)
         {
+            _view.SetPosition(newPos);
         }
 
         public void SetScale(float scale)
         {
+            _view.transform.localScale = Vector3.one * scale;
         }
 
         /// <summary>
@@ -43,10 +49,17 @@ namespace DamageSystem.ModernHealthBars
         /// </summary>
         private void ShowBar(bool isShow)
         {
+            if (_view.IsShown == isShow)
+                return;
+            if (isShow)
+                _view.Show();
+            else
+                _view.Hide();
         }
 
         public void Hide()
         {
+            ShowBar(false);
         }
     }
 }

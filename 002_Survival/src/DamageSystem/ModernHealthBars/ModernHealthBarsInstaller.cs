@@ -13,6 +13,7 @@ namespace DamageSystem.ModernHealthBars
         /// </summary>
         public override void InstallBindings()
         {
+            Container.Bind<ModernHealthBarView>().FromComponentInNewPrefab(UnityEngine.Resources.Load<ModernHealthBarView>("ModernHealthBar")).AsSingle();
             Container.BindInterfacesAndSelfTo<ModernHealthBarManager>().AsSingle();
             Container.BindInterfacesAndSelfTo<ModernHealthBarEnemyChecker>().AsSingle();
         }

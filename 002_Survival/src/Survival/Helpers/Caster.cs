@@ -9,9 +9,9 @@ namespace Survival.Helpers
 {
     public partial class Caster
     {
-        private readonly Camera _camera;
+        private readonly Camera _camera = Camera.main;
 
-        private Vector3 _screenCenter;
+        private Vector3 _screenCenter = new Vector3(Screen.width / 2f, Screen.height / 2f);
 
         /// <summary>
         /// Returns null when nothing is hit or the hit object lacks a T.

@@ -33,15 +33,25 @@ namespace Survival.Ai.Enemy
         /// <summary> Прогнать после смерти. </summary>
         public virtual void OnDie()
         {
+            StopRestoreHP();
+            base.OnDie();
         }
 
         /// <summary> Создать маркер для врага. </summary>
         public virtual void CreateEnemyMarker(bool pulse)
         {
+            _markerForEnemy = new Marker
+            {
+                Uid = "enemy" + gameObject.GetInstanceID(),
+                Position = transform.position,
+                IsPulse = pulse
+            };
         }
 
         public void DestroyEnemyMarker()
         {
+            this.DestroyMarker(_markerForEnemy);
+            _markerForEnemy = null;
         }
 
         /// <summary>
@@ -93,8 +103,17 @@ namespace Survival.Ai.Enemy
             }
         }
 
+        /// <summary>
+        /// Plays the death by its trigger; after the delay the body is done with (its marker goes,
+        /// then endAnimation).
+        /// </summary>
         public void StartDieAnimation(string uid, float delay, Action endAnimation = null)
         {
+            _dieAnimation = endAnimation;
+            _idDie = gameObject.GetInstanceID();
+            if (TryGetComponent<Animator>(out var animator))
+                animator.SetTrigger(uid);
+            Other.DelayExtensions.DelayMethod(this, delay, () => OnEndDieAnimation(_idDie));
         }
 
         private void Start()
