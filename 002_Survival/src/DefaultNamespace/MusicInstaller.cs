@@ -14,6 +14,7 @@ namespace DefaultNamespace
 		/// </summary>
 		public override void InstallBindings()
 		{
+			Container.Bind<Music>().FromInstance(_music).AsSingle();
 		}
 	}
 }

@@ -9,24 +9,46 @@ namespace FX
 	[CreateAssetMenu]
 	public class FxDatabase : ScriptableObject
 	{
+		/// <summary>
+		/// One of the uid's clips, or null for an unknown uid or one without clips.
+		/// </summary>
 		public AudioClip GetRandomAudio(string uid)
 		{
-			return null;
+			GetRandomData(uid, out var clip, out _);
+			return clip;
 		}
 
 		public ParticleSystem GetRandomParticle(string uid)
 		{
-			return null;
+			GetRandomData(uid, out _, out var particle);
+			return particle;
 		}
 
 		public void GetRandomData(string uid, out AudioClip clip, out ParticleSystem particle)
 		{
 			clip = null;
 			particle = null;
+			if (_fxDataMini == null)
+				InitializeFxDataMini();
+			if (uid == null || !_fxDataMini.TryGetValue(uid, out var data))
+				return;
+			if (data.Clips != null && data.Clips.Length > 0)
+				clip = data.Clips[UnityEngine.Random.Range(0, data.Clips.Length)];
+			if (data.Particles != null && data.Particles.Length > 0)
+				particle = data.Particles[UnityEngine.Random.Range(0, data.Particles.Length)];
 		}
 
+		/// <summary>
+		/// The serialized entries by uid (the first of a uid that stands twice).
+		/// </summary>
 		private void InitializeFxDataMini()
 		{
+			_fxDataMini = new Dictionary<string, FxDataMini>();
+			foreach (var data in _fxData ?? new FxData[0])
+			{
+				if (data.Uid != null && !_fxDataMini.ContainsKey(data.Uid))
+					_fxDataMini[data.Uid] = new FxDataMini { Clips = data.Clips, Particles = data.Particles };
+			}
 		}
 
 		[SerializeField]

@@ -8,14 +8,27 @@ namespace FX
 		[Inject]
 		private void Initialize(Data data)
 		{
+			_data = data;
 		}
 
 		private void Start()
 		{
+			if (_data != null)
+				Spawn(_data);
 		}
 
+		/// <summary>
+		/// Puts the effect at its start and plays its clip.
+		/// </summary>
 		private void Spawn(Data data)
 		{
+			_data = data;
+			transform.position = data.StartPosition;
+			transform.rotation = data.StartRotation;
+			if (_audio == null || data.Clip == null)
+				return;
+			_audio.clip = data.Clip;
+			_audio.Play();
 		}
 
 		[SerializeField]
@@ -40,6 +53,7 @@ namespace FX
 			/// </summary>
 			protected override void Reinitialize(Data data, FxEntity entity)
 			{
+				entity.Spawn(data);
 			}
 		}
 	}

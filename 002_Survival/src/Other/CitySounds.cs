@@ -14,8 +14,16 @@ namespace Other
         
         [SerializeField] private AudioSource _cityAudioSource;
 
+        /// <summary>
+        /// The city's sound stops while the game is paused.
+        /// </summary>
         private void Start()
         {
+            _onPause.Listen(pause =>
+            {
+                if (pause) _cityAudioSource.Pause();
+                else _cityAudioSource.UnPause();
+            });
         }
     }
 }

@@ -1,4 +1,5 @@
 using DefaultNamespace.Noise.Helper;
+using DG.Tweening;
 using UnityEngine;
 using UnityEngine.Events;
 
@@ -47,10 +48,12 @@ namespace Other
 
 		private void ShowLock()
 		{
+			_lockTop.DORotate(_angleLockRotate, _timeLockRotate);
 		}
 
 		private void OnEndAnimation()
 		{
+			_isShowLine = false;
 		}
 		
 	}

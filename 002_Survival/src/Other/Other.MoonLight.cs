@@ -19,14 +19,23 @@ namespace Other
 
 		private void Awake()
 		{
+			_light = GetComponent<UnityEngine.Light>();
+			_lightIntensity = _light.intensity;
 		}
 
 		protected override void IsDayOnUpdate(Other.Enums.DayState state)
 		{
+			_stateUp = state;
 		}
 
+		/// <summary>
+		/// The moon rises to its full light at night and fades by day, over a second.
+		/// </summary>
 		private void Update()
 		{
+			var target = _stateUp == Other.Enums.DayState.Night ? _maxLight : 0f;
+			_lightIntensity = Mathf.MoveTowards(_lightIntensity, target, _maxLight * Time.deltaTime);
+			_light.intensity = _lightIntensity;
 		}
 	}
 }

@@ -15,10 +15,18 @@ namespace Other
 
 		private void Awake()
 		{
+			_player = FindObjectOfType<Movement>();
 		}
 
+		/// <summary>
+		/// The arrow over the log shows while the player is within the visible distance.
+		/// </summary>
 		private void Update()
 		{
+			if (_player == null)
+				return;
+			_distance = UnityEngine.Vector3.Distance(_player.transform.position, transform.position);
+			_arrow.SetActive(_distance < VISIBLE_DISTANCE);
 		}
 	}
 }

@@ -14,10 +14,12 @@ namespace Other
 
 		private void Awake()
 		{
+			ShowArrow(false);
 		}
 
 		public void ShowArrow(bool show)
 		{
+			_arrow.SetActive(show);
 		}
 	}
 }

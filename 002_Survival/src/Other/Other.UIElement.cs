@@ -26,10 +26,27 @@ namespace Other
 
 		public void SetHighlight()
 		{
+			Set(HighlightSprite, HighlightColor);
 		}
 
 		public void SetDefault()
 		{
+			Set(DefaultSprite, DefaultColor);
+		}
+
+		/// <summary>
+		/// The image takes the sprite, and the colour (image and text) when UseColor is on.
+		/// </summary>
+		private void Set(Sprite sprite, Color color)
+		{
+			if (Sprite != null)
+				Sprite.sprite = sprite;
+			if (!UseColor)
+				return;
+			if (Sprite != null)
+				Sprite.color = color;
+			if (Text != null)
+				Text.color = color;
 		}
 	}
 }

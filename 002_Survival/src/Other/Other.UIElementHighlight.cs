@@ -10,10 +10,14 @@ namespace Other
 
 		public void SetHighlight()
 		{
+			foreach (var element in Elements)
+				element.SetHighlight();
 		}
 
 		public void SetDefault()
 		{
+			foreach (var element in Elements)
+				element.SetDefault();
 		}
 	}
 }

@@ -14,20 +14,34 @@ namespace Other
 
 		public Coroutine StartRoutine(IEnumerator routine)
 		{
-			return null;
+			if (_list == null)
+				_list = new List<Coroutine>();
+			var coroutine = StartCoroutine(routine);
+			_list.Add(coroutine);
+			return coroutine;
 		}
 
 		public void StopRoutine(Coroutine routine)
 		{
+			StopCoroutine(routine);
+			_list?.Remove(routine);
 		}
 
 		public void StopAllRoutine()
 		{
+			if (_list == null)
+				return;
+			foreach (var routine in _list)
+				StopCoroutine(routine);
+			_list.Clear();
 		}
 
+		/// <summary>
+		/// A routine that waits one frame.
+		/// </summary>
 		public IEnumerator Do()
 		{
-			return null;
+			yield return null;
 		}
 	}
 }

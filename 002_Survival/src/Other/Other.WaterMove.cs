@@ -10,10 +10,13 @@ namespace Other
 
 		public void Move(Vector3 to, float time)
 		{
+			_water.transform.DOKill();
+			_water.transform.DOMove(to, time);
 		}
 
 		public void Stop()
 		{
+			_water.transform.DOKill();
 		}
 	}
 }

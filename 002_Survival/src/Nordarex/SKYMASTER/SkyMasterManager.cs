@@ -13,6 +13,27 @@ namespace Nordarex.SKYMASTER
 		// Token: 0x06003CD8 RID: 15576 RVA: 0x00F5FE90 File Offset: 0x00F5FE90
 		private void LateUpdate()
 		{
+			// The sun and the weather that isn't placed locally go with the hero; the sky's materials
+			// are drawn around the camera.
+			if (Hero != null)
+			{
+				if (SunFollowHero && SunSystem != null)
+					SunSystem.transform.position = Hero.position;
+				var above = Hero.position + Vector3.up * RainDistAboveHero;
+				if (Rain_Mild != null && !Mild_rain_local)
+					Rain_Mild.transform.position = above;
+				if (Rain_Heavy != null && !Heavy_rain_local)
+					Rain_Heavy.transform.position = above;
+				if (SnowStorm_OBJ != null && !Snow_local)
+					SnowStorm_OBJ.transform.position = above;
+			}
+			if (Cam_tranform == null && Camera.main != null)
+				Cam_tranform = Camera.main.transform;
+			if (Cam_tranform != null)
+			{
+				Assign_Material_Props(skyMat, Cam_tranform.position);
+				Assign_Material_PropsS(skyboxMat, Cam_tranform.position);
+			}
 		}
 
 		// Token: 0x06003CD9 RID: 15577 RVA: 0x00F628B0 File Offset: 0x00F628B0
@@ -38,16 +59,61 @@ namespace Nordarex.SKYMASTER
 		// Token: 0x06003CDB RID: 15579 RVA: 0x00F87388 File Offset: 0x00F87388
 		private void OnApplicationQuit()
 		{
+			// The snow laid on the shared materials doesn't stay on them after the game.
+			if (!string.IsNullOrEmpty(SnowCoverageVariable))
+			{
+				if (SnowMat != null)
+					SnowMat.SetFloat(SnowCoverageVariable, 0f);
+				if (SnowMatTerrain != null)
+					SnowMatTerrain.SetFloat(SnowCoverageVariable, 0f);
+			}
 		}
 
+		/// <summary>
+		/// The skybox's material: the scattering of the sky dome plus the sun's tint and the
+		/// season's coloration.
+		/// </summary>
 		// Token: 0x06003CDC RID: 15580 RVA: 0x00F86FD0 File Offset: 0x00F86FD0
 		private void Assign_Material_PropsS(Material mat, Vector3 CameraTransform)
 		{
+			if (mat == null)
+				return;
+			Assign_Material_Props(mat, CameraTransform);
+			mat.SetColor("_TintColor", m_TintColor);
+			mat.SetFloat("_Coloration", m_Coloration);
+			mat.SetFloat("_HorizonYAdj", HorizonY);
+			mat.SetColor("_GroundColor", GroundColor);
 		}
 
+		/// <summary>
+		/// The atmospheric scattering's values of a sky material, seen from the camera, with the
+		/// light coming from the sun.
+		/// </summary>
 		// Token: 0x06003CDD RID: 15581 RVA: 0x00F86610 File Offset: 0x00F86610
 		private void Assign_Material_Props(Material mat, Vector3 CameraTransform)
 		{
+			if (mat == null)
+				return;
+			m_fInnerRadius = 0.1f * WorldScale;
+			m_fOuterRadius = m_fInnerRadius * OuterRadiusScaleOverInner;
+			var invWaveLength = new Vector4(1f / Mathf.Pow(m_fWaveLength.x, 4f), 1f / Mathf.Pow(m_fWaveLength.y, 4f), 1f / Mathf.Pow(m_fWaveLength.z, 4f), 1f);
+			var scale = 1f / (m_fOuterRadius - m_fInnerRadius);
+			mat.SetVector("_v3CameraPos", CameraTransform);
+			mat.SetVector("_v3LightDir", SunObj != null ? -SunObj.transform.forward : Vector3.up);
+			mat.SetVector("_v3InvWavelength", invWaveLength);
+			mat.SetFloat("_fOuterRadius", m_fOuterRadius);
+			mat.SetFloat("_fInnerRadius", m_fInnerRadius);
+			mat.SetFloat("_fKrESun", m_Kr * m_ESun);
+			mat.SetFloat("_fKmESun", m_Km * m_ESun);
+			mat.SetFloat("_fKr4PI", m_Kr * 4f * Mathf.PI);
+			mat.SetFloat("_fKm4PI", m_Km * 4f * Mathf.PI);
+			mat.SetFloat("_fScale", scale);
+			mat.SetFloat("_fScaleDepth", m_fRayleighScaleDepth);
+			mat.SetFloat("_fScaleOverScaleDepth", m_fRayleighScaleDepth != 0f ? scale / m_fRayleighScaleDepth : 0f);
+			mat.SetFloat("_fExposure", m_fExposure);
+			mat.SetFloat("_G", m_g);
+			mat.SetFloat("_G2", m_g * m_g);
+			mat.SetFloat("_Samples", m_fSamples);
 		}
 
 		// Token: 0x06003CDE RID: 15582 RVA: 0x00F875EC File Offset: 0x00F875EC

@@ -186,8 +186,15 @@ namespace Survival.Ai.EnemyShark
             }
         }
 
+        /// <summary>
+        /// Fires the animation's trigger on the shark's animator; endAnimation runs once it is set.
+        /// </summary>
         public void StartAnimation(string uid, Action endAnimation = null)
         {
+            if (_animator == null)
+                _animator = GetComponentInChildren<Animator>();
+            _animator.SetTrigger(uid);
+            endAnimation?.Invoke();
         }
 
         public void StartAnimation(int index, Action endAnimation = null) => StartAnimation(index.ToString(), endAnimation);
@@ -608,8 +615,16 @@ namespace Survival.Ai.EnemyShark
             _isPause = false;
         }
 
+        /// <summary>
+        /// Swims straight to the point, arriving in the given time.
+        /// </summary>
         public void Move(Vector3 point, float time)
         {
+            _patrol = false;
+            _path = null;
+            _currentNode = 0;
+            _target = point;
+            _speed = time > 0f ? Vector3.Distance(transform.position, point) / time : _speed;
         }
 
         private void OnEndAnimation()

@@ -52,9 +52,20 @@ namespace DefaultNamespace.Survival.Ai.Enemy
         {
         }
 
+        /// <summary>
+        /// The construction nearest to the attacker, or null when there is none.
+        /// </summary>
         public ConstructionInstance GetNearObject()
         {
-            return null;
+            ConstructionInstance near = null;
+            foreach (var construction in FindObjectsOfType<ConstructionInstance>())
+            {
+                if (near == null || (construction.transform.position - transform.position).sqrMagnitude
+                    < (near.transform.position - transform.position).sqrMagnitude)
+                    near = construction;
+            }
+
+            return near;
         }
 
         public void StartTimerForNextAttack()
@@ -81,6 +92,7 @@ namespace DefaultNamespace.Survival.Ai.Enemy
 
         public void StartAnimation(int index, Action endAnimation = null)
         {
+            StartAnimation(index.ToString(), endAnimation);
         }
 
 
@@ -94,6 +106,10 @@ namespace DefaultNamespace.Survival.Ai.Enemy
 
         protected void PlaySound(AudioClip clip)
         {
+            if (_audio == null)
+                _audio = GetComponent<AudioSource>();
+            if (_audio != null && clip != null)
+                _audio.PlayOneShot(clip);
         }
     }
 }
