@@ -10,8 +10,8 @@ namespace Installers
 		[SerializeField] private Survival.Hints.Hints _hints;
 
 		/// <summary>
-		/// The splash scene needs no signals, windows, managers or other bindings, so every install
-		/// step is left empty.
+		/// The splash scene needs no signals, windows or managers; its other binding is the hints
+		/// of the loading screen.
 		/// </summary>
 		protected override void InstallSignals()
 		{
@@ -25,8 +25,12 @@ namespace Installers
 		{
 		}
 
+		/// <summary>
+		/// The loading screen's hints.
+		/// </summary>
 		protected override void InstallOthers()
 		{
+			Container.Bind<Survival.Hints.Hints>().FromInstance(_hints).AsSingle();
 		}
 
 		/// <summary>

@@ -49,27 +49,46 @@ namespace Survival.Hints
 
     private void Awake()
     {
+      Load();
+      DoShowNext();
     }
 
+    /// <summary>
+    /// Shows the current hint in the language the texts are in now; with no hint the panel hides.
+    /// </summary>
     private void SetLanguage()
     {
+      var hint = _isRandom ? _hints.GetRandom() : _hints.Get(_index);
+      _hintPanel.SetActive(hint != null);
+      if (hint != null)
+        _hint.text = _localization.GetText(hint);
     }
 
     private void DoShowNext()
     {
+      StartCoroutine(ShowNext());
     }
 
+    /// <summary>
+    /// Once the texts are loaded (the next frame), shows the hint this start has and moves the
+    /// saved place on, so the next start shows the next hint.
+    /// </summary>
     private IEnumerator ShowNext()
     {
-      return default(IEnumerator);
+      yield return null;
+      SetLanguage();
+      _index++;
+      Save();
     }
 
     private void Save()
     {
+      _dataService.SetValue(HINT_SHOW, _index);
     }
 
     private void Load()
     {
+      _index = _dataService.Get(HINT_SHOW, 0);
     }
   }
 }
