@@ -27,17 +27,18 @@ namespace Start
             [FirstScene] = new[] { "Installers.SplashInstaller" },
             // The map scene: MapInstaller's MapStarter opens the main screen, whose Play loads "GameScene".
             ["Scene"] = new[] { "Installers.MapSettings", "Installers.MapInstaller" },
-            // The game world: the survival installers with the feature installers whose classes the world's
+            // The game world: the survival installers (settings, bindings, prefabs) with the feature installers whose classes the world's
             // managers and views inject (descriptions, stories, alerts, compass, health bars, location,
             // enemies, quests, inventory, interactables, music, skills, environment, free coins, pushes, building,
             // noise, skins, downloads, dublons, offers, the shop and rewards) and the global map's window.
-            ["GameScene"] = new[] { "Installers.SurvivalSettingsInstaller", "Installers.SurvivalInstaller",
+            ["GameScene"] = new[] { "Installers.SurvivalSettingsInstaller", "Installers.SurvivalInstaller", "Installers.PrefabsInstaller",
                 "InteractableDescription.Installer.DescriptionInstaller", "Stories.Installers.StoriesInstaller",
                 "DefaultNamespace.AlertsInstaller", "DefaultNamespace.Compass.CompassInstaller",
                 "DamageSystem.ModernHealthBars.ModernHealthBarsInstaller", "DefaultNamespace.LocationInstaller",
                 "Survival.Ai.Targets.EnemyTargetsInstaller",
                 "DefaultNamespace.IndependentEnemies.IndependentEnemyInstaller",
                 "DefaultNamespace.ModernQuestsSystem.ModernQuestsInstaller", "Things.Installers.InventoryInstaller",
+                "DefaultNamespace.ModernDialogs.ModernDialogsInstaller", "Markers.HudMarkerInstaller",
                 "InteractableInterface.FlyingFinger.FlyingFingerInstaller",
                 "InteractableInterface.Installer.InteractableInterfaceInstaller",
                 "InteractableTutorial.Installer.InteractableTutorialInstaller", "DefaultNamespace.MusicInstaller",
@@ -56,6 +57,7 @@ namespace Start
                 "RateUs.RateUsInstaller",
                 "InteractableDescription.NewDescriptions.NewDescriptionsInstaller",
                 "Dialogs.Installers.DialogInstaller",
+                "Survival.Controllers.Processes.ProcessesInstaller",
             },
         };
 

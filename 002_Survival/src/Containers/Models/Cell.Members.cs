@@ -141,6 +141,14 @@ namespace Containers.Models
         public static explicit operator Item(Cell cell) => cell?._thing;
 
         /// <summary>
+        /// In a station's cell: the resource inside what grows (a frozen plant), and the icons of
+        /// the two items an idle cell takes.
+        /// </summary>
+        public string InnerResource;
+        public string Item1;
+        public string Item2;
+
+        /// <summary>
         /// How many of its thing the cell still asks for (a lock's cell holds the thing it asks
         /// for, as many as are still needed).
         /// </summary>

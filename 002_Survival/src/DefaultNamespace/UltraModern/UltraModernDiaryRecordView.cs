@@ -26,7 +26,7 @@ namespace DefaultNamespace.UltraModern
 
         public float GetTextSize()
         {
-            return default;
+            return _mainTxt.preferredHeight;
         }
         
         /// <summary>

@@ -10,5 +10,16 @@ namespace Survival.Models
 	{
 		public string Key;
 		public long Value;
+
+		public long GetValue() => Value;
+
+		public LongEntry()
+		{
+		}
+
+		public LongEntry(long value)
+		{
+			Value = value;
+		}
 	}
 }

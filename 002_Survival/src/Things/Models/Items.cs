@@ -77,6 +77,13 @@ namespace Things.Models
         }
 
         /// <summary>
+        /// The items a prize gives apart from the others (null when the database has none).
+        /// </summary>
+        public Item Dublons => GetOrNull("dublon");
+
+        public Item RandomBox => GetOrNull("random_box");
+
+        /// <summary>
         /// The recipes, one for each thing they make (the first recipe of a thing stands for it).
         /// </summary>
         public List<Recipe> GetUnique() =>
@@ -86,5 +93,10 @@ namespace Things.Models
         /// The items of a kind (its number).
         /// </summary>
         public List<Item> GetByType(int type) => _list.FindAll(x => x != null && (int)x.Kind == type);
+
+        /// <summary>
+        /// The item of that uid (the container it is kept in doesn't change which).
+        /// </summary>
+        public Item GetBy(string uid, string container = null) => GetOrNull(uid);
     }
 }
