@@ -86,6 +86,22 @@ namespace Game.Tests.Push
         }
 
         [Fact]
+        public void TheDailyReminderGoesOutADayOnInPrimeTime()
+        {
+            var (manager, _, notifications) = Build();
+
+            manager.SendPushOnceDay();
+
+            var push = Assert.Single(notifications.Sent);
+            // Tomorrow, at this hour when it is one of prime time's, else at its first hour (the delay is given in whole seconds).
+            var now = System.DateTime.Now;
+            var at = now.AddSeconds(push.Delay + 30);
+            Assert.Equal(now.Date.AddDays(1), at.Date);
+            Assert.Equal(now.Hour > 9 && now.Hour < 19 ? now.Hour : 10, at.Hour);
+            Assert.Equal("Your camp misses you", push.Message);
+        }
+
+        [Fact]
         public void RepeatsShareTheIdAndFollowEachOtherByTheRepeatDelay()
         {
             var (_, controller, notifications) = Build();

@@ -60,7 +60,7 @@ namespace DropContainers.Models
                 List<Survival.Models.ItemEntry> enterItems, int attempts, int playerLevel)
             {
                 var result = new List<Survival.Models.ItemEntry>();
-                var items = enterItems.FindAll(x => x.MinPlayerLevel <= playerLevel);
+                var items = GetItemsAfterSkillImplement(enterItems.FindAll(x => x.MinPlayerLevel <= playerLevel));
                 for (var i = 0; i < attempts && items.Count > 0; i++)
                 {
                     var index = GetItemIndexForAdd(items, items.Sum(x => x.Chance));
@@ -112,7 +112,13 @@ namespace DropContainers.Models
             private List<Survival.Models.ItemEntry> GetItemsAfterSkillImplement(
                 List<Survival.Models.ItemEntry> items)
             {
-                return null;
+                var total = items.Sum(x => x.Chance);
+                return items.Select(x => new Survival.Models.ItemEntry
+                {
+                    Name = x.Name, Chance = GetNewChance(x, x.Chance, total), Min = x.Min, Max = x.Max,
+                    IsSpecial = x.IsSpecial, Kind = x.Kind, Group = x.Group, MinPlayerLevel = x.MinPlayerLevel,
+                    MinDurability = x.MinDurability, MaxDurability = x.MaxDurability
+                }).ToList();
             }
 
             /// <summary>
@@ -120,12 +126,22 @@ namespace DropContainers.Models
             /// </summary>
             private float GetNewChance(Survival.Models.ItemEntry item, float currentChance, float total)
             {
-                return 0;
+                if (total <= 0)
+                    return currentChance;
+                return MultiplyForSkills(item, currentChance / total * 100f) * total / 100f;
             }
 
+            /// <summary>
+            /// Food comes more often with the food chance skill, special things with the unique
+            /// chance skill (a 20 percent skill makes 10 percent 12).
+            /// </summary>
             private float MultiplyForSkills(Survival.Models.ItemEntry item, float currentPercent)
             {
-                return 0;
+                if (item.Kind == Things.Enums.ThingClass.Food || item.Group == Things.Enums.ThingGroup.Food)
+                    currentPercent *= SkillEffectsManager.GetSkillEffectCoefFromDictionary(SkillEffectType.ChanceFood);
+                if (item.IsSpecial)
+                    currentPercent *= SkillEffectsManager.GetSkillEffectCoefFromDictionary(SkillEffectType.UniChance);
+                return currentPercent;
             }
         }
     }

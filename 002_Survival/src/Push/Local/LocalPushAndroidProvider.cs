@@ -127,8 +127,17 @@ namespace Push.Local
             }
         }
 
+        /// <summary>
+        /// Goes out at the next time the clock shows that hour (today, or tomorrow once it has
+        /// passed).
+        /// </summary>
         public void SendPushInHour(LocalPushIDs id, string title, string message, int hour)
         {
+            var now = System.DateTime.Now;
+            var at = now.Date.AddHours(hour);
+            if (at <= now)
+                at = at.AddDays(1);
+            SendPush(id, title, message, (long)(at - now).TotalSeconds);
         }
 
         public void CancelPush(LocalPushIDs id)
@@ -167,6 +176,8 @@ namespace Push.Local
 
         public void CancelAllPush()
         {
+            foreach (LocalPushIDs id in System.Enum.GetValues(typeof(LocalPushIDs)))
+                CancelPush(id);
         }
     }
 }

@@ -57,8 +57,18 @@ namespace Push.Local
             _controller.SendPushInHour(id, string.Empty, text, hour);
         }
 
+        /// <summary>
+        /// One reminder a day from now, moved to the start of the next day's prime time when that
+        /// moment falls outside it.
+        /// </summary>
         public void SendPushOnceDay()
         {
+            const long day = 24 * 60 * 60;
+            var now = System.DateTime.Now;
+            var at = now.AddSeconds(day);
+            if (!CheckPrimeTime(day))
+                at = at.Date.AddHours(_settings.MinHour + 1);
+            CreateRandomPush((int)LocalPushIDs.First, (long)(at - now).TotalSeconds);
         }
 
         public void CancelPush(int id)
@@ -71,9 +81,13 @@ namespace Push.Local
             _controller.CancelAllPush();
         }
 
+        /// <summary>
+        /// Whether the push, delay seconds from now on the device's clock, lands in prime time.
+        /// </summary>
         private bool CheckPrimeTime(long delay)
         {
-            return true;
+            var hour = System.DateTime.Now.AddSeconds(delay).Hour;
+            return hour > _settings.MinHour && hour < _settings.MaxHour;
         }
 
         /// <summary>

@@ -74,6 +74,7 @@ namespace Survival.Map
 
         public void ActiveZoomButton(bool active)
         {
+            _zoomOutButton.gameObject.SetActive(active);
         }
     }
 }
