@@ -1,15 +1,16 @@
+using Acme.Gui.Signals;
 using Containers.Controllers;
 using Survival.Controllers;
 using Survival.Drag.PlayerBackpacks;
 using Survival.Drawers;
-using Acme.Gui.Signals;
 using Zenject;
 
 namespace Survival.Activities
 {
     /// <summary>
-    /// The player's tools and weapons: the arms that draw them, the weapons that hit and shoot, and
-    /// the eating of food, all working on the player's belt.
+    /// The player's tools and weapons: the arms that draw them, the weapons that hit and shoot, the
+    /// eating of food, baits and fishing, all working on the player's belt; the photo mode, the
+    /// player's 3D model in its equipment, and the player's body as enemies see it.
     /// </summary>
     public class ActivitiesInstaller : MonoInstaller
     {
