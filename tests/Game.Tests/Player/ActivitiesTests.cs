@@ -1,6 +1,9 @@
 using System.Collections.Generic;
 using System.Reflection;
 using DamageSystem;
+using DefaultNamespace;
+using DefaultNamespace.Data;
+using NewBuild.GameDesignerData;
 using Game.Tests.Inventory;
 using Survival.Activities;
 using Survival.Ai.Enemy;
@@ -19,9 +22,9 @@ namespace Game.Tests.Player
     public class ActivitiesTests
     {
         // A spear that hits for 10 within 5 metres; a fish that fills 20 hunger.
-        const string Things = "{\"_list\":[{\"_uid\":\"spear\",\"StackSize\":1},{\"_uid\":\"pistol\",\"StackSize\":1},{\"_uid\":\"worm\",\"StackSize\":10},{\"_uid\":\"rod\",\"StackSize\":1,\"Use\":\"FishingRod\"},{\"_uid\":\"fish\",\"StackSize\":10,\"OnConsume\":{\"Hunger\":20,\"Health\":5}}]}";
+        const string Things = "{\"_list\":[{\"_uid\":\"spear\",\"StackSize\":1},{\"_uid\":\"pistol\",\"StackSize\":1},{\"_uid\":\"worm\",\"StackSize\":10},{\"_uid\":\"rod\",\"StackSize\":1,\"Use\":\"FishingRod\"},{\"_uid\":\"axe\",\"StackSize\":1},{\"_uid\":\"chest\",\"StackSize\":1},{\"_uid\":\"fish\",\"StackSize\":10,\"OnConsume\":{\"Hunger\":20,\"Health\":5}}]}";
         const string Weapons = "{\"_weapons\":[{\"Uid\":\"spear\",\"Range\":5,\"_minDamage\":10,\"_maxDamage\":10}," +
-            "{\"Uid\":\"pistol\",\"Type\":1,\"Range\":30,\"_minDamage\":25,\"_maxDamage\":25}]}";
+            "{\"Uid\":\"pistol\",\"Type\":1,\"Range\":30,\"_minDamage\":25,\"_maxDamage\":25},{\"Uid\":\"axe\",\"Range\":5,\"_minDamage\":5,\"_maxDamage\":5}]}";
 
         private readonly DiContainer _container = AddItemsTests.World();
         private readonly List<(GameObject, float)> _dealt = new List<(GameObject, float)>();
@@ -29,6 +32,7 @@ namespace Game.Tests.Player
         public ActivitiesTests()
         {
             JsonUtility.FromJsonOverwrite(Things, InventoryTests.Database());
+            JsonUtility.FromJsonOverwrite(Things, _container.Resolve<Items>());
             JsonUtility.FromJsonOverwrite(Weapons, _container.Resolve<WeaponModels>());
             _container.Resolve<PlayerDoesDamage>().Listen((target, damage) => _dealt.Add((target, damage)));
         }
@@ -122,6 +126,44 @@ namespace Game.Tests.Player
             Assert.Equal(2, _container.Resolve<PlayerBackpacksManager>().GetLargeBackpack().Count("fish"));
             Assert.Equal("fish", fishing.GetRewardFish());
             Assert.False(drawer.IsFishing);
+        }
+
+        [Fact]
+        public void AnAxeSwungAtABuildingWrecksItAndGivesTheBuildingBack()
+        {
+            _container.Resolve<NewBuildSettings>().MaxDistanceForBuild = 100;
+            _container.Resolve<NewConstructions>().Constructions.Add(new NewConstructionsValue
+                { Uid = "chest", Type = NewConstructionTypes.Ordinary, Size = new Vector3(2f, 2f, 2f), nodeSize = 15f });
+            var ground = new GameObject("Ground");
+            ground.transform.position = new Vector3(0f, -0.5f, 0f);
+            ground.AddComponent<BoxCollider>().size = new Vector3(100f, 1f, 100f);
+            Camera.main.transform.position = new Vector3(10f, 20f, 10f);
+            Camera.main.transform.eulerAngles = new Vector3(90f, 0f, 0f);
+            var preview = _container.Resolve<INewBuildPreview>();
+            preview.Show("chest", false);
+            var build = _container.Resolve<INewBuild>();
+            build.Build(preview.GetPreview());
+            preview.Hide();
+            try
+            {
+                // The chest's health and body, and the player before it.
+                var chest = Assert.Single(build.GetAllBuildings()).Object;
+                chest.AddComponent<Health>();
+                new GameObject("Body").AddComponent<BoxCollider>().transform.SetParent(chest.transform, false);
+                Camera.main.transform.position = chest.transform.position + new Vector3(0f, 0.5f, -3f);
+                Camera.main.transform.eulerAngles = Vector3.zero;
+                var belt = _container.Resolve<PlayerBackpacksManager>().GetBelt();
+                belt.Put("axe");
+
+                _container.Resolve<Axe>().Act(belt.Cells[0]);
+
+                Assert.Equal(1, _container.Resolve<PlayerBackpacksManager>().GetLargeBackpack().Count("chest"));
+                Assert.Empty(_dealt);
+            }
+            finally
+            {
+                NewCache.AllNewBuilds.Clear();
+            }
         }
 
         [Fact]

@@ -11,8 +11,7 @@ using UnityEngine;
 namespace Survival.Activities
 {
     /// <summary>
-    /// Weapon subtype for axe swings at buildings and objects; Act, DestroyBuildings, DropCount and
-    /// OnDefence are empty here.
+    /// Weapon subtype for axe swings at enemies and buildings.
     /// </summary>
     public class Axe : Weapon
     {
@@ -25,7 +24,7 @@ namespace Survival.Activities
         private int _timerId;
 
         /// <summary>
-        /// _buildUid and _hitCount are declared but not read or written in the members shown.
+        /// The building hit last and the hits it took.
         /// </summary>
         private string _buildUid;
 
@@ -53,32 +52,66 @@ namespace Survival.Activities
             base.Act(cell);
         }
 
+        /// <summary>
+        /// A swing at an enemy hurts it; one at a building the player built takes its health, and
+        /// the hit that wrecks it gives the building back as its item.
+        /// </summary>
+        protected override void Hit(Item item)
+        {
+            base.Hit(item);
+            if (_target != null && !IsWeapon())
+                DestroyBuildings();
+        }
+
         private void DestroyBuildings()
         {
+            var building = GetParentObject(_target.transform);
+            if (building == null)
+                return;
+
+            var id = building.gameObject.GetInstanceID();
+            if (!_building.IsCanDestroy(id))
+                return;
+
+            _buildUid = _building.Get(id).Value.Uid;
+            _hitCount++;
+            if (_building.Hit(id) != BuildingHitResult.Destroy)
+                return;
+
+            DropCount(_buildUid);
+            _hitCount = 0;
         }
 
         private void DropCount(string uid)
         {
+            var item = _itemsDB.Get(uid);
+            if (item != null)
+                _addItem.Dispatch(item);
         }
 
         /// <summary>
-        /// Always returns null as shown, so callers get no parent transform.
+        /// The building the hit part belongs to: itself or the first of its parents the build knows;
+        /// none when it is no building.
         /// </summary>
         private Transform GetParentObject(Transform child)
         {
+            for (var part = child; part != null; part = part.parent)
+                if (_building.Get(part.gameObject.GetInstanceID()) != null)
+                    return part;
             return null;
         }
 
         /// <summary>
-        /// Always false here.
+        /// The swing met an enemy.
         /// </summary>
         private bool IsWeapon()
         {
-            return false;
+            return _target.GetComponent<Survival.Ai.Enemy.Interfaces.IEnemyManager>() != null;
         }
 
         private void OnDefence(bool attacked)
         {
+            _defence = attacked;
         }
     }
 }

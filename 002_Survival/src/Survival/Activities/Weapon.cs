@@ -165,13 +165,13 @@ namespace Survival.Activities {
 
         /// <summary>
         /// The object that holds the enemy's manager: the hit part itself or one of its parents
-        /// (the topmost when none does).
+        /// (the hit part when none does).
         /// </summary>
         protected Transform FindInParentMain(Transform transform) {
             var main = transform;
             while (main.GetComponent<Survival.Ai.Enemy.Interfaces.IEnemyManager>() == null && main.parent != null)
                 main = main.parent;
-            return main.GetComponent<Survival.Ai.Enemy.Interfaces.IEnemyManager>() != null ? main : transform.root;
+            return main.GetComponent<Survival.Ai.Enemy.Interfaces.IEnemyManager>() != null ? main : transform;
         }
 
         private void CheckHeadShot() {
