@@ -17,9 +17,8 @@ namespace Game.Tests.Hud
             var host = new Host();
             host.Load("GameScene");
             var container = host.Context.Container;
+            // The game opens on the HUD, which attaches the alerts and listens to them.
             var alerts = container.Resolve<AlertsManager>();
-            alerts.Attach(new GameObject("hud").transform);
-            alerts.Listen();
             var border = new GameObject("border").AddComponent<WorldBorderAlertTrigger>();
             container.Inject(border);
             var enter = typeof(WorldBorderAlertTrigger).GetMethod("OnTriggerEnter", BindingFlags.Instance | BindingFlags.NonPublic);
