@@ -27,5 +27,10 @@ namespace Survival.Signals
         /// Where the characteristics that close things stand.
         /// </summary>
         public CharacteristicsClosing CharacteristicsClosing { get; } = new CharacteristicsClosing();
+
+        /// <summary>
+        /// Starts the effect of the change (its name with ".on"), with the value as its coefficient.
+        /// </summary>
+        public void Summ(float value, TypeCharacteristicChange type) => Invoke(type + Survival.Scales.DataBase.EffectsData.ON, value);
     }
 }

@@ -15,6 +15,8 @@ namespace Survival.GlobalMap.MapView {
     using Survival.Islands.IslandDrop;
     using Survival.Islands.ResOnIsland;
     using Survival.Islands.View.Windows.MapWindows;
+    using Survival.Islands.View.Windows.MapWindows.AddEnergy;
+    using Acme.Gui.Signals;
     using UnityEngine;
     using Zenject;
     using Object = UnityEngine.Object;
@@ -102,6 +104,10 @@ namespace Survival.GlobalMap.MapView {
             Container.BindInterfacesAndSelfTo<SwimIslandWindows>().AsSingle();
             // The map generator injects this signal, which no other installer binds (the statistics' are the project's).
             Container.Bind<UpdateInterfaceTree>().AsSingle();
+            Container.BindWindow<AddEnergyManager, AddEnergyView>("Prefabs/UI/Windows/AddEnergy");
+            // Its video, with no ad while offline, opens this popup, whose prize is one of the scene's drop containers'.
+            Container.BindWindow<Survival.Windows.VideoUnavailablePopup, Survival.Views.UIView.UIVideoUnavailablePopup>("Popups/VideoUnavailable");
+            Container.Bind<Survival.Views.HintStatus.HintStatusManager>().AsSingle();
         }
 
         /// <summary>

@@ -39,7 +39,7 @@ namespace Survival.Islands.View.Windows.MapWindows.AddEnergy
             base.Show();
             
             // The energy shown is the player's current Vitality boost value, not a fixed amount.
-            _view.SetMyMoney(_playerManager.Player.Balance.Dublons, _playerManager.Player.Vitality.Boost, ENERGY_COST);
+            _view.SetMyMoney(_playerManager.GetPlayerJson().Dublon, _effectsData.GetOnStart(nameof(TypeCharacteristicChange.Boost))?.Value ?? 0, ENERGY_COST);
         }
         
         public override void Listen()
@@ -51,7 +51,7 @@ namespace Survival.Islands.View.Windows.MapWindows.AddEnergy
         {
             // The player can afford it when the balance is at least the cost. For example, exactly
             // 25 dublons is enough.
-            if(_playerManager.Player.Balance.Dublons >= ENERGY_COST) OnSuccessDublons();
+            if(_playerManager.GetPlayerJson().Dublon >= ENERGY_COST) OnSuccessDublons();
             else _advertise.ShowAdvertisement(onSuccessDublon: () => { }, onFaild: () => { }, onNotAvailable: () => { }, onNotWatched: () => { }, BOOST_SIGNAL);
             
             // Closes right away in both branches, without waiting for the ad result.
@@ -76,7 +76,7 @@ namespace Survival.Islands.View.Windows.MapWindows.AddEnergy
             if (result == Result.Success) OnSuccessVideo(); 
         }
         
-        private void OnSuccessDublons() => _dublonSignals.Minus(ENERGY_COST);
+        private void OnSuccessDublons() => _dublonSignals.RemoveDublons(ENERGY_COST, BOOST_SIGNAL, OnSuccessVideo);
         /// <summary>
         /// A watched ad adds a boost of 1.
         /// </summary>
