@@ -36,5 +36,8 @@ namespace Other
         {
             gameObject.SetActive(false);
         }
+
+        /// <summary>Shows the loading screen.</summary>
+        public void Show() => gameObject.SetActive(true);
     }
 }

@@ -84,5 +84,14 @@ namespace Other
 			
 			_dataService.SetValueById(SAVE_KEY, 1);
 		}
+
+		/// <summary>
+		/// Stops the video where it is; what was to run at its end is left to the caller.
+		/// </summary>
+		public void Skip()
+		{
+			_startPlay = false;
+			_videoPlayer.Stop();
+		}
 	}
 }

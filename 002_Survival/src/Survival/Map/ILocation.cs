@@ -13,5 +13,15 @@ namespace Survival.Map
         /// Takes one flag; what true and false mean is up to each implementation.
         /// </summary>
         void SetState(bool state);
+
+        /// <summary>
+        /// The camera's shot that ends the zoom on this location.
+        /// </summary>
+        Survival.Windows.CameraShot FinalShot { get; }
+
+        /// <summary>
+        /// The location's place on the map, from 0.
+        /// </summary>
+        int Index { get; }
     }
 }

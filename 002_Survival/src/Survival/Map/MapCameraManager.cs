@@ -8,47 +8,22 @@ using UnityEngine.Playables;
 using UnityEngine.Timeline;
 using UnityEngine.UI;
 using Acme.Localization.Controllers;
-using Acme.Localization.ScriptableObject;
-using Acme.Localization.UI;
-using Acme.Localization.ValueObject;
 using DG.Tweening;
 using Acme.Analytics;
 using Acme.Cloud.DataService.Interfaces;
-using Survival.Cheats.Test;
 using Survival.Windows;
 using Zenject;
-using Acme.Remote.Config;
-using Acme.Remote.Config.Interface;
 using Acme.Joys;
 using Survival.Map;
 using Survival.Controllers;
-using Survival.Managers.Pvp;
 using Survival.Signals;
-using Survival.Signals.Sounds;
-using Survival.Windows.Options;
-using ILogger = Acme.WebLogger.ILogger;
 using LoadLevelManager;
-using Survival.Managers.LoadLevel;
-using Survival.Managers.Scenes;
-using Survival.RateUs;
-using Survival.Managers.Notification;
-using Survival.Collections.Achievement;
-using Survival.EviromentRemake.BaseGameMenu;
 using Survival.Ggs;
-using Survival.Managers.Daily;
-using Survival.Managers.Shop;
-using Survival.Data.DataBase;
-using Survival.Units;
-using Survival.Windows.Companions;
-using Survival.Windows.Battle;
 using Survival.Widgets;
 using UnityEngine.SceneManagement;
 using Image = UnityEngine.UI.Image;
 using Pathfinding;
-using Acme.GameCommons;
 using Survival;
-using Survival.Managers.Abilities;
-using Survival.Managers.Hero;
 
 
 namespace Survival.Map
@@ -96,7 +71,7 @@ namespace Survival.Map
                 _loading.Show();
                 // The level loads inside the video's completion callback, so it starts only after
                 // playback ends. Skip then stops the player.
-                _videoPlayer.Play(() =>
+                _videoPlayer.ShowVideo(() =>
                 {
                     LoadGameLevel();
                     _videoPlayer.Skip();
@@ -114,7 +89,7 @@ namespace Survival.Map
         void LoadGameLevel()
         {
             IsPlaying = false;
-            _view.Open();
+            _view.Attach();
             _dummy.LoadGameLevel();
             // The timeline is picked by casting the shot to an int, so the order of CameraShot
             // values must match the order of _timeLines.
@@ -197,6 +172,22 @@ namespace Survival.Map
         public void Detach()
         {
             _view.Detach();
+        }
+
+        /// <summary>
+        /// The map's keys in the player prefs (kept through EPlayerPrefs in UnityEngine.PlayerPrefs).
+        /// </summary>
+        private static class PlayerPrefs
+        {
+            /// <summary>
+            /// The loading's format: 0 plays the video before the level.
+            /// </summary>
+            public const string Loading = "map.loading";
+
+            /// <summary>
+            /// The last location zoomed in on, from 1 (0: none yet).
+            /// </summary>
+            public const string LastLocation = "map.last.location";
         }
     }
 }

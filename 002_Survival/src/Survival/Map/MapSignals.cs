@@ -19,6 +19,12 @@ namespace Survival.Map
         /// </summary>
         public class ZoomOut : Signal
         {
+            /// <summary>
+            /// How the zoom-out button shows now: with its red point while zoomed in, off on the map.
+            /// </summary>
+            public ZoomType Type { get; private set; }
+
+            public void Send(ZoomType type) => Type = type;
         }
 
         /// <summary>

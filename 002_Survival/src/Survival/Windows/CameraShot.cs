@@ -6,6 +6,10 @@ namespace Survival.Windows
     public enum CameraShot
     {
         Far,
-        Close
+        Close,
+        /// <summary>
+        /// The whole map.
+        /// </summary>
+        Map
     }
 }

@@ -94,7 +94,7 @@ namespace Survival.Islands.View.Windows.View
 
         private bool TutorDone()
         {
-            bool isTutorDone  = _player.Player.VariableStateTable.CheckVariableBool(VariablesNames.TutorialWick);
+            bool isTutorDone  = _tutorialDone.Value;
             return isTutorDone;
         }
 
@@ -146,10 +146,10 @@ namespace Survival.Islands.View.Windows.View
         /// </summary>
         public void Listen(Action onClose)
         {
-            _coinsAcc.Onclick += OnCoins;
-            _freeAcc.Onclick += OnFree;
-            _goIsland.Onclick += OnFree;
-            _videoAcc.Onclick += OnVideo;
+            _coinsAcc.onClick += OnCoins;
+            _freeAcc.onClick += OnFree;
+            _goIsland.onClick += OnFree;
+            _videoAcc.onClick += OnVideo;
             _onClose += onClose;
         }
 
@@ -164,7 +164,7 @@ namespace Survival.Islands.View.Windows.View
                 _timeSwim = 10;
                 return;
             }
-            _player.SavePlayer();
+            _player.Save();
             UpdateTree();
 
             // Dropping the ad handler keeps a later ad close from running the finish steps a
@@ -181,10 +181,10 @@ namespace Survival.Islands.View.Windows.View
         {
             // Coins are taken only when the balance covers the full cost; otherwise a prompt is
             // shown and nothing changes.
-            if (_dublonsSignals.GetDublons() >= _costAcceleration)
+            if (_player.GetPlayerJson().Dublon >= _costAcceleration)
             {
-                _dublonsSignals.CashOut(_costAcceleration);
-                _player.SavePlayer();
+                _dublonsSignals.RemoveDublons(_costAcceleration, "SwimIsland", null);
+                _player.Save();
                 UpdateTree();
 
                 _advertise.OnClose -= OnComleteVideo;
@@ -213,7 +213,7 @@ namespace Survival.Islands.View.Windows.View
         {
             if (result == Advertising.Enums.Result.Succes)
             {
-                _player.SavePlayer();
+                _player.Save();
                 UpdateTree();
 
                 _advertise.OnClose -= OnComleteVideo;
@@ -252,10 +252,10 @@ namespace Survival.Islands.View.Windows.View
             }
             _onClose = null;
 
-            _coinsAcc.Onclick -= OnCoins;
-            _freeAcc.Onclick -= OnFree;
-            _goIsland.Onclick -= OnFree;
-            _videoAcc.Onclick -= OnVideo;
+            _coinsAcc.onClick -= OnCoins;
+            _freeAcc.onClick -= OnFree;
+            _goIsland.onClick -= OnFree;
+            _videoAcc.onClick -= OnVideo;
 
             _analyticsRaft.OnBeforeClose(_timeSwim);
         }
