@@ -13,5 +13,19 @@ namespace Quests
 
             public QuestEntry GetQuestByName(string name) => Find(x => x.Uid == name);
         }
+
+        /// <summary>
+        /// The station statistics sent so far, by kind, in the order sent.
+        /// </summary>
+        public readonly System.Collections.Generic.Dictionary<StatType, System.Collections.Generic.List<string>> Stats = new System.Collections.Generic.Dictionary<StatType, System.Collections.Generic.List<string>>();
+
+        public void SendStat(StatType type, string value)
+        {
+            if (!Stats.ContainsKey(type))
+                Stats[type] = new System.Collections.Generic.List<string>();
+            Stats[type].Add(value);
+        }
+
+        public void ClearStatsByType(StatType type) => Stats.Remove(type);
     }
 }

@@ -7,5 +7,11 @@ namespace Statistics.Signals
     /// </summary>
     public class StatisticsHappened : Signal<string, int>
     {
+        public const string OPEN_RECIPE = "OpenRecipe";
+
+        /// <summary>
+        /// The event happened once.
+        /// </summary>
+        public void Send(string key) => Send(key, 1);
     }
 }

@@ -7,5 +7,6 @@ namespace Statistics.Signals
     /// </summary>
     public class StatisticsInc : Signal<string>
     {
+        public const string OPEN_RECIPE_LIST = "OpenRecipeList";
     }
 }

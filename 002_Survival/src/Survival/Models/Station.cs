@@ -28,9 +28,19 @@ namespace Survival.Models
 		public void Inject(Things.Models.Items db)
 		{
 			foreach (var recipe in Recipes)
+			{
 				recipe.Inject(db);
+				recipe.StationData = this;
+			}
 			foreach (var upgrade in Upgrades)
 				upgrade.Inject(db);
 		}
+
+		/// <summary>
+		/// Whether its recipes are cooked free in turn (QuestStationsHelper).
+		/// </summary>
+		public bool FreeCooking;
+
+		public System.Collections.Generic.List<StationRecipe> StationRecipes => new System.Collections.Generic.List<StationRecipe>(Recipes);
 	}
 }

@@ -94,5 +94,46 @@ namespace Survival.Models
         /// How many of its (first) result the recipe makes.
         /// </summary>
         public int Count => Result != null && Result.Length > 0 ? Result[0].Amount : 0;
+
+        /// <summary>
+        /// What a free recipe is picked with (QuestStationsHelper): the station holding the recipe (set
+        /// as the station is injected), the player's cooking record, the settings, whether it is open.
+        /// </summary>
+        [NonSerialized] public Station StationData;
+        [NonSerialized] public MainCharacter SurvivalMainCharacter = MainCharacter.Player;
+        [NonSerialized] public Settings SettingsManager = Settings.Game;
+        public OpenState OpenCondition = new OpenState();
+
+        public Item Item => Result != null && Result.Length > 0 ? Result[0].Item : null;
+
+        [Serializable]
+        public class OpenState
+        {
+            public bool Open;
+        }
+
+        public class MainCharacter
+        {
+            public static readonly MainCharacter Player = new MainCharacter();
+            public readonly Record CharacterData = new Record();
+
+            public class Record
+            {
+                public readonly System.Collections.Generic.List<string> FreeCookRecipes = new System.Collections.Generic.List<string>();
+                public readonly System.Collections.Generic.List<string> ExplodedItemsInThisLocation = new System.Collections.Generic.List<string>();
+                public readonly ClosePoints CloseStationRecipePoint = new ClosePoints();
+            }
+
+            public class ClosePoints
+            {
+                public readonly System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<string>> CloseReceiptsInStations = new System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<string>>();
+            }
+        }
+
+        public class Settings
+        {
+            public static readonly Settings Game = new Settings();
+            public DefaultNamespace.ExtraSettings ExtraSettings;
+        }
     }
 }
