@@ -40,6 +40,17 @@ namespace Containers.Models
             Index = index;
         }
 
+        /// <summary>
+        /// A station cell producing since the entry's start (0 when idle).
+        /// </summary>
+        public long current;
+
+        public Cell(Survival.Models.LongEntry entry)
+        {
+            current = entry.current;
+            StartProduce = entry.current;
+        }
+
         public Item Item => _thing;
 
         public int Count { get => _quantity; set => _quantity = value; }

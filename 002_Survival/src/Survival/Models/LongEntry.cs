@@ -21,5 +21,11 @@ namespace Survival.Models
 		{
 			Value = value;
 		}
+
+		/// <summary>
+		/// A station cell's entry: when its production started and how long it takes (ms).
+		/// </summary>
+		public long current;
+		public long max;
 	}
 }

@@ -41,6 +41,11 @@ namespace Survival.Models
 		/// </summary>
 		public bool FreeCooking;
 
+		/// <summary>
+		/// The hours the station's production may take at most.
+		/// </summary>
+		public int MaxHours;
+
 		public System.Collections.Generic.List<StationRecipe> StationRecipes => new System.Collections.Generic.List<StationRecipe>(Recipes);
 	}
 }

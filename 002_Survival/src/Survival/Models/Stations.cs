@@ -89,6 +89,12 @@ namespace Survival.Models
             return null;
         }
 
+        public bool TryGet(string uid, out Station station)
+        {
+            station = List?.Find(x => x.Uid == uid);
+            return station != null;
+        }
+
         public StationRecipe GetRecipe(string uid)
         {
             foreach (Station level in List)

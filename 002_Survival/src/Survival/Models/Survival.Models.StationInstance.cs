@@ -271,6 +271,34 @@ namespace Survival.Models
             }
         }
 
+        /// <summary>
+        /// Nothing in its storages.
+        /// </summary>
+        public bool IsEmpty => IsEmptyStorages(StorageInput, StorageOutput) == StoragesStateEnum.Empty;
+
+        /// <summary>
+        /// The time left for its first output cell.
+        /// </summary>
+        public int hours => (int)(GetRemainingTimeInSeconds(0) / 3600);
+        public int minutes => (int)(GetRemainingTimeInSeconds(0) / 60 % 60);
+        public int seconds => (int)(GetRemainingTimeInSeconds(0) % 60);
+
+        /// <summary>
+        /// An entry per output cell (at least five): when its production starts and how long it
+        /// takes (ms); zero while the recipe doesn't run.
+        /// </summary>
+        public LongEntry[] StationCells
+        {
+            get
+            {
+                var cells = new LongEntry[Math.Max(5, GetAmountCells())];
+                var running = Manufacture.RecipeIsActual();
+                for (var i = 0; i < cells.Length; i++)
+                    cells[i] = running && i < GetAmountCells() ? new LongEntry { current = GetTime(i) - Manufacture.Duration * 1000L, max = Manufacture.Duration * 1000L } : new LongEntry();
+                return cells;
+            }
+        }
+
         public class ProcessSummary
         {
             public LongEntry[] Durations;

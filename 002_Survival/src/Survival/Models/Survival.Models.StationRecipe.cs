@@ -104,6 +104,10 @@ namespace Survival.Models
         [NonSerialized] public Settings SettingsManager = Settings.Game;
         public OpenState OpenCondition = new OpenState();
 
+        public int hours => Duration / 3600;
+        public int minutes => Duration / 60 % 60;
+        public int seconds => Duration % 60;
+
         public Item Item => Result != null && Result.Length > 0 ? Result[0].Item : null;
 
         [Serializable]

@@ -18,6 +18,11 @@ namespace DefaultNamespace.Survival.SequenceStation
         List<SequenceStationOrdinarySlotData> GetOrdinaryCells();
         SequenceStationCellState GetMainCellState();
         StationRecipe GetMainCellRecipe();
+
+        /// <summary>
+        /// The main cell as the markers show it.
+        /// </summary>
+        SequenceStationOrdinarySlotData GetMainCell() => new SequenceStationOrdinarySlotData { Recipe = GetMainCellRecipe(), State = GetMainCellState() };
         /// <summary>
         /// Cell methods below take an ordinary cell index rather than a cell object.
         /// </summary>

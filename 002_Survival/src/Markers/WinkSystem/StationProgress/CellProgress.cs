@@ -7,6 +7,25 @@ namespace Markers.WinkSystem.StationProgress
     {
         public bool IsEmpty = false;
         public Cell Cell;
+        public int Count;
+        public int State;
+
+        public CellProgress()
+        {
+        }
+
+        /// <summary>
+        /// A sequence station's cell: its icon, how many it makes and its SequenceStationCellState
+        /// (Disabled and Empty cells are empty, a Waiting one is cooking).
+        /// </summary>
+        public CellProgress(string icon, int count, int state)
+        {
+            Cell = new Cell { ResourceForProduce = icon };
+            Count = count;
+            State = state;
+            IsEmpty = state <= 1;
+            IsProduсe = state == 2;
+        }
 
         public string Icon
         {

@@ -40,5 +40,15 @@ namespace Markers.WinkSystem.StationProgress
                     min = cell.Minutes * 60 + cell.Second;
             return min;
         }
+
+        public void AddOrdinaryCell(CellProgress cell) => AddOrdinaryCells(new[] { cell });
+
+        public void AddOrdinaryCells(CellProgress[] cells)
+        {
+            var all = new CellProgress[(Cells?.Length ?? 0) + cells.Length];
+            Cells?.CopyTo(all, 0);
+            cells.CopyTo(all, all.Length - cells.Length);
+            Cells = all;
+        }
     }
 }

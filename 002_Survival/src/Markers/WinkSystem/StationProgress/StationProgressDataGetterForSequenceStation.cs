@@ -56,14 +56,14 @@ namespace Markers.WinkSystem.StationProgress
 
         private List<int> GetDurations(StationInstance station)
         {
-            Things.Models.Station uStation;
-            bool isOK = _stations.TryGet(station.stationId, out uStation);
+            Station uStation;
+            bool isOK = _stations.TryGet(station.Name, out uStation);
 
             IReadOnlyList<Survival.Models.StationRecipe> recipes = GetRecipes(station);
 
             if (isOK == false || recipes == null)
             {
-                Debug.LogError($"Get recipes fail->{station.stationId}");
+                Debug.LogError($"Get recipes fail->{station.Name}");
                 return null;
             }
 
@@ -96,7 +96,7 @@ namespace Markers.WinkSystem.StationProgress
             if (station.IsEmpty == true)
                 return null;
 
-            return new List<Survival.Models.StationRecipe>(station.recipes);
+            return new List<Survival.Models.StationRecipe>(station.Recipes);
         }
 
         public Cell[] GetCells(StationInstance station)
