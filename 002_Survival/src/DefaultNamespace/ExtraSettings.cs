@@ -125,5 +125,10 @@ namespace DefaultNamespace
         {
             public float Height;
         }
+    
+        /// <summary>
+        /// The stations' state is paused (their panels take no orders).
+        /// </summary>
+        public bool IsStatePaused;
     }
 }

@@ -40,5 +40,18 @@ namespace Dublons.Signals
         /// Takes the price from the player and runs onEnough when the player has it.
         /// </summary>
         public void RemoveDublons(int price, string where, Action onEnough) => SubtractDublons?.Invoke(price, onEnough, null, where);
+
+        /// <summary>
+        /// A station's upgrade: paid by dublons (the price) or sped up by a video (the seconds); the
+        /// dublons window that speeds it up opened; a station's running upgrade dropped.
+        /// </summary>
+        public readonly StationLevelUp StationLevelUpPayByDublons = new StationLevelUp();
+        public readonly StationLevelUp StationLevelUpPayByVideo = new StationLevelUp();
+        public readonly ForToolsOpen OnDublonForToolsOpen = new ForToolsOpen();
+        public readonly StationUpgradeRemove RemoveStationContinueUpgrade = new StationUpgradeRemove();
+
+        public class StationLevelUp : Survival.Signals.Signal<int> { }
+        public class ForToolsOpen : Survival.Signals.Signal<SignalValue> { }
+        public class StationUpgradeRemove : Survival.Signals.Signal<string> { }
     }
 }

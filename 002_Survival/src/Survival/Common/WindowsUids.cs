@@ -5,6 +5,7 @@ namespace Survival.Common
     /// </summary>
     public static class WindowsUids
     {
+        public const string STATION_UPGRADE = "StationUpgrade";
         public const string AdvancedShopMailPanel = "AdvancedShopMailPanelManager";
 
         public const string NewPopUpReward = "RewardCollectorWindowPresenter";

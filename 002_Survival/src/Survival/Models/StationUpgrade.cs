@@ -13,6 +13,14 @@ namespace Survival.Models
         public Ingredient[] Ingredients;
         public List<UpgradeRecipe> Recipes;
 
+        /// <summary>
+        /// Its price in dublons, the price of scheduling it, and its time in seconds.
+        /// </summary>
+        public int CostDublons;
+        public int CostToScheduleTool;
+        public int seconds => Time;
+        public int SecondsInitial => Time;
+
         public void Inject(Items db)
         {
             foreach (var ingredient in Ingredients)

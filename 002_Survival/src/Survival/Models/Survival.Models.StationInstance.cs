@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using Acme.Analytics;
 using Containers;
 using Containers.Models;
@@ -9,6 +10,7 @@ using Spreadsheets.Time;
 using Statistics.Signals;
 using Survival.Controllers.Processes;
 using Survival.Signals;
+using DefaultNamespace.Survival.SequenceStation;
 using Things.Models;
 using UnityEngine;
 using Zenject;
@@ -115,6 +117,7 @@ namespace Survival.Models
             StorageInput.Listen(OnPutItem);
             StorageOutput.Listen(OnPutItem);
             CheckFill();
+            Event.Listen(OnEvent);
         }
 
         private void OnPutItem()
@@ -208,6 +211,7 @@ namespace Survival.Models
 
         private void Execute(int delta)
         {
+            Upgrading(delta);
             var made = Manufacture.Execute(delta);
             _calculateSteps = Manufacture.CalculateSteps();
             if (made > 0)
@@ -297,6 +301,64 @@ namespace Survival.Models
                     cells[i] = running && i < GetAmountCells() ? new LongEntry { current = GetTime(i) - Manufacture.Duration * 1000L, max = Manufacture.Duration * 1000L } : new LongEntry();
                 return cells;
             }
+        }
+
+        /// <summary>
+        /// The station's entries as a list (entries added here, as an upgrade's, stay in it), its
+        /// upgrades, its events by name (the upgrade run: its uid, 1 to have it done at once) and the
+        /// messages of what runs in it.
+        /// </summary>
+        public List<LongEntry> LongEntries => _longEntries ??= new List<LongEntry>(Data);
+        private List<LongEntry> _longEntries;
+
+        public List<StationUpgrade> Upgrade => new List<StationUpgrade>(Upgrades ?? new StationUpgrade[0]);
+
+        public readonly StationEvent Event = new StationEvent();
+
+        public readonly List<string> Messages = new List<string>();
+
+        public class StationEvent : Signal<string, string, int[]>
+        {
+            public void Invoke(string name, string uid, params int[] args) => base.Invoke(name, uid, args);
+        }
+
+        private LongEntry Entry(string key)
+        {
+            var entry = LongEntries.Find(x => x.Key == key);
+            if (entry == null)
+                LongEntries.Add(entry = new LongEntry { Key = key, Value = -1 });
+            return entry;
+        }
+
+        /// <summary>
+        /// The upgrade of the station's level starts: its time counts down as the station runs, or,
+        /// paid for, it is done at once.
+        /// </summary>
+        private void OnEvent(string name, string uid, int[] args)
+        {
+            var level = Entry(StationConstants.Level);
+            var upgrade = Array.Find(Upgrades ?? new StationUpgrade[0], x => x.Level == level.Value);
+            if (name != StationConstants.UpgradeRun || uid != Uid || upgrade == null)
+                return;
+            Entry(StationConstants.TimeToUpgrade).Value = level.Value;
+            Entry(StationConstants.UpgradeTimer).Value = upgrade.seconds;
+            if (!Messages.Contains(name))
+                Messages.Add(name);
+            if (args.Length > 0 && args[0] == 1)
+                Upgrading(upgrade.seconds);
+        }
+
+        private void Upgrading(int seconds)
+        {
+            var level = Entry(StationConstants.Level);
+            var timer = Entry(StationConstants.UpgradeTimer);
+            if (Entry(StationConstants.TimeToUpgrade).Value != level.Value || level.Value < 0)
+                return;
+            timer.Value = Math.Max(0, timer.Value - seconds);
+            if (timer.Value > 0)
+                return;
+            level.Value++;
+            Messages.Remove(StationConstants.UpgradeRun);
         }
 
         public class ProcessSummary

@@ -5,5 +5,12 @@ namespace Survival.StationsUpgrades
     /// </summary>
     public class FreeUpgrade
     {
+        private readonly DefaultNamespace.ExtraSettings _extraSettings;
+
+        /// <summary>
+        /// An upgrade as short as the settings' least time for one runs on its own time, with no
+        /// speed-up offered.
+        /// </summary>
+        public bool CanUseFreeTime(Survival.Models.StationUpgrade upgrade) => upgrade.seconds <= _extraSettings.StationMinSecondForUpgrade;
     }
 }

@@ -284,5 +284,17 @@ namespace Acme.Gui.Controllers
             if (!HasOpen<T>())
                 Open<T>();
         }
+
+        /// <summary>
+        /// A yes/no question: onYes runs on yes; with a clock icon, the seconds stand in its title.
+        /// </summary>
+        public void OpenYesNo(string text, Action onYes) => OpenYesNoWithClockIcon(-1, text, onYes);
+
+        public Survival.Windows.YesNoPopupManager.Data OpenYesNoWithClockIcon(int seconds, string text, Action onYes)
+        {
+            var data = new Survival.Windows.YesNoPopupManager.Data { Description = text, OnYes = onYes, Title = seconds < 0 ? null : Acme.Utils.TimeExtensions.Time(seconds) };
+            Open<Survival.Windows.YesNoPopupManager, Survival.Windows.YesNoPopupManager.Data>(data);
+            return data;
+        }
     }
 }

@@ -1,5 +1,6 @@
 using Acme.Gui.Signals;
 using DefaultNamespace.ProcessesExtended;
+using DefaultNamespace.Survival.SequenceStation.StationUpgradePanel;
 using Observer.Interfaces;
 using Observer.Models;
 using Survival.Controllers.Processes.Windows.NeedMore;
@@ -13,7 +14,7 @@ namespace Survival.Controllers.Processes
     /// <summary>
     /// The game world's stations and processes: the built stations' productions (StationManager, which
     /// the builder hands each built station), the processes they run and their limits, and the
-    /// processes' windows starter, and the popup of the process limit.
+    /// processes' windows starter, and the popup of the process limit, and the station upgrade panel.
     /// </summary>
     public class ProcessesInstaller : MonoInstaller
     {
@@ -31,6 +32,8 @@ namespace Survival.Controllers.Processes
             Container.Bind<ProcessesWindowsStarter>().AsSingle();
             Container.BindInterfacesAndSelfTo<StationManager>().AsSingle();
             Container.BindWindow<NeedMoreProcessesManager2, NeedMoreProcessesView>("Prefabs/UI/Windows/NeedMoreProcesses");
+            Container.Bind<StationUpgradePanelView>().FromComponentInNewPrefab(Resources.Load<StationUpgradePanelView>("Prefabs/UI/Panels/StationUpgrade")).AsSingle();
+            Container.BindInterfacesAndSelfTo<StationUpgradePanelManager>().AsSingle();
         }
     }
 }

@@ -1,18 +1,15 @@
 using System.Linq;
+using _01._Naval_Battle._02._Scripts.Game.Analyticss;
 using Acme.Gui.Controllers;
+using Acme.Gui.Signals;
 using Acme.Utils;
-using Advertising.Behaviors.Advertise;
-using Advertising.Signals;
 using Advertising.Enums;
-using Analytics.Enums;
 using Containers.Controllers;
 using DefaultNamespace.Survival.AdditionalPanel;
 using Dublons.Signals;
 using Spreadsheets.Stepables;
+using Survival.Common;
 using Survival.Models;
-using Survival.ReadyMenu.Controllers;
-using Survival.Stations.Constants;
-using Survival.Stations.Models;
 using Survival.StationsUpgrades;
 using Survival.ViewsUi;
 
@@ -20,7 +17,7 @@ namespace DefaultNamespace.Survival.SequenceStation.StationUpgradePanel
 {
     public class StationUpgradePanelManager : AbstractPanelManager, IStepable
     {
-        public override string Uid => WindowsUid.STATION_UPGRADE;
+        public override string Uid => WindowsUids.STATION_UPGRADE;
 
         private readonly StationUpgradePanelView _view;
         private readonly WindowsController _windows;
@@ -38,6 +35,7 @@ namespace DefaultNamespace.Survival.SequenceStation.StationUpgradePanel
         public void Init(StationInstance instance)
         {
             _instance = instance;
+            _view.SetBlock(instance.Kind);
             RefreshUpgradePanel();
         }
 
@@ -101,8 +99,8 @@ namespace DefaultNamespace.Survival.SequenceStation.StationUpgradePanel
             _windows.OpenYesNo($"{"SpeedUpStationModifyConfirmationQuestion".ToLocal()}\n Level {_level.Value + 1}", 
                 () =>
                 {
-                    _advertiseShow.Show(
-                        (result) => OnVideoSuccess(result, seconds), AnalyticsConstants.SPEED_UP_UPGRADE_STATION_PLACE);
+                    _advertiseShow.Show(AnalyticsConstants.SPEED_UP_UPGRADE_STATION_PLACE,
+                        (result) => OnVideoSuccess(result, seconds));
                     
                     // This dispatch goes out as soon as the ad is requested, before its result is
                     // known; the upgrade itself starts only after a successful view and a second
@@ -125,7 +123,7 @@ namespace DefaultNamespace.Survival.SequenceStation.StationUpgradePanel
             });
         }
         
-        public bool IsPaused => _extraSettings.IsStatePaused;
+        public bool IsPaused => _instance == null || _extraSettings.IsStatePaused;
 
         public virtual void Step()
         {

@@ -32,5 +32,7 @@ namespace _01._Naval_Battle._02._Scripts.Game.Analyticss
         {
             public const string AssetBundleBurned = "asset_bundle_burned";
         }
+
+        public const string SPEED_UP_UPGRADE_STATION_PLACE = "speed_up_upgrade_station";
     }
 }
