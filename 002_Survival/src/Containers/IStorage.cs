@@ -109,5 +109,12 @@ namespace Containers
         /// Puts one of the item in the first free cell.
         /// </summary>
         void Put(Things.Models.Item item) => Cells.FirstOrDefault(c => c.IsEmpty() && c.IsActivated)?.Put(item);
+
+        /// <summary>
+        /// The storage's name (its uid) and how many of its cells are open.
+        /// </summary>
+        string Name => Uid;
+
+        int Count => Unlocked;
     }
 }

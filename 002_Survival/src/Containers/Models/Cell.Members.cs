@@ -179,6 +179,15 @@ namespace Containers.Models
             else
                 Remove(-count);
         }
+
+        public bool HasItem => !IsEmpty();
+
+        /// <summary>
+        /// A cell producing a resource has progress: how far it has come, 0 to 1.
+        /// </summary>
+        public bool HasProgress => !string.IsNullOrEmpty(ResourceForProduce);
+
+        [NonSerialized] public float Progress;
     }
 
     /// <summary>

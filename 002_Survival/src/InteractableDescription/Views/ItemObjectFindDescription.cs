@@ -30,5 +30,10 @@ namespace InteractableDescription.Views
         {
             Index = index;
         }
+
+        public void UnsetDescription()
+        {
+            _text.text = string.Empty;
+        }
     }
 }

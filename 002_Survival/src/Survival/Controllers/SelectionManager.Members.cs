@@ -31,5 +31,18 @@ namespace Survival.Controllers
         /// Uses one of the selected thing.
         /// </summary>
         public void UseTarget() => LookData.UseItem();
+    
+        /// <summary>
+        /// What a put into a container is about: the filters of the open panel decide on it.
+        /// </summary>
+        public class PutFilterData
+        {
+            /// <summary>
+            /// The thing put, the storage it is put into and the cell it comes from.
+            /// </summary>
+            public Things.Models.Item Item;
+            public Containers.IStorage Storage;
+            public int Index;
+        }
     }
 }

@@ -108,5 +108,10 @@ namespace Survival.Controllers
                     _processes.RemoveProcess(instance);
             }
         }
+
+        /// <summary>
+        /// The station whose panel the player opened last.
+        /// </summary>
+        public StationInstance Opened { get; set; }
     }
 }

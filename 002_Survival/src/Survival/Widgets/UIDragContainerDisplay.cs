@@ -299,6 +299,11 @@ namespace Survival.Widgets
 
         public List<AbstractDragCell> GetCells() => Cells;
 
+        /// <summary>
+        /// Where the display's cells are laid.
+        /// </summary>
+        public Transform Container => transform;
+
         public List<T> GetInventory<T>() => Cells.Select(cell => cell.GetComponent<T>()).ToList();
 
         /// <summary>

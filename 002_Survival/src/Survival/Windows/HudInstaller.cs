@@ -1,7 +1,10 @@
 using Acme.Gui.Signals;
+using Containers.Controllers;
+using Survival.Drag.PlayerBackpacks;
 using Survival.Signals;
 using Survival.Views;
 using Survival.Views.Panels;
+using Survival.Views.UIPanels;
 using Survival.Views.UIView;
 using Survival.Windows.Panels;
 using UnityEngine;
@@ -43,6 +46,12 @@ namespace Survival.Windows
             // The new game's question comes in the yes/no popup's view.
             container.BindWindow<YesNoPopupManager, YesNoPopup>("Popups/YesNo");
             container.BindInterfacesAndSelfTo<NewGameManager>().AsSingle();
+
+            // The station panels of the backpack window: the fabric's gives what it made to the player's container.
+            container.Bind<UIFabricPanel>().FromComponentInNewPrefab(Resources.Load<UIFabricPanel>("Prefabs/UI/Panels/Fabric")).AsSingle();
+            container.Bind<StackContainer>().FromMethod(c => c.Container.Resolve<PlayerBackpacksManager>().PlayerContainer)
+                .WhenInjectedInto<FabricManager>();
+            container.BindInterfacesAndSelfTo<FabricManager>().AsSingle();
         }
     }
 }

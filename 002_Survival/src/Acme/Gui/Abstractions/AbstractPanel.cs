@@ -57,5 +57,13 @@ namespace Acme.Gui.Abstractions
         protected virtual void Awake()
         {
         }
+
+        protected virtual void OnEnable()
+        {
+        }
+
+        protected virtual void OnDisable()
+        {
+        }
     }
 }

@@ -50,6 +50,12 @@ namespace Survival.Views.Panels
 		public virtual void ContainerRegister() {}
 
 		/// <summary>
+		/// Registers a storage: its cells come from the panel's cell prefab, laid in its grid.
+		/// </summary>
+		public void ContainerRegister(IStorage storage) =>
+			_containers[storage.Name] = new Container { CellPrefab = _cellInputPrefab, CellsGrid = _gridInput };
+
+		/// <summary>
 		/// Null checks let derived screens leave the speed-up or collect button out of the layout.
 		/// </summary>
 		protected void Listen(Action onCollect, UIDragItem dragItem, Action onSpeedUp)
@@ -65,6 +71,11 @@ namespace Survival.Views.Panels
 			OnEnable();
 		}
 		
+		/// <summary>
+		/// The same, with the speed-up's callback before the drag item.
+		/// </summary>
+		protected void Listen(Action onCollect, Action onSpeedUp, UIDragItem dragItem) => Listen(onCollect, dragItem, onSpeedUp);
+
 		public virtual void OpenCraftWindow(Survival.Models.StationRecipe reciept)
 		{
 		}

@@ -8,6 +8,7 @@ using Zenject;
 using Survival.Weapon.Models;
 using Survival.Windows.Panels.NewStations.Burner;
 using InteractableDescription.Views;
+using InteractableInterface.Interfaces;
 
 namespace Survival.Widgets.UI.Cells_Controllers
 {
@@ -560,6 +561,44 @@ namespace Survival.Widgets.UI.Cells_Controllers
         {
             if (_health != null)
                 _health.gameObject.SetActive(on);
+        }
+
+        /// <summary>
+        /// The border and the overlay a station's cell fills while its production runs.
+        /// </summary>
+        public Image Border;
+        public Image Overlay;
+
+        private IInteractableComponent _description;
+
+        /// <summary>
+        /// Names the cell's interactable by its key, so its description can be found.
+        /// </summary>
+        public void Set(Func<string> key, IInteractableComponent component, UIDragItem dragItem)
+        {
+            _description = component;
+            _description?.SetComponentUid(key());
+        }
+
+        public void UnsetDescription()
+        {
+            _description?.SetComponentUid(null);
+            _description = null;
+        }
+
+        public void SetDragForbidden(bool forbidden)
+        {
+            if (forbidden)
+                _active = false;
+        }
+
+        /// <summary>
+        /// A station's cell: its description, and its click and drag bound to the cell.
+        /// </summary>
+        public void Listen(Func<string> key, IInteractableComponent component, UIDragItem dragItem, Action onClick, Action onDrag)
+        {
+            Set(key, component, dragItem);
+            Listen(onClick, onDrag, dragItem);
         }
     }
 }

@@ -231,5 +231,16 @@ namespace Survival.Windows.Panels.NewStations.Burner
         }
 
         private PointerEventData GetPointerEventData() => new PointerEventData(EventSystem.current) { position = transform.position };
+
+        /// <summary>
+        /// Listens to a cell whose click and drag already know their cell: it takes them at once.
+        /// </summary>
+        protected void Listen(Action onClick, Action onDrag, UIDragItem dragItem)
+        {
+            _onClick = (index, storage) => onClick();
+            _onDrag = (index, storage) => onDrag();
+            _dragItem = dragItem;
+            _active = true;
+        }
     }
 }
