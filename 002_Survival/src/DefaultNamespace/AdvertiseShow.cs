@@ -269,10 +269,10 @@ namespace DefaultNamespace
                 _analyticsRaft.SendVideoWaitingResult(_addAnalyticsData, _placeShowVideo, 3);
                 
                 // A pending ShowVideo request is served first; the counter reset below runs only
-                // on loads that nobody was waiting for.
+                // on loads that nobody was waiting for (a video that already ended left no show to run).
                 if (_isWaitingVideo)
                 {
-                    _videoShow.Invoke();
+                    _videoShow?.Invoke();
                     _isWaitingVideo = false;
                     _waitingVideoTime = 0;
                     return;
@@ -444,5 +444,10 @@ namespace DefaultNamespace
         /// Lets the advertising go (what showed it closed).
         /// </summary>
         public void Free() => IsAdvertiseShowNow = false;
+
+        /// <summary>
+        /// The commands a popup leaves for after its video and for after its purchase.
+        /// </summary>
+        public Action ONClickVideo, ONClickBuy;
     }
 }

@@ -11,6 +11,7 @@ using DefaultNamespace.AdvancedShop.Offers.Things;
 using DefaultNamespace.AdvancedShop.Offers.Things.Data;
 using Acme.Gui.Signals;
 using Installers;
+using Survival.Drag.OpenCellWindow;
 using UnityEngine;
 using Zenject;
 
@@ -35,6 +36,9 @@ namespace DefaultNamespace.AdvancedShop.Offers
 			// The dublon offers' data and window; DublonsInstaller binds the manager that opens it.
 			Container.BindInstance(_offersData).AsCached();
 			Container.BindWindow<DublonOfferWindowManager, DublonOfferWindowView>("Prefabs/UI/Offers/DublonOfferWindow");
+			// The cell's popup: a video (its watches kept) or dublons for the backpack's extension.
+			Container.BindInterfacesAndSelfTo<VideoWatchSaver>().AsSingle();
+			Container.BindWindow<VideoOrDublonsExtendedManager, VideoOrDublonsBaseWindowView>("Prefabs/UI/Offers/VideoOrDublonsWindow");
 		}
 
 		/// <summary>

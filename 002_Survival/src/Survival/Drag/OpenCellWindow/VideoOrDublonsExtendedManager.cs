@@ -52,11 +52,11 @@ namespace Survival.Drag.OpenCellWindow
 			if (_watchSaver != null)
 				_watchSaver.SetWatchedDate("VideoInventory" + _value.Position, () =>
 				{
-					_advertiseShow.Show("VideoInventory" + _value.Position, OnShowVideo);
+					_advertiseShow.RewardedAd("VideoInventory" + _value.Position, OnShowVideo);
 				});
 			else
 			{
-				_advertiseShow.Show("VideoInventory" + _value.Position, OnShowVideo);
+				_advertiseShow.RewardedAd("VideoInventory" + _value.Position, OnShowVideo);
 			}
 		}
 
@@ -68,7 +68,7 @@ namespace Survival.Drag.OpenCellWindow
 			Close(UIWindows.Neolithic_Extended);
 			// Invoking the close button's click runs every listener on it, not just OnClose, so
 			// view-side teardown also happens.
-			_view.CloseButton.onClick.Invoke();
+			_view.CloseButton.OnClick();
 
 			// The pending popup command runs once and is then cleared, so a second finished result
 			// cannot repeat it.
@@ -121,7 +121,7 @@ namespace Survival.Drag.OpenCellWindow
 			DefaultNamespace.AdvertiseShowVideoInventory.ONCommandPopup = null;
 
 			Close(UIWindows.Neolithic_Extended);
-			_view.CloseButton.onClick.Invoke();
+			_view.CloseButton.OnClick();
 
 			// Any previously stored video callback runs once before it is replaced, so a pending
 			// command is not dropped silently.
