@@ -156,4 +156,28 @@ public class UIInventoryPanelExtendable : AbstractPanel
         for (int i = 0; i < inventories.Count; i++)
             inventories[i].Cast(inventories[i].CastedData.ToArray()[i], _inventorySimple.ToArray()[i]);
     }
+
+    /// <summary>
+    /// The next size's offer: its price on the second buy button.
+    /// </summary>
+    public void SetNext(Survival.Drag.PlayerBackpacks.PlayerBackpackSettings next) => _cost.text = next.Cost.ToString();
+
+    public GameObject nextSecond => _buyCells.gameObject;
+
+    public UnityEngine.UI.Text dublonsRed => _cost;
+
+    /// <summary>
+    /// Only the cells holding one of the things take a drop; ResetAvailable lets every cell take one.
+    /// </summary>
+    public void SetAvailableItems(Things.Models.Item[] things)
+    {
+        for (var i = 0; i < (_inventoryStorage?.Length ?? 0); i++)
+            _inventory.SetItemParams(i, System.Array.IndexOf(things, _inventoryStorage.Cells[i].Thing) >= 0);
+    }
+
+    public void ResetAvailable(Things.Models.Item[] things)
+    {
+        for (var i = 0; i < (_inventoryStorage?.Length ?? 0); i++)
+            _inventory.SetItemParams(i, true);
+    }
 }

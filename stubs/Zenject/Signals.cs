@@ -119,6 +119,8 @@ namespace Zenject
         public static SignalBus Instance { get { return _instance ?? (_instance = new SignalBus(new DiContainer())); } }
 
         public void Fire<TSignal>() { Fire(typeof(TSignal), New(typeof(TSignal)), true); }
+        /// <summary>A new signal of the type, to hand on.</summary>
+        public static TSignal Get<TSignal>() { return (TSignal)New(typeof(TSignal)); }
         public void Fire<TSignal>(TSignal signal) { Fire(typeof(TSignal), signal, true); }
         /// <summary>Fires the signal if it is declared; answers whether it was.</summary>
         public bool TryFire<TSignal>(TSignal signal) { return Fire(typeof(TSignal), signal, false); }

@@ -116,5 +116,15 @@ namespace Containers
         string Name => Uid;
 
         int Count => Unlocked;
+
+        /// <summary>
+        /// The cells the storage of that uid has among its own.
+        /// </summary>
+        Cell[] GetCells(string uid) => Cells.Where(c => c.Uid == uid).ToArray();
+
+        /// <summary>
+        /// Throws away what the cell holds.
+        /// </summary>
+        void Remove(Cell cell) => cell.Clear();
     }
 }

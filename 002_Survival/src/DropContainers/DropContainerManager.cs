@@ -76,5 +76,12 @@ namespace DropContainers
             Containers[container.Uid] = container;
             return component;
         }
+
+        private readonly Containers.Controllers.ContainersFactory _containersFactory;
+
+        /// <summary>
+        /// Writes the containers, the drop containers' with them.
+        /// </summary>
+        public void Save() => _containersFactory.Saver.SaveFull();
     }
 }

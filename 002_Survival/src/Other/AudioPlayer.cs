@@ -79,5 +79,10 @@ namespace Other
         {
             _source.mute = !on;
         }
+
+        /// <summary>
+        /// The sound of a thing consumed.
+        /// </summary>
+        public const string UseConsummable = "UseConsummable";
     }
 }

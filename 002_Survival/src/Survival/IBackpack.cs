@@ -8,5 +8,14 @@ namespace Survival
     /// </summary>
     public interface IBackpack : IPanel
     {
+        /// <summary>
+        /// The name the backpack window opens the panel by (its uid).
+        /// </summary>
+        string Name => Uid;
+
+        /// <summary>
+        /// The backpack window opens the panel: it listens.
+        /// </summary>
+        void Open() => Listen();
     }
 }

@@ -50,6 +50,11 @@ namespace Dublons.Signals
         public readonly ForToolsOpen OnDublonForToolsOpen = new ForToolsOpen();
         public readonly StationUpgradeRemove RemoveStationContinueUpgrade = new StationUpgradeRemove();
 
+        /// <summary>
+        /// What the dublons are being spent on (DublonItem).
+        /// </summary>
+        public string CurrentItem;
+
         public class StationLevelUp : Survival.Signals.Signal<int> { }
         public class ForToolsOpen : Survival.Signals.Signal<SignalValue> { }
         public class StationUpgradeRemove : Survival.Signals.Signal<string> { }

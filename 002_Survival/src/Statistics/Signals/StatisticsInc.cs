@@ -8,5 +8,14 @@ namespace Statistics.Signals
     public class StatisticsInc : Signal<string>
     {
         public const string OPEN_RECIPE_LIST = "OpenRecipeList";
+
+        /// <summary>
+        /// Adds count to the statistic of that type and uid.
+        /// </summary>
+        public void Dispatch(StatisticsType type, int count, string uid)
+        {
+            for (var i = 0; i < count; i++)
+                Invoke($"{type}.{uid}");
+        }
     }
 }

@@ -44,5 +44,28 @@ namespace Survival.Controllers
             public Containers.IStorage Storage;
             public int Index;
         }
+
+        /// <summary>
+        /// What the player selected: its thing, the storage and the cell it is in; usable while it
+        /// holds a thing; the kind of container it is in.
+        /// </summary>
+        public readonly Selection selected = new Selection();
+
+        public bool isUsable => selected.item != null;
+
+        public EContainerType containerType;
+
+        public enum EContainerType
+        {
+            None,
+            Container
+        }
+
+        public class Selection
+        {
+            public Things.Models.Item item;
+            public Containers.IStorage storage;
+            public Containers.Models.Cell cell;
+        }
     }
 }

@@ -103,5 +103,10 @@ namespace Survival.Helpers
         {
             _time = _dataService.GetLong(NEXT_ADV_TIME_KEY);
         }
+
+        /// <summary>
+        /// The backpack's interstitial is loaded again for its next showing.
+        /// </summary>
+        public void ReloadAds() => PreloadInBackpack();
     }
 }

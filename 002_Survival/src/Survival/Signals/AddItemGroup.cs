@@ -32,6 +32,11 @@ namespace Survival.Signals
             return new Receipt { AddedItems = group.IsFinish ? items : new List<Item>() };
         }
 
+        /// <summary>
+        /// Adds one of the item with that uid.
+        /// </summary>
+        public void Invoke(string uid) => Sender().AddItem(uid, 1).Send();
+
         public class Receipt
         {
             public List<Item> AddedItems;

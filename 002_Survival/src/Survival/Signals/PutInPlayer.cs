@@ -5,5 +5,9 @@ namespace Survival.Signals
     /// </summary>
     public class PutInPlayer : Signal<string, int>
     {
+        /// <summary>
+        /// The uid of the player's inventory the items go into.
+        /// </summary>
+        public string inventoryUid = "inventory";
     }
 }

@@ -84,16 +84,14 @@ namespace Survival.Widgets {
 		public void ResetBlink() {
 			// The backpack is created for the size that follows the current one; a null result
 			// turns the hint status on, otherwise any earlier status is removed.
-			var inventorySize = _settings.Sizes.AddSize(Inventory.Size);
-			var storage = _playerBackpacksManager.Create(
-				PlayerBackpackSettings.ProgressType,
-				PlayerBackpackUi.Type,
-				inventorySize
-			);
+			var inventorySize = _settings.NextSize(Inventory.Uid, Inventory.Length);
+			var storage = inventorySize > Inventory.Length
+				? _playerBackpacksManager.CreateContainer(inventorySize)
+				: null;
 
 			Blink(
 				storage == null,
-				Convert.ToString(Utils.globalTime.ElapsedTicks)
+				Convert.ToString(System.Diagnostics.Stopwatch.GetTimestamp())
 			);
 		}
 
@@ -133,19 +131,16 @@ namespace Survival.Widgets {
 
 			// Every handler appended here must be removed in Unlisten, or repeated Listen calls
 			// would invoke it several times.
-			_view.onDragInventory.Append(OnInventoryDrag);
-			_view.onClickInventory.Append(OnInventoryClick);
-			_view.onBuyNext.Append(OnBuy);
-			_view.onBuySecond.Append(NextWithRefresh);
+			_view.Listen(OnInventoryClick, OnInventoryDrag, OnBuy, NextWithRefresh, _dragItem);
 
 			_onConsume.Append(OnConsume);
 			_inventoryNext.Append(Refresh);
 			_unloadLevel.Append(OnUnloadLevel);
 			
-			_transitions.Back.Append(OnYes);
+			_transitions.Back.Add(OnYes);
 			
-			_advertiseShow.signal.Append(OnVideoSucces);
-			Inventory.OnExtend.Append(OnExtend);
+			_advertiseShow.OnClose += OnVideoSucces;
+			Inventory.Listen(OnExtend);
 		}
 
 		private void OnExtend() {
@@ -160,10 +155,7 @@ namespace Survival.Widgets {
 			if (!_isListen) return;
 			_isListen = false;
 
-			_view.onDragInventory.Remove(OnInventoryDrag);
-			_view.onClickInventory.Remove(OnInventoryClick);
-			_view.onBuyNext.Remove(OnBuy);
-			_view.onBuySecond.Remove(NextWithRefresh);
+			_view.Unlisten();
 
 			_onConsume.Remove(OnConsume);
 			_inventoryNext.Remove(Refresh);
@@ -171,8 +163,8 @@ namespace Survival.Widgets {
 			
 			_transitions.Back.Remove(OnYes);
 			
-			_advertiseShow.signal.Remove(OnVideoSucces);
-			Inventory.OnExtend.Remove(OnExtend);
+			_advertiseShow.OnClose -= OnVideoSucces;
+			Inventory.Unlisten(OnExtend);
 
 			_actionWithItemsManager.Remove(PlayerInventorySource.DragInventory);
 		}
@@ -185,12 +177,11 @@ namespace Survival.Widgets {
 		private void RefreshNext() {
 			var backpacks = _playerBackpacksManager.GetAvailable();
 			if (backpacks.Any()) {
-				var fb = backpacks.First().Item.Settings;
+				var fb = backpacks.First();
 				_nextSize = fb.Size;
 				_nextCost = 0;
 			} else {
-				_nextSize = _inventory.Size + _inventory.GetNextSize();
-				_nextCost = _inventory.GetNextCost();
+				_settings.Next(_inventory.Uid, _inventory.Length, out _nextSize, out _nextCost);
 			}
 
 			_view.SetNext(new PlayerBackpackSettings {
@@ -198,9 +189,9 @@ namespace Survival.Widgets {
 				Cost = _nextCost
 			});
 			
-			// The second buy button is hidden when Inv() of the cost is zero, so a free backpack
-			// shows no dublon price.
-			int dublons = _nextCost.Inv();
+			// The second buy button is hidden when the cost is zero, so a free backpack shows no
+			// dublon price.
+			int dublons = _nextCost;
 			if (dublons == 0) {
 				_view.nextSecond.SetActive(false);
 			} else {
@@ -220,9 +211,8 @@ namespace Survival.Widgets {
 		public void OnBuyVideoImmediately() {
 			var action = new Action(OnExtendQuestion);
 			var value = new VideoOrDublonsExtendedValue {
-					Dublons = _nextCost,
-					Cancel = OnYes,
-					Video = action
+					Cost = _nextCost,
+					OnBuy = action
 			};
 			
 			_transitions.VideoOrDublons.Open(value);
@@ -233,12 +223,11 @@ namespace Survival.Widgets {
 		}
 
 		private void OnExtendQuestion() {
-			_advertiseShow.AdShowReward(AdsTypes.ExtendPackpackReward);
+			_advertiseShow.ShowRewardedVideoo();
 		}
 		
 		private void OnYes() {
-			_advertiseShow.canceled = true;
-			_advertiseShow.Hide();
+			_advertiseShow.Free();
 		}
 
 		/// <summary>
@@ -260,14 +249,14 @@ namespace Survival.Widgets {
 		/// </summary>
 		private void OnEnoughDublons(Action onNext) {
 			var stack = new Action[2];
-			// First action sends the cash action for the current cost; the second opens the bank
-			// for backpacks.
-			stack[0] = CoinConst.CashAction(_nextCost).Send;
+			// First action pays the current cost and then extends; the second opens the bank for
+			// backpacks.
+			stack[0] = () => _dublonSignals.RemoveDublons(_nextCost, DublonItem.Backpack, onNext);
 			
 			_dublonSignals.CurrentItem = DublonItem.Backpack;
 			stack[1] = () => _transitions.Bank.Open(DublonItem.Backpack);
 			
-			if (_inventory.Dublons.IsEnouhg(_nextCost)) {
+			if (_playerManager.GetPlayerJson().Dublon >= _nextCost) {
 				onNext();
 			} else {
 				var transition = _transitions.NotEnoughSpace;
@@ -280,10 +269,10 @@ namespace Survival.Widgets {
 		/// containers factory.
 		/// </summary>
 		private void Next() {
-			_inventory.Next();
+			_inventory.Resize(_nextSize);
 			RefreshNext();
 			
-			_containersFactory.Update(_inventory);
+			_containersFactory.RegisterContainer(_inventory.Uid, _inventory.Container);
 		}
 
 		private void NextWithRefresh() {
@@ -313,5 +302,12 @@ namespace Survival.Widgets {
 		public List<AbstractDragCell> GetCells() {
 			return _view.GetCells();
 		}
+
+		private readonly PlayerManager _playerManager;
+
+		/// <summary>
+		/// Writes the inventory with the other containers.
+		/// </summary>
+		public void Save() => _containersFactory.Saver.SaveFull();
 	}
 }

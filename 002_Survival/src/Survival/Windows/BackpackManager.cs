@@ -98,7 +98,7 @@ namespace Survival.Windows
 			
 			_isListen = true;
 			
-			_view.CloseButton.onClick.AddListener(OnClose);
+			_view.Listen(OnClose);
 			
 			_onBackWindow.Subscribe(OnBack);
 			
@@ -118,7 +118,7 @@ namespace Survival.Windows
 			
 			_isListen = false;
 			
-			_view.CloseButton.onClick.RemoveAllListeners();
+			_view.Unlisten();
 			
 			_onBackWindow.Unsubscribe(OnBack);
 			SendOpenStatistics();

@@ -35,6 +35,10 @@ namespace Survival.Windows
         /// <summary>
         /// The home screen: the world with its bottom bar.
         /// </summary>
-        Home
+        Home,
+        /// <summary>
+        /// The game world again, as a window over it closes.
+        /// </summary>
+        Opened = Health
     }
 }

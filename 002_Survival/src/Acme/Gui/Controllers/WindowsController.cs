@@ -16,11 +16,11 @@ namespace Acme.Gui.Controllers
     {
         [Inject] private DiContainer _container;
 
-        private readonly Dictionary<Type, AbstractWindowManager> _windows = new Dictionary<Type, AbstractWindowManager>();
+        private readonly Dictionary<System.Type, AbstractWindowManager> _windows = new Dictionary<System.Type, AbstractWindowManager>();
 
         private readonly List<AbstractWindowManager> _opened = new List<AbstractWindowManager>();
 
-        private readonly Dictionary<Type, WindowEvents> _events = new Dictionary<Type, WindowEvents>();
+        private readonly Dictionary<System.Type, WindowEvents> _events = new Dictionary<System.Type, WindowEvents>();
 
         public WindowBackground Background { get; } = new WindowBackground();
 
@@ -234,7 +234,7 @@ namespace Acme.Gui.Controllers
         /// </summary>
         public void Open<T>(object value) where T : AbstractWindowManager => Open<T>();
 
-        private readonly Dictionary<Type, object> _values = new Dictionary<Type, object>();
+        private readonly Dictionary<System.Type, object> _values = new Dictionary<System.Type, object>();
 
         /// <summary>
         /// Keeps the value the window taking it is to open with (null forgets it).
@@ -296,5 +296,34 @@ namespace Acme.Gui.Controllers
             Open<Survival.Windows.YesNoPopupManager, Survival.Windows.YesNoPopupManager.Data>(data);
             return data;
         }
+
+        /// <summary>
+        /// The windows named by kind (the item cursor, the equipment) and by uid: whether one is
+        /// open, closing it, opening it (false when no window of that name is bound).
+        /// </summary>
+        public enum Type
+        {
+            Cursor,
+            Equipment
+        }
+
+        public static class WindowUid
+        {
+            public const string PROCESSES = "ProcessesWindowView";
+        }
+
+        public bool HasOpen(Type type) => HasOpen(type.ToString());
+
+        public void Close(Type type) => Close(type.ToString());
+
+        public bool TryOpen(Type type, object value) => TryOpenByUid(type.ToString());
+
+        public bool TryOpenByUid(string uid)
+        {
+            Open(uid);
+            return HasOpen(uid);
+        }
+
+        private bool HasOpen(string name) => _opened.Any(x => x.Name == name);
     }
 }

@@ -83,7 +83,7 @@ namespace Survival.Controllers.ActionWithItemsButtons {
 
 		private bool IsFreeCell(IStorage storage) {
 			foreach(var cell in storage.GetCells(_putInPlayer.inventoryUid)) {
-				if(cell.Free)
+				if(cell.IsEmpty())
 					return true;
 			}
 
@@ -114,7 +114,7 @@ namespace Survival.Controllers.ActionWithItemsButtons {
 				if(processedWindow.details != null) {
 					processedWindow.details.title = item.Name;
 					processedWindow.details.icon = item.Icon;
-					processedWindow.details.description = item.Desc;
+					processedWindow.details.description = item.Description;
 				}
 			}
 		}
@@ -161,7 +161,7 @@ namespace Survival.Controllers.ActionWithItemsButtons {
 			if (freeCell != null) {
 				// The whole item moves to the first free cell of the active backpack, and the
 				// source cell is cleared; nothing happens when no cell is free.
-				freeCell.Item = _selectionManager.selected.item;
+				freeCell.Set(_selectionManager.selected.item);
 				_selectionManager.selected.cell.Set(null);
 			}
 		}
@@ -169,10 +169,25 @@ namespace Survival.Controllers.ActionWithItemsButtons {
 		private Cell FindFirstFreeCell(IStorage storage) {
 			// Free cells are searched in the active backpack, which may not be the selected
 			// storage.
-			foreach (var cell in storage.GetCells(ActiveBackpack.BackpackUid)) {
-				if (cell.Free) return cell;
+			foreach (var cell in storage.GetCells(_playerBackpacksManager.SelectedBackpack.Uid)) {
+				if (cell.IsEmpty()) return cell;
 			}
 			return null;
 		}
+
+		/// <summary>
+		/// The source's panel closes: its views stop listening.
+		/// </summary>
+		public void Remove(PlayerInventorySource source) {
+			foreach (var view in new List<ActionWithItemsView>(_views.Values))
+				DetachView(view);
+		}
+	}
+
+	/// <summary>
+	/// The panels that attach action views.
+	/// </summary>
+	public enum PlayerInventorySource {
+		DragInventory
 	}
 }

@@ -432,5 +432,34 @@ namespace Survival.Drag.PlayerBackpacks
 		/// The player's equipment: the cloths worn.
 		/// </summary>
 		public StackContainer Equipment => _equipment;
+
+		/// <summary>
+		/// Set while things move from one backpack to another.
+		/// </summary>
+		public bool InProcess { get; private set; }
+
+		/// <summary>
+		/// The backpack of that place in the settings becomes the player's selected one.
+		/// </summary>
+		public void Activate(int index)
+		{
+			var storages = _backpackSettings.storage;
+			if (index < 0 || index >= storages.Length || !_pBackPacks.TryGetValue(storages[index].Uid, out var backpack))
+				return;
+			SelectedBackpack = backpack;
+			_selected = storages[index].Uid;
+			SaveSelected();
+		}
+
+		/// <summary>
+		/// The level unloads: the selection is written.
+		/// </summary>
+		public void Unload() => SaveSelected();
+
+		/// <summary>
+		/// The backpacks whose thing the player holds, free to take on.
+		/// </summary>
+		public BackpackVariants[] GetAvailable() =>
+			_backpackSettings.GetVariants().Where(v => _backpack != null && _backpack.Count(v.ItemUid) > 0).ToArray();
 	}
 }

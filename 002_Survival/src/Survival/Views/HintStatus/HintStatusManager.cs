@@ -177,5 +177,16 @@ namespace Survival.Views.HintStatus
     private void GetStatusText(string uid, ref string header, ref string text)
     {
     }
+
+    private readonly System.Collections.Generic.HashSet<string> _statuses = new System.Collections.Generic.HashSet<string>();
+
+    /// <summary>
+    /// The hint statuses raised by uid (a panel's blink): raised, asked about, dropped.
+    /// </summary>
+    public void Update(string uid) => _statuses.Add(uid);
+
+    public bool Has(string uid) => uid != null && _statuses.Contains(uid);
+
+    public void Delete(string uid) => _statuses.Remove(uid);
   }
 }

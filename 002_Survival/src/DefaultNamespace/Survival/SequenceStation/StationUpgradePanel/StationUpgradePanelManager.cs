@@ -8,6 +8,7 @@ using Containers.Controllers;
 using DefaultNamespace.Survival.AdditionalPanel;
 using Dublons.Signals;
 using Spreadsheets.Stepables;
+using Survival;
 using Survival.Common;
 using Survival.Models;
 using Survival.StationsUpgrades;
@@ -15,7 +16,7 @@ using Survival.ViewsUi;
 
 namespace DefaultNamespace.Survival.SequenceStation.StationUpgradePanel
 {
-    public class StationUpgradePanelManager : AbstractPanelManager, IStepable
+    public class StationUpgradePanelManager : AbstractPanelManager, IStepable, IBackpack
     {
         public override string Uid => WindowsUids.STATION_UPGRADE;
 
