@@ -60,6 +60,12 @@ namespace Observer
         }
 
         /// <summary>
+        /// The shared observable of this type under the uid (by default the type's own), as GetObserver
+        /// finds or makes it.
+        /// </summary>
+        public Observable<T> GetObservable<T>(string uid = null) => (Observable<T>) GetObserver<T>(uid ?? typeof(T).Name);
+
+        /// <summary>
         /// Called from an observable's Dispose to drop it from the registry for its type.
         /// </summary>
         private void Remove<T>(string uid)

@@ -14,5 +14,14 @@ namespace Other
         public Material Material;
 
         public string ColorUid;
+
+        /// <summary>
+        /// The colour the material shows under its key.
+        /// </summary>
+        public Color value
+        {
+            get => Material.GetColor(ColorUid);
+            set => Material.SetColor(ColorUid, value);
+        }
     }
 }

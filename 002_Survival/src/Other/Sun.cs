@@ -118,7 +118,7 @@ namespace Other
                 - state);
 
             foreach (var grad in _gradients)
-                grad.value = grad.gradient.Evaluate(state);
+                grad.value = grad.Gradient.Evaluate(state);
         }
 
         private void HardSetTime()
@@ -176,7 +176,7 @@ namespace Other
                 {
                     _currentDay = 1;
                     _day = DayState.Day;
-                    EventBus.Send(_day, new Args(1,_day));
+                    Survival.EventBus.Instance.Invoke(Survival.EventStream.DayState, _day);
                 }
 
                 state = _sunLight.GetTimeOfEndIncrease() + sunriseMinutes / 60f / 24 +
@@ -189,7 +189,7 @@ namespace Other
                     _currentDay = 0;
                     _day = DayState.Night;
                     _defineRainyDay = !(_day != DayState.Night || _hourDay < 20) ? 1 : 0;
-                    EventBus.Send(_day, new Args(1,_day));
+                    Survival.EventBus.Instance.Invoke(Survival.EventStream.DayState, _day);
                     DefineRainTime();
                     _clouds = new WorldTime.Clouds
                     {   Density = 0f,

@@ -8,7 +8,8 @@ namespace Survival
     /// </summary>
     public enum EventStream
     {
-        TriggerBaitActivateEvent
+        TriggerBaitActivateEvent,
+        DayState
     }
 
     public class EventBus

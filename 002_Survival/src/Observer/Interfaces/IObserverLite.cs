@@ -9,7 +9,12 @@ namespace Observer.Interfaces
     {
         string Uid { get; }
 
-        T Value { get; }
+        T Value { get; set; }
         event Action<T> Update;
+
+        /// <summary>
+        /// Sets the value and tells the subscribers, even when it is the value held (force).
+        /// </summary>
+        void SetValue(T value, bool force);
     }
 }

@@ -14,7 +14,13 @@ namespace Observer.Models
 
         public string Uid { get; private set; }
 
-        public T Value { get; private set; }
+        private T _value;
+
+        public T Value
+        {
+            get => _value;
+            set => SetValue(value);
+        }
 
         /// <summary>
         /// The empty default handler means Update is never null, even with no subscribers.
@@ -27,9 +33,11 @@ namespace Observer.Models
         /// </summary>
         public void SetValue(T value)
         {
-            Value = value;
+            _value = value;
             Update?.Invoke(value);
         }
+
+        public void SetValue(T value, bool force) => SetValue(value);
 
         public void Listen(LoadLevelManager.Signals.UnloadLevel unloadLevel, Remove<T> remove)
         {

@@ -23,5 +23,19 @@ namespace Other.ScriptableObject
         public float DayTimeSpeed => _dayTimeSpeed;
         public float StartHour => _startHour;
         public int SecondsInDay => _secondsInDay;
+    
+        /// <summary>
+        /// The names under which the sun shares the hour and minutes of the day and the day's clouds.
+        /// </summary>
+        public const string DayHour = "DayHour", DayMinutes = "DayMinutes", DayClouds = "DayClouds";
+
+        /// <summary>
+        /// The sky's clouds: how dense they are and the light on them.
+        /// </summary>
+        public struct Clouds
+        {
+            public float Density;
+            public Color Light;
+        }
     }
 }

@@ -6,5 +6,10 @@ namespace Spreadsheets.Stepables
     public static class StepManager
     {
         public static double DeltaTime => UnityEngine.Time.deltaTime;
+
+        /// <summary>
+        /// The time the last step took.
+        /// </summary>
+        public static double GetLastDeltaTime() => DeltaTime;
     }
 }

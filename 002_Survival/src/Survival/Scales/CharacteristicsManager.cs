@@ -74,5 +74,9 @@ namespace Survival.Scales
         public ICharacteristic Get(CharacteristicType type) => GetCharacteristic(type.ToString());
 
         private void OnChangeState(string signal) => _characteristicChanged.Invoke(signal, 1f);
+
+        public float RecoveryMultiply { get; set; } = 1f;
+
+        public float NightTimeRecoveryMultiply { get; set; } = 1f;
     }
 }

@@ -108,6 +108,9 @@ namespace Survival.GlobalMap.MapView {
             // Its video, with no ad while offline, opens this popup, whose prize is one of the scene's drop containers'.
             Container.BindWindow<Survival.Windows.VideoUnavailablePopup, Survival.Views.UIView.UIVideoUnavailablePopup>("Popups/VideoUnavailable");
             Container.Bind<Survival.Views.HintStatus.HintStatusManager>().AsSingle();
+            // The map's window shows the map each time the global map shows.
+            Container.Bind<MapWindowView.GlobalMapManager>().AsSingle();
+            Container.BindInterfacesAndSelfTo<MapWindowView.MapWindowManager>().AsSingle();
         }
 
         /// <summary>

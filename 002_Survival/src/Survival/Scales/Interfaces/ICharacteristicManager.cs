@@ -20,5 +20,10 @@ namespace Survival.Scales.Interfaces
         void New();
         int Value(CharacteristicType type);
         ICharacteristic Get(CharacteristicType type);
+        /// <summary>
+        /// The rate at which characteristics recover now, and the night's rate the sun scales it by.
+        /// </summary>
+        float RecoveryMultiply { get; set; }
+        float NightTimeRecoveryMultiply { get; }
     }
 }

@@ -22,10 +22,12 @@ namespace Survival.GlobalMap.MapView.MapWindowView
 
 		public void Show()
 		{
+			this._mapGenerator.Show(true);
 		}
 
 		private void ShowInitial()
 		{
+			this.Show();
 		}
 
 		private void CreateBots()
@@ -34,11 +36,15 @@ namespace Survival.GlobalMap.MapView.MapWindowView
 
 		public void Listen(Action<int> onEnemyClick, Action<int> onIslandClick, Action<int> onAnchorClick)
 		{
+			this._onEnemyClick = onEnemyClick;
+			this._onIslandClick = onIslandClick;
+			this._onAnchorClick = onAnchorClick;
+			this._mapGenerator.ListenButton(onAnchorClick, onIslandClick, onEnemyClick);
 		}
 
 		private bool IsOpen()
 		{
-			return default(bool);
+			return this._mapGenerator.gameObject.activeSelf;
 		}
 
 		public void OnClose()
