@@ -47,4 +47,26 @@ public partial class SubscriptionManager
     {
         return new Subscription { uid = GetKey(_currentSubscription), expires_date = GetPremiumExpired() };
     }
+
+    /// <summary>
+    /// The store's subscriptions by product id, each bought through Buy.
+    /// </summary>
+    public Products Subscriptions => new Products { Manager = this };
+
+    public class Products
+    {
+        public SubscriptionManager Manager;
+
+        public Subscription this[string productId] => new Subscription
+        {
+            uid = productId,
+            Buyer = (subscription, onBought) => Manager.Buy(productId, (bought, response) =>
+            {
+                if (!response.Success)
+                    return;
+                subscription.expires_date = bought.expires_date;
+                onBought(response);
+            })
+        };
+    }
 }

@@ -9,5 +9,12 @@ namespace Adrvertise
     {
         public void Send(AnalyticsEvent analyticsEvent) =>
             _analyticsManager.SendEvent(analyticsEvent.Name, analyticsEvent.Parameters);
+
+        /// <summary>
+        /// The events' log: an event with its value.
+        /// </summary>
+        public AnalyticsRaft Events => this;
+
+        public void LogEvent(string name, string value) => SendEvent(name, ("value", value));
     }
 }

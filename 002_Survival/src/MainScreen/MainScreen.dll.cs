@@ -439,14 +439,18 @@ namespace MainScreen.Premium
 
 		public void SetPanel(PremiumWindowPanelData data)
 		{
+			_panel.Set(data.Header, data.Text, data.RightImage, data.LeftImage, data.ButtonName, data.TextInterval);
 		}
 
 		public void SetWindow(string text1, string text2)
 		{
+			_conditionsText1.text = text1;
+			_conditionsText2.text = text2;
 		}
 
 		public void ShowCloseButton(bool cond)
 		{
+			_close.gameObject.SetActive(cond);
 		}
 
 		/// <summary>
@@ -459,6 +463,62 @@ namespace MainScreen.Premium
 
 		public override void Unlisten()
 		{
+		}
+
+		[SerializeField]
+		private UISimpleButton _next;
+
+		private int _indicators;
+
+		private int _indicator;
+
+		/// <summary>
+		/// The window's buttons: close, restore, the panel's purchase and the next panel.
+		/// </summary>
+		public new UISimpleButton Close => _close;
+
+		public UISimpleButton Restore => _restore;
+
+		public UISimpleButton Buy => _panel.Button;
+
+		public UISimpleButton Next => _next;
+
+		/// <summary>
+		/// True while the window moves from one panel to the next.
+		/// </summary>
+		public bool IsTransition { get; private set; }
+
+		/// <summary>
+		/// One indicator a panel; the first is lit.
+		/// </summary>
+		public void SetIndicators(int count)
+		{
+			_indicators = count;
+			_indicator = 0;
+		}
+
+		/// <summary>
+		/// Shows the first panel and the window's texts.
+		/// </summary>
+		public void ShowData(PremiumWindowPanelData panel, PremiumWindowData window)
+		{
+			_indicator = 0;
+			SetPanel(panel);
+			SetWindow(window.Text1, window.Text2);
+		}
+
+		/// <summary>
+		/// Moves to the next panel (the last one shows the close button), then tells onShown the panel's index.
+		/// </summary>
+		public void ChangePanelStart(PremiumWindowPanelData panel, PremiumWindowData window, bool isLast, Action<int> onShown)
+		{
+			IsTransition = true;
+			_indicator = _indicators > 0 ? (_indicator + 1) % _indicators : _indicator + 1;
+			SetPanel(panel);
+			SetWindow(window.Text1, window.Text2);
+			ShowCloseButton(isLast);
+			IsTransition = false;
+			onShown(_indicator);
 		}
 	}
 }

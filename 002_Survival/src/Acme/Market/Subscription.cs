@@ -20,5 +20,12 @@ namespace Acme.Market
         public string ProductType => "subs";
 
         public string Status => expires_date > DateTime.UtcNow ? "active" : "expired";
+
+        /// <summary>
+        /// Buys the subscription from the store; onBought is told only when the store answered paid.
+        /// </summary>
+        public void BuyProduct(Action<Response> onBought) => Buyer?.Invoke(this, onBought);
+
+        public Action<Subscription, Action<Response>> Buyer;
     }
 }

@@ -37,7 +37,7 @@ namespace MainScreen.Premium
         
         public void Tick()
         {
-            if (_timeToShow == 0 || _timeToShow >= _timeProvider.GetCurrentUnixTimestampMillis()) return;
+            if (_timeToShow == 0 || _timeToShow >= _timeProvider.GetTime()) return;
 
             if (_view.IsTransition) return;
         
@@ -46,7 +46,7 @@ namespace MainScreen.Premium
         
         public override void Listen()
         {
-             _view.Close.Click += CloseClick;
+             _view.Close.onClick += CloseClick;
             _view.SetIndicators(_factory.GetWindowData().PanelsCount);
             
 
@@ -58,6 +58,7 @@ namespace MainScreen.Premium
 
         public override void Show()
         {
+            base.Show();
         }
 
         private void ShowWindow()
@@ -77,13 +78,13 @@ namespace MainScreen.Premium
             bool isLast = _factory.IsLastPanel(index);
             _view.Close.gameObject.SetActive(isLast);
             
-            _view.Buy.Click += BuyPremium;
-            _view.Next.Click += Next;
+            _view.Buy.onClick += BuyPremium;
+            _view.Next.onClick += Next;
         }
 
         private void StartTimer()
         {
-            _timeToShow = _timeProvider.GetCurrentUnixTimestampMillis() + (1000 * (long)_factory.GetWindowData().NextTimeShow);
+            _timeToShow = _timeProvider.GetTime() + (1000 * (long)_factory.GetWindowData().NextTimeShow);
         }
 
         private void Next()
@@ -96,15 +97,15 @@ namespace MainScreen.Premium
             {
                 _currentPanel = 0;
                 
-                _view.Next.Click -= Next;
-                _view.Buy.Click -= BuyPremium;
+                _view.Next.onClick -= Next;
+                _view.Buy.onClick -= BuyPremium;
                 
                 SetTexts();
             }
             else
             {
-                _view.Next.Click -= Next;
-                _view.Buy.Click -= BuyPremium;
+                _view.Next.onClick -= Next;
+                _view.Buy.onClick -= BuyPremium;
                 
                 _view.ChangePanelStart(_factory.GetPanelData(_currentPanel), _factory.GetWindowData(), _factory.IsLastPanel(_currentPanel), ShowPanel);
             }
@@ -112,7 +113,7 @@ namespace MainScreen.Premium
 
         private void Restore()
         {
-            _view.Restore.Click -= Restore;
+            _view.Restore.onClick -= Restore;
             
             PremiumRestore();
         }
@@ -165,5 +166,15 @@ namespace MainScreen.Premium
         {
             public readonly OpenSignal<AlertAttentionPopupManager, string> Alert;
         }
+
+        /// <summary>
+        /// The store gives back the subscriptions the player holds.
+        /// </summary>
+        private void PremiumRestore() => _subscriptionManager.Restore();
+
+        /// <summary>
+        /// With the clock set again, the next panel's time is counted from now.
+        /// </summary>
+        private void OnTimeUpdated() => StartTimer();
     }
 }

@@ -33,5 +33,10 @@ namespace MainScreen.Premium
             _leftImage.sprite = leftImage;
             _buttonText.text = buttonText;
         }
+
+        /// <summary>
+        /// The panel's button (the purchase's).
+        /// </summary>
+        public UISimpleButton Button => _button;
     }
 }

@@ -25,5 +25,10 @@ namespace MainScreen.Premium
 
 		// Token: 0x04000760 RID: 1888
 		public float TextInterval;
+
+		/// <summary>
+		/// The sound the panel plays.
+		/// </summary>
+		public AudioClip Sound;
 	}
 }

@@ -15,11 +15,11 @@ namespace MainScreen.Premium
             return new PremiumWindowPanelData()
             {
                 Sound = setting.Sound,
-                Header = GetText(setting.Header),
-                Text = GetText(setting.Text),
-                ButtonText = GetText(setting.ButtonText),
-                RightImage = setting.RightImage,
-                LeftImage = setting.LeftImage,
+                Header = GetText(setting.Headers),
+                Text = GetText(setting.Texts),
+                ButtonName = _localization.GetText(setting.ButtonNameKey),
+                RightImage = Resources.Load<Sprite>(setting.RightImage),
+                LeftImage = Resources.Load<Sprite>(setting.LeftImage),
             };
         }
 
@@ -48,14 +48,14 @@ namespace MainScreen.Premium
         {
             var last = texts[texts.Length-1];
             
-            return GetPhrase(PremiumWindowPanelTextType.BEFORE, last.Text.Key) +  GetPhrase(last.Type, last.Text.Key) + GetPhrase(PremiumWindowPanelTextType.AFTER, last.Text.Key);
+            return GetPhrase(PremiumWindowPanelTextType.BEFORE, last.Key) +  GetPhrase(last.Type, last.Key) + GetPhrase(PremiumWindowPanelTextType.AFTER, last.Key);
         }
 
         private string GetPhrase(PremiumWindowPanelTextType type, string key)
         {
-            var resources = _localization.GetActiveResources(Resources.Scene.PREMIUM);
+            var resources = _localization;
             
-            return resources.GetPhraseOrDefault((type, key) switch
+            return resources.GetText((type, key) switch
             {
                 (PremiumWindowPanelTextType.BEFORE, Constants.Localization.Keys.Windows.Premium.FIRST) => 
                     Constants.Localization.Keys.Windows.Premium.BEFORE_DISCOUNT_TEXT,

@@ -23,5 +23,10 @@ namespace MainScreen.Premium
 
 		// Token: 0x04000769 RID: 1897
 		public PremiumWindowType WindowType;
+
+		/// <summary>
+		/// The sound the panel plays.
+		/// </summary>
+		public UnityEngine.AudioClip Sound;
 	}
 }

@@ -11,6 +11,11 @@ namespace MainScreen.Premium
 		// Token: 0x0400076E RID: 1902
 		Table,
 		// Token: 0x0400076F RID: 1903
-		NewLine
+		NewLine,
+		/// <summary>
+		/// The phrases put before and after a text (the discount's).
+		/// </summary>
+		BEFORE,
+		AFTER
 	}
 }

@@ -29,6 +29,16 @@ namespace Spreadsheets.Time
         public BaseTimeProvider TimeProvider => this;
 
         public long CurrentTimeUnixSec => GetTime() / 1000;
+
+        /// <summary>
+        /// The clock is the device's, always up to date: onUpdated is told at once, and nothing is kept
+        /// to unsubscribe from.
+        /// </summary>
+        public void UpdateTime(Action onUpdated) => onUpdated?.Invoke();
+
+        public void UnsubscribeFromTimeUpdated(Action onUpdated)
+        {
+        }
     }
 
     public static class UnixTimeExtensions

@@ -27,8 +27,7 @@ namespace Survival.Windows
 		
 		public override void Listen()
 		{
-			_view.AcceptButton.onClick.AddListener(OnAccept);
-			_view.MoreButton.onClick.AddListener(OnMore);
+			_view.Listen(OnAccept, OnMore);
 		}
 
 		private void OnAccept()

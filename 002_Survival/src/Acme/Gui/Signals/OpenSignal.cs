@@ -1,3 +1,4 @@
+using System;
 using Acme.Gui.Interfaces;
 using Acme.Gui.Abstractions;
 using Acme.Gui.Controllers;
@@ -75,5 +76,23 @@ namespace Acme.Gui.Signals
         public void TryOpen(TValue value) => Fire(value);
 
         public void Close() => Windows.Close<TWindow>();
+
+        /// <summary>
+        /// Opens the window with the value; once it closes, OnAlertConfirming is told (the window, the value).
+        /// OnAlertCancelling is for a window that can be cancelled.
+        /// </summary>
+        public void OpenAsync(TValue value, Action<object, object, object, object> OnAlertConfirming = null, Action<object, object, object, object> OnAlertCancelling = null)
+        {
+            var windows = Windows;
+            void Closed(AbstractWindowManager window)
+            {
+                if (!(window is TWindow))
+                    return;
+                windows.OnClose -= Closed;
+                OnAlertConfirming?.Invoke(window, value, null, null);
+            }
+            windows.OnClose += Closed;
+            Fire(value);
+        }
     }
 }

@@ -141,5 +141,20 @@ namespace Acme.Cloud.DataService.Interfaces
         /// The flag kept under the key's name; false when none is kept.
         /// </summary>
         bool IsActualData(System.Enum key) => Get(key.ToString(), false);
+
+        /// <summary>
+        /// The premium the player is offered (its product kept under "premium.package", a month's by default).
+        /// </summary>
+        PremiumServiceManager PremiumServiceManager => new PremiumServiceManager { Package = Get("premium.package", "_subscribe_1month") };
+
+        /// <summary>
+        /// Keeps that the player accepted the privacy terms.
+        /// </summary>
+        void AcceptPrivacy() => Save("privacy.accepted", true);
+    }
+
+    public class PremiumServiceManager
+    {
+        public string Package;
     }
 }
