@@ -40,6 +40,17 @@ namespace Containers.Models
             Index = index;
         }
 
+        /// <summary>
+        /// A station cell producing since the entry's start (0 when idle).
+        /// </summary>
+        public long current;
+
+        public Cell(Survival.Models.LongEntry entry)
+        {
+            current = entry.current;
+            StartProduce = entry.current;
+        }
+
         public Item Item => _thing;
 
         public int Count { get => _quantity; set => _quantity = value; }
@@ -179,6 +190,15 @@ namespace Containers.Models
             else
                 Remove(-count);
         }
+
+        public bool HasItem => !IsEmpty();
+
+        /// <summary>
+        /// A cell producing a resource has progress: how far it has come, 0 to 1.
+        /// </summary>
+        public bool HasProgress => !string.IsNullOrEmpty(ResourceForProduce);
+
+        [NonSerialized] public float Progress;
     }
 
     /// <summary>
