@@ -449,5 +449,17 @@ namespace DefaultNamespace
         /// The commands a popup leaves for after its video and for after its purchase.
         /// </summary>
         public Action ONClickVideo, ONClickBuy;
+
+        /// <summary>
+        /// Shows a rewarded video and tells onComplete its result; with ads switched off the video counts as
+        /// watched at once, as an interstitial does.
+        /// </summary>
+        public void ShowRewardedVideo(Action<Result> onComplete, bool advState = true)
+        {
+            if (advState)
+                ShowVideo("rewarded", onComplete);
+            else
+                onComplete(Result.CompleteWatching);
+        }
     }
 }

@@ -44,6 +44,8 @@ namespace Acme.Analytics
 
         public void SendNoInternet() => Keep("no_internet", null);
 
+        public void SendEvent(AnalyticsFields fields) => Keep(fields.Event, null);
+
         public void SendFinishedVideo(string place)
         {
             Keep("finished_video", new Dictionary<string, object> { { "place", place } });

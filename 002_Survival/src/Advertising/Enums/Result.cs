@@ -16,6 +16,6 @@ namespace Advertising.Enums
         GlobalError,
         SUCCESS = Success, CompleteWatching = Success, FAILURE = Fail, Error = Fail,
         Succes = Success, Faild = GlobalError, NotAvailable = NoAdvertise, NotWatched = Fail,
-        Finished = Success
+        Finished = Success, Failed = Fail
     }
 }

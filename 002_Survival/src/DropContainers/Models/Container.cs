@@ -113,6 +113,11 @@ namespace DropContainers.Models
         public System.Action<UnityEngine.GameObject, Container> OnOpen;
         public System.Action<UnityEngine.GameObject, Container> OnClose;
 
+        /// <summary>
+        /// What the container holds as one group (not a grouped reward).
+        /// </summary>
+        public (bool Group, ItemsForAdd Items) ItemsGroup => (false, GetItemsFromStorage());
+
         public class ContainerCache
         {
             public string DropGeneratorPoint;

@@ -16,5 +16,10 @@ namespace Survival.Controllers
         /// How many items the group holds.
         /// </summary>
         public int Count => Items.Count;
+
+        /// <summary>
+        /// The items go as one group (a purchase's or a reward's) rather than one by one.
+        /// </summary>
+        public bool Group;
     }
 }

@@ -79,5 +79,10 @@ namespace Survival.Signals
                 sender.AddItem(uid, amount);
             sender.Send();
         }
+
+        /// <summary>
+        /// Sends the group.
+        /// </summary>
+        public void Handle(ItemsForAdd group) => Invoke(group);
     }
 }

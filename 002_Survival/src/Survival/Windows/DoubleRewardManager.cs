@@ -36,7 +36,7 @@ namespace Survival.Windows
         public override void Listen()
         {
             // Unlike the other windows here, base.Listen is not called.
-            _view.OnVideoRequested.Subscribe(OnVideo);
+            _view.Listen(OnVideo, OnClose);
         }
 
         public void Open(Container container)
@@ -70,7 +70,7 @@ namespace Survival.Windows
 
             _addItem.Handle(
                 new GroupItems().AddGroup(_container.ItemsGroup.Group, _container.ItemsGroup.Items));
-            _interstitialController.Show();
+            _interstitialController.ShowInBackpack();
             _analytics.SendEvent(fields);
             CloseWindow();
         }
@@ -85,7 +85,7 @@ namespace Survival.Windows
             // Clearing the current container ends its reward flow before the screen goes back to
             // the game.
             _containerManager.CurrentContainer = null;
-            _stateChange.Handle(ScreenType.Game);
+            _stateChange.Fire(ScreenState.Game);
         }
 
         public class Transitions

@@ -12,6 +12,8 @@ using DefaultNamespace.AdvancedShop.Offers.Things.Data;
 using Acme.Gui.Signals;
 using Installers;
 using Survival.Drag.OpenCellWindow;
+using Survival.Views.UIView;
+using Survival.Windows;
 using UnityEngine;
 using Zenject;
 
@@ -39,6 +41,8 @@ namespace DefaultNamespace.AdvancedShop.Offers
 			// The cell's popup: a video (its watches kept) or dublons for the backpack's extension.
 			Container.BindInterfacesAndSelfTo<VideoWatchSaver>().AsSingle();
 			Container.BindWindow<VideoOrDublonsExtendedManager, VideoOrDublonsBaseWindowView>("Prefabs/UI/Offers/VideoOrDublonsWindow");
+			// A drop container's reward again for a video.
+			Container.BindWindow<DoubleRewardManager, UIDoubleRewardView>("Prefabs/UI/Offers/DoubleRewardWindow");
 		}
 
 		/// <summary>

@@ -27,14 +27,21 @@ namespace Survival.Views.UIView
 
         public void Listen(Action onVideo, Action onClose)
         {
+            _videoButton.Listen(onVideo);
+            foreach (var button in _closeButtons)
+                button.Listen(onClose);
         }
 
         public void ShowVideoButton(bool show)
         {
+            _videoButton.gameObject.SetActive(show);
         }
 
         public override void Unlisten()
         {
+            _videoButton.Unlisten();
+            foreach (var button in _closeButtons)
+                button.Unlisten();
         }
 
         /// <summary>

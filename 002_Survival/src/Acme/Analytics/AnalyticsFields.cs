@@ -1,0 +1,10 @@
+namespace Acme.Analytics
+{
+    /// <summary>
+    /// An event to send, by its name.
+    /// </summary>
+    public class AnalyticsFields
+    {
+        public string Event;
+    }
+}
