@@ -84,5 +84,10 @@ namespace Survival.Signals
                 sender.AddItem(uid, amount);
             sender.Send();
         }
+
+        /// <summary>
+        /// Sends the group.
+        /// </summary>
+        public void Handle(ItemsForAdd group) => Invoke(group);
     }
 }
