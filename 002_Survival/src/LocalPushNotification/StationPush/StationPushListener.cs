@@ -63,6 +63,12 @@ namespace LocalPushNotification.StationPush
 
         private void CreatePushes()
         {
+            CreateStationsPush();
+            CreateUpgradeStationsPush();
+            CreateStudyPush();
+            CreateFreeCoinsPush();
+            CreateBackPushes();
+            CreateGatchBoxPush();
         }
         
         private void CreateUpgradeStationsPush()
@@ -72,6 +78,15 @@ namespace LocalPushNotification.StationPush
 
         private void CreateStationsPush()
         {
+            // A push for each station at work (at most PUSH_COUNT), when what it makes is done.
+            var id = STATION_PUSH_ID;
+            foreach (var station in _stationManager.Stations)
+            {
+                if (!station.Manufacture.RecipeIsActual() || id == STATION_PUSH_ID + PUSH_COUNT)
+                    continue;
+                var time = _dataService.TimeProvider.GetCurrentTime().AddSeconds(station.GetRemainingTimeInSeconds(0));
+                _pushController.CreatePush(id++, _localization.GetText("PushNotification.Station"), CalendarHelpers.GetTicks(time));
+            }
         }
 
         private void CreateStudyPush()

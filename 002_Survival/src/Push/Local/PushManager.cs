@@ -26,5 +26,15 @@ namespace Push.Local
         {
             OnFirebaseOpened(extra);
         }
+
+        /// <summary>
+        /// A push of that id and text at the moment of the ticks; one a day from now; none left.
+        /// </summary>
+        public void CreatePush(int id, string message, long ticks) =>
+            Controller.SendPush(id, string.Empty, message, (ticks - DateTime.UtcNow.Ticks) / TimeSpan.TicksPerSecond);
+
+        public void CreatePushOnceDayAfterHour(int id) => Controller.SendPush(id, string.Empty, string.Empty, 24 * 3600);
+
+        public void CancelAllPush() => Controller.CancelAllPush();
     }
 }

@@ -11,5 +11,7 @@ namespace Spreadsheets.Time
         {
             return new DateTime(ticks, DateTimeKind.Utc);
         }
+
+        public static long GetTicks(DateTime date) => date.Ticks;
     }
 }

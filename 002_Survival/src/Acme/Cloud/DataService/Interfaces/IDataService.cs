@@ -151,6 +151,11 @@ namespace Acme.Cloud.DataService.Interfaces
         /// Keeps that the player accepted the privacy terms.
         /// </summary>
         void AcceptPrivacy() => Save("privacy.accepted", true);
+
+        /// <summary>
+        /// The clock the data is timed by.
+        /// </summary>
+        Spreadsheets.Time.BaseTimeProvider TimeProvider => new Spreadsheets.Time.BaseTimeProvider();
     }
 
     public class PremiumServiceManager
