@@ -18,14 +18,18 @@ namespace Game.Tests.Crafting
 {
     public class StationUpgradeTests
     {
-        // A built oven at level 1; its upgrade panel, confirmed, runs the two minutes' upgrade to level 2.
-        [Fact]
-        public void TheUpgradePanelRunsAStationsUpgradeToItsNextLevel()
+        private DiContainer _container;
+        private StationInstance _instance;
+        private StationUpgradePanelBlock _block;
+        private Text _level;
+
+        // A built oven at level 1 and its upgrade panel, listening.
+        public StationUpgradeTests()
         {
             EngineLoop.Reset();
             var host = new Host();
             host.Load("GameScene");
-            var container = host.Context.Container;
+            var container = _container = host.Context.Container;
             var oven = new Station
             {
                 Uid = "oven", Kind = "oven", Recipes = new StationRecipe[0],
@@ -48,21 +52,37 @@ namespace Game.Tests.Crafting
             var panel = container.Resolve<StationUpgradePanelManager>();
             panel.Init(instance);
             panel.Listen();
-            var level = (Text)typeof(StationUpgradePanelBlock).GetField("_level", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(block);
-            Assert.Equal("1", level.text);
+            _level = (Text)typeof(StationUpgradePanelBlock).GetField("_level", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(block);
+            (_instance, _block) = (instance, block);
+            Assert.Equal("1", _level.text);
+        }
 
-            block.Upgrade.OnClick();
-            container.Resolve<YesNoPopup>().BtnYes.onClick.Invoke();
+        // Confirmed, the panel runs the two minutes' upgrade to level 2.
+        [Fact]
+        public void TheUpgradePanelRunsAStationsUpgradeToItsNextLevel()
+        {
+            _block.Upgrade.OnClick();
+            _container.Resolve<YesNoPopup>().BtnYes.onClick.Invoke();
             EngineLoop.Frame();
-            Assert.Equal(0, instance.LongEntries.First(x => x.Key == "TimeToUpgrade").Value);
-            Assert.False(block.Upgrade.interactable);
+            Assert.Equal(0, _instance.LongEntries.First(x => x.Key == "TimeToUpgrade").Value);
+            Assert.False(_block.Upgrade.interactable);
 
             // Two minutes go by: the oven is at level 2, and the panel offers the next upgrade.
-            instance.Data.First(x => x.Key == "Timestamp").Value -= 120000;
+            _instance.Data.First(x => x.Key == "Timestamp").Value -= 120000;
             EngineLoop.Frame();
             EngineLoop.Frame();
-            Assert.Equal("2", level.text);
-            Assert.True(block.Upgrade.interactable);
+            Assert.Equal("2", _level.text);
+            Assert.True(_block.Upgrade.interactable);
+        }
+
+        // Paid for in dublons, the upgrade is done at once.
+        [Fact]
+        public void AnUpgradePaidInDublonsIsDoneAtOnce()
+        {
+            _container.Resolve<Dublons.Signals.DublonSignals>().StationLevelUpPayByDublons.Invoke(10);
+            EngineLoop.Frame();
+            Assert.Equal(1, _instance.LongEntries.First(x => x.Key == "Level").Value);
+            Assert.Equal("2", _level.text);
         }
     }
 }
