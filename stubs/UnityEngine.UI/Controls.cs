@@ -146,8 +146,8 @@ namespace UnityEngine.UI
     {
         [Serializable] public class ScrollRectEvent : UnityEvent<Vector2> { }
 
-        public RectTransform content { get; set; }
-        public RectTransform viewport { get; set; }
+        public RectTransform content;
+        public RectTransform viewport;
         public Vector2 velocity { get; set; }
         public ScrollRectEvent onValueChanged { get; set; } = new ScrollRectEvent();
         public virtual void OnBeginDrag(PointerEventData eventData) { velocity = Vector2.zero; }

@@ -39,7 +39,7 @@ namespace UnityEngine
     /// <summary>Blank stand-ins for prefabs and art that aren't here.</summary>
     public static class Placeholders
     {
-        const int Depth = 3;
+        const int Depth = 4;
         static int _depth;
         internal static bool Filling { get { return _depth > 0 && _depth <= Depth; } }
 

@@ -18,5 +18,18 @@ namespace RateUs
         {
             Debug.Log("RateUs: the store's review prompt");
         }
+
+        /// <summary>
+        /// Asks the player to rate, at a moment of the given kind.
+        /// </summary>
+        public void AskUser(RateType type) => ShowRateWindow();
+    }
+
+    /// <summary>
+    /// The kind of moment the player is asked to rate at.
+    /// </summary>
+    public enum RateType
+    {
+        Critical
     }
 }

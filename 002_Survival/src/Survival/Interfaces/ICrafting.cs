@@ -7,5 +7,11 @@ namespace Survival.Interfaces
     /// </summary>
     public interface ICrafting : IPanel
     {
+        /// <summary>
+        /// Opens the panel on a value (a tab, a recipe, or none); the panel shows.
+        /// </summary>
+        void Open(object value = null) => Show();
+
+        void Close() => Hide();
     }
 }

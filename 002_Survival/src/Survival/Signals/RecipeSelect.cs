@@ -3,7 +3,7 @@ namespace Survival.Signals
     /// <summary>
     /// A recipe was selected.
     /// </summary>
-    public class RecipeSelect : Signal
+    public class RecipeSelect : Signal<Things.Models.Recipe>
     {
     }
 }

@@ -128,6 +128,32 @@ namespace Survival.Signals
         public void Handle(Action<T> listener) => Listen(listener);
 
         public void Execute(T value) => Invoke(value);
+
+        public void Subscribe(Action<T> listener) => Listen(listener);
+
+        private Action<T> _attached;
+
+        /// <summary>The one listener Check hands the last fired value to, until Dettach.</summary>
+        public void Attach(Action<T> listener)
+        {
+            Dettach();
+            _attached = listener;
+            Listen(listener);
+        }
+
+        /// <summary>Hands the attached listener the last fired value, once one was fired.</summary>
+        public void Check()
+        {
+            if (_attached != null && !EqualityComparer<T>.Default.Equals(Value, default))
+                _attached(Value);
+        }
+
+        public void Dettach()
+        {
+            if (_attached != null)
+                Unlisten(_attached);
+            _attached = null;
+        }
     }
 
     public abstract class Signal<T1, T2>

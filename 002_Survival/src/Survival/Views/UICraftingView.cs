@@ -51,5 +51,29 @@ namespace Survival.Views
 			if (ReferenceEquals(_secondary, panel.Container))
 				_secondary.gameObject.SetActive(false);
 		}
+
+		[SerializeField] private UISimpleButton _toast;
+		[SerializeField] private UISimpleButton _iron;
+		[SerializeField] private UISimpleButton _marginScreen;
+
+		public UISimpleButton Iron => _iron;
+
+		public UISimpleButton MarginScreen => _marginScreen;
+
+		/// <summary>
+		/// The toast over the advanced shop tab: its value is the view's toast once the view wakes.
+		/// </summary>
+		public ToastSignal Toast { get; } = new ToastSignal();
+
+		public class ToastSignal : Survival.Signals.Signal<UISimpleButton>
+		{
+		}
+
+		private void Awake() => Toast.Invoke(_toast);
+
+		/// <summary>
+		/// A toast closes on its own click.
+		/// </summary>
+		public void Listen(UISimpleButton toast) => toast.Listen(toast.Hide);
 	}
 }

@@ -154,7 +154,7 @@ namespace Survival.Windows
             _replaceSignals.Dispose();
         }
 
-        public class CraftOpenValue
+        public partial class CraftOpenValue
         {
             public string TabSwitch;
             public string Recipe;

@@ -43,6 +43,9 @@ namespace Survival.Windows
             // The new game's question comes in the yes/no popup's view.
             container.BindWindow<YesNoPopupManager, YesNoPopup>("Popups/YesNo");
             container.BindInterfacesAndSelfTo<NewGameManager>().AsSingle();
+            // The crafting window, and the popup a full backpack opens (its extend crafts a backpack).
+            container.BindWindow<CraftingStudiedManager, UICraftingView>("Prefabs/UI/Windows/Crafting");
+            container.BindWindow<NotEnoughSpacePopupManager, UINotEnoughSpacePopup>("Popups/NotEnoughSpace");
         }
     }
 }

@@ -67,5 +67,26 @@ namespace Construct.Replace.Signals
             ResetReplace.AddListener(Retry);
             return false;
         }
+
+        /// <summary>
+        /// A window opened over the world (the crafting window) ends replace mode; closing it leaves
+        /// the mode as it is.
+        /// </summary>
+        public void Open()
+        {
+            if (IsReplace)
+                ResetReplace.Invoke();
+        }
+
+        public void Close()
+        {
+        }
+
+        public void Dispose()
+        {
+            InitReplace.RemoveListener(OnInitReplace);
+            ResetReplace.RemoveListener(OnResetReplace);
+            _unloadLevel.RemoveListener(OnUnloadLevel);
+        }
     }
 }

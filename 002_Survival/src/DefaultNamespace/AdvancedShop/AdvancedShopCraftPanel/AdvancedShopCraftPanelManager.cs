@@ -17,7 +17,7 @@ namespace DefaultNamespace.AdvancedShop.AdvancedShopCraftPanel
         private readonly LocalizationManager _localization;
         private readonly IAPsDataBase _iaPs;
 
-        public override string Uid { get; }
+        public override string Uid { get; } = AdvancedShopCraftPanelTab.TabName;
 
         public override void Listen()
         {
@@ -50,5 +50,10 @@ namespace DefaultNamespace.AdvancedShop.AdvancedShopCraftPanel
                 cell.Bonus.Localize(_localization);
             }
         }
+
+        /// <summary>
+        /// Closes the panel when it is open.
+        /// </summary>
+        public void Close() => TryClose();
     }
 }

@@ -334,5 +334,15 @@ namespace DefaultNamespace.Construct.BeautifulBuild
 		}
 
 		public void ScrollToChild(int index) => ScrollTo(index, false);
+
+		/// <summary>
+		/// The list takes its scroll's rect, content and viewport as it wakes.
+		/// </summary>
+		private void Awake()
+		{
+			mScrollTransform = _scrollRect.GetComponent<RectTransform>();
+			mContent = _scrollRect.content;
+			maskTransform = _scrollRect.viewport;
+		}
 	}
 }

@@ -1,0 +1,27 @@
+namespace Survival.Windows
+{
+    public partial class CraftingStudiedManager
+    {
+        /// <summary>
+        /// The window's shade shows behind whichever tab is open, until the window hides.
+        /// </summary>
+        private void BackgroundsSwitch(string tab)
+        {
+            if (!Background.IsShown)
+                Signal(Background.Show());
+        }
+
+        /// <summary>
+        /// Counts an opening of the crafting window among what the player has seen anew.
+        /// </summary>
+        private void SendWhatNew() => _statisticsInc.Send("whatnew.craft");
+
+        public partial class CraftOpenValue
+        {
+            /// <summary>
+            /// The tab to open on: the same as TabSwitch.
+            /// </summary>
+            public string Tab { set => TabSwitch = value; }
+        }
+    }
+}
