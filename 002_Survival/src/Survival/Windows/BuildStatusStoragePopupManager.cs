@@ -51,7 +51,7 @@ public class BuildStatusStoragePopupManager : AbstractWindowManager, IOpen<strin
 		_uid = uid;
 		// The uid goes through Fixes first, and the result is combined with the "wake_up" content
 		// for the description.
-		string text = _localization.Fixes(_uid);
+		string text = _localization.Fixed(_uid);
 		_view.Description.text = _localization.Content(text, "wake_up");
 		_view.OkButton.Label = () => _localization.Content("ok");
 		Show();

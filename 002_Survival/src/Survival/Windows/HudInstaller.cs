@@ -49,6 +49,7 @@ namespace Survival.Windows
             // The crafting window, and the popup a full backpack opens (its extend crafts a backpack).
             container.BindWindow<CraftingStudiedManager, UICraftingView>("Prefabs/UI/Windows/Crafting");
             container.BindWindow<NotEnoughSpacePopupManager, UINotEnoughSpacePopup>("Popups/NotEnoughSpace");
+            container.BindWindow<BuildStatusStoragePopupManager, UIGoToStatusStoragePopup>("Popups/BuildStatusStorage");
 
             // The station panels of the backpack window: the fabric's gives what it made to the player's container.
             container.Bind<UIFabricPanel>().FromComponentInNewPrefab(Resources.Load<UIFabricPanel>("Prefabs/UI/Panels/Fabric")).AsSingle();

@@ -197,5 +197,10 @@ namespace Acme.Localization.Controllers
         /// A parameter's text (a text the game keeps by a fixed key).
         /// </summary>
         public string GetParameter(string key) => GetText(key);
+
+        /// <summary>
+        /// The text of the key with the value put in its place.
+        /// </summary>
+        public string Content(string value, string key) => Format(key, value);
     }
 }

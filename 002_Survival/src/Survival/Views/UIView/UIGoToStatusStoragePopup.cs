@@ -27,14 +27,28 @@ namespace Survival.Views.UIView
 
 		public void Listen(Action onOk, Action onClose)
 		{
+			_okButton.Listen(onOk);
+			_closeButton.Listen(onClose);
 		}
 
 		public override void Unlisten()
 		{
+			_okButton.Unlisten();
+			_closeButton.Unlisten();
+			base.Unlisten();
         }
 
 		public void Refresh(string header, string description, string button)
 		{
+			_header.text = header;
+			_description.text = description;
+			_buttonText.text = button;
 		}
+
+		public UISimpleButton OkButton => _okButton;
+
+		public UISimpleButton CloseButton => _closeButton;
+
+		public Text Description => _description;
 	}
 }

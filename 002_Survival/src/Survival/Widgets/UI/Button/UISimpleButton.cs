@@ -343,5 +343,13 @@ namespace Survival.Widgets.UI.Button
             Unlisten();
             Listen(command);
         }
+
+        /// <summary>
+        /// The button's label, worded by the caller (the text under the button).
+        /// </summary>
+        public Func<string> Label
+        {
+            set => (GetComponentInChildren<UnityEngine.UI.Text>(true) ?? gameObject.AddComponent<UnityEngine.UI.Text>()).text = value();
+        }
     }
 }
