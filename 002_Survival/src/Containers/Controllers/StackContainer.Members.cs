@@ -157,5 +157,23 @@ namespace Containers.Controllers
         /// </summary>
         public IEnumerable<Cell> GetFilteredPinnedBy(Item thing) =>
             _items.Values.Where(x => x.Selected && !x.IsEmpty() && (thing == null || x.Thing.Uid == thing.Uid));
+
+        /// <summary>
+        /// The container's changes, listened to until the handed-back subscription is disposed.
+        /// </summary>
+        public Changes IsChanged => new Changes(this);
+
+        public class Changes
+        {
+            private readonly StackContainer _container;
+
+            public Changes(StackContainer container) => _container = container;
+
+            public System.IDisposable OnChanged(System.Action listener)
+            {
+                _container.OnChanged += listener;
+                return new Acme.Signals.SignalSubscription(() => _container.OnChanged -= listener);
+            }
+        }
     }
 }

@@ -50,6 +50,10 @@ namespace Survival.Windows
             container.BindWindow<CraftingStudiedManager, UICraftingView>("Prefabs/UI/Windows/Crafting");
             container.BindWindow<NotEnoughSpacePopupManager, UINotEnoughSpacePopup>("Popups/NotEnoughSpace");
             container.BindWindow<BuildStatusStoragePopupManager, UIGoToStatusStoragePopup>("Popups/BuildStatusStorage");
+            // The upgrade of a building asks first; it counts what the player holds.
+            container.BindWindow<ConstructionUpgradePopupManager, UIConstructionUpgradePopup>("Popups/ConstructionUpgrade");
+            container.Bind<StackContainer>().FromMethod(c => c.Container.Resolve<PlayerBackpacksManager>().PlayerContainer)
+                .WhenInjectedInto<ConstructionUpgradePopupManager>();
 
             // The station panels of the backpack window: the fabric's gives what it made to the player's container.
             container.Bind<UIFabricPanel>().FromComponentInNewPrefab(Resources.Load<UIFabricPanel>("Prefabs/UI/Panels/Fabric")).AsSingle();

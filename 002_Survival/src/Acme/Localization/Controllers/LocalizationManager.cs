@@ -202,5 +202,10 @@ namespace Acme.Localization.Controllers
         /// The text of the key with the value put in its place.
         /// </summary>
         public string Content(string value, string key) => Format(key, value);
+
+        /// <summary>
+        /// The question of upgrading the construction, its name put in.
+        /// </summary>
+        public string Upgrade(string construction) => Format("upgrade", GetText(construction));
     }
 }

@@ -1,3 +1,7 @@
+using System.Linq;
+using Survival.Drag.PlayerBackpacks;
+using Things.Models;
+
 namespace AdvancedShop.Offers.Things.TryRemove
 {
     /// <summary>
@@ -5,5 +9,12 @@ namespace AdvancedShop.Offers.Things.TryRemove
     /// </summary>
     public class TryRemoveItems
     {
+        private readonly PlayerBackpacksManager _backpacks;
+
+        /// <summary>
+        /// Whether the player holds every ingredient in its amount.
+        /// </summary>
+        public bool IsEnoughTry(Ingredient[] ingredients) =>
+            ingredients.All(x => _backpacks.PlayerContainer.Count(x.Thing) >= x.Amount);
     }
 }
