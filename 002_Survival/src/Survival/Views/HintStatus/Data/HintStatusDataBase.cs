@@ -21,5 +21,20 @@ namespace Survival.Views.HintStatus.Data
         public Sprite ButtonIcon;
         public string VideoButtonText;
         public bool IsVideoButton;
+
+        /// <summary>
+        /// The paid button: its label's key, its price out of its most, and its free labels for the
+        /// video and the dublons variants.
+        /// </summary>
+        public string ButtonLocalKey;
+        public int ButtonCount;
+        public int ButtonCountMax;
+        public string ButtonVideoFreeLoc;
+        public string ButtonFreeLoc;
+
+        /// <summary>
+        /// Whether so many dublons pay the button's price.
+        /// </summary>
+        public bool IsPaid(int dublons) => dublons >= ButtonCount;
     }
 }

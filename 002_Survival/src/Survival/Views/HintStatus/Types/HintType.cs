@@ -7,6 +7,8 @@ namespace Survival.Views.HintStatus.Types
     {
         Status,
         Item,
-        Place
+        Place,
+        Video,
+        Dublons
     }
 }

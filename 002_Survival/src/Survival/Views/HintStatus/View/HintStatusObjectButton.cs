@@ -24,6 +24,8 @@ namespace Survival.Views.HintStatus.View
 
         [SerializeField] private Image _iconPaid;
 
+        [Inject] private Survival.Controllers.PlayerManager _player;
+
         public override void SetData(HintStatusDataBase data)
         {
             base.SetData(data);
@@ -57,8 +59,7 @@ namespace Survival.Views.HintStatus.View
             }
 
             // Dark price icon if unavailable
-            var fakePlayer = Game.Instance.Environment.Factories.Roadtrips.FakePlayer;
-            var isDark = !data.IsPaid(fakePlayer.Dublons);
+            var isDark = !data.IsPaid(_player.GetPlayerJson().Dublon);
 
             // Half alpha, 128/256 = 0.5, marks a price the player cannot afford.
             const float priceDarkAlpha = 128f / 256;
