@@ -12,6 +12,7 @@ using DefaultNamespace.AdvancedShop.Offers.Things.Data;
 using Acme.Gui.Signals;
 using Installers;
 using Survival.Drag.OpenCellWindow;
+using Survival.Helpers;
 using Survival.Views.UIView;
 using Survival.Windows;
 using UnityEngine;
@@ -41,8 +42,9 @@ namespace DefaultNamespace.AdvancedShop.Offers
 			// The cell's popup: a video (its watches kept) or dublons for the backpack's extension.
 			Container.BindInterfacesAndSelfTo<VideoWatchSaver>().AsSingle();
 			Container.BindWindow<VideoOrDublonsExtendedManager, VideoOrDublonsBaseWindowView>("Prefabs/UI/Offers/VideoOrDublonsWindow");
-			// A drop container's reward again for a video.
+			// A drop container's reward again for a video, then the interstitial (one for the scene, its last time kept).
 			Container.BindWindow<DoubleRewardManager, UIDoubleRewardView>("Prefabs/UI/Offers/DoubleRewardWindow");
+			Container.BindInterfacesAndSelfTo<InterstitialController>().AsSingle();
 		}
 
 		/// <summary>
