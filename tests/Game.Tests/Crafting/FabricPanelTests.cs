@@ -1,8 +1,12 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using Advertising.Enums;
+using Containers.Controllers;
 using Containers.Models;
+using DefaultNamespace;
 using Game.Tests.Inventory;
+using GoogleMobileAds.Api;
 using Start;
 using Survival.Components;
 using Survival.Controllers;
@@ -18,23 +22,27 @@ using Things.Models;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using Xunit;
+using Zenject;
 
 namespace Game.Tests.Crafting
 {
     public class FabricPanelTests
     {
-        private static T Field<T>(string name, object view) =>
-            (T)typeof(UIStationAbstractPanel).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
+        private readonly StationInstance _instance;
+        private readonly StackContainer _player;
+        private readonly UIFabricPanel _view;
+        private readonly List<UIDragItemCell> _cells;
+        private readonly DiContainer _container;
 
-        [Fact]
-        public void TheFabricsPanelTakesWhatItsRecipeConsumesRefusesTheRestAndGivesWhatItMadeToThePlayer()
+        // The player opens a built fabric holding five wood and a stone: its panel lays the player's cells, then the station's.
+        public FabricPanelTests()
         {
             EngineLoop.Reset();
             var host = new Host();
             host.Load("GameScene");
-            var container = host.Context.Container;
+            _container = host.Context.Container;
             var items = InventoryTests.Database();
-            JsonUtility.FromJsonOverwrite(JsonUtility.ToJson(items), container.Resolve<Items>());
+            JsonUtility.FromJsonOverwrite(JsonUtility.ToJson(items), _container.Resolve<Items>());
             var recipe = new StationRecipe
             {
                 Uid = "stone", Duration = 10,
@@ -47,43 +55,72 @@ namespace Game.Tests.Crafting
                 Containers = new[] { new Storage.Settings("in", 2), new Storage.Settings("out", 1) }
             };
             fabric.Inject(items);
-            container.Resolve<Stations>().List = new List<Station> { fabric };
-            var stations = container.Resolve<StationManager>();
+            _container.Resolve<Stations>().List = new List<Station> { fabric };
+            var stations = _container.Resolve<StationManager>();
             var component = new GameObject("Fabric").AddComponent<UIStationComponent>();
             JsonUtility.FromJsonOverwrite("{\"_station\":\"fabric\"}", component);
             stations.Add(component, Vector3.zero);
-            var instance = stations.Opened = stations.FindInstance(component.Uid);
-            var player = container.Resolve<PlayerBackpacksManager>().PlayerContainer;
-            player.Put("wood", 5);
-            player.Put("stone", 1);
+            _instance = stations.Opened = stations.FindInstance(component.Uid);
+            _player = _container.Resolve<PlayerBackpacksManager>().PlayerContainer;
+            _player.Put("wood", 5);
+            _player.Put("stone", 1);
 
-            // The player opens the fabric: its panel lays the player's cells, then the station's.
-            var manager = container.Resolve<FabricManager>();
-            var view = container.Resolve<UIFabricPanel>();
+            var manager = _container.Resolve<FabricManager>();
+            _view = _container.Resolve<UIFabricPanel>();
             manager.Attach(new GameObject("Backpack").transform);
             manager.Listen();
-            var cells = Field<UIDragContainerDisplay>("_gridInput", view).Container.Cast<Transform>()
+            _cells = Field<UIDragContainerDisplay>("_gridInput").Container.Cast<Transform>()
                 .Select(x => x.GetComponent<UIDragItemCell>()).Where(x => x != null).ToList();
-            void Click(int index) => cells[index].OnPointerDown(new PointerEventData(EventSystem.current));
-            int Held(string thing) => player.Cells.Where(c => !c.IsEmpty() && c.Thing.Uid == thing).Sum(c => c.Quantity);
+        }
 
+        private T Field<T>(string name) =>
+            (T)typeof(UIStationAbstractPanel).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(_view);
+
+        private void Click(string thing) =>
+            _cells[_player.Cells.ToList().FindIndex(c => !c.IsEmpty() && c.Thing.Uid == thing)].OnPointerDown(new PointerEventData(EventSystem.current));
+
+        private int Held(string thing) => _player.Cells.Where(c => !c.IsEmpty() && c.Thing.Uid == thing).Sum(c => c.Quantity);
+
+        [Fact]
+        public void TheFabricsPanelTakesWhatItsRecipeConsumesRefusesTheRestAndGivesWhatItMadeToThePlayer()
+        {
             // Stone is no recipe's resource: it stays with the player. The wood goes in and its recipe is chosen.
-            Click(player.Cells.ToList().FindIndex(c => !c.IsEmpty() && c.Thing.Uid == "stone"));
+            Click("stone");
             Assert.Equal(1, Held("stone"));
-            Click(player.Cells.ToList().FindIndex(c => !c.IsEmpty() && c.Thing.Uid == "wood"));
+            Click("wood");
             Assert.Equal(0, Held("wood"));
-            Assert.Equal(5, instance.StorageInput.Cells[0].Quantity);
-            Assert.True(instance.Manufacture.RecipeIsActual());
+            Assert.Equal(5, _instance.StorageInput.Cells[0].Quantity);
+            Assert.True(_instance.Manufacture.RecipeIsActual());
 
             // 25 seconds: two stones of four wood; the one wood left is short of the recipe.
-            instance.Data.First(x => x.Key == "Timestamp").Value -= 25000;
+            _instance.Data.First(x => x.Key == "Timestamp").Value -= 25000;
             EngineLoop.Frame();
-            Assert.Equal(1, instance.StorageInput.Cells[0].Quantity);
-            Assert.Equal(2, instance.StorageOutput.Cells[0].Quantity);
+            Assert.Equal(1, _instance.StorageInput.Cells[0].Quantity);
+            Assert.Equal(2, _instance.StorageOutput.Cells[0].Quantity);
 
-            Field<UISimpleButton>("_takeAll", view).OnClick();
+            Field<UISimpleButton>("_takeAll").OnClick();
             Assert.Equal(3, Held("stone"));
-            Assert.True(instance.StorageOutput.Cells[0].IsEmpty());
+            Assert.True(_instance.StorageOutput.Cells[0].IsEmpty());
+        }
+
+        [Fact]
+        public void TheSpeedUpsVideoGivesTheTimeLeftOnlyOnceItHasPlayed()
+        {
+            Click("wood");
+            Field<UISimpleButton>("_speedUp").OnClick();
+            Assert.True(_instance.StorageOutput.Cells[0].IsEmpty());
+
+            try
+            {
+                TestAds.Fill = true;
+                _container.Resolve<AdvertiseShow>().Preload(AdvertiseType.Video);
+            }
+            finally
+            {
+                TestAds.Fill = false;
+            }
+            Assert.Equal(1, _instance.StorageOutput.Cells[0].Quantity);
+            Assert.Equal(3, _instance.StorageInput.Cells[0].Quantity);
         }
     }
 }
