@@ -11,6 +11,9 @@ using DefaultNamespace.AdvancedShop.Offers.Things;
 using DefaultNamespace.AdvancedShop.Offers.Things.Data;
 using Acme.Gui.Signals;
 using Installers;
+using Survival.Drag.OpenCellWindow;
+using Survival.Views.UIView;
+using Survival.Windows;
 using UnityEngine;
 using Zenject;
 
@@ -35,6 +38,11 @@ namespace DefaultNamespace.AdvancedShop.Offers
 			// The dublon offers' data and window; DublonsInstaller binds the manager that opens it.
 			Container.BindInstance(_offersData).AsCached();
 			Container.BindWindow<DublonOfferWindowManager, DublonOfferWindowView>("Prefabs/UI/Offers/DublonOfferWindow");
+			// The cell's popup: a video (its watches kept) or dublons for the backpack's extension.
+			Container.BindInterfacesAndSelfTo<VideoWatchSaver>().AsSingle();
+			Container.BindWindow<VideoOrDublonsExtendedManager, VideoOrDublonsBaseWindowView>("Prefabs/UI/Offers/VideoOrDublonsWindow");
+			// A drop container's reward again for a video.
+			Container.BindWindow<DoubleRewardManager, UIDoubleRewardView>("Prefabs/UI/Offers/DoubleRewardWindow");
 		}
 
 		/// <summary>
