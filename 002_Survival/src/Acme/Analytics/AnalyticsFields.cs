@@ -6,5 +6,7 @@ namespace Acme.Analytics
     public class AnalyticsFields
     {
         public string Event;
+        public string Id;
+        public string Type;
     }
 }

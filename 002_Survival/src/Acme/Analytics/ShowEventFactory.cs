@@ -7,10 +7,4 @@ namespace Acme.Analytics
     {
         public string Create(AnalyticsFields fields) => "show." + fields.Type + "." + fields.Id;
     }
-
-    public class AnalyticsFields
-    {
-        public string Id;
-        public string Type;
-    }
 }
