@@ -1,7 +1,7 @@
 namespace Acme.Analytics
 {
     /// <summary>
-    /// An event to send, by its name.
+    /// An event to send, by its name, or what was shown (its id and type).
     /// </summary>
     public class AnalyticsFields
     {
