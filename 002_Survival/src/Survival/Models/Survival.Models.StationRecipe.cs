@@ -139,5 +139,7 @@ namespace Survival.Models
             public static readonly Settings Game = new Settings();
             public DefaultNamespace.ExtraSettings ExtraSettings;
         }
+
+        public string Key => Uid;
     }
 }

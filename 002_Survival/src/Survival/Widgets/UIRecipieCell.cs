@@ -58,5 +58,26 @@ public class UIRecipieCell : MonoBehaviour {
     public void Set(StationRecipe recipie, bool canCreate = true) { }
 
     public void CanCreate(bool isCan) { }
+
+    /// <summary>
+    /// Sets the recipe and listens to a click on it.
+    /// </summary>
+    public void Set(StationRecipe recipie, Action onClick)
+    {
+        Set(recipie);
+        Listen(onClick);
+    }
+
+    /// <summary>
+    /// The chosen recipe's cell is selected.
+    /// </summary>
+    public void Select() => _interactable.Select();
+
+    public void Deselect() => _interactable.Deselect();
+
+    /// <summary>
+    /// Shows the lock over a recipe the player can't make.
+    /// </summary>
+    public void RefreshLocked() => _blockedSprite.gameObject.SetActive(_blockedSprite.enabled);
 }
 }

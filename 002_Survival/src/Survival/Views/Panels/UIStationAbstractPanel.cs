@@ -32,6 +32,11 @@ namespace Survival.Views.Panels
 		[SerializeField] protected UISimpleButton _takeAll;
 		
 		protected UIDragItem _dragItem;
+
+		/// <summary>
+		/// The station's storage the panel shows.
+		/// </summary>
+		public IStorage Storage { get; set; }
 		protected readonly Dictionary<UIDragItemCell, HintInteractableComponent> _descriptions = new Dictionary<UIDragItemCell, HintInteractableComponent>();
 		protected readonly Dictionary<string, Container> _containers = new Dictionary<string, Container>();
 
