@@ -38,6 +38,7 @@ namespace Start
                 "Survival.Ai.Targets.EnemyTargetsInstaller",
                 "DefaultNamespace.IndependentEnemies.IndependentEnemyInstaller",
                 "DefaultNamespace.ModernQuestsSystem.ModernQuestsInstaller", "Things.Installers.InventoryInstaller",
+                "InteractionObjects.InteractionObjectsInstaller",
                 "DefaultNamespace.ModernDialogs.ModernDialogsInstaller", "Markers.HudMarkerInstaller",
                 "InteractableInterface.FlyingFinger.FlyingFingerInstaller",
                 "InteractableInterface.Installer.InteractableInterfaceInstaller",

@@ -14,8 +14,15 @@ namespace Survival
         string Name => Uid;
 
         /// <summary>
-        /// The backpack window opens the panel: it listens.
+        /// The backpack window opens the panel: it is attached under the window's place for it and
+        /// listens.
         /// </summary>
-        void Open() => Listen();
+        void Open() => Open(null);
+
+        void Open(UnityEngine.Transform parent)
+        {
+            Attach(parent);
+            Listen();
+        }
     }
 }

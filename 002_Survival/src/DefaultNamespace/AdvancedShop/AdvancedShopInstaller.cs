@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using DefaultNamespace.AdvancedShop.AdvanceShopPanel;
 using DefaultNamespace.AdvancedShop.AdvanceShopPanel.AdditionalPrefabs;
 using DefaultNamespace.AdvancedShop.AdvanceShopPanel.Data;
@@ -5,7 +6,10 @@ using DefaultNamespace.AdvancedShop.AdvanceShopPanel.Offers;
 using DefaultNamespace.AdvancedShop.AdvanceShopPanel.Offers.Data;
 using DefaultNamespace.AdvancedShop.AdvancedShopThingsOffers;
 using DefaultNamespace.AdvancedShop.AdvancedShopWorker;
+using Acme.Gui.Interfaces;
 using Acme.Gui.Signals;
+using Survival.Views.UIView;
+using Survival.Windows;
 using DefaultNamespace.AdvancedShop.AdvanceShopPanel.TopOffers;
 using DefaultNamespace.AdvancedShop.AdvancedShopMailPanel;
 using DefaultNamespace.AdvancedShop.AdvancedShopPurchasePopup;
@@ -83,6 +87,12 @@ namespace DefaultNamespace.AdvancedShop
 			Container.Bind<MailManager>().AsSingle();
 			Container.BindWindow<AdvancedShopMailButtonManager, AdvancedShopMailButtonView>("Prefabs/UI/AdvancedShop/MailButton");
 			Container.BindWindow<AdvancedShopMailPanelManager, AdvancedShopMailPanelView>("Prefabs/UI/AdvancedShop/MailPanel");
+			// The bank: the shop's panel in it, and the mail button and top offers it hides.
+			Container.BindWindow<BankManager, UIBankView>("Prefabs/UI/Windows/Bank");
+			Container.Bind<List<IPanel>>().FromMethod(ctx => new List<IPanel> { ctx.Container.Resolve<AdvancedShopPanelManager>() }).WhenInjectedInto<BankManager>();
+			Container.Bind<IPanel>().FromMethod(ctx => ctx.MemberName == "_mailButton"
+				? ctx.Container.Resolve<AdvancedShopMailButtonManager>()
+				: (IPanel)ctx.Container.Resolve<AdvancedShopTopOffersPanelManager>()).WhenInjectedInto<BankManager>();
 		}
 
 		private void InstallPurchasePopup()

@@ -100,5 +100,10 @@ namespace Survival.Views
 
 		[SerializeField]
 		private Transform _top;
+
+		/// <summary>
+		/// Where the window's main panel goes.
+		/// </summary>
+		public Transform Main => this._main;
 	}
 }

@@ -71,7 +71,7 @@ namespace Survival.Windows
 				// Find returns null when no panel has this name, and the following Open call then
 				// throws.
 				_active = Find(panel);
-				_active.Open();
+				_active.Open(_view.Main);
 			}
 		}
 		
@@ -81,7 +81,7 @@ namespace Survival.Windows
 			{
 				Close();
 				_active = _stationUpgrade;
-				_active.Open();
+				_active.Open(_view.Main);
 			}
 		}
 

@@ -40,6 +40,7 @@ public class BankManager : AbstractWindowManager, IRootWindow, IOpen<string>
 
 	public override void Show()
 	{
+		UpdateWithBase();
 		// True when any shop good has a visible button; this decides below which non-title panels
 		// appear.
 		_isPause = _shop.Goods.Any((AdvanceShopGoodItem good) => good.UiButton.Visible);
@@ -102,8 +103,8 @@ public class BankManager : AbstractWindowManager, IRootWindow, IOpen<string>
 			}
 		});
 		// Mail and top offers stay hidden while the bank is open, whatever the panel loop did.
-		Signal(_mailButton.Hide());
-		Signal(_topOffers.Hide());
+		_mailButton.Hide();
+		_topOffers.Hide();
 	}
 
 	public override void Listen()
@@ -146,5 +147,16 @@ public class BankManager : AbstractWindowManager, IRootWindow, IOpen<string>
 		ShortClose();
 		_value = value;
 		Show();
+	}
+
+	/// <summary>
+	/// The label's colour; a close of the window that is open (before it opens again).
+	/// </summary>
+	private static readonly UnityEngine.Color LabelColor = UnityEngine.Color.white;
+
+	private void ShortClose()
+	{
+		if (IsShown)
+			Hide(null);
 	}
 }

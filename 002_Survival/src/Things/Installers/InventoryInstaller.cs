@@ -1,15 +1,23 @@
+using Acme.Gui.Signals;
+using Containers;
 using Containers.Controllers;
 using DropContainers;
+using Survival.Controllers.ActionWithItemsButtons;
 using Survival.Drag.PlayerBackpacks;
 using Survival.Signals;
+using Survival.Views;
+using Survival.Widgets;
+using Survival.Windows;
 using Things.Controllers;
+using UnityEngine;
 using Zenject;
 
 namespace Things.Installers
 {
     /// <summary>
     /// Zenject installer that registers the inventory bindings: the containers, the player's
-    /// backpacks and the manager that puts the items given to the player into them.
+    /// backpacks and the manager that puts the items given to the player into them, the backpack
+    /// window with its inventory panel and the item action buttons.
     /// </summary>
     public class InventoryInstaller : MonoInstaller
     {
@@ -21,6 +29,12 @@ namespace Things.Installers
             Container.Bind<PlayerBackpacksManager>().FromMethod(CreateBackpacks).AsSingle();
             Container.BindInterfacesAndSelfTo<InventoryManager>().AsSingle().NonLazy();
             Container.Bind<DropContainerManager>().AsSingle();
+            Container.BindWindow<BackpackManager, UIBackpackView>("Prefabs/UI/Windows/Backpack");
+            Container.Bind<UIInventoryPanelWithPlayerBackpacks>().FromComponentInNewPrefab(Resources.Load<UIInventoryPanelWithPlayerBackpacks>("Prefabs/UI/Panels/Inventory")).AsSingle();
+            Container.Bind<IStorage>().FromMethod(ctx => ctx.Container.Resolve<PlayerBackpacksManager>().SelectedBackpack).WhenInjectedInto<DragInventoryManagerExtendable>();
+            Container.Bind<DragInventoryManagerExtendable.Transitions>().AsSingle();
+            Container.BindInterfacesAndSelfTo<DragInventoryManagerExtendable>().AsSingle();
+            Container.BindInterfacesAndSelfTo<ActionWithItemsManager>().AsSingle();
         }
 
         /// <summary>

@@ -43,6 +43,22 @@ namespace Acme.Gui.Interfaces
         void Show() => transform?.gameObject.SetActive(true);
 
         void Hide() => transform?.gameObject.SetActive(false);
+
+        /// <summary>
+        /// Shows the panel, then runs onShown; or as the bank shows its title (the cash tab or not).
+        /// </summary>
+        void Show(System.Action onShown)
+        {
+            Show();
+            onShown?.Invoke();
+        }
+
+        void Show(bool animate, bool cash) => Show();
+
+        /// <summary>
+        /// Whether the panel shows a bonus of its own (the bank's bonus panel).
+        /// </summary>
+        bool IsShowBonus => false;
     }
 
     /// <summary>

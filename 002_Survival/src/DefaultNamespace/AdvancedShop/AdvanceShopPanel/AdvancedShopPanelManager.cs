@@ -176,5 +176,15 @@ namespace DefaultNamespace.AdvancedShop.AdvanceShopPanel
 		/// The shop's videos go through its manager.
 		/// </summary>
 		private AdvancedShopManager AdsManager => _manager;
+
+		/// <summary>
+		/// The goods of the shop's current rubric, each shown with its button; the value the bank
+		/// opened the shop with.
+		/// </summary>
+		public List<AdvanceShopGoodItem> Goods =>
+			GetData().FirstOrDefault(x => x.Uid == _currentRubric)?.CellValues.Select(x => new AdvanceShopGoodItem(x)).ToList()
+			?? new List<AdvanceShopGoodItem>();
+
+		public string OpenedValue;
 	}
 }

@@ -1,0 +1,41 @@
+using System.Linq;
+using System.Reflection;
+using Acme.Gui.Controllers;
+using InteractionObjects;
+using InteractionObjects.Model;
+using Survival.Drag.PlayerBackpacks;
+using Survival.Views.UIPanels;
+using Survival.Windows;
+using Things.Models;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests.Inventory
+{
+    public class InteractionTests
+    {
+        // A trader's point gives two wood: the player comes to it, the backpack window opens on its
+        // giving panel, and taking all puts the wood in the backpack.
+        [Fact]
+        public void APointThatGivesOpensTheGivingPanelWhoseTakeAllPutsItsItemsInTheBackpack()
+        {
+            var container = AddItemsTests.World();
+            JsonUtility.FromJsonOverwrite(JsonUtility.ToJson(InventoryTests.Database()), container.Resolve<Items>());
+            JsonUtility.FromJsonOverwrite("{\"_objects\":[{\"Uid\":\"trader\",\"Events\":[{\"Rule\":2,\"Have\":\"wood;2\"}]}]}",
+                container.Resolve<InteractionObjectsModel>());
+            var point = new GameObject("Trader").AddComponent<InteractionObjectComponent>();
+            point.Uid = "trader";
+            container.Inject(point);
+            EngineLoop.Frame();
+
+            var player = new GameObject("Player") { tag = "Player" }.AddComponent<BoxCollider>();
+            typeof(InteractionObjectComponent).GetMethod("OnTriggerEnter", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(point, new object[] { player });
+            Assert.True(container.Resolve<WindowsController>().HasOpen<BackpackManager>());
+
+            container.Resolve<UIDropContainerPanel>().OnGiveAll.Invoke();
+            var backpack = container.Resolve<PlayerBackpacksManager>().GetLargeBackpack().Cells;
+            Assert.Equal(2, backpack.Where(c => c.Thing?.Uid.Value == "wood").Sum(c => c.Quantity));
+        }
+    }
+}
