@@ -13,5 +13,10 @@ namespace Survival.Interfaces
         void Open(object value = null) => Show();
 
         void Close() => Hide();
+
+        /// <summary>
+        /// Opens the panel on a station's recipe.
+        /// </summary>
+        void OpenStation(string station, string recipe) => Open(recipe);
     }
 }

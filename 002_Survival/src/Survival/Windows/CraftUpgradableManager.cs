@@ -53,7 +53,7 @@ namespace Survival.Windows
             }
             else
             {
-                _recipes.OpenStation(_stationManager.Value.Uid, _recept);
+                _recipes.OpenStation(_stationManager.Opened.Uid, _recept);
             }
 
             _flashingRecept = null;
@@ -110,6 +110,15 @@ namespace Survival.Windows
         {
             public string StationUid;
             public string Recept;
+        }
+
+        /// <summary>
+        /// The window's shade shows behind whichever tab is open, until the window hides.
+        /// </summary>
+        private void BackgroundsSwitch(string tab)
+        {
+            if (!Background.IsShown)
+                Signal(Background.Show());
         }
     }
 }

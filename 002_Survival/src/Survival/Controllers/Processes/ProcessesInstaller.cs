@@ -6,6 +6,8 @@ using Observer.Models;
 using Survival.Controllers.Processes.Windows.NeedMore;
 using Survival.Controllers.Windows.NeedMore;
 using Survival.Controllers.Windows;
+using Survival.Views;
+using Survival.Windows;
 using UnityEngine;
 using Zenject;
 
@@ -14,7 +16,8 @@ namespace Survival.Controllers.Processes
     /// <summary>
     /// The game world's stations and processes: the built stations' productions (StationManager, which
     /// the builder hands each built station), the processes they run and their limits, and the
-    /// processes' windows starter, and the popup of the process limit, and the station upgrade panel.
+    /// processes' windows starter, and the popup of the process limit, and the station upgrade panel and the
+    /// station's crafting window.
     /// </summary>
     public class ProcessesInstaller : MonoInstaller
     {
@@ -34,6 +37,7 @@ namespace Survival.Controllers.Processes
             Container.BindWindow<NeedMoreProcessesManager2, NeedMoreProcessesView>("Prefabs/UI/Windows/NeedMoreProcesses");
             Container.Bind<StationUpgradePanelView>().FromComponentInNewPrefab(Resources.Load<StationUpgradePanelView>("Prefabs/UI/Panels/StationUpgrade")).AsSingle();
             Container.BindInterfacesAndSelfTo<StationUpgradePanelManager>().AsSingle();
+            Container.BindWindow<CraftUpgradableManager, UICraftUpgradableView>("Prefabs/UI/Windows/CraftUpgradable");
         }
     }
 }
