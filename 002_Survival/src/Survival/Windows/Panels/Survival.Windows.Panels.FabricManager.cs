@@ -181,7 +181,8 @@ namespace Survival.Windows.Panels
     /// </summary>
     private void OnComplete(Result advertiseResult)
     {
-      if (advertiseResult != Result.Success)
+      // A video that ends after the panel closed speeds nothing up.
+      if (advertiseResult != Result.Success || _instance == null)
         return;
       _instance.AddTime(_seconds);
       Refresh();
