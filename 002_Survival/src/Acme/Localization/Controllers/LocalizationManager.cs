@@ -197,5 +197,15 @@ namespace Acme.Localization.Controllers
         /// A parameter's text (a text the game keeps by a fixed key).
         /// </summary>
         public string GetParameter(string key) => GetText(key);
+
+        /// <summary>
+        /// The text of the key with the value put in its place.
+        /// </summary>
+        public string Content(string value, string key) => Format(key, value);
+
+        /// <summary>
+        /// The question of upgrading the construction, its name put in.
+        /// </summary>
+        public string Upgrade(string construction) => Format("upgrade", GetText(construction));
     }
 }
