@@ -27,6 +27,8 @@ namespace Survival.Windows
         {
             // The HUD window: its panels are every IHud bound in the scene.
             container.BindWindow<HudPanelManager, HudPanelView>("Prefabs/UI/Hud");
+            // One selection in the containers, shared by the panels that show them.
+            container.Bind<Survival.Controllers.SelectionManager>().AsSingle();
             container.Bind<UIHudStatusBar>().FromComponentInNewPrefab(Resources.Load<UIHudStatusBar>("Prefabs/UI/HudStatusBar")).AsSingle();
             container.BindInterfacesAndSelfTo<HealthManager>().AsSingle();
             container.BindInterfacesAndSelfTo<ExperienceManager>().AsSingle();
