@@ -9,19 +9,18 @@ using Survival.Windows;
 using Things.Models;
 using UnityEngine;
 using Xunit;
+using Zenject;
 
 namespace Game.Tests.Inventory
 {
     public class InteractionTests
     {
-        // A trader's point gives two wood: the player comes to it, the backpack window opens on its
-        // giving panel, and taking all puts the wood in the backpack.
-        [Fact]
-        public void APointThatGivesOpensTheGivingPanelWhoseTakeAllPutsItsItemsInTheBackpack()
+        // The world with a trader's point of that rule and things; the player comes to it.
+        private static DiContainer PlayerAtPoint(int rule, string things)
         {
             var container = AddItemsTests.World();
             JsonUtility.FromJsonOverwrite(JsonUtility.ToJson(InventoryTests.Database()), container.Resolve<Items>());
-            JsonUtility.FromJsonOverwrite("{\"_objects\":[{\"Uid\":\"trader\",\"Events\":[{\"Rule\":2,\"Have\":\"wood;2\"}]}]}",
+            JsonUtility.FromJsonOverwrite("{\"_objects\":[{\"Uid\":\"trader\",\"Events\":[{\"Rule\":" + rule + ",\"Have\":\"" + things + "\"}]}]}",
                 container.Resolve<InteractionObjectsModel>());
             var point = new GameObject("Trader").AddComponent<InteractionObjectComponent>();
             point.Uid = "trader";
@@ -31,6 +30,15 @@ namespace Game.Tests.Inventory
             var player = new GameObject("Player") { tag = "Player" }.AddComponent<BoxCollider>();
             typeof(InteractionObjectComponent).GetMethod("OnTriggerEnter", BindingFlags.Instance | BindingFlags.NonPublic)
                 .Invoke(point, new object[] { player });
+            return container;
+        }
+
+        // A trader's point gives two wood: the backpack window opens on its giving panel, and taking
+        // all puts the wood in the backpack.
+        [Fact]
+        public void APointThatGivesOpensTheGivingPanelWhoseTakeAllPutsItsItemsInTheBackpack()
+        {
+            var container = PlayerAtPoint(2, "wood;2");
             Assert.True(container.Resolve<WindowsController>().HasOpen<BackpackManager>());
 
             container.Resolve<UIDropContainerPanel>().OnGiveAll.Invoke();
