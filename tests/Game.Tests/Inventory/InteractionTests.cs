@@ -1,6 +1,7 @@
 using System.Linq;
 using System.Reflection;
 using Acme.Gui.Controllers;
+using Acme.Gui.Signals;
 using InteractionObjects;
 using InteractionObjects.Model;
 using Survival.Drag.PlayerBackpacks;
@@ -33,10 +34,10 @@ namespace Game.Tests.Inventory
             return container;
         }
 
-        // A trader's point gives two wood: the backpack window opens on its giving panel, and taking
-        // all puts the wood in the backpack.
+        // A trader's point gives two wood: the backpack window opens on its giving panel, taking all
+        // puts the wood in the backpack, and the window's back closes it (saving the containers).
         [Fact]
-        public void APointThatGivesOpensTheGivingPanelWhoseTakeAllPutsItsItemsInTheBackpack()
+        public void APointThatGivesOpensTheGivingPanelWhoseTakeAllPutsItsItemsInTheBackpackAndItsBackClosesIt()
         {
             var container = PlayerAtPoint(2, "wood;2");
             Assert.True(container.Resolve<WindowsController>().HasOpen<BackpackManager>());
@@ -44,6 +45,13 @@ namespace Game.Tests.Inventory
             container.Resolve<UIDropContainerPanel>().OnGiveAll.Invoke();
             var backpack = container.Resolve<PlayerBackpacksManager>().GetLargeBackpack().Cells;
             Assert.Equal(2, backpack.Where(c => c.Thing?.Uid.Value == "wood").Sum(c => c.Quantity));
+
+            // Only a back naming the backpack window closes it.
+            var back = container.Resolve<OnBackWindow>();
+            back.Fire("Map");
+            Assert.True(container.Resolve<WindowsController>().HasOpen<BackpackManager>());
+            back.Fire(nameof(BackpackManager));
+            Assert.False(container.Resolve<WindowsController>().HasOpen<BackpackManager>());
         }
     }
 }
