@@ -16,8 +16,8 @@ namespace Survival.Controllers.Processes
     /// <summary>
     /// The game world's stations and processes: the built stations' productions (StationManager, which
     /// the builder hands each built station), the processes they run and their limits, and the
-    /// processes' windows starter, and the popup of the process limit, and the station upgrade panel and the
-    /// station's crafting window.
+    /// processes' windows starter, and the popup of the process limit, and the station upgrade panel, the
+    /// station's crafting window and the stations' quest statistics.
     /// </summary>
     public class ProcessesInstaller : MonoInstaller
     {
@@ -38,6 +38,7 @@ namespace Survival.Controllers.Processes
             Container.Bind<StationUpgradePanelView>().FromComponentInNewPrefab(Resources.Load<StationUpgradePanelView>("Prefabs/UI/Panels/StationUpgrade")).AsSingle();
             Container.BindInterfacesAndSelfTo<StationUpgradePanelManager>().AsSingle();
             Container.BindWindow<CraftUpgradableManager, UICraftUpgradableView>("Prefabs/UI/Windows/CraftUpgradable");
+            Container.Bind<DefaultNamespace.QuestStationsHelper>().AsSingle();
         }
     }
 }
