@@ -113,5 +113,16 @@ namespace Survival.Controllers
         /// The station whose panel the player opened last.
         /// </summary>
         public StationInstance Opened { get; set; }
+
+        /// <summary>
+        /// A station opened (by its kind) shows its panel in the backpack window: the last built of that kind.
+        /// </summary>
+        [Inject]
+        private void ListenOpen(Signals.OpenStation open) => open.AddListener(kind =>
+        {
+            Opened = Stations.FindLast(x => x.Kind == kind);
+            if (Opened != null)
+                _windows.Open<Survival.Windows.BackpackManager, string>(kind);
+        });
     }
 }

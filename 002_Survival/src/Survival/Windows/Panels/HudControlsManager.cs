@@ -31,7 +31,6 @@ using Survival.PhotoMode;
 using Survival.Signals;
 using Survival.Views.UIView;
 using Zenject;
-using Logger = Spreadsheets.Logger;
 
 
 namespace Survival.Windows.Panels
@@ -48,7 +47,7 @@ namespace Survival.Windows.Panels
             public readonly OpenSignal<PhotoModeManager> Photo;
             public readonly OpenSignal<BackpackManager, string> Backpack;
             public readonly OpenSignal<ExitFromGameManager> ExitFromGame;
-            public readonly OpenSignal<ModernQuestsDesertJournalManager, OpenJournalPanelValue> QuestJournal;
+            public readonly OpenSignal<QuestsManager, QuestsManager.OpenQuestPanelValue> QuestJournal;
 
         }
 
@@ -372,7 +371,7 @@ namespace Survival.Windows.Panels
                 
                 if (questCondition || mapCondition)
                 {
-                    _transitions.QuestJournal.Open(new OpenJournalPanelValue(true, enableMapTab: EnableMapTabValue.CalculateFromContext));
+                    _transitions.QuestJournal.Open(new QuestsManager.OpenQuestPanelValue());
                     _analytics.SendBothWithParam(AnalyticsKeys.OpenPDA, new Parameter(Parameters.Place, AnalyticsPlaces.PlaceMediumFirst));
                 }
             }

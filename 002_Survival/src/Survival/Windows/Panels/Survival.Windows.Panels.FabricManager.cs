@@ -50,7 +50,7 @@ namespace Survival.Windows.Panels
     /// </summary>
     private StationInstance.StoragesStateEnum _outputStorageState;
 
-    public string Uid { get; }
+    public string Uid => _stations.Opened?.Kind;
 
     public void Attach(Transform parent)
     {
