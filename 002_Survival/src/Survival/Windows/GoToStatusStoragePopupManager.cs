@@ -21,6 +21,9 @@ namespace Survival.Windows
 
         public override void Listen()
         {
+            Signal(_view.OkButton.OnClick(OnOk));
+            Signal(_view.CloseButton.OnClick(OnClose));
+            Signal(_onBack.Listen(OnClose));
         }
         
         /// <summary>
@@ -37,25 +40,31 @@ namespace Survival.Windows
         /// </summary>
         public void Open(string uid)
         {
+            _uid = uid;
+            _view.Description.text = _localization.Content(_localization.Fixed(_uid), "wake_up");
+            _view.OkButton.Label = () => _localization.Content("ok");
+            Show();
         }
 
 
         private void OnClose()
         {
+            Hide();
         }
 
 
+        /// <summary>
+        /// Goes to the storage: the backpack window opens on its panel.
+        /// </summary>
         private void OnOk()
         {
+            Hide();
+            _transitions.Backpack.Open(_uid);
         }
 
 
         public class Transitions
         {
-            /// <summary>
-            /// Opens BackpackManager with a string argument; the field is default-initialised, so
-            /// it is null unless assigned elsewhere.
-            /// </summary>
             public readonly OpenSignal<BackpackManager, string> Backpack=default;
         }
     }

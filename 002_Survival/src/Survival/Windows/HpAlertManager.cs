@@ -28,32 +28,47 @@ namespace Survival.Windows
 
         public override void Listen()
         {
+            _view.Listen(OnClose, OnCanopy);
+            _onBack.AddListener(OnClose);
         }
 
 
         private void OnClose()
         {
-        }
-
-
-        private void OnCanopy()
-        {
+            Hide(delegate {
+                _onBack.RemoveListener(OnClose);
+                _pauseSettings.IsPaused = false;
+            });
         }
 
 
         /// <summary>
-        /// Overrides the base Show; the body is empty, so nothing runs here.
+        /// Closes the alert and opens the backpack on the inventory, where the shelter is crafted.
+        /// </summary>
+        private void OnCanopy()
+        {
+            Hide(delegate {
+                _onBack.RemoveListener(OnClose);
+                _pauseSettings.IsPaused = false;
+                _transitions.Backpack.Open(Widgets.DragInventoryAuxCtx.TypeId);
+            });
+        }
+
+
+        /// <summary>
+        /// Shows the player's health with the way to shelter, and pauses the game as the other alerts do.
         /// </summary>
         public override void Show()
         {
+            _view.SetHp(_status.Health.Value);
+            _view.ShowButton(true);
+            base.Show();
+            _pauseSettings.IsPaused = true;
         }
 
 
         public class Transitions
         {
-            /// <summary>
-            /// Explicitly null; any use before it is assigned would throw a NullReferenceException.
-            /// </summary>
             public readonly OpenSignal<BackpackManager, string> Backpack = null;
         }
     }

@@ -52,6 +52,9 @@ namespace Survival.Windows
             container.BindWindow<CraftingStudiedManager, UICraftingView>("Prefabs/UI/Windows/Crafting");
             container.BindWindow<NotEnoughSpacePopupManager, UINotEnoughSpacePopup>("Popups/NotEnoughSpace");
             container.BindWindow<BuildStatusStoragePopupManager, UIGoToStatusStoragePopup>("Popups/BuildStatusStorage");
+            // The storage's popup shares that view; the low health alert.
+            container.BindInterfacesAndSelfTo<GoToStatusStoragePopupManager>().AsSingle();
+            container.BindWindow<HpAlertManager, UIHpAlertView>("Popups/HpAlert");
             // The upgrade of a building asks first; it counts what the player holds.
             container.BindWindow<ConstructionUpgradePopupManager, UIConstructionUpgradePopup>("Popups/ConstructionUpgrade");
             container.Bind<StackContainer>().FromMethod(c => c.Container.Resolve<PlayerBackpacksManager>().PlayerContainer)
