@@ -106,6 +106,8 @@ namespace Survival.Activities {
         protected void UseItem(Cell cell) {
             _currentCell = cell;
             _useItem = cell?.Thing?.Uid.Value;
+            _weaponsDB.WeaponsInHand.Clear();
+            if (_useItem != null) _weaponsDB.WeaponsInHand.Add(_useItem);
         }
 
         private void EndAttack(int id) {

@@ -70,5 +70,10 @@ namespace Things.Models
             Real,
             Dev
         }
+
+        /// <summary>
+        /// The durability a new item of this kind has, as its rows show it.
+        /// </summary>
+        public int Percent => Durability;
     }
 }

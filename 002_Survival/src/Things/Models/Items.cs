@@ -112,5 +112,12 @@ namespace Things.Models
         /// The item of that uid (the container it is kept in doesn't change which).
         /// </summary>
         public Item GetBy(string uid, string container = null) => GetOrNull(uid);
+
+        /// <summary>
+        /// How much of its damage a worn weapon keeps: its durability over the full durability,
+        /// no less than the floor's share (120, 30: 90 keeps 0.75, 10 keeps 0.25).
+        /// </summary>
+        public float GetDeterioration(int full, int floor, float durability) =>
+            Mathf.Clamp(durability, floor, full) / full;
     }
 }

@@ -45,5 +45,10 @@ namespace InteractableDescription.Views.Helpers
             if (effect is Survival.Scales.DataBase.WindowView view)
                 Set(view.Value, view.Icon);
         }
+
+        /// <summary>
+        /// A row of a window view: its text, value and icon.
+        /// </summary>
+        public void Set(Survival.Scales.DataBase.WindowView view) => SetEffect(view, view.DescriptionText);
     }
 }

@@ -35,5 +35,11 @@ namespace Survival.Scales.DataBase
         public List<SkillInfo> IfSkillInfo = new List<SkillInfo>();
         public List<WindowView> WindowsView = new List<WindowView>();
         public List<EffectCoefficient> Coefficients = new List<EffectCoefficient>();
+
+        /// <summary>
+        /// The window the effect's row is listed in, and that row (its first view).
+        /// </summary>
+        public WindowType Window;
+        public WindowView WindowView => WindowsView.Count > 0 ? WindowsView[0] : null;
     }
 }

@@ -173,5 +173,11 @@ namespace Survival.Scales.DataBase
         public List<WindowView> GetEffectsFor(string uid, string scaleType) =>
             _realEffects.Where(e => e.Uid.Split('.')[0] == uid.Split('.')[0] && e.ScaleType == scaleType)
                 .SelectMany(e => e.WindowsView).OrderBy(v => v.Priority).ToList();
+
+        /// <summary>
+        /// Every effect by its uid.
+        /// </summary>
+        public IEnumerable<KeyValuePair<string, EffectData>> All =>
+            _realEffects.Select(e => new KeyValuePair<string, EffectData>(e.Uid, e));
     }
 }

@@ -14,8 +14,8 @@ using UnityEngine.UI;
 namespace Survival.Views.Panels
 {
     /// <summary>
-    /// Panel for a recipe that is being studied or can be crafted. Every member here is empty, so
-    /// showing it changes nothing on screen and its callbacks are never stored.
+    /// Panel for a recipe that is being studied or can be crafted: the choose-a-recipe panel until
+    /// a recipe is set, then the recipe panel in the state it is set to.
     /// </summary>
     public class UICraftStudiedInfoPanel : AbstractPanel
     {
@@ -25,58 +25,72 @@ namespace Survival.Views.Panels
         [SerializeField] private GameObject _oldPanel; 
         
         /// <summary>
-        /// The callbacks and the time provider passed in are dropped, and Unlisten has nothing to
-        /// release.
+        /// The recipe panel's buttons call these; onResume has no button here.
         /// </summary>
         public void Listen(Action onCraft, Action onNotEnoughLevel, Action onStudy, 
             Action onSpeedUpForGold, Action onSpeedUpForVideo, Action onStudyComplete, Action onResume, BaseTimeProvider timeProvider)
         {
+            _showRecipePanel.Listen(onCraft, onNotEnoughLevel, onStudy, onSpeedUpForGold, onSpeedUpForVideo, onStudyComplete, timeProvider);
         }
         
-        public void StartDisableTimer() {}
+        public void StartDisableTimer() => _showRecipePanel.StartDisableTimer();
         
         public override void Unlisten()
         {
+            _showRecipePanel.Unlisten();
         }
         
         public void ResetRecipe()
         {
+            _showRecipePanel.gameObject.SetActive(false);
+            _chooseRecipePanel.SetActive(true);
         }
 
         public void SetRecipe(string header,string desc, Recipe recipe)
         {
+            _chooseRecipePanel.SetActive(false);
+            _showRecipePanel.gameObject.SetActive(true);
+            _showRecipePanel.Set(header, desc, recipe);
         }
 
         public void ShowInventoryFull()
         {
+            _showRecipePanel.ShowInventoryFull();
         }
 
         public void SetCraft(StackContainer container, bool alreadyHave, bool freeCraft)
         {
+            _showRecipePanel.SetCraft(container, alreadyHave, freeCraft);
         }
 
         public void ShowHint(int count, string icon, string name)
         {
+            _showRecipePanel.ShowHint(count, icon, name);
         }
 
         public void SetStudy(int timer)
         {
+            _showRecipePanel.SetRecipeAvailable(timer);
         }
 
         public void SetStudyInProgress(int timer, int cost, string time)
         {
+            _showRecipePanel.SetRecipeInProgress(timer, cost, time);
         }
 
         public void SetNotEnoughLevel(string text, int cost)
         {
+            _showRecipePanel.SetNotEnoughLevel(text, cost);
         }
 
         public void SetRequiredBuilding(string text)
         {
+            _showRecipePanel.SetBlockText(text);
         }
 
         public void FocusOnButton(bool focus)
         {
+            _showRecipePanel.FocusOnButton(focus);
         }
 
         /// <summary>

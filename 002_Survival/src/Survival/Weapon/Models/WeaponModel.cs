@@ -35,6 +35,7 @@ namespace Survival.Weapon.Models
             model.MinDamage = this.MinDamage;
             model.MaxDamage = this.MaxDamage;
             model.TimeForAttack = this.TimeForAttack;
+            model.ToolType = this.ToolType;
             
             return model;
         }
@@ -104,5 +105,34 @@ namespace Survival.Weapon.Models
             var result = (6.0f / 2.0f) ;
             return result;
         }
+
+        public ToolType ToolType;
+
+        /// <summary>
+        /// The model of no weapon, given for a uid that has none.
+        /// </summary>
+        public static readonly WeaponModel None = new WeaponModel();
+
+        public string WeaponId => Uid;
+
+        /// <summary>
+        /// The damage a hit shows: the top of the weapon's bounds, as its cell shows it.
+        /// </summary>
+        public float Damage => MaxDamage;
+
+        public bool IsEqual(WeaponModel other) => other != null && Uid == other.Uid;
+
+        public bool IsGun() => Type == EType.LongRange && ToolType != ToolType.Throwable;
+
+        public bool IsAx() => ToolType == ToolType.Axe;
+
+        public bool IsMelee() => Type == EType.Melee;
+
+        public bool IsThrowable() => ToolType == ToolType.Throwable;
+
+        /// <summary>
+        /// The durability the weapon's damage wears from.
+        /// </summary>
+        public float GetNextFinalDurability() => Durability;
     }
 }

@@ -31,5 +31,16 @@ namespace Survival.Weapon.Models
             base.Clear();
             _weapons.Clear();
         }
+
+        /// <summary>
+        /// The uids of the weapons the player holds now (the one last used).
+        /// </summary>
+        [System.NonSerialized] public List<string> WeaponsInHand = new List<string>();
+
+        public bool IsInHand(string uid) => WeaponsInHand.Contains(uid);
+
+        public WeaponModel GetWeapon(string uid) => Get(uid) ?? WeaponModel.None;
+
+        public WeaponModel Fist => GetWeapon(Const.Const.FIST);
     }
 }

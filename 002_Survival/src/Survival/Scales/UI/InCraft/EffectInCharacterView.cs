@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using Survival.Scales.DataBase;
-using Survival.Scales.Helpers;
 
 namespace Survival.Scales.UI.InCraft
 {
@@ -70,7 +69,7 @@ namespace Survival.Scales.UI.InCraft
         {
             var windowViews = new List<WindowView>();
             
-            windowViews.Add(new WindowView(Const.Const.ARMOR, ModifierCalculate(_characteristic.Get(Const.Const.ARMOR).Current), false));
+            windowViews.Add(new WindowView(Const.Const.ARMOR, ModifierCalculate(_characteristic.GetCharacteristic(Const.Const.ARMOR).Value), false));
             windowViews.AddRange(_weaponsData.WeaponsInHand
                 .SelectMany(CollectData));
 
@@ -90,5 +89,10 @@ namespace Survival.Scales.UI.InCraft
         {
             data.RemoveAll(x => windowView.Icon.Equals(x.Icon));
         }
+
+        /// <summary>
+        /// The row's number of a characteristic's value.
+        /// </summary>
+        private static int ModifierCalculate(int value) => value;
     }
 }
