@@ -114,15 +114,17 @@ namespace Survival.Controllers
         /// </summary>
         public StationInstance Opened { get; set; }
 
+        [Inject]
+        private void ListenOpen(Signals.OpenStation open) => open.AddListener(Open);
+
         /// <summary>
         /// A station opened (by its kind) shows its panel in the backpack window: the last built of that kind.
         /// </summary>
-        [Inject]
-        private void ListenOpen(Signals.OpenStation open) => open.AddListener(kind =>
+        public void Open(string kind)
         {
             Opened = Stations.FindLast(x => x.Kind == kind);
             if (Opened != null)
                 _windows.Open<Survival.Windows.BackpackManager, string>(kind);
-        });
+        }
     }
 }

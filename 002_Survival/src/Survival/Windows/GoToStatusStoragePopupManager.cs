@@ -54,12 +54,12 @@ namespace Survival.Windows
 
 
         /// <summary>
-        /// Goes to the storage: the backpack window opens on its panel.
+        /// Goes to the storage built: the backpack window opens on its station's panel.
         /// </summary>
         private void OnOk()
         {
             Hide();
-            _transitions.Backpack.Open(_uid);
+            _stationManager.Open(_uid);
         }
 
 
