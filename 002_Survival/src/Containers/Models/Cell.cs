@@ -105,7 +105,7 @@ namespace Containers.Models
 
         public bool Contains(string thing)
         {
-            return false;
+            return _thing != null && _thing.Uid.Value == thing;
         }
 
         public bool IsEmpty()
