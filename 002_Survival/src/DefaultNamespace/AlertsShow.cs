@@ -55,5 +55,14 @@ namespace DefaultNamespace
             Time = time;
             Show(type, text);
         }
+
+        /// <summary>
+        /// A red alert for the status (its uid) that turned low.
+        /// </summary>
+        public void Add(string uid)
+        {
+            Uid = uid;
+            ShowTextInAlert(uid, AlertColor.Red, false);
+        }
     }
 }

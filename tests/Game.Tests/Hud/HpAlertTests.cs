@@ -14,8 +14,8 @@ namespace Game.Tests.Hud
 {
     public class HpAlertTests
     {
-        // Low health opens the alert (as the low status panel does): it shows the health and pauses the
-        // game; its shelter button closes it, resumes and opens the backpack on the inventory.
+        // Low health opens the alert as the game resumes (the low status panel): it shows the health and
+        // pauses the game; its shelter button closes it, resumes and opens the backpack on the inventory.
         [Fact]
         public void TheLowHealthAlertShowsTheHealthAndItsShelterButtonOpensTheBackpack()
         {
@@ -27,7 +27,8 @@ namespace Game.Tests.Hud
             var view = scene.Resolve<UIHpAlertView>();
             scene.Resolve<PlayerStatus>().Health.SetValue(7);
 
-            new OpenSignal<HpAlertManager>(scene).Open();
+            scene.Resolve<Pause>().Fire(true);
+            scene.Resolve<Pause>().Fire(false);
             Assert.True(windows.HasOpen<HpAlertManager>());
             Assert.Equal("7", Field<Text>(view, "_hpText").text);
             Assert.True(scene.Resolve<PauseSettings>().IsPaused);

@@ -58,5 +58,12 @@ namespace Survival.Models
             foreach (var status in Statuses)
                 status?.SetValue(status.Start);
         }
+
+        public bool IsSwiming;
+
+        /// <summary>
+        /// A status by its event type ("hp", "water", "food") or its uid.
+        /// </summary>
+        public IStatus this[string type] => type == "hp" ? Health : type == "water" ? Thirst : type == "food" ? Hunger : GetStatus(type);
     }
 }

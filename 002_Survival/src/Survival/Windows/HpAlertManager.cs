@@ -13,7 +13,7 @@ namespace Survival.Windows
     /// Low health alert; unlike the other popups it does not implement IPopUp, and it overrides
     /// Show.
     /// </summary>
-    public class HpAlertManager : AbstractWindowManager
+    public class HpAlertManager : AbstractWindowManager, Acme.Gui.Interfaces.IStatusAlert
     {
         private readonly Views.UIView.UIHpAlertView _view;
         private readonly OnBack _onBack;
@@ -66,6 +66,13 @@ namespace Survival.Windows
             _pauseSettings.IsPaused = true;
         }
 
+
+        /// <summary>
+        /// The health is low below its first alert step.
+        /// </summary>
+        public bool Show(Survival.Scales.Interfaces.IStatus status) => status == _status.Health && status.CurrentAlertNormilized() < 1f;
+
+        public string GetNm(int index) => _status.Health.Uid;
 
         public class Transitions
         {

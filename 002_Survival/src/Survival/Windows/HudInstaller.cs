@@ -55,6 +55,11 @@ namespace Survival.Windows
             // The storage's popup shares that view; the low health alert.
             container.BindInterfacesAndSelfTo<GoToStatusStoragePopupManager>().AsSingle();
             container.BindWindow<HpAlertManager, UIHpAlertView>("Popups/HpAlert");
+            // Low health, thirst and hunger open their alerts as the game resumes (no activity in use).
+            container.Bind<Observer.Interfaces.IObserverLite<bool>>().FromInstance(new Observer.Models.Observable<bool>(false)).WhenInjectedInto<LowStatusManager>();
+            container.Bind<ScreenStateChange>().AsSingle();
+            container.Bind<LowStatusManager.Transitions>().AsSingle();
+            container.BindInterfacesAndSelfTo<LowStatusManager>().AsSingle();
             // The upgrade of a building asks first; it counts what the player holds.
             container.BindWindow<ConstructionUpgradePopupManager, UIConstructionUpgradePopup>("Popups/ConstructionUpgrade");
             container.Bind<StackContainer>().FromMethod(c => c.Container.Resolve<PlayerBackpacksManager>().PlayerContainer)

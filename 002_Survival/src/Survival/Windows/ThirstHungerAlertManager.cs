@@ -11,7 +11,7 @@ namespace Survival.Windows{
     /// <summary>
     /// Окно с сообщением о нехватке воды и еды
     /// </summary>
-    public class ThirstHungerAlertManager : AbstractWindowManager {
+    public class ThirstHungerAlertManager : AbstractWindowManager, Acme.Gui.Interfaces.IStatusAlert {
         private readonly UIThirstHungerAlertView _view;
         private readonly OnBack _onBack;
         private readonly PlayerStatus _status;
@@ -61,5 +61,12 @@ namespace Survival.Windows{
             // Showing the alert pauses the game.
             _pauseSettings.IsPaused = true;
         }
+
+        /// <summary>
+        /// Thirst or hunger is low below its first alert step.
+        /// </summary>
+        public bool Show(Survival.Scales.Interfaces.IStatus status) => (status == _status.Thirst || status == _status.Hunger) && status.CurrentAlertNormilized() < 1f;
+
+        public string GetNm(int index) => (index == 0 ? _status.Thirst : _status.Hunger).Uid;
     }
 }

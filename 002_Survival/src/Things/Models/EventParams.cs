@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Linq;
 
 namespace Things.Models
 {
@@ -22,6 +23,22 @@ namespace Things.Models
          public string Condition;
          public float Value;
          public string MessageKey;
+      }
+
+      /// <summary>
+      /// The low-status messages: those timed as alerts, then those by status type.
+      /// </summary>
+      public Group TimeAlert = new Group();
+      public Group Type = new Group();
+      public Group ForTimeAlert => TimeAlert;
+      public Group ForType => Type;
+
+      public int IndexOf(string uid) => Array.FindIndex(TimeAlert.Params.Concat(Type.Params).ToArray(), x => x.MessageKey == uid);
+
+      [Serializable]
+      public class Group
+      {
+         public EventMessageParam[] Params = new EventMessageParam[0];
       }
    }
 }

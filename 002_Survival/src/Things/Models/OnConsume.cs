@@ -13,5 +13,10 @@ namespace Things.Models
         public int Health;
         public int Thirst;
         public int Hunger;
+
+        /// <summary>
+        /// What the item adds to a status by its event type ("hp", "water", "food").
+        /// </summary>
+        public int this[string type] => type == "hp" ? Health : type == "water" ? Thirst : type == "food" ? Hunger : 0;
     }
 }

@@ -40,6 +40,15 @@ namespace Acme.Gui.Signals
         public void RiseEvent() => Fire();
 
         public void Close() => Windows.Close<TWindow>();
+
+        /// <summary>
+        /// Whether the alert window is for the status and it is low (the window isn't opened).
+        /// </summary>
+        public bool Show(Survival.Scales.Interfaces.IStatus status) => Windows.Get<TWindow>() is IStatusAlert alert && alert.Show(status);
+
+        public string GetNm(int index) => (Windows.Get<TWindow>() as IStatusAlert)?.GetNm(index);
+
+        public void OpenByIndex(int index) => Fire();
     }
 
     /// <summary>

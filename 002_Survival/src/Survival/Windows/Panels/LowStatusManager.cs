@@ -50,7 +50,7 @@ namespace Survival.Windows.Panels
 
 		private readonly IObserverLite<bool> _isUseActivity;
 
-		private ScreenStateChange _screenState;
+		private readonly ScreenStateChange _screenState;
 
 		private bool _isAlreadyOpenAlert;
 
@@ -72,7 +72,7 @@ namespace Survival.Windows.Panels
 			}
 			else
 			{
-				bool isUpdate = this._isUseActivity.IsUpdate;
+				bool isUpdate = this._isUseActivity.Value;
 				if (isUpdate)
 				{
 					// An active activity forces swimming off and hides alerts.
@@ -85,25 +85,25 @@ namespace Survival.Windows.Panels
 					// Alerts are checked only on the player screen and when not swimming.
 					// Otherwise each status still goes through both alert managers and _isShow is
 					// cleared.
-					bool flag = !this._isSwim && this._screenState.Type == ScreenTypes.PLAYER;
+					bool flag = !this._isSwim && this._screenState.Value == ScreenState.Game;
 					if (flag)
 					{
 						// Runs twice: the first pass only refreshes _isShow, and the second
 						// records alert events.
 						foreach (LowStatusManager.Param param in this._params)
 						{
-							this.CheckStatus(this._statusPlayer[param.EventParam.Type]);
+							this.CheckStatus(this._statusPlayer[param.EventParam.Status]);
 						}
 						foreach (LowStatusManager.Param param2 in this._params)
 						{
-							this.CheckStatusForEvents(this._statusPlayer[param2.EventParam.Type]);
+							this.CheckStatusForEvents(this._statusPlayer[param2.EventParam.Status]);
 						}
 					}
 					else
 					{
 						foreach (LowStatusManager.Param param3 in this._params)
 						{
-							this.CheckStatusFor0(this._statusPlayer[param3.EventParam.Type]);
+							this.CheckStatusFor0(this._statusPlayer[param3.EventParam.Status]);
 						}
 						this._isShow = false;
 					}
@@ -129,11 +129,11 @@ namespace Survival.Windows.Panels
 				return;
 			}
 			this._isShow = false;
-			if ( this._isUseActivity.IsUpdate )
+			if ( this._isUseActivity.Value )
 			{
 				// _isPause makes sure at most one alert opens per pause, until something clears
 				// it.
-				if ( !this._isPause )
+				if ( !this._isPause && this._transitions.HpAlertManager.Show( this._statusPlayer.Health ) )
 				{
 					this._isPause = true;
 					this._transitions.HpAlertManager.Open();
@@ -155,7 +155,7 @@ namespace Survival.Windows.Panels
 				}
 			}
 
-			if ( !this._isPause )
+			if ( !this._isPause && this._transitions.HpAlertManager.Show( this._statusPlayer.Health ) )
 			{
 				this._isPause = true;
 				this._transitions.HpAlertManager.Open();
@@ -177,25 +177,25 @@ namespace Survival.Windows.Panels
 			{
 				// The consumed item's Increasers value for the type must be positive to trigger a
 				// recheck of that status.
-				float num = item.Get<Data>().Increasers[eventMessageParam.Type];
+				float num = item.OnConsume[eventMessageParam.Status];
 				bool flag = num > 0f;
 				if (flag)
 				{
 					// Maps the message Uid to its _params slot. This relies on SetParams keeping
 					// the same order as EventParams.
-					int index = this._eventParams.IndexOf(eventMessageParam.Uid);
-					this._params[index].IsHappen = this.CheckStatus(this._statusPlayer[eventMessageParam.Type]);
+					int index = this._eventParams.IndexOf(eventMessageParam.MessageKey);
+					this._params[index].IsHappen = this.CheckStatus(this._statusPlayer[eventMessageParam.Status]);
 				}
 			}
 			var forType = this._eventParams.ForType;
 			foreach (EventParams.EventMessageParam eventMessageParam2 in forType.Params)
 			{
-				float num2 = item.Get<Data>().Increasers[eventMessageParam2.Type];
+				float num2 = item.OnConsume[eventMessageParam2.Status];
 				bool flag2 = num2 > 0f;
 				if (flag2)
 				{
-					int index2 = this._eventParams.IndexOf(eventMessageParam2.Uid);
-					this._params[index2].IsHappen = this.CheckStatus(this._statusPlayer[eventMessageParam2.Type]);
+					int index2 = this._eventParams.IndexOf(eventMessageParam2.MessageKey);
+					this._params[index2].IsHappen = this.CheckStatus(this._statusPlayer[eventMessageParam2.Status]);
 				}
 			}
 		}
@@ -216,7 +216,7 @@ namespace Survival.Windows.Panels
 			if (flag2)
 			{
 				this._isAlreadyOpenAlert = true;
-				this._alertsShow.Add(status.Type);
+				this._alertsShow.Add(status.Uid);
 			}
 			else
 			{
@@ -273,7 +273,7 @@ namespace Survival.Windows.Panels
 			var paramList = timeAlert.Params;
 			foreach (EventParams.EventMessageParam eventMessageParam in paramList)
 			{
-				string type = eventMessageParam.Type;
+				string type = eventMessageParam.Status;
 				string type2 = type;
 				// Only "hp", "water" and "food" messages become params, in list order: TimeAlert
 				// entries first, then Type entries. A null type is skipped.
@@ -285,17 +285,17 @@ namespace Survival.Windows.Panels
 						{
 							if (type2 == "food")
 							{
-								list.Add(new LowStatusManager.Param(eventMessageParam.Uid, eventMessageParam));
+								list.Add(new LowStatusManager.Param(eventMessageParam.MessageKey, eventMessageParam));
 							}
 						}
 						else
 						{
-							list.Add(new LowStatusManager.Param(eventMessageParam.Uid, eventMessageParam));
+							list.Add(new LowStatusManager.Param(eventMessageParam.MessageKey, eventMessageParam));
 						}
 					}
 					else
 					{
-						list.Add(new LowStatusManager.Param(eventMessageParam.Uid, eventMessageParam));
+						list.Add(new LowStatusManager.Param(eventMessageParam.MessageKey, eventMessageParam));
 					}
 				}
 			}
@@ -303,7 +303,7 @@ namespace Survival.Windows.Panels
 			var paramList2 = typeAlert.Params;
 			foreach (EventParams.EventMessageParam eventMessageParam2 in paramList2)
 			{
-				string type = eventMessageParam2.Type;
+				string type = eventMessageParam2.Status;
 				string type3 = type;
 				if (type3 != null)
 				{
@@ -313,17 +313,17 @@ namespace Survival.Windows.Panels
 						{
 							if (type3 == "food")
 							{
-								list.Add(new LowStatusManager.Param(eventMessageParam2.Uid, eventMessageParam2));
+								list.Add(new LowStatusManager.Param(eventMessageParam2.MessageKey, eventMessageParam2));
 							}
 						}
 						else
 						{
-							list.Add(new LowStatusManager.Param(eventMessageParam2.Uid, eventMessageParam2));
+							list.Add(new LowStatusManager.Param(eventMessageParam2.MessageKey, eventMessageParam2));
 						}
 					}
 					else
 					{
-						list.Add(new LowStatusManager.Param(eventMessageParam2.Uid, eventMessageParam2));
+						list.Add(new LowStatusManager.Param(eventMessageParam2.MessageKey, eventMessageParam2));
 					}
 				}
 			}
