@@ -20,6 +20,7 @@ namespace Survival.Windows{
         private readonly ReplaceSignals _replaceSignals;
 
         public override void Listen() {
+            _view.Listen(OnClose, OnNet, OnRain);
             _onBack.AddListener(delegate {
                 // All Back listeners are removed before closing, so a repeated press cannot run
                 // OnClose twice.
@@ -57,6 +58,8 @@ namespace Survival.Windows{
         }
 
         public override void Show() {
+            _view.SetThirst(_status.Thirst.Value, _status.Thirst.CurrentColor());
+            _view.SetHunger(_status.Hunger.Value, _status.Hunger.CurrentColor());
             base.Show();
             // Showing the alert pauses the game.
             _pauseSettings.IsPaused = true;
