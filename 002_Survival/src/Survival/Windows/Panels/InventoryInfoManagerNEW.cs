@@ -21,7 +21,6 @@ using Things.Models;
 using UI;
 using UnityEngine;
 using Zenject;
-using Label = Survival.Widgets.Label;
 
 namespace Survival.Windows.Panels
 {
