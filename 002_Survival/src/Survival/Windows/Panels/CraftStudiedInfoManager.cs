@@ -76,43 +76,61 @@ namespace Survival.Windows.Panels
 
 		public string Uid
 		{
-			get { return null; }
+			get { return _view.Uid; }
 		}
 
 		public Recipe Recipe
 		{
-			get { return null; }
-			set { }
+			get { return _recipe; }
+			set { SetRecipe(value); }
 		}
 
 		public void Attach(Transform parent)
 		{
+			_view.Attach(parent);
+			Refresh();
 		}
 
 		public void Detach()
 		{
+			_view.Detach();
 		}
 
 		public void Listen()
 		{
+			_player = _playerManager.GetPlayerJson();
+			_view.Listen(OnCraft, OnNotEnoughLevel, OnStudy, OnSpeedUpForGold, OnSpeedUpForVideo, OnStudyComplete, Refresh, _timeProvider);
+			_select.Listen(SetRecipe);
 		}
 
 		public void Unlisten()
 		{
+			_view.Unlisten();
+			_select.Unlisten(SetRecipe);
 		}
 
+		/// <summary>
+		/// The player's things: what a craft takes from and puts in.
+		/// </summary>
 		private StackContainer GetContainer()
 		{
-			return null;
+			return _playerBackpacksManager.PlayerContainer;
 		}
 
 		public bool IsPaused
 		{
-			get { return false; }
+			get { return _recipe == null; }
 		}
 
+		/// <summary>
+		/// Redraws the recipe once a second, so the counts follow the player's things.
+		/// </summary>
 		public void Step()
 		{
+			if (Time.time < _nextTimeUpdate)
+				return;
+			_nextTimeUpdate = Time.time + 1f;
+			Refresh();
 		}
 
 		/// <summary>
@@ -125,6 +143,10 @@ namespace Survival.Windows.Panels
 
 		private void SetRecipe(Recipe recipe)
 		{
+			_isRecipeWasChanged = _recipe != recipe;
+			_recipe = recipe;
+			_ingredients = recipe?.Ingredients;
+			Refresh();
 		}
 
 		private bool IsTutorialFreeBuild(string uid)
@@ -144,12 +166,31 @@ namespace Survival.Windows.Panels
 		{
 		}
 
+		/// <summary>
+		/// Crafts the recipe when the player holds every ingredient; a craft within TIME_FOR_CRAFT
+		/// of the last one, or short of an ingredient, does nothing.
+		/// </summary>
 		private void OnCraft()
 		{
+			if (_recipe == null || Time.time < _timeBlockCraft)
+				return;
+			if (!_removeItems.IsEnoughTry(_ingredients))
+				return;
+			OnEnoughIngridients();
 		}
 
+		/// <summary>
+		/// A result that doesn't fit shows the inventory full and takes nothing.
+		/// </summary>
 		private void OnEnoughIngridients()
 		{
+			if (!GetContainer().IsEnoughSpace(_recipe.Result.Thing, _recipe.Result.Amount))
+			{
+				_view.ShowInventoryFull();
+				return;
+			}
+			RemoveIngridients();
+			OnCraftSuccess();
 		}
 
 		private void OnNoSpace(ItemsForAdd items)
@@ -158,7 +199,7 @@ namespace Survival.Windows.Panels
 
 		private int Count()
 		{
-			return 0;
+			return GetContainer().Count(_recipe.Result.Thing);
 		}
 
 		private void OnBuildSuccess()
@@ -175,10 +216,18 @@ namespace Survival.Windows.Panels
 
 		private void OnCraftSuccess()
 		{
+			var result = _recipe.Result;
+			_addItems.Sender().AddItem(result.Thing, result.Amount).Send();
+			_view.ShowHint(result.Amount, _items.Get(result.Thing)?.Icon, _localization.Localize(result.Thing));
+			AddExp(_recipe.Kind);
+			_timeBlockCraft = Time.time + TIME_FOR_CRAFT;
+			Refresh();
 		}
 
 		private void RemoveIngridients()
 		{
+			foreach (var ingredient in _ingredients)
+				GetContainer().Remove(ingredient.Thing, ingredient.Amount);
 		}
 
 		private void OnNotEnoughLevel()
@@ -197,8 +246,20 @@ namespace Survival.Windows.Panels
 			return null;
 		}
 
+		/// <summary>
+		/// Shows the recipe (its result's name and description) and what it needs against what the
+		/// player holds; with no recipe, the choice of one.
+		/// </summary>
 		private void Refresh()
 		{
+			if (_recipe == null)
+			{
+				_view.ResetRecipe();
+				return;
+			}
+			var item = _items.Get(_recipe.Result.Thing);
+			_view.SetRecipe(_localization.Localize(item?.Name), _localization.Localize(item?.Description), _recipe);
+			_view.SetCraft(GetContainer(), Count() > 0, false);
 		}
 
 		private void SetStudyInProgress(bool cond)
@@ -223,6 +284,9 @@ namespace Survival.Windows.Panels
 
 		private void ResetRecipe()
 		{
+			_recipe = null;
+			_ingredients = null;
+			_view.ResetRecipe();
 		}
 
 		private bool CheckAlreadyBuild()
@@ -242,6 +306,7 @@ namespace Survival.Windows.Panels
 
 		public void FocusOnButton(bool focus)
 		{
+			_view.FocusOnButton(focus);
 		}
 
 		/// <summary>
