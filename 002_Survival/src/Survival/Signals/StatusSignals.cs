@@ -9,5 +9,11 @@ namespace Survival.Signals
     {
         public readonly ShowStatus Show;
         public readonly HideStatus Hide;
+
+        /// <summary>
+        /// A status bar's value (its share of the maximum) and its colour changed.
+        /// </summary>
+        public event System.Action<Widgets.Enums.RestoringType, float> Refresh;
+        public event System.Action<Widgets.Enums.RestoringType, Color> Tint;
     }
 }

@@ -31,6 +31,8 @@ namespace Survival.Windows
             container.Bind<Survival.Controllers.SelectionManager>().AsSingle();
             container.Bind<UIHudStatusBar>().FromComponentInNewPrefab(Resources.Load<UIHudStatusBar>("Prefabs/UI/HudStatusBar")).AsSingle();
             container.BindInterfacesAndSelfTo<HealthManager>().AsSingle();
+            // The status bar's processes progress and window shortcuts.
+            container.BindInterfacesAndSelfTo<StatusManager>().AsSingle();
             container.BindInterfacesAndSelfTo<ExperienceManager>().AsSingle();
             // The experience the world gives by kind reaches the experience panel through this.
             container.Bind<AddExperience>().AsSingle();

@@ -75,5 +75,38 @@ namespace Survival.Views.Panels
 
         private Image Bar(RestoringType type) =>
             type == RestoringType.Health ? _health : type == RestoringType.Hunger ? _hunger : _thirst;
+
+        /// <summary>
+        /// The processes' progress, the navigation buttons, the chests and the window shortcuts.
+        /// </summary>
+        [SerializeField] private Button _progressButton;
+        [SerializeField] private UIProgressScrollBar _progressScrollBar;
+        [SerializeField] private Text _progressText;
+        [SerializeField] private Button _headButton;
+        [SerializeField] private Button _backpackButton;
+        [SerializeField] private Button _globalMap;
+        [SerializeField] private GameObject _closedChest;
+        [SerializeField] private GameObject _openedChest;
+        [SerializeField] private Button _inventoryButton;
+        [SerializeField] private Button _controlsButton;
+        [SerializeField] private Button _sandboxButton;
+        [SerializeField] private Button _preferencesButton;
+
+        public Button ProgressButton => _progressButton;
+        public UIProgressScrollBar ProgressScrollBar => _progressScrollBar;
+        public Text ProgressText => _progressText;
+        public Button HeadButton => _headButton;
+        public Button BackpackButton => _backpackButton;
+        public Button GlobalMap => _globalMap;
+        public GameObject ClosedChest => _closedChest;
+        public GameObject OpenedChest => _openedChest;
+        public Button InventoryButton => _inventoryButton;
+        public Button ControlsButton => _controlsButton;
+        public Button SandboxButton => _sandboxButton;
+        public Button PreferencesButton => _preferencesButton;
+
+        public void BarValueChanged(RestoringType type, float normalized) => SetStatus(type, normalized);
+
+        public void Tint(RestoringType type, Color color) => Bar(type).color = color;
     }
 }

@@ -9,7 +9,7 @@ namespace Survival.Windows.Panels
     /// Drives the HUD status bar: cooking progress, the visibility of the main buttons, and the
     /// shortcuts to the inventory, controls, sandbox and settings windows.
     /// </summary>
-    public class StatusManager
+    public class StatusManager : Zenject.IInitializable
     {
         private readonly UIHudStatusBar _view;
         private readonly StatusSignals _status;
@@ -70,7 +70,7 @@ namespace Survival.Windows.Panels
             _view.ControlsButton.onClick.AddListener(_openWindow.Controls);
             _view.SandboxButton.onClick.AddListener(_openWindow.Sandbox);
             _view.PreferencesButton.onClick.AddListener(_openWindow.Preferences);
-            _processesManager.Transitions.ProgressRefresh += OnProcessesRefresh;
+            _processesManager.ListenRefresh(OnProcessesRefresh);
         }
 
         /// <summary>
@@ -85,7 +85,9 @@ namespace Survival.Windows.Panels
             _view.ControlsButton.onClick.RemoveListener(_openWindow.Controls);
             _view.SandboxButton.onClick.RemoveListener(_openWindow.Sandbox);
             _view.PreferencesButton.onClick.RemoveListener(_openWindow.Preferences);
-            _processesManager.Transitions.ProgressRefresh -= OnProcessesRefresh;
+            _processesManager.ListenRefresh(null);
         }
+
+        public void Initialize() => Listen();
     }
 }
