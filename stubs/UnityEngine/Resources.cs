@@ -194,6 +194,8 @@ namespace UnityEngine
                     var list = (IList)Activator.CreateInstance(value.GetType());
                     foreach (var item in l) list.Add(Remap(item, map));
                     return list;
+                // A copy's events start without the listeners added at run time (prefabs hold no persistent calls here).
+                case UnityEngine.Events.UnityEventBase e: return Activator.CreateInstance(e.GetType());
                 default: return value;
             }
         }

@@ -191,5 +191,24 @@ namespace Containers.Controllers {
             if (index < 0 || index >= Storage.Cells.Length) return false;
             return Storage.Cells[index] != null;
         }
+
+        /// <summary>
+        /// The item of each cell, null where the cell is empty.
+        /// </summary>
+        public System.Collections.Generic.IList<Item> Items => ((IStorage)this).Objects;
+
+        /// <summary>
+        /// Told the index of each cell when the cells change (a put or a storage's Fire).
+        /// </summary>
+        public event Action<int> OnUpdateCell {
+            add { if (_onUpdateCell == null) { OnChanged += UpdateCells; Listen(UpdateCells); } _onUpdateCell += value; }
+            remove { _onUpdateCell -= value; if (_onUpdateCell == null) { OnChanged -= UpdateCells; Unlisten(UpdateCells); } }
+        }
+
+        private Action<int> _onUpdateCell;
+
+        private void UpdateCells() {
+            for (int i = 0; i < Storage.Cells.Length; i++) _onUpdateCell?.Invoke(i);
+        }
     }
 }

@@ -67,5 +67,12 @@ namespace Survival.Controllers
             public Containers.IStorage storage;
             public Containers.Models.Cell cell;
         }
+
+        /// <summary>
+        /// The belt hands the item of its selected cell to the player; a reset (whatever it is told) empties it.
+        /// </summary>
+        public void SetSelection(Things.Models.Item item) => selected.item = item;
+
+        public void ResetSelection(object item) => selected.item = null;
     }
 }

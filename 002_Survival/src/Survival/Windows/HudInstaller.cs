@@ -34,6 +34,10 @@ namespace Survival.Windows
             // The status bar's processes progress and window shortcuts.
             container.BindInterfacesAndSelfTo<StatusManager>().AsSingle();
             container.BindInterfacesAndSelfTo<ExperienceManager>().AsSingle();
+            // The belt's cells on the HUD; a cell clicked selects its item.
+            container.Bind<UIHudBeltPanel>().FromComponentInNewPrefab(Resources.Load<UIHudBeltPanel>("Prefabs/UI/Panels/HudBelt")).AsSingle();
+            container.Bind<CellContainer>().FromMethod(c => c.Container.Resolve<PlayerBackpacksManager>().GetBelt()).WhenInjectedInto<HudBeltManager>();
+            container.BindInterfacesAndSelfTo<HudBeltManager>().AsSingle();
             // The experience the world gives by kind reaches the experience panel through this.
             container.Bind<AddExperience>().AsSingle();
 

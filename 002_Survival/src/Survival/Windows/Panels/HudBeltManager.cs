@@ -43,12 +43,12 @@ namespace Survival.Windows.Panels
 
         public void Attach(Transform parent)
         {
-            _view.transform.Into(parent);
+            _view.Attach(parent);
         }
 
         public void Detach()
         {
-            _view.Remove();
+            _view.Detach();
         }
 
         public void Listen()
@@ -60,6 +60,8 @@ namespace Survival.Windows.Panels
             _belt.OnUpdateCell += OnBelt;
             _onPlayerOutRaft.Add(OnSwim);
             _onResetBuilding.Add(this.Refresh);
+            _view.OnClick += Select;
+            Refresh();
         }
 
         public void Unlisten()
@@ -69,6 +71,7 @@ namespace Survival.Windows.Panels
             _belt.OnUpdateCell -= OnBelt;
             _onPlayerOutRaft.Remove(OnSwim);
             _onResetBuilding.Remove(this.Refresh);
+            _view.OnClick -= Select;
         }
 
         private void Refresh()
@@ -172,7 +175,7 @@ namespace Survival.Windows.Panels
 	        try
 	        {
 		        // Any failure, such as an empty slot, returns an empty string instead of throwing.
-		        return _belt.Items[_itemSelected].gameObject.name;
+		        return _belt.Items[_itemSelected].Name;
 	        }
 	        catch
 	        {
