@@ -194,6 +194,8 @@ namespace UnityEngine
                     var list = (IList)Activator.CreateInstance(value.GetType());
                     foreach (var item in l) list.Add(Remap(item, map));
                     return list;
+                // An event's listeners added at run time belong to the object they were added to, not to its copies.
+                case Events.UnityEventBase e: return Activator.CreateInstance(e.GetType(), true);
                 default: return value;
             }
         }
