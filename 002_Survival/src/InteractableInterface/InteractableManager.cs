@@ -20,6 +20,15 @@ namespace InteractableInterface
         public class Interactable
         {
             public bool KeepMeSelected;
+
+            private readonly Dictionary<Type, object> _controllers = new Dictionary<Type, object>();
+
+            public T GetController<T>() where T : new()
+            {
+                if (!_controllers.TryGetValue(typeof(T), out var controller))
+                    _controllers[typeof(T)] = controller = new T();
+                return (T)controller;
+            }
         }
 
         [Inject(Optional = true)] private FlyingFingerSignal _flyingFinger;
@@ -55,6 +64,18 @@ namespace InteractableInterface
         public void EnableInteractables(Func<string, bool> isEnabled)
         {
             _enabled = isEnabled;
+        }
+
+        private static readonly Dictionary<Controllers.InteractableType, Interactable> _byType = new Dictionary<Controllers.InteractableType, Interactable>();
+
+        /// <summary>
+        /// The interactables of that kind (the item descriptions...), with their controllers.
+        /// </summary>
+        public static Interactable GetInteractable(Controllers.InteractableType type)
+        {
+            if (!_byType.TryGetValue(type, out var interactable))
+                _byType[type] = interactable = new Interactable();
+            return interactable;
         }
     }
 }

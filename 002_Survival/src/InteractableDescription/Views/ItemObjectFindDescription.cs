@@ -35,5 +35,29 @@ namespace InteractableDescription.Views
         {
             _text.text = string.Empty;
         }
+
+        /// <summary>
+        /// The item it describes (set by Init).
+        /// </summary>
+        public Things.Models.Item Item { get; private set; }
+
+        /// <summary>
+        /// Whether it still shows its item.
+        /// </summary>
+        public bool IsReady => gameObject.activeSelf && Item != null;
+
+        public ItemObjectFindDescription ItemMap => this;
+
+        public void Init(Things.Models.Item item)
+        {
+            Item = item;
+            _text.text = item.Description;
+            _icon.sprite = Util.GetAtlasIcon(item.Icon);
+        }
+
+        /// <summary>
+        /// Puts the description on that object.
+        /// </summary>
+        public void MapItem(GameObject target) => transform.SetParent(target.transform, false);
     }
 }

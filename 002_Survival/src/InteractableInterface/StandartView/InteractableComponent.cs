@@ -118,5 +118,10 @@ namespace InteractableInterface.StandartView
         /// Where the HUD's aim is based when it points at this component.
         /// </summary>
         public Transform AimBasis => transform;
+
+        /// <summary>
+        /// Takes the serialized uid again.
+        /// </summary>
+        public void Init() => Enable(_uid);
     }
 }

@@ -75,5 +75,7 @@ namespace Things.Models
         /// The durability a new item of this kind has, as its rows show it.
         /// </summary>
         public int Percent => Durability;
+
+        public string Id => _uid;
     }
 }

@@ -65,5 +65,12 @@ namespace Acme.Gui.Abstractions
         protected virtual void OnDisable()
         {
         }
+
+        /// <summary>
+        /// The panel's close button, and what runs after it closes the panel.
+        /// </summary>
+        [SerializeField] protected Survival.Widgets.UI.Button.UISimpleButton _close;
+
+        public System.Action onClose;
     }
 }

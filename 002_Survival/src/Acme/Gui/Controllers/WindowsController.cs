@@ -325,5 +325,14 @@ namespace Acme.Gui.Controllers
         }
 
         private bool HasOpen(string name) => _opened.Any(x => x.Name == name);
+
+        /// <summary>
+        /// Hides every open window.
+        /// </summary>
+        public void ClearAll()
+        {
+            foreach (var window in _opened.ToList())
+                window.Hide();
+        }
     }
 }

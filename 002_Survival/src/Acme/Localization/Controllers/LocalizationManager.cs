@@ -207,5 +207,10 @@ namespace Acme.Localization.Controllers
         /// The question of upgrading the construction, its name put in.
         /// </summary>
         public string Upgrade(string construction) => Format("upgrade", GetText(construction));
+
+        /// <summary>
+        /// Applies the current language again.
+        /// </summary>
+        public void SetLanguage() => SetLanguage(Language);
     }
 }

@@ -12,6 +12,8 @@ using UnityEngine.UI;
 using Zenject;
 using InteractableDescription.Views;
 using InteractableInterface.StandartView;
+using InteractableInterface.Controllers;
+using DefaultNamespace;
 
 namespace Survival.Views.Panels
 {
@@ -56,7 +58,7 @@ namespace Survival.Views.Panels
 			for (int i = 0; i < _resources.Length; i++)
 			{
 				var resource = _resources[i];
-				var interactable = InteractableInterface.Controllers.InteractableManager.GetInteractable(InteractableType.ItemDescription);
+				var interactable = InteractableInterface.InteractableManager.GetInteractable(InteractableType.ItemDescription);
 				resource.Listen((value) =>
 				{
 					if(value.x != 0f)
@@ -99,8 +101,8 @@ namespace Survival.Views.Panels
         {
 			_close.Clicked = () =>
 			{
-				SoundController.Play(UISoundType.ExitWindow);
-				WindowManager.ClearAll();
+				Sound.Play("ExitWindow");
+				_container.Resolve<Acme.Gui.Controllers.WindowsController>().ClearAll();
 				onClose?.Invoke();
 			};
 			_craftButton.Init(OnCraft);
@@ -130,7 +132,7 @@ namespace Survival.Views.Panels
 			var result = _onCraft();
 			_craftButton.SetCraftStatus(result);
 			StartCoroutine(WaitForEndOfAnim());
-			SoundController.Play(UISoundType.CraftItem);
+			Sound.Play("CraftItem");
 		}
 
 		IEnumerator WaitForEndOfAnim()
@@ -205,7 +207,7 @@ namespace Survival.Views.Panels
                 {
 					if (!desc.Value) 
 						continue;
-					var interactable = InteractableInterface.Controllers.InteractableManager.GetInteractable(InteractableType.ItemDescription);
+					var interactable = InteractableInterface.InteractableManager.GetInteractable(InteractableType.ItemDescription);
 					interactable.GetController<ItemObjectFinder>().ReturnDescription(desc.Value);
 				}
 				_descriptions.Clear(); 

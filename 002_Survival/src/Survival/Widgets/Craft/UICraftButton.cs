@@ -110,5 +110,16 @@ namespace Survival.Widgets.Craft
 
             _actionDone = null;
         }
+
+        public void Init(Action onClick) => Listen(onClick);
+
+        /// <summary>
+        /// A craft that started plays the craft animation.
+        /// </summary>
+        public void SetCraftStatus(bool crafted)
+        {
+            if (crafted)
+                AnimateCraft();
+        }
     }
 }

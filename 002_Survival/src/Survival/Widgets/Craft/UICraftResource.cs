@@ -17,7 +17,7 @@ namespace Survival.Widgets.Craft
     /// Resource counter: icon, optional background, and an amount label tinted by whether there is
     /// enough.
     /// </summary>
-    public class UICraftResource : MonoBehaviour
+    public class UICraftResource : MonoBehaviour, UnityEngine.EventSystems.IPointerDownHandler, UnityEngine.EventSystems.IPointerUpHandler
     {
         [SerializeField] private Image _icon;
         [SerializeField] private Image _background;
@@ -57,6 +57,39 @@ namespace Survival.Widgets.Craft
 
         public void ShowEmpty()
         {
+        }
+
+        /// <summary>
+        /// The resource it shows, as the craft info panel hands it.
+        /// </summary>
+        public Survival.Views.Panels.UICraftInfoPanel.Icon Data { get; private set; }
+
+        public Image IconImage => _icon;
+
+        private Action<Vector2> _onPress;
+
+        public void Init(Survival.Views.Panels.UICraftInfoPanel.Icon data)
+        {
+            Data = data;
+            Set(data.Sprite, data.Background, data.Require, data.Total);
+        }
+
+        /// <summary>
+        /// Hands on the place a press comes down at, and zero when it is let go.
+        /// </summary>
+        public void Listen(Action<Vector2> onPress) => _onPress = onPress;
+
+        public void OnPointerDown(UnityEngine.EventSystems.PointerEventData eventData) => _onPress?.Invoke(Vector2.one);
+
+        public void OnPointerUp(UnityEngine.EventSystems.PointerEventData eventData) => _onPress?.Invoke(Vector2.zero);
+
+        /// <summary>
+        /// Shows its resource again.
+        /// </summary>
+        public void RefreshIcon()
+        {
+            if (Data != null)
+                Init(Data);
         }
     }
 }

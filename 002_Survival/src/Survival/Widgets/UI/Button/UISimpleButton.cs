@@ -351,5 +351,10 @@ namespace Survival.Widgets.UI.Button
         {
             set => (GetComponentInChildren<UnityEngine.UI.Text>(true) ?? gameObject.AddComponent<UnityEngine.UI.Text>()).text = value();
         }
+
+        /// <summary>
+        /// The listener a click runs (the same as Listen sets).
+        /// </summary>
+        public Action Clicked { get => _click; set => _click = value; }
     }
 }
