@@ -118,6 +118,8 @@ namespace Zenject
                 if (c._byContract.TryGetValue(type, out var list))
                 {
                     var found = list.Where(b => b.Matches(context.Identifier, context)).ToList();
+                    // As Zenject, a binding with a condition overrides the default one for what it matches.
+                    if (found.Count > 1 && found.Count(b => b.Condition != null) == 1) return found.Where(b => b.Condition != null).ToList();
                     if (found.Count > 0) return found;
                 }
             return new List<Binding>();

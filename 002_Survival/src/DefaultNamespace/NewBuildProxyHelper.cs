@@ -691,5 +691,12 @@ namespace DefaultNamespace
         {
             public List<string> resourceParticleEffects;
         }
+
+        /// <summary>
+        /// The save the crafts started here go to, and the signal that starts them.
+        /// </summary>
+        public string SaveTag;
+
+        public readonly global::Survival.Signals.StartCraftingSignal.Dispatcher StartCraftingSignal = new global::Survival.Signals.StartCraftingSignal.Dispatcher();
     }
 }

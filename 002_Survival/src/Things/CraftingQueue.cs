@@ -89,5 +89,14 @@ namespace Things
         {
             return 0;
         }
+
+        /// <summary>
+        /// Raised when a craft starts.
+        /// </summary>
+        public readonly CraftStart OnCraftStart = new CraftStart();
+
+        public class CraftStart : Signal
+        {
+        }
     }
 }

@@ -175,5 +175,14 @@ namespace Containers.Controllers
                 return new Acme.Signals.SignalSubscription(() => _container.OnChanged -= listener);
             }
         }
+
+        public bool HasEnoughForCrafting(Ingredient[] ingredients) => ingredients.All(x => x.Quantity <= Count(x.ThingType));
+
+        /// <summary>
+        /// Whether it holds an item of that kind (any of those kinds).
+        /// </summary>
+        public bool HaveItemWithHash(string hash) => Count(hash) > 0;
+
+        public bool HaveItemWithHash(IEnumerable<string> hashes) => hashes.Any(HaveItemWithHash);
     }
 }

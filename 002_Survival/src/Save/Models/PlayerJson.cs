@@ -142,5 +142,10 @@ namespace Save.Models {
 		public PlayerSalary Salary = new PlayerSalary();
 		public QuestInfoJson QuestInfo = new QuestInfoJson();
 		public FishingInventoryJson FishingInventory = new FishingInventoryJson();
+
+		/// <summary>
+		/// The crafts the player started from the craft info panel.
+		/// </summary>
+		public int CraftingSpinCount;
 	}
 }

@@ -17,5 +17,11 @@ namespace Statistics.Signals
             for (var i = 0; i < count; i++)
                 Invoke($"{type}.{uid}");
         }
+
+        public void Dispatch(StatisticsIncSignal signal)
+        {
+            for (var i = 0; i < signal.Count; i++)
+                Invoke(signal.Type.ToString());
+        }
     }
 }

@@ -9,6 +9,7 @@ namespace Statistics.Signals
         ButtonClick,
         Classic,
         StationUpgradeCount,
-        StationUpgradeCurrent
+        StationUpgradeCurrent,
+        CraftingSpinCount
     }
 }

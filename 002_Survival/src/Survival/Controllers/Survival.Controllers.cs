@@ -184,6 +184,8 @@ public class PlayerManager
 	/// The player's experience.
 	/// </summary>
 	public int GetExperience() => (int)_player.CurrentExpirience;
+
+	public PlayerJson MainPlayerState => _player;
 }
 
 public class CollectorController : MonoBehaviour

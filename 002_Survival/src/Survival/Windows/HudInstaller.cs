@@ -1,6 +1,8 @@
 using Acme.Gui.Signals;
+using DefaultNamespace.AdvancedShop.AdvancedShopCraftPanel;
 using Containers.Controllers;
 using Survival.Drag.PlayerBackpacks;
+using Survival.Interfaces;
 using Survival.Signals;
 using Survival.Views;
 using Survival.Views.Panels;
@@ -56,6 +58,13 @@ namespace Survival.Windows
             container.BindInterfacesAndSelfTo<NewGameManager>().AsSingle();
             // The crafting window, and the popup a full backpack opens (its extend crafts a backpack).
             container.BindWindow<CraftingStudiedManager, UICraftingView>("Prefabs/UI/Windows/Crafting");
+            // Its info panel shows the recipe picked and crafts it from the belt, or the backpack while one is selected.
+            container.Bind<UICraftInfoPanel>().FromComponentInNewPrefab(Resources.Load<UICraftInfoPanel>("Prefabs/UI/Panels/CraftInfo")).AsSingle();
+            container.Bind<StackContainer>().FromMethod(c => c.MemberName == "_belt" ? c.Container.Resolve<PlayerBackpacksManager>().GetBelt()
+                : c.Container.Resolve<PlayerBackpacksManager>().Equipment).WhenInjectedInto<CraftInfoManager>();
+            container.Bind<CraftInfoManager>().AsSingle();
+            container.Bind<ICrafting>().FromMethod(c => c.MemberName == "_recipes" ? c.Container.Resolve<AdvancedShopCraftPanelManager>()
+                : (ICrafting)c.Container.Resolve<CraftInfoManager>()).WhenInjectedInto<CraftingStudiedManager>();
             container.BindWindow<NotEnoughSpacePopupManager, UINotEnoughSpacePopup>("Popups/NotEnoughSpace");
             container.BindWindow<BuildStatusStoragePopupManager, UIGoToStatusStoragePopup>("Popups/BuildStatusStorage");
             // The storage's popup shares that view; the low health alert.

@@ -22,5 +22,21 @@ namespace Things.Models
         public string Number => Thing;
 
         public Enums.ThingGroup Group => Item?.Group ?? default;
+
+        public string Hash => Thing;
+
+        public string Svg => Item?.Icon;
+
+        public bool IsUnique => Item != null && Item.Single;
+
+        /// <summary>
+        /// An ingredient with durability is a tool: it is worn, not consumed.
+        /// </summary>
+        public bool Is(string option) => option == Options.NotConsumed && Durability > 0;
+
+        public static class Options
+        {
+            public const string NotConsumed = "NotConsumed";
+        }
     }
 }

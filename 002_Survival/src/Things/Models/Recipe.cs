@@ -29,5 +29,12 @@ namespace Things.Models
         public int Rating;
 
         public string Type;
+
+        /// <summary>
+        /// What the recipe makes, and the text that tells of it.
+        /// </summary>
+        public Ingredient Weapon => Result;
+
+        public string Description => Uid;
     }
 }

@@ -461,5 +461,15 @@ namespace Survival.Drag.PlayerBackpacks
 		/// </summary>
 		public BackpackVariants[] GetAvailable() =>
 			_backpackSettings.GetVariants().Where(v => _backpack != null && _backpack.Count(v.ItemUid) > 0).ToArray();
+
+		/// <summary>
+		/// The backpack is shown while the player has one selected; its container is the player's.
+		/// </summary>
+		public bool IsShown => SelectedBackpack != null;
+
+		public StackContainer Container => PlayerContainer;
+
+		public const int MaxSlotsCount = 16;
+		public const int MaxBuildCount = MAX_SIZE;
 	}
 }

@@ -216,5 +216,46 @@ namespace Survival.Views.Panels
 				if (resource)
 					resource.RefreshIcon();
 		}
+
+		/// <summary>
+		/// Put under the window's place for it.
+		/// </summary>
+		public Transform Parent { set => transform.SetParent(value, false); }
+
+		public void CloseWindow() => _container.Resolve<Acme.Gui.Controllers.WindowsController>().ClearAll();
+
+		/// <summary>
+		/// What the craft button starts, and the icon of what it makes.
+		/// </summary>
+		public void SetOnCraftOn(bool on, string svg)
+		{
+			SetCraft(on);
+			_icon.sprite = Util.GetAtlasIcon(svg);
+		}
+
+		public void CheckOnLand(bool crafted)
+		{
+			if (crafted)
+				_craftButton.Activate();
+			else
+				_craftButton.Deactivate();
+		}
+
+		/// <summary>
+		/// The craft's parameters the panel hands on (none).
+		/// </summary>
+		public object DisposableParametrs => null;
+
+		public void ShowForbiddenNotification(string text) => SetCreated(text);
+
+		public void Clear() => Deselect();
+
+		public void Show(string description)
+		{
+			_description.text = description;
+			Show();
+		}
+
+		public void ShowButtonLock(bool locked) => _craftButton.IsBlock = locked;
     }
 }

@@ -96,18 +96,15 @@ namespace Survival.Windows.Panels
             }
 
             _queue.OnCraftStart.Add(OnCraftStart);
-            _panel.OnCraft.Add(OnCraft);
+            _panel.Listen(OnCraftStart, OnCraft, OnInventory, RefreshButton);
             _itemBuildCount = 0;
-
-            _panel.OnInventory.Add(OnInventory);
         }
 
         public void Unlisten()
         {
             _queue.OnCraftStart.Remove(OnCraftStart);
 
-            _panel.OnInventory.Remove(OnInventory);
-            _panel.OnCraft.Remove(OnCraft);
+            _panel.Unlisten();
         }
 
         /// <summary>
@@ -170,7 +167,7 @@ namespace Survival.Windows.Panels
             var crafting = new StartCraftingSignal(_selected, parameters, saveTag, _quantity);
             _builder.StartCraftingSignal.Dispatch(crafting);
 
-            var signal = new StatisticsIncSignal(StatsEnum.CraftingSpinCount, 1);
+            var signal = new StatisticsIncSignal(StatisticsType.CraftingSpinCount, 1);
             _statisticsInc.Dispatch(signal);
             _analytics.Event("crafting_spin_count");
 
