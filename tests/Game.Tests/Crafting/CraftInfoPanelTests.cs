@@ -1,0 +1,59 @@
+using System.Collections.Generic;
+using System.Reflection;
+using Acme.Gui.Signals;
+using Containers.Controllers;
+using Game.Tests.Inventory;
+using Start;
+using Statistics.Signals;
+using Survival.Drag.PlayerBackpacks;
+using Survival.Signals;
+using Survival.Views.Panels;
+using Survival.Widgets.Craft;
+using Survival.Windows;
+using Things.Models;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Game.Tests.Crafting
+{
+    public class CraftInfoPanelTests
+    {
+        // The crafting window shows the recipe picked in its info panel; its craft button starts the
+        // craft only while the materials hold its ingredients.
+        [Fact]
+        public void TheInfoPanelShowsThePickedRecipeAndCraftsItOnlyWithItsIngredients()
+        {
+            EngineLoop.Reset();
+            var host = new Host();
+            host.Load("GameScene");
+            var container = host.Context.Container;
+            JsonUtility.FromJsonOverwrite(JsonUtility.ToJson(InventoryTests.Database()), container.Resolve<Items>());
+            var raft = new Recipe { Uid = "raft", Result = new Ingredient { Thing = "stone", Amount = 1 },
+                Ingredients = new[] { new Ingredient { Thing = "wood", Amount = 2 } } };
+            container.Resolve<Items>().Recipes.Add(raft);
+            var backpacks = container.Resolve<PlayerBackpacksManager>();
+            var materials = backpacks.IsShown ? backpacks.Container : backpacks.GetBelt();
+            Assert.True(materials.Put("wood", 2));
+            new OpenSignal<CraftingStudiedManager, CraftingStudiedManager.CraftOpenValue>(container).Open(new CraftingStudiedManager.CraftOpenValue());
+            container.Resolve<RecipeSelect>().Invoke(raft);
+            var view = container.Resolve<UICraftInfoPanel>();
+            var text = (Text)typeof(UICraftInfoPanel).GetField("_description", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
+            Assert.False(string.IsNullOrEmpty(text.text));
+            var craft = (UICraftButton)typeof(UICraftInfoPanel).GetField("_craftButton", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
+
+            var started = new List<string>();
+            container.Resolve<StatisticsInc>().Listen(started.Add);
+
+            // One wood short, the craft is refused.
+            materials.Remove("wood", 1);
+            craft.OnClick();
+            Assert.Empty(started);
+
+            materials.Put("wood", 1);
+            container.Resolve<RecipeSelect>().Invoke(raft);
+            craft.OnClick();
+            Assert.Equal(new[] { nameof(StatisticsType.CraftingSpinCount) }, started);
+        }
+    }
+}
