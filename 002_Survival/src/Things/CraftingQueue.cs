@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using Acme.Analytics;
 using Containers.Controllers;
 using Spreadsheets.Stepables;
@@ -34,22 +35,32 @@ namespace Things
         private readonly StackContainer _container;
 
         /// <summary>
-        /// Always reports false here, so callers treat every recipe and amount as not craftable.
+        /// Whether the container holds the ingredients of that many orders.
         /// </summary>
         public bool Check(Recipe recipe, int amount)
         {
-            return false;
-       
+            return recipe.Ingredients.All(x => _container.Count(x.ThingType) >= x.Quantity * amount);
         }
 
+        /// <summary>
+        /// Takes the order's ingredients from the container.
+        /// </summary>
         public void Apply(Recipe recipe, int amount)
         {
-       
+            foreach (var ingredient in recipe.Ingredients)
+                _container.Remove(ingredient.ThingType, ingredient.Quantity * amount);
         }
 
+        /// <summary>
+        /// Takes the ingredients and queues the order; the first one starts at once.
+        /// </summary>
         public void Enqueue(Recipe recipe, int amount)
         {
-       
+            Apply(recipe, amount);
+            _queue.Add(new Product(recipe) { Amount = amount, Timestamp = GetTimestamp() });
+            OnCraftStart.Invoke();
+            if (Current == null)
+                Pop();
         }
 
         public void Dequeue(int index = 0)
@@ -59,7 +70,12 @@ namespace Things
 
         private void Pop()
         {
-       
+            Current = _queue.FirstOrDefault();
+            if (Current == null)
+                return;
+            _queue.RemoveAt(0);
+            Progress = 0f;
+            Total = Current.Recipe.Time;
         }
 
         /// <summary>
@@ -67,9 +83,19 @@ namespace Things
         /// </summary>
         public bool IsPaused => false;
 
+        /// <summary>
+        /// Advances the order in progress; done, its result goes to the container and the next starts.
+        /// </summary>
         public void Step()
         {
-       
+            if (Current == null)
+                return;
+            Progress += Time.deltaTime;
+            if (Progress < Total)
+                return;
+            _container.Put(Current.Recipe.Result.ThingType, Current.Recipe.Result.Quantity * Current.Amount);
+            _onItemCrafted.Invoke();
+            Pop();
         }
 
         /// <summary>
@@ -80,14 +106,19 @@ namespace Things
             public long Timestamp;
             public int Amount;
             public readonly Recipe Recipe;
+
+            public Product(Recipe recipe)
+            {
+                Recipe = recipe;
+            }
         }
 
         /// <summary>
-        /// Always returns zero here.
+        /// The time now, in seconds.
         /// </summary>
         public long GetTimestamp()
         {
-            return 0;
+            return System.DateTimeOffset.UtcNow.ToUnixTimeSeconds();
         }
 
         /// <summary>

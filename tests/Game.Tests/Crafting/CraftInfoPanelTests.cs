@@ -20,7 +20,7 @@ namespace Game.Tests.Crafting
     public class CraftInfoPanelTests
     {
         // The crafting window shows the recipe picked in its info panel; its craft button starts the
-        // craft only while the materials hold its ingredients.
+        // craft only while the materials hold its ingredients; the craft makes its result.
         [Fact]
         public void TheInfoPanelShowsThePickedRecipeAndCraftsItOnlyWithItsIngredients()
         {
@@ -54,6 +54,9 @@ namespace Game.Tests.Crafting
             container.Resolve<RecipeSelect>().Invoke(raft);
             craft.OnClick();
             Assert.Equal(new[] { nameof(StatisticsType.CraftingSpinCount) }, started);
+            // The crafting queue takes the wood and, the recipe's time gone, gives the stone.
+            EngineLoop.Frame();
+            Assert.Equal((0, 1), (backpacks.PlayerContainer.Count("wood"), backpacks.PlayerContainer.Count("stone")));
         }
     }
 }

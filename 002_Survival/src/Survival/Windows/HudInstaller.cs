@@ -63,6 +63,9 @@ namespace Survival.Windows
             container.Bind<StackContainer>().FromMethod(c => c.MemberName == "_belt" ? c.Container.Resolve<PlayerBackpacksManager>().GetBelt()
                 : c.Container.Resolve<PlayerBackpacksManager>().Equipment).WhenInjectedInto<CraftInfoManager>();
             container.Bind<Observer.Models.Observable<bool>>().FromInstance(new Observer.Models.Observable<bool>(false)).WhenInjectedInto<CraftInfoManager>();
+            container.Bind<StackContainer>().FromMethod(c => c.Container.Resolve<PlayerBackpacksManager>().PlayerContainer)
+                .WhenInjectedInto<Things.CraftingQueue>();
+            container.BindInterfacesAndSelfTo<Things.CraftingQueue>().AsSingle();
             container.Bind<CraftInfoManager>().AsSingle();
             container.Bind<ICrafting>().FromMethod(c => c.MemberName == "_recipes" ? c.Container.Resolve<AdvancedShopCraftPanelManager>()
                 : (ICrafting)c.Container.Resolve<CraftInfoManager>()).WhenInjectedInto<CraftingStudiedManager>();

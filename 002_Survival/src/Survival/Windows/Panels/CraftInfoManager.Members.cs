@@ -18,6 +18,17 @@ namespace Survival.Windows.Panels
                 Listen();
         }
 
+        /// <summary>
+        /// What the lost constructor joined: a craft started here goes to the crafting queue, and
+        /// one it finished refreshes the panel.
+        /// </summary>
+        [Zenject.Inject]
+        private void Construct()
+        {
+            _builder.StartCraftingSignal.Add(x => _queue.Enqueue(x.Recipe, x.Quantity));
+            _onItemCrafted.Add(OnItemCrafted);
+        }
+
         public void Close()
         {
             Unlisten();

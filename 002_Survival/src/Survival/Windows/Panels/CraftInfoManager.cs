@@ -29,7 +29,7 @@ namespace Survival.Windows.Panels
 {
     public partial class CraftInfoManager : ICrafting, IPanel
     {
-        private int _quantity;
+        private int _quantity = 1;
         private readonly UICraftInfoPanel _panel;
         private readonly Items _db;
         private readonly CraftingQueue _queue;
