@@ -9,6 +9,7 @@ using Survival.Drag.PlayerBackpacks;
 using Survival.Signals;
 using Survival.Views.Panels;
 using Survival.Widgets.Craft;
+using Survival.Widgets.UI.Button;
 using Survival.Windows;
 using Things.Models;
 using UnityEngine;
@@ -20,7 +21,8 @@ namespace Game.Tests.Crafting
     public class CraftInfoPanelTests
     {
         // The crafting window shows the recipe picked in its info panel; its craft button starts the
-        // craft only while the materials hold its ingredients; the craft makes its result.
+        // craft only while the materials hold its ingredients and a unique result isn't on the belt; the craft
+        // makes its result.
         [Fact]
         public void TheInfoPanelShowsThePickedRecipeAndCraftsItOnlyWithItsIngredients()
         {
@@ -33,14 +35,14 @@ namespace Game.Tests.Crafting
                 Ingredients = new[] { new Ingredient { Thing = "wood", Amount = 2 } } };
             container.Resolve<Items>().Recipes.Add(raft);
             var backpacks = container.Resolve<PlayerBackpacksManager>();
-            var materials = backpacks.IsShown ? backpacks.Container : backpacks.GetBelt();
+            var materials = backpacks.PlayerContainer; // the backpack is shown: materials are counted there
             Assert.True(materials.Put("wood", 2));
             new OpenSignal<CraftingStudiedManager, CraftingStudiedManager.CraftOpenValue>(container).Open(new CraftingStudiedManager.CraftOpenValue());
             container.Resolve<RecipeSelect>().Invoke(raft);
             var view = container.Resolve<UICraftInfoPanel>();
-            var text = (Text)typeof(UICraftInfoPanel).GetField("_description", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
-            Assert.False(string.IsNullOrEmpty(text.text));
-            var craft = (UICraftButton)typeof(UICraftInfoPanel).GetField("_craftButton", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
+            T Field<T>(string name) => (T)typeof(UICraftInfoPanel).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
+            Assert.False(string.IsNullOrEmpty(Field<Text>("_description").text));
+            var craft = Field<UICraftButton>("_craftButton");
 
             var started = new List<string>();
             container.Resolve<StatisticsInc>().Listen(started.Add);
@@ -56,7 +58,18 @@ namespace Game.Tests.Crafting
             Assert.Equal(new[] { nameof(StatisticsType.CraftingSpinCount) }, started);
             // The crafting queue takes the wood and, the recipe's time gone, gives the stone.
             EngineLoop.Frame();
-            Assert.Equal((0, 1), (backpacks.PlayerContainer.Count("wood"), backpacks.PlayerContainer.Count("stone")));
+            Assert.Equal((0, 1), (materials.Count("wood"), materials.Count("stone")));
+
+            // A unique result already on the belt is not made again: the panel tells why.
+            raft.Result.Item = container.Resolve<Items>().Get("stone");
+            raft.Result.Item.Single = true;
+            Assert.True(backpacks.GetBelt().Put("stone", 1));
+            materials.Put("wood", 2);
+            container.Resolve<RecipeSelect>().Invoke(raft);
+            Field<UISimpleButton>("_inventoryButton").OnClick();
+            craft.OnClick();
+            Assert.Single(started);
+            Assert.False(string.IsNullOrEmpty(Field<Text>("_created").text));
         }
     }
 }

@@ -106,6 +106,7 @@ namespace Survival.Views.Panels
 				onClose?.Invoke();
 			};
 			_craftButton.Init(OnCraft);
+			_inventoryButton.Listen(onInventory);
 			SetInventoryButton();
 			_onCraft = onCraft;
 			_onRefresh = onRefresh;
