@@ -6,8 +6,6 @@ namespace Unity.Services.Authentication
     {
         public static AuthenticationService Instance { get; } = new AuthenticationService();
 
-        public bool IsSignedIn => false;
-
         public string PlayerId => null;
     }
 }

@@ -242,22 +242,14 @@ namespace UnityEngine
         internal override Bounds LocalBox { get { return new Bounds(center, new Vector3(radius * 2f, Math.Max(height, radius * 2f), radius * 2f)); } }
 
         /// <summary>Moves by motion; a move down stops on the top of the collider below.</summary>
-        public CollisionFlags Move(Vector3 motion)
+        public void Move(Vector3 motion)
         {
             var b = bounds;
-            var flags = CollisionFlags.None;
             if (motion.y < 0f && Physics.Raycast(new Vector3(b.center.x, b.min.y + 0.01f, b.center.z), Vector3.down, out var hit, 0.01f - motion.y))
-            {
                 motion.y = 0.01f - hit.distance;
-                flags = CollisionFlags.Below;
-            }
             transform.position += motion;
-            return flags;
         }
     }
-
-    [Flags]
-    public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4 }
 
     /// <summary>Holds what is set on it; nothing is simulated, so forces only change velocity.</summary>
     public class Rigidbody : Component

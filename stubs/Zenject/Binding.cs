@@ -93,7 +93,6 @@ namespace Zenject
         public Binder FromResourceCache(string path, DiContainer container) { return FromResource(path, container); }
 
         public Binder FromComponentInNewPrefab(Object prefab) { return Provide((c, a) => FromAsset(prefab, null, a, false)); }
-        public Binder FromNewComponentOnNewPrefabResource(string path) { return Provide((c, a) => FromAsset(Load(path), null, a, true)); }
         public Binder FromNewComponentOnNewGameObject() { return Provide((c, a) => Container.NewComponent(Binding.Concrete, a, Binding.Group)); }
         public Binder FromNewComponentOn(GameObject gameObject)
         {

@@ -67,7 +67,7 @@ namespace Dialogs.Managers
 
         /// <summary>
         /// A Unique of zero lets the dialog start only when value is zero; otherwise value must
-        /// equal Unique and the saved flag for StartEvent must be false.
+        /// equal Unique and the saved flag for its Event must be false.
         /// </summary>
         void VerifyStatisticsForStartDialog(string statisticsKey, int value)
         {
@@ -75,7 +75,7 @@ namespace Dialogs.Managers
             if (d == null)
                 return;
 
-            if (d.Unique != 0f && (PlayerPrefs.GetInt(d.Event, 0) == 1 || d.Unique != value))
+            if (d.Unique != 0f && (Savings.PlayerPrefsX.Utils.GetBool(d.Event) || d.Unique != value))
                 return;
 
             if (d.Unique != value) return;
