@@ -1,5 +1,6 @@
 using System.Linq;
 using Survival.Controllers;
+using Tutorial.Scripts;
 using UnityEngine;
 using Zenject;
 using Construct.Replace.Signals;
@@ -15,7 +16,7 @@ namespace DefaultNamespace
         private const string INIT = "ReplaceBuilding.Init";
         private const string CHOOSE = "ReplaceBuilding.Choose";
         
-        private readonly ReplaceSignals _replaceSignals;
+        private readonly Construct.Replace.Signals.ReplaceSignals _replaceSignals;
         private readonly INewBuildReplacer _buildReplacer;
         private readonly INewBuild _newBuild;
         private readonly INewBuildPreview _buildPreview;
@@ -143,7 +144,7 @@ namespace DefaultNamespace
                 case NavigationBackSignal _:
                 case TabletSignal _:
                 case StoreSignal _:
-                case UISignal _:
+                case Construct.Replace.Signals.UISignal _:
                 case RepositionCompleteSignal _:
                     break;
                 

@@ -1,7 +1,10 @@
 using System;
+using Survival.Items.Containers.Controllers;
 using System.Linq;
+using Acme.Cloud.DataService.Controllers;
 using Survival.Components;
 using Survival.Controllers;
+using DefaultNamespace.MyLocalization;
 using DefaultNamespace.ModernQuestsSystem;
 
 namespace DefaultNamespace.ModernDesertTutorial

@@ -28,7 +28,6 @@ namespace InteractableDescription.Installer
 
         protected override void InstallManagers()
         {
-            Container.BindInterfacesAndSelfTo<DescriptionManager>().AsSingle().NonLazy();
         }
 
         protected override void InstallOthers()

@@ -1,11 +1,17 @@
 using System;
 using System.Linq;
+using Common.Pool;
+using Common.Sounds.Extensions;
+using Common.UI.Builder;
+using Common.Utils;
 using Construct.Model;
 using Construct.Replace.Signals;
 using Containers.Models;
 using DefaultNamespace;
 using DefaultNamespace.Preview;
 using DefaultNamespace.Preview.Limits;
+using Lang.Extensions;
+using Ninject;
 using Survival.Controllers;
 using Survival.Drawers;
 using Survival.Interfaces;
@@ -14,6 +20,7 @@ using Survival.Signals;
 using Things.Controllers;
 using Things.Enums;
 using Things.Models;
+using Transition.Factories;
 using UnityEngine;
 
 namespace Survival.Activities

@@ -4,6 +4,8 @@ using Data.Location.Places;
 using DefaultNamespace;
 using Gardenbed;
 using Gardenbed.Components;
+using Managers.GardenBed;
+using Markers.Objects;
 using Markers.WinkSystem;
 using UnityEngine;
 
@@ -19,7 +21,7 @@ namespace Survival.Activities
         private readonly GardenbedObjectsData _data;
         private readonly PlaceCreated _placeCreated;
         private readonly SceneMarkerSystem _sceneMarkerSystem;
-        private readonly Gardenbed.GardenbedMarkerActions.GardenBedMarkerAction _markerActions;
+        private readonly GardenbedMarkerActions.GardenBedMarkerAction _markerActions;
 
         private void CreateGardenbedFromLocation(GameObject location)
         {

@@ -3,7 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using Advertising.Enums;
 using AdvancedShop.Offers.Food;
+using Containers.Enums;
 using Containers.Models;
+using Containers.Signals;
 using Dublons.Signals;
 using DefaultNamespace;
 using Newtonsoft.Json.Linq;
@@ -32,7 +34,7 @@ namespace Survival.Scales
         private readonly AdvertiseShow _advertise;
         private readonly EffectPanelManager _effectPanelManager;
         private readonly ItemsForConsume _itemsForConsume;
-        private readonly Controllers.Consumator _consumator;
+        private readonly Windows.Consumator _consumator;
         private readonly StatisticsAdd _statisticsAdd;
         private readonly AddItemGroup _addItem;
         private readonly PlayerBackpacksManager _playerBackpacksManager;

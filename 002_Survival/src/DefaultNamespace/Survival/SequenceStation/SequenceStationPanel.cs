@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using Containers.Controllers;
 using DefaultNamespace;
 using Survival.Models;
+using Survival.StationsUpgrades.Models;
+using Survival.StationsUpgrades.Views;
 using Survival.Views.Panels;
 using Survival.Widgets;
 using Survival.Widgets.UI.Button;

@@ -3,7 +3,7 @@ using Containers.Models;
 using Survival.Drag.PlayerBackpacks;
 using Survival.Scales.DataBase;
 using Survival.Scales.Interfaces;
-using Survival.Controllers;
+using Survival.Windows;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;

@@ -3,9 +3,11 @@ namespace Survival.Windows.Panels
     using System;
     using System.Linq;
     using Acme.Analytics;
+    using Acme.Gui.Interfaces.Extensions;
     using Acme.Gui.Signals;
     using Acme.Localization.Controllers;
     using Advertising.Enums;
+    using Advertising.Signals;
     using Containers;
     using Containers.Controllers;
     using Containers.Models;

@@ -3,6 +3,7 @@ using System.Linq;
 using Containers;
 using Containers.Controllers;
 using Survival.Controllers;
+using Survival.Exceptions;
 using Survival.Models;
 using Survival.Windows.Panels.NewStations.Burner.FuelData;
 using Zenject;
