@@ -54,5 +54,10 @@ namespace Survival.Views.PrimitiveView
         item.gameObject.SetActive(false);
       }
     }
+
+    /// <summary>
+    /// The cursor, hidden while the splash covers the screen.
+    /// </summary>
+    public GameObject _cursor;
   }
 }
