@@ -61,6 +61,7 @@ namespace Start
                 "Survival.Activities.ActivitiesInstaller",
                 "DefaultNamespace.DiaryInstaller",
                 "Survival.Controllers.Processes.ProcessesInstaller",
+                "Boxes.BoxesInstaller",
             },
         };
 

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using Acme.Gui.Abstractions;
 using Acme.Gui.Interfaces;
 using Acme.Gui.Signals;
@@ -145,8 +146,17 @@ namespace Survival.Windows
             _view.TextPrize.text = LocalizationUtils.LocalizeMainBox($"TitlePrize{standardCount}");
         }
 
+        /// <summary>
+        /// The prize goes to the player, the step moves on (the open button goes with the last prize),
+        /// and the prize window shows it (with index more openings).
+        /// </summary>
         private void OnSpaceEnough(PrizeItem itemForGive, int index)
         {
+            var itemForAdd = new ItemForAdd(itemForGive.Item.Id, itemForGive.Count);
+            _addItems.Sender().AddItem(itemForAdd.Uid, itemForAdd.Count).Send();
+            _view.RemovePrize(0);
+            _view.ShowOpenButton(++_stepOpenPrize <= _prizeItems.Count);
+            _transitions.OpenPrize.Fire(new MainBoxPrizeOpenManager.PrizeForMainBox(itemForGive.Item, itemForGive.Count, null, itemForAdd) { AgainCount = index });
         }
 
         private int GetIndexPrize()
@@ -154,9 +164,18 @@ namespace Survival.Windows
             return default;
         }
 
+        /// <summary>
+        /// The box's prizes are what it holds, shown in the window; the first step opens the first.
+        /// </summary>
         public void Open(Container value)
         {
             _container = value;
+            var items = value.GetItemsFromStorage();
+            _prizeItems = items.Items.Select((item, i) => new PrizeItem { Item = item, Count = items.Quantity[i] }).ToList();
+            _stepOpenPrize = 1;
+            _view.ClearPrizes();
+            foreach (var prize in _prizeItems)
+                _view.AddPrizeForShow(prize.Item, prize.Count);
         }
     }
 }

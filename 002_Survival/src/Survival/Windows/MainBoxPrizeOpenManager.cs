@@ -22,6 +22,14 @@ namespace Survival.Windows
             public readonly int Count;
             public readonly Action OnClose;
             public readonly ItemForAdd ItemForAdd;
+
+            public PrizeForMainBox(Item item, int count, Action onClose, ItemForAdd itemForAdd)
+            {
+                Item = item;
+                Count = count;
+                OnClose = onClose;
+                ItemForAdd = itemForAdd;
+            }
         }
 
         private readonly UIMainBoxPrizeOpen _view;
@@ -69,7 +77,7 @@ namespace Survival.Windows
         public void Open(PrizeForMainBox value)
         {
             _prize = value;
-            _view.TextName.text = _prize.Item.Value;
+            _view.TextName.text = _prize.Item.Name;
         }
     }
 }

@@ -238,5 +238,12 @@ namespace Acme.Gui.Abstractions
         /// The window as the manager class it is, or null.
         /// </summary>
         public T AsType<T>() where T : class => this as T;
+
+        [Inject] private DiContainer _signalsContainer;
+
+        /// <summary>
+        /// What the window sends: back, a window opened with a value, an advert.
+        /// </summary>
+        protected Signals.WindowSignals _signals => new Signals.WindowSignals(_signalsContainer);
     }
 }

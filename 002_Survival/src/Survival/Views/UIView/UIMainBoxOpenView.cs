@@ -122,5 +122,19 @@ namespace Survival.Views.UIView
             UnlistenWindow();
             base.Unlisten();
         }
+
+        /// <summary>
+        /// The open button (the video's face), the first and the last close button, the video's text and the
+        /// prizes shown, as the box window uses them.
+        /// </summary>
+        public Button ButtonVideo => _open.Button;
+
+        public Button ButtonClose => _close[0].Button;
+
+        public Button ButtonBack => _close[_close.Length - 1].Button;
+
+        public Text TextPrize => _textVideoShow;
+
+        public List<UIUpgradableResultSlot> ImagePrizes => _prizes ??= new List<UIUpgradableResultSlot>();
     }
 }

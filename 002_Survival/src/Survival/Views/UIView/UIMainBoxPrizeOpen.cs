@@ -69,5 +69,14 @@ namespace Survival.Views.UIView
         {
 						
         }
+
+        /// <summary>
+        /// The first close button, the again button and the item's name, as the prize window uses them.
+        /// </summary>
+        public Button ButtonClose => _closeButtons[0].Button;
+
+        public Button ButtonCancel => _againButton.Button;
+
+        public Text TextName => _itemName;
     }
 }

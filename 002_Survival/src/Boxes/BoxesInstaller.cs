@@ -1,0 +1,19 @@
+using Acme.Gui.Signals;
+using Installers;
+using Survival.Views.UIView;
+using Survival.Windows;
+
+namespace Boxes
+{
+    /// <summary>
+    /// The game world's box windows: the main box and the prize it shows.
+    /// </summary>
+    public class BoxesInstaller : SimpleBaseMonoInstaller
+    {
+        public override void InstallBindings()
+        {
+            Container.BindWindow<MainBoxOpenManager, UIMainBoxOpenView>("Prefabs/UI/Boxes/MainBoxOpenWindow");
+            Container.BindWindow<MainBoxPrizeOpenManager, UIMainBoxPrizeOpen>("Prefabs/UI/Boxes/MainBoxPrizeOpenWindow");
+        }
+    }
+}

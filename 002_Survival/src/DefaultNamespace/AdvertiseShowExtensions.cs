@@ -1,0 +1,19 @@
+using System;
+using Advertising.Enums;
+
+namespace DefaultNamespace
+{
+    /// <summary>
+    /// An advert of a type shown from a place: an interstitial, or a rewarded video; onResult is told its result.
+    /// </summary>
+    public static class AdvertiseShowExtensions
+    {
+        public static void Show(this AdvertiseShow advertise, AdvertiseType type, AdMobID place, Action<Result> onResult)
+        {
+            if (type == AdvertiseType.Video)
+                advertise.ShowVideo(place.ToString(), onResult);
+            else
+                advertise.Show(place.ToString(), onResult);
+        }
+    }
+}
