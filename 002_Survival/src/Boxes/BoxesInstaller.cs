@@ -6,7 +6,7 @@ using Survival.Windows;
 namespace Boxes
 {
     /// <summary>
-    /// The game world's box windows: the main box and the prize it shows.
+    /// The game world's box windows: the main box and the prize it shows, the army box.
     /// </summary>
     public class BoxesInstaller : SimpleBaseMonoInstaller
     {
@@ -14,6 +14,7 @@ namespace Boxes
         {
             Container.BindWindow<MainBoxOpenManager, UIMainBoxOpenView>("Prefabs/UI/Boxes/MainBoxOpenWindow");
             Container.BindWindow<MainBoxPrizeOpenManager, UIMainBoxPrizeOpen>("Prefabs/UI/Boxes/MainBoxPrizeOpenWindow");
+            Container.BindWindow<ArmyBoxOpenManager, UIArmyBoxOpenView>("Prefabs/UI/Boxes/ArmyBoxOpenWindow");
         }
     }
 }

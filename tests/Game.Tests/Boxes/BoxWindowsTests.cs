@@ -6,6 +6,7 @@ using Acme.Gui.Signals;
 using Advertising.Enums;
 using DefaultNamespace;
 using DropContainers.Models;
+using DropContainers.Resource;
 using GoogleMobileAds.Api;
 using Start;
 using Survival.Controllers;
@@ -73,6 +74,25 @@ namespace Game.Tests.Boxes
             var prize = _scene.Resolve<WindowsController>().Current;
             Assert.IsType<MainBoxPrizeOpenManager>(prize);
             Assert.Equal("wood", _scene.Resolve<UIMainBoxPrizeOpen>().TextName.text);
+        }
+
+        [Fact]
+        public void TheArmyBoxOpensAPrizeOfItsContainerOnceARewardedVideoHasPlayed()
+        {
+            Buttons<UIArmyBoxOpenView>("_close", 1);
+            JsonUtility.FromJsonOverwrite("{\"_containers\":[{\"Uid\":\"army\",\"TypeDropContainer\":2,\"Content\":{\"DropByTypes\":" +
+                "[{\"Items\":[{\"Name\":\"stone\",\"Chance\":1,\"Min\":2,\"Max\":2}]}]}}]}", _scene.Resolve<DropContainersData>());
+            var backpack = _scene.Resolve<PlayerBackpacksManager>().GetLargeBackpack().Cells;
+            var view = _scene.Resolve<UIArmyBoxOpenView>();
+            new OpenSignal<ArmyBoxOpenManager>(_scene).Fire();
+
+            // No ad is ready: the video waits and nothing is given.
+            view.AdButton.onClick.Invoke();
+            Assert.Equal(0, backpack.Sum(c => c.Quantity));
+
+            LoadAnAd(AdvertiseType.Video);
+            Assert.Equal(2, backpack.Sum(c => c.Quantity));
+            Assert.Equal("2", view.OpenPrizeText.text);
         }
     }
 }

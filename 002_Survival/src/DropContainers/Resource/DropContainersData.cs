@@ -30,7 +30,7 @@ namespace DropContainers.Resource {
         public System.Collections.Generic.List<DropContainers.Models.DropContainerModel> GetData() => _containers;
 
         public DropContainers.Models.DropContainerModel Get(TypeDropContainers drop) {
-            return null;
+            return _containers?.Find(c => c.TypeDropContainer == drop);
         }
 
         public System.Collections.Generic.List<DropContainers.Models.DropContainerModel> GetAllType(TypeDropContainers drop) {

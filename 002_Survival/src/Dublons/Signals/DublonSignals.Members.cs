@@ -58,5 +58,12 @@ namespace Dublons.Signals
         public class StationLevelUp : Survival.Signals.Signal<int> { }
         public class ForToolsOpen : Survival.Signals.Signal<SignalValue> { }
         public class StationUpgradeRemove : Survival.Signals.Signal<string> { }
+
+        [Zenject.Inject(Optional = true)] private Survival.Controllers.PlayerManager _dublonsOwner;
+
+        /// <summary>
+        /// The dublons the player holds.
+        /// </summary>
+        public int GetValue => _dublonsOwner?.GetPlayerJson()?.Dublon ?? 0;
     }
 }

@@ -36,7 +36,7 @@ namespace Survival.Windows
             // UnlistenWindow runs.
             ListenWindow();
 
-            _advertise.AdStatus -= OnOpen;
+            _advertise.OnClose -= OnOpen;
 
             _stepOpenPrize = 3;
             _view.OpenPrizeText.text = $"{_stepOpenPrize}";
@@ -53,7 +53,7 @@ namespace Survival.Windows
             _view.AdButton.onClick.AddListener(OnVideo);
             // The dublon button requests the same rewarded placement, passing true as the second
             // argument.
-            _view.DublonButton.onClick.AddListener(() => _advertise.TryShowRewarded(Placement.RewardedOpenCreature, true ));
+            _view.DublonButton.onClick.AddListener(_advertise.ShowRewardedVideoo);
             
             _view.CloseButton.onClick.AddListener(OnClose);
         }
@@ -64,7 +64,7 @@ namespace Survival.Windows
                 return;
             _isListen = false;
             
-            _advertise.AdStatus -= OnOpen;
+            _advertise.OnClose -= OnOpen;
             
             _view.AdButton.onClick.RemoveAllListeners();
             _view.DublonButton.onClick.RemoveAllListeners();
@@ -85,13 +85,27 @@ namespace Survival.Windows
         {
             // Unsubscribing before subscribing keeps OnOpen attached at most once, however often
             // the button is pressed.
-            _advertise.AdStatus -= OnOpen;
-            _advertise.AdStatus += OnOpen;
-            _advertise.TryShowRewarded(Placement.RewardedOpenCreature);
+            _advertise.OnClose -= OnOpen;
+            _advertise.OnClose += OnOpen;
+            _advertise.ShowRewardedVideoo();
         }
 
+        /// <summary>
+        /// A watched video opens one prize of the army box (a draw from its container); the last one empties
+        /// the box, which goes, and the window closes.
+        /// </summary>
         private void OnOpen(Result result)
         {
+            if (result.NoVideo())
+                return;
+            var prize = _dropContainersData.GetRandomPrizeFromContainer(_dropContainersData.Get(DropContainers.TypeDropContainers.ArmyBox)?.Uid);
+            if (prize != null)
+                _addItems.Sender().AddItem(prize.Item, prize.Quantity).Send();
+            _view.OpenPrizeText.text = $"{--_stepOpenPrize}";
+            if (_stepOpenPrize > 0)
+                return;
+            OnSpaceEnough();
+            OnClose();
         }
 
         /// <summary>
@@ -100,7 +114,7 @@ namespace Survival.Windows
         private void OnSpaceEnough()
         {
             _removeDropContainer.Dispatch();
-            _dropContainersData.Reset();
+            _dropContainersData.Clear();
             _items.SaveItems();
             _destroyDropContainer.Dispatch();
         }

@@ -119,5 +119,10 @@ namespace Things.Models
         /// </summary>
         public float GetDeterioration(int full, int floor, float durability) =>
             Mathf.Clamp(durability, floor, full) / full;
+
+        /// <summary>
+        /// Writes what the game keeps on the device now (the player's things are kept as they change).
+        /// </summary>
+        public void SaveItems() => PlayerPrefs.Save();
     }
 }

@@ -87,5 +87,20 @@ namespace Survival.Views.UIView
         public override void Unlisten()
         {
         }
+
+        [SerializeField]
+        private UISimpleButton _dublon;
+
+        /// <summary>
+        /// The count of prizes left (the video face's text), the open button (its video face), the dublons'
+        /// button and the first close button, as the army box window uses them.
+        /// </summary>
+        public Text OpenPrizeText => _textVideoShow;
+
+        public Button AdButton => _open.Button;
+
+        public Button DublonButton => _dublon.Button;
+
+        public Button CloseButton => _close[0].Button;
     }
 }
