@@ -4,9 +4,15 @@ namespace Survival.UIController
   using UnityEngine.UI;
 
   /// <summary>
-  /// No members are declared here; it adds nothing to a MonoBehaviour.
+  /// Scrolls a list to an object: the panel the list scrolls in, and how many rows stand around the
+  /// focused one (below 0, no scroll).
   /// </summary>
   public class ScrollToObject : MonoBehaviour
   {
+    [SerializeField] private RectTransform _targetPanel;
+    [SerializeField] private int _focused = -1;
+
+    public RectTransform TargetPanel => _targetPanel;
+    public int Focused => _focused;
   }
 }

@@ -24,16 +24,30 @@ public class UIRecipeSlot : MonoBehaviour, IPointerClickHandler {
 
     private Action<int> _onSelect;
 
-    public void Set(string header, string icon) { }
+    public void Set(string header, string icon) { _name.text = header; _icon.sprite = Resources.Load<Sprite>($"CraftedItems/{icon}"); }
 
-    public void Listen(int index, Action<int> onSelect) { }
+    public void Listen(int index, Action<int> onSelect) { _index = index; _onSelect = onSelect; }
 
-    public void Unlisten() { }
+    public void Unlisten() { _onSelect = null; }
 
-    public void Select() { }
+    public void Select() { _selection.enabled = true; }
 
-    public void Deselect() { }
+    public void Deselect() { _selection.enabled = false; }
 
-    public void OnPointerClick(PointerEventData eventData) { }
+    public void OnPointerClick(PointerEventData eventData) { _onSelect?.Invoke(_index); }
+
+    /// <summary>
+    /// The slot's header at its place in the list; a select handed on without the index; a blink
+    /// (and a flash) marks the slot the player is led to; Finished once the slot shows.
+    /// </summary>
+    public void Set(string header, int index) { _name.text = header; _index = index; }
+
+    public void Listen(Action onSelect) => Listen(_index, i => onSelect());
+
+    public void Blink(bool blink) => _selection.enabled = blink;
+
+    public void Flash() => Select();
+
+    public bool Finished => isActiveAndEnabled;
 }
 }

@@ -99,7 +99,7 @@ namespace Survival.Widgets
         /// </summary>
         public void SetRecipe(StationRecipe recipe, StackContainer container, List<WindowView> effects)
         {
-            for (var i = 0; i < recipe.Input.Count; i++)
+            for (var i = 0; i < recipe.Consume.Length; i++)
             {
                 SetInput(i, recipe, container);
             }
@@ -107,9 +107,9 @@ namespace Survival.Widgets
             SetEffects(effects);
             
             // The duration is shown as a whole number through ToInteger.
-            _duration.text = recipe.Duration.ToInteger().ToString();
+            _duration.text = recipe.Duration.ToString();
 
-            _output.Set(recipe.Output.Stack.Model);
+            _output.Set(recipe.Item);
         }
 
         private void SetDescription(Item item)
@@ -162,15 +162,15 @@ namespace Survival.Widgets
         /// </summary>
         private void SetInput(int index, StationRecipe recipe, StackContainer container)
         {
-            var slot = container.GetSlot((Stack) recipe.Input[index].Stack);
+            var slot = container.FindCell(default, recipe.Consume[index].Uid);
 
-            _input[index].Set(recipe.Input[index].Stack.Model);
+            _input[index].Set(recipe.Consume[index].Item);
             _input[index].Require(slot != null);
         }
              
         public void FocusButton(bool flashing)
         {
-            _cook.SetFlashEnabled(flashing);
+            _cook.Focus(flashing);
         }
 
         public void SetTimer(string time)

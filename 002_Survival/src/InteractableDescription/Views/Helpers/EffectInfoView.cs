@@ -50,5 +50,11 @@ namespace InteractableDescription.Views.Helpers
         /// A row of a window view: its text, value and icon.
         /// </summary>
         public void Set(Survival.Scales.DataBase.WindowView view) => SetEffect(view, view.DescriptionText);
+
+        /// <summary>
+        /// The description the row's effect is told in; a row of a window view at its place in the list.
+        /// </summary>
+        public DescriptionService Description { get; set; }
+        public void Set(Survival.Scales.DataBase.WindowView view, int index) => Set(view);
     }
 }

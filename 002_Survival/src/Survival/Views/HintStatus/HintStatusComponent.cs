@@ -220,5 +220,11 @@ namespace Survival.Views.HintStatus
       _data = new HintStatusData(Uid, _point, _shift, _direction, _viewType);
       _hintStatusManager.ShowHintButton(_data);
     }
+
+    /// <summary>
+    /// The item the hint tells of (its uid is the hint's); null tells of none.
+    /// </summary>
+    public Things.Models.Item Model { get => _model; set => _uid = (_model = value)?.Uid; }
+    private Things.Models.Item _model;
   }
 }

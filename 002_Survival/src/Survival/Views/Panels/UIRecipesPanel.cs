@@ -49,7 +49,7 @@ namespace Survival.Views.Panels
                 recipe.Listen(() => InvokeSelect(j));
                 InteractableInterface.StandartView.InteractableComponent iface = recipe.gameObject.GetComponent<InteractableInterface.StandartView.InteractableComponent>();
                 _interactables.Add(iface);
-                iface.Listen(eventConfig => { InvokeSelect(j); });
+                iface.OnPress += eventConfig => { InvokeSelect(j); };
                 ++i;
             }
 
@@ -101,7 +101,7 @@ namespace Survival.Views.Panels
                                                      .GetComponent<UIRecipeSlot>();
 
                     // Slots get the recipe Id minus one, so an Id of 1 maps to slot index 0.
-                    project.Set(_localization.Localize($"{recipe.Key}_name"), recipe.Id - 1);
+                    project.Set(_localization.Localize($"{recipe.Uid}_name"), recipe.Order - 1);
                     this._recipes.Add(project);
                 }
             }

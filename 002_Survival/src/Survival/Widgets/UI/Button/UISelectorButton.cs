@@ -33,5 +33,11 @@ namespace Survival.Widgets.UI.Button
             ShowSelect(false);
             base.Click();
         }
+
+        /// <summary>
+        /// The button's label, shown as it is (a timer).
+        /// </summary>
+        [SerializeField] private UnityEngine.UI.Text _text;
+        public string Text { get => _text.text; set => _text.text = value; }
     }
 }

@@ -7,7 +7,7 @@ namespace Survival.Widgets.UI.Button
     /// <summary>
     /// A result slot of an upgradable station's panel.
     /// </summary>
-    public class UIUpgradableResultSlot : MonoBehaviour
+    public class UIUpgradableResultSlot : MonoBehaviour, UnityEngine.EventSystems.IPointerDownHandler, UnityEngine.EventSystems.IPointerUpHandler
     {
         [SerializeField] private Image _icon;
         [SerializeField] private Text _count;
@@ -71,6 +71,7 @@ namespace Survival.Widgets.UI.Button
         /// </summary>
         public void Set(Item item)
         {
+            _thing = item.Uid;
             Set(item.Icon, item.Amount);
         }
 
@@ -92,5 +93,17 @@ namespace Survival.Widgets.UI.Button
         /// The icon and quantity, with a text beside them (none shown here).
         /// </summary>
         public void Set(string icon, int quantity, string text) => Set(icon, quantity);
+
+        /// <summary>
+        /// What runs as the slot is pressed and as the press ends; its description; the item it shows;
+        /// whether the player holds what it needs (its count turns red when not).
+        /// </summary>
+        public System.Action OnBeginAction, OnStopAction;
+        public void OnPointerDown(UnityEngine.EventSystems.PointerEventData eventData) => OnBeginAction?.Invoke();
+        public void OnPointerUp(UnityEngine.EventSystems.PointerEventData eventData) => OnStopAction?.Invoke();
+        [SerializeField] private InteractableDescription.Views.Helpers.DescriptionService _description;
+        public InteractableDescription.Views.Helpers.DescriptionService Description => _description;
+        public Item Model => Items.Instance.GetOrNull(_thing);
+        public void Require(bool met) => _count.color = met ? Color.white : Color.red;
     }
 }
