@@ -210,5 +210,10 @@ namespace Containers.Controllers {
         private void UpdateCells() {
             for (int i = 0; i < Storage.Cells.Length; i++) _onUpdateCell?.Invoke(i);
         }
+
+        /// <summary>
+        /// The storage a panel shows this container's cells in, as it is set.
+        /// </summary>
+        public readonly Observer.Models.Observable<IStorage> OnSetStorage = new Observer.Models.Observable<IStorage>(false);
     }
 }

@@ -16,5 +16,10 @@ namespace Observer.Interfaces
         /// Sets the value and tells the subscribers, even when it is the value held (force).
         /// </summary>
         void SetValue(T value, bool force);
+
+        /// <summary>
+        /// Whether a flag's value is set.
+        /// </summary>
+        bool IsTriggered() => Value is true;
     }
 }

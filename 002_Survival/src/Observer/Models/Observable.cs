@@ -53,5 +53,12 @@ namespace Observer.Models
         {
             _remove?.Invoke(Uid);
         }
+
+        /// <summary>
+        /// Runs the action with each value set from now on; Put sets one.
+        /// </summary>
+        public void Done(Action<T> action) => Update += action;
+
+        public void Put(T value) => SetValue(value);
     }
 }

@@ -147,5 +147,11 @@ namespace Save.Models {
 		/// The crafts the player started from the craft info panel.
 		/// </summary>
 		public int CraftingSpinCount;
+
+		/// <summary>
+		/// A belt slot a quest unlocked, and one bought, that the inventory opens the next time it shows.
+		/// </summary>
+		public bool UnlockQuestBelt;
+		public bool UnlockAddBelt;
 	}
 }

@@ -43,6 +43,12 @@ namespace Survival.Controllers
             public Things.Models.Item Item;
             public Containers.IStorage Storage;
             public int Index;
+
+            /// <summary>
+            /// The cell dragged from and the cell dropped on.
+            /// </summary>
+            public Containers.Models.Cell DragCell;
+            public Containers.Models.Cell ToCell;
         }
 
         /// <summary>
@@ -74,5 +80,16 @@ namespace Survival.Controllers
         public void SetSelection(Things.Models.Item item) => selected.item = item;
 
         public void ResetSelection(object item) => selected.item = null;
+
+        /// <summary>
+        /// The icon of the activity in hand, the backpack selected and the storage priority it takes
+        /// (a thing of a higher priority doesn't go in), the belt shown and whether its two extra
+        /// slots are unlocked.
+        /// </summary>
+        public string CurrentIcon;
+        public string CurrentBackpackUid;
+        public int CurrentStoragePriority;
+        public Containers.IStorage Belt;
+        public readonly Observer.Models.Observable<bool>[] UnlockedIndexs = { new Observer.Models.Observable<bool>(false), new Observer.Models.Observable<bool>(false) };
     }
 }

@@ -186,6 +186,24 @@ public class PlayerManager
 	public int GetExperience() => (int)_player.CurrentExpirience;
 
 	public PlayerJson MainPlayerState => _player;
+
+	/// <summary>
+	/// The player's data as the rename popup loads and saves it; the name sent to the game's server
+	/// (none is reached here: the send completes at once); and the player saved again, or kept while
+	/// an overflowing change waits.
+	/// </summary>
+	public PlayerJson LoadPlayerData() => GetPlayerJson();
+
+	public void SavePlayerData(PlayerJson player) => SaveData(player);
+
+	public System.Threading.Tasks.Task UpdateUserInfo(UpdateUserInfoRequest request) => System.Threading.Tasks.Task.CompletedTask;
+
+	public IDisposable UpdateOrKeep(bool overflow)
+	{
+		if (!overflow)
+			SaveData();
+		return System.Reactive.Disposables.Disposable.Create(() => SaveData());
+	}
 }
 
 public class CollectorController : MonoBehaviour

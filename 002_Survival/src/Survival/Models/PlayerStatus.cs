@@ -65,5 +65,25 @@ namespace Survival.Models
         /// A status by its event type ("hp", "water", "food") or its uid.
         /// </summary>
         public IStatus this[string type] => type == "hp" ? Health : type == "water" ? Thirst : type == "food" ? Hunger : GetStatus(type);
+
+        /// <summary>
+        /// The body part a thing dresses (an IconUids name), by its kind; null for a thing that isn't worn.
+        /// </summary>
+        public string GetBodyByUid(string uid) => Things.Models.Items.Instance?.GetOrNull(uid)?.Kind switch
+        {
+            Things.Enums.ThingClass.Hat => Survival.Player3d.IconUids.HAT,
+            Things.Enums.ThingClass.Headress => Survival.Player3d.IconUids.HOOD,
+            Things.Enums.ThingClass.Boots or Things.Enums.ThingClass.Shoes => Survival.Player3d.IconUids.BOOTS,
+            Things.Enums.ThingClass.Gloves => Survival.Player3d.IconUids.GLOVES,
+            Things.Enums.ThingClass.Pants => Survival.Player3d.IconUids.PANTS,
+            Things.Enums.ThingClass.Clothes or Things.Enums.ThingClass.Cape => Survival.Player3d.IconUids.SHIRT,
+            Things.Enums.ThingClass.Body => Survival.Player3d.IconUids.BELT,
+            _ => null
+        };
+
+        /// <summary>
+        /// Whether the equipment wears a thing on that body part.
+        /// </summary>
+        public bool HasBody(string body, Containers.IStorage equipment) => equipment.Any(c => !c.IsEmpty() && GetBodyByUid(c.Thing.Uid) == body);
     }
 }

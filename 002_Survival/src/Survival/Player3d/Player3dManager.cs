@@ -27,5 +27,14 @@ namespace Survival.Player3d
             _angle += delta * ROTATE_SPEED * Time.deltaTime;
             _view.SetAngle(_angle);
         }
+
+        /// <summary>
+        /// The model the preview shows; it dresses again as a backpack or cloth is put on or off.
+        /// </summary>
+        public IPlayer3d CurrentPlayer => _view;
+
+        public void OnBackpackEquip() => _view.UpdateCloth();
+
+        public void UpdateBody(string icon, bool worn) => _view.UpdateCloth();
 	}
 }

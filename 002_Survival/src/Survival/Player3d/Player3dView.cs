@@ -13,7 +13,7 @@ namespace Survival.Player3d
 	/// <summary>
 	/// Содержит анимации и префабы игрока
 	/// </summary>
-	public class Player3dView : MonoBehaviour {
+	public class Player3dView : MonoBehaviour, IPlayer3d {
 		/// <summary>
 		/// Shared by every instance; whoever reads it for the photo camera sees whatever was last
 		/// assigned, or null if nothing has been.
@@ -463,5 +463,10 @@ namespace Survival.Player3d
 				public const string None = "empty";
 			}
 		}
+
+		/// <summary>
+		/// The uid of the backpack the model wears.
+		/// </summary>
+		public string Backpack { get; set; }
 	}
 }

@@ -159,4 +159,10 @@ public class BankManager : AbstractWindowManager, IRootWindow, IOpen<string>
 		if (IsShown)
 			Hide(null);
 	}
+
+	/// <summary>
+	/// The bank opens on its deposit, over the HUD's status bar and the panels open.
+	/// </summary>
+	public void ShowDeposit(Acme.Gui.Abstractions.AbstractPanel statusBar, Acme.Gui.Abstractions.AbstractPanel inventory,
+		Acme.Gui.Abstractions.AbstractPanel dropContainer) => Open("Deposit");
 }

@@ -77,5 +77,10 @@ namespace Things.Models
         public int Percent => Durability;
 
         public string Id => _uid;
+
+        /// <summary>
+        /// The storage level a thing needs: it doesn't go into a backpack of a lower priority.
+        /// </summary>
+        public int StoragePriority;
     }
 }

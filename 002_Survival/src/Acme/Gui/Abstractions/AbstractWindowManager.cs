@@ -238,5 +238,26 @@ namespace Acme.Gui.Abstractions
         /// The window as the manager class it is, or null.
         /// </summary>
         public T AsType<T>() where T : class => this as T;
+
+        /// <summary>
+        /// The window's listener: OnStep runs the step once a frame (in that step state) while the
+        /// subscription is kept.
+        /// </summary>
+        public AbstractWindowManager Listener => this;
+
+        public IDisposable OnStep(Spreadsheets.Stepables.StepState state, Action step)
+        {
+            var routine = View.StartCoroutine(Steps(step));
+            return System.Reactive.Disposables.Disposable.Create(() => View.StopCoroutine(routine));
+        }
+
+        private static IEnumerator Steps(Action step)
+        {
+            while (true)
+            {
+                yield return null;
+                step();
+            }
+        }
     }
 }

@@ -334,5 +334,10 @@ namespace Acme.Gui.Controllers
             foreach (var window in _opened.ToList())
                 window.Hide();
         }
+
+        /// <summary>
+        /// Tells as windows come to be open.
+        /// </summary>
+        public WindowsOpenSequencer OnHasWindows => Sequencer;
     }
 }

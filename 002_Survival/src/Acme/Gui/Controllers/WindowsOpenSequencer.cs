@@ -21,5 +21,16 @@ namespace Acme.Gui.Controllers
             if (wasEmpty && opened > 0)
                 OnNotEmpty?.Invoke();
         }
+
+        /// <summary>
+        /// The state of having windows open: StateTrue as the first one opens.
+        /// </summary>
+        public WindowsOpenSequencer advancedState => this;
+
+        public event Action StateTrue
+        {
+            add => OnNotEmpty += value;
+            remove => OnNotEmpty -= value;
+        }
     }
 }

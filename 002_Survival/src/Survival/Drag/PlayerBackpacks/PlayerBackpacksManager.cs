@@ -471,5 +471,13 @@ namespace Survival.Drag.PlayerBackpacks
 
 		public const int MaxSlotsCount = 16;
 		public const int MaxBuildCount = MAX_SIZE;
+
+		/// <summary>
+		/// A change of the player's things (the cell's index and its storage), and the cells of the
+		/// storage a cell is in.
+		/// </summary>
+		public event Action<int, IStorage> OnPlayer;
+
+		public IList<Cell> GetList(Cell cell) => cell?.container?.Cells ?? Array.Empty<Cell>();
 	}
 }

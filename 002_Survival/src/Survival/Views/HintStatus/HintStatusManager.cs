@@ -188,5 +188,13 @@ namespace Survival.Views.HintStatus
     public bool Has(string uid) => uid != null && _statuses.Contains(uid);
 
     public void Delete(string uid) => _statuses.Remove(uid);
+
+    /// <summary>
+    /// A status hint by its uid, shown at a place of the screen.
+    /// </summary>
+    public string Create(string uid) => uid;
+
+    public void SetVisible(HintStatusType place, string uid) =>
+      ShowStatus(new Vector2(Screen.width, Screen.height / 2f), uid, HintDirection.Left);
   }
 }

@@ -108,5 +108,12 @@ namespace Survival.Views.Panels
         public void BarValueChanged(RestoringType type, float normalized) => SetStatus(type, normalized);
 
         public void Tint(RestoringType type, Color color) => Bar(type).color = color;
+
+        /// <summary>
+        /// The player's name, shown on the bar's head.
+        /// </summary>
+        public string PlayerName { get; private set; }
+
+        public void SetName(string name) => PlayerName = name;
     }
 }

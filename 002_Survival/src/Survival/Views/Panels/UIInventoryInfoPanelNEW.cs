@@ -146,5 +146,47 @@ namespace Survival.Views.Panels
         public void SetCharacteristic(int index, int value)
         {
         }
+
+        [Inject] private Survival.Controllers.SelectionManager _selection;
+
+        private Func<Containers.Models.Cell, IList<Containers.Models.Cell>> _back;
+        private Func<Containers.Models.Cell, IList<Containers.Models.Cell>> _belt;
+
+        /// <summary>
+        /// The selection the panel's cells share; which cells take a drop (the cell, its index and
+        /// its container); a cell pressed or dragged in the equipment, the backpack or the belt, and
+        /// the belt's name edited.
+        /// </summary>
+        public Survival.Controllers.SelectionManager SelectionManager => _selection;
+
+        public Func<Containers.Models.Cell, int, Containers.Controllers.CellContainer, bool> Filter;
+
+        public event Action<int, IStorage> OnEquipment;
+        public event Action<int, IStorage> OnBackpack;
+        public event Action<int, IStorage> OnBelt;
+        public event Action<int, IStorage> OnBeltDrag;
+        public event Action<int, IStorage> OnBackpackDrag;
+        public event Action OnBeltEditName;
+
+        /// <summary>
+        /// The panel opens with nothing selected.
+        /// </summary>
+        public void SelectState() => _selection?.ResetSelection(null);
+
+        public void DataUpdate() => Refresh();
+
+        /// <summary>
+        /// How the backpack's and the belt's cells are found from a cell.
+        /// </summary>
+        public void SetBack(Func<Containers.Models.Cell, IList<Containers.Models.Cell>> cells) => _back = cells;
+
+        public void SetBelt(Func<Containers.Models.Cell, IList<Containers.Models.Cell>> cells) => _belt = cells;
+
+        /// <summary>
+        /// The model shown wears the backpack of that uid.
+        /// </summary>
+        public void UpdatePlayerView(string backpack) => SetPlayer(backpack);
+
+        public void SetPlayer(string backpack) => _rawImage.texture = Survival.Player3d.Player3dView.TargetTexture;
     }
 }

@@ -61,5 +61,35 @@ namespace Survival.Views.UIView
 		private void CheckNameEndEdit(string nick)
 		{
 		}
+
+		[Zenject.Inject] private Survival.Controllers.PlayerManager _overflow;
+
+		/// <summary>
+		/// The popup's background and buttons (the cancel is the background's), the accept handing on
+		/// the name typed, the input, the player's data, the close sound and the name's applying.
+		/// </summary>
+		public UISimpleButton Background => _cancel;
+
+		public UISimpleButton CloseButton => _close;
+
+		public ChangeNamePopup AcceptButton => this;
+
+		public IDisposable OnClick(Action<string> onAccept) => _accept.OnClick(() => onAccept(_inputField.text));
+
+		public InputField Input => _inputField;
+
+		public Survival.Controllers.PlayerManager Overflow => _overflow;
+
+		public Survival.Windows.WindowSound Audio { get; } = new Survival.Windows.WindowSound();
+
+		/// <summary>
+		/// The name applied is shown as the sequence plays; it completes as the play's end is called.
+		/// </summary>
+		public IDisposable NameApplySeqeuence(Action<Action> play)
+		{
+			var sequence = DG.Tweening.DOTween.Sequence();
+			play(() => sequence.Kill(true));
+			return System.Reactive.Disposables.Disposable.Create(() => sequence.Kill());
+		}
 	}
 }

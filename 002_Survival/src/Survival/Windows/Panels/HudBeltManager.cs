@@ -213,5 +213,31 @@ namespace Survival.Windows.Panels
         }
 
         private int ItemIndexOf(Item item) => this._belt.Items.IndexOf(item);
+
+        /// <summary>
+        /// The belt's cells, its slot clicked (index and storage), and its opening with the inventory,
+        /// a redraw as the inventory changes it, and the unlock of a quest's slot or a bought one (the
+        /// first locked cell opens).
+        /// </summary>
+        public CellContainer Container => _belt;
+
+        public event System.Action<int, Containers.IStorage> OnClickSlot;
+
+        public void OpenInventory() => Listen();
+
+        public void OnHud(bool drag) => Refresh();
+
+        public void UnlockBelt() => UnlockBelt(true);
+
+        public void UnlockBelt(bool unlock)
+        {
+	        var cell = System.Linq.Enumerable.FirstOrDefault(_belt.Cells, c => !c.IsActivated);
+	        if (unlock && cell != null)
+		        cell.IsActivated = true;
+        }
+
+        public void OpenNewSlot() => UnlockBelt(true);
+
+        public void OpenNewSlot(bool open) => UnlockBelt(open);
     }
 }

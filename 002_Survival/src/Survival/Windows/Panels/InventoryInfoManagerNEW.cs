@@ -1,45 +1,29 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Acme.Gui.Interfaces;
 using Acme.Gui.Signals;
 using Containers;
 using Containers.Controllers;
 using Containers.Models;
-using DisplayArchives.Signals;
-using DisplayArchives.Views;
-using MapCamera;
-using Matryoshka.Stats.Models;
 using Newtonsoft.Json;
 using Other;
-using Packages.Panels.AddObjectsInfo.Signals;
-using Packages.Panels.PuzzleInfo.Signals;
-using Packages.Panels.StatusAdd.Signals;
-using Player3d;
 using Save;
 using Save.Models;
-using Signals;
-using Survival.Buttons;
 using Survival.Controllers;
-using Survival.Data.Status;
-using Survival.Data.Status.Types;
 using Survival.Drag.PlayerBackpacks;
-using Survival.HintAdd.Signals;
-using Survival.HintAdd.Views.HintStatus;
 using Survival.Models;
 using Survival.Player3d;
 using Survival.Signals;
-using Survival.Views.Hints;
 using Survival.Views.Panels;
+using Survival.Views.HintStatus.Types;
 using Survival.Widgets;
-using Survival.Windows.Hints;
+using Things;
 using Things.Controllers;
 using Things.Models;
-using Things.Views.UI;
 using UI;
 using UnityEngine;
-using Windows.Signals;
 using Zenject;
-using Label = Survival.Widgets.Label;
 
 namespace Survival.Windows.Panels
 {
@@ -114,14 +98,14 @@ namespace Survival.Windows.Panels
 			{
 				// An empty belt slot is rejected unless the FREE_HAND body part is present in the
 				// player's equipment.
-				result = !((container.Storage as Storage).Items[index].Empty && !this._status.HasBody(IconUids.FREE_HAND, this._player.Equipment));
+				result = !((container.Storage as Storage).Cells[index].IsEmpty() && !this._status.HasBody(IconUids.FREE_HAND, this._equipment));
 			}
 			return result;
 		}
 
 		private void ShowHintNoSpace()
 		{
-			AbstractHint result = this._hintStatusManager.Create("lack_space_inventory");
+			var result = this._hintStatusManager.Create("lack_space_inventory");
 			this._hintStatusManager.SetVisible(HintStatusType.RIGHT_MIDDLE, result);
 		}
 
@@ -130,7 +114,7 @@ namespace Survival.Windows.Panels
 			bool result = true;
 			// Blocks a move to another storage when no backpack is selected, and blocks a move
 			// from "player.backpack" into an empty belt slot; both show the no-space hint.
-			if ((string.IsNullOrEmpty(this._view.SelectionManager.CurrentBackpackUid) && dragCell.Storage != toCell.Storage) || ((dragCell.Storage != toCell.Storage || dragCell.Index != toCell.Index) && dragCell.Uid == "player.backpack" && toCell.Uid == "inventory_info_panel.belt" && toCell.Item.Empty))
+			if ((string.IsNullOrEmpty(this._view.SelectionManager.CurrentBackpackUid) && dragCell.container != toCell.container) || ((dragCell.container != toCell.container || dragCell.Index != toCell.Index) && dragCell.Uid == "player.backpack" && toCell.Uid == "inventory_info_panel.belt" && toCell.IsEmpty()))
 			{
 				result = false;
 				this.ShowHintNoSpace();
@@ -143,7 +127,7 @@ namespace Survival.Windows.Panels
 			bool flag = data.Storage.Uid == "inventory_info_panel.backpack";
 			bool flag2 = data.Storage.Uid == "player.backpack";
 			bool flag3 = data.Storage.Uid == "inventory_info_panel.belt";
-			bool flag4 = data.Storage.Uid == "belt" && !this._player.UnlockedIndex[0];
+			bool flag4 = data.Storage.Uid == "belt" && !this._belt.Cells[0].IsActivated;
 			// An item whose StoragePriority is above the selected backpack's priority is refused
 			// for the backpack storages and for a locked "belt".
 			bool flag5 = (flag || flag2 || flag4) && data.DragCell.Item.StoragePriority > this._view.SelectionManager.CurrentStoragePriority;
@@ -167,7 +151,7 @@ namespace Survival.Windows.Panels
 				{
 					// With the bucket icon active, a belt target of equal priority that is not at
 					// full capacity refuses the drop.
-					bool flag7 = this._selectionManager.CurrentIcon == IconUids.BUCKET_USE && flag3 && data.ToCell.Item.StoragePriority == data.DragCell.Item.StoragePriority && data.ToCell.Item.Stat.CurrentCapacity != data.ToCell.Item.Stat.MaximumCapacity;
+					bool flag7 = this._selectionManager.CurrentIcon == IconUids.BUCKET_USE && flag3 && data.ToCell.Item.StoragePriority == data.DragCell.Item.StoragePriority && data.ToCell.Quantity != data.ToCell.StackSize;
 					result = !flag7;
 				}
 			}
@@ -253,15 +237,15 @@ namespace Survival.Windows.Panels
 		{
 			bool flag = true;
 			// Runs from the end of the list, since placing an item may take it out of Things.
-			for (int i = this._player.Things.Count - 1; i >= 0; i--)
+			for (int i = this._player.Items.Count - 1; i >= 0; i--)
 			{
-				Item item = this._player.Things[i];
+				Item item = this._player.Items[i];
 				bool flag2 = !this.DistributionItem(item);
 				if (flag2)
 				{
 					// Only an armor container, clothes, a backpack or a tool that cannot be placed
 					// stops the loop and makes the result false; other types are skipped.
-					bool flag3 = item.Type == ThingTypes.ARMOR_CONTAINER || item.Type == ThingTypes.CLOTHES || item.Type == ThingTypes.BACKPACK || item.Type == ThingTypes.TOOLS;
+					bool flag3 = item.Kind == ThingTypes.ARMOR_CONTAINER || item.Kind == ThingTypes.CLOTHES || item.Kind == ThingTypes.BACKPACK || item.Kind == ThingTypes.TOOLS;
 					if (flag3)
 					{
 						flag = false;
@@ -275,7 +259,7 @@ namespace Survival.Windows.Panels
 		public bool DistributionItem(Item item)
 		{
 			// Each type has one placement route; any other type returns false.
-			return item.Type == ThingTypes.CLOTHES && this.TryPutCloth(item) || ((item.Type == ThingTypes.ARMOR_CONTAINER || item.Type == ThingTypes.BACKPACK) && this.TryPutBackpack(item) || (item.Type == ThingTypes.TOOLS && this.TryPutTools(item)));
+			return item.Kind == ThingTypes.CLOTHES && this.TryPutCloth(item) || ((item.Kind == ThingTypes.ARMOR_CONTAINER || item.Kind == ThingTypes.BACKPACK) && this.TryPutBackpack(item) || (item.Kind == ThingTypes.TOOLS && this.TryPutTools(item)));
 		}
 
 		private bool TryPutBackpack(Item item)
@@ -283,25 +267,25 @@ namespace Survival.Windows.Panels
 			bool result = false;
 			foreach (Cell cell in this._backpack.Cells)
 			{
-				bool flag = cell.Empty;
+				bool flag = cell.IsEmpty();
 				if (flag)
 				{
-					cell.Item.Pull(item);
+					cell.Put(item);
 					result = true;
 					break;
 				}
 			}
 			// Falls back to the belt only when the backpack had no empty cell and the belt storage
 			// is not empty.
-			bool flag2 = !result && !this._belt.Empty;
+			bool flag2 = !result && !this._belt.All(c => c.IsEmpty());
 			if (flag2)
 			{
 				foreach (Cell cell2 in this._belt.Cells)
 				{
-					bool flag3 = cell2.Empty;
+					bool flag3 = cell2.IsEmpty();
 					if (flag3)
 					{
-						cell2.Item.Pull(item);
+						cell2.Put(item);
 						result = true;
 						break;
 					}
@@ -312,7 +296,7 @@ namespace Survival.Windows.Panels
 
 		private bool TryPutCloth(Item item)
 		{
-			string bodyByUid = this._status.GetBodyByUid(item.Icon);
+			string bodyByUid = this._status.GetBodyByUid(item.Uid);
 			string text = bodyByUid;
 			bool result;
 			// Only the seven clothing body parts listed go on to the belt; any other body part
@@ -349,10 +333,10 @@ namespace Survival.Windows.Panels
 			{
 				// A cell counts only if it is empty and either sits in the "belt" storage or has
 				// its index unlocked in UnlockedIndex.
-				bool flag = cell.Empty && (cell.Storage.Uid == "belt" || this._player.UnlockedIndex[cell.Index]);
+				bool flag = cell.IsEmpty() && (cell.Uid == "belt" || cell.IsActivated);
 				if (flag)
 				{
-					cell.Item.Pull(item);
+					cell.Put(item);
 					return true;
 				}
 			}
@@ -363,7 +347,7 @@ namespace Survival.Windows.Panels
 		{
 			// The storage label picks the route: "belt" uses the belt rule, "backpack" uses
 			// TryPutBackpack, and any other label returns false.
-			string storageLabelById = this._status.GetStorageLabelById(item.Type);
+			string storageLabelById = item.Placement;
 			string text = storageLabelById;
 			bool result;
 			if (text != "belt")
@@ -378,10 +362,10 @@ namespace Survival.Windows.Panels
 			{
 				foreach (Cell cell in this._belt.Cells)
 				{
-					bool flag = cell.Empty && (cell.Storage.Uid == "belt" || this._player.UnlockedIndex[cell.Index]);
+					bool flag = cell.IsEmpty() && (cell.Uid == "belt" || cell.IsActivated);
 					if (flag)
 					{
-						cell.Item.Pull(item);
+						cell.Put(item);
 						return true;
 					}
 				}
@@ -434,15 +418,15 @@ namespace Survival.Windows.Panels
 
 		private void RefreshEquipment()
 		{
-			foreach (Item item in this._equipment.Items)
+			foreach (Item item in this._equipment.Objects)
 			{
 				Item item2 = item;
-				bool empty = item2.Empty;
+				bool empty = item2 == null;
 				if (!empty)
 				{
 					// The second argument is true when the item's current storage is not the
 					// backpack.
-					this._player3DManager.UpdateBody(item2.Icon, item2.CurrentStorageUid != this._backpack.Uid);
+					this._player3DManager.UpdateBody(item2.Icon, this._equipment.Uid != this._backpack.Uid);
 				}
 			}
 		}
