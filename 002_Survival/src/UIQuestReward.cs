@@ -10,4 +10,10 @@ public class UIQuestReward : MonoBehaviour
 	private Image _icon;
 	[SerializeField]
 	private Text _count;
+
+	public void Set(string icon, string count)
+	{
+		_icon.sprite = Resources.Load<Sprite>(icon);
+		_count.text = count;
+	}
 }

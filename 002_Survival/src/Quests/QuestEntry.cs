@@ -60,5 +60,11 @@ namespace Quests {
 		public Quest Parameters;
 
 		public void Start() => State = QuestState.Start;
+
+
+		/// <summary>
+		/// The prizes the quests panel shows with the quest.
+		/// </summary>
+		public List<Survival.Windows.Panels.QuestsNewManager.Reward> Rewards = new List<Survival.Windows.Panels.QuestsNewManager.Reward>();
 	}
 }

@@ -35,6 +35,8 @@ namespace DefaultNamespace.ModernQuestsSystem {
             Container.BindInterfacesTo<QuestGivePrizeManager>().AsSingle();
             Container.BindInstance(_endQuestHint);
             Container.BindInterfacesTo<EndQuestHintManager>().AsSingle();
+            Container.Bind<global::Survival.Views.UIView.UINewQuestsPanel>().FromComponentInNewPrefab(Resources.Load<global::Survival.Views.UIView.UINewQuestsPanel>("Prefabs/UI/Quests/NewQuestsPanel")).AsSingle();
+            Container.Bind(typeof(global::Survival.Windows.Panels.QuestsNewManager), typeof(IInitializable)).To<global::Survival.Windows.Panels.QuestsNewManager>().AsSingle();
         }
 
         private void InstallSignals() {

@@ -126,5 +126,12 @@ namespace Survival.Controllers
             if (Opened != null)
                 _windows.Open<Survival.Windows.BackpackManager, string>(kind);
         }
+
+        /// <summary>
+        /// Whether a station is making its recipe; whether one holds made things to take out.
+        /// </summary>
+        public bool MakeIsStarted() => Stations.Exists(x => x.Manufacture.RecipeIsActual());
+
+        public bool ExtractIsStarted() => Stations.Exists(x => !x.IsEmptyStorages(x.StorageOutput).Equals(StationInstance.StoragesStateEnum.Empty));
     }
 }

@@ -22,6 +22,15 @@ namespace Survival.Windows
             /// The tab to open on: the same as TabSwitch.
             /// </summary>
             public string Tab { set => TabSwitch = value; }
+
+            /// <summary>
+            /// The recipe to show (the same as Recipe), the panel that opened the window, and what its back runs.
+            /// </summary>
+            public string UidRecipe { set => Recipe = value; }
+
+            public Acme.Gui.Interfaces.IPanel Panel;
+
+            public System.Action OnBack;
         }
     }
 }

@@ -77,5 +77,18 @@ namespace Things.Models
         public int Percent => Durability;
 
         public string Id => _uid;
+
+        [System.NonSerialized] private ItemEvents _asked;
+
+        /// <summary>
+        /// What a quest asked of the item, and its preview icon in a quest's conditions.
+        /// </summary>
+        public ItemEvents _events => _asked ??= new ItemEvents();
+
+        public ItemEvents _states => _events;
+
+        public ItemEvents _flags => _events;
+
+        public string PreviewIcon => Icon;
     }
 }

@@ -119,5 +119,7 @@ namespace Things.Models
         /// </summary>
         public float GetDeterioration(int full, int floor, float durability) =>
             Mathf.Clamp(durability, floor, full) / full;
+
+        public System.Collections.Generic.IEnumerable<Meta<Item>> Value => System.Linq.Enumerable.Select(_list, x => new Meta<Item> { Value = x });
     }
 }

@@ -26,5 +26,7 @@ namespace Things.Models
         /// The thing's name as the views show it: its uid.
         /// </summary>
         public string Name => Value;
+
+        public Item CachedItem => Items.Instance.GetOrNull(Value);
     }
 }

@@ -74,10 +74,14 @@ namespace Survival.Views.UIView
 		/// </summary>
 		public void Listen(Action onTake, Action onShow)
 		{
+			_takeReward.Listen(onTake);
+			_showConditions.Listen(onShow);
 		}
 
 		public void Unlisten()
 		{
+			_takeReward.Unlisten();
+			_showConditions.Unlisten();
 		}
 
 		/// <summary>
@@ -86,18 +90,42 @@ namespace Survival.Views.UIView
 		/// </summary>
 		public void Set(string number, string icon, string description, List<QuestsNewManager.Condition> conditions, List<QuestsNewManager.Reward> rewards, QuestsNewManager.State state, string buttonUid, bool isShow)
 		{
+			_number.text = number;
+			_icon.sprite = Resources.Load<Sprite>($"Content/Weapon/{icon}");
+			_description.text = description;
+			_conditions.Set(conditions ?? new List<QuestsNewManager.Condition>());
+			_rewards.Set(rewards ?? new List<QuestsNewManager.Reward>());
+			_showConditions.gameObject.SetActive(isShow);
+			switch (state)
+			{
+				case QuestsNewManager.State.Done: SetDone(); break;
+				case QuestsNewManager.State.New: SetNew(); break;
+				default: SetNone(); break;
+			}
 		}
 
 		private void SetDone()
 		{
+			SetDoneFramework();
+			_doneTape.SetActive(true);
+			_newFramework.SetActive(false);
+			_newTape.SetActive(false);
 		}
 
 		private void SetNew()
 		{
+			_doneFramework.SetActive(false);
+			_doneTape.SetActive(false);
+			_newFramework.SetActive(true);
+			_newTape.SetActive(true);
 		}
 
 		private void SetNone()
 		{
+			_doneFramework.SetActive(false);
+			_doneTape.SetActive(false);
+			_newFramework.SetActive(false);
+			_newTape.SetActive(false);
 		}
 
 		/// <summary>
@@ -110,6 +138,7 @@ namespace Survival.Views.UIView
 
 		public void SetDoneFramework()
 		{
+			_doneFramework.SetActive(true);
 		}
 	}
 }

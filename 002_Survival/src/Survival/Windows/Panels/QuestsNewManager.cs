@@ -197,11 +197,11 @@ namespace Survival.Windows.Panels
 					questJson.Icon = this.GetCurrentIcon();
 					// Conditions and rewards are copied into new objects, so later edits to the
 					// entry do not change the saved quest, and the other way round.
-					questJson.Conditions = quest.Conditions.Select((Condition c) => new Condition
+					questJson.Conditions = quest.Conditions.Select((ConditionEntry c) => new Condition
 					{
 						Icon = c.Icon,
 						Count = c.Count,
-						Max = c.Max,
+						Max = c.Value,
 						Key = c.Key
 					}).ToList<Condition>();
 					questJson.Rewards = quest.Rewards.Select((Reward r) => new Reward
@@ -382,13 +382,13 @@ namespace Survival.Windows.Panels
 			bool flag = questJson != null && questJson.State == State.None;
 			if (flag)
 			{
-				this._transitions.Crafting(new CraftingStudiedManager.CraftOpenValue
+				this._transitions.Crafting.Fire(new CraftingStudiedManager.CraftOpenValue
 				{
 					Panel = this,
 					UidRecipe = "produce_net",
 					OnBack = delegate()
 					{
-						this._transitions.Back();
+						this._transitions.Back.Fire();
 					}
 				});
 			}
@@ -401,13 +401,13 @@ namespace Survival.Windows.Panels
 			bool flag = questJson != null && questJson.State == State.None;
 			if (flag)
 			{
-				this._transitions.Crafting(new CraftingStudiedManager.CraftOpenValue
+				this._transitions.Crafting.Fire(new CraftingStudiedManager.CraftOpenValue
 				{
 					Panel = this,
 					UidRecipe = "produce_camp",
 					OnBack = delegate()
 					{
-						this._transitions.Back();
+						this._transitions.Back.Fire();
 					}
 				});
 			}
@@ -415,6 +415,10 @@ namespace Survival.Windows.Panels
 
 		private void Load()
 		{
+			string json = this._dataService.Load<string>("QuestsInProgress");
+			this._quests = string.IsNullOrEmpty(json) ? new QuestsNewManager.QuestsJson { Quests = new List<QuestJson>() } : this.RemoveOldQuests(JsonConvert.DeserializeObject<QuestsNewManager.QuestsJson>(json));
+			this._view.Set(this._quests.Quests);
+			this._view.Listen(this.OnTake, this.OnShow);
 		}
 
 		private void Save()
@@ -456,7 +460,7 @@ namespace Survival.Windows.Panels
 						{
 							questJson.Conditions[i].Icon = entry.Conditions[i].Icon;
 							questJson.Conditions[i].Count = entry.Conditions[i].Count;
-							questJson.Conditions[i].Max = entry.Conditions[i].Max;
+							questJson.Conditions[i].Max = entry.Conditions[i].Value;
 						}
 					}
 				}
@@ -482,7 +486,7 @@ namespace Survival.Windows.Panels
 						{
 							questJson.Conditions[i].Icon = entry.Conditions[i].Icon;
 							questJson.Conditions[i].Count = entry.Conditions[i].Count;
-							questJson.Conditions[i].Max = entry.Conditions[i].Max;
+							questJson.Conditions[i].Max = entry.Conditions[i].Value;
 						}
 					}
 					// State is set after conditions are copied so the saved quest holds the final
@@ -656,12 +660,22 @@ namespace Survival.Windows.Panels
 			public double Max;
 
 			public string Key;
+
+			public ItemOperations Type;
+
+			public ThingType Item;
+
+			public string Text;
 		}
 
 		[Serializable]
 		public class Reward
 		{
 			public Cell Cell;
+
+			public Survival.Models.Server.Quests.QuestValueRewardType Type;
+
+			public int Value;
 		}
 	}
 }

@@ -156,6 +156,11 @@ namespace Acme.Cloud.DataService.Interfaces
         /// The clock the data is timed by.
         /// </summary>
         Spreadsheets.Time.BaseTimeProvider TimeProvider => new Spreadsheets.Time.BaseTimeProvider();
+
+        /// <summary>
+        /// Keeps the value under the key, then tells the callback.
+        /// </summary>
+        void Save<T>(string key, T value, System.Action onSaved) { Save(key, value); onSaved?.Invoke(); }
     }
 
     public class PremiumServiceManager
