@@ -46,7 +46,7 @@ namespace DefaultNamespace
         /// The parameter is the item key looked up in the items database for craft data.
         /// </summary>
         private void ClickOnCraft(string parameter) =>
-            _windows.OpenCraft(_itemsDb.GetData<CraftData>(parameter));
+            _windows.OpenCraft(_itemsDb.GetData<Recipe>(parameter));
 
         private void ClickOnLookAt(string parameter)
         {

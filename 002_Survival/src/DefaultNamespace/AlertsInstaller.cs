@@ -23,6 +23,7 @@ namespace DefaultNamespace
             Container.Bind<UIAlert>().WithId("priority").FromComponentInNewPrefab(Resources.Load<UIAlert>("Prefabs/UI/Alert")).AsCached();
             Container.Bind<UIAlert>().WithId("second").FromComponentInNewPrefab(Resources.Load<UIAlert>("Prefabs/UI/Alert")).AsCached();
             Container.BindInterfacesAndSelfTo<AlertsManager>().AsSingle();
+            Container.Bind<AlertActions>().AsSingle();
         }
     }
 }

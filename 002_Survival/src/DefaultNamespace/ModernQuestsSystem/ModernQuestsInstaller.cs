@@ -1,3 +1,4 @@
+using Acme.Gui.Signals;
 using DefaultNamespace.ModernQuestsDesertInterface.Add;
 using DefaultNamespace.ModernQuestsDesertInterface.Button;
 using DefaultNamespace.ModernQuestsDesertInterface.EndQuest;
@@ -36,7 +37,8 @@ namespace DefaultNamespace.ModernQuestsSystem {
             Container.BindInstance(_endQuestHint);
             Container.BindInterfacesTo<EndQuestHintManager>().AsSingle();
             Container.Bind<global::Survival.Views.UIView.UINewQuestsPanel>().FromComponentInNewPrefab(Resources.Load<global::Survival.Views.UIView.UINewQuestsPanel>("Prefabs/UI/Quests/NewQuestsPanel")).AsSingle();
-            Container.Bind(typeof(global::Survival.Windows.Panels.QuestsNewManager), typeof(IInitializable)).To<global::Survival.Windows.Panels.QuestsNewManager>().AsSingle();
+            Container.BindWindow<global::Survival.Windows.QuestsManager, global::Survival.Views.UIView.UIQuestsView>("Prefabs/UI/Windows/Quests");
+            Container.Bind(typeof(global::Survival.Windows.Panels.QuestsNewManager), typeof(global::Survival.Interfaces.IQuest), typeof(IInitializable)).To<global::Survival.Windows.Panels.QuestsNewManager>().AsSingle();
         }
 
         private void InstallSignals() {

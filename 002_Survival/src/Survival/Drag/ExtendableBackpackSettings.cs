@@ -144,6 +144,13 @@ namespace Survival.Drag
         public string ModRecipe;
         public string TransferBackpack1To2;
         public string TransferBackpack2To3;
+
+        /// <summary>
+        /// The extendable backpack's sizes and costs by the number of its extension (its model's levels).
+        /// </summary>
+        public int[] slots => _models[0].Levels.Select(l => l.Size).ToArray();
+
+        public int[] costs => _models[0].Levels.Select(l => l.Cost).ToArray();
     }
 
     [System.Serializable]

@@ -5,5 +5,6 @@ namespace Survival.Signals
     /// </summary>
     public class InventoryNext : Signal
     {
+        public void ExtendInventory() => Fire();
     }
 }

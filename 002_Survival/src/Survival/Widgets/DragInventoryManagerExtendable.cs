@@ -309,5 +309,13 @@ namespace Survival.Widgets {
 		/// Writes the inventory with the other containers.
 		/// </summary>
 		public void Save() => _containersFactory.Saver.SaveFull();
+
+		/// <summary>
+		/// The inventory takes the size given as its next part.
+		/// </summary>
+		public void onExtend(int size) {
+			_nextSize = size;
+			Next();
+		}
 	}
 }

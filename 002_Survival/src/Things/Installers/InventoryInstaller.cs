@@ -35,6 +35,7 @@ namespace Things.Installers
             Container.Bind<DragInventoryManagerExtendable.Transitions>().AsSingle();
             Container.BindInterfacesAndSelfTo<DragInventoryManagerExtendable>().AsSingle();
             Container.BindInterfacesAndSelfTo<ActionWithItemsManager>().AsSingle();
+            Container.BindWindow<Survival.Windows.Panels.BackpackInfoManager, Survival.Views.UIPanels.UIBackpackInfoPanel>("Prefabs/UI/Windows/BackpackInfo");
         }
 
         /// <summary>

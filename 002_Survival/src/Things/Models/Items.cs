@@ -121,5 +121,10 @@ namespace Things.Models
             Mathf.Clamp(durability, floor, full) / full;
 
         public System.Collections.Generic.IEnumerable<Meta<Item>> Value => System.Linq.Enumerable.Select(_list, x => new Meta<Item> { Value = x });
+
+        /// <summary>
+        /// The recipe (or the item) of that uid.
+        /// </summary>
+        public T GetData<T>(string uid) where T : class => _recipes.Find(x => x.Uid == uid) as T ?? GetOrNull(uid) as T;
     }
 }

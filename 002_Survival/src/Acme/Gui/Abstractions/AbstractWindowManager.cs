@@ -238,5 +238,16 @@ namespace Acme.Gui.Abstractions
         /// The window as the manager class it is, or null.
         /// </summary>
         public T AsType<T>() where T : class => this as T;
+
+        /// <summary>
+        /// Hears the windows' events of that type until the window hides; fires an event to the windows listening.
+        /// </summary>
+        protected void On<T>(Action<T> handler)
+        {
+            _windowsController.On(handler);
+            Signal(System.Reactive.Disposables.Disposable.Create(() => _windowsController.Off(handler)));
+        }
+
+        protected void Fire<T>(T e) => _windowsController.Fire(e);
     }
 }

@@ -334,5 +334,23 @@ namespace Acme.Gui.Controllers
             foreach (var window in _opened.ToList())
                 window.Hide();
         }
+
+        private readonly Dictionary<System.Type, Delegate> _windowEvents = new Dictionary<System.Type, Delegate>();
+
+        /// <summary>
+        /// The windows' events: what a window fires, the windows listening to its type hear.
+        /// </summary>
+        public void On<T>(Action<T> handler) => _windowEvents[typeof(T)] = Delegate.Combine(_windowEvents.GetValueOrDefault(typeof(T)), handler);
+
+        public void Off<T>(Action<T> handler) => _windowEvents[typeof(T)] = Delegate.Remove(_windowEvents.GetValueOrDefault(typeof(T)), handler);
+
+        public void Fire<T>(T e) => (_windowEvents.GetValueOrDefault(typeof(T)) as Action<T>)?.Invoke(e);
+
+        /// <summary>
+        /// Opens the quests' journal; opens the crafting window on the recipe.
+        /// </summary>
+        public void OpenJournal() => Open<Survival.Windows.QuestsManager>();
+
+        public void OpenCraft(Things.Models.Recipe recipe) => Open<Survival.Windows.CraftingStudiedManager, Survival.Windows.CraftingStudiedManager.CraftOpenValue>(new Survival.Windows.CraftingStudiedManager.CraftOpenValue { Recipe = recipe?.Uid });
     }
 }

@@ -348,5 +348,10 @@ namespace Survival.Ai.Enemy
                 throw new DefaultCodeException(e);
             }
         }
+
+        /// <summary>
+        /// The prefab of an enemy of that kind.
+        /// </summary>
+        public GameObject GetEnemyPrefab(EnemyType type) => Resources.Load<GameObject>(Constants.Enemies.PREFAB + type);
     }
 }

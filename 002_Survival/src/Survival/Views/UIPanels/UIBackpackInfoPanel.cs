@@ -76,5 +76,7 @@ namespace Survival.Views.UIPanels
 			// is not.
 			this._extend.interactable = isFull;
 		}
+
+		public Text priceText;
 	}
 }

@@ -38,5 +38,12 @@ namespace Survival.Ai.Enemy.Interfaces
 		/// What the enemy does as it dies, once it is destroyed; nothing unless it has more to do.
 		/// </summary>
 		void Death() { }
+
+		/// <summary>
+		/// The enemy's model, and where the view turns to show it.
+		/// </summary>
+		EnemyModel Data => GetModel;
+
+		EnemyIcon Icon => new EnemyIcon { ViewTransform = GetObject.transform };
 	}
 }

@@ -50,5 +50,7 @@ namespace Survival.Ai.Enemy.Models
 		public void Init(GameObject go) => Uid = go.GetInstanceID().ToString();
 
 		public string Id => Uid;
+
+		public string Description => NameKey;
 	}
 }
