@@ -259,5 +259,16 @@ namespace Acme.Gui.Abstractions
                 step();
             }
         }
+
+        /// <summary>
+        /// Hears the windows' events of that type until the window hides; fires an event to the windows listening.
+        /// </summary>
+        protected void On<T>(Action<T> handler)
+        {
+            _windowsController.On(handler);
+            Signal(System.Reactive.Disposables.Disposable.Create(() => _windowsController.Off(handler)));
+        }
+
+        protected void Fire<T>(T e) => _windowsController.Fire(e);
     }
 }
