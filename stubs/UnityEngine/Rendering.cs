@@ -258,7 +258,7 @@ namespace UnityEngine
         public static float haloStrength { get; set; } = 0.5f;
         public static float reflectionIntensity { get; set; } = 1f;
         public static int reflectionBounces { get; set; } = 1;
-        public static Material skybox { get; set; }
+        public static Material skybox { get; set; } = new Material();
         public static Color subtractiveShadowColor { get; set; }
         public static Light sun { get; set; }
     }

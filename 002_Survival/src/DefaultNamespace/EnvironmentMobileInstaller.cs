@@ -1,3 +1,4 @@
+using DefaultNamespace.Survival.Days;
 using EnvironmentMobile;
 using UnityEngine;
 using Zenject;
@@ -18,6 +19,10 @@ namespace DefaultNamespace
             Container.Bind<IGetPosition>().To<EnvironmentMobilePosition>().AsSingle();
             Container.Bind<ResourcePreload>().AsSingle();
             Container.BindInterfacesTo<EnvironmentMobileGenerator>().AsSingle();
+            // The scene's sun, which the days on the HUD turn as the world's time steps.
+            Container.Bind<Other.Sun>().FromComponentInNewPrefab(Resources.Load<Other.Sun>("Sun")).AsSingle().NonLazy();
+            Container.Bind<DaysView>().FromComponentInNewPrefab(Resources.Load<DaysView>("Prefabs/UI/Panels/Days")).AsSingle();
+            Container.BindInterfacesAndSelfTo<DaysManager>().AsSingle();
         }
     }
 }

@@ -32,7 +32,7 @@ namespace Other
         [SerializeField] private int _sunriseHour;
         [SerializeField] private int _sunriseMinutes;
 
-        [SerializeField] private AnimationCurve _cloudsDensity;
+        [SerializeField] private AnimationCurve _cloudsDensity = AnimationCurve.Constant(0, 1, 0);
 
         [SerializeField] private GradientForMaterial[] _gradients;
 
@@ -218,5 +218,12 @@ namespace Other
             _light2.enabled = false;
 #endif
         }
+
+        private float _angle;
+
+        /// <summary>
+        /// Turns the sun on by x degrees along its daily arc, under the heading y and tilt z.
+        /// </summary>
+        public void Rotate(float x, float y, float z) => transform.rotation = Quaternion.Euler(_angle += x, y, z);
     }
 }

@@ -19,7 +19,7 @@ namespace DefaultNamespace.Survival.Days
                 {
                     img.color = Color.white;
                 }
-            else
+            else if (_states.Count > 0)
             {
                 var currentState = OnOffStates(state);
                 // Marks the current state image black; earlier ones stay black until the reset.
