@@ -32,6 +32,7 @@ namespace Survival.Map
         /// </summary>
         public class Misclick : Signal
         {
+            public void Dispatch(UnityEngine.GameObject lake) => Dispatch();
         }
 
         /// <summary>

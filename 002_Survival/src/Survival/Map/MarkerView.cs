@@ -46,5 +46,15 @@ namespace Survival.Map
         public void Set(ILocation location)
         {
         }
+
+        /// <summary>
+        /// Which of several markers hit by one tap takes it: the highest.
+        /// </summary>
+        public int Priority;
+
+        /// <summary>
+        /// A tap that another marker took: the marker's animator hears of it.
+        /// </summary>
+        public void OnMisclick() => _animator.SetTrigger("Misclick");
     }
 }

@@ -32,7 +32,7 @@ namespace Survival.Map
             // form used by physics queries.
             _layerMarker = LayerMask.NameToLayer(LayerMarker);
             _maskMarker = LayerMask.GetMask(LayerMarker);
-            _cam = RaycasterUI.EventCamera;
+            _cam = Camera.main;
         }
         
         public void OnPointerClick(PointerEventData eventData)
@@ -49,9 +49,9 @@ namespace Survival.Map
         {
             // Only the first marker button found is pressed, because the loop returns on its first
             // pass.
-            foreach (var button in obj.GetComponentsInChildren<SimpleMarkerButton>())
+            foreach (var button in obj.GetComponentsInChildren<Survival.Widgets.UI.Button.UIWorldButton>())
             {
-                button.Press();
+                button.OnClick();
                 return true;
             }
 
@@ -61,7 +61,7 @@ namespace Survival.Map
         private void RaycastWorldSpace(Vector2 position)
         {
             var raycastResults = GetObjectsUnderPointer(position);
-            MarkerController controller;
+            MarkerView controller;
             RaycastResult firstObject;
 
             // A single hit is used as is; with several hits, the one with the highest Priority
@@ -72,10 +72,10 @@ namespace Survival.Map
                 firstObject = raycastResults[0];
             else
             {
-                // Every hit must have a MarkerController in its children, or the comparison
+                // Every hit must have a MarkerView in its children, or the comparison
                 // throws.
                 raycastResults.Sort((a, b) =>
-                    b.gameObject.GetComponentInChildren<MarkerController>().Priority.CompareTo(a.gameObject.GetComponentInChildren<MarkerController>().Priority));
+                    b.gameObject.GetComponentInChildren<MarkerView>().Priority.CompareTo(a.gameObject.GetComponentInChildren<MarkerView>().Priority));
                 firstObject = raycastResults[0];
             }
 
@@ -89,7 +89,7 @@ namespace Survival.Map
             // Every hit except the chosen one is told it was missed.
             for (var i = 1; i < raycastResults.Count; i++)
             {
-                controller = raycastResults[i].gameObject.GetComponentInParent<MarkerController>();
+                controller = raycastResults[i].gameObject.GetComponentInParent<MarkerView>();
                 
                 if (controller != null) 
                     controller.OnMisclick();
@@ -98,11 +98,11 @@ namespace Survival.Map
             if (firstObject.gameObject.layer == _layerMarker)
             {
                 // The controller may sit on the object itself or on a parent.
-                controller = firstObject.gameObject.GetComponent<MarkerController>();
+                controller = firstObject.gameObject.GetComponent<MarkerView>();
                 if (controller == null)
-                    controller = firstObject.gameObject.GetComponentInParent<MarkerController>();
+                    controller = firstObject.gameObject.GetComponentInParent<MarkerView>();
 
-                _lookAt.Dispatch(controller);
+                _lookAt.Dispatch(controller.Uid);
                 return;
             }
             
@@ -110,6 +110,24 @@ namespace Survival.Map
             {
                 _misclick.Dispatch(firstObject.gameObject);
             }
+        }
+
+        [Inject] private DiContainer Container;
+
+        /// <summary>
+        /// The layers of the map's markers and of its lakes.
+        /// </summary>
+        private const string LayerMarker = "Marker";
+        private static int LayerLake => LayerMask.NameToLayer("Lake");
+
+        /// <summary>
+        /// What the event system's raycasters hit under the screen position.
+        /// </summary>
+        private System.Collections.Generic.List<RaycastResult> GetObjectsUnderPointer(Vector2 position)
+        {
+            var results = new System.Collections.Generic.List<RaycastResult>();
+            EventSystem.current.RaycastAll(new PointerEventData(EventSystem.current) { position = position }, results);
+            return results;
         }
     }
 }
