@@ -83,5 +83,12 @@ namespace Acme.Market
                 ValueData.Currency = value.id;
             }
         }
+
+        /// <summary>
+        /// The product as its window shows it (its description, picture and price).
+        /// </summary>
+        public IAPItem ViewInfo => this;
+
+        public string ImagePath;
     }
 }

@@ -96,12 +96,12 @@ namespace Survival.Windows
 
 			_view.MainCanvasGroup.gameObject.SetActive(true);
 			
-			if (item is IAPItem iapItem)
+			if (item.Item is IAPItem iapItem)
 			{
 				_normalItem = null;
 				_iapItem = iapItem;
 			}
-			else if (item is ModernShopView.Thing thing)
+			else if ((object)item is ModernShopView.Thing thing)
 			{
 				_iapItem = null;
 				_normalItem = thing;

@@ -95,5 +95,10 @@ namespace Things.Models
         public ItemEvents _flags => _events;
 
         public string PreviewIcon => Icon;
+
+        /// <summary>
+        /// The picture the item is shown by (its icon).
+        /// </summary>
+        public string View => Icon;
     }
 }

@@ -59,5 +59,32 @@ namespace Survival.Views.UIView
 		public void Set(string icon, int count, bool money, string itemName = "")
 		{
 		}
+
+		[SerializeField]
+		private CanvasGroup _main;
+
+		[SerializeField]
+		private Transform _rewardItemPrefabBox;
+
+		/// <summary>
+		/// The popup's parts as its manager uses them: the main panel's group, the window's group, the
+		/// item's name as the description, the item block holding the reward boxes made from their
+		/// prefab, the count as the price.
+		/// </summary>
+		public bool IsAlive => this != null;
+
+		public CanvasGroup MainCanvasGroup => _main;
+
+		public CanvasGroup CanvasGroup => GetComponent<CanvasGroup>() ?? gameObject.AddComponent<CanvasGroup>();
+
+		public Text Descriptions => _nameItem;
+
+		public Text Description => _nameItem;
+
+		public GameObject ItemsContainer => _itemBlock;
+
+		public Transform RewardItemPrefabBox => _rewardItemPrefabBox;
+
+		public Text Price => _count;
 	}
 }
