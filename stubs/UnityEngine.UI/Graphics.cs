@@ -36,6 +36,9 @@ namespace UnityEngine.UI
             get { var w = 0; foreach (var line in _text.Split('\n')) w = Mathf.Max(w, line.Length); return w * fontSize * 0.5f; }
         }
         public virtual float preferredHeight { get { return _text.Split('\n').Length * fontSize; } }
+        /// <summary>The bounds the text's size keeps to when it fits itself to its box.</summary>
+        public int resizeTextMinSize { get; set; } = 10;
+        public int resizeTextMaxSize { get; set; } = 40;
     }
 
     public class Image : MaskableGraphic

@@ -15,5 +15,15 @@ public class UIIslandRewardCell : MonoBehaviour {
     private CanvasGroup _canvas;
 
     public void Set(string icon, string amount) { }
+
+    /// <summary>
+    /// Shows the cell (or hides it) with the icon and amount; the amount's text is _text.
+    /// </summary>
+    public void Set(bool visible, string icon, string amount) {
+        gameObject.SetActive(visible);
+        Set(icon, amount);
+    }
+
+    public Text _text => _count;
 }
 }

@@ -32,13 +32,13 @@ namespace Survival.Views.UIPanels
 		{
 			if (LevelService.Instance.currentIsland != 0)
 			{
-				this._dublon.UpdateData();
+				this._dublon.Show();
 				return;
 			}
 			this._dublon.Hide();
-			this._rewards[0]._text.fontSizeMax = 65f;
-			this._rewards[0]._text.fontSizeMin = 45f;
-			this._rewards[0]._text.fontSize = 65f;
+			this._rewards[0]._text.resizeTextMaxSize = 65;
+			this._rewards[0]._text.resizeTextMinSize = 45;
+			this._rewards[0]._text.fontSize = 65;
 		}
 
 		public void Listen(Action onTake, Action onDouble)
@@ -55,12 +55,12 @@ namespace Survival.Views.UIPanels
 
 		public void SetDoubleButtonActive(bool active)
 		{
-			this._double.self.interactable = active;
+			this._double.interactable = active;
 		}
 
 		public void SetDublon(int count)
 		{
-			this._dublon.SetCount(count);
+			this._dublon.SetDublon(count);
 		}
 
 		public void SetReward(int index, string icon, string amount)
