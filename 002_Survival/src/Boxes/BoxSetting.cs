@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 
 namespace Boxes
 {
@@ -16,5 +17,12 @@ namespace Boxes
         /// </summary>
         [Il2CppDummyDll.Token(Token = "0x4000D85")][Il2CppDummyDll.FieldOffset(Offset = "0x18")]
         public int[] Costs;
+
+        /// <summary>
+        /// The dublons the next opening costs, and how many openings beyond the free one the costs allow.
+        /// </summary>
+        public int Dublons => Costs?.FirstOrDefault() ?? 0;
+
+        public int AgainCount => Costs?.Length ?? 0;
     }
 }

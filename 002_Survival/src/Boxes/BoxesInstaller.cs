@@ -6,7 +6,7 @@ using Survival.Windows;
 namespace Boxes
 {
     /// <summary>
-    /// The game world's box windows: the main box and the prize it shows, the army box; and the popup that
+    /// The game world's box windows: the main box and the prize it shows, the army box, the lottery box; and the popup that
     /// tells a purchase is done.
     /// </summary>
     public class BoxesInstaller : SimpleBaseMonoInstaller
@@ -16,6 +16,7 @@ namespace Boxes
             Container.BindWindow<MainBoxOpenManager, UIMainBoxOpenView>("Prefabs/UI/Boxes/MainBoxOpenWindow");
             Container.BindWindow<MainBoxPrizeOpenManager, UIMainBoxPrizeOpen>("Prefabs/UI/Boxes/MainBoxPrizeOpenWindow");
             Container.BindWindow<ArmyBoxOpenManager, UIArmyBoxOpenView>("Prefabs/UI/Boxes/ArmyBoxOpenWindow");
+            Container.BindWindow<LotteryBoxWindowManager, UILotteryBoxWindow>("Prefabs/UI/Boxes/LotteryBoxWindow");
             Container.BindWindow<PurchaseDonePopupManager, PurchaseDonePopup>("Prefabs/UI/Shop/PurchaseDonePopup");
         }
     }

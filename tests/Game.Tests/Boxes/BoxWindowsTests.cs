@@ -94,5 +94,24 @@ namespace Game.Tests.Boxes
             Assert.Equal(2, backpack.Sum(c => c.Quantity));
             Assert.Equal("2", view.OpenPrizeText.text);
         }
+
+        [Fact]
+        public void TheLotteryBoxShowsItsFirstPrizeAtOnceAndGivesTheNextForItsPriceInDublons()
+        {
+            Buttons<UILotteryBoxWindow>("_close", 1);
+            Buttons<UIMainBoxPrizeOpen>("_closeButtons", 1);
+            JsonUtility.FromJsonOverwrite("{\"_list\":[{\"_uid\":\"wood\",\"StackSize\":20},{\"_uid\":\"stone\",\"StackSize\":10}]}", _scene.Resolve<Things.Models.Items>());
+            JsonUtility.FromJsonOverwrite("{\"_containers\":[{\"Uid\":\"lottery\",\"TypeDropContainer\":5,\"Content\":{\"DropByTypes\":" +
+                "[{\"Items\":[{\"Name\":\"wood\",\"Min\":3},{\"Name\":\"stone\",\"Min\":2}]}]}}]}", _scene.Resolve<DropContainersData>());
+            JsonUtility.FromJsonOverwrite("{\"_settings\":[{\"Uid\":\"lottery\",\"Costs\":[5]}]}", _scene.Resolve<global::Boxes.BoxSettings>());
+            var player = _scene.Resolve<PlayerManager>().GetPlayerJson();
+            var backpack = _scene.Resolve<PlayerBackpacksManager>().GetLargeBackpack().Cells;
+            new OpenSignal<LotteryBoxWindowManager>(_scene).Fire();
+            Assert.Equal("wood", _scene.Resolve<UIMainBoxPrizeOpen>().TextName.text);
+
+            player.Dublon = 5;
+            _scene.Resolve<UILotteryBoxWindow>().ButtonDublon.onClick.Invoke();
+            Assert.Equal((0, 2), (player.Dublon, backpack.Sum(c => c.Quantity)));
+        }
     }
 }

@@ -148,5 +148,13 @@ namespace DropContainers.Models
                 return currentPercent;
             }
         }
+
+        /// <summary>
+        /// How long (in seconds) the box takes to fill again after it is opened; a box with such a
+        /// period is reset as it opens.
+        /// </summary>
+        public int UntilReset;
+
+        public bool IsReset() => UntilReset > 0;
     }
 }

@@ -34,7 +34,7 @@ namespace DropContainers.Resource {
         }
 
         public System.Collections.Generic.List<DropContainers.Models.DropContainerModel> GetAllType(TypeDropContainers drop) {
-            return default(System.Collections.Generic.List<DropContainers.Models.DropContainerModel>);
+            return _containers?.FindAll(c => c.TypeDropContainer == drop) ?? new System.Collections.Generic.List<DropContainers.Models.DropContainerModel>();
         }
 
         public DropContainers.Models.DropContainerModel Get(DropContainerComponent drop) {

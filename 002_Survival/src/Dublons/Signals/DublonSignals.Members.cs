@@ -28,6 +28,8 @@ namespace Dublons.Signals
 
         public void Take(UI.MoneyType type, int value) => SubtractDublons?.Invoke(value, null, null, type.ToString());
 
+        public void Take(int value) => Take(UI.MoneyType.Donat, value);
+
         public void UpdateChild(bool update) => IsChildUpdating = update;
 
         /// <summary>
@@ -65,5 +67,14 @@ namespace Dublons.Signals
         /// The dublons the player holds.
         /// </summary>
         public int GetValue => _dublonsOwner?.GetPlayerJson()?.Dublon ?? 0;
+
+        /// <summary>
+        /// Runs onEnough when the player holds the price in dublons.
+        /// </summary>
+        public void IsEnough(Action onEnough, int price)
+        {
+            if (GetValue >= price)
+                onEnough?.Invoke();
+        }
     }
 }

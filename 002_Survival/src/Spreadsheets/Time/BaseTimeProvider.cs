@@ -12,7 +12,7 @@ namespace Spreadsheets.Time
 
         public long GetTime()
         {
-            return DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+            return DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() + _scrolled;
         }
 
         /// <summary>The game's time as a Unix timestamp in milliseconds, the same as GetTime.</summary>
@@ -39,11 +39,24 @@ namespace Spreadsheets.Time
         public void UnsubscribeFromTimeUpdated(Action onUpdated)
         {
         }
+
+        private long _scrolled;
+
+        /// <summary>
+        /// The game's time in Unix seconds; scrolled, the game's time stands at those seconds now.
+        /// </summary>
+        public long GetUtcSeconds() => CurrentTimeUnixSec;
+
+        public void ScrollToSeconds(long seconds) => _scrolled += seconds * 1000 - GetTime();
     }
 
     public static class UnixTimeExtensions
     {
         /// <summary>Whether this moment (Unix seconds) is at or past the given one.</summary>
         public static bool IsPassed(this long now, long time) => now >= time;
+
+        /// <summary>The moment a date text names, in Unix seconds (none named: now).</summary>
+        public static long ToTimestamp(this string date) =>
+            string.IsNullOrEmpty(date) ? DateTimeOffset.UtcNow.ToUnixTimeSeconds() : DateTimeOffset.Parse(date).ToUnixTimeSeconds();
     }
 }

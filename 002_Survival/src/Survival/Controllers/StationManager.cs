@@ -133,5 +133,18 @@ namespace Survival.Controllers
         public bool MakeIsStarted() => Stations.Exists(x => x.Manufacture.RecipeIsActual());
 
         public bool ExtractIsStarted() => Stations.Exists(x => !x.IsEmptyStorages(x.StorageOutput).Equals(StationInstance.StoragesStateEnum.Empty));
+
+        [Inject(Optional = true)] private DropContainers.Resource.DropContainersData _lotteryBoxes;
+        [Inject(Optional = true)] private Boxes.BoxSettings _boxSettings;
+
+        /// <summary>
+        /// The lottery box station chosen (its index among the lottery boxes), the box at an index, and
+        /// a box's costs.
+        /// </summary>
+        public int SelectedBuildIndex { get; set; }
+
+        public DropContainers.Models.DropContainerModel GetStations(int index) => _lotteryBoxes.GetAllType(DropContainers.TypeDropContainers.LootBox)[index];
+
+        public Boxes.BoxSetting CurrentSetting(DropContainers.Models.DropContainerModel box) => _boxSettings.Get(box.Uid);
     }
 }

@@ -89,5 +89,15 @@ namespace Survival.Signals
         /// Sends the group.
         /// </summary>
         public void Handle(ItemsForAdd group) => Invoke(group);
+
+        /// <summary>
+        /// Adds the item; onAdded is told whether it all went in.
+        /// </summary>
+        public void Execute(ItemForAdd item, System.Action<bool> onAdded)
+        {
+            var group = new ItemsForAdd(item.Uid, item.Count);
+            Invoke(group);
+            onAdded?.Invoke(group.IsFinish);
+        }
     }
 }

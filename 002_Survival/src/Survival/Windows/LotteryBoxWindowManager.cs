@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Acme.Gui.Abstractions;
 using Acme.Gui.Interfaces;
 using Acme.Gui.Signals;
@@ -33,8 +34,8 @@ namespace Survival.Windows
         
         public class Transitions
         {
-            public OnBack OnBack;
-            public OpenSignal<MainBoxPrizeOpenManager, MainBoxPrizeOpenManager.PrizeForMainBox> Prize;
+            public readonly OnBack OnBack;
+            public readonly OpenSignal<MainBoxPrizeOpenManager, MainBoxPrizeOpenManager.PrizeForMainBox> Prize;
         }
         
         /// <summary>
@@ -46,6 +47,13 @@ namespace Survival.Windows
             private readonly LongEntry _timestamp;
             private readonly LongEntry _duration;
             private readonly BaseTimeProvider _timeProvider;
+
+            public Data(LongEntry timestamp, LongEntry duration, BaseTimeProvider timeProvider)
+            {
+                _timestamp = timestamp;
+                _duration = duration;
+                _timeProvider = timeProvider;
+            }
 
             /// <summary>
             /// Returns the seconds left, as duration minus the seconds elapsed since ticks.
@@ -115,11 +123,13 @@ namespace Survival.Windows
         /// </summary>
         public override void Show()
         {
+            base.Show();
             _view.gameObject.SetActive(true);
             
             _textLocalized = LocalizationUtils.Localize("battle_pass_window_free").ToUpper();
             var index = _stationManager.SelectedBuildIndex;
             _currentContainer = _stationManager.GetStations(index);
+            _data ??= new Data(new LongEntry(), new LongEntry(_currentContainer.UntilReset), _timeProvider);
             // A reset container restarts the period and the reward counter before anything is
             // shown.
             _isRefresh = _currentContainer.IsReset();
@@ -303,9 +313,20 @@ namespace Survival.Windows
             _currentPrizes = GetPrizes();
         }
 
+        /// <summary>
+        /// One prize for each of the box's items (its least amount, at least one); closing it shows the
+        /// box again.
+        /// </summary>
         private List<MainBoxPrizeOpenManager.PrizeForMainBox> GetPrizes()
         {
-            return default;
+            var prizes = new List<MainBoxPrizeOpenManager.PrizeForMainBox>();
+            foreach (var entry in _currentContainer.Content?.DropByTypes?.SelectMany(d => d.Items) ?? Enumerable.Empty<ItemEntry>())
+            {
+                var count = Math.Max(1, entry.Min);
+                prizes.Add(new MainBoxPrizeOpenManager.PrizeForMainBox(_items.Get(entry.Name), count,
+                    () => _view.ContainerStack.UpdateView(_currentContainer, _currentSetting), new ItemForAdd(entry.Name, count)));
+            }
+            return prizes;
         }
 
         private string GetTimer()

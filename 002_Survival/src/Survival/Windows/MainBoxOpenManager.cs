@@ -57,6 +57,7 @@ namespace Survival.Windows
         private bool _isListen;
         public override void Show()
         {
+            base.Show();
             _view.gameObject.SetActive(true);
             CreateWindow();
         }

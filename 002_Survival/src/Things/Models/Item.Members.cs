@@ -100,5 +100,15 @@ namespace Things.Models
         /// The picture the item is shown by (its icon).
         /// </summary>
         public string View => Icon;
+
+        /// <summary>
+        /// Counts kept for the item by kind (how many of it a box still has to give).
+        /// </summary>
+        public enum Category
+        {
+            CountAvailableBox
+        }
+
+        public readonly System.Collections.Generic.Dictionary<Category, int> Counts = new System.Collections.Generic.Dictionary<Category, int>();
     }
 }

@@ -131,5 +131,15 @@ namespace Things.Models
         /// Writes what the game keeps on the device now (the player's things are kept as they change).
         /// </summary>
         public void SaveItems() => PlayerPrefs.Save();
+
+        /// <summary>
+        /// Keeps a count of that kind for the item of the uid.
+        /// </summary>
+        public void Set(string uid, Item.Category category, int value)
+        {
+            var item = GetOrNull(uid);
+            if (item != null)
+                item.Counts[category] = value;
+        }
     }
 }
