@@ -15,5 +15,11 @@ namespace Adrvertise
 
         public void Map(enums.AnalyticsMapAction action, enums.AnalyticsMapResource resource, string data) =>
             SendEvent("map", ("action", action.ToString()), ("resource", resource.ToString()), ("data", data));
+
+        /// <summary>
+        /// A station combined (upgraded for dublons): its kind and name.
+        /// </summary>
+        public void NewEventCombinedStationBasement(string station, string name) =>
+            SendEvent("combined_station_basement", ("station", station), ("name", name));
     }
 }

@@ -7,7 +7,7 @@ namespace Boxes
 {
     /// <summary>
     /// The game world's box windows: the main box and the prize it shows, the army box, the lottery box; and the popup that
-    /// tells a purchase is done.
+    /// tells a purchase is done, and the upgrade of a station for dublons.
     /// </summary>
     public class BoxesInstaller : SimpleBaseMonoInstaller
     {
@@ -18,6 +18,8 @@ namespace Boxes
             Container.BindWindow<ArmyBoxOpenManager, UIArmyBoxOpenView>("Prefabs/UI/Boxes/ArmyBoxOpenWindow");
             Container.BindWindow<LotteryBoxWindowManager, UILotteryBoxWindow>("Prefabs/UI/Boxes/LotteryBoxWindow");
             Container.BindWindow<PurchaseDonePopupManager, PurchaseDonePopup>("Prefabs/UI/Shop/PurchaseDonePopup");
+            // A station's upgrade for dublons asks on the yes/no popup the HUD binds.
+            Container.BindInterfacesAndSelfTo<UpgradeForDublonsManager>().AsSingle();
         }
     }
 }

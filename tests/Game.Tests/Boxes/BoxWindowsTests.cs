@@ -9,7 +9,11 @@ using DropContainers.Models;
 using DropContainers.Resource;
 using GoogleMobileAds.Api;
 using Start;
+using Containers.Models;
+using Survival.Components;
 using Survival.Controllers;
+using Survival.Models;
+using Things.Models;
 using Survival.Drag.PlayerBackpacks;
 using Survival.Views.UIView;
 using Survival.Widgets.UI.Button;
@@ -112,6 +116,31 @@ namespace Game.Tests.Boxes
             player.Dublon = 5;
             _scene.Resolve<UILotteryBoxWindow>().ButtonDublon.onClick.Invoke();
             Assert.Equal((0, 2), (player.Dublon, backpack.Sum(c => c.Quantity)));
+        }
+
+        [Fact]
+        public void AStationsUpgradeForDublonsIsPaidAndDoneAtOnce()
+        {
+            var oven = new Station
+            {
+                Uid = "oven", Kind = "oven", Recipes = new StationRecipe[0], Entries = new[] { new LongEntry { Key = "Level", Value = 5 } },
+                Upgrades = new[] { new StationUpgrade { Level = 5, Time = 120, Ingredients = new Ingredient[0] } },
+                Containers = new[] { new Storage.Settings("in", 1), new Storage.Settings("out", 1) }
+            };
+            oven.Inject(Inventory.InventoryTests.Database());
+            _scene.Resolve<Stations>().List = new List<Station> { oven };
+            var component = new GameObject("Oven").AddComponent<UIStationComponent>();
+            JsonUtility.FromJsonOverwrite("{\"_station\":\"oven\"}", component);
+            var stations = _scene.Resolve<StationManager>();
+            stations.Add(component, Vector3.zero);
+            stations.Opened = stations.FindInstance(component.Uid);
+            var player = _scene.Resolve<PlayerManager>().GetPlayerJson();
+            player.Dublon = 100;
+
+            // Level 5 costs 100 dublons; yes spends them and the upgrade is done at once.
+            new OpenSignal<UpgradeForDublonsManager, int>(_scene).Fire(5);
+            ((UISimpleButton)typeof(YesNoPopup).GetField("_yesButton", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(_scene.Resolve<YesNoPopup>())).OnClick();
+            Assert.Equal((0, 6L), (player.Dublon, stations.Opened.LongEntries.First(x => x.Key == "Level").Value));
         }
     }
 }

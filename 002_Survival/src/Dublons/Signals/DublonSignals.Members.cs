@@ -76,5 +76,17 @@ namespace Dublons.Signals
             if (GetValue >= price)
                 onEnough?.Invoke();
         }
+
+        /// <summary>
+        /// Spends the price in dublons (for the sender): whether the player had them.
+        /// </summary>
+        public DublonSignals UseDublons => this;
+
+        public bool Dispatch(int price, object sender)
+        {
+            var spent = false;
+            SubtractDublons?.Invoke(price, () => spent = true, null, sender?.GetType().Name);
+            return spent;
+        }
     }
 }

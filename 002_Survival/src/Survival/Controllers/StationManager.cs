@@ -146,5 +146,12 @@ namespace Survival.Controllers
         public DropContainers.Models.DropContainerModel GetStations(int index) => _lotteryBoxes.GetAllType(DropContainers.TypeDropContainers.LootBox)[index];
 
         public Boxes.BoxSetting CurrentSetting(DropContainers.Models.DropContainerModel box) => _boxSettings.Get(box.Uid);
+
+        /// <summary>
+        /// An upgrade applied to a station (by its uid) runs its upgrade: paid for, it is done at once.
+        /// </summary>
+        [Inject]
+        private void ListenUpgrades() => Signals.ApplyUltraInstances.Applied += (uid, paid) =>
+            FindInstance(uid)?.Event.Invoke(DefaultNamespace.Survival.SequenceStation.StationConstants.UpgradeRun, uid, paid);
     }
 }

@@ -367,5 +367,10 @@ namespace Survival.Models
             public LongEntry[] Timestamps;
             public LongEntry[] States;
         }
+
+        /// <summary>
+        /// The kind of thing the station is (its kind).
+        /// </summary>
+        public string ThingType => Kind;
     }
 }

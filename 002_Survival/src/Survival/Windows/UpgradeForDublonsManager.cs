@@ -115,5 +115,28 @@ namespace Survival.Windows{
             Hide(delegate {
             });
         }
+
+        /// <summary>
+        /// The station the window is about: the one opened.
+        /// </summary>
+        private string WindowSettings => _stationManager.Opened?.Uid;
+
+        /// <summary>
+        /// The levels the upgrades for dublons reached, kept on the device.
+        /// </summary>
+        private readonly SavedLevels Data = new SavedLevels();
+
+        private class SavedLevels {
+            private const string Key = "upgrade.for.dublons.levels";
+
+            public LevelsJson Data = UnityEngine.JsonUtility.FromJson<LevelsJson>(UnityEngine.PlayerPrefs.GetString(Key, "{}")) ?? new LevelsJson();
+
+            public void Save() => UnityEngine.PlayerPrefs.SetString(Key, UnityEngine.JsonUtility.ToJson(Data));
+        }
+
+        [Serializable]
+        private class LevelsJson {
+            public System.Collections.Generic.List<int> Levels = new System.Collections.Generic.List<int>();
+        }
     }
 }

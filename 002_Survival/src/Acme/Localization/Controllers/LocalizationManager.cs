@@ -62,6 +62,8 @@ namespace Acme.Localization.Controllers
 
         public string GetLocalization(string key) => GetText(key);
 
+        public string GetLocalization(string key, int table) => GetText(key);
+
         public string GetValue(string key) => GetText(key);
 
         public string Translate(string key) => GetText(key);
