@@ -126,5 +126,43 @@ namespace Containers
         /// Throws away what the cell holds.
         /// </summary>
         void Remove(Cell cell) => cell.Clear();
+
+        /// <summary>
+        /// How many things it holds; what capacity it has (a burner's fuel: its count at most, asked
+        /// each time), none for plain cells.
+        /// </summary>
+        int GetFutureCount() => Cells.Where(c => !c.IsEmpty()).Sum(c => c.Quantity);
+
+        System.Func<int> Capacity => null;
+
+        /// <summary>
+        /// How many more of the thing it takes: up to its capacity where it has one, else its cells' room.
+        /// </summary>
+        int GetMaxCountToFit(string uid) => Capacity != null ? Math.Max(0, Capacity() - GetFutureCount())
+            : Cells.Sum(c => c.IsEmpty() ? ((ThingType)uid).MaxQuantity : c.Contains(uid) ? c.StackSize - c.Quantity : 0);
+
+        /// <summary>
+        /// Takes count of the thing from its cells, the first first.
+        /// </summary>
+        void Remove(string uid, long count)
+        {
+            foreach (var cell in Cells.Where(c => c.Contains(uid)))
+            {
+                var take = (int)Math.Min(count, cell.Quantity);
+                cell.Remove(take);
+                count -= take;
+            }
+            Fire();
+        }
+
+        /// <summary>
+        /// The storage as that type, or the container that reads it.
+        /// </summary>
+        T Find<T>() where T : class => this as T ?? Container as T;
+
+        /// <summary>
+        /// Drops every listener.
+        /// </summary>
+        void Unlisten() { }
     }
 }

@@ -64,5 +64,7 @@ namespace Containers.Controllers {
         public IEnumerator<Cell> GetEnumerator() => Storage.GetEnumerator();
 
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+
+        public void Unlisten() => Storage.Unlisten();
     }
 }

@@ -63,6 +63,11 @@ namespace Containers.Controllers
         /// </summary>
         public BuildingContainer AddRewardsForNewPlayer(string assigned) =>
             new BuildingContainer { Uid = "rewards", Type = TypeBuilding.Rewards, Assigned = assigned };
+
+        /// <summary>
+        /// A storage of one cell holding at most what capacity says when asked (a burner's fuel).
+        /// </summary>
+        public IStorage CreateContainer(System.Func<int> capacity) => new Storage(System.Guid.NewGuid().ToString(), 1, 1) { Capacity = capacity };
     }
 
     /// <summary>

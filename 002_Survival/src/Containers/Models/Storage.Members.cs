@@ -173,5 +173,9 @@ namespace Containers.Models
             cell.Selected = pinned;
             return true;
         }
+
+        public Func<int> Capacity { get; set; }
+
+        public void Unlisten() => _listeners.Clear();
     }
 }

@@ -1,3 +1,4 @@
+using System.Linq;
 using Containers.Models;
 
 namespace Survival.Controllers
@@ -43,6 +44,7 @@ namespace Survival.Controllers
             public Things.Models.Item Item;
             public Containers.IStorage Storage;
             public int Index;
+            public Containers.Controllers.StackContainer TargetContainer;
         }
 
         /// <summary>
@@ -66,6 +68,8 @@ namespace Survival.Controllers
             public Things.Models.Item item;
             public Containers.IStorage storage;
             public Containers.Models.Cell cell;
+            public string Uid => item?.Uid;
+            public int Quantity = 1;
         }
 
         /// <summary>
@@ -74,5 +78,73 @@ namespace Survival.Controllers
         public void SetSelection(Things.Models.Item item) => selected.item = item;
 
         public void ResetSelection(object item) => selected.item = null;
+
+        /// <summary>
+        /// The open panel's hold on the selection: its refresh and filters; locked while it holds it.
+        /// </summary>
+        private System.Action _onChange;
+        private System.Func<PutFilterData, bool> _putFilter;
+        private System.Func<Cell, int, Containers.Controllers.CellContainer, bool> _filter;
+        public bool IsLocked { get; private set; }
+
+        public void Listen(System.Action onChange, System.Func<PutFilterData, bool> putFilter, System.Func<Cell, int, Containers.Controllers.CellContainer, bool> filter)
+        {
+            _onChange = onChange;
+            _putFilter = putFilter;
+            _filter = filter;
+        }
+
+        public void Unlisten()
+        {
+            _onChange = null;
+            _putFilter = null;
+            _filter = null;
+        }
+
+        public void Lock() => IsLocked = true;
+
+        public void Unlock() => IsLocked = false;
+
+        /// <summary>
+        /// A cell clicked (or dragged) selects one of its things, where the panel's filter lets it.
+        /// </summary>
+        public void Click(int index, Containers.Controllers.StackContainer container)
+        {
+            var cell = container?.Cells[index];
+            if (cell == null || cell.IsEmpty() || _filter != null && !_filter(cell, index, container))
+                return;
+            selected.item = cell.Thing;
+            selected.storage = container;
+            selected.cell = cell;
+            _onChange?.Invoke();
+        }
+
+        public void Drag(int index, Containers.Controllers.StackContainer container) => Click(index, container);
+
+        /// <summary>
+        /// What is selected: its thing's uid and how many (one a selection), none when nothing is.
+        /// </summary>
+        public Selection Selected => selected.item == null ? null : selected;
+
+        public void Clear()
+        {
+            selected.item = null;
+            selected.storage = null;
+            selected.cell = null;
+            _onChange?.Invoke();
+        }
+
+        /// <summary>
+        /// Takes count of the thing from the storage of the selection, where the filter takes what is
+        /// selected; false when it doesn't or the storage holds fewer.
+        /// </summary>
+        public bool Remove(string uid, int count, System.Predicate<Selection> filter)
+        {
+            var storage = selected.storage;
+            if (Selected == null || !filter(selected) || storage == null || storage.Cells.Where(c => c.Contains(uid)).Sum(c => c.Quantity) < count)
+                return false;
+            storage.Remove(uid, (long)count);
+            return true;
+        }
     }
 }

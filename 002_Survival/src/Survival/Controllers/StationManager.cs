@@ -123,8 +123,25 @@ namespace Survival.Controllers
         public void Open(string kind)
         {
             Opened = Stations.FindLast(x => x.Kind == kind);
+            if (IsBurner(Opened))
+                _onOpen?.Invoke(Opened);
             if (Opened != null)
                 _windows.Open<Survival.Windows.BackpackManager, string>(kind);
         }
+
+        private System.Action<StationInstance> _onOpen;
+
+        /// <summary>
+        /// Hands the burner opened (a station the stations' fuel settings know) to the listener (the
+        /// burner's manager): the one open now, and each opened after.
+        /// </summary>
+        public void Listen(System.Action<StationInstance> onOpen)
+        {
+            _onOpen = onOpen;
+            if (IsBurner(Opened))
+                onOpen(Opened);
+        }
+
+        private bool IsBurner(StationInstance station) => station != null && _data.StationsSettings.Exists(x => x.Uid == station.Name);
     }
 }

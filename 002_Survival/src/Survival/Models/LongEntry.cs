@@ -27,5 +27,10 @@ namespace Survival.Models
 		/// </summary>
 		public long current;
 		public long max;
+
+		/// <summary>
+		/// A level's entry: the key of the entry of what that level gives (Level2 at level 2).
+		/// </summary>
+		public string LevelPosition => Key + Value;
 	}
 }

@@ -47,5 +47,10 @@ namespace Survival.Models
 		public int MaxHours;
 
 		public System.Collections.Generic.List<StationRecipe> StationRecipes => new System.Collections.Generic.List<StationRecipe>(Recipes);
+
+		/// <summary>
+		/// The fuel a burner's flight burns.
+		/// </summary>
+		public int ResourcePerBurn;
 	}
 }

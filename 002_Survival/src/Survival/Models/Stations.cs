@@ -124,5 +124,10 @@ namespace Survival.Models
 
             return null;
         }
+
+        /// <summary>
+        /// The burners' fuel: by station uid, the seconds an item of fuel burns and how many it takes.
+        /// </summary>
+        public List<StationSettings> StationsSettings = new List<StationSettings>();
     }
 }

@@ -322,11 +322,11 @@ namespace Survival.Models
             public void Invoke(string name, string uid, params int[] args) => base.Invoke(name, uid, args);
         }
 
-        private LongEntry Entry(string key)
+        private LongEntry Entry(string key, long value = -1)
         {
             var entry = LongEntries.Find(x => x.Key == key);
             if (entry == null)
-                LongEntries.Add(entry = new LongEntry { Key = key, Value = -1 });
+                LongEntries.Add(entry = new LongEntry { Key = key, Value = value });
             return entry;
         }
 
@@ -360,6 +360,18 @@ namespace Survival.Models
             level.Value++;
             Messages.Remove(StationConstants.UpgradeRun);
         }
+
+        /// <summary>
+        /// The station's data; its entries by key (its levels: the level's entry, then what that level
+        /// gives); what is loaded in each of its containers (a burner's fuel), none at first.
+        /// </summary>
+        public Station Station => _station;
+
+        public StationInstance Levels => this;
+
+        public LongEntry this[string key] => Entry(key);
+
+        public LongEntry[] Containers => _station.Containers == null ? new LongEntry[0] : Array.ConvertAll(_station.Containers, x => Entry(x.Uid, 0));
 
         public class ProcessSummary
         {

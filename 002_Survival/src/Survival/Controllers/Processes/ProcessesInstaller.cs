@@ -39,6 +39,8 @@ namespace Survival.Controllers.Processes
             Container.BindInterfacesAndSelfTo<StationUpgradePanelManager>().AsSingle();
             Container.BindWindow<CraftUpgradableManager, UICraftUpgradableView>("Prefabs/UI/Windows/CraftUpgradable");
             Container.Bind<DefaultNamespace.QuestStationsHelper>().AsSingle();
+            // The burner's fuel, loaded from the player's selection into the burner opened.
+            Container.BindInterfacesAndSelfTo<Survival.Windows.Panels.NewStations.Burner.BurnerManager>().AsSingle();
         }
     }
 }

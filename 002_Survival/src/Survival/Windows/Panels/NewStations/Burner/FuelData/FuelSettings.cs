@@ -16,6 +16,14 @@ namespace Survival.Windows.Panels.NewStations.Burner.FuelData
         
 
         public int GetMax() => _max;
+
+        /// <summary>
+        /// The thing the burner takes as fuel.
+        /// </summary>
+        [SerializeField]
+        private string _uid;
+
+        public string Uid => _uid;
         
         /// <summary>
         /// An item with no entry gives 0 fuel. If an item appears more than once, the first entry

@@ -1,0 +1,64 @@
+using System.Collections.Generic;
+using System.Linq;
+using Containers.Models;
+using Game.Tests.Inventory;
+using Start;
+using Survival.Components;
+using Survival.Controllers;
+using Survival.Drag.PlayerBackpacks;
+using Survival.Models;
+using Survival.Signals;
+using Survival.Windows.Panels.NewStations.Burner;
+using Survival.Windows.Panels.NewStations.Burner.FuelData;
+using Things.Models;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests.Crafting
+{
+    public class BurnerFuelTests
+    {
+        // A burner (ten seconds a wood, five wood at level 0) is built and opened; the player holds ten
+        // wood. The wood selected loads as fuel, taken from the player, until the burner is full; a
+        // full burner takes no more.
+        [Fact]
+        public void TheBurnerOpenedLoadsTheWoodSelectedUntilItIsFull()
+        {
+            EngineLoop.Reset();
+            var host = new Host();
+            host.Load("GameScene");
+            var container = host.Context.Container;
+            JsonUtility.FromJsonOverwrite(JsonUtility.ToJson(InventoryTests.Database()), container.Resolve<Items>());
+            JsonUtility.FromJsonOverwrite("{\"_uid\":\"wood\"}", container.Resolve<FuelSettings>());
+            var stations = container.Resolve<Stations>();
+            stations.List = new List<Station> { new Station
+            {
+                Uid = "burner", Kind = "burner", Recipes = new StationRecipe[0], Upgrades = new StationUpgrade[0],
+                Entries = new[] { new LongEntry(0) { Key = "Level" }, new LongEntry(1) { Key = "Level0" } },
+                Containers = new[] { new Storage.Settings("fuel", 1) }
+            } };
+            stations.StationsSettings.Add(new StationSettings { Uid = "burner", DurationPerItem = 10, FuelCapacity = 5 });
+            var component = new GameObject("Burner").AddComponent<UIStationComponent>();
+            JsonUtility.FromJsonOverwrite("{\"_station\":\"burner\"}", component);
+            container.Resolve<StationManager>().Add(component, Vector3.zero);
+            var player = container.Resolve<PlayerBackpacksManager>().PlayerContainer;
+            player.Put("wood", 10);
+            var burner = container.Resolve<BurnerManager>();
+            var selection = container.Resolve<SelectionManager>();
+            int Wood() => player.Cells.Where(c => c.Contains("wood")).Sum(c => c.Quantity);
+            void Load()
+            {
+                selection.Click(player.Cells.ToList().FindIndex(c => c.Contains("wood")), player);
+                burner.AddFuel();
+            }
+
+            container.Resolve<OpenStation>().Invoke("burner");
+            Assert.True(burner.IsEmpty());
+            Load();
+            Assert.False(burner.IsEmpty());
+            Assert.Equal(5, Wood());
+            Load();
+            Assert.Equal(5, Wood());
+        }
+    }
+}
