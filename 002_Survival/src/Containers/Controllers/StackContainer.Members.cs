@@ -184,5 +184,15 @@ namespace Containers.Controllers
         public bool HaveItemWithHash(string hash) => Count(hash) > 0;
 
         public bool HaveItemWithHash(IEnumerable<string> hashes) => hashes.Any(HaveItemWithHash);
+
+        /// <summary>
+        /// It holds every ingredient; all its cells are open (no upgrade left); the cells an upgrade may
+        /// still open.
+        /// </summary>
+        public bool Completed(Ingredient[] ingredients) => HasEnoughForCrafting(ingredients);
+
+        public bool maxLVL => Storage.Unlocked >= Storage.Length;
+
+        public int Reward() => Storage.Length - Storage.Unlocked;
     }
 }

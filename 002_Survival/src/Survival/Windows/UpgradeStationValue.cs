@@ -54,6 +54,16 @@ namespace Survival.Windows
 		public void SetPoloska(int timeBonus, int max, int prev, bool withPercent = true)
 		{
 		}
+
+		/// <summary>
+		/// The station's first recipe, its time now and after the upgrade (its duration less each bonus).
+		/// </summary>
+		public void SetRecipes(System.Collections.Generic.List<Survival.Models.StationRecipe> recipes, System.Collections.Generic.List<int> timeBonuses, System.Collections.Generic.List<int> nextBonuses)
+		{
+			var recipe = recipes[0];
+			SetRecipe(recipe.Uid, null, recipe.Duration, recipe.Duration);
+			SetTimeSecond(recipe.Duration - timeBonuses[0], recipe.Duration - nextBonuses[0]);
+		}
 	}
 
 }

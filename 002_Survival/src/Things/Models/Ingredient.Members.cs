@@ -38,5 +38,7 @@ namespace Things.Models
         {
             public const string NotConsumed = "NotConsumed";
         }
+
+        public ThingType Index => Thing;
     }
 }

@@ -75,5 +75,20 @@ namespace Survival.Widgets.UI.Button
             _pauseUpdate = 1;
             Update();
         }
+
+        /// <summary>
+        /// The countdown starts again (the button locked until it ends), or stops with the button open.
+        /// </summary>
+        public void StartCooldown()
+        {
+            _pauseUpdate = 0;
+            SetTimer();
+        }
+
+        public void StopCooldown()
+        {
+            CancelInvoke(nameof(Show));
+            _timerCounter = 0;
+        }
     }
 }

@@ -356,5 +356,19 @@ namespace Survival.Widgets.UI.Button
         /// The listener a click runs (the same as Listen sets).
         /// </summary>
         public Action Clicked { get => _click; set => _click = value; }
+
+        /// <summary>
+        /// The button's text and its button (its colors); the reward it gives shown on it; its
+        /// clicks let through or not; shown or hidden (its hiding animated or not, nothing animates here).
+        /// </summary>
+        public UnityEngine.UI.Text _text;
+
+        public UnityEngine.UI.Button self => Button;
+
+        public void SetReward(int reward) => _text.text = "+" + reward;
+
+        public void SetEnabled(bool isEnable) => SetEnable(isEnable);
+
+        public void SetVisible(bool visible, bool animated) => SetVisible(visible);
     }
 }

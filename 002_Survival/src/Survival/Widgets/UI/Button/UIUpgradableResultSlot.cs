@@ -92,5 +92,18 @@ namespace Survival.Widgets.UI.Button
         /// The icon and quantity, with a text beside them (none shown here).
         /// </summary>
         public void Set(string icon, int quantity, string text) => Set(icon, quantity);
+
+        /// <summary>
+        /// The slot's background; the ingredient's thing and amount shown in it, or hidden.
+        /// </summary>
+        public Image _background;
+
+        public void SetSlot(Item item, Ingredient ingredient, bool show)
+        {
+            Init(item?.Uid ?? ingredient.Thing, ingredient.Amount);
+            EnableResult(show);
+        }
+
+        public void SetSlot(Ingredient ingredient, bool show, bool extra) => SetSlot(ingredient.Item, ingredient, show);
     }
 }

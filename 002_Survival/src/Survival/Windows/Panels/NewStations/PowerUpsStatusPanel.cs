@@ -28,5 +28,17 @@ namespace Survival.Windows.Panels.NewStations
                 image.gameObject.SetActive(forVideo);
             }
         }
+
+        /// <summary>
+        /// Shows the bonus of the level and the next, with the advert markers; hides the panel.
+        /// </summary>
+        public void Show(int level, string bonusBefore, string bonusAfter, string icon, string text, bool forVideo)
+        {
+            Initialize(bonusBefore, bonusAfter, level);
+            Initialize(icon, forVideo, bonusBefore, bonusAfter);
+            gameObject.SetActive(true);
+        }
+
+        public void Hide() => gameObject.SetActive(false);
     }
 }

@@ -16,5 +16,10 @@ namespace Survival.Windows.Panels.NewStations
             _level.text = level;
             _description.text = description;
         }
+
+        /// <summary>
+        /// The description with its level and icon.
+        /// </summary>
+        public void Show(string description, string level, string icon) => Set(level, icon, description);
     }
 }
