@@ -123,5 +123,10 @@ namespace InteractableInterface.StandartView
         /// Takes the serialized uid again.
         /// </summary>
         public void Init() => Enable(_uid);
+
+        /// <summary>
+        /// The same, handed the uid alone.
+        /// </summary>
+        public void Listen(Action<string> onPress) => Listen((uid, path) => onPress(uid));
     }
 }

@@ -16,5 +16,12 @@ namespace Survival.Gui
         public WindowsController Windows => _windows;
 
         public void Initialize() => Controller = this;
+
+        public static GuiController Instance => Controller;
+
+        /// <summary>
+        /// The screen the game shows: the camp while the game world's scene is loaded.
+        /// </summary>
+        public ScreenUid CurrentScreenUid => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "GameScene" ? ScreenUid.Camp : ScreenUid.Map;
     }
 }

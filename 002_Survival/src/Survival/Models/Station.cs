@@ -52,5 +52,14 @@ namespace Survival.Models
 		/// The fuel a burner's flight burns.
 		/// </summary>
 		public int ResourcePerBurn;
+
+		/// <summary>
+		/// The recipes it makes; its name as the logs show it; its kind.
+		/// </summary>
+		public StationRecipe[] GetRecipesDone() => Recipes;
+
+		public string debugName => Uid;
+
+		public string Category => Kind;
 	}
 }

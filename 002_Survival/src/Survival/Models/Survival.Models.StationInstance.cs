@@ -379,5 +379,10 @@ namespace Survival.Models
             public LongEntry[] Timestamps;
             public LongEntry[] States;
         }
+
+        /// <summary>
+        /// Its level (its level entry).
+        /// </summary>
+        public int Level => (int)Entry(StationConstants.Level).Value;
     }
 }

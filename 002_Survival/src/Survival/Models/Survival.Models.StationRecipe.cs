@@ -141,5 +141,9 @@ namespace Survival.Models
         }
 
         public string Key => Uid;
+
+        public int level => Level;
+
+        public string uid => Uid;
     }
 }

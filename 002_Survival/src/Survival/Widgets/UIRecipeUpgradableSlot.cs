@@ -79,5 +79,27 @@ public class UIRecipeUpgradableSlot : MonoBehaviour, IPointerClickHandler {
     /// Virtual so subclasses can replace the click behaviour.
     /// </summary>
     public virtual void OnPointerClick(PointerEventData eventData) { }
+
+    /// <summary>
+    /// A click selects the recipe, or tells of its level too low where it is locked.
+    /// </summary>
+    public void Listen(Action onSelect, Action onLowLevel) =>
+        Listen(_index, i => (_lockBack != null && _lockBack.activeSelf ? onLowLevel : onSelect)());
+
+    /// <summary>
+    /// The name blinks (or stops); flashes once.
+    /// </summary>
+    public void Blink(bool blink) => _textAnimator.SetBool("Blink", blink);
+
+    public void Flash() => Flash(true);
+
+    /// <summary>
+    /// The recipe's name, its entry at the station (unlocked from 0 up) and its place.
+    /// </summary>
+    public void Set(string header, Survival.Models.LongEntry entry, int index, Item item, string icon)
+    {
+        _index = index;
+        Set(header, icon, entry == null || entry.Value >= 0, false, false, item);
+    }
 }
 }

@@ -41,6 +41,9 @@ namespace Survival.Controllers.Processes
             Container.Bind<DefaultNamespace.QuestStationsHelper>().AsSingle();
             // The burner's fuel, loaded from the player's selection into the burner opened.
             Container.BindInterfacesAndSelfTo<Survival.Windows.Panels.NewStations.Burner.BurnerManager>().AsSingle();
+            // An upgradable station's recipe list.
+            Container.Bind<Survival.Views.Panels.UIRecipesUpgradablePanel>().FromComponentInNewPrefab(Resources.Load<Survival.Views.Panels.UIRecipesUpgradablePanel>("Prefabs/UI/Panels/RecipesUpgradable")).AsSingle();
+            Container.Bind<Survival.Windows.Panels.RecipesUpgradableManager>().AsSingle();
         }
     }
 }

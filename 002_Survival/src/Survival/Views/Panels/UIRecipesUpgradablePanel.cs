@@ -176,5 +176,24 @@ namespace Survival.Views.Panels
 
             _indexCurrent = index;
         }
+
+        /// <summary>
+        /// The recipe list itself: shows the recipes (none selected), is emptied, selects one by its
+        /// place (none for -1).
+        /// </summary>
+        public UIRecipesUpgradablePanel ReceptView => this;
+
+        public void Show(IEnumerable<StationRecipe> recipes, int level, string name, string category) =>
+            SetRecipes(null, recipes.ToList(), null);
+
+        public void Init() => Unlisten();
+
+        public void SelectRecept(int index)
+        {
+            if (index < 0)
+                Deselect();
+            else
+                Select(index);
+        }
     }
 }

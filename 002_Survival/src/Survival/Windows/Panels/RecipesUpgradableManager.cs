@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Statistics.Signals;
 using Survival.Interfaces;
+using Survival.Gui;
 using Survival.Models;
 using Survival.Signals;
 using Survival.Views.Panels;
