@@ -45,6 +45,12 @@ namespace Survival.Controllers
             public Containers.IStorage Storage;
             public int Index;
             public Containers.Controllers.StackContainer TargetContainer;
+
+            /// <summary>
+            /// The cell dragged from and the cell dropped on.
+            /// </summary>
+            public Containers.Models.Cell DragCell;
+            public Containers.Models.Cell ToCell;
         }
 
         /// <summary>
@@ -146,5 +152,16 @@ namespace Survival.Controllers
             storage.Remove(uid, (long)count);
             return true;
         }
+
+        /// <summary>
+        /// The icon of the activity in hand, the backpack selected and the storage priority it takes
+        /// (a thing of a higher priority doesn't go in), the belt shown and whether its two extra
+        /// slots are unlocked.
+        /// </summary>
+        public string CurrentIcon;
+        public string CurrentBackpackUid;
+        public int CurrentStoragePriority;
+        public Containers.IStorage Belt;
+        public readonly Observer.Models.Observable<bool>[] UnlockedIndexs = { new Observer.Models.Observable<bool>(false), new Observer.Models.Observable<bool>(false) };
     }
 }

@@ -143,5 +143,12 @@ namespace Survival.Controllers
         }
 
         private bool IsBurner(StationInstance station) => station != null && _data.StationsSettings.Exists(x => x.Uid == station.Name);
+
+        /// <summary>
+        /// Whether a station is making its recipe; whether one holds made things to take out.
+        /// </summary>
+        public bool MakeIsStarted() => Stations.Exists(x => x.Manufacture.RecipeIsActual());
+
+        public bool ExtractIsStarted() => Stations.Exists(x => !x.IsEmptyStorages(x.StorageOutput).Equals(StationInstance.StoragesStateEnum.Empty));
     }
 }
