@@ -123,5 +123,13 @@ namespace InteractableInterface.StandartView
         /// Takes the serialized uid again.
         /// </summary>
         public void Init() => Enable(_uid);
+
+        /// <summary>
+        /// The place of what it stands for in a list (a studied recipe's); whether it is dragged, and
+        /// the drag dropped.
+        /// </summary>
+        public int TempId { get; set; }
+        public bool IsMoving { get; set; }
+        public void DragOff() => IsMoving = false;
     }
 }

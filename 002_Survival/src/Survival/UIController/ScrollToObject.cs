@@ -14,5 +14,11 @@ namespace Survival.UIController
 
     public RectTransform TargetPanel => _targetPanel;
     public int Focused => _focused;
+
+    /// <summary>
+    /// Scrolls the panel so the target row stands at its top.
+    /// </summary>
+    public void SetScrollPosition(RectTransform target) =>
+      _targetPanel.anchoredPosition = new Vector2(_targetPanel.anchoredPosition.x, -target.anchoredPosition.y);
   }
 }

@@ -27,5 +27,21 @@ namespace Survival.Widgets
 		{
 			_greenMarker.SetActive(show);
 		}
+
+		/// <summary>
+		/// Shows the recipe, red-marked while the player hasn't studied it; selected (and flashed) or not.
+		/// </summary>
+		public void Listen(Things.Models.Recipe recipe, Save.Models.PlayerJson player)
+		{
+			var studied = player.RecipeUids?.Contains(recipe.Uid) == true;
+			Set(recipe.Uid, recipe.Icon, studied, false, false, recipe.Result?.Item);
+			ShowRedMarker(!studied);
+		}
+
+		public void SwitchButtonState(bool selected, bool flash = false)
+		{
+			if (selected) Select(); else Deselect();
+			Flash(flash);
+		}
 	}
 }

@@ -95,7 +95,7 @@ namespace Survival.Views.UIPanels
 			
 			// The incoming list is copied so sorting does not reorder the caller's list.
 			var recipesList = new List<Recipe>(recipes);
-			recipesList.SortRecipes();
+			recipesList.Sort((a, b) => a.Order.CompareTo(b.Order));
 
 			// Slots are added or removed by how far the recipe count is from 23; with 25 recipes
 			// two slots are added, with 20 three are removed from the end.
@@ -123,14 +123,14 @@ namespace Survival.Views.UIPanels
 		
 		public void HideSwitchGroup()
 		{
-			_switchGroup.Hide();
+			_switchGroup.HideSwitches();
 		}
 
 		public void SetSwitchVisible(string type, bool active)
 		{
 			foreach (var switcher in _switchGroup.Switcher.Switchers)
 			{
-				if(switcher.SwitchKey != type) continue;
+				if(switcher.Uid != type) continue;
 				
 				_switchGroup.SetActive(switcher, active);
 			}
@@ -151,7 +151,7 @@ namespace Survival.Views.UIPanels
 
 				SetRecipe(index, recipe, player);
 				
-				var buttonComp = _recipeSlots[index].GetComponentInChildren<UIEventButton>();
+				var buttonComp = _recipeSlots[index].GetComponentInChildren<UnityEngine.UI.Button>();
 				
 				buttonComp.onClick.RemoveAllListeners();
 				
@@ -169,13 +169,13 @@ namespace Survival.Views.UIPanels
 
 			var isActive = recipe != null;
 			
-			interactable.gameObject.name = "Slot" + "." + (recipe == null ? "NUll" : recipe.Inputs.First().Key.Name);
+			interactable.gameObject.name = "Slot" + "." + (recipe == null ? "NUll" : recipe.Ingredients.First().Uid);
 
 			// Empty slots keep their name but get no id and no listeners.
 			if (!isActive) return;
 
 			// TempId is the recipe's position in the player's known list.
-			interactable.TempId = player.Knows.IndexOf(r => r == recipe.Uid);
+			interactable.TempId = player.RecipeUids.FindIndex(r => r == recipe.Uid);
 			
 			_recipeSlots[index].Listen(recipe, player);
 		}
@@ -217,7 +217,7 @@ namespace Survival.Views.UIPanels
 		
 		public void ShowText(int index)
 		{
-			_recipeSlots[index].ShowText();
+			_recipeSlots[index].ShowText(SHOW);
 		}
 		#endregion
     }

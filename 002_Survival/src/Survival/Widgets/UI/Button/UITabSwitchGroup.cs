@@ -48,5 +48,17 @@ namespace Survival.Widgets.UI.Button {
 				switches[i].gameObject.SetActive(false);
 			}
 		}
+
+		/// <summary>
+		/// The group as its switcher: a tab clicked fires OnChangeType with its uid; its switches; a
+		/// switch shown or hidden; a tab chosen (the list scrolled or not); shown once the player studied a recipe.
+		/// </summary>
+		public UITabSwitchGroup Switcher => this;
+		public event Action<string> OnChangeType;
+		public UITabSwitch[] Switchers => _switches;
+		public void Listen() => Listen(type => OnChangeType?.Invoke(type));
+		public void SetActive(UITabSwitch switcher, bool active) => switcher.gameObject.SetActive(active);
+		public void ChangeType(string type, bool isScroll) => SetSwitch(type);
+		public void OnStudied(Save.Models.PlayerJson player) => gameObject.SetActive(player.RecipeUids?.Count > 0);
 	}
 }
