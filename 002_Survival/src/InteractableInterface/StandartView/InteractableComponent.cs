@@ -131,5 +131,10 @@ namespace InteractableInterface.StandartView
         public int TempId { get; set; }
         public bool IsMoving { get; set; }
         public void DragOff() => IsMoving = false;
+
+        /// <summary>
+        /// The interactable its interaction points at for now (a hint shown over it).
+        /// </summary>
+        public InteractableComponent CurrentInteractable { get; set; }
     }
 }

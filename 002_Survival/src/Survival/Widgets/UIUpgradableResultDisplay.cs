@@ -177,5 +177,28 @@ namespace Survival.Widgets
         {
             _cook.Text = time;
         }
+
+        /// <summary>
+        /// A sequence station's recipe: every input marked by whether the container holds it, the
+        /// result, the effects, and the duration's text (shown or not).
+        /// </summary>
+        public void ShowIngredientAll(Ingredient[] ingredients, StackContainer container)
+        {
+            for (var i = 0; i < ingredients.Length; i++)
+            {
+                _input[i].Set(ingredients[i].Item);
+                _input[i].Require(container.FindCell(default, ingredients[i].Uid) != null);
+            }
+        }
+
+        public void ShowResult(Ingredient[] result, StackContainer container) => _output.Set(result[0].Item);
+
+        public void ShowHarm(List<WindowView> effects) => SetEffects(effects);
+
+        public void ClickFiatDescriptionText(string text, bool show)
+        {
+            _duration.text = text;
+            _duration.gameObject.SetActive(show);
+        }
     }
 }

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using Containers.Controllers;
 using DefaultNamespace;
 using Survival.Models;
-using Survival.StationsUpgrades.Models;
-using Survival.StationsUpgrades.Views;
 using Survival.Views.Panels;
 using Survival.Widgets;
 using Survival.Widgets.UI.Button;
@@ -91,7 +89,7 @@ namespace DefaultNamespace.Survival.SequenceStation
         
         public void SetRecipe(StationRecipe recipe, StackContainer container, int timer,  List<global::Survival.Scales.DataBase.WindowView> effects)
         {
-            _resultDisplay.ShowIngredientAll(recipe.Ingredients, container);
+            _resultDisplay.ShowIngredientAll(recipe.Consume, container);
             _resultDisplay.ShowResult(recipe.Result, container);
             _resultDisplay.ShowHarm(effects);
             SetRecipeTimer(timer);
@@ -153,8 +151,8 @@ namespace DefaultNamespace.Survival.SequenceStation
 
                 var slot = data[i];
                 view.gameObject.SetActive(true);
-                view.SetCell(slot.Icon, slot.Quantity);
-                view.SetState(slot.Cell);
+                view.SetCell(slot.Icon, slot.Count);
+                view.SetState(slot.State);
             }
         }
         

@@ -38,5 +38,11 @@ namespace Survival.Widgets.UI.Button.Interfaces {
 			Message = new DefaultNamespace.Alert();
 			(enable ? enabled : disabled)?.Invoke(Message);
 		}
+
+		/// <summary>
+		/// Whether it takes clicks (its face follows); green, or greyed while still taking clicks.
+		/// </summary>
+		public bool IsEnabled { get => interactable; set => Set(interactable = value); }
+		public bool GreenButton { get => !Down; set => Down = !value; }
 	}
 }
