@@ -224,7 +224,7 @@ namespace Survival.Views.HintStatus
     /// <summary>
     /// The item the hint tells of (its uid is the hint's); null tells of none.
     /// </summary>
-    public Things.Models.Item Model { get => _model; set => _uid = (_model = value)?.Uid; }
+    public Things.Models.Item Model { get => _model; set => _uid = (_model = value) == null ? null : (string)value.Uid; }
     private Things.Models.Item _model;
   }
 }
