@@ -99,4 +99,10 @@ public static class Constants
     public const string VerificationCode = "verification_code";
     public const string Result = "result";
     public const string Version = "version";
+
+    /// <summary>
+    /// The dublon chest's timer on the HUD (seconds), and how long after a pause its dublons are not shown (30 s in ticks).
+    /// </summary>
+    public const float DelayADTime = 30f;
+    public const long MaxTimeShowDublonInTicks = 300_000_000;
 }

@@ -126,5 +126,15 @@ namespace Containers
         /// Throws away what the cell holds.
         /// </summary>
         void Remove(Cell cell) => cell.Clear();
+
+        /// <summary>
+        /// What each cell holds, in cell order (null for an empty cell).
+        /// </summary>
+        Things.Models.Item[] GetAll() => System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Select(Cells, c => c.Thing));
+
+        /// <summary>
+        /// The belt's special items kept over this storage.
+        /// </summary>
+        Survival.Controllers.BeltController this[string key] => Survival.Controllers.BeltController.Of(this);
     }
 }

@@ -511,5 +511,40 @@ namespace Save
             else
                 _playerManager.Player.transform.position = lastPosition;
         }
+
+        /// <summary>
+        /// What the HUD reads of the game: the global map's raft and position, the player's onboarding,
+        /// quests and swim level.
+        /// </summary>
+        public readonly GlobalMapSave GlobalMap = new GlobalMapSave();
+        public readonly PlayerSettingsSave PlayerSettings = new PlayerSettingsSave();
+        public readonly QuestsSave Quests = new QuestsSave();
+        public readonly CharacterSettingsSave CharacterSettings = new CharacterSettingsSave();
+
+        public class GlobalMapSave
+        {
+            public readonly Observer.Models.Observable<bool> OnRemoteRaftFree = new Observer.Models.Observable<bool>(false);
+            public readonly Observer.Models.Observable<Survival.GlobalMap.Data.PositionType> PositionType = new Observer.Models.Observable<Survival.GlobalMap.Data.PositionType>(false);
+            public readonly System.Collections.Generic.List<string> CompleteLevels = new System.Collections.Generic.List<string>();
+        }
+
+        public class PlayerSettingsSave
+        {
+            public bool OnboardingDone;
+        }
+
+        public class QuestsSave
+        {
+            public readonly System.Collections.Generic.List<global::Quests.Quest> Active = new System.Collections.Generic.List<global::Quests.Quest>();
+            public readonly System.Collections.Generic.List<global::Quests.Quest> Ripe = new System.Collections.Generic.List<global::Quests.Quest>();
+            public System.Collections.Generic.IEnumerable<global::Quests.Quest> GetVisibleActiveQuests() => Active;
+            public System.Collections.Generic.IEnumerable<global::Quests.Quest> GetAllRipeQuests() => Ripe;
+        }
+
+        public class CharacterSettingsSave
+        {
+            public readonly Skill PlayerSwim = new Skill();
+            public class Skill { public int Lvl; }
+        }
     }
 }

@@ -87,5 +87,10 @@ namespace Acme.Analytics
         /// </summary>
         public void PrizeTrack(string uid, string placement) =>
             Keep("prize", new Dictionary<string, object> { { "uid", uid }, { "placement", placement } });
+
+        /// <summary>
+        /// An event with one parameter, kept for both of the game's analytics.
+        /// </summary>
+        public void SendBothWithParam(string name, Parameter parameter) => TrackEvent(name, parameter.Name, parameter.Value);
     }
 }

@@ -65,5 +65,18 @@ namespace Acme.Joys
 
             transform.position += _direction * CurrentSpeed * Time.deltaTime;
         }
+
+        /// <summary>
+        /// The input layer the sticks and buttons work in; On while the player may act.
+        /// </summary>
+        public Layer InputLayer = Layer.On;
+
+        public bool Is(Layer layer) => InputLayer == layer;
+    }
+
+    public enum Layer
+    {
+        Off,
+        On
     }
 }

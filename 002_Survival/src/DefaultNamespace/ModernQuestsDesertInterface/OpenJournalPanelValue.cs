@@ -11,6 +11,18 @@ namespace DefaultNamespace.ModernQuestsDesertInterface
         public Action OnClose;
         public TabNames Tab = TabNames.Empty;
         public string Value;
+
+        /// <summary>
+        /// The journal opened from the HUD, and whether its map tab is offered.
+        /// </summary>
+        public bool FromHud;
+        public EnableMapTabValue EnableMapTab;
+
+        public OpenJournalPanelValue(bool fromHud = false, EnableMapTabValue enableMapTab = EnableMapTabValue.CalculateFromContext)
+        {
+            FromHud = fromHud;
+            EnableMapTab = enableMapTab;
+        }
     }
 
     /// <summary>
@@ -28,5 +40,15 @@ namespace DefaultNamespace.ModernQuestsDesertInterface
         FirstTab=MainQuests,
         QuestTab=MainQuests,
         QuestStoryTab=Diary
+    }
+
+    /// <summary>
+    /// Whether the journal shows its map tab: as the game stands, or always on or off.
+    /// </summary>
+    public enum EnableMapTabValue
+    {
+        CalculateFromContext,
+        Enable,
+        Disable
     }
 }

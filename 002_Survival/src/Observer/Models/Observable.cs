@@ -53,5 +53,22 @@ namespace Observer.Models
         {
             _remove?.Invoke(Uid);
         }
+
+        public T GetValue() => _value;
+
+        public void AddListener(Action<T> listener) => Update += listener;
+
+        public void RemoveListener(Action<T> listener) => Update -= listener;
+
+        /// <summary>
+        /// Follows a signal's or another observable's value until detached.
+        /// </summary>
+        public void Attach(Survival.Signals.Signal<T> source) => source.Listen(SetValue);
+
+        public void Detach(Survival.Signals.Signal<T> source) => source.Unlisten(SetValue);
+
+        public void Attach(Observable<T> source) => source.Update += SetValue;
+
+        public void Detach(Observable<T> source) => source.Update -= SetValue;
     }
 }

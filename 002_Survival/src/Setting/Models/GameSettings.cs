@@ -332,5 +332,10 @@ namespace Setting.Models
         /// The game's settings of that type (the asset the scene binds).
         /// </summary>
         public T Get<T>() => _container.Resolve<T>();
+
+        /// <summary>
+        /// While on, a held action button repeats its activity and only the finger that pressed it releases it.
+        /// </summary>
+        public bool AutoReload;
     }
 }

@@ -39,6 +39,11 @@ namespace Spreadsheets.Time
         public void UnsubscribeFromTimeUpdated(Action onUpdated)
         {
         }
+
+        /// <summary>
+        /// A delay in seconds on this clock: the device's clock runs at real time, so it is the same.
+        /// </summary>
+        public float GetDelay(float delay) => delay;
     }
 
     public static class UnixTimeExtensions

@@ -52,6 +52,7 @@ namespace Survival.Activities
       _icons = new string[_amountActivity];
       _activeActivities = new IActivity[_amountActivity];
       _isDisable = true;
+      _activityNonThings = GetAllNonThing();
     }
 
     public void Activate(bool active)
@@ -287,13 +288,14 @@ namespace Survival.Activities
         ThingUse.OnlyBody => _activities[3],
         ThingUse.TwoHands => _activities[0],
         ThingUse.LeftHandOrTwoHands => _activities[0],
-        _ => throw new ArgumentOutOfRangeException(nameof(type), type, null)
+        _ => null
       };
     }
 
     public void LateStep()
     {
       Step();
+      Observables.IsUseActivity.SetValue(GetUses().Any(use => use));
     }
 
     /// <summary>
@@ -341,5 +343,29 @@ namespace Survival.Activities
       // Non-thing activities can be used only when none of them has a reason to pause.
       _nonThingCanUse = _activityNonThings.FirstOrDefault(item => item.ReasonToPause) == null;
     }
+
+    /// <summary>
+    /// Whether an activity is in use now, as the HUD follows it.
+    /// </summary>
+    public class ActivityObservables
+    {
+      public readonly Observer.Models.Observable<bool> IsUseActivity = new Observer.Models.Observable<bool>(false);
+    }
+
+    public ActivityObservables Observables { get; } = new ActivityObservables();
+
+    /// <summary>
+    /// The activity of the storage's first slot, when it has one that can be switched.
+    /// </summary>
+    public bool TryGetActivitySwitchable(string key, out IActivity activity)
+    {
+      activity = _activeActivities?.FirstOrDefault();
+      return activity != null;
+    }
+
+    /// <summary>
+    /// Lays the storage's items on the slots again, as the storage changes.
+    /// </summary>
+    public void Refresh() => RefreshActivities();
   }
 }

@@ -11,7 +11,7 @@ namespace Survival.Activities
     /// <summary>
     /// Consumable activity that passes the act straight to the consumator.
     /// </summary>
-    public class Consume : IActivityOld
+    public class Consume : IActivityOld, IActivity
     {
         private readonly StackContainer _container;
         private readonly Consumator _consumator;
@@ -42,6 +42,19 @@ namespace Survival.Activities
         public bool Check()
         {
             return false;
+        }
+
+        /// <summary>
+        /// As the HUD's slot activity: it takes food, eats the belt's first and is done at once.
+        /// </summary>
+        public bool CanUse(Things.Models.Item item) => item.OnConsume != null;
+
+        public void Act(Cell cell) => Act();
+
+        public bool IsUse() => false;
+
+        public void Disable()
+        {
         }
     }
 }

@@ -24,5 +24,10 @@ namespace Survival.Ai {
 		private bool CheckAggressiveEnemy(List<IEnemyManager> enemies, float minDistance) {
 			return enemies.Any(e => UnityEngine.Vector3.Distance(e.GetObject.transform.position, _movement.transform.position) <= minDistance);
 		}
+
+		/// <summary>
+		/// Items may be used while no hostile enemy is near.
+		/// </summary>
+		public bool CanUseItem => !IsAggressiveEnemyNear();
 	}
 }

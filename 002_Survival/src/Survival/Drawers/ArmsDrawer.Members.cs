@@ -85,5 +85,16 @@ namespace Survival.Drawers
             _activator = null;
             IsAnimate = false;
         }
+
+        /// <summary>
+        /// A HUD control was pressed; the arms show the bare hand when no activity holds them.
+        /// </summary>
+        public event Action OnClick = () => { };
+
+        public void DispatchClickSignal() => OnClick();
+
+        public void OnNotNonThing() => IsPickUpAction = false;
+
+        public void DrawDefaultArms() => Draw(Hand.Name);
     }
 }

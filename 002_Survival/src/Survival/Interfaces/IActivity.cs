@@ -20,6 +20,21 @@ namespace Survival.Interfaces
         bool IsUse();
 
         void Disable();
+
+        /// <summary>
+        /// The activity in a slot of the HUD: whether it takes the item, its icon, whether it is busy, its use,
+        /// its durability and the arms it draws.
+        /// </summary>
+        bool CanUse(Item item) => true;
+        string Icon => null;
+        bool IsUsing => IsUse();
+        void Use() => Act();
+        bool IsEmpty => false;
+        float Durability => this is IActivityWithDurability durability ? durability.GetDurability() : 0f;
+        bool IsUsingForArm => false;
+        bool On { get => false; set { } }
+        void Draw() { }
+        void DrawWithReplace() => Draw();
     }
 
     /// <summary>
@@ -36,6 +51,18 @@ namespace Survival.Interfaces
         void Step();
 
         bool IsMyTool(Item item);
+
+        /// <summary>
+        /// The slot a non-thing activity takes (the body's), whether its item can be used now, and what
+        /// pauses or replaces it.
+        /// </summary>
+        int GetIndex => 3;
+        (bool CanUse, IActivityNonThing Activity) Item => (Check(), this);
+        bool CheckIfUsingThis(Item item) => false;
+        float PressUpTime => 0f;
+        bool CanToReplace => false;
+        void ResetDamageTime() { }
+        bool ReasonToPause => false;
     }
 
     /// <summary>

@@ -161,5 +161,13 @@ namespace Survival.Windows
 		{
 			Unlisten();
 		}
+
+		/// <summary>
+		/// How the HUD opens the backpack: with no station panel beside it.
+		/// </summary>
+		public static class AttachMode
+		{
+			public const string Hide = "Hide";
+		}
 	}
 }

@@ -22,6 +22,24 @@ namespace Survival.Windows
             /// The tab to open on: the same as TabSwitch.
             /// </summary>
             public string Tab { set => TabSwitch = value; }
+
+            /// <summary>
+            /// Opened from the HUD: whether the window opens on its studied crafts, whether from a
+            /// station, and the recipe it opens on.
+            /// </summary>
+            public bool Studied;
+            public bool FromStation;
+
+            public CraftOpenValue()
+            {
+            }
+
+            public CraftOpenValue(bool studied, bool fromStation, string recipe = null)
+            {
+                Studied = studied;
+                FromStation = fromStation;
+                Recipe = recipe;
+            }
         }
     }
 }

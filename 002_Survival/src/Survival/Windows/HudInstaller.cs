@@ -89,6 +89,16 @@ namespace Survival.Windows
             container.Bind<StackContainer>().FromMethod(c => c.Container.Resolve<PlayerBackpacksManager>().PlayerContainer)
                 .WhenInjectedInto<FabricManager>();
             container.BindInterfacesAndSelfTo<FabricManager>().AsSingle();
+
+            // The HUD's controls: the belt's activities by slot (food in the left hand, a weapon in the right)
+            // on its action buttons; a button pressed runs its slot's activity.
+            container.Bind<IActivity>().FromMethod(c => c.Container.Resolve<Activities.Consume>());
+            container.Bind<IActivity>().FromMethod(c => c.Container.Resolve<Activities.Weapon>());
+            container.BindInterfacesAndSelfTo<Activities.ActivityController>().AsSingle();
+            container.Bind<Containers.IStorage>().FromMethod(c => c.Container.Resolve<PlayerBackpacksManager>().GetBelt()).WhenInjectedInto<HudControlsManager>();
+            container.Bind<HudControlsManager.Transitions>().AsSingle();
+            container.Bind<PressButton>().AsSingle();
+            container.BindInterfacesAndSelfTo<HudControlsManager>().AsSingle();
         }
     }
 }

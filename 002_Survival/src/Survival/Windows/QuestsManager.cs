@@ -21,7 +21,7 @@ namespace Survival.Windows
 	/// <summary>
 	/// Quest window. Open picks a panel from _panels by QuestName and places it under QuestPanel.
 	/// </summary>
-	public class QuestsManager : AbstractWindowManager, IRootWindow, IOpen<QuestsManager.OpenQuestPanelValue>
+	public class QuestsManager : AbstractWindowManager, IRootWindow, IOpen<QuestsManager.OpenQuestPanelValue>, IOpen<DefaultNamespace.ModernQuestsDesertInterface.OpenJournalPanelValue>
 	{
 		private readonly UIQuestsView _view;
 		private readonly OnBack _onBack;
@@ -117,5 +117,11 @@ namespace Survival.Windows
 			public Action OnClose;
 			public string OpenQuest;
 		}
+
+		/// <summary>
+		/// The journal opened from the HUD: the quest its value names.
+		/// </summary>
+		public void Open(DefaultNamespace.ModernQuestsDesertInterface.OpenJournalPanelValue value) =>
+			Open(new OpenQuestPanelValue { OnClose = value.OnClose, OpenQuest = value.Value });
 	}
 }

@@ -39,6 +39,10 @@ namespace Survival.Windows
         /// <summary>
         /// The game world again, as a window over it closes.
         /// </summary>
-        Opened = Health
+        Opened = Health,
+        /// <summary>
+        /// The crafting window of the studied crafts.
+        /// </summary>
+        StudiedCrafting = Crafting
     }
 }

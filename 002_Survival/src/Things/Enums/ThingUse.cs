@@ -28,5 +28,9 @@ namespace Things.Enums
         Free,
         Long,
         EmptyHandWeapon
+        ,
+        // The hand slots a thing is held in, as the HUD's activities place it.
+        OnlyLeftHand, LeftHandOrRightHand, LeftHandOrRightHandOrEquipment, LeftHandOrTwoHands, OnlyRightHand,
+        RightHandOrLeftHandWithShield, RightHandOrLeftHand, RightHandOrLeftHandOrEquipment, OnlyHead, OnlyBody
     }
 }

@@ -77,5 +77,10 @@ namespace Things.Models
         public int Percent => Durability;
 
         public string Id => _uid;
+
+        /// <summary>
+        /// The item's definition: the item itself.
+        /// </summary>
+        public Item Info => this;
     }
 }

@@ -88,5 +88,16 @@ namespace Construct.Replace.Signals
             ResetReplace.RemoveListener(OnResetReplace);
             _unloadLevel.RemoveListener(OnUnloadLevel);
         }
+
+        /// <summary>
+        /// The HUD's replace button: enters replace mode, or leaves it while in it.
+        /// </summary>
+        public void AttemptReplace()
+        {
+            if (IsReplace)
+                ResetReplace.Invoke();
+            else
+                InitReplace.Invoke(false);
+        }
     }
 }

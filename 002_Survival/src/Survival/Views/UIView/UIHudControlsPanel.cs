@@ -381,5 +381,27 @@ namespace Survival.Views.UIView
         [SerializeField] private UISimpleButton _map;
 
         public UISimpleButton Map => _map;
+
+        /// <summary>
+        /// The action buttons by slot, the special items' buttons, the crosshair, the dublon chest and the
+        /// shark's warning; CurrentID is the finger that holds a button.
+        /// </summary>
+        [SerializeField] private UIControlButton _activeButton;
+        [SerializeField] private UIControlButton _firstButton;
+        [SerializeField] private UIControlButton _firstButton2;
+        [SerializeField] private GameObject _firstButtonPointer;
+        [SerializeField] private UICrossHair _crossHair;
+        [SerializeField] private UIHudChestPanel _chestPanel;
+        [SerializeField] private GameObject _sharkMessage;
+
+        public UIControlButton[] ButtonsArray => _actionButtons;
+        public UIControlButton ActiveButton => _activeButton;
+        public UIControlButton FirstButton => _firstButton;
+        public UIControlButton FirstButton2 => _firstButton2;
+        public GameObject FirstButtonPointer => _firstButtonPointer;
+        public Lazy<UICrossHair> CrossHairController => new Lazy<UICrossHair>(() => _crossHair);
+        public Lazy<UIHudChestPanel> ChestPanel => new Lazy<UIHudChestPanel>(() => _chestPanel);
+        public GameObject SharkMessage => _sharkMessage;
+        public int CurrentID { get; set; }
     }
 }

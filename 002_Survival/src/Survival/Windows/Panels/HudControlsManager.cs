@@ -1,15 +1,8 @@
 using System;
 using System.Linq;
 using Acme.Analytics;
-using Acme.Alerts;
-using Acme.Joys.Commands;
 using Acme.Joys;
 using Acme.Gui.Interfaces;
-using ABTests.Models;
-using Audio.Signals;
-using Construct.Helpers;
-using Construct.Highlight.Models;
-using Construct.Windows.Panels;
 using Containers;
 using UnityEngine.EventSystems;
 using Construct.Replace;
@@ -20,41 +13,23 @@ using DefaultNamespace.ModernQuestsSystem.Signals;
 using Statistics.Signals;
 using UnityEngine;
 using Acme.Gui.Signals;
-using Acme.Joys.Signals;
 using Survival.Common;
-using Survival.Common.Types;
-using ABTests;
-using ABTests.Signals;
 using DefaultNamespace.ModernQuestsDesertInterface;
-using DefaultNamespace.SurvivalTutorialRUStore;
 using LoadLevelManager.Signals;
 using Observer.Interfaces;
 using Observer.Models;
 using Other;
 using Quests;
-using Quests.ViewModels;
-using Replacers;
 using Save;
-using Save.Settings;
-using Spreadsheets.Helpers;
 using Spreadsheets.Time;
 using Statistics;
 using Survival.Activities;
-using Survival.Audio;
 using Survival.Controllers;
 using Survival.GlobalMap.Data;
-using Survival.Levels.Data;
 using Survival.Models;
-using Survival.Options;
 using Survival.PhotoMode;
-using Survival.Presenters.Pause;
 using Survival.Signals;
-using Survival.Utilities;
-using Survival.Views.Panels.Utils;
 using Survival.Views.UIView;
-using Survival.Windows.Panels.SurvivalPlayer;
-using SurvivalToys;
-using Spreadsheets.Models;
 using Zenject;
 using Logger = Spreadsheets.Logger;
 
@@ -73,7 +48,7 @@ namespace Survival.Windows.Panels
             public readonly OpenSignal<PhotoModeManager> Photo;
             public readonly OpenSignal<BackpackManager, string> Backpack;
             public readonly OpenSignal<ExitFromGameManager> ExitFromGame;
-            public readonly OpenSignal<ModernQuestsDesertJournalManager, OpenJournalPanelValue> QuestJournal;
+            public readonly OpenSignal<QuestsManager, OpenJournalPanelValue> QuestJournal;
 
         }
 
@@ -466,6 +441,7 @@ namespace Survival.Windows.Panels
 
         public void Step()
         {
+            if (_onTimer != null && DateTime.UtcNow >= _dublonTimeOut) _onTimer();
         }
 
         private void SetActionButtonIcons()

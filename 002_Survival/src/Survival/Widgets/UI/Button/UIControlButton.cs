@@ -77,5 +77,39 @@ namespace Survival.Widgets.UI.Button
             SetSprite(UnityEngine.Resources.Load<Sprite>($"CraftedItems/{icon}"), false);
             SetDurability(durability);
         }
+
+        /// <summary>
+        /// The slot the button presses, and its pointer's press and release as the HUD hears them.
+        /// </summary>
+        public int Input { get; set; }
+        public event System.Action<UnityEngine.EventSystems.PointerEventData> TriggerPointerDown = _ => { };
+        public event System.Action<UnityEngine.EventSystems.PointerEventData> TriggerPointerUp = _ => { };
+
+        /// <summary>
+        /// A tap: the pointer goes down on the button and up again.
+        /// </summary>
+        public void Press()
+        {
+            var data = new UnityEngine.EventSystems.PointerEventData(UnityEngine.EventSystems.EventSystem.current);
+            TriggerPointerDown(data);
+            TriggerPointerUp(data);
+        }
+
+        /// <summary>
+        /// The special item the button uses (null for none), shown with its icon.
+        /// </summary>
+        public string Key { get; private set; }
+
+        public void SetupButton(string key, Sprite icon)
+        {
+            Key = key;
+            SetSprite(icon, false);
+        }
+
+        public void Clear() => Key = null;
+
+        public void HideView() => gameObject.SetActive(false);
+
+        public void ShowView() => gameObject.SetActive(true);
     }
 }
