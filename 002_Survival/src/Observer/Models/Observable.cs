@@ -70,5 +70,12 @@ namespace Observer.Models
         public void Attach(Observable<T> source) => source.Update += SetValue;
 
         public void Detach(Observable<T> source) => source.Update -= SetValue;
+
+        /// <summary>
+        /// Runs the action with each value set from now on; Put sets one.
+        /// </summary>
+        public void Done(Action<T> action) => Update += action;
+
+        public void Put(T value) => SetValue(value);
     }
 }

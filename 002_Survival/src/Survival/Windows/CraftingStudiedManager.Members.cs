@@ -40,6 +40,15 @@ namespace Survival.Windows
                 FromStation = fromStation;
                 Recipe = recipe;
             }
+
+            /// <summary>
+            /// The recipe to show (the same as Recipe), the panel that opened the window, and what its back runs.
+            /// </summary>
+            public string UidRecipe { set => Recipe = value; }
+
+            public Acme.Gui.Interfaces.IPanel Panel;
+
+            public System.Action OnBack;
         }
     }
 }
