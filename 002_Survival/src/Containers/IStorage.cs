@@ -164,5 +164,15 @@ namespace Containers
         /// Drops every listener.
         /// </summary>
         void Unlisten() { }
+
+        /// <summary>
+        /// What each cell holds, in cell order (null for an empty cell).
+        /// </summary>
+        Things.Models.Item[] GetAll() => System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Select(Cells, c => c.Thing));
+
+        /// <summary>
+        /// The belt's special items kept over this storage.
+        /// </summary>
+        Survival.Controllers.BeltController this[string key] => Survival.Controllers.BeltController.Of(this);
     }
 }
