@@ -11,6 +11,8 @@ namespace DefaultNamespace
         Waiting,
         Ready,
         Lock,
-        Resourced
+        Resourced,
+        Undefined,
+        Filled
     }
 }

@@ -1,10 +1,8 @@
 using System;
-using Survival.Items.Containers.Controllers;
 using System.Linq;
 using Acme.Cloud.DataService.Controllers;
 using Survival.Components;
 using Survival.Controllers;
-using DefaultNamespace.MyLocalization;
 using DefaultNamespace.ModernQuestsSystem;
 
 namespace DefaultNamespace.ModernDesertTutorial
@@ -28,11 +26,11 @@ namespace DefaultNamespace.ModernDesertTutorial
             {
                 // Only container stations are cast, so the Cast below cannot meet a non-container
                 // instance; one alert is hidden per container type found on screen.
-                foreach (var containerType in StationComponent
+                foreach (var containerType in UIStationComponent
                     .UIStationComponents
                     .Select(component => component
                         .GetStationInstance())
-                    .Where(x => x.StationConfig.Type == Survival.Models.StationType.Container)
+                    .Where(x => x.StationConfig.Type == global::Survival.Models.StationType.Container)
                     .Select(x => x)
                     .Cast<ContainerStationInstance>()
                     .Select(instance => instance.Container.Model.Type))
@@ -44,7 +42,7 @@ namespace DefaultNamespace.ModernDesertTutorial
 
         private SequenceStationCellState GetStationStatus(string stationName)
         {
-            var component = StationComponent.UIStationComponents
+            var component = UIStationComponent.UIStationComponents
                 .FirstOrDefault(x => x.GetStationInstance().Model.StationPrefab == stationName);
             // No UI station with that prefab name is loaded, so the state cannot be known.
             if (component == null)

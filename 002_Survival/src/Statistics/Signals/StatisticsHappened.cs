@@ -13,5 +13,14 @@ namespace Statistics.Signals
         /// The event happened once.
         /// </summary>
         public void Send(string key) => Send(key, 1);
+
+        /// <summary>
+        /// Told each statistic event (its key and count).
+        /// </summary>
+        public event System.Action<string, int> NewEvent
+        {
+            add => Listen(value);
+            remove => Unlisten(value);
+        }
     }
 }

@@ -30,5 +30,16 @@ namespace Survival.Components {
 		/// Receives the station's growth progress as a percent.
 		/// </summary>
 		public void Change(float percent) { }
+
+		private Models.StationInstance _instance;
+
+		/// <summary>
+		/// The station components in the scene; the production of the station this one stands for (the stations set it as they make it).
+		/// </summary>
+		public static UIStationComponent[] UIStationComponents => FindObjectsOfType<UIStationComponent>();
+
+		public Models.StationInstance GetStationInstance() => _instance;
+
+		public void SetStationInstance(Models.StationInstance instance) => _instance = instance;
 	}
 }

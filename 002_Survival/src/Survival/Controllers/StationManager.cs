@@ -77,6 +77,7 @@ namespace Survival.Controllers
                 uid, station, Storage(station, uid, 0), Storage(station, uid, 1), entries,
                 station.StringEntries ?? new StringEntry[0], timestamp, recipe, new Manufacture()
             }));
+            component.SetStationInstance(Stations[^1]);
         }
 
         private IStorage Storage(Station station, string uid, int index)

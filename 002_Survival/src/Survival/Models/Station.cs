@@ -47,5 +47,12 @@ namespace Survival.Models
 		public int MaxHours;
 
 		public System.Collections.Generic.List<StationRecipe> StationRecipes => new System.Collections.Generic.List<StationRecipe>(Recipes);
+
+		/// <summary>
+		/// The kind of station (none when its kind names no type), and its prefab: its kind.
+		/// </summary>
+		public StationType? Type => System.Enum.TryParse(Kind, true, out StationType type) ? type : null;
+
+		public string StationPrefab => Kind;
 	}
 }

@@ -367,5 +367,14 @@ namespace Survival.Models
             public LongEntry[] Timestamps;
             public LongEntry[] States;
         }
+
+        /// <summary>
+        /// The station's data (its kind standing for its prefab), and the uid its things are kept under.
+        /// </summary>
+        public Station StationConfig => _station;
+
+        public Station Model => _station;
+
+        public string GetInstanceId() => Uid;
     }
 }

@@ -1,0 +1,10 @@
+namespace Survival.Models
+{
+    /// <summary>
+    /// A type of station by its kind.
+    /// </summary>
+    public enum StationType
+    {
+        Container
+    }
+}
