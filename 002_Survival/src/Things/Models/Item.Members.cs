@@ -78,6 +78,11 @@ namespace Things.Models
 
         public string Id => _uid;
 
+        /// <summary>
+        /// The storage level a thing needs: it doesn't go into a backpack of a lower priority.
+        /// </summary>
+        public int StoragePriority;
+
         [System.NonSerialized] private ItemEvents _asked;
 
         /// <summary>

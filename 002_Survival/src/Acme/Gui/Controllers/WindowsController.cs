@@ -335,6 +335,11 @@ namespace Acme.Gui.Controllers
                 window.Hide();
         }
 
+        /// <summary>
+        /// Tells as windows come to be open.
+        /// </summary>
+        public WindowsOpenSequencer OnHasWindows => Sequencer;
+
         private readonly Dictionary<System.Type, Delegate> _windowEvents = new Dictionary<System.Type, Delegate>();
 
         /// <summary>
