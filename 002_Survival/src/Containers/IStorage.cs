@@ -126,5 +126,17 @@ namespace Containers
         /// Throws away what the cell holds.
         /// </summary>
         void Remove(Cell cell) => cell.Clear();
+
+        /// <summary>
+        /// Whether no open cell is free; whether its things are found through the storages it holds; its cells
+        /// as the inventory's tabs read them; the item put into the cell at index.
+        /// </summary>
+        bool IsFull => Cells.All(c => !c.IsActivated || !c.IsEmpty());
+
+        bool AllowDirectTake => false;
+
+        Cell[] ItemInfos => Cells;
+
+        void SetItem(Item item, int index) => this[index].Put(item);
     }
 }

@@ -7,7 +7,7 @@ using Things.Models;
 
 namespace Containers.Models
 {
-    public partial class Storage
+    public partial class Storage : IOpenable
     {
         private Settings _model;
         private StackContainer _container;
@@ -172,6 +172,13 @@ namespace Containers.Models
             cell.Set(thing, cell.Quantity + count);
             cell.Selected = pinned;
             return true;
+        }
+
+        /// <summary>
+        /// A storage of that uid, no cells yet.
+        /// </summary>
+        public Storage(string uid) : this(uid, 0, 0)
+        {
         }
     }
 }

@@ -111,5 +111,16 @@ namespace Containers.Models {
         public IEnumerator<Cell> GetEnumerator() => _containers.SelectMany(container => container).GetEnumerator();
 
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+
+        /// <summary>
+        /// The storages held as one, in that order; its things are found through them.
+        /// </summary>
+        public SuperStorage(IEnumerable<IStorage> storages) {
+            _containers = storages.ToList();
+            _listeners = new List<Action>();
+            Cells = _containers.SelectMany(container => container.Cells).ToArray();
+        }
+
+        public bool AllowDirectTake => true;
     }
 }

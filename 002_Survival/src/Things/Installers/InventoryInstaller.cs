@@ -36,6 +36,10 @@ namespace Things.Installers
             Container.BindInterfacesAndSelfTo<DragInventoryManagerExtendable>().AsSingle();
             Container.BindInterfacesAndSelfTo<ActionWithItemsManager>().AsSingle();
             Container.BindWindow<Survival.Windows.Panels.BackpackInfoManager, Survival.Views.UIPanels.UIBackpackInfoPanel>("Prefabs/UI/Windows/BackpackInfo");
+            Container.Bind<Survival.Drag.InventoryTabSwitcher.InventoryTabChange>().AsSingle();
+            Container.BindWindow<Survival.Drag.InventoryTabSwitcher.InventoryTabOpenManager, Survival.Drag.InventoryTabSwitcher.InventoryTabOpenWindow>("Prefabs/UI/Windows/InventoryTabOpen");
+            Container.Bind<AddInventory>().FromMethod(CreateAddInventory).AsSingle();
+            Container.Bind<Survival.Drag.InventoryTabSwitcher.InventoryTabSwitcherManager>().AsSingle();
         }
 
         /// <summary>
@@ -56,6 +60,16 @@ namespace Things.Installers
             var backpacks = context.Container.Instantiate<PlayerBackpacksManager>();
             backpacks.Init();
             return backpacks;
+        }
+
+        /// <summary>
+        /// The extra storages unlocked are read as they are made.
+        /// </summary>
+        private static AddInventory CreateAddInventory(InjectContext context)
+        {
+            var addInventory = context.Container.Instantiate<AddInventory>();
+            addInventory.Init();
+            return addInventory;
         }
     }
 }

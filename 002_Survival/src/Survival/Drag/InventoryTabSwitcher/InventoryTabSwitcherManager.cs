@@ -5,6 +5,7 @@ using Acme.Gui.Controllers;
 using Acme.Gui.Signals;
 using Containers;
 using Containers.Controllers;
+using Containers.Models;
 using DefaultNamespace;
 using DefaultNamespace.ModernShop;
 using Dublons.Signals;
@@ -127,7 +128,7 @@ namespace Survival.Drag.InventoryTabSwitcher
             // non-null result wins, otherwise null.
             if (storage.IsFull && storage.AllowDirectTake)
             {
-                var findStorages = from superStorage in storage
+                var findStorages = from superStorage in ((SuperStorage)storage).Containers
                     select FindFirstFreeInSuperStorage(superStorage);
 
                 var storages = findStorages.ToList();
@@ -202,6 +203,31 @@ namespace Survival.Drag.InventoryTabSwitcher
             _windows.Close();
             _addInventory.AddInventory(uid);
             _addInventory.SaveInventoryInfo();
+        }
+
+        /// <summary>
+        /// The uids of the second and third inventories (the extra storages).
+        /// </summary>
+        public string InventoryTwoUid => _inventoryTabChange.NameStandartOpenBuffer;
+
+        public string InventoryThreeUid => _inventoryTabChange.NameThirdOpenBuffer;
+
+        /// <summary>
+        /// The third inventory is bought through the store on iOS; elsewhere its popup sells it for dublons.
+        /// </summary>
+        private void CheckForIos()
+        {
+            if (Application.platform == RuntimePlatform.IPhonePlayer)
+            {
+                BuyThirdInventoryIos();
+                return;
+            }
+            var cost = _extraSettings.CostSecondInventory;
+            _windows.Open<InventoryTabOpenManager, InventoryTabOpenManager.InventoryTabOpenValue>(new InventoryTabOpenManager.InventoryTabOpenValue
+            {
+                Cost = cost,
+                OnBuy = () => _dublonSignals.RemoveDublons(cost, "Buy_inventory", () => BuyInventory(InventoryThreeUid))
+            });
         }
     }
 }

@@ -102,5 +102,23 @@ namespace Survival.Drag.PlayerBackpacks
 			{
 			}
 		}
+
+		/// <summary>
+		/// The uids of the extra storages unlocked, and the unlocked level written.
+		/// </summary>
+		public List<string> AddInventoryUids => GetEnabledStorages().Select(x => x.Uid).ToList();
+
+		public void SaveInventoryInfo() => Save();
+	}
+}
+
+namespace Survival.Drag.PlayerBackpacks
+{
+	public static class AddInventoryExtensions
+	{
+		/// <summary>
+		/// The extra storage of that uid is unlocked: the next level (the storages unlock in their order).
+		/// </summary>
+		public static void AddInventory(this AddInventory addInventory, string uid) => addInventory.AddInventoryLevel();
 	}
 }

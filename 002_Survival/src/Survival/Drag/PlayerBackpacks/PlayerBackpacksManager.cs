@@ -479,5 +479,18 @@ namespace Survival.Drag.PlayerBackpacks
 		public event Action<int, IStorage> OnPlayer;
 
 		public IList<Cell> GetList(Cell cell) => cell?.container?.Cells ?? Array.Empty<Cell>();
+
+		/// <summary>
+		/// The backpacks as the inventory's tabs read them: the thing of the selected backpack, and the third
+		/// inventory opened (selected).
+		/// </summary>
+		public PlayerBackpacksManager Model => this;
+
+		public Things.Models.Item CurrentBackpack =>
+			_backpackSettings.GetVariants()?.FirstOrDefault(v => v.Uid == _selected) is { } variant ? Things.Models.ThingsFactory.CreateItem(variant.ItemUid) : null;
+
+		public PlayerBackpacksManager OpenThirdInventory => this;
+
+		public void OpenTab3Inventory() => Activate(2);
 	}
 }
