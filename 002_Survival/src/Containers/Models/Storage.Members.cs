@@ -180,5 +180,9 @@ namespace Containers.Models
         public Storage(string uid) : this(uid, 0, 0)
         {
         }
+
+        public Func<int> Capacity { get; set; }
+
+        public void Unlisten() => _listeners.Clear();
     }
 }

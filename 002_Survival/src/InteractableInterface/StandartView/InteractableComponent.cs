@@ -123,5 +123,23 @@ namespace InteractableInterface.StandartView
         /// Takes the serialized uid again.
         /// </summary>
         public void Init() => Enable(_uid);
+
+        /// <summary>
+        /// The same, handed the uid alone.
+        /// </summary>
+        public void Listen(Action<string> onPress) => Listen((uid, path) => onPress(uid));
+
+        /// <summary>
+        /// The place of what it stands for in a list (a studied recipe's); whether it is dragged, and
+        /// the drag dropped.
+        /// </summary>
+        public int TempId { get; set; }
+        public bool IsMoving { get; set; }
+        public void DragOff() => IsMoving = false;
+
+        /// <summary>
+        /// The interactable its interaction points at for now (a hint shown over it).
+        /// </summary>
+        public InteractableComponent CurrentInteractable { get; set; }
     }
 }

@@ -54,5 +54,19 @@ namespace Survival.Models
 		public StationType? Type => System.Enum.TryParse(Kind, true, out StationType type) ? type : null;
 
 		public string StationPrefab => Kind;
+
+		/// <summary>
+		/// The fuel a burner's flight burns.
+		/// </summary>
+		public int ResourcePerBurn;
+
+		/// <summary>
+		/// The recipes it makes; its name as the logs show it; its kind.
+		/// </summary>
+		public StationRecipe[] GetRecipesDone() => Recipes;
+
+		public string debugName => Uid;
+
+		public string Category => Kind;
 	}
 }

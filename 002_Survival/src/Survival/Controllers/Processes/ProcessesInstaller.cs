@@ -39,6 +39,11 @@ namespace Survival.Controllers.Processes
             Container.BindInterfacesAndSelfTo<StationUpgradePanelManager>().AsSingle();
             Container.BindWindow<CraftUpgradableManager, UICraftUpgradableView>("Prefabs/UI/Windows/CraftUpgradable");
             Container.Bind<DefaultNamespace.QuestStationsHelper>().AsSingle();
+            // The burner's fuel, loaded from the player's selection into the burner opened.
+            Container.BindInterfacesAndSelfTo<Survival.Windows.Panels.NewStations.Burner.BurnerManager>().AsSingle();
+            // An upgradable station's recipe list.
+            Container.Bind<Survival.Views.Panels.UIRecipesUpgradablePanel>().FromComponentInNewPrefab(Resources.Load<Survival.Views.Panels.UIRecipesUpgradablePanel>("Prefabs/UI/Panels/RecipesUpgradable")).AsSingle();
+            Container.Bind<Survival.Windows.Panels.RecipesUpgradableManager>().AsSingle();
         }
     }
 }

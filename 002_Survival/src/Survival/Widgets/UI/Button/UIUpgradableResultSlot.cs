@@ -95,6 +95,19 @@ namespace Survival.Widgets.UI.Button
         public void Set(string icon, int quantity, string text) => Set(icon, quantity);
 
         /// <summary>
+        /// The slot's background; the ingredient's thing and amount shown in it, or hidden.
+        /// </summary>
+        public Image _background;
+
+        public void SetSlot(Item item, Ingredient ingredient, bool show)
+        {
+            Init(item?.Uid ?? ingredient.Thing, ingredient.Amount);
+            EnableResult(show);
+        }
+
+        public void SetSlot(Ingredient ingredient, bool show, bool extra) => SetSlot(ingredient.Item, ingredient, show);
+
+        /// <summary>
         /// What runs as the slot is pressed and as the press ends; its description; the item it shows;
         /// whether the player holds what it needs (its count turns red when not).
         /// </summary>
