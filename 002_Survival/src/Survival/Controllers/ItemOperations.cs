@@ -1,14 +1,15 @@
 namespace Survival.Controllers
 {
     /// <summary>
-    /// What a quest condition asks to do with its item (equip it, craft it, build it...).
+    /// What a quest condition asks to do with its item (equip it, craft it, build it...); a condition
+    /// that names none is a tool's, which the quests panel shows no slot for.
     /// </summary>
     public enum ItemOperations
     {
+        Tool,
         Equipment,
         Craft,
         Build,
-        Tool,
         Backpack,
         Bullet,
         Tail,
