@@ -9,5 +9,10 @@ namespace Observer.Models
         {
             DisposeInNewScene = disposeInNewScene;
         }
+
+        /// <summary>
+        /// A new observable of the same scene flag, holding this one's value changed.
+        /// </summary>
+        public Observable<T> Clone(System.Func<T, T> change) => new Observable<T>(DisposeInNewScene) { Value = change(Value) };
     }
 }

@@ -27,5 +27,24 @@ namespace Survival.GlobalMap
             PositionType = type;
             OnPositionTypeChanged?.Invoke(type);
         }
+
+        [Zenject.Inject] private IslandsSystem _islandsSystem;
+
+        /// <summary>
+        /// The map cell the player stands on.
+        /// </summary>
+        public Vector2Int PlayerPosition => GetPositionAsPoint().Position;
+
+        /// <summary>
+        /// The points the map window opens on: the player's.
+        /// </summary>
+        public System.Collections.Generic.IEnumerable<MapPoint> PlayerAndAnchors => new[] { GetPositionAsPoint() };
+
+        /// <summary>
+        /// The map's point at the cell: numbered by the island nearest to it while the player stands
+        /// (the sea, -1, while the player is on the move or there are no islands).
+        /// </summary>
+        public MapPoint GetPoint(Vector2Int cell) => new MapPoint(cell.x, cell.y)
+            { Number = PositionType == PositionType.InMove ? -1 : _islandsSystem.FindByPosition(cell)?.Index.GetNumber() ?? -1 };
     }
 }

@@ -7,5 +7,6 @@ namespace Survival.Signals
     /// </summary>
     public class PlayerOnIsland : Signal<bool, Index>
     {
+        public void Unsubscribe(bool swim, System.Action<bool, Index> listener) => SelfUnsubscribe(listener);
     }
 }

@@ -60,7 +60,7 @@ namespace Acme.Gui.Abstractions
         /// <summary>
         /// The panels among the view's children, gathered by AttachPanels.
         /// </summary>
-        protected List<IPanel> Panels = new List<IPanel>();
+        public List<IPanel> Panels = new List<IPanel>();
 
         protected void AttachPanels() => Panels = GetComponentsInChildren<IPanel>(true).ToList();
 

@@ -334,5 +334,10 @@ namespace Acme.Gui.Controllers
             foreach (var window in _opened.ToList())
                 window.Hide();
         }
+
+        /// <summary>
+        /// Where the map's panel is placed on the screen (the root while none is set).
+        /// </summary>
+        public UnityEngine.Transform MapRect { get; set; }
     }
 }

@@ -59,6 +59,11 @@ namespace Acme.Gui.Interfaces
         /// Whether the panel shows a bonus of its own (the bank's bonus panel).
         /// </summary>
         bool IsShowBonus => false;
+
+        /// <summary>
+        /// The panel isn't shown (a panel that is no scene object shows nothing of its own).
+        /// </summary>
+        bool IsClosed() => transform == null || !transform.gameObject.activeSelf;
     }
 
     /// <summary>

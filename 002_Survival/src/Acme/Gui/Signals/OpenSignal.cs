@@ -49,6 +49,23 @@ namespace Acme.Gui.Signals
         public string GetNm(int index) => (Windows.Get<TWindow>() as IStatusAlert)?.GetNm(index);
 
         public void OpenByIndex(int index) => Fire();
+
+        /// <summary>
+        /// Runs onOpen and opens the window; onClose runs once the window closes.
+        /// </summary>
+        public void Request(System.Action _onOpen, System.Action _onClose)
+        {
+            System.Action<AbstractWindowManager> closed = null;
+            closed = window =>
+            {
+                if (!(window is TWindow)) return;
+                Windows.OnClose -= closed;
+                _onClose?.Invoke();
+            };
+            _onOpen?.Invoke();
+            Windows.OnClose += closed;
+            Fire();
+        }
     }
 
     /// <summary>

@@ -100,5 +100,11 @@ namespace Survival.GlobalMap.Data
         public void RaiseUpdateMarkers() => UpdateMarkers?.Invoke();
 
         public void RaiseDisableEnemiesChanged(List<IslandManager> islands) => DisableEnemiesChanged?.Invoke(islands);
+
+        /// <summary>
+        /// The model of the island made nearest to the map cell (world x and z); none while no island is made.
+        /// </summary>
+        public IslandModel FindByPosition(Vector2Int cell) => Managers.Select(m => m.GetModel())
+            .OrderBy(m => (new Vector2(m.Position.x, m.Position.z) - cell).sqrMagnitude).FirstOrDefault();
     }
 }

@@ -35,5 +35,10 @@ namespace Survival.GlobalMap.Data
 		public override bool Equals(object obj) => obj is MapPoint other && this == other;
 
 		public override int GetHashCode() => X * 397 ^ Y;
+
+		/// <summary>
+		/// No island or anchor stands at the point.
+		/// </summary>
+		public bool IsSea() => Number == -1;
 	}
 }

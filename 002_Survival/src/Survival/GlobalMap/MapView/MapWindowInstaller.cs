@@ -111,6 +111,9 @@ namespace Survival.GlobalMap.MapView {
             // The map's window shows the map each time the global map shows.
             Container.Bind<MapWindowView.GlobalMapManager>().AsSingle();
             Container.BindInterfacesAndSelfTo<MapWindowView.MapWindowManager>().AsSingle();
+            // The global map's window: its map panel opens the map and, on the player's island, the island's window.
+            Container.Bind<MapPanelManager>().AsSingle();
+            Container.BindInterfacesAndSelfTo<MapComplexManager>().AsSingle();
         }
 
         /// <summary>

@@ -99,5 +99,10 @@ namespace Survival.Islands.Data
         {
             return island > MAX_ISLANDS_IN_ARCHIPELAGO - 1;
         }
+
+        /// <summary>
+        /// The index of the island a map object stands for: the objects are named by the islands' numbers.
+        /// </summary>
+        public static Index GetFromGO(GameObject go) => new Index(int.Parse(go.name));
     }
 }

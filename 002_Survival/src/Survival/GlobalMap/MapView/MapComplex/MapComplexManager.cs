@@ -19,13 +19,16 @@ namespace Survival.GlobalMap.MapView.MapComplex
         private readonly MusicPlayer _musicPlayer;
 
         public override void Listen() {
+            _mapPanel.Listen();
         }
 
         public override void Unlisten() {
+            _mapPanel.Unlisten();
         }
 
         public override void Show() {
             _mapPanel.Show();
+            Listen();
         }
 
         public override void Hide(System.Action onComplete) {

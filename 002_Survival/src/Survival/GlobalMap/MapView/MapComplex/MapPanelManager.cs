@@ -139,7 +139,7 @@ namespace Survival.GlobalMap.MapView.MapComplex
         public void MoveTo(MapManagerOpenData data) {
             // Only a target 10 units or more from the player marks the selection; a nearer target
             // leaves it as it is.
-            if (Vector3.Distance(_playerPositionManager.PlayerPosition, data.Position) >= 10) {
+            if (Vector2.Distance(_playerPositionManager.PlayerPosition, data.Point.Position) >= 10) {
                 _componentClicked = _componentClicked.Clone(x => new Select(x.Index, true));
             }
         }

@@ -420,5 +420,20 @@ namespace Survival.GlobalMap.MapView.MapGenerator
             public string Uid;
             public Animator Animator;
         }
+
+        /// <summary>
+        /// The map's island places and player anchors, each looked up by the map cell it stands nearest to.
+        /// </summary>
+        public (Nearest Islands, Nearest Anchors) Generator => (new Nearest(_islandPositions.transform), new Nearest(_payerAnchors.transform));
+
+        public class Nearest
+        {
+            private readonly Transform _parent;
+
+            public Nearest(Transform parent) => _parent = parent;
+
+            public Transform this[Vector2Int cell] => _parent.Cast<Transform>()
+                .OrderBy(t => (new Vector2(t.position.x, t.position.z) - cell).sqrMagnitude).FirstOrDefault();
+        }
     }
 }

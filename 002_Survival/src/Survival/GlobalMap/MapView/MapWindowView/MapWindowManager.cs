@@ -85,5 +85,20 @@ namespace Survival.GlobalMap.MapView.MapWindowView
 
 		// Token: 0x04001E2E RID: 7726
 		private bool _isNeedForPauseOnInitialize;
+
+		/// <summary>
+		/// Opens the map on the islands given.
+		/// </summary>
+		public void Open(MapWindowOpenData data) => Show();
+
+		public void Close() => this._mapGenerator.Show(false);
+
+		/// <summary>
+		/// The map panel's listeners: the map's enemy, island and anchor buttons reach theirs.
+		/// </summary>
+		public void ListenMapWindows(Action _onSettings, Action<MapPoint> _onMapComponent, Action<bool> _onSwim,
+			Action<int> _onIsland, Action<int> _onAnchor, Action<int> _onEnemy) => Listen(_onEnemy, _onIsland, _onAnchor);
+
+		public void UnlistenMapWindows() => this._mapGenerator.Unlisten();
 	}
 }

@@ -88,5 +88,18 @@ namespace Survival.Islands.View.Windows.MapWindows
             _createPath.Dispatch(_owner, _start, _goal, isSpeedUp);
             _onSwim(isSpeedUp);
         }
+
+        public bool IsOpen => _windowsController.HasOpen<SwimIslandWindows>();
+
+        public bool IsClosed() => !IsOpen;
+
+        public void Hide() => Close();
+
+        public void Close() => _windowsController.Close<SwimIslandWindows>();
+
+        /// <summary>
+        /// Opens the island window on the island the player stands at.
+        /// </summary>
+        public void Open(MapSwimOpenData data) => _windowsController.Open<SwimIslandWindows, MapWindowValue>(data);
     }
 }
