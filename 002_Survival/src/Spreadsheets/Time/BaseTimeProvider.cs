@@ -40,6 +40,11 @@ namespace Spreadsheets.Time
         {
         }
 
+        /// <summary>
+        /// A delay in seconds on this clock: the device's clock runs at real time, so it is the same.
+        /// </summary>
+        public float GetDelay(float delay) => delay;
+
         private long _scrolled;
 
         /// <summary>

@@ -24,6 +24,24 @@ namespace Survival.Windows
             public string Tab { set => TabSwitch = value; }
 
             /// <summary>
+            /// Opened from the HUD: whether the window opens on its studied crafts, whether from a
+            /// station, and the recipe it opens on.
+            /// </summary>
+            public bool Studied;
+            public bool FromStation;
+
+            public CraftOpenValue()
+            {
+            }
+
+            public CraftOpenValue(bool studied, bool fromStation, string recipe = null)
+            {
+                Studied = studied;
+                FromStation = fromStation;
+                Recipe = recipe;
+            }
+
+            /// <summary>
             /// The recipe to show (the same as Recipe), the panel that opened the window, and what its back runs.
             /// </summary>
             public string UidRecipe { set => Recipe = value; }
