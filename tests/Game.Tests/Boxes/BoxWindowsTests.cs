@@ -97,6 +97,12 @@ namespace Game.Tests.Boxes
             LoadAnAd(AdvertiseType.Video);
             Assert.Equal(2, backpack.Sum(c => c.Quantity));
             Assert.Equal("2", view.OpenPrizeText.text);
+
+            // The close button takes the window off.
+            var windows = _scene.Resolve<WindowsController>();
+            Assert.True(windows.HasOpen<ArmyBoxOpenManager>());
+            view.CloseButton.onClick.Invoke();
+            Assert.False(windows.HasOpen<ArmyBoxOpenManager>());
         }
 
         [Fact]

@@ -32,6 +32,7 @@ namespace Survival.Windows
         /// </summary>
         public override void Show()
         {
+            base.Show();
             // Safe to call on each show; the guard inside adds button listeners only once until
             // UnlistenWindow runs.
             ListenWindow();
