@@ -163,6 +163,7 @@ namespace Survival.Windows.Panels
 
 		private void Refresh()
 		{
+			this._view.Set(this._quests.Quests);
 		}
 
 		private void AddQuest(QuestEntry quest)
