@@ -126,5 +126,10 @@ namespace Things.Models
         /// The recipe (or the item) of that uid.
         /// </summary>
         public T GetData<T>(string uid) where T : class => _recipes.Find(x => x.Uid == uid) as T ?? GetOrNull(uid) as T;
+
+        /// <summary>
+        /// Writes what the game keeps on the device now (the player's things are kept as they change).
+        /// </summary>
+        public void SaveItems() => PlayerPrefs.Save();
     }
 }
