@@ -117,5 +117,14 @@ namespace Advertising
         /// Hands the reward a video gives (that amount) to show.
         /// </summary>
         public void ShowReward(int amount, Action<int> show) => show?.Invoke(amount);
+
+        /// <summary>
+        /// What runs once a video shown (Show) has played to its end; shows a video of the game's
+        /// advertising.
+        /// </summary>
+        public static Action OnToEndShow;
+
+        public static void Show() => DefaultNamespace.Core.MainInstaller.Resolve<AdvertiseManager>()
+            .Show("video", result => { if (result == Result.Success) OnToEndShow?.Invoke(); });
     }
 }

@@ -164,5 +164,31 @@ namespace Containers
         /// Drops every listener.
         /// </summary>
         void Unlisten() { }
+
+        /// <summary>
+        /// Its cells as a query; a cell left with none of its thing is emptied (clean); each of its
+        /// cells holding more than one gives the rest back to the backpack (into that cell of it, or
+        /// a free one).
+        /// </summary>
+        IEnumerable<Cell> Query => Cells;
+
+        void Sync(bool clean)
+        {
+            if (clean)
+                foreach (var cell in Cells.Where(c => c.Thing != null && c.Quantity <= 0))
+                    cell.Reset();
+        }
+
+        void SplitEach(IStorage backpack, Cell cell)
+        {
+            foreach (var own in Cells.Where(c => c.Quantity > 1))
+            {
+                var rest = own.Quantity - 1;
+                var to = cell ?? backpack.Cells.FirstOrDefault(c => c.IsEmpty());
+                if (to != null && to.Put(own.Thing.Uid, rest))
+                    own.Remove(rest);
+            }
+            Fire();
+        }
     }
 }

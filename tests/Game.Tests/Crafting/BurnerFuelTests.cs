@@ -8,6 +8,7 @@ using Survival.Controllers;
 using Survival.Drag.PlayerBackpacks;
 using Survival.Models;
 using Survival.Signals;
+using Survival.Views;
 using Survival.Windows.Panels.NewStations.Burner;
 using Survival.Windows.Panels.NewStations.Burner.FuelData;
 using Things.Models;
@@ -18,9 +19,9 @@ namespace Game.Tests.Crafting
 {
     public class BurnerFuelTests
     {
-        // A burner (ten seconds a wood, five wood at level 0) is built and opened; the player holds ten
-        // wood. The wood selected loads as fuel, taken from the player, until the burner is full; a
-        // full burner takes no more.
+        // A burner (ten seconds a wood, five wood at level 0) is built and opened: the backpack window
+        // shows the burner's panel. The player's wood selected loads as fuel, taken from the player,
+        // until the burner is full; a full burner takes no more.
         [Fact]
         public void TheBurnerOpenedLoadsTheWoodSelectedUntilItIsFull()
         {
@@ -53,6 +54,7 @@ namespace Game.Tests.Crafting
             }
 
             container.Resolve<OpenStation>().Invoke("burner");
+            Assert.Same(container.Resolve<UIBackpackView>().Main, container.Resolve<BurnerPanel>().transform.parent);
             Assert.True(burner.IsEmpty());
             Load();
             Assert.False(burner.IsEmpty());

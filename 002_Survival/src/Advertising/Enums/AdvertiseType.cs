@@ -15,6 +15,7 @@ namespace Advertising.Enums
         Interstitital,
         Video,
         Native,
+        Time,
         Interstitial = Interstitital
     }
 }

@@ -199,6 +199,11 @@ namespace Containers.Models
         public bool HasProgress => !string.IsNullOrEmpty(ResourceForProduce);
 
         [NonSerialized] public float Progress;
+
+        /// <summary>
+        /// It holds something.
+        /// </summary>
+        public bool Any => !IsEmpty();
     }
 
     /// <summary>

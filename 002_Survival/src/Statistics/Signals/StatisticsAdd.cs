@@ -18,5 +18,11 @@ namespace Statistics.Signals
             Invoke("buy." + item.Uid, 1);
             return item.Cost == 0;
         }
+
+        /// <summary>
+        /// Adds the event's value to its statistic (its group and key).
+        /// </summary>
+        public void Set<T>(Acme.Statistics.Statistics<T> statistics) =>
+            Add($"{statistics.GroupKey}.{statistics.EventKey}", statistics.CustomProperty.Value);
     }
 }

@@ -118,7 +118,7 @@ namespace Survival.Controllers
         private void ListenOpen(Signals.OpenStation open) => open.AddListener(Open);
 
         /// <summary>
-        /// A station opened (by its kind) shows its panel in the backpack window: the last built of that kind.
+        /// A station opened (by its kind) shows its panel in the backpack window: the last built of that kind (a burner, the burner's panel).
         /// </summary>
         public void Open(string kind)
         {
@@ -126,7 +126,7 @@ namespace Survival.Controllers
             if (IsBurner(Opened))
                 _onOpen?.Invoke(Opened);
             if (Opened != null)
-                _windows.Open<Survival.Windows.BackpackManager, string>(kind);
+                _windows.Open<Survival.Windows.BackpackManager, string>(IsBurner(Opened) ? "BurnerPanel" : kind);
         }
 
         private System.Action<StationInstance> _onOpen;

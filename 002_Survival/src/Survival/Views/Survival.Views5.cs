@@ -105,5 +105,16 @@ namespace Survival.Views
 		/// Where the window's main panel goes.
 		/// </summary>
 		public Transform Main => this._main;
+
+		/// <summary>
+		/// A panel's view put in the window's main place, shown; hidden again.
+		/// </summary>
+		public void Attach(Transform panel)
+		{
+			panel.SetParent(this._main, false);
+			panel.gameObject.SetActive(true);
+		}
+
+		public void Detach(Transform panel) => panel.gameObject.SetActive(false);
 	}
 }

@@ -39,8 +39,19 @@ namespace Survival.Controllers.Processes
             Container.BindInterfacesAndSelfTo<StationUpgradePanelManager>().AsSingle();
             Container.BindWindow<CraftUpgradableManager, UICraftUpgradableView>("Prefabs/UI/Windows/CraftUpgradable");
             Container.Bind<DefaultNamespace.QuestStationsHelper>().AsSingle();
-            // The burner's fuel, loaded from the player's selection into the burner opened.
+            // The burner's fuel, loaded from the player's selection into the burner opened, and its panel
+            // (the burner opens it), which looks the scene's parts up and hears the scene's signals.
             Container.BindInterfacesAndSelfTo<Survival.Windows.Panels.NewStations.Burner.BurnerManager>().AsSingle();
+            global::Helpers.EnvironmentContext.Container = Container;
+            SignalBusInstaller.Install(Container);
+            Container.DeclareSignal<Containers.ChangeContainer>().OptionalSubscriber();
+            Container.DeclareSignal<Containers.RedrawSignal>().OptionalSubscriber();
+            Container.DeclareSignal<Adrvertise.CheckCountInterstitial>().OptionalSubscriber();
+            Container.DeclareSignal<Adrvertise.ChangeAdvertiseType>().OptionalSubscriber();
+            Container.DeclareSignal<Survival.Windows.Panels.NewStations.Burner.UpdateBadgeUpgrade>().OptionalSubscriber();
+            Container.Bind<Survival.Windows.Panels.NewStations.Burner.BurnerPanel>().FromComponentInNewPrefab(Resources.Load<Survival.Windows.Panels.NewStations.Burner.BurnerPanel>("Prefabs/UI/Panels/Burner")).AsSingle();
+            Container.BindInterfacesAndSelfTo<Survival.Windows.Panels.NewStations.Burner.BurnerPanelManager>().AsSingle();
+            Container.BindInterfacesAndSelfTo<Survival.Widgets.DragContainerOptionals>().AsSingle();
             // An upgradable station's recipe list.
             Container.Bind<Survival.Views.Panels.UIRecipesUpgradablePanel>().FromComponentInNewPrefab(Resources.Load<Survival.Views.Panels.UIRecipesUpgradablePanel>("Prefabs/UI/Panels/RecipesUpgradable")).AsSingle();
             Container.Bind<Survival.Windows.Panels.RecipesUpgradableManager>().AsSingle();

@@ -479,5 +479,12 @@ namespace Survival.Drag.PlayerBackpacks
 		public event Action<int, IStorage> OnPlayer;
 
 		public IList<Cell> GetList(Cell cell) => cell?.container?.Cells ?? Array.Empty<Cell>();
+
+		/// <summary>
+		/// The player's backpack, and a free cell of it.
+		/// </summary>
+		public StackContainer Backpack => PlayerContainer;
+
+		public Containers.Models.Cell BackpackCell => PlayerContainer.Cells.FirstOrDefault(c => c.IsEmpty());
 	}
 }

@@ -158,5 +158,23 @@ namespace Survival.Windows.Panels.NewStations.Burner
             // Only drops into the burner's own stack container are accepted.
             return data.TargetContainer.Uid == Fuel.Find<StackContainer>().Uid;
         }
+
+        /// <summary>
+        /// The scene's signals the burner's panel hears and fires; how many items of fuel it holds; it
+        /// burns while fuel is loaded; the time loaded; filled to the top (a video's reward).
+        /// </summary>
+        [Inject] public SignalBus SignalBus;
+
+        public int GetMaxFuelCell() => _stations.StationsSettings.First(x => x.Uid == _instance.Station.Uid).FuelCapacity;
+
+        public bool CanBurn() => !IsEmpty();
+
+        public float GetCurrentValueFly() => _fuelLoaded?.Value ?? 0;
+
+        public void Fill()
+        {
+            _fuelLoaded.Value = GetMaxFuel();
+            _onRefresh?.Invoke();
+        }
     }
 }

@@ -7,6 +7,8 @@ using Acme.Cloud.DataService.Interfaces;
 using Containers;
 using Helpers;
 using Adrvertise;
+using Advertising;
+using Advertising.Enums;
 using Statistics;
 using Statistics.Signals;
 using Things;

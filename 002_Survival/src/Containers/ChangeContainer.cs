@@ -1,0 +1,9 @@
+namespace Containers
+{
+    /// <summary>
+    /// A container's content changed.
+    /// </summary>
+    public class ChangeContainer
+    {
+    }
+}
