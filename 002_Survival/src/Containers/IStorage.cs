@@ -128,6 +128,18 @@ namespace Containers
         void Remove(Cell cell) => cell.Clear();
 
         /// <summary>
+        /// Whether no open cell is free; whether its things are found through the storages it holds; its cells
+        /// as the inventory's tabs read them; the item put into the cell at index.
+        /// </summary>
+        bool IsFull => Cells.All(c => !c.IsActivated || !c.IsEmpty());
+
+        bool AllowDirectTake => false;
+
+        Cell[] ItemInfos => Cells;
+
+        void SetItem(Item item, int index) => this[index].Put(item);
+
+        /// <summary>
         /// How many things it holds; what capacity it has (a burner's fuel: its count at most, asked
         /// each time), none for plain cells.
         /// </summary>
@@ -190,5 +202,15 @@ namespace Containers
             }
             Fire();
         }
+
+        /// <summary>
+        /// What each cell holds, in cell order (null for an empty cell).
+        /// </summary>
+        Things.Models.Item[] GetAll() => System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Select(Cells, c => c.Thing));
+
+        /// <summary>
+        /// The belt's special items kept over this storage.
+        /// </summary>
+        Survival.Controllers.BeltController this[string key] => Survival.Controllers.BeltController.Of(this);
     }
 }

@@ -381,6 +381,15 @@ namespace Survival.Models
         }
 
         /// <summary>
+        /// The station's data (its kind standing for its prefab), and the uid its things are kept under.
+        /// </summary>
+        public Station StationConfig => _station;
+
+        public Station Model => _station;
+
+        public string GetInstanceId() => Uid;
+
+        /// <summary>
         /// Its level (its level entry).
         /// </summary>
         public int Level => (int)Entry(StationConstants.Level).Value;

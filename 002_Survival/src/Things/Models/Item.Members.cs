@@ -79,6 +79,11 @@ namespace Things.Models
         public string Id => _uid;
 
         /// <summary>
+        /// The item's definition: the item itself.
+        /// </summary>
+        public Item Info => this;
+
+        /// <summary>
         /// The storage level a thing needs: it doesn't go into a backpack of a lower priority.
         /// </summary>
         public int StoragePriority;
@@ -95,5 +100,10 @@ namespace Things.Models
         public ItemEvents _flags => _events;
 
         public string PreviewIcon => Icon;
+
+        /// <summary>
+        /// The picture the item is shown by (its icon).
+        /// </summary>
+        public string View => Icon;
     }
 }

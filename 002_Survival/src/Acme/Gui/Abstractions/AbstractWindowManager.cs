@@ -270,5 +270,12 @@ namespace Acme.Gui.Abstractions
         }
 
         protected void Fire<T>(T e) => _windowsController.Fire(e);
+
+        [Inject] private DiContainer _signalsContainer;
+
+        /// <summary>
+        /// What the window sends: back, a window opened with a value, an advert.
+        /// </summary>
+        protected Signals.WindowSignals _signals => new Signals.WindowSignals(_signalsContainer);
     }
 }
