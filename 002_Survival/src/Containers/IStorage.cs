@@ -193,14 +193,16 @@ namespace Containers
 
         void SplitEach(IStorage backpack, Cell cell)
         {
-            foreach (var own in Cells.Where(c => c.Quantity > 1))
+            foreach (var own in Cells.Where(c => c.Quantity > 1).ToList())
             {
                 var rest = own.Quantity - 1;
                 var to = cell ?? backpack.Cells.FirstOrDefault(c => c.IsEmpty());
-                if (to != null && to.Put(own.Thing.Uid, rest))
-                    own.Remove(rest);
+                if (to == null || !to.Put(own.Thing.Uid, rest))
+                    continue;
+                own.Remove(rest);
+                backpack.Fire();
+                Fire();
             }
-            Fire();
         }
 
         /// <summary>

@@ -47,6 +47,7 @@ namespace Survival.Windows.Panels.NewStations.Burner
             // used.
             _view.Listen(OnBurn, (index, storage) => Refresh(), (index, storage) => Refresh(), _dragItem);
             _view.SetInventory(_fuel);
+            _burnerManager.Listen(Refresh);
             
             // The burn button shows only when the filled-cell limit equals the fuel storage
             // length.
