@@ -35,6 +35,13 @@ namespace Things.Installers
             Container.Bind<DragInventoryManagerExtendable.Transitions>().AsSingle();
             Container.BindInterfacesAndSelfTo<DragInventoryManagerExtendable>().AsSingle();
             Container.BindInterfacesAndSelfTo<ActionWithItemsManager>().AsSingle();
+            // The inventory's info panel over the player's equipment, backpack and belt: it puts the things given in their places.
+            // Bound for the managers that hold it (the shop, the studied crafts), not among the backpack window's panels: it
+            // dresses the 3D player's preview, a model the blank prefab here lacks.
+            Container.Bind<Survival.Views.Panels.UIInventoryInfoPanelNEW>().FromComponentInNewPrefab(Resources.Load<Survival.Views.Panels.UIInventoryInfoPanelNEW>("Prefabs/UI/Panels/InventoryInfo")).AsSingle();
+            Container.Bind<IStorage>().FromMethod(PlayerStorage).WhenInjectedInto<Survival.Windows.Panels.InventoryInfoManagerNEW>();
+            Container.Bind<Survival.Windows.Panels.InventoryInfoManagerNEW.Transitions>().AsSingle();
+            Container.Bind<Survival.Windows.Panels.InventoryInfoManagerNEW>().AsSingle();
         }
 
         /// <summary>
@@ -45,6 +52,15 @@ namespace Things.Installers
         {
             var storage = context.Container.Resolve<ContainersFactory>().GetSavedContainer(context.MemberName.TrimStart('_'));
             return storage != null ? storage.Container : new StackContainer();
+        }
+
+        /// <summary>
+        /// The info panel's _equipment, _belt and _backpack: the player's equipment, belt and selected backpack.
+        /// </summary>
+        private static IStorage PlayerStorage(InjectContext context)
+        {
+            var backpacks = context.Container.Resolve<PlayerBackpacksManager>();
+            return context.MemberName == "_equipment" ? backpacks.Equipment : context.MemberName == "_belt" ? backpacks.GetBelt() : backpacks.SelectedBackpack;
         }
 
         /// <summary>

@@ -83,6 +83,7 @@ namespace Survival.Windows.Panels
 
 		public void Initialize()
 		{
+			this._player = this._playerManager.GetPlayerJson();
 			this._view.SelectState();
 			this._view.Filter = this.Filter;
 			this._beltManager.OpenInventory();
