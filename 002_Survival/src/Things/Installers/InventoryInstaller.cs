@@ -42,6 +42,7 @@ namespace Things.Installers
             Container.Bind<IStorage>().FromMethod(PlayerStorage).WhenInjectedInto<Survival.Windows.Panels.InventoryInfoManagerNEW>();
             Container.Bind<Survival.Windows.Panels.InventoryInfoManagerNEW.Transitions>().AsSingle();
             Container.Bind<Survival.Windows.Panels.InventoryInfoManagerNEW>().AsSingle();
+            Container.BindWindow<Survival.Windows.Panels.BackpackInfoManager, Survival.Views.UIPanels.UIBackpackInfoPanel>("Prefabs/UI/Windows/BackpackInfo");
         }
 
         /// <summary>

@@ -79,8 +79,31 @@ namespace Things.Models
         public string Id => _uid;
 
         /// <summary>
+        /// The item's definition: the item itself.
+        /// </summary>
+        public Item Info => this;
+
+        /// <summary>
         /// The storage level a thing needs: it doesn't go into a backpack of a lower priority.
         /// </summary>
         public int StoragePriority;
+
+        [System.NonSerialized] private ItemEvents _asked;
+
+        /// <summary>
+        /// What a quest asked of the item, and its preview icon in a quest's conditions.
+        /// </summary>
+        public ItemEvents _events => _asked ??= new ItemEvents();
+
+        public ItemEvents _states => _events;
+
+        public ItemEvents _flags => _events;
+
+        public string PreviewIcon => Icon;
+
+        /// <summary>
+        /// The picture the item is shown by (its icon).
+        /// </summary>
+        public string View => Icon;
     }
 }

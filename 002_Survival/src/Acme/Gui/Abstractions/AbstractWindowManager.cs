@@ -259,5 +259,23 @@ namespace Acme.Gui.Abstractions
                 step();
             }
         }
+
+        /// <summary>
+        /// Hears the windows' events of that type until the window hides; fires an event to the windows listening.
+        /// </summary>
+        protected void On<T>(Action<T> handler)
+        {
+            _windowsController.On(handler);
+            Signal(System.Reactive.Disposables.Disposable.Create(() => _windowsController.Off(handler)));
+        }
+
+        protected void Fire<T>(T e) => _windowsController.Fire(e);
+
+        [Inject] private DiContainer _signalsContainer;
+
+        /// <summary>
+        /// What the window sends: back, a window opened with a value, an advert.
+        /// </summary>
+        protected Signals.WindowSignals _signals => new Signals.WindowSignals(_signalsContainer);
     }
 }
