@@ -22,7 +22,7 @@ namespace DefaultNamespace
 		public string GetIcon(string marketUid)
 		{
 			var iap = GetIapItem(marketUid);
-			return iap == null ? null : iap.Icon;
+			return iap == null ? null : iap.ImagePath;
 		}
 
 		public int GetQuantity(string marketUid)
@@ -39,7 +39,7 @@ namespace DefaultNamespace
 		public string GetCost(string marketUid)
 		{
 			var iap = GetIapItem(marketUid);
-			return iap == null ? null : iap.Cost;
+			return iap == null ? null : iap.Price;
 		}
 
 		public string GetHeader(string marketUid)
@@ -51,7 +51,7 @@ namespace DefaultNamespace
 		public string GetMainText(string marketUid)
 		{
 			var iap = GetIapItem(marketUid);
-			return iap == null ? null : iap.Main;
+			return iap == null ? null : iap.Description;
 		}
 
 		public string FindIAPForItem(string item)
@@ -72,7 +72,7 @@ namespace DefaultNamespace
 				if (iap.Type != type)
 					continue;
 
-				if (item == iap.Item)
+				if (item == iap.SItemId)
 					return iap;
 			}
 
@@ -91,7 +91,7 @@ namespace DefaultNamespace
 				if (iap.Type != IAPsType.BankTiny && iap.Type != IAPsType.BankSmall && iap.Type != IAPsType.BankMedium && iap.Type != IAPsType.BankBig)
 					continue;
 
-				if (item == iap.Item)
+				if (item == iap.SItemId)
 					return iap;
 			}
 
@@ -154,7 +154,7 @@ namespace DefaultNamespace
 
 			// Quantities are scaled by the shop count for this offer; for example, 10 per pack
 			// with a count of 2 gives 20.
-			list.Add(new ModernShopView.Thing(iap.Item, iap.Quantity * _marketProxy.History.Shop.GetCount(iap)));
+			list.Add(new ModernShopView.Thing(iap.SItemId, iap.Quantity * _marketProxy.History.Shop.GetCount(iap)));
 
 			if (iap.BonusItem != null)
 				list.Add(new ModernShopView.Thing(iap.BonusItem, iap.BonusQuantity * _marketProxy.History.Shop.GetCount(iap)));

@@ -74,5 +74,10 @@ namespace Acme.Market
         private GoodsMetadata _metadata;
 
         public string Title => Metadata.Name;
+
+        /// <summary>
+        /// What the goods cost: the product, whose price, currency and discounts the market reads.
+        /// </summary>
+        public IAPItem Money => Item;
     }
 }

@@ -90,5 +90,17 @@ namespace Acme.Market
         public IAPItem ViewInfo => this;
 
         public string ImagePath;
+
+        /// <summary>
+        /// The thing the product sells is its first reward (SItemId), the bonus its second, and the
+        /// rewards after those are additional bonuses.
+        /// </summary>
+        public int Quantity => Rewards.Count > 0 ? Rewards[0].Amount : 0;
+
+        public string BonusItem => Rewards.Count > 1 ? Rewards[1].Name : null;
+
+        public int BonusQuantity => Rewards.Count > 1 ? Rewards[1].Amount : 0;
+
+        public IEnumerable<Valuable> AdditionalBonusItems => Rewards.GetRange(Math.Min(2, Rewards.Count), Math.Max(0, Rewards.Count - 2));
     }
 }

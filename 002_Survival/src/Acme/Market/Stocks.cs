@@ -39,5 +39,10 @@ namespace Acme.Market
         /// The price before the discount, shown struck out.
         /// </summary>
         public string VisibleOldPrice;
+
+        /// <summary>
+        /// The discount as it was activated: this one.
+        /// </summary>
+        public Stock Activation => this;
     }
 }

@@ -202,6 +202,19 @@ namespace DefaultNamespace.ModernShop
         {
             public Item Item;
             public int Quantity;
+
+            public Thing()
+            {
+            }
+
+            /// <summary>
+            /// A thing of the items database by its uid, so many of it.
+            /// </summary>
+            public Thing(string item, int quantity)
+            {
+                Item = Things.Models.ThingsFactory.CreateItem(item);
+                Quantity = quantity;
+            }
         }
     }
 }

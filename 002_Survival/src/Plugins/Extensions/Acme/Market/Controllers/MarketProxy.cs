@@ -88,5 +88,32 @@ namespace Plugins.Extensions.Acme.Market.Controllers
         }
 
         public void Buy(Goods goods, Action<Response> onComplete) => Buy(goods.Uid, (_, response) => onComplete?.Invoke(response));
+
+        /// <summary>
+        /// The shop's record: its products by uid, how many packs a purchase gives (the bundles the
+        /// player bought, at least one), the discount running now, and the price before it.
+        /// </summary>
+        public MarketProxy History => this;
+
+        public MarketProxy Shop => this;
+
+        public IAPItem FindByUid(string uid) => _iaps.GetMarketUid(uid);
+
+        public int GetCount(IAPItem iap) => Mathf.Max(1, PlayerPrefs.GetInt("advanced.shop.bundle." + iap.Uid));
+
+        public MarketProxy DiscountRegistry => this;
+
+        public Stock FindItem(IAPItem item) => item?.Stocks?.GetCorrectStock();
+
+        public int CalcDiscount(Stock activation) => activation?.DiscountOnScreen ?? 0;
+
+        public string CalcPriceWithDiscount(IAPItem money)
+        {
+            var stock = FindItem(money);
+            if (!string.IsNullOrEmpty(stock?.VisibleOldPrice))
+                return stock.VisibleOldPrice;
+            var discount = CalcDiscount(stock);
+            return (discount > 0 && discount < 100 ? money.ValueData.Value * 100f / (100 - discount) : money.ValueData.Value).ToString("0.##");
+        }
     }
 }
