@@ -43,6 +43,10 @@ namespace Things.Installers
             Container.Bind<Survival.Windows.Panels.InventoryInfoManagerNEW.Transitions>().AsSingle();
             Container.Bind<Survival.Windows.Panels.InventoryInfoManagerNEW>().AsSingle();
             Container.BindWindow<Survival.Windows.Panels.BackpackInfoManager, Survival.Views.UIPanels.UIBackpackInfoPanel>("Prefabs/UI/Windows/BackpackInfo");
+            Container.Bind<Survival.Drag.InventoryTabSwitcher.InventoryTabChange>().AsSingle();
+            Container.BindWindow<Survival.Drag.InventoryTabSwitcher.InventoryTabOpenManager, Survival.Drag.InventoryTabSwitcher.InventoryTabOpenWindow>("Prefabs/UI/Windows/InventoryTabOpen");
+            Container.Bind<AddInventory>().FromMethod(CreateAddInventory).AsSingle();
+            Container.Bind<Survival.Drag.InventoryTabSwitcher.InventoryTabSwitcherManager>().AsSingle();
         }
 
         /// <summary>
@@ -72,6 +76,16 @@ namespace Things.Installers
             var backpacks = context.Container.Instantiate<PlayerBackpacksManager>();
             backpacks.Init();
             return backpacks;
+        }
+
+        /// <summary>
+        /// The extra storages unlocked are read as they are made.
+        /// </summary>
+        private static AddInventory CreateAddInventory(InjectContext context)
+        {
+            var addInventory = context.Container.Instantiate<AddInventory>();
+            addInventory.Init();
+            return addInventory;
         }
     }
 }

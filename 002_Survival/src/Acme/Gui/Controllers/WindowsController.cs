@@ -357,5 +357,10 @@ namespace Acme.Gui.Controllers
         public void OpenJournal() => Open<Survival.Windows.QuestsManager>();
 
         public void OpenCraft(Things.Models.Recipe recipe) => Open<Survival.Windows.CraftingStudiedManager, Survival.Windows.CraftingStudiedManager.CraftOpenValue>(new Survival.Windows.CraftingStudiedManager.CraftOpenValue { Recipe = recipe?.Uid });
+
+        /// <summary>
+        /// Where the map's panel is placed on the screen (the root while none is set).
+        /// </summary>
+        public UnityEngine.Transform MapRect { get; set; }
     }
 }
