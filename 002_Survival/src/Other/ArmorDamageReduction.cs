@@ -22,5 +22,13 @@ namespace Other
             var armor = worn.Sum(_effectsData.GetArmor);
             return _armor.Values.FirstOrDefault(v => armor >= v.MinArmor && armor <= v.MaxArmor)?.Reduction ?? 0f;
         }
+
+        /// <summary>
+        /// The player's equipment; the reduction its worn things give, as a number.
+        /// </summary>
+        [Zenject.Inject(Id = Containers.Identity.Equipment, Optional = true)] private Containers.IStorage _equipment;
+
+        public static implicit operator float(ArmorDamageReduction reduction) =>
+            reduction._equipment == null ? 0f : reduction.GetReduction(reduction._equipment.GetAll().Where(i => i != null).Select(i => i.Id));
     }
 }

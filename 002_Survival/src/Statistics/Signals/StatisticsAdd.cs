@@ -18,5 +18,7 @@ namespace Statistics.Signals
             Invoke("buy." + item.Uid, 1);
             return item.Cost == 0;
         }
+
+        public void Execute(StatisticsValue value) => Invoke(value.Name, value.Data);
     }
 }

@@ -40,8 +40,8 @@ public class Consumator
 	}
 
 	/// <summary>
-	/// One of the item is taken from the container; its health, hunger and thirst go to the
-	/// player's status (up to each maximum) and the consume is told.
+	/// One of the item is taken from the container; its health and thirst go to the player's
+	/// status (up to each maximum) and the consume is told (PlayerStatusManager raises its hunger).
 	/// </summary>
 	private bool Apply(Item item)
 	{
@@ -49,7 +49,6 @@ public class Consumator
 			return false;
 
 		Raise(_status.Health, item.OnConsume.Health);
-		Raise(_status.Hunger, item.OnConsume.Hunger);
 		Raise(_status.Thirst, item.OnConsume.Thirst);
 		_audioPlayer?.Play("Consume");
 		_consume.Invoke(item);

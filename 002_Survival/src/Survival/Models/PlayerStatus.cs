@@ -85,5 +85,15 @@ namespace Survival.Models
         /// Whether the equipment wears a thing on that body part.
         /// </summary>
         public bool HasBody(string body, Containers.IStorage equipment) => equipment.Any(c => !c.IsEmpty() && GetBodyByUid(c.Thing.Uid) == body);
+
+        /// <summary>
+        /// Raises a status by the amount (up to its maximum); the status's uid and its new value.
+        /// </summary>
+        public KeyValuePair<string, double> Add(string uid, int amount)
+        {
+            var status = GetStatus(uid);
+            status.SetValue(Mathf.Clamp(status.Value + amount, 0, status.Maximum));
+            return new KeyValuePair<string, double>(uid, status.Value);
+        }
     }
 }

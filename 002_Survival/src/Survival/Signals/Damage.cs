@@ -10,5 +10,17 @@ namespace Survival.Signals
         /// </summary>
         public void Fire(int damage, Survival.Ai.Enemy.Models.EnemyIndex from, UnityEngine.GameObject by, object reason) =>
             Invoke(true, from?.Uid, damage);
+
+        /// <summary>
+        /// The damage as it reaches the player's status: its amount, the status it lowers, kind and whether an
+        /// effect dealt it.
+        /// </summary>
+        private System.Action<DamageValues> _values = _ => { };
+
+        public void Listen(System.Action<DamageValues> listener) => _values += listener;
+
+        public void Unlisten(System.Action<DamageValues> listener) => _values -= listener;
+
+        public void Execute(DamageValues values) => _values(values);
     }
 }

@@ -99,6 +99,8 @@ namespace Survival.Windows
             container.Bind<HudControlsManager.Transitions>().AsSingle();
             container.Bind<PressButton>().AsSingle();
             container.BindInterfacesAndSelfTo<HudControlsManager>().AsSingle();
+            // The player's status takes what is eaten and the damage dealt to the player.
+            container.BindInterfacesAndSelfTo<PlayerStatusManager>().AsSingle().NonLazy();
         }
     }
 }

@@ -1,25 +1,14 @@
-using Common.Signals;
 using DG.Tweening;
-using Launch.Signals;
 using LoadLevelManager.Signals;
-using Loots.Models;
-using Loots.Signals;
-using Save.Signals;
-using Scene.Models;
 using Setting.Models;
-using Setting.Signals;
-using Statistic;
 using Statistics.Signals;
 using Survival.Controllers;
 using Survival.Models;
 using Survival.Scales.Interfaces;
 using Survival.Signals;
 using Things.Models;
-using Things.Signals;
 using UnityEngine;
-using Animation = Acme.Animation.Animation;
 using Acme.Gui.Interfaces;
-using Acme.Utility;
 using Other;
 using Zenject;
 
@@ -102,6 +91,7 @@ namespace Survival.Windows
 		{
 			_consume.AddListener(OnConsume);
 			_damage.AddListener(OnDamage);
+			_damage.Listen(OnDamageValues);
 			_effectDamage.AddListener(OnEffectDamage);
 		}
 		
@@ -109,7 +99,17 @@ namespace Survival.Windows
 		{
 			_consume.RemoveListener(OnConsume);
 			_damage.RemoveListener(OnDamage);
+			_damage.Unlisten(OnDamageValues);
 			_effectDamage.RemoveListener(OnEffectDamage);
+		}
+
+		/// <summary>
+		/// The damage reaches the status it names, which is lowered by its amount (not below 0).
+		/// </summary>
+		private void OnDamageValues(DamageValues values)
+		{
+			var status = _status.GetStatus(values.Reason);
+			status.SetValue(Mathf.Max(0, status.Value - values.Damage));
 		}
 
 		/// <summary>

@@ -100,5 +100,10 @@ namespace Things.Models
         public ItemEvents _flags => _events;
 
         public string PreviewIcon => Icon;
+
+        /// <summary>
+        /// What the item gives as it is eaten: the hunger it fills.
+        /// </summary>
+        public int Value => OnConsume?.Hunger ?? 0;
     }
 }

@@ -25,5 +25,11 @@ namespace Survival.Scales.Interfaces
         /// </summary>
         float RecoveryMultiply { get; set; }
         float NightTimeRecoveryMultiply { get; }
+
+        /// <summary>
+        /// Whether the player's characteristics take a passive hit instead of the armour; off unless an
+        /// implementation says so.
+        /// </summary>
+        bool IsCharacteristic => false;
     }
 }
