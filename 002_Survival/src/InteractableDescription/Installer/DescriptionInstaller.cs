@@ -32,6 +32,13 @@ namespace InteractableDescription.Installer
                 .FromMethod(c => GetBase<QuestDescriptionManager>(c))
                 .AsTransient()
                 .CopyIntoAllSubContainers();
+
+            Container
+                .Bind<BaseDescriptionManager>()
+                .WithId(ObjectDescriptionType.Link)
+                .FromMethod(c => GetBase<LinkDescriptionManager>(c))
+                .AsTransient()
+                .CopyIntoAllSubContainers();
         }
 
         /// <summary>
