@@ -37,7 +37,8 @@ namespace Start
                 "DamageSystem.ModernHealthBars.ModernHealthBarsInstaller", "DefaultNamespace.LocationInstaller",
                 "Survival.Ai.Targets.EnemyTargetsInstaller",
                 "DefaultNamespace.IndependentEnemies.IndependentEnemyInstaller",
-                "DefaultNamespace.ModernQuestsSystem.ModernQuestsInstaller", "Things.Installers.InventoryInstaller",
+                "DefaultNamespace.ModernQuestsSystem.ModernQuestsInstaller", "DefaultNamespace.ModernDesertTutorial.ModernDesertTutorialInstaller",
+                "Things.Installers.InventoryInstaller",
                 "InteractionObjects.InteractionObjectsInstaller",
                 "DefaultNamespace.ModernDialogs.ModernDialogsInstaller", "Markers.HudMarkerInstaller",
                 "InteractableInterface.FlyingFinger.FlyingFingerInstaller",
@@ -61,6 +62,7 @@ namespace Start
                 "Survival.Activities.ActivitiesInstaller",
                 "DefaultNamespace.DiaryInstaller",
                 "Survival.Controllers.Processes.ProcessesInstaller",
+                "Boxes.BoxesInstaller",
             },
         };
 

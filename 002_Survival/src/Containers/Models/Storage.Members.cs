@@ -7,7 +7,7 @@ using Things.Models;
 
 namespace Containers.Models
 {
-    public partial class Storage
+    public partial class Storage : IOpenable
     {
         private Settings _model;
         private StackContainer _container;
@@ -173,5 +173,16 @@ namespace Containers.Models
             cell.Selected = pinned;
             return true;
         }
+
+        /// <summary>
+        /// A storage of that uid, no cells yet.
+        /// </summary>
+        public Storage(string uid) : this(uid, 0, 0)
+        {
+        }
+
+        public Func<int> Capacity { get; set; }
+
+        public void Unlisten() => _listeners.Clear();
     }
 }

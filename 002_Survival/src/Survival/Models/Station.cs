@@ -47,5 +47,26 @@ namespace Survival.Models
 		public int MaxHours;
 
 		public System.Collections.Generic.List<StationRecipe> StationRecipes => new System.Collections.Generic.List<StationRecipe>(Recipes);
+
+		/// <summary>
+		/// The kind of station (none when its kind names no type), and its prefab: its kind.
+		/// </summary>
+		public StationType? Type => System.Enum.TryParse(Kind, true, out StationType type) ? type : null;
+
+		public string StationPrefab => Kind;
+
+		/// <summary>
+		/// The fuel a burner's flight burns.
+		/// </summary>
+		public int ResourcePerBurn;
+
+		/// <summary>
+		/// The recipes it makes; its name as the logs show it; its kind.
+		/// </summary>
+		public StationRecipe[] GetRecipesDone() => Recipes;
+
+		public string debugName => Uid;
+
+		public string Category => Kind;
 	}
 }

@@ -105,5 +105,10 @@ namespace Things.Models
         /// What the item gives as it is eaten: the hunger it fills.
         /// </summary>
         public int Value => OnConsume?.Hunger ?? 0;
+
+        /// <summary>
+        /// The picture the item is shown by (its icon).
+        /// </summary>
+        public string View => Icon;
     }
 }
