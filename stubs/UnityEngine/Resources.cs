@@ -49,7 +49,7 @@ namespace UnityEngine
             if (typeof(GameObject) == type || typeof(Component).IsAssignableFrom(type))
             {
                 if (type.IsAbstract || type.IsInterface) return null;
-                // A prefab whose component holds UI controls is a UI object, laid out by a RectTransform.
+                // A prefab whose component holds UI controls (or places a RectTransform) is a UI object, laid out by a RectTransform.
                 var go = IsUi(type) ? new GameObject(name, typeof(RectTransform)) { IsAsset = true } : new GameObject(name) { IsAsset = true };
                 if (type == typeof(GameObject)) return go;
                 return go.AddComponent(type);
@@ -59,7 +59,7 @@ namespace UnityEngine
 
         static bool IsUi(Type type) => type != typeof(GameObject) && SerializedFields(type)
             .Select(f => f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType)
-            .Any(t => t.Namespace == "UnityEngine.UI" && typeof(Component).IsAssignableFrom(t));
+            .Any(t => t.Namespace == "UnityEngine.UI" && typeof(Component).IsAssignableFrom(t) || t == typeof(RectTransform));
 
         static Object Blank(Type type, GameObject owner, string name)
         {

@@ -1,51 +1,50 @@
-using System.Reflection;
-using Acme.Localization;
-using Acme.Localization.Controllers;
-using InteractableDescription.NewDescriptions;
-using InteractableDescription.NewDescriptions.Handlers;
+using System.Linq;
+using InteractableDescription.Managers;
+using InteractableDescription.Views;
 using Start;
-using Survival.Scales.DataBase;
+using Survival.Drag.PlayerBackpacks;
+using Survival.Views.Panels;
+using Things.Models;
+using UI;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
-using Zenject;
 
 namespace Game.Tests.Inventory
 {
     public class ItemDescriptionTests
     {
-        static string Label(ItemDescriptionWindow window, string name) =>
-            ((Text)typeof(ItemDescriptionWindow).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(window)).text;
-
+        // A thing picked in the HUD's belt shows its card as its description is asked: food's card with its
+        // name, its text and what it fills.
         [Fact]
-        public void AClickedItemShowsItsDescriptionAndAClickOnAnObjectWithoutOneShowsNothing()
+        public void APickedThingsDescriptionShowsItsCard()
         {
             EngineLoop.Reset();
-            // The effects data sits in SurvivalSettingsInstaller, still out of the build.
-            var effects = ScriptableObject.CreateInstance<EffectsData>();
-            JsonUtility.FromJsonOverwrite("{\"_effects\":[]}", effects);
-            ProjectContext.Instance.Container.Bind<EffectsData>().FromInstance(effects);
             var host = new Host();
             host.Load("GameScene");
-            var container = host.Context.Container;
-            container.Resolve<PlainLocalizationData>().Tables.Add(new PlainLocalizationData.Table
-            {
-                Language = container.Resolve<LocalizationManager>().Language,
-                Entries = { new PlainLocalizationData.Entry { Key = "wood", Value = "Dry wood, burns well" } }
-            });
-            var window = container.Resolve<ItemDescriptionWindow>();
-            var rock = new GameObject("rock").AddComponent<DescriptionsClicker>();
-            container.Inject(rock);
+            var scene = host.Context.Container;
+            const string things = "{\"_list\":[{\"_uid\":\"fish\",\"Icon\":\"fish\",\"Kind\":\"Food\",\"StackSize\":10,\"Description\":\"A fish\",\"OnConsume\":{\"Hunger\":20,\"Thirst\":0}}]}";
+            JsonUtility.FromJsonOverwrite(things, InventoryTests.Database());
+            JsonUtility.FromJsonOverwrite(things, scene.Resolve<Items>());
+            var belt = scene.Resolve<PlayerBackpacksManager>().GetBelt();
+            belt.Put("fish");
+            scene.Resolve<UIHudBeltPanel>().GetCell(belt.GetFirstIndex("fish")).Button.onClick.Invoke();
+            // The card's prefab lays it out by its grower (prefabs aren't here).
+            var prefab = Resources.Load<ItemDescriptionView>("Prefabs/Description/ItemDescription");
+            prefab.GetComponentInChildren<FoodDescription>(true).gameObject.AddComponent<DescriptionGrower>();
+            var view = scene.InstantiatePrefabForComponent<ItemDescriptionView>(prefab);
+            var holder = new GameObject("cell", typeof(RectTransform));
+            var obj = new GameObject("fish").AddComponent<LinkObjectDescription>();
+            obj.transform.SetParent(holder.transform);
 
-            rock.OnPointerClick(null);
-            Assert.False(window.IsShown);
+            scene.Resolve<ItemDescriptionManager>().Show(obj, view);
 
-            var wood = new GameObject("wood(Clone)").AddComponent<DescriptionsClicker>();
-            container.Inject(wood);
-            wood.OnPointerClick(null);
-
-            Assert.True(window.IsShown);
-            Assert.Equal("Dry wood, burns well", Label(window, "_infoLabel"));
+            var card = view.GetComponentInChildren<FoodDescription>(true);
+            Assert.True(card.gameObject.activeSelf);
+            Assert.Equal(new[] { ("energy +20", "fish") }, card.Effects.Select(e => (e.Text, e.Icon)));
+            var texts = card.GetComponentsInChildren<Text>(true).Select(t => t.text).ToList();
+            Assert.Contains("fish", texts);
+            Assert.Contains("A fish", texts);
         }
     }
 }

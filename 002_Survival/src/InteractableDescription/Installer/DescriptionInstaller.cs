@@ -15,6 +15,9 @@ namespace InteractableDescription.Installer
             Container.BindInterfacesAndSelfTo<CheckCondition>().AsSingle();
             Container.BindInterfacesAndSelfTo<ObjectDescriptionManager>().AsSingle().CopyIntoAllSubContainers();
             Container.BindInterfacesAndSelfTo<QuestDescriptionManager>().AsSingle().CopyIntoAllSubContainers();
+            Container.BindInterfacesAndSelfTo<LinkDescriptionManager>().AsSingle().CopyIntoAllSubContainers();
+            Container.BindInterfacesAndSelfTo<ItemDescriptionManager>().AsSingle().CopyIntoAllSubContainers();
+            Container.BindInterfacesAndSelfTo<ItemFindDescriptionManager>().AsSingle().CopyIntoAllSubContainers();
             
             // Keyed bindings let a consumer ask for a BaseDescriptionManager by
             // ObjectDescriptionType. AsTransient with Instantiate yields a fresh manager per
@@ -37,6 +40,21 @@ namespace InteractableDescription.Installer
                 .Bind<BaseDescriptionManager>()
                 .WithId(ObjectDescriptionType.Link)
                 .FromMethod(c => GetBase<LinkDescriptionManager>(c))
+                .AsTransient()
+                .CopyIntoAllSubContainers();
+
+            // A thing's card for the thing picked, and for a thing found.
+            Container
+                .Bind<BaseDescriptionManager>()
+                .WithId(ObjectDescriptionType.Item)
+                .FromMethod(c => GetBase<ItemDescriptionManager>(c))
+                .AsTransient()
+                .CopyIntoAllSubContainers();
+
+            Container
+                .Bind<BaseDescriptionManager>()
+                .WithId(ObjectDescriptionType.ItemFind)
+                .FromMethod(c => GetBase<ItemFindDescriptionManager>(c))
                 .AsTransient()
                 .CopyIntoAllSubContainers();
         }

@@ -15,38 +15,46 @@ namespace InteractableDescription.Managers
 		private readonly UnloadLevel _unloadLevel;
 
 		/// <summary>
-		/// Never assigned in this class, so it stays null.
+		/// The card the description manager hands to Show; the item's card is laid on it under the object.
 		/// </summary>
 		private Views.ItemDescriptionView _view;
+		private RectTransform _target;
 		
 		#region override
 		
-		public override ObjectDescriptionType Type { get; }
-		public override DescriptionType TypeDescription { get; }
+		public override ObjectDescriptionType Type => ObjectDescriptionType.Item;
+		public override DescriptionType TypeDescription => DescriptionType.Item;
 		
-		/// <summary>
-		/// The constructor ignores its arguments and leaves the fields unset.
-		/// </summary>
 		public ItemDescriptionManager(SelectionManager selectionManager, UnloadLevel unloadLevel)
 		{
-
+			_selectionManager = selectionManager;
+			_unloadLevel = unloadLevel;
+			_unloadLevel.AddListener(Dispose);
 		}
 		
 		private void Dispose()
 		{
-
+			_unloadLevel.RemoveListener(Dispose);
+			_view = null;
 		}
 
 		/// <summary>
-		/// Show has an empty body, so calling it has no visible effect.
+		/// Shows the card of the thing picked in the containers under the object clicked.
 		/// </summary>
 		public override void Show(Test.BaseObjectDescription obj, Views.BaseDescription description)
 		{
-
+			_view = description as Views.ItemDescriptionView;
+			_target = obj.Parent();
+			IsActive = true;
+			Refresh();
         }
 
         private void Refresh()
         {
+			var item = _selectionManager.selected.item;
+			if (_view == null || item == null)
+				return;
+			_view.Init(Views.ItemDescriptionType.Item, item.ItemUid, item.Icon, _target);
         }
         
         #endregion

@@ -12,27 +12,29 @@ namespace InteractableDescription.Managers
 
 		#region override
 
-		public override ObjectDescriptionType Type { get; }
-		public override DescriptionType TypeDescription { get; }
+		public override ObjectDescriptionType Type => ObjectDescriptionType.ItemFind;
+		public override DescriptionType TypeDescription => DescriptionType.ItemFind;
 
-		/// <summary>
-		/// The unload signal is not stored; _unloadLevel stays null.
-		/// </summary>
 		public ItemFindDescriptionManager(UnloadLevel unloadLevel)
 		{
-
+			_unloadLevel = unloadLevel;
+			_unloadLevel.AddListener(Dispose);
 		}
         
 		private void Dispose()
 		{
-
+			_unloadLevel.RemoveListener(Dispose);
+			_view = null;
 		}
 
 		/// <summary>
-		/// Show does nothing, so this manager displays no description.
+		/// Shows the card of the thing found (the object's name is its uid) under the object.
 		/// </summary>
 		public override void Show(Test.BaseObjectDescription obj, Views.BaseDescription description)
 		{
+			_view = description as Views.ItemDescriptionView;
+			IsActive = true;
+			_view?.Init(Views.ItemDescriptionType.Find, obj.Name, obj.Icon, obj.Parent());
 		}
 
 		#endregion

@@ -25,5 +25,16 @@ namespace InteractableDescription.Views
             Draw();
             AddLifeTime();
         }
+
+        /// <summary>
+        /// The card's rect and canvas group it opens and closes by; a card is shown by Activate.
+        /// </summary>
+        protected RectTransform Rect => (RectTransform)transform;
+        protected CanvasGroup Cg => _canvasGroup;
+
+        public void Activate() => gameObject.SetActive(true);
+
+        protected static string FirstCharUpperInvariant(string text) =>
+            string.IsNullOrEmpty(text) ? text : char.ToUpperInvariant(text[0]) + text.Substring(1);
     }
 }

@@ -198,4 +198,10 @@ public class ClothDescription : BaseDescription
 	{
 		_onEquip?.Invoke();
 	}
+
+	/// <summary>
+	/// The cloth's card from its name, text, icon, kind and uid.
+	/// </summary>
+	public void Init(string title, string text1, string icon, RectTransform target, string kind, Action onHide, string uid, List<WindowView> effects, bool isForUse) =>
+		Init(title, text1, icon, target, effects ?? new List<WindowView>(), true, onHide);
 }

@@ -162,4 +162,14 @@ public class FoodDescription : BaseDescription
 		base.Hide();
 		_onHide?.Invoke();
 	}
+
+	/// <summary>
+	/// The food's effect lines (what it gives), and its card from a name, text and icon.
+	/// </summary>
+	public readonly List<(string Text, string Icon)> Effects = new List<(string, string)>();
+
+	public void AddEffect(string text, string icon) => Effects.Add((text, icon));
+
+	public void Init(string title, string text, string icon, RectTransform target, string kind, Action onHide) =>
+		Init(title, text, icon, target, new List<WindowView>(), false, onHide);
 }

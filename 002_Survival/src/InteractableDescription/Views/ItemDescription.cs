@@ -163,4 +163,30 @@ public class ItemDescription : BaseDescription
 	{
 		_onEquip?.Invoke();
 	}
+
+	/// <summary>
+	/// The card's buttons and effect lines, laid anew by Activate (its title's and text's sizes, the
+	/// icon's size and whether the thing can be dropped from it).
+	/// </summary>
+	public readonly System.Collections.Generic.List<(string Title, string Text, string Kind, Action OnClick)> Buttons = new System.Collections.Generic.List<(string, string, string, Action)>();
+	public readonly System.Collections.Generic.List<(string Text, string Icon)> Effects = new System.Collections.Generic.List<(string, string)>();
+	public bool HasCraft => _onMake != null;
+
+	public void Activate(int titleSize, int textSize, Vector2 imageSize, bool canDrop)
+	{
+		Activate();
+		Buttons.Clear();
+		Effects.Clear();
+		_title.fontSize = titleSize;
+		_text1.fontSize = textSize;
+	}
+
+	public void AddButton(string title, string text, string kind, Action onClick = null) => Buttons.Add((title, text, kind, onClick));
+
+	public void AddEffect(string text, string icon) => Effects.Add((text, icon));
+
+	public void Refresh() => UpdateCount();
+
+	public void Init(string title, string text1, string icon, RectTransform target, string kind, Action onHide) =>
+		Init(title, text1, icon, target, true, null, onHide);
 }

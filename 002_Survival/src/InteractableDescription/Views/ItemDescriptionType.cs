@@ -18,6 +18,10 @@ namespace InteractableDescription.Views
 		// Token: 0x04000A7B RID: 2683
 		Cloth,
 		// Token: 0x04000A7C RID: 2684
-		Backpack
+		Backpack,
+		// A found thing's card, a recipe's card, and a station's recipe.
+		Find,
+		ForCraft,
+		StationRecord
 	}
 }

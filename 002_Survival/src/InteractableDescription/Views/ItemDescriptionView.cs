@@ -11,6 +11,7 @@ using Survival.Windows.Panels;
 using Things.Models;
 using UnityEngine;
 using Zenject;
+using ItemType = Things.Enums.ThingClass;
 
 namespace InteractableDescription.Views
 {

@@ -151,5 +151,12 @@ namespace Survival.Controllers
         public bool MakeIsStarted() => Stations.Exists(x => x.Manufacture.RecipeIsActual());
 
         public bool ExtractIsStarted() => Stations.Exists(x => !x.IsEmptyStorages(x.StorageOutput).Equals(StationInstance.StoragesStateEnum.Empty));
+
+        /// <summary>
+        /// A description's link opens the station (by its model, or by its name).
+        /// </summary>
+        public void OnClick(Station station) => Open(station.Kind);
+
+        public void OnOne(string station) => Open(station);
     }
 }

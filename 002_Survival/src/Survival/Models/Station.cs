@@ -68,5 +68,10 @@ namespace Survival.Models
 		public string debugName => Uid;
 
 		public string Category => Kind;
+
+		/// <summary>
+		/// The station's name: its kind.
+		/// </summary>
+		public string Name => Kind;
 	}
 }

@@ -129,5 +129,20 @@ namespace Survival.Models
         /// The burners' fuel: by station uid, the seconds an item of fuel burns and how many it takes.
         /// </summary>
         public List<StationSettings> StationsSettings = new List<StationSettings>();
+
+        /// <summary>
+        /// The stations, and every station's recipe with the station it is made at.
+        /// </summary>
+        public List<Station> Models => List;
+
+        public IEnumerable<RecipeAt> Recipes =>
+            System.Linq.Enumerable.SelectMany(List, s => System.Linq.Enumerable.Select(s.Recipes ?? new StationRecipe[0], r => new RecipeAt { Recipe = r, StationName = s.Kind }));
+
+        public class RecipeAt
+        {
+            public StationRecipe Recipe;
+            public string StationName;
+            public string UId => Recipe.Uid;
+        }
     }
 }

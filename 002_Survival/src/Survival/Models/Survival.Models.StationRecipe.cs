@@ -145,5 +145,13 @@ namespace Survival.Models
         public int level => Level;
 
         public string uid => Uid;
+
+        /// <summary>
+        /// As a description card shows the recipe: its uid, what it takes, and its name's and text's keys.
+        /// </summary>
+        public string UId => Uid;
+        public Ingredient[] Ingredients => Consume;
+        public string Name => Uid;
+        public string Description => $"{Uid}_DESCRIPTION";
     }
 }

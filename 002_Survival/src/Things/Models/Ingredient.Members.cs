@@ -40,5 +40,10 @@ namespace Things.Models
         }
 
         public ThingType Index => Thing;
+
+        /// <summary>
+        /// The thing's uid.
+        /// </summary>
+        public string ItemUid => Thing;
     }
 }

@@ -110,5 +110,15 @@ namespace Things.Models
         /// The picture the item is shown by (its icon).
         /// </summary>
         public string View => Icon;
+
+        /// <summary>
+        /// As the item's description card reads it: its uid, its class, what it gives (energy is the
+        /// hunger it fills, water the thirst, health its health), and the texts' keys of its links.
+        /// </summary>
+        public string ItemUid => _uid;
+        public Things.Enums.ThingClass ItemType => Kind;
+        public ItemData ItemData => new ItemData(this);
+        public ItemValue UrlToRecipe => $"URL_RECIPE_{_uid}";
+        public ItemValue UrlToDiscord => $"URL_DISCORD_{_uid}";
     }
 }

@@ -110,5 +110,11 @@ namespace Survival.Windows.Panels
         /// The crafting button is shown picked while the tutorial points at a recipe to craft.
         /// </summary>
         private void ShowTutorialCross(string item) => _view.SelectCraftButton(item != null);
+
+        /// <summary>
+        /// A description's link to a recipe: the crafting window opens on it.
+        /// </summary>
+        public void AddMake(string recipe, string station, Action onStart, Action onDone, Action onCancel, bool now) =>
+            _transitions.Crafting.Open(new CraftingStudiedManager.CraftOpenValue(true, false, recipe));
     }
 }
