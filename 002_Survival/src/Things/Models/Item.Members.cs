@@ -102,6 +102,11 @@ namespace Things.Models
         public string PreviewIcon => Icon;
 
         /// <summary>
+        /// What the item gives as it is eaten: the hunger it fills.
+        /// </summary>
+        public int Value => OnConsume?.Hunger ?? 0;
+
+        /// <summary>
         /// The picture the item is shown by (its icon).
         /// </summary>
         public string View => Icon;
@@ -115,5 +120,15 @@ namespace Things.Models
         }
 
         public readonly System.Collections.Generic.Dictionary<Category, int> Counts = new System.Collections.Generic.Dictionary<Category, int>();
+
+        /// <summary>
+        /// As the item's description card reads it: its uid, its class, what it gives (energy is the
+        /// hunger it fills, water the thirst, health its health), and the texts' keys of its links.
+        /// </summary>
+        public string ItemUid => _uid;
+        public Things.Enums.ThingClass ItemType => Kind;
+        public ItemData ItemData => new ItemData(this);
+        public ItemValue UrlToRecipe => $"URL_RECIPE_{_uid}";
+        public ItemValue UrlToDiscord => $"URL_DISCORD_{_uid}";
     }
 }
