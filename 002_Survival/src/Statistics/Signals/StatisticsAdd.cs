@@ -24,5 +24,7 @@ namespace Statistics.Signals
         /// </summary>
         public void Set<T>(Acme.Statistics.Statistics<T> statistics) =>
             Add($"{statistics.GroupKey}.{statistics.EventKey}", statistics.CustomProperty.Value);
+
+        public void Execute(StatisticsValue value) => Invoke(value.Name, value.Data);
     }
 }

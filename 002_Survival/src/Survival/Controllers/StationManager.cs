@@ -171,5 +171,12 @@ namespace Survival.Controllers
         [Inject]
         private void ListenUpgrades() => Signals.ApplyUltraInstances.Applied += (uid, paid) =>
             FindInstance(uid)?.Event.Invoke(DefaultNamespace.Survival.SequenceStation.StationConstants.UpgradeRun, uid, paid);
+
+        /// <summary>
+        /// A description's link opens the station (by its model, or by its name).
+        /// </summary>
+        public void OnClick(Station station) => Open(station.Kind);
+
+        public void OnOne(string station) => Open(station);
     }
 }
