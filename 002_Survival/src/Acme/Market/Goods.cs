@@ -79,5 +79,12 @@ namespace Acme.Market
         /// What the goods cost: the product, whose price, currency and discounts the market reads.
         /// </summary>
         public IAPItem Money => Item;
+
+        /// <summary>
+        /// The product's slot, and the dublons that the given number of these goods gives.
+        /// </summary>
+        public IAPsType Type => Item.Type;
+
+        public int GetReward(int count) => count * System.Linq.Enumerable.Sum(Rewards, r => r.Type == ValuableType.Dublons ? r.Amount : 0);
     }
 }

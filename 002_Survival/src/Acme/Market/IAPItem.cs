@@ -102,5 +102,10 @@ namespace Acme.Market
         public int BonusQuantity => Rewards.Count > 1 ? Rewards[1].Amount : 0;
 
         public IEnumerable<Valuable> AdditionalBonusItems => Rewards.GetRange(Math.Min(2, Rewards.Count), Math.Max(0, Rewards.Count - 2));
+
+        /// <summary>
+        /// The moment (Unix seconds) the product's free coins come back.
+        /// </summary>
+        public int FreeAt;
     }
 }

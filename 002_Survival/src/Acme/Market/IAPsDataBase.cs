@@ -15,6 +15,8 @@ namespace Acme.Market
 
         public List<IAPItem> IAPItems => Items;
 
+        public List<IAPItem> GetIAPs() => Items;
+
         /// <summary>
         /// The product with this market uid, or null.
         /// </summary>

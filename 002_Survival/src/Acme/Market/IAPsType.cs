@@ -19,6 +19,7 @@ namespace Acme.Market
         BankTiny,
         BankSmall,
         BankMedium,
-        BankBig
+        BankBig,
+        RemoveAds
     }
 }

@@ -53,6 +53,9 @@ namespace Spreadsheets.Time
         public long GetUtcSeconds() => CurrentTimeUnixSec;
 
         public void ScrollToSeconds(long seconds) => _scrolled += seconds * 1000 - GetTime();
+
+        /// <summary>The game's time as a UTC DateTime (scrolled with it).</summary>
+        public DateTime UtcNow() => DateTimeOffset.FromUnixTimeMilliseconds(GetTime()).UtcDateTime;
     }
 
     public static class UnixTimeExtensions
@@ -63,5 +66,8 @@ namespace Spreadsheets.Time
         /// <summary>The moment a date text names, in Unix seconds (none named: now).</summary>
         public static long ToTimestamp(this string date) =>
             string.IsNullOrEmpty(date) ? DateTimeOffset.UtcNow.ToUnixTimeSeconds() : DateTimeOffset.Parse(date).ToUnixTimeSeconds();
+
+        /// <summary>A UTC moment in Unix seconds.</summary>
+        public static int ToNormalTime(this DateTime date) => (int)new DateTimeOffset(date, TimeSpan.Zero).ToUnixTimeSeconds();
     }
 }

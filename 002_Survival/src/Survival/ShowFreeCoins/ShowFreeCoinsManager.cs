@@ -26,7 +26,7 @@ namespace Survival.ShowFreeCoins
         private readonly Transitions _transitions;
         private readonly RegularIAPsManager _regularIaPsManager;
 
-        private readonly GoodsDataBase _goods;
+        private readonly IAPsDataBase _goods;
         private Goods _coinGoods;
 
         private IObserverLite<PositionType> _playerPosition;

@@ -59,19 +59,18 @@ namespace Survival.Views.UIView
         public void SetRecipes(List<Goods> goodList, List<IAPItem> iapItemList)
         {
             var goods = goodList
-                .Where(item => item.Content.Any(e => e.Item.Infinity))
+                .Where(item => item.Item.Type >= IAPsType.BankTiny && item.Item.Type <= IAPsType.BankBig)
                 .ToList();
 
             goods.ForEach(CreateIap);
 
             CreateVideoCell(goodList.First(
-                good => good.Content.Any(item =>
-                    item.Item.CachedItem.Operation == ItemOperations.VideoDublons)).GetReward(1));
+                good => good.Item.Type == _type).GetReward(1));
 
             // Cells are paired with items and goods by ID after creation. A cell whose ID has no
             // match passes null into InitIap.
             foreach (var cell in _iaps)
-                InitIap(cell, iapItemList.Find(item => item.Id == cell.ID), goodList.Find(item => item.Id == cell.ID));
+                InitIap(cell, iapItemList.Find(item => item.Id == cell.ID), goodList.Find(item => item.Uid == cell.ID));
         }
 
         private void OnBuyButton(Goods good)
@@ -85,13 +84,14 @@ namespace Survival.Views.UIView
         {
             var cell = _container.InstantiatePrefab(_iapPrefab.gameObject, _iapContainer).GetComponent<UIRegularIAPCell>();
 
+            cell.ID = good.Uid;
             _iaps.Add(cell);
         }
 
         private void InitIap(UIRegularIAPCell cell, IAPItem item, Goods good)
         {
-            cell.Set(item.Cost, _localization.GetAllWords("$dollarSymbol"), good);
-            cell.Listen(OnBuyButton);
+            cell.Set(item.Price, _localization.GetAllWords("$dollarSymbol"), good);
+            cell.Listen(OnBuyButton, good);
         }
 
         private void CreateVideoCell(int reward)
@@ -100,8 +100,7 @@ namespace Survival.Views.UIView
                 .GetComponent<UIVideoCell>();
 
             VideoCell = videoGo;
-            VideoCell.Listen(OnVideoClick);
-            VideoCell.Set(reward);
+            VideoCell.Listen(OnVideoClick, reward);
         }
 
         private void OnVideoClick()
@@ -122,6 +121,24 @@ namespace Survival.Views.UIView
         {
             _onPause?.Invoke(!hasFocus);
         }
+
+        /// <summary>
+        /// The goods of this type give the video cell its reward; popups of the panel go under the parent given.
+        /// </summary>
+        private IAPsType _type = IAPsType.RewardVideo;
+
+        public void SetType(IAPsType type) => _type = type;
+
+        public Transform PopupManagerParent { get; private set; }
+
+        public void SetPopupManagerParent(Transform parent) => PopupManagerParent = parent;
+
+        /// <summary>
+        /// The video cell's timer: the restore bonus is back (the cell can be pressed), and the seconds left until free coins.
+        /// </summary>
+        public void SetRestoreBonus() => VideoCell.Activate(true);
+
+        public void SetTimer(float seconds) => VideoCell.SetTime(TimeSpan.FromSeconds(Math.Max(0f, seconds)).ToString(@"mm\:ss"));
 
     }
 }

@@ -5,31 +5,19 @@ using Acme.Cloud.DataService;
 using Acme.Cloud.DataService.Interfaces;
 using Acme.Gui.Signals;
 using Acme.Market;
-using Acme.Time;
 using Advertising;
 using Advertising.Enums;
-using Analytics.Data;
-using Currency;
 using DefaultNamespace;
+using DefaultNamespace.AdvancedShop.AdvancedShopWorker;
 using DG.Tweening;
-using Dublons.Data.Currency;
 using Dublons.Signals;
 using Observer.Interfaces;
 using Other;
-using Purchase;
-using Purchase.Applier;
-using Purchase.Data;
-using Purchase.Models;
-using Purchase.Service.Android;
-using Purchase.Service.Base;
-using Question.Data.Extensions;
-using Shared.Pools;
-using Shared.Signals;
+using Plugins.Extensions.Acme.Market.Controllers;
 using Spreadsheets.Time;
 using Survival.GlobalMap.Data;
 using Survival.ShowFreeCoins;
 using Survival.Views.UIView;
-using Survival.Windows.Popup.Manager;
 using UnityEngine;
 using UnityEngine.UI;
 using Zenject;
@@ -41,6 +29,10 @@ namespace Survival.Windows.Panels
 		public class Transitions
 		{
 			public readonly OpenSignal<PurchaseDonePopupManager, Goods> PurchaseDone;
+
+			public readonly OpenSignal<VideoUnavailablePopup> VideoUnavailable;
+
+			public readonly OpenSignal<AlertPopupManager, string> Failed;
 		}
 
 		private const string EVENT_COUNT_NAME = "game.bank.free.coins";
@@ -57,9 +49,11 @@ namespace Survival.Windows.Panels
 
 		private readonly UIRegularIAPsPanel _view;
 
-		private readonly GoodsDataBase _goods;
+		private readonly IAPsDataBase _goods;
 
-		private readonly MarketController _marketController;
+		private readonly MarketProxy _marketController;
+
+		private readonly AdvancedShopBuyer _buyer;
 
 		private readonly AdvertiseShow _advertise;
 
@@ -116,19 +110,19 @@ namespace Survival.Windows.Panels
 			_recipes.Clear();
 			_recipes.AddRange(_marketController.Recipes);
 			_iaps.AddRange(_goods.GetIAPs());
-			_view.SetType(MarketType.IAP_REWARD);
-			_view.Init(_iaps);
+			_view.SetType(IAPsType.RewardVideo);
+			_view.SetRecipes(_recipes, _iaps);
 			// Closes the panel at once when the market has no recipes, or when no-ads was bought
 			// and a purchase was started earlier (the exit flag is 1).
-			if (!_recipes.Exists(x => true) || (DataModel<NoAds>.Instance.Model.Bought && PlayerPrefs.GetInt("iaps.manager.exit", 0) == 1))
+			if (!_recipes.Exists(x => true) || (_dataService.Load("advertise.disable", false) && PlayerPrefs.GetInt("iaps.manager.exit", 0) == 1))
 			{
-				GuiController.Instance.Hide("gui2/Windows/Panel/RegularIAPs/RegularIAPsPanel", Uid);
+				Detach();
 				return;
 			}
 			Button button = obj.Find("Info/Coins/Restore/Button").GetComponent<Button>();
 			button.onClick.RemoveAllListeners();
 			button.onClick.AddListener(OnVideo);
-			int num2 = DataModel<VideoTimerActionChunk>.Instance.Model.CurrentProgress;
+			int num2 = PlayerPrefs.GetInt(VIDEO_TIMER_KEY, 0);
 			// When the saved video progress plus the current normalized time is still before the
 			// first IAP's FreeAt, the free-coins dispatch waits for the Tick delay counter.
 			// Otherwise it fires now.
@@ -142,7 +136,7 @@ namespace Survival.Windows.Panels
 			}
 			// Seconds left until the next free coins. A value of zero or less makes Tick dispatch
 			// the free-coins signal on the _saveTimer cadence.
-			_timer = DataModel<IapHelper>.Instance.Model.NextUpdateFree - _timeProvider.UtcNow().ToNormalTime();
+			_timer = _iaps[0].FreeAt - _timeProvider.UtcNow().ToNormalTime();
 			OnOpen();
 		}
 
@@ -153,19 +147,17 @@ namespace Survival.Windows.Panels
 
 		public void Listen()
 		{
-			_view.On("purchase").AddListener(OnBuy);
-			_loading.PauseSignal += OnPause;
+			_view.Listen(OnBuy, OnVideo, OnPause);
 		}
 
 		public void Unlisten()
 		{
-			_view.Off("purchase").RemoveListener(OnBuy);
-			_loading.PauseSignal -= OnPause;
+			_view.Unlisten();
 		}
 
 		public void OnVideo()
 		{
-			_analytics.SendEvent(EventCommands.RewardButtonClick, new Dictionary<string, object>
+			_analytics.SendEvent("RewardButtonClick", new Dictionary<string, object>
 			{
 				{ "Reward Button", "Default game" }
 			});
@@ -206,7 +198,7 @@ namespace Survival.Windows.Panels
 				break;
 			case Result.SCREEN_LOAD_FAIL:
 			case Result.SCREEN_ERROR:
-				OpenSignal.Dispatch<ABSPopupManager>(GuiController.Instance.Popups, "gui2/Windows/Popup/Manager/ADsPopupsManager");
+				_transitions.VideoUnavailable.Fire();
 				num = 0f;
 				break;
 			case Result.SCREEN_NOT_READY_YET:
@@ -230,7 +222,7 @@ namespace Survival.Windows.Panels
 			if (advertiseResult == Result.SCREEN_SKIP)
 			{
 				_videoShowCount = 0;
-				SlotModel<int>.Instanse.Save("Bank.Video.Show.Count", _videoShowCount);
+				PlayerPrefs.SetInt(VIDEO_SHOW_COUNT_KEY, _videoShowCount);
 			}
 		}
 
@@ -239,33 +231,34 @@ namespace Survival.Windows.Panels
 			// Set before any validation, so a later REMOVE_ADS failure in OnBuyComplete has to
 			// clear it again.
 			PlayerPrefs.SetInt("iaps.manager.exit", 1);
-			if (obj.Type == MarketType.REMOVE_ADS)
+			if (obj.Type == IAPsType.RemoveAds)
 			{
 				return;
 			}
-			if (!obj.isValidate)
+			if (!obj.Active)
 			{
-				Debug.Log(" missed " + obj.Name);
+				Debug.Log(" missed " + obj.Title);
 				return;
 			}
-			_marketController.GetData(obj.Type);
+			_marketController.Buy(obj.Uid, OnBuyComplete);
 		}
 
 		private void OnFail()
 		{
 			if (_timer <= 0f)
 			{
-				RepeatableSignal.Dispatch<ABSPopupManager, bool>(GuiController.Instance.Popups, "gui2/Windows/Popup/Manager/FailedPopupManager", false);
+				_transitions.Failed.Invoke("Popups/Alert/PurchaseFailed");
 			}
 		}
 
 		private void OnBuyComplete(Goods obj, Response response)
 		{
-			if (response.status == "ok")
+			if (response.Success)
 			{
+				_buyer.GiveReward(obj, "bank");
 				return;
 			}
-			if (obj.Type == MarketType.REMOVE_ADS)
+			if (obj.Type == IAPsType.RemoveAds)
 			{
 				PlayerPrefs.SetInt("iaps.manager.exit", 0);
 			}
@@ -328,7 +321,7 @@ namespace Survival.Windows.Panels
 			}
 			if (_isOpen)
 			{
-				_view.SetTimer();
+				_view.SetTimer(_timer);
 			}
 		}
 

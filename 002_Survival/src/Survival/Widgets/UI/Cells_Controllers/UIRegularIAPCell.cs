@@ -70,5 +70,17 @@ namespace Survival.Widgets.UI.Cells_Controllers
             _sale.enabled = cond;
             _specialOffer.SetOffer(type);
         }
+
+        /// <summary>
+        /// The uid of the goods the cell sells; Set shows the goods with the price in the currency given.
+        /// </summary>
+        public string ID { get; set; }
+
+        public void Set(string cost, string currency, Goods good)
+        {
+            ID = good.Uid;
+            Set(good.Title, good.Item.ImagePath, good.GetReward(1).ToString(), cost, "");
+            _cost.text = currency + cost;
+        }
     }
 }

@@ -73,5 +73,10 @@ namespace Survival.Widgets.UI.Cells_Controllers
         {
             _button.gameObject.SetActive(activate);
         }
+
+        /// <summary>
+        /// A paused cell hides its button until it is resumed.
+        /// </summary>
+        public void Pause(bool pause) => Activate(!pause);
     }
 }

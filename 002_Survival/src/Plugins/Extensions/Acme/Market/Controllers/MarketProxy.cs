@@ -115,5 +115,10 @@ namespace Plugins.Extensions.Acme.Market.Controllers
             var discount = CalcDiscount(stock);
             return (discount > 0 && discount < 100 ? money.ValueData.Value * 100f / (100 - discount) : money.ValueData.Value).ToString("0.##");
         }
+
+        /// <summary>
+        /// The goods of every product the list holds.
+        /// </summary>
+        public List<Goods> Recipes => _iaps.Items.ConvertAll(item => GetGoods(item.Uid));
     }
 }

@@ -1,0 +1,89 @@
+using System.Collections.Generic;
+using System.Reflection;
+using Acme.Billing.Client;
+using Acme.Market;
+using Acme.Merchant;
+using Advertising.Enums;
+using DefaultNamespace;
+using GoogleMobileAds.Api;
+using Plugins.Extensions.Acme.Market.Controllers;
+using Start;
+using Survival.Controllers;
+using Survival.ShowFreeCoins;
+using Survival.Views.UIView;
+using Survival.Widgets.UI.Button;
+using Survival.Widgets.UI.Cells_Controllers;
+using Survival.Windows.Panels;
+using UnityEngine;
+using Xunit;
+using Zenject;
+
+namespace Game.Tests.Shop
+{
+    public class RegularIAPsTests : System.IDisposable
+    {
+        private readonly DiContainer _scene;
+        private readonly IAPsDataBase _iaps;
+        private readonly string _kept;
+
+        public RegularIAPsTests()
+        {
+            EngineLoop.Reset();
+            PlayerPrefs.DeleteAll();
+            // The products, as the game's data holds them when the scene loads.
+            _iaps = Resources.Load<IAPsDataBase>("IAPsDataBase");
+            _kept = JsonUtility.ToJson(_iaps);
+            _iaps.Items.Add(new IAPItem { Uid = "bank.tiny", Type = IAPsType.BankTiny, Price = "0.99", ImagePath = "Icons/bank", Rewards = new List<Valuable> { new Valuable { Type = ValuableType.Dublons, Amount = 50 } } });
+            _iaps.Items.Add(new IAPItem { Uid = "free.coins", Type = IAPsType.RewardVideo, Rewards = new List<Valuable> { new Valuable { Type = ValuableType.Dublons, Amount = 10 } } });
+            var host = new Host();
+            host.Load("GameScene");
+            _scene = host.Context.Container;
+        }
+
+        public void Dispose() => JsonUtility.FromJsonOverwrite(_kept, _iaps);
+
+        [Fact]
+        public void TheBanksPackBoughtFromItsCellGivesItsDublonsOnlyWhenTheStoreAnswersPaid()
+        {
+            var player = _scene.Resolve<PlayerManager>().GetPlayerJson();
+            var view = _scene.Resolve<UIRegularIAPsPanel>();
+            _scene.Resolve<RegularIAPsManager>().Listen();
+            view.SetRecipes(_scene.Resolve<MarketProxy>().Recipes, _iaps.Items);
+
+            var cell = Assert.Single(view.GetComponentsInChildren<UIRegularIAPCell>(true), c => c.ID != null);
+            Assert.Equal("bank.tiny", cell.ID);
+            cell.Click();
+            Assert.Equal(0, player.Dublon);
+
+            _scene.Resolve<StoreClient>().SetPaid("bank.tiny");
+            cell.Click();
+            Assert.Equal(50, player.Dublon);
+        }
+
+        [Fact]
+        public void TheFreeCoinsVideoGivesItsDublonsOnlyWhenAnAdIsReady()
+        {
+            var player = _scene.Resolve<PlayerManager>().GetPlayerJson();
+            var coins = _scene.Resolve<ShowFreeCoinsManager>();
+            var button = (UISimpleButton)typeof(ShowFreeCoinsPanel).GetField("_button", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(_scene.Resolve<ShowFreeCoinsPanel>());
+            var yes = (UISimpleButton)typeof(UIItemsPurchasePopup).GetField("_yesButton", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(_scene.Resolve<UIVideoForDublons>());
+            coins.Listen();
+
+            // The video asked for while no ad is ready waits: the dublons come once one has loaded and played.
+            button.OnClick();
+            yes.OnClick();
+            Assert.Equal(0, player.Dublon);
+
+            try
+            {
+                TestAds.Fill = true;
+                _scene.Resolve<AdvertiseShow>().Preload(AdvertiseType.Video);
+            }
+            finally
+            {
+                TestAds.Fill = false;
+            }
+            Assert.Equal(10, player.Dublon);
+        }
+    }
+}
