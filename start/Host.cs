@@ -53,7 +53,7 @@ namespace Start
                 "DefaultNamespace.Noise.NoiseInstaller",
                 "DefaultNamespace.SkinsInstaller",
                 "AssetBundleLoader.DownloadInstaller",
-                "Survival.Windows.HudInstaller",
+                "Survival.Windows.Panels.StationUpgradableInstaller", "Survival.Windows.HudInstaller",
                 "Dublons.DublonsInstaller", "DefaultNamespace.AdvancedShop.Offers.OffersInstaller",
                 "DefaultNamespace.AdvancedShop.AdvancedShopInstaller", "DefaultNamespace.RewardsInstaller",
                 "RateUs.RateUsInstaller",

@@ -105,4 +105,9 @@ public static class Constants
     /// </summary>
     public const float DelayADTime = 30f;
     public const long MaxTimeShowDublonInTicks = 300_000_000;
+
+    /// <summary>
+    /// What a place answers when no video is ready there: the speed-up is paid in dublons.
+    /// </summary>
+    public const string TEASER = "teaser";
 }

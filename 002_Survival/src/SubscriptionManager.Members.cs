@@ -69,4 +69,27 @@ public partial class SubscriptionManager
             })
         };
     }
+
+    /// <summary>
+    /// A counter kept under a key (a station panel's processes, speed-ups, first buy): refreshed, it
+    /// keeps the value and tells its listeners.
+    /// </summary>
+    public Counter Find(string key) => _counters.TryGetValue(key, out var counter) ? counter : _counters[key] = new Counter();
+
+    private readonly System.Collections.Generic.Dictionary<string, Counter> _counters = new System.Collections.Generic.Dictionary<string, Counter>();
+
+    public class Counter
+    {
+        public int Value;
+
+        public event EventHandler Changed;
+
+        public void Refresh(bool on) => Refresh(on ? 1 : 0);
+
+        public void Refresh(int value)
+        {
+            Value = value;
+            Changed?.Invoke(this, EventArgs.Empty);
+        }
+    }
 }

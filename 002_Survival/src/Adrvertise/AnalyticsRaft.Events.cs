@@ -16,5 +16,7 @@ namespace Adrvertise
         public AnalyticsRaft Events => this;
 
         public void LogEvent(string name, string value) => SendEvent(name, ("value", value));
+
+        public void BuyStationQuest(string quest) => LogEvent("buy_station_quest", quest);
     }
 }

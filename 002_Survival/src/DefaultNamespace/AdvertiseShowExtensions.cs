@@ -15,5 +15,10 @@ namespace DefaultNamespace
             else
                 advertise.Show(place.ToString(), onResult);
         }
+
+        /// <summary>
+        /// The place's answer: TEASER when no video is ready there, else the place.
+        /// </summary>
+        public static string Execute(this AdvertiseShow advertise, string place) => advertise.IsVideoReady() ? place : Constants.TEASER;
     }
 }

@@ -130,5 +130,10 @@ namespace DefaultNamespace
         /// The stations' state is paused (their panels take no orders).
         /// </summary>
         public bool IsStatePaused;
+
+        /// <summary>
+        /// A single station slot: a speed-up is paid at once.
+        /// </summary>
+        public bool IsSingle;
     }
 }

@@ -102,5 +102,21 @@ namespace DefaultNamespace
 
             return null;
         }
+
+        /// <summary>
+        /// The quest steps of the ingredient mixer: opened (when its operation started, ms), a mix made
+        /// by the player.
+        /// </summary>
+        public Operation OnIngredientMixerOpenOperation = new Operation();
+        public Operation OnIngredientMixerCreate;
+
+        public class Operation
+        {
+            public long StartTimeSpan;
+            public bool CreateByUser;
+            public bool IsComplete { get; private set; }
+
+            public void Complete() => IsComplete = true;
+        }
     }
 }

@@ -63,6 +63,54 @@ namespace Containers.Controllers{
 		{
 			container.Remove(thing, amount);
 		}
+
+	    /// <summary>
+	    /// The player's container a station's panel takes from and gives to; the station's three
+	    /// building places; its construction room.
+	    /// </summary>
+	    [Zenject.Inject] private Survival.Drag.PlayerBackpacks.PlayerBackpacksManager _player;
+
+	    public StackContainer Default => _player.PlayerContainer;
+
+	    public readonly Cell[] Buildings = { new Cell(), new Cell(), new Cell() };
+
+	    public ConstructRoom Construct => _construct ??= new ConstructRoom { Proxy = this };
+	    private ConstructRoom _construct;
+
+	    /// <summary>
+	    /// The cells at work, as many as the room holds.
+	    /// </summary>
+	    public class ConstructRoom
+	    {
+		    public ContainersProxy Proxy;
+		    public int Size = 3;
+		    public readonly List<Cell> Allocated = new List<Cell>();
+
+		    public bool CanAllocate() => Allocated.Count < Size;
+
+		    public bool TryAllocate(Cell cell, Spreadsheets.Time.BaseTimeProvider time)
+		    {
+			    if (!CanAllocate() || Allocated.Contains(cell))
+				    return false;
+			    Allocated.Add(cell);
+			    return true;
+		    }
+
+		    public bool TryDeallocate(Cell cell, Spreadsheets.Time.BaseTimeProvider time) => Allocated.Remove(cell);
+
+		    /// <summary>
+		    /// Takes the stack's things from the player's container; false, taking nothing, when it holds fewer.
+		    /// </summary>
+		    public bool TryConsume(Survival.Models.LongEntry stack, Spreadsheets.Time.BaseTimeProvider time)
+		    {
+			    return Items.Instance.GetOrNull(stack.Item) != null && Proxy.Default.Count(stack.Item) >= stack.Count && Proxy.Default.Remove(stack.Item, stack.Count);
+		    }
+
+		    /// <summary>
+		    /// Stops the cell's job: the cell is freed.
+		    /// </summary>
+		    public void TryCancel(Cell cell, AdvancedShop.Offers.Things.TryRemove.TryRemoveItems removeItems, DefaultNamespace.ExtraSettings settings, Spreadsheets.Time.BaseTimeProvider time) => TryDeallocate(cell, time);
+	    }
     }
 
 }

@@ -194,5 +194,61 @@ namespace Containers.Controllers
         public bool maxLVL => Storage.Unlocked >= Storage.Length;
 
         public int Reward() => Storage.Length - Storage.Unlocked;
+
+        /// <summary>
+        /// A station's grids kept beside the cells: its chosen recipe, the jobs it runs, what they made.
+        /// </summary>
+        public readonly Grid<Survival.Models.LongEntry> Recipe = new Grid<Survival.Models.LongEntry>();
+        public readonly Grid<ProcessingItem> Process = new Grid<ProcessingItem>();
+        public readonly Grid<Survival.Models.LongEntry> Collect = new Grid<Survival.Models.LongEntry>();
+
+        /// <summary>
+        /// Puts the stack made into the cells; false when it is none or they have no room.
+        /// </summary>
+        public bool TryCollect(Survival.Models.LongEntry stack) => stack?.Item != null && Put(stack.Item, stack.Count);
+
+        /// <summary>
+        /// Moves each job run to its end into what was made.
+        /// </summary>
+        public void TryCollectCompleted(Spreadsheets.Time.BaseTimeProvider time)
+        {
+            foreach (var job in Process.Cells.FindAll(x => x != null && x.IsComplete(time)))
+            {
+                Process.Cells.Remove(job);
+                Collect.Add(new[] { job.Item });
+            }
+        }
+
+        /// <summary>
+        /// Stacks laid in rows (one row here): Select and Set by row and column, empty places null.
+        /// </summary>
+        public class Grid<T> where T : class
+        {
+            public readonly List<T> Cells = new List<T>();
+
+            public int Length => Cells.Count;
+
+            public T Select(int row, int column) => column < Cells.Count ? Cells[column] : null;
+
+            public void Set(int row, int column, T value)
+            {
+                while (Cells.Count <= column)
+                    Cells.Add(null);
+                Cells[column] = value;
+            }
+
+            public bool Contains(T value) => Cells.Contains(value);
+
+            public void Clear() => Cells.Clear();
+
+            public void Add(T[] values) => Cells.AddRange(values);
+        }
+
+        /// <summary>
+        /// Told a place's count or condition changed (place, value); the stack at a place.
+        /// </summary>
+        public event System.Action<int, int> OnCount, OnCondition;
+
+        public Cell GetStack(int index) => Storage.Cells[index];
     }
 }

@@ -170,5 +170,19 @@ namespace Containers.Models
             // An empty slot matches every use.
             return _thing != null ? Thing.Use == thingUse : true;
         }
+
+        /// <summary>
+        /// Told the cell's count or condition changed (place, value).
+        /// </summary>
+        public event Action<int, int> OnCount, OnCondition;
+
+        /// <summary>
+        /// A building place's job: started with what it makes, complete once its time is gone.
+        /// </summary>
+        public ProcessingItem Job;
+
+        public bool IsComplete(Spreadsheets.Time.BaseTimeProvider time) => Job != null && Job.IsComplete(time);
+
+        public void Start(Survival.Models.LongEntry item, Spreadsheets.Time.BaseTimeProvider time) => (Job ??= new ProcessingItem()).Start(item, time);
     }
 }

@@ -65,5 +65,27 @@ namespace Dublons.Signals
         /// The dublons the player holds.
         /// </summary>
         public int GetValue => _dublonsOwner?.GetPlayerJson()?.Dublon ?? 0;
+
+        /// <summary>
+        /// Takes the dublons when the player has them: whether they were taken.
+        /// </summary>
+        public bool TrueRemove(int price)
+        {
+            var removed = false;
+            SubtractDublons?.Invoke(price, () => removed = true, null, "station_upgradable");
+            return removed;
+        }
+
+        /// <summary>
+        /// The dublons' account: the price of a unit, and its window.
+        /// </summary>
+        public readonly DublonAccount Account = new DublonAccount();
+
+        public class DublonAccount
+        {
+            public int Price = 1;
+            public UnityEngine.GameObject View => _view ??= new UnityEngine.GameObject("DublonsAccount");
+            private UnityEngine.GameObject _view;
+        }
     }
 }

@@ -23,5 +23,11 @@ namespace Statistics.Signals
             for (var i = 0; i < signal.Count; i++)
                 Invoke(signal.Type.ToString());
         }
+
+        public void Inc(string uid, int count)
+        {
+            for (var i = 0; i < count; i++)
+                Invoke(uid);
+        }
     }
 }

@@ -40,5 +40,11 @@ namespace Survival.Controllers
 			Items.Add(item);
 			Quantity.Add(count);
 		}
+
+		/// <summary>
+		/// The kits the group adds, and what runs as they are added.
+		/// </summary>
+		public List<ItemsForAdd> Kits;
+		public System.Action DelegateAddItems;
 	}
 }

@@ -280,6 +280,8 @@ namespace Survival.Controllers
 			station.States = instance.Summary.States.Select(d => new LongEntry(d.Value)).ToArray();
 			
 			_stations.Add(station);
+			if (_stations.Count == 1)
+				OnFirstProcessStarted?.Invoke();
 		}
 
 		private StationData GetStationData(StationInstance instance)
@@ -559,6 +561,30 @@ namespace Survival.Controllers
 			public LongEntry[] Durations;
 			public LongEntry[] Timestamps;
 			public LongEntry[] States;
+		}
+
+		/// <summary>
+		/// Seconds left of a job started at the timestamp (ms) that takes the duration (seconds).
+		/// </summary>
+		public long GetTotalSeconds(long timestamp, long duration) => duration - (_timeProvider.GetTime() - timestamp) / 1000;
+
+		/// <summary>
+		/// A station panel's jobs by their place: a job sped up ends that many seconds sooner.
+		/// </summary>
+		public Job Find(int index) => _jobs.TryGetValue(index, out var job) ? job : _jobs[index] = new Job();
+
+		public void OnSpeedUp(int index, long seconds) => Find(index).Process.Timestamp -= seconds * 1000;
+
+		private readonly Dictionary<int, Job> _jobs = new Dictionary<int, Job>();
+
+		/// <summary>
+		/// Told when a process starts with none running.
+		/// </summary>
+		public Action OnFirstProcessStarted;
+
+		public class Job
+		{
+			public readonly Containers.Models.ProcessingItem Process = new Containers.Models.ProcessingItem();
 		}
 	}
 }

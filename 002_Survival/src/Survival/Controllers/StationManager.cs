@@ -151,5 +151,30 @@ namespace Survival.Controllers
         public bool MakeIsStarted() => Stations.Exists(x => x.Manufacture.RecipeIsActual());
 
         public bool ExtractIsStarted() => Stations.Exists(x => !x.IsEmptyStorages(x.StorageOutput).Equals(StationInstance.StoragesStateEnum.Empty));
+
+        /// <summary>
+        /// Brings the opened station's production up to now.
+        /// </summary>
+        public void RefreshProgressOpen() => Opened?.Refresh(_time.GetTime());
+
+        [Inject] public Things.Models.Items Items { get; private set; }
+
+        public WindowsController Windows => _windows;
+
+        /// <summary>
+        /// The opened station's speed-up costs: its entries of those keys.
+        /// </summary>
+        public SpeedUpCosts View => new SpeedUpCosts { Station = Opened };
+
+        public class SpeedUpCosts
+        {
+            public StationInstance Station;
+            public Observer.Models.Observable<int> FirstSpeedUpCost => Cost("FirstSpeedUpCost");
+            public Observer.Models.Observable<int> SecondSpeedUpCost => Cost("SecondSpeedUpCost");
+            public Observer.Models.Observable<int> ThirdSpeedUpCost => Cost("ThirdSpeedUpCost");
+
+            private Observer.Models.Observable<int> Cost(string key) =>
+                new Observer.Models.Observable<int>(false) { Value = (int)(Station?.LongEntries.FirstOrDefault(x => x.Key == key)?.Value ?? 0) };
+        }
     }
 }

@@ -204,6 +204,13 @@ public class PlayerManager
 			SaveData();
 		return System.Reactive.Disposables.Disposable.Create(() => SaveData());
 	}
+
+	/// <summary>
+	/// Takes the price in dublons; the player who has them gets onEnough run.
+	/// </summary>
+	public void CallTransactionDialog(int price, System.Action onEnough, int cost = 0) => _transactionDublons.RemoveDublons(price, "transaction", onEnough);
+
+	[Inject] private Dublons.Signals.DublonSignals _transactionDublons;
 }
 
 public class CollectorController : MonoBehaviour

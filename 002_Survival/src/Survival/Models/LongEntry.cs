@@ -32,5 +32,14 @@ namespace Survival.Models
 		/// A level's entry: the key of the entry of what that level gives (Level2 at level 2).
 		/// </summary>
 		public string LevelPosition => Key + Value;
+
+		/// <summary>
+		/// A stack's entry: what it holds (a thing's or a recipe's uid), how many, and its duration (ms).
+		/// </summary>
+		public string Item;
+		public int Count;
+		public LongEntry Field;
+
+		public void Set(long value) => Value = value;
 	}
 }

@@ -145,5 +145,29 @@ namespace Survival.Models
         public int level => Level;
 
         public string uid => Uid;
+
+        /// <summary>
+        /// What the recipe shows: its result's icon, the icon of its statistic, the most it makes.
+        /// </summary>
+        public Sprite Sprite => Item == null ? null : Resources.Load<Sprite>(Item.Icon);
+
+        public Sprite StatisticsIcon;
+
+        public int Max => Result?.Sum(x => x.Amount) ?? 0;
+
+        /// <summary>
+        /// A job of three minutes or less, skipped at once.
+        /// </summary>
+        public bool IsThreeMinutesSkip() => Duration <= 180;
+        public Ingredient GetInput(int index) => Consume[index];
+
+        public bool IsHiFi => RecipeType == Type.Premium;
+
+        public string Tag => Uid;
+
+        /// <summary>
+        /// The recipe's time in ms.
+        /// </summary>
+        public int Time => Duration * 1000;
     }
 }

@@ -90,5 +90,20 @@ namespace Survival.Widgets
         {
             _slots[index - 1].Activate(cond);
         }
+
+        public void Listen(Action<int> onSpeedUp) => Listen(_ => { }, null, onSpeedUp, _ => { });
+
+        public void ResetView()
+        {
+            foreach (var slot in _slots)
+                slot.ResetItem();
+        }
+
+        /// <summary>
+        /// The first slot's label: the key's text, the recipe's tag and its time.
+        /// </summary>
+        public void SetView(string key, string tag, int timer, string time) => _slots[0].ShowHint(tag, time);
+
+        public void FocusButton(bool flashing) => _slots[0].SetBlink(flashing);
     }
 }

@@ -322,6 +322,15 @@ namespace Survival.Widgets
         /// A cell whose prize is not given yet shows blocked.
         /// </summary>
         public void SetItemParams(int index, bool accepted) => Cells[index].ShowBlocked(!accepted);
+
+        /// <summary>
+        /// The last count cells blink (the cells just added).
+        /// </summary>
+        public void StartBlink(int count)
+        {
+            for (var i = System.Math.Max(0, Cells.Count - count); i < Cells.Count; i++)
+                DG.Tweening.ShortcutExtensions.DOPunchScale(Cells[i].transform, Vector3.one * 0.1f, 0.3f);
+        }
     }
 
     public enum UIDragType

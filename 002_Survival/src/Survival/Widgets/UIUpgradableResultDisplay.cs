@@ -200,5 +200,49 @@ namespace Survival.Widgets
             _duration.text = text;
             _duration.gameObject.SetActive(show);
         }
+
+        /// <summary>
+        /// The cook button collects the first place.
+        /// </summary>
+        public void Listen(Action<int> onCollect) => Listen(null, () => onCollect(0));
+
+        private StackContainer _container;
+
+        public void SetContainer(StackContainer container) => _container = container;
+
+        public void SetRecipe(Item output, List<WindowView> effects)
+        {
+            _output.Set(output);
+            SetEffects(effects);
+        }
+
+        public void ActivateSlot(bool active) => _output.gameObject.SetActive(active);
+
+        public void ActivateSlot(int index, bool active) => _input[index].gameObject.SetActive(active);
+
+        public void SetBlink(int index, bool blink) => _input[index].Require(!blink);
+
+        public void UnactivateBlink()
+        {
+            foreach (var slot in _input)
+                slot.Require(true);
+        }
+
+        public void ResetCondition() => UnactivateBlink();
+
+        public void SetHiFi(bool hiFi) => _cook.Focus(hiFi);
+
+        public void ResetRecipe()
+        {
+            _output.Clean();
+            foreach (var slot in _input)
+                slot.Clean();
+        }
+
+        public void ResetItem(int index) => _input[index].Clean();
+
+        public void SetItem(int index, Item item, int count) => _input[index].Set(item?.Icon, count);
+
+        public void RefreshSlot(int index, int condition) => _input[index].Require(condition != 0);
     }
 }

@@ -96,5 +96,10 @@ namespace Survival.Controllers.Processes {
 			var item = _itemsDb.GetBy("noPlaceProcesses");
 			return item.Unlock;
 		}
+
+		/// <summary>
+		/// Told when the first process starts.
+		/// </summary>
+		public System.Action OnFirstProcessStarted { set => _processesManager.OnFirstProcessStarted = value; }
 	}
 }

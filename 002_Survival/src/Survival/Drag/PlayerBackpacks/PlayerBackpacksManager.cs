@@ -492,5 +492,14 @@ namespace Survival.Drag.PlayerBackpacks
 		public PlayerBackpacksManager OpenThirdInventory => this;
 
 		public void OpenTab3Inventory() => Activate(2);
+
+		/// <summary>
+		/// The things waiting to be added to the backpacks (the last group kept).
+		/// </summary>
+		public Survival.Controllers.ItemsForAdd FindItemsForAdd() => _itemsForAdd;
+
+		public void AddItemForAdd(Survival.Controllers.ItemsForAdd items) => _itemsForAdd = items;
+
+		private Survival.Controllers.ItemsForAdd _itemsForAdd;
 	}
 }

@@ -261,5 +261,10 @@ namespace Survival.Views.Panels
 
 			return null;
 		}
+
+		/// <summary>
+		/// The panel's action (cook) button, where it has one.
+		/// </summary>
+		[SerializeField] protected GameObject _actionButton;
 	}
 }

@@ -298,6 +298,193 @@ namespace Survival.Views.UIPanels
 		}
 		
 		#endregion
+
+		#region Parts
+
+		/// <summary>
+		/// The station kind the panel serves; its header, body and their fades.
+		/// </summary>
+		[SerializeField] private string _type = "ingredient_mixer";
+		[SerializeField] private UIPanelHeader _headerView;
+		[SerializeField] private CanvasGroup _body;
+		[SerializeField] private CanvasGroup _header;
+		[Zenject.Inject] private Survival.Drag.PlayerBackpacks.PlayerBackpacksManager _backpacks;
+
+		public string Type => _type;
+		public override string Uid => _type;
+		public string UID => Uid;
+		public UIPanelHeader Header => _headerView;
+		public CanvasGroup Body => _body;
+		private Acme.Localization.Controllers.LocalizationManager LocalizationManager => Acme.Localization.Controllers.LocalizationManager.Instance;
+
+		/// <summary>
+		/// The player's grid the station shares (its deck), its stacks and the inventory's.
+		/// </summary>
+		private GridDeck Deck => Global.Get<IGlobalGridController>()?.Deck ?? _deck;
+		private readonly GridDeck _deck = new GridDeck();
+		private StackContainer _globalContainer => _backpacks.PlayerContainer;
+		private StackContainer _inventoryContainer => _backpacks.PlayerContainer;
+
+		/// <summary>
+		/// A cell added to the player's grid blinks among the output's.
+		/// </summary>
+		private void OnScaleAdd(int count) => _gridOutput.StartBlink(count);
+
+		private void RefreshInputs(int index, int count) => _gridInput?.Refresh();
+
+		/// <summary>
+		/// A bought slot's button goes.
+		/// </summary>
+		private void BuyMaterial() => _openNewSlot.SetActive(false);
+
+		/// <summary>
+		/// What the manager sets: the texts, the cost, the recipe, the three slots with their jobs,
+		/// the markers shown or hidden.
+		/// </summary>
+		public readonly Part BuyText = new Part(), BuyConstructText = new Part(), ComeBack = new Part(), AdvertisementText = new Part(), PanelSwitch = new Part(),
+			Flashing = new Part(), Reborn = new Part(), Buy = new Part(), BuyingCost = new Part(), RecipeText = new Part(), RecipeImage = new Part(),
+			RecipeRewardStatistics = new Part(), RecipeRewardCount = new Part(), RecipeRewardMaxCount = new Part(), Promotion = new Part();
+		public readonly Slot[] Slots = { new Slot(), new Slot(), new Slot() };
+		public readonly Slot RecipeLibrary = new Slot();
+		public GameObject NextView => _openNewSlot;
+		public DriveRecipeSlot[] DriveRecipeSlots => _driveRecipeSlots ??= new[] { Drive(0), Drive(1), Drive(2) };
+		private DriveRecipeSlot[] _driveRecipeSlots;
+
+		private DriveRecipeSlot Drive(int index)
+		{
+			var slot = new GameObject("DriveRecipeSlot" + index).AddComponent<DriveRecipeSlot>();
+			slot.transform.SetParent(transform, false);
+			slot.Index = index;
+			slot._labelText = slot.gameObject.AddComponent<Text>();
+			slot.BuyButton = slot.gameObject.AddComponent<UISimpleButton>();
+			return slot;
+		}
+
+		/// <summary>
+		/// The things next to be built (the last group added) show in the first slot's collect part.
+		/// </summary>
+		public void UpdateNextConstruct(Survival.Controllers.ItemsForAdd items) => Slots[0].Collect.SetText(items?.Count ?? 0);
+
+		/// <summary>
+		/// The premium parts show to a player without the subscription.
+		/// </summary>
+		public Visibility PremiumVisibility() => SubscriptionManager.IsPremium ? Visibility.Hide : Visibility.Show;
+
+		public class Part
+		{
+			public string Text;
+			public int Value;
+			public Sprite Source;
+			public Visibility Visibility;
+			public bool Enable;
+			public int Limit;
+			public int Active;
+
+			public void SetText(string text) => Text = text;
+
+			public void SetText(int value) => Text = (Value = value).ToString();
+
+			public void SetLocalization(string text) => Text = text;
+
+			public void Show() => Visibility = Visibility.Show;
+
+			public void Hide() => Visibility = Visibility.Hide;
+
+			/// <summary>
+			/// Shows the promotion; what it grants runs as it ends.
+			/// </summary>
+			public void Show(Action onEnd)
+			{
+				Show();
+				onEnd();
+				Hide();
+			}
+
+			public void RefreshSub() => Visibility = SubscriptionManager.IsPremium ? Visibility.Hide : Visibility.Show;
+
+			public void SetActiveZero() => Active = 0;
+
+			public void Reset()
+			{
+				Text = null;
+				Value = 0;
+			}
+		}
+
+		/// <summary>
+		/// A slot: whether it is bought (extended), its job's state (1 at work), start (ms) and time
+		/// (seconds), its speed-up, wait marker and collect part, the place its video is shown from,
+		/// the stacks it lines up.
+		/// </summary>
+		public class Slot
+		{
+			public bool Extended;
+			public LongEntry Progress = new LongEntry(), Duration = new LongEntry(), Recipe = new LongEntry(), Item = new LongEntry();
+			public readonly Part SpeedUp = new Part(), Wait = new Part(), Collect = new Part();
+			public string Hint = "station_upgradable_speed_up";
+			public readonly Line Cavalcade = new Line();
+
+			public void Unlisten() => Wait.Hide();
+		}
+
+		/// <summary>
+		/// Stacks in a line, as many as it holds.
+		/// </summary>
+		public class Line : StackContainer.Grid<LongEntry>
+		{
+			public int Size = 3;
+
+			public bool Remove(LongEntry stack, Acme.Gui.Controllers.WindowsController windows) => stack != null && Cells.Remove(stack);
+
+			public bool Prepend(int count, LongEntry stack, Acme.Gui.Controllers.WindowsController windows)
+			{
+				if (Length >= Size)
+					return false;
+				Cells.Insert(0, new LongEntry { Item = stack.Item, Count = count });
+				return true;
+			}
+
+			public bool TryAppend(int count, Acme.Gui.Controllers.WindowsController windows)
+			{
+				if (Length >= Size)
+					return false;
+				Cells.Add(new LongEntry { Item = Cells.Count > 0 ? Cells[^1].Item : null, Count = count });
+				return true;
+			}
+		}
+
+		/// <summary>
+		/// A slot's running job: its countdown label, what it makes, its speed-up and buy actions.
+		/// </summary>
+		public class DriveRecipeSlot : MonoBehaviour
+		{
+			public Text _labelText;
+			public string _labelTextFormat = @"hh\:mm\:ss";
+			public int Index;
+			public bool Freeze;
+			public long Duration, CurrentTime, seconds;
+			public int SpeedUpCost;
+			public Action OnSpeedUp, OnComplete;
+			public LongEntry UsedItem;
+			public UISimpleButton BuyButton;
+
+			public bool IsActive() => UsedItem != null && Duration > 0;
+
+			public void Reset()
+			{
+				UsedItem = null;
+				Duration = CurrentTime = 0;
+				OnSpeedUp = OnComplete = null;
+				BuyButton.Unlisten();
+			}
+
+			/// <summary>
+			/// The slot's buy button, pressed, runs the purchase.
+			/// </summary>
+			public void BuyForMoney(Action onBuy) => BuyButton.Listen(onBuy);
+		}
+
+		#endregion
 	}
 	
 }

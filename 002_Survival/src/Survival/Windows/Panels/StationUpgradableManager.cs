@@ -29,7 +29,9 @@ using UnityEngine;
 using StationClose = Markers.WinkSystem.StationProgress.StationClose;
 
 namespace Survival.Windows.Panels {
-  public class StationUpgradableManager : BaseStationUpgradableManager, ICrafting, IPanel, IStepable {
+  using Const = global::Const.Const;
+
+  public class StationUpgradableManager : BaseStationUpgradableManager, ICrafting, IPanel, IStepable, IBackpack {
     private const string SPEEDUP_KEY = "SpeedUp.Key.";
         
     private readonly UIStationUpgradablePanel _view;
@@ -80,7 +82,7 @@ namespace Survival.Windows.Panels {
 
     public void Attach(Transform parent) {
       _view.Attach(parent);
-      _view.UpdateNextConstruct(_addItem.Item);
+      _view.UpdateNextConstruct(_addItem.Value);
     }
 
     public void Detach() {
@@ -99,7 +101,7 @@ namespace Survival.Windows.Panels {
       Type = _view.Type;
       base.Listen();
             
-      _view.Listen();
+      _view.Listen(Type, OnCollect, OnBack, OnCook, OnBuy, OnFirstBuy, OnSpeedUp, OnPremium);
 
       _view.BuyText.SetLocalization(_localizationManager.Get(Const.Buy));
       _view.BuyConstructText.SetLocalization(_localizationManager.Get(Const.BuyConstruct));
@@ -685,5 +687,7 @@ namespace Survival.Windows.Panels {
     private void SetNext() {
       _view.NextView.SetActive(_subscriptionManager.Find(Const.PROCESSES).Value == 0);
     }
+
+    public bool IsPaused { get; private set; }
   }
 }

@@ -370,5 +370,16 @@ namespace Survival.Widgets.UI.Button
         public void SetEnabled(bool isEnable) => SetEnable(isEnable);
 
         public void SetVisible(bool visible, bool animated) => SetVisible(visible);
+
+        /// <summary>
+        /// What a press runs, handed the button; the cost it shows.
+        /// </summary>
+        public Action<UISimpleButton> Action
+        {
+            set => _click = value == null ? null : () => value(this);
+        }
+
+        public int Cost { get => _cost; set => SetText((_cost = value).ToString()); }
+        private int _cost;
     }
 }
