@@ -28,6 +28,8 @@ namespace Dublons.Signals
 
         public void Take(UI.MoneyType type, int value) => SubtractDublons?.Invoke(value, null, null, type.ToString());
 
+        public void Take(int value) => Take(UI.MoneyType.Donat, value);
+
         public void UpdateChild(bool update) => IsChildUpdating = update;
 
         /// <summary>
@@ -69,12 +71,7 @@ namespace Dublons.Signals
         /// <summary>
         /// Takes the dublons when the player has them: whether they were taken.
         /// </summary>
-        public bool TrueRemove(int price)
-        {
-            var removed = false;
-            SubtractDublons?.Invoke(price, () => removed = true, null, "station_upgradable");
-            return removed;
-        }
+        public bool TrueRemove(int price) => Dispatch(price, this);
 
         /// <summary>
         /// The dublons' account: the price of a unit, and its window.
@@ -86,6 +83,27 @@ namespace Dublons.Signals
             public int Price = 1;
             public UnityEngine.GameObject View => _view ??= new UnityEngine.GameObject("DublonsAccount");
             private UnityEngine.GameObject _view;
+        }
+
+        /// <summary>
+        /// Runs onEnough when the player holds the price in dublons.
+        /// </summary>
+        public void IsEnough(Action onEnough, int price)
+        {
+            if (GetValue >= price)
+                onEnough?.Invoke();
+        }
+
+        /// <summary>
+        /// Spends the price in dublons (for the sender): whether the player had them.
+        /// </summary>
+        public DublonSignals UseDublons => this;
+
+        public bool Dispatch(int price, object sender)
+        {
+            var spent = false;
+            SubtractDublons?.Invoke(price, () => spent = true, null, sender?.GetType().Name);
+            return spent;
         }
     }
 }

@@ -159,6 +159,7 @@ namespace Survival.Models
         /// A job of three minutes or less, skipped at once.
         /// </summary>
         public bool IsThreeMinutesSkip() => Duration <= 180;
+
         public Ingredient GetInput(int index) => Consume[index];
 
         public bool IsHiFi => RecipeType == Type.Premium;
@@ -169,5 +170,13 @@ namespace Survival.Models
         /// The recipe's time in ms.
         /// </summary>
         public int Time => Duration * 1000;
+
+        /// <summary>
+        /// As a description card shows the recipe: its uid, what it takes, and its name's and text's keys.
+        /// </summary>
+        public string UId => Uid;
+        public Ingredient[] Ingredients => Consume;
+        public string Name => Uid;
+        public string Description => $"{Uid}_DESCRIPTION";
     }
 }

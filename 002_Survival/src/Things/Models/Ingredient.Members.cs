@@ -42,5 +42,10 @@ namespace Things.Models
         public ThingType Index => Thing;
 
         public Item Asset => Item;
+
+        /// <summary>
+        /// The thing's uid.
+        /// </summary>
+        public string ItemUid => Thing;
     }
 }

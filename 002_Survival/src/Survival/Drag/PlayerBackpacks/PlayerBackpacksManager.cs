@@ -481,6 +481,13 @@ namespace Survival.Drag.PlayerBackpacks
 		public IList<Cell> GetList(Cell cell) => cell?.container?.Cells ?? Array.Empty<Cell>();
 
 		/// <summary>
+		/// The player's backpack, and a free cell of it.
+		/// </summary>
+		public StackContainer Backpack => PlayerContainer;
+
+		public Containers.Models.Cell BackpackCell => PlayerContainer.Cells.FirstOrDefault(c => c.IsEmpty());
+
+		/// <summary>
 		/// The backpacks as the inventory's tabs read them: the thing of the selected backpack, and the third
 		/// inventory opened (selected).
 		/// </summary>
