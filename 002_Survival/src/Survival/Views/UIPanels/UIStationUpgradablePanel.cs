@@ -343,8 +343,10 @@ namespace Survival.Views.UIPanels
 		/// </summary>
 		public readonly Part BuyText = new Part(), BuyConstructText = new Part(), ComeBack = new Part(), AdvertisementText = new Part(), PanelSwitch = new Part(),
 			Flashing = new Part(), Reborn = new Part(), Buy = new Part(), BuyingCost = new Part(), RecipeText = new Part(), RecipeImage = new Part(),
-			RecipeRewardStatistics = new Part(), RecipeRewardCount = new Part(), RecipeRewardMaxCount = new Part(), Promotion = new Part();
+			RecipeRewardStatistics = new Part(), RecipeRewardCount = new Part(), RecipeRewardMaxCount = new Part();
 		public readonly Slot[] Slots = { new Slot(), new Slot(), new Slot() };
+		public Video Promotion => new Video { Advertise = _advertise };
+		[Zenject.Inject] private DefaultNamespace.AdvertiseShow _advertise;
 		public readonly Slot RecipeLibrary = new Slot();
 		public GameObject NextView => _openNewSlot;
 		public DriveRecipeSlot[] DriveRecipeSlots => _driveRecipeSlots ??= new[] { Drive(0), Drive(1), Drive(2) };
@@ -390,16 +392,6 @@ namespace Survival.Views.UIPanels
 
 			public void Hide() => Visibility = Visibility.Hide;
 
-			/// <summary>
-			/// Shows the promotion; what it grants runs as it ends.
-			/// </summary>
-			public void Show(Action onEnd)
-			{
-				Show();
-				onEnd();
-				Hide();
-			}
-
 			public void RefreshSub() => Visibility = SubscriptionManager.IsPremium ? Visibility.Hide : Visibility.Show;
 
 			public void SetActiveZero() => Active = 0;
@@ -425,6 +417,20 @@ namespace Survival.Views.UIPanels
 			public readonly Line Cavalcade = new Line();
 
 			public void Unlisten() => Wait.Hide();
+		}
+
+		/// <summary>
+		/// The promotion: a video, watched to its end, grants what it promised.
+		/// </summary>
+		public class Video
+		{
+			public DefaultNamespace.AdvertiseShow Advertise;
+
+			public void Show(Action onEnd) => Advertise.ShowVideo("station_upgradable_speed_up", result =>
+			{
+				if (result == Advertising.Enums.Result.Success)
+					onEnd();
+			});
 		}
 
 		/// <summary>

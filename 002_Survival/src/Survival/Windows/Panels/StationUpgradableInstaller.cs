@@ -9,7 +9,8 @@ namespace Survival.Windows.Panels
     /// <summary>
     /// The upgradable station's panel of the backpack window, opened by its station's kind (bound before
     /// the HUD's fabric panel, which takes any kind): its view, the containers' proxy it builds with, the
-    /// recipe selected, the slots' prices in dublons and its speed-up costs.
+    /// recipe selected, the slots' prices in dublons and its speed-up costs, and the description its result's
+    /// effects are shown with.
     /// </summary>
     public class StationUpgradableInstaller : MonoInstaller
     {
@@ -21,6 +22,8 @@ namespace Survival.Windows.Panels
             Container.Bind<int[]>().FromMethod(c => c.MemberName == "_costs" ? new[] { 10, 20, 30, 40 } : new int[3])
                 .WhenInjectedInto<StationUpgradableManager>();
             Container.BindInterfacesAndSelfTo<StationUpgradableManager>().AsSingle();
+            Container.Bind<InteractableDescription.Views.Helpers.DescriptionService>()
+                .FromComponentInNewPrefab(Resources.Load<InteractableDescription.Views.Helpers.DescriptionService>("Prefabs/UI/Description")).AsSingle();
         }
     }
 }
