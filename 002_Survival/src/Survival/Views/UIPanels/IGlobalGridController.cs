@@ -11,18 +11,12 @@ namespace Survival.Views.UIPanels
     }
 
     /// <summary>
-    /// How many cells the grid holds; told as cells are added.
+    /// How many cells the grid holds; told as cells are added (how many).
     /// </summary>
     public class GridDeck
     {
         public int CellsCount;
 
         public event Action<int> OnScaleAdd;
-
-        public void ScaleAdd(int count)
-        {
-            CellsCount += count;
-            OnScaleAdd?.Invoke(count);
-        }
     }
 }
