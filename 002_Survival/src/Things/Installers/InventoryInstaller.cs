@@ -42,6 +42,8 @@ namespace Things.Installers
             Container.Bind<IStorage>().FromMethod(PlayerStorage).WhenInjectedInto<Survival.Windows.Panels.InventoryInfoManagerNEW>();
             Container.Bind<Survival.Windows.Panels.InventoryInfoManagerNEW.Transitions>().AsSingle();
             Container.Bind<Survival.Windows.Panels.InventoryInfoManagerNEW>().AsSingle();
+            // The belt's rename popup the info panel opens.
+            Container.BindWindow<ChangeNamePopupManager, Survival.Views.UIView.ChangeNamePopup>("Popups/ChangeName");
             Container.BindWindow<Survival.Windows.Panels.BackpackInfoManager, Survival.Views.UIPanels.UIBackpackInfoPanel>("Prefabs/UI/Windows/BackpackInfo");
             Container.Bind<Survival.Drag.InventoryTabSwitcher.InventoryTabChange>().AsSingle();
             Container.BindWindow<Survival.Drag.InventoryTabSwitcher.InventoryTabOpenManager, Survival.Drag.InventoryTabSwitcher.InventoryTabOpenWindow>("Prefabs/UI/Windows/InventoryTabOpen");
