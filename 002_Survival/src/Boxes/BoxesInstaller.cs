@@ -6,8 +6,8 @@ using Survival.Windows;
 namespace Boxes
 {
     /// <summary>
-    /// The game world's box windows: the main box and the prize it shows, the army box; and the popup that
-    /// tells a purchase is done.
+    /// The game world's box windows: the main box and the prize it shows, the army box, the lottery box; and the popup that
+    /// tells a purchase is done, and the upgrade of a station for dublons.
     /// </summary>
     public class BoxesInstaller : SimpleBaseMonoInstaller
     {
@@ -16,7 +16,10 @@ namespace Boxes
             Container.BindWindow<MainBoxOpenManager, UIMainBoxOpenView>("Prefabs/UI/Boxes/MainBoxOpenWindow");
             Container.BindWindow<MainBoxPrizeOpenManager, UIMainBoxPrizeOpen>("Prefabs/UI/Boxes/MainBoxPrizeOpenWindow");
             Container.BindWindow<ArmyBoxOpenManager, UIArmyBoxOpenView>("Prefabs/UI/Boxes/ArmyBoxOpenWindow");
+            Container.BindWindow<LotteryBoxWindowManager, UILotteryBoxWindow>("Prefabs/UI/Boxes/LotteryBoxWindow");
             Container.BindWindow<PurchaseDonePopupManager, PurchaseDonePopup>("Prefabs/UI/Shop/PurchaseDonePopup");
+            // A station's upgrade for dublons asks on the yes/no popup the HUD binds.
+            Container.BindInterfacesAndSelfTo<UpgradeForDublonsManager>().AsSingle();
         }
     }
 }

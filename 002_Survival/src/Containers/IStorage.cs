@@ -178,6 +178,34 @@ namespace Containers
         void Unlisten() { }
 
         /// <summary>
+        /// Its cells as a query; a cell left with none of its thing is emptied (clean); each of its
+        /// cells holding more than one gives the rest back to the backpack (into that cell of it, or
+        /// a free one).
+        /// </summary>
+        IEnumerable<Cell> Query => Cells;
+
+        void Sync(bool clean)
+        {
+            if (clean)
+                foreach (var cell in Cells.Where(c => c.Thing != null && c.Quantity <= 0))
+                    cell.Reset();
+        }
+
+        void SplitEach(IStorage backpack, Cell cell)
+        {
+            foreach (var own in Cells.Where(c => c.Quantity > 1).ToList())
+            {
+                var rest = own.Quantity - 1;
+                var to = cell ?? backpack.Cells.FirstOrDefault(c => c.IsEmpty());
+                if (to == null || !to.Put(own.Thing.Uid, rest))
+                    continue;
+                own.Remove(rest);
+                backpack.Fire();
+                Fire();
+            }
+        }
+
+        /// <summary>
         /// What each cell holds, in cell order (null for an empty cell).
         /// </summary>
         Things.Models.Item[] GetAll() => System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Select(Cells, c => c.Thing));

@@ -119,7 +119,7 @@ namespace Survival.Controllers
         private void ListenOpen(Signals.OpenStation open) => open.AddListener(Open);
 
         /// <summary>
-        /// A station opened (by its kind) shows its panel in the backpack window: the last built of that kind.
+        /// A station opened (by its kind) shows its panel in the backpack window: the last built of that kind (a burner, the burner's panel).
         /// </summary>
         public void Open(string kind)
         {
@@ -127,7 +127,7 @@ namespace Survival.Controllers
             if (IsBurner(Opened))
                 _onOpen?.Invoke(Opened);
             if (Opened != null)
-                _windows.Open<Survival.Windows.BackpackManager, string>(kind);
+                _windows.Open<Survival.Windows.BackpackManager, string>(IsBurner(Opened) ? "BurnerPanel" : kind);
         }
 
         private System.Action<StationInstance> _onOpen;
@@ -151,5 +151,32 @@ namespace Survival.Controllers
         public bool MakeIsStarted() => Stations.Exists(x => x.Manufacture.RecipeIsActual());
 
         public bool ExtractIsStarted() => Stations.Exists(x => !x.IsEmptyStorages(x.StorageOutput).Equals(StationInstance.StoragesStateEnum.Empty));
+
+        [Inject(Optional = true)] private DropContainers.Resource.DropContainersData _lotteryBoxes;
+        [Inject(Optional = true)] private Boxes.BoxSettings _boxSettings;
+
+        /// <summary>
+        /// The lottery box station chosen (its index among the lottery boxes), the box at an index, and
+        /// a box's costs.
+        /// </summary>
+        public int SelectedBuildIndex { get; set; }
+
+        public DropContainers.Models.DropContainerModel GetStations(int index) => _lotteryBoxes.GetAllType(DropContainers.TypeDropContainers.LootBox)[index];
+
+        public Boxes.BoxSetting CurrentSetting(DropContainers.Models.DropContainerModel box) => _boxSettings.Get(box.Uid);
+
+        /// <summary>
+        /// An upgrade applied to a station (by its uid) runs its upgrade: paid for, it is done at once.
+        /// </summary>
+        [Inject]
+        private void ListenUpgrades() => Signals.ApplyUltraInstances.Applied += (uid, paid) =>
+            FindInstance(uid)?.Event.Invoke(DefaultNamespace.Survival.SequenceStation.StationConstants.UpgradeRun, uid, paid);
+
+        /// <summary>
+        /// A description's link opens the station (by its model, or by its name).
+        /// </summary>
+        public void OnClick(Station station) => Open(station.Kind);
+
+        public void OnOne(string station) => Open(station);
     }
 }

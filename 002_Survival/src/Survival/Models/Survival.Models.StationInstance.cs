@@ -393,5 +393,10 @@ namespace Survival.Models
         /// Its level (its level entry).
         /// </summary>
         public int Level => (int)Entry(StationConstants.Level).Value;
+
+        /// <summary>
+        /// The kind of thing the station is (its kind).
+        /// </summary>
+        public string ThingType => Kind;
     }
 }
