@@ -55,6 +55,7 @@ public static class Constants
     public static class Enemies
     {
         public const string ARCTIC_SHRAK = "arctic_shark";
+        public const string SPIDER = "spider";
         /// <summary>
         /// Resources folder of the enemy prefabs, followed by the enemy's uid.
         /// </summary>

@@ -29,5 +29,29 @@ namespace DropContainers
         public void InitializeId(int id) => Id = id;
 
         public void SetUid(string uid) => Uid = uid;
+
+        /// <summary>
+        /// What a container left by an enemy holds, and its size in cells.
+        /// </summary>
+        public class Settings
+        {
+            public System.Collections.Generic.List<Survival.Controllers.ItemForAdd> Items;
+            public int Volume;
+        }
+
+        public Models.Container Container { get; private set; }
+
+        /// <summary>
+        /// Fills this one's container with the items, in a storage of the settings' volume.
+        /// </summary>
+        public void InitContainer(Settings settings)
+        {
+            Container = new Models.Container { Uid = name + "_" + GetInstanceID(), dropContainer = gameObject };
+            Container.ItemsToDrop = new Containers.Models.Storage(Container.Uid, settings.Volume, settings.Volume);
+            foreach (var item in settings.Items)
+                Container.ItemsToDrop.Container.Put(item.Uid, item.Count);
+        }
+
+        public void Destroy() => Destroy(gameObject);
     }
 }

@@ -92,5 +92,11 @@ namespace Acme.Analytics
         /// An event with one parameter, kept for both of the game's analytics.
         /// </summary>
         public void SendBothWithParam(string name, Parameter parameter) => TrackEvent(name, parameter.Name, parameter.Value);
+
+        /// <summary>
+        /// A monster killed: its name, its definition's level and its own.
+        /// </summary>
+        public void LogMonsterKilled(string name, int level, int monsterLevel) =>
+            Keep("monster_killed", new Dictionary<string, object> { { "name", name }, { "level", level }, { "monster_level", monsterLevel } });
     }
 }

@@ -18,5 +18,10 @@ namespace Statistics.Signals
             Invoke("buy." + item.Uid, 1);
             return item.Cost == 0;
         }
+
+        /// <summary>
+        /// Adds the parameter's value to the statistic its tags name.
+        /// </summary>
+        public void Fire(Param param) => Invoke(param.Key, param.Value);
     }
 }

@@ -16,5 +16,13 @@ namespace Survival.Ai.Components {
 		[Token(Token = "0x6002B21")]
 		void DestroyMarker();
 
+
+		/// <summary>
+		/// The marker of the manager's enemy: its uid, icon, level and name.
+		/// </summary>
+		void Initialiaze(Survival.Ai.Enemy.Interfaces.IEnemyManager manager) =>
+			Initialize(manager.GetUid, manager.GetModel.Icon, manager.GetModel.MonsterLevel, manager.GetModel.NameKey);
+
+		void Remove() => DestroyMarker();
 	}
 }

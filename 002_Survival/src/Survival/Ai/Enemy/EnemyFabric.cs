@@ -11,6 +11,8 @@ using Markers.WinkSystem;
 using Statistics.Signals;
 using Survival.Ai.EnemyBirds;
 using Survival.Ai.EnemyShark;
+using Survival.Ai.Components.Interfaces;
+using Survival.Ai.Spider;
 using Survival.Ai.Enemy.Interfaces;
 using Survival.Ai.Enemy.Models;
 using Survival.Islands.Data.Enemies;
@@ -98,7 +100,7 @@ namespace Survival.Ai.Enemy
         }
 
         /// <summary>
-        /// Only ARCTIC_SHRAK is handled; any other uid returns null. A child already named after
+        /// ARCTIC_SHRAK and SPIDER are handled; any other uid returns null. A child already named after
         /// the prefab is reused rather than instantiated again, so there is at most one shark per
         /// prefab name under _parent.
         /// </summary>
@@ -137,6 +139,20 @@ namespace Survival.Ai.Enemy
                         // does not throw on a duplicate key.
                         _enemies[shark.gameObject.GetInstanceID()] = managerShark;
                         return managerShark;
+                    }
+                case Constants.Enemies.SPIDER:
+                    {
+                        var spider = _di.InstantiatePrefab(Resources.Load<GameObject>(Constants.Enemies.PREFAB + uid), _parent);
+                        spider.transform.position = point;
+                        spider.transform.eulerAngles = angle;
+                        var model = _enemy.GetModel(uid).Copy();
+                        model.Init(spider);
+                        model.ModelMortal = spider.GetComponent<IMortal>();
+                        model.WorldPosition = spider.transform;
+                        var manager = _di.Instantiate<EnemyManager>();
+                        _enemies[spider.GetInstanceID()] = manager;
+                        manager.Initialiaze(spider, model);
+                        return manager;
                     }
             }
 
@@ -296,6 +312,10 @@ namespace Survival.Ai.Enemy
                 case Constants.Enemies.ARCTIC_SHRAK:
                 {
                     return TypeManager.Shark;
+                }
+                case Constants.Enemies.SPIDER:
+                {
+                    return TypeManager.Spider;
                 }
                 default:
                 {

@@ -115,5 +115,17 @@ namespace Survival.Ai.Monster
 			add => _onMonsterUnsummon += value;
 			remove => _onMonsterUnsummon -= value;
 		}
+
+		/// <summary>
+		/// The brains of the enemies that aim at the player, kept while they live.
+		/// </summary>
+		public readonly System.Collections.Generic.List<IEnemyController> Enemies = new System.Collections.Generic.List<IEnemyController>();
+
+		public void AddEnemy(IEnemyController enemy) => Enemies.Add(enemy);
+
+		/// <summary>
+		/// The enemies no longer alive stop aiming: they leave the list.
+		/// </summary>
+		public void RemoveEnemyAim() => Enemies.RemoveAll(enemy => enemy is Survival.Ai.Components.Interfaces.IAlive alive && !alive.Alive);
 	}
 }

@@ -47,7 +47,7 @@ namespace Survival.Ai.Spider
         {
             // Keeps only the last five characters of the uid, for example "abcdef123" gives
             // "ef123"; a uid shorter than five comes back whole.
-            get { return _model.Uid.Length >= 5 ? _model.Uid[_model.Uid.Length - 5..] : _model.Uid; }
+            get { return _model.Uid.Length >= 5 ? _model.Uid[(_model.Uid.Length - 5)..] : _model.Uid; }
         }
 
         public EnemyModel GetModel
@@ -78,7 +78,7 @@ namespace Survival.Ai.Spider
         {      
             if(_model == null) return;         
             // The destroy signal fires first, while the model is still fully set up for listeners.
-            _enemyDestroy.Fire(_model);
+            _enemyDestroy.Fire(this, false);
 
             _enemyMarker.Remove();
                         
@@ -146,7 +146,7 @@ namespace Survival.Ai.Spider
             _enemyMarker = new EnemyMarker();            
             _enemyMarker.Initialiaze(this);
             // Speed and registration come after the brain is chosen, since both act on it.
-            _brain.SetSpeed(_model.MoveSpeed);
+            _brain.SetSpeed(_model.MovementSpeed);
             _monsterManager.AddEnemy(_brain);
         }
 

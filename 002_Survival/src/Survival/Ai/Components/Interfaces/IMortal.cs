@@ -20,6 +20,8 @@ namespace Survival.Ai.Components.Interfaces
 		bool IsDeath { get; }
 
 		bool IsLife => !IsDeath;
+
+		bool IsAlive() => IsLife;
 	}
 
 }

@@ -52,5 +52,35 @@ namespace Survival.Ai.Enemy.Models
 		public string Id => Uid;
 
 		public string Description => NameKey;
+
+		/// <summary>
+		/// What the monster is: its AI, health by level, experience and loot.
+		/// </summary>
+		public MonsterDefinition Definition;
+
+		/// <summary>
+		/// The monster's level, the row of its definition's health table.
+		/// </summary>
+		public int MonsterLevel;
+
+		/// <summary>
+		/// The health the manager's hits go to (the mortal on the enemy's object).
+		/// </summary>
+		[System.NonSerialized] public Survival.Ai.Components.Interfaces.IMortal ModelMortal;
+
+		/// <summary>
+		/// The id of what hit the enemy last (BaseID.DAMAGE_FROM_PLAYER_HANDS for the player's hands).
+		/// </summary>
+		public string LastKillerId;
+
+		/// <summary>
+		/// The player's chance added to the roll of the enemy's loot.
+		/// </summary>
+		public int PlayerChance;
+
+		/// <summary>
+		/// Where the enemy stands; its loot drops there.
+		/// </summary>
+		[System.NonSerialized] public Transform WorldPosition;
 	}
 }
