@@ -35,7 +35,7 @@ namespace DropContainers
         /// </summary>
         public class Settings
         {
-            public System.Collections.Generic.List<Survival.Controllers.ItemForAdd> Items;
+            public System.Collections.Generic.List<Models.PartData> Items;
             public int Volume;
         }
 

@@ -22,8 +22,10 @@ namespace Game.Tests.Enemies
             var host = new Host();
             host.Load("GameScene");
             var container = host.Context.Container;
+            Game.Tests.Inventory.InventoryTests.Database();
             JsonUtility.FromJsonOverwrite("{\"_enemies\":[{\"Uid\":\"spider\",\"Models\":[{\"Definition\":{\"ID\":{\"Value\":\"spider\"}," +
-                "\"Name\":{\"Value\":\"spider\"},\"HealthParameter\":{\"LevelCharacteristics\":[{\"Parameters\":[]}]},\"DungeonAi\":{}}}]}]}",
+                "\"Name\":{\"Value\":\"spider\"},\"HealthParameter\":{\"LevelCharacteristics\":[{\"Parameters\":[]}]},\"DungeonAi\":{\"DropContainer\":" +
+                "{\"PathContainerObject\":\"Drops/spider\",\"Containers\":[{\"Chance\":0,\"PartDatas\":[{\"Uid\":\"wood\",\"Count\":2}],\"Volume\":4}]}}}}]}]}",
                 container.Resolve<EnemyModels>());
             // The spider's prefab holds its parts; its health of 10 is authored there.
             var prefab = Resources.Load<GameObject>("Enemies/spider");
@@ -38,7 +40,7 @@ namespace Game.Tests.Enemies
             var stats = new List<string>();
             container.Resolve<StatisticsAdd>().Listen((key, value) => stats.Add(key));
 
-            var spider = container.Resolve<EnemyFabric>().Create(Constants.Enemies.SPIDER, Vector3.zero, Vector3.zero);
+            var spider = container.Resolve<EnemyFabric>().Create(Constants.Enemies.SPIDER, new Vector3(3f, 0f, 1f), Vector3.zero);
             var damage = container.Resolve<DamageManager>();
             var monsters = container.Resolve<MonsterManager>();
             Assert.True(damage.DoDamage(spider.GetObject, 4f));
@@ -51,6 +53,11 @@ namespace Game.Tests.Enemies
             Assert.Empty(monsters.Enemies);
             Assert.Equal(new[] { "experience", "monsters.killed.self", "monsters.killed.by.weapon", "monsters.killed.by.weapon.name.spider" }, stats);
             Assert.Single(container.Resolve<AnalyticsManager>().Events, e => e.Key == "monster_killed");
+            // Its loot lies where it died, in a container of the table's volume.
+            var loot = Object.FindObjectOfType<DropContainers.DropContainerComponent>();
+            Assert.Equal(spider.GetObject.transform.position, loot.transform.position);
+            Assert.Equal(2, loot.Container.ItemsToDrop.Container.Count("wood"));
+            Assert.Equal(4, loot.Container.ItemsToDrop.Cells.Length);
         }
     }
 }

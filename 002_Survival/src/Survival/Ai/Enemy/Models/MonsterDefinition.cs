@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using DefaultNamespace.Exp;
-using Survival.Controllers;
 using Survival.Utils;
 
 namespace Survival.Ai.Enemy.Models
@@ -86,7 +85,7 @@ namespace Survival.Ai.Enemy.Models
         public struct Entry
         {
             public int Chance;
-            public List<ItemForAdd> PartDatas;
+            public List<DropContainers.Models.PartData> PartDatas;
             public int Volume;
         }
     }
