@@ -27,6 +27,7 @@ namespace UnityEngine.UI
     {
         string _text = "";
         public virtual string text { get { return _text; } set { _text = value ?? ""; } }
+        public void SetText(string value) { text = value; }
         public Font font { get; set; }
         public int fontSize { get; set; } = 14;
         public bool supportRichText { get; set; } = true;

@@ -92,15 +92,15 @@ namespace Survival.Map
             {
                 // Item keys are the uid plus a "_1" suffix; the same key form is used in
                 // SetDublon.
-                var item = _itemsDB[$"{e.RequiredItemUids[i]}_1"];
+                var item = _itemsDB[$"{e.Required[i]}_1"];
                 
-                _required[i].sprite = item.Icon;
+                _required[i].sprite = item.Sprite;
                 _required[i].gameObject.SetActive(item.HaveItem);
 
                 _requiredT[i].SetText(Extensions.GetStack(item.Count, item.Max));
                 _requiredT[i].gameObject.SetActive(item.HaveItem);
                 
-                var rewardItem = _itemsDB[$"{e.RewardItems[i]}_1"];
+                var rewardItem = _itemsDB[$"{e.Rewards[i]}_1"];
                 // Each SetEvent call adds a listener to the reward buttons, and this method
                 // removes none.
                 _rewardButtons[i].Listen(() => 
@@ -111,7 +111,7 @@ namespace Survival.Map
                         onReward(rewardItem);
                 });
                 
-                _rewards[i].sprite = rewardItem.Icon;
+                _rewards[i].sprite = rewardItem.Sprite;
             }
 
             for (int i = 0; i < _backgrounds.Length; i++)
@@ -119,7 +119,7 @@ namespace Survival.Map
             
             _text.SetText($"{Extensions.ParseTimeMinutes(_currentEvent.Timer)}");
             
-            if (_itemsDB[CurrencyAssets.Dublon.ToString()].Count >= _currentEvent.Dublon)
+            if (_itemsDB.Dublons.Count >= _currentEvent.DublonPrice)
                 _dublonView.SetState(DublonState.Can);
             else 
                 _dublonView.SetState(DublonState.No);
@@ -134,7 +134,7 @@ namespace Survival.Map
         {
             // The speed-up label is the translated text followed by the cost, e.g. a cost of 30
             // shows "-30".
-            _speedUpText.SetText($"{_localization.GetTranslate("uot_speedup")} -{_currentEvent.Dublon}");
+            _speedUpText.SetText($"{_localization.GetTranslate("uot_speedup")} -{_currentEvent.DublonPrice}");
             
             // The title animator is only switched on here, never off; OnEnable hides it again.
             if (cond)
@@ -177,7 +177,7 @@ namespace Survival.Map
 
                 // Speed-up availability is checked again every second because the dublon balance
                 // can change while the panel is open.
-                if (_currentEvent.Dublon <= _itemsDB[CurrencyAssets.Dublon.ToString()].Count)
+                if (_currentEvent.DublonPrice <= _itemsDB.Dublons.Count)
                 {
                     SetSpeedUp(true);
                 }
@@ -186,7 +186,7 @@ namespace Survival.Map
                     SetSpeedUp(false);
                 }
                 
-                DebugPanel.Log("Event tick", "Panels", "Dublon", _currentEvent.Dublon, _itemsDB[CurrencyAssets.Dublon.ToString()].Count);
+                DebugPanel.Log("Event tick", "Panels", "Dublon", _currentEvent.DublonPrice, _itemsDB.Dublons.Count);
 
                 yield return new WaitForSeconds(1f);
             }
@@ -214,9 +214,9 @@ namespace Survival.Map
             
             for (int i = 0; i < _required.Length; i++)
             {
-                var item = _itemsDB[$"{_currentEvent.RequiredItemUids[i]}_1"];
+                var item = _itemsDB[$"{_currentEvent.Required[i]}_1"];
 
-                _required[i].sprite = item.Icon;
+                _required[i].sprite = item.Sprite;
                 _required[i].gameObject.SetActive(item.HaveItem);
                 // Unlike SetEvent, this also toggles each required icon's parent slot.
                 _required[i].transform.parent.gameObject.SetActive(item.HaveItem);
@@ -224,8 +224,8 @@ namespace Survival.Map
                 _requiredT[i].SetText($"{Extensions.GetStack(item.Count, item.Max)}");
                 _requiredT[i].gameObject.SetActive(item.HaveItem);
                 
-                var rewardItem = _itemsDB[$"{_currentEvent.RewardItems[i]}_1"];
-                _rewards[i].sprite = rewardItem.Icon;
+                var rewardItem = _itemsDB[$"{_currentEvent.Rewards[i]}_1"];
+                _rewards[i].sprite = rewardItem.Sprite;
             }
 
             for (int i = 0; i < _backgrounds.Length; i++)
@@ -238,7 +238,7 @@ namespace Survival.Map
             else
                 _closed.SetActive(false);
             
-            if (_currentEvent.Dublon <= dublon)
+            if (_currentEvent.DublonPrice <= dublon)
             {
                 
                 _dublonView.SetState(DublonState.Can);
@@ -250,7 +250,7 @@ namespace Survival.Map
                 _speedUp.SetInteractable(false);
             }
 
-            _speedUpText.SetText($"{_localization.GetTranslate("uot_speedup")} -{_currentEvent.Dublon}");
+            _speedUpText.SetText($"{_localization.GetTranslate("uot_speedup")} -{_currentEvent.DublonPrice}");
         }
         
         private void OnEnable()
@@ -263,12 +263,12 @@ namespace Survival.Map
                 _animDublon.gameObject.SetActive(true);
                 _animDublon.SetBool(_isEnabled, false);
 
-                if (_itemsDB[CurrencyAssets.Dublon.ToString()].Count >= _currentEvent.Dublon)
+                if (_itemsDB.Dublons.Count >= _currentEvent.DublonPrice)
                     _dublonView.SetState(DublonState.Can);
                 else
                     _dublonView.SetState(DublonState.No);
 
-                _speedUpText.SetText($"{_localization.GetTranslate("uot_speedup")} -{_currentEvent.Dublon}");
+                _speedUpText.SetText($"{_localization.GetTranslate("uot_speedup")} -{_currentEvent.DublonPrice}");
                 
                 // Travel is re-enabled here whatever canTravel value SetEvent received.
                 _action.SetInteractable(true);
@@ -278,5 +278,7 @@ namespace Survival.Map
                 StartTimer();
             }
         }
+
+        [Inject] private Acme.Localization.Controllers.LocalizationManager _localization;
     }
 }

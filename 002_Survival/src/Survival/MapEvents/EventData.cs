@@ -16,5 +16,10 @@ namespace Survival.MapEvents
 		public int[] Required;
 		public string[] Rewards;
 		public int DublonPrice;
+
+		/// <summary>
+		/// Seconds left until the event ends.
+		/// </summary>
+		public long Timer => EndTime - System.DateTimeOffset.UtcNow.ToUnixTimeSeconds();
 	}
 }

@@ -111,9 +111,19 @@ namespace Things.Models
         /// </summary>
         public enum Category
         {
-            CountAvailableBox
+            CountAvailableBox,
+            Count,
+            Max
         }
 
         public readonly System.Collections.Generic.Dictionary<Category, int> Counts = new System.Collections.Generic.Dictionary<Category, int>();
+
+        /// <summary>
+        /// How many of the item the player has, and how many are asked (the map event's required items),
+        /// as Items.Set keeps them; the item is had when there is one.
+        /// </summary>
+        public int Count => Counts.TryGetValue(Category.Count, out var count) ? count : 0;
+        public int Max => Counts.TryGetValue(Category.Max, out var max) ? max : 0;
+        public bool HaveItem => Count > 0;
     }
 }

@@ -39,5 +39,16 @@ namespace Survival.Widgets.UI.Button
         {
             _dublonCount.text = count.ToString();
         }
+
+        /// <summary>
+        /// Whether the player has the dublons asked: the animator shows it.
+        /// </summary>
+        public void SetState(DublonState state) => _animator.SetInteger(Animator.StringToHash("State"), (int)state);
+    }
+
+    public enum DublonState
+    {
+        Can,
+        No
     }
 }

@@ -370,5 +370,7 @@ namespace Survival.Widgets.UI.Button
         public void SetEnabled(bool isEnable) => SetEnable(isEnable);
 
         public void SetVisible(bool visible, bool animated) => SetVisible(visible);
+
+        public void SetInteractable(bool value) => Interactable(value);
     }
 }
