@@ -20,6 +20,11 @@ namespace Statistics.Signals
         }
 
         /// <summary>
+        /// Adds the parameter's value to the statistic its tags name.
+        /// </summary>
+        public void Fire(Param param) => Invoke(param.Key, param.Value);
+
+        /// <summary>
         /// Adds the event's value to its statistic (its group and key).
         /// </summary>
         public void Set<T>(Acme.Statistics.Statistics<T> statistics) =>

@@ -381,5 +381,7 @@ namespace Survival.Widgets.UI.Button
 
         public int Cost { get => _cost; set => SetText((_cost = value).ToString()); }
         private int _cost;
+
+        public void SetInteractable(bool value) => Interactable(value);
     }
 }
