@@ -59,7 +59,7 @@ namespace Start
                 "RateUs.RateUsInstaller",
                 "InteractableDescription.NewDescriptions.NewDescriptionsInstaller",
                 "Dialogs.Installers.DialogInstaller",
-                "Survival.Activities.ActivitiesInstaller",
+                "Survival.Activities.ActivitiesInstaller", "Survival.PhotoMode.Installers.PhotoModeInstaller",
                 "DefaultNamespace.DiaryInstaller",
                 "Survival.Controllers.Processes.ProcessesInstaller",
                 "Boxes.BoxesInstaller",

@@ -1,4 +1,3 @@
-using Acme.Gui.Signals;
 using Containers.Controllers;
 using Survival.Controllers;
 using Survival.Drag.PlayerBackpacks;
@@ -9,7 +8,7 @@ namespace Survival.Activities
 {
     /// <summary>
     /// The player's tools and weapons: the arms that draw them, the weapons that hit and shoot, the
-    /// eating of food, baits and fishing, all working on the player's belt; the photo mode, the
+    /// eating of food, baits and fishing, all working on the player's belt; the photo mode's camera, the
     /// player's 3D model in its equipment, and the player's body as enemies see it.
     /// </summary>
     public class ActivitiesInstaller : MonoInstaller
@@ -36,12 +35,10 @@ namespace Survival.Activities
             Container.Bind<UIFishingBobber>().FromResourceCache("UIFishingBobber").AsSingle();
             Container.Bind<Windows.Panels.HudFishingBobber>().AsSingle();
             Container.Bind<Fishing>().AsSingle();
-            // Photo mode: its window, the scene's photo camera, the file its photos are saved to, and
-            // the photo's share or save window.
+            // Photo mode (its windows are the PhotoModeInstaller's): the scene's photo camera and the
+            // file its photos are saved to.
             Container.Bind<PhotoMode.Camera.CameraManager>().FromComponentInHierarchy().AsSingle();
             Container.Bind<PhotoMode.Helper.FileTexture>().FromNewComponentOnNewGameObject().AsSingle();
-            Container.BindWindow<PhotoMode.PhotoModeManager, PhotoMode.UIPhotoModeView>("Gui/Prefabs/Windows/PhotoMode");
-            Container.BindWindow<PhotoMode.TwoButtonManager, PhotoMode.View.TwoButtonView>(PhotoMode.PathName.TwoButton);
             // The player's equipment and the model that wears it, turned by the touchpad.
             Container.Bind<Containers.IStorage>().WithId(Containers.Identity.Equipment)
                 .FromMethod(c => c.Container.Resolve<PlayerBackpacksManager>().Equipment);

@@ -1,5 +1,3 @@
-using Acme.Gui.Controllers;
-using Acme.Gui.Interfaces;
 using Survival.PhotoMode.View;
 using UnityEngine;
 using Zenject;
@@ -18,20 +16,14 @@ namespace Survival.PhotoMode.Installers
 			
 			this.BindInterfaceWindow(this._modeView);
 
-			(ResourceManager.GetPrefab<TwoButtonView>(PathName.TwoButton) as IWindow)
-				?.Control(this.Container, this.BindControllWindow);
+			this.BindControllWindow(Resources.Load<TwoButtonView>(PathName.TwoButton));
 		}
 
 		private void BindInterfaceWindow<T>(T prefab) where T: Object
 		{
 			this.Container.Bind<T>().FromMethod(x => prefab);
 
-			(prefab as IWindow)
-				?.Control(this.Container, this.BindControllWindow);
-			
-			this.ResolveId<IControlled<PhotoModeManager.Transitions>, PhotoModeInterfaceController>();
-
-			this.ResolveId<IControlled<TwoButtonManager>, TwoButtonInterfaceController>();
+			this.Container.BindInterfacesAndSelfTo<PhotoModeManager>().AsSingle();
 			
 			// Cleared after the first bind, so the hook works once; the direct call below it uses
 			// it up.
@@ -40,12 +32,10 @@ namespace Survival.PhotoMode.Installers
 
 		private void BindControllWindow<T>(T prefab) where T: Object
 		{
-			// Each controlled window gets its own bindings for all three handlers.
-			this.Container.Bind<T>().FromMethod(x => prefab);
+			// The photo's window, made from its prefab, and its manager.
+			this.Container.Bind<T>().FromComponentInNewPrefab(prefab).AsSingle();
 
-			this.BindPrefabRaft<PhotoModeSignalHandler>(prefab)();
-			this.BindPrefabRaft<SetTransitionHandler>(prefab)();
-			this.BindPrefabRaft<TakePhotoHandler>(prefab)();
+			this.Container.BindInterfacesAndSelfTo<TwoButtonManager>().AsSingle();
 		}
 	}
 }
