@@ -38,6 +38,7 @@ namespace UnityEngine
             _assets[(name, type)] = asset;
             return asset;
         }
+        public string[] GetAllAssetNames() { return System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Select(_assets.Keys, k => k.Item1)); }
         public AssetBundleRequest LoadAssetAsync<T>(string name) where T : Object { return new AssetBundleRequest { asset = LoadAsset<T>(name) }; }
 
         public void Unload(bool unloadAllLoadedObjects)

@@ -48,6 +48,8 @@ namespace UnityEngine
         public static void LogError(object message) { Write(LogType.Error, message); }
         public static void LogError(object message, Object context) { Write(LogType.Error, message); }
         public static void LogException(Exception exception) { Write(LogType.Exception, exception); }
+        public static void print(object message) { Log(message); }
+        public static void Print(object message) { Log(message); }
         public static void LogException(Exception exception, Object context) { Write(LogType.Exception, exception); }
         public static void LogFormat(string format, params object[] args) { Write(LogType.Log, string.Format(format, args)); }
         public static void LogFormat(Object context, string format, params object[] args) { LogFormat(format, args); }

@@ -25,5 +25,10 @@ namespace AssetBundleLoader
             var text = Texts.First(x => x.Percent <= percent);
             return text.LocalizationKey;
         }
+
+        /// <summary>
+        /// Put between the size downloaded and the size in all.
+        /// </summary>
+        public string Divider = "/";
     }
 }

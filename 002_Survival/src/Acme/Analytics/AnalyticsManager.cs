@@ -22,6 +22,8 @@ namespace Acme.Analytics
 
         public void AddLogEvent(string name) => Keep(name, null);
 
+        public void AddLogEvent(object log) => AddLogEvent(log.ToString());
+
         public void LogEvent(string name, params Tuple<string, object>[] parameters)
         {
             Keep(name, parameters.ToDictionary(x => x.Item1, x => x.Item2));

@@ -67,5 +67,30 @@ namespace Acme.Market
         {
             onValidate?.Invoke(Store.Subscriptions.Values.Any(expires => expires > DateTime.UtcNow));
         }
+
+        public MarketAnalytics Analytics => _analyticsEvents ??= new MarketAnalytics();
+        private MarketAnalytics _analyticsEvents;
+    }
+
+    /// <summary>
+    /// The splash download's analytics, kept and logged (nothing is sent).
+    /// </summary>
+    public class MarketAnalytics
+    {
+        public readonly List<string> Events = new List<string>();
+
+        private void Keep(string text)
+        {
+            Events.Add(text);
+            UnityEngine.Debug.Log("Analytics: " + text);
+        }
+
+        public void OnSplashLoadRequest(int size) => Keep("splash.load.request " + size);
+
+        public void OnSplashLoadDone() => Keep("splash.load.done");
+
+        public void OnSplashLoadNotEnoughDataSize(int mb) => Keep("splash.load.not_enough " + mb);
+
+        public void OnSplashLoadEvent(string name, string param, string value) => Keep(name + " " + param + " " + value);
     }
 }

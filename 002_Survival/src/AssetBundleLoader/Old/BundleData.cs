@@ -18,6 +18,130 @@ namespace AssetBundleLoader.Old
         public string Name;
         [Il2CppDummyDll.Token(Token = "0x4000DF0")][Il2CppDummyDll.FieldOffset(Offset = "0x18")]
         public int Version;
+
+        /// <summary>
+        /// The splash download's bundle: where it is served, its size in megabytes, the bundles it
+        /// needs, the file it is kept in and the assets it holds.
+        /// </summary>
+        public string Host;
+        public int Size;
+        public List<string> Dependencies = new List<string>();
+        public bool UseRemote;
+        public string LocalPath;
+        public BundleAssets PreloadAssets = new BundleAssets();
+
+        [NonSerialized] private UnityEngine.AssetBundle _bundle;
+
+        /// <summary>
+        /// The game's database bundle, and every bundle kept on the device.
+        /// </summary>
+        public static BundleData Database;
+        public static readonly List<BundleData> Bundles = new List<BundleData>();
+        public static string DestLocalData => System.IO.Path.Combine(UnityEngine.Application.persistentDataPath, "AssetBundles");
+        public static bool EnableLogs;
+        public static bool CleanDublicates;
+
+        public BundleData()
+        {
+        }
+
+        public BundleData(string name, string host, int size, int version)
+        {
+            Name = name;
+            Host = host;
+            Size = size;
+            Version = version;
+        }
+
+        public BundleJson GetJson() => new BundleJson
+        {
+            Name = Name, Version = Version, Size = Size, Path = Host,
+            Dependencies = Dependencies.ConvertAll(x => new BundleJson { Name = x })
+        };
+
+        public void ComposeDestLocalPath(string folder) => LocalPath = System.IO.Path.Combine(folder, Name);
+
+        public BundleData GetChildBundle(string name) => Bundles.Find(x => x.Name == name);
+
+        /// <summary>
+        /// Opens the bundle's file kept on the device.
+        /// </summary>
+        public System.Collections.IEnumerator LoadLocalStorage(BundleType type, string platform)
+        {
+            var request = UnityEngine.AssetBundle.LoadFromFileAsync(LocalPath);
+            yield return request;
+            _bundle = request.assetBundle;
+        }
+
+        /// <summary>
+        /// Reads the bundle's record kept beside its file (version, size, dependencies).
+        /// </summary>
+        public System.Collections.IEnumerator InitFromLocalStorage()
+        {
+            if (System.IO.File.Exists(LocalPath + ".json"))
+            {
+                var json = UnityEngine.JsonUtility.FromJson<BundleJson>(System.IO.File.ReadAllText(LocalPath + ".json"));
+                Version = json.Version;
+                Size = json.Size;
+                Dependencies = json.Dependencies.ConvertAll(x => x.Name);
+            }
+            yield break;
+        }
+
+        public void SaveLocalStorage()
+        {
+            System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(LocalPath));
+            System.IO.File.WriteAllText(LocalPath + ".json", GetJson().GetJson());
+        }
+
+        /// <summary>
+        /// Keeps the names of the assets the opened bundle holds.
+        /// </summary>
+        public void CashBundleAssets()
+        {
+            if (_bundle != null)
+                PreloadAssets.list = new List<BundleAsset>(Array.ConvertAll(_bundle.GetAllAssetNames(), x => new BundleAsset { name = x }));
+        }
+
+        /// <summary>
+        /// Deletes the other files kept under this bundle's name (older copies), keeping its file and record.
+        /// </summary>
+        public void CleanDublicatesInBundleStorage()
+        {
+            foreach (var file in System.IO.Directory.GetFiles(System.IO.Path.GetDirectoryName(LocalPath), Name + "*"))
+                if (file != LocalPath && file != LocalPath + ".json")
+                    System.IO.File.Delete(file);
+        }
+
+        public void Unload()
+        {
+            _bundle?.Unload(false);
+            _bundle = null;
+        }
+
+        public static string Dump(List<BundleData> bundles, bool full) =>
+            string.Join("\n", bundles.ConvertAll(x => x.Name + (full ? " v" + x.Version + " " + x.Size + "mb " + x.LocalPath : "")));
+    }
+
+    /// <summary>
+    /// The game's database bundle.
+    /// </summary>
+    public class DatabaseAssetBundleData : BundleData
+    {
+    }
+
+    [System.Serializable]
+    public class BundleAssets
+    {
+        public List<BundleAsset> list = new List<BundleAsset>();
+
+        public int size => list.Count;
+    }
+
+    [System.Serializable]
+    public class BundleAsset
+    {
+        public string name;
     }
 
     [System.Serializable]
@@ -50,6 +174,8 @@ namespace AssetBundleLoader.Old
         public List<BundleJson> Dependencies = new List<BundleJson>();
 
         public string Filename => Name;
+
+        public string GetJson() => UnityEngine.JsonUtility.ToJson(this);
     }
 
     [System.Serializable]

@@ -8,8 +8,10 @@ using Acme.Analytics;
 using Acme.Cloud.DataService.Interfaces;
 using Acme.Localization.Controllers;
 using Acme.Market;
+using Acme.Platform;
 using GoogleMobileAds.Api;
 using LoadLevelManager;
+using Survival;
 using Survival.Views.UIView;
 using UnityEngine;
 using UnityEngine.Networking;
@@ -169,7 +171,7 @@ namespace AssetBundleLoader.Old
 			this.ClearCache();
 			this._loadingPause = 0f;
 			this._downloaded = 0;
-			this._prevLocalizationKey = this._localization.CurrentLanguageInfo.LocalizationKey;
+			this._prevLocalizationKey = this._localization.Language.ToString();
 			DatabaseLogs.LogRealm("Assetbundles.DownloadBundles");
 			base.StartCoroutine(this.DownloadAssetBundles());
 		}
@@ -217,7 +219,7 @@ namespace AssetBundleLoader.Old
 		{
 			this._currentDownloadSize = 0;
 			this._currentBundleJsonList = this._currentManifest.GetAllBundles();
-			List<BundleJson> jsonList = this._currentBundleJsonList.List.List;
+			List<BundleJson> jsonList = this._currentBundleJsonList.JsonList;
 			// Walking backwards lets RemoveAt drop entries without skipping the element that
 			// shifts into the freed index.
 			for (int i = jsonList.Count - 1; i >= 0; i--)
@@ -302,7 +304,7 @@ namespace AssetBundleLoader.Old
 		{
 			bool done = false;
 			this._currentBundleDataList = new BundleDataList();
-			this._currentBundleDataList.List = new BundleDataList.ListWrapper();
+			this._currentBundleDataList.List = new List<BundleData>();
 			this._isMessageSend = false;
 			if (BundleData.EnableLogs)
 			{
@@ -349,13 +351,13 @@ namespace AssetBundleLoader.Old
 						// third check on, the no-connection event is sent and the alert opens.
 						if (Global.Connectivity == ConnectivityStatus.NotReachable && this._currentChecking < 3)
 						{
-							this.SendEvent(Global.AttemptEventName, this._currentChecking.ToString(), "");
+							this.SendEvent(INTERNET_ATTEMPT_EVENT_NAME, this._currentChecking.ToString(), "");
 						}
 						else
 						{
 							if (this._currentChecking >= 3)
 							{
-								this.SendEvent(Global.NoConnectionEventName);
+								this.SendEvent(NO_INTERNET_EVENT_NAME);
 							}
 							this._noInternetEventCount = 0;
 							this._alert.Open(new Action<UIPopupWindow1Button>(this.OnCloseAlertPopup), new Action<UIPopupWindow1Button>(this.OnCloseAlertPopup));
@@ -384,12 +386,12 @@ namespace AssetBundleLoader.Old
 		{
 			List<BundleData> result = new List<BundleData>();
 			this._currentBundleJsonList = this._currentManifest.GetAllBundles();
-			foreach (BundleJson json in this._currentBundleJsonList.List.List)
+			foreach (BundleJson json in this._currentBundleJsonList.JsonList)
 			{
 				BundleJson json2 = json;
 				// Duplicate bundle names in the manifest are dropped; the first entry with a given
 				// name wins.
-				if (result.Find((BundleData x) => x.Name == json2.bundleName) == null)
+				if (result.Find((BundleData x) => x.Name == json2.Name) == null)
 				{
 					result.Add(this.GetBundleData(json));
 				}
@@ -543,7 +545,7 @@ namespace AssetBundleLoader.Old
 				this._currentUWR.timeout = 60;
 				// The body streams straight to a file named after the bundle, so the data never
 				// has to sit in memory.
-				this._currentUWR.downloadHandler = new DownloadHandlerFile(IOPath.Combine(BundleData.DestLocalData, bundle.Name), false);
+				this._currentUWR.downloadHandler = new DownloadHandlerFile(Path.Combine(BundleData.DestLocalData, bundle.Name), false);
 				Global.CurrentRequest = this._currentUWR;
 				yield return this._currentUWR.SendWebRequest();
 				Global.CurrentRequest = null;
@@ -580,14 +582,14 @@ namespace AssetBundleLoader.Old
 				}
 				BundleData bundleData = this.GetBundleData(bundle.GetJson());
 				bundleData.ComposeDestLocalPath(BundleData.DestLocalData);
-				this._currentBundleDataList.List.List.Add(bundleData.GetJson());
+				this._currentBundleDataList.List.Add(bundleData);
 			}
 			else
 			{
 				Debug.Print(string.Format("{0}:{1}", "DownloadAssetBundle", bundle.Name + ":Failed"));
 				// The condition here is the one that was just false, so this check always fails
 				// with the request error and the host.
-				Ensure.IsTrue(this._currentUWR != null && this._currentUWR.responseCode == 200L, "DownloadedAssetsData did not assign " + (((this._currentUWR != null) ? this._currentUWR.error : null) ?? "") + " " + bundle.Host);
+				Debug.Assert(this._currentUWR != null && this._currentUWR.responseCode == 200L, "DownloadedAssetsData did not assign " + (((this._currentUWR != null) ? this._currentUWR.error : null) ?? "") + " " + bundle.Host);
 			}
 			yield break;
 		}
@@ -609,7 +611,7 @@ namespace AssetBundleLoader.Old
 			foreach (BundleData bundle in BundleData.Bundles)
 			{
 				this.SaveBundle(bundle);
-				if (BundleData.CleanDublicatesInBundleStorage)
+				if (BundleData.CleanDublicates)
 				{
 					bundle.CleanDublicatesInBundleStorage();
 				}
@@ -715,7 +717,7 @@ namespace AssetBundleLoader.Old
 			catch (Exception ex)
 			{
 				Debug.Print("crcFiles.Exception: " + ex.ToString());
-				XDebug.LogException(ex);
+				Debug.LogException(ex);
 			}
 			// Only bundles stored on the device are deleted, and database bundles are always kept.
 			// A directory is removed only when it is completely empty.
@@ -804,7 +806,7 @@ namespace AssetBundleLoader.Old
 				{
 					this._blackScreen.gameObject.SetActive(false);
 				}
-				this.SendEvent(Global.AttemptEventName, "0", "");
+				this.SendEvent(INTERNET_ATTEMPT_EVENT_NAME, "0", "");
 				this.CheckInternetConnection();
 			}, delegate(UIPopupWindow1Button x)
 			{
@@ -818,7 +820,7 @@ namespace AssetBundleLoader.Old
 
 		private IEnumerator CheckConnection()
 		{
-			this.SendEvent(Global.CheckConnectionEventName, (++this._checkInternetEventCount).ToString(), "");
+			this.SendEvent(NORMAL_INTERNET_EVENT_NAME, (++this._checkInternetEventCount).ToString(), "");
 			yield return new WaitForSecondsRealtime(2f);
 			if (Global.HasInternet)
 			{
@@ -827,7 +829,7 @@ namespace AssetBundleLoader.Old
 			}
 			if (this._noInternetEventCount == 0)
 			{
-				this.SendEvent(Global.NoInternetEventName, ApkData.BundleVersion);
+				this.SendEvent(NO_INTERNET_EVENT_NAME, ApkData.BundleVersion);
 				this._noInternetEventCount++;
 			}
 			BundleData[] array = BundleData.Bundles.ToArray();
@@ -863,7 +865,7 @@ namespace AssetBundleLoader.Old
 				Action open = delegate
 				{
 					this.StartCoroutine(this.ShowLoading());
-					this.SendEvent(Global.DownloadEventName, this.GetKB(this._downloadSize), "");
+					this.SendEvent(DOWNLOAD_EVENT_NAME, this.GetKB(this._downloadSize), "");
 					this.DownloadBundles();
 				};
 				Action exit = delegate
@@ -1058,7 +1060,7 @@ namespace AssetBundleLoader.Old
 			int num = (int)((float)percent / 9.5f);
 			if (!this._isSendEvents[num])
 			{
-				this.SendInternetEventWithPercent(Global.DownloadProgressEventName);
+				this.SendInternetEventWithPercent(DOWNLOAD_EVENT_NAME);
 				this._isSendEvents[num] = true;
 			}
 		}

@@ -109,5 +109,46 @@ namespace Survival.Views.UIView
 		{
 			enj.text = text;
 		}
+
+		/// <summary>
+		/// The texts the popup shows when it opens: header, message, close and ok buttons.
+		/// </summary>
+		public PopupWindowData WindowData { get; } = new PopupWindowData();
+
+		public bool isOpen => gameObject.activeSelf;
+
+		/// <summary>
+		/// Shows the popup with its texts; each button hands the popup to its callback.
+		/// </summary>
+		public void Open(Action<UIPopupWindow1Button> onClose, Action<UIPopupWindow1Button> onOk)
+		{
+			Listen(() => onClose?.Invoke(this), () => onOk?.Invoke(this));
+			SetHeader(WindowData.TextData1?.ToString());
+			SetDescription(WindowData.TextData2?.ToString());
+			gameObject.SetActive(true);
+		}
+	}
+
+	public class PopupWindowData
+	{
+		public TextParameters TextData1;
+		public TextParameters TextData2;
+		public TextParameters TextData3;
+		public TextParameters TextData4;
+	}
+
+	/// <summary>
+	/// A text by its localization key, with the values it shows.
+	/// </summary>
+	public class TextParameters
+	{
+		public string Key;
+		public string[] Parameters;
+
+		public static TextParameters Create(string key, object context) => new TextParameters { Key = key, Parameters = new string[0] };
+
+		public static TextParameters CreateParametrized(string key, string[] parameters) => new TextParameters { Key = key, Parameters = parameters };
+
+		public override string ToString() => Parameters.Length == 0 ? Key : Key + " " + string.Join(" ", Parameters);
 	}
 }

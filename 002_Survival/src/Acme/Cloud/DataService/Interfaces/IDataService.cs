@@ -161,6 +161,23 @@ namespace Acme.Cloud.DataService.Interfaces
         /// Keeps the value under the key, then tells the callback.
         /// </summary>
         void Save<T>(string key, T value, System.Action onSaved) { Save(key, value); onSaved?.Invoke(); }
+
+        /// <summary>
+        /// The settings kept while the game runs (the bundles' records).
+        /// </summary>
+        SettingsCache Settings => SettingsCache.Shared;
+    }
+
+    public class SettingsCache
+    {
+        public static readonly SettingsCache Shared = new SettingsCache();
+
+        private readonly System.Collections.Generic.Dictionary<string, object> _values = new System.Collections.Generic.Dictionary<string, object>();
+
+        /// <summary>
+        /// The value kept under the key, made and kept on the first ask.
+        /// </summary>
+        public T Get<T>(string key, System.Func<T> create) => _values.TryGetValue(key, out var value) ? (T)value : (T)(_values[key] = create());
     }
 
     public class PremiumServiceManager
