@@ -81,7 +81,8 @@ namespace UnityEngine
         public static bool isFocused { get { return true; } }
         public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
         public static SystemLanguage systemLanguage { get { return SystemLanguage.English; } }
-        public static NetworkReachability internetReachability { get { return NetworkReachability.NotReachable; } }
+        /// <summary>Offline, as a device without a connection, unless a test sets it.</summary>
+        public static NetworkReachability internetReachability { get; set; } = NetworkReachability.NotReachable;
         public static string version { get { return "1.0"; } }
         public static string identifier { get { return "com.survival.game"; } }
         public static string persistentDataPath { get { return Folder("persistent"); } }

@@ -216,5 +216,19 @@ namespace Statistics
 		{
 			OnInc("zero_spend");
 		}
+
+		/// <summary>
+		/// Connects the statistics: they are kept on the device, so the local connection is made at once
+		/// (the live one, the second callback's, needs the statistics server).
+		/// </summary>
+		public void Connect(System.Action onConnected, System.Action onLive)
+		{
+			onConnected?.Invoke();
+		}
+
+		/// <summary>
+		/// The live statistics need their server, which isn't here: only logged.
+		/// </summary>
+		public void ConnectLive() => UnityEngine.Debug.Log("Statistics: no live server");
 	}
 }

@@ -5,8 +5,8 @@ using Zenject;
 namespace AssetBundleLoader.Old
 {
     /// <summary>
-    /// The splash scene's bundle download: the downloader with its popups and progress, and the
-    /// analytics it logs to.
+    /// The splash scene's bundle download: the splash view that starts it, the downloader with its
+    /// popups and progress, and the analytics they log to.
     /// </summary>
     public class SplashDownloadInstaller : MonoInstaller
     {
@@ -14,6 +14,9 @@ namespace AssetBundleLoader.Old
         {
             Container.Bind<AnalyticsManager>().AsSingle();
             Container.Bind<SplashScreenDownloader>().FromComponentInNewPrefab(Resources.Load<SplashScreenDownloader>("SplashScreenDownloader")).AsSingle();
+            Container.Bind<Adrvertise.AnalyticsRaft>().AsSingle();
+            Container.Bind<Survival.Map.AnnounceManager>().AsSingle();
+            Container.Bind<Survival.Views.SplashScreenView>().FromComponentInNewPrefab(Resources.Load<Survival.Views.SplashScreenView>("SplashScreenView")).AsSingle().NonLazy();
         }
     }
 }

@@ -27,6 +27,38 @@ namespace AssetBundleLoader.Old
 
         private bool IsDatabaseBundle(BundleData data) => data is DatabaseAssetBundleData;
 
+        private System.Action<int> _onProgress;
+        private System.Action _onDownloaded;
+        private System.Action<int> _onResult;
+        private bool _failed;
+
+        /// <summary>
+        /// Downloads the platform's bundles, telling the percent done, the end, and the result: 3 when
+        /// every bundle came, 1 when one failed.
+        /// </summary>
+        public void StartDownload(string platform, System.Action<int> onProgress, System.Action onDownloaded, System.Action<int> onResult)
+        {
+            _onProgress = onProgress;
+            _onDownloaded = onDownloaded;
+            _onResult = onResult;
+            _failed = false;
+            StartDownload(false);
+        }
+
+        /// <summary>
+        /// The bundles came: they are kept, and the loading screen leads on to the game.
+        /// </summary>
+        public void StartSuccessCallback()
+        {
+            SendMessageLoadingComplete();
+            DoShowFakeLoading();
+        }
+
+        /// <summary>
+        /// A bundle failed: the player is asked to check the connection and try again.
+        /// </summary>
+        public void StartErrorCallback() => OpenNoInternetWindowPopup();
+
         /// <summary>
         /// Closes the named bundle, or every bundle when no name is given.
         /// </summary>

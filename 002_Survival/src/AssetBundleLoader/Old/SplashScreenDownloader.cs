@@ -148,7 +148,7 @@ namespace AssetBundleLoader.Old
 				this._isSendEvents = new bool[12];
 			}
 			this._checkInternetEventCount = (this._noInternetEventCount = 0);
-			if (Global.HasInternet)
+			if (!Global.HasInternet)
 			{
 				this.OpenNoInternetWindowPopup();
 				return;
@@ -206,8 +206,11 @@ namespace AssetBundleLoader.Old
 				yield return this.DownloadAssetBundle(bundle, false);
 				int downloaded = this._downloaded;
 				this._downloaded = downloaded + 1;
+				this._onProgress?.Invoke(this._downloaded * 100 / this._bundles.Count);
 			}
 			yield return null;
+			this._onDownloaded?.Invoke();
+			this._onResult?.Invoke(this._failed ? 1 : 3);
 			if (BundleData.EnableLogs)
 			{
 				Debug.print(BundleData.Dump(this._bundles, true));
@@ -587,6 +590,7 @@ namespace AssetBundleLoader.Old
 			else
 			{
 				Debug.Print(string.Format("{0}:{1}", "DownloadAssetBundle", bundle.Name + ":Failed"));
+				this._failed = true;
 				// The condition here is the one that was just false, so this check always fails
 				// with the request error and the host.
 				Debug.Assert(this._currentUWR != null && this._currentUWR.responseCode == 200L, "DownloadedAssetsData did not assign " + (((this._currentUWR != null) ? this._currentUWR.error : null) ?? "") + " " + bundle.Host);
@@ -994,7 +998,7 @@ namespace AssetBundleLoader.Old
 			}
 			else
 			{
-				base.StartCoroutine(this._levelManager.LoadLevelAsync("Main"));
+				base.StartCoroutine(this._levelManager.LoadLevelAsync("Scene"));
 				while (!this._levelManager.IsLoaded)
 				{
 					yield return null;
@@ -1026,7 +1030,7 @@ namespace AssetBundleLoader.Old
 			{
 				bar.OnLoadComplete();
 			}
-			// After the pause the bar fills over 3 seconds of game time, then the "Main" level
+			// After the pause the bar fills over 3 seconds of game time, then the "Scene" level
 			// loads.
 			float maxTime = 3f;
 			float time = maxTime;
@@ -1040,7 +1044,7 @@ namespace AssetBundleLoader.Old
 					bar.SetProgress(amount);
 				}
 			}
-			base.StartCoroutine(this._levelManager.LoadLevelAsync("Main"));
+			base.StartCoroutine(this._levelManager.LoadLevelAsync("Scene"));
 			while (!this._levelManager.IsLoaded)
 			{
 				yield return null;

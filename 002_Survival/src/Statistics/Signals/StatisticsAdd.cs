@@ -10,6 +10,12 @@ namespace Statistics.Signals
         public void Add(string key, double value) => Invoke(key, value);
 
         /// <summary>
+        /// Counts one of the event named by its category, action and label.
+        /// </summary>
+        public void Dispatch(string category, string action, string label, object[] parameters) =>
+            Invoke(category + "." + action + "." + label, 1);
+
+        /// <summary>
         /// Counts the buy of the item (its "buy." statistic) and tells whether it is had without paying
         /// (an item that costs nothing).
         /// </summary>

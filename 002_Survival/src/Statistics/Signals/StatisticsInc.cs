@@ -18,6 +18,15 @@ namespace Statistics.Signals
                 Invoke($"{type}.{uid}");
         }
 
+        /// <summary>
+        /// Adds count to the achievement's statistic.
+        /// </summary>
+        public void Dispatch(AchievementTypes type, int count)
+        {
+            for (var i = 0; i < count; i++)
+                Invoke(type.ToString());
+        }
+
         public void Dispatch(StatisticsIncSignal signal)
         {
             for (var i = 0; i < signal.Count; i++)

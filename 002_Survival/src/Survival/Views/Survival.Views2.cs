@@ -85,20 +85,20 @@ namespace Survival.Views
 		/// </summary>
 		private void ShowInterstitial()
 		{
-			if (!_dataService.LocalData.GetBool("advertise.disable"))
+			if (!_dataService.BoolGet("advertise.disable"))
 			{
-				if (!_dataService.PlatformData.Env.GetBool("interstitial.enable", false))
+				if (!_dataService.Get("interstitial.enable", false))
 				{
 					return;
 				}
-				_advertise.LoadFullScreen();
-				_advertise.ShowFullScreen(delegate(Result result)
+				_advertise.LoadInterstitialAsync(null);
+				_advertise.ShowInterstitial("splash", delegate(Result result)
                 {
                     // The run argument is true whenever the ad did not finish, so a skipped or
                     // failed ad still starts the level.
-                    _levelManager.Run(result != Result.Finished);
+                    _levelManager.ProcessPlayer(result != Result.Finished);
                 });
-				_time = _dataService.PlatformData.Env.GetFloat("interstitial.delay", 2f);
+				_time = _dataService.Get("interstitial.delay", 2f);
 				// This loop spins inside a single frame, and Time.deltaTime does not change during
 				// it, so it only spends CPU time; it does not wait in real time.
 				while (_time > 0f)
@@ -108,16 +108,16 @@ namespace Survival.Views
 			}
 			else
 			{
-				_pause = _dataService.PlatformData.Env.GetFloat("splash.time", 0f);
+				_pause = _dataService.Get("splash.time", 0f);
 				while (_pause > 0f)
 				{
 					_pause -= Time.deltaTime;
 				}
-				_levelManager.Run();
+				_levelManager.ProcessPlayer(true);
 			}
 			// This runs on both branches after the earlier Run calls, and also runs before the ad
 			// callback can fire.
-			_levelManager.Run(true);
+			_levelManager.ProcessPlayer(true);
 		}
 
 		/// <summary>
@@ -161,20 +161,20 @@ namespace Survival.Views
                         // must stay the last step.
                         _dataService.GetModel<StatisticsData>().InitColor();
                         _statisticsInc.Dispatch(AchievementTypes.PlayTime, 1);
-                        _statisticsInc.Dispatch(AchievementTypes.Level, _playerManager.PlayerData.LevelWithoutSavedLevel.Level);
-                        _localization.SetTranslationFile();
+                        _statisticsInc.Dispatch(AchievementTypes.Level, _playerManager.Level);
+                        _localization.SetLanguage();
                         _statisticsAdd.Dispatch("sign", "new", "sign", Array.Empty<object>());
-                        _levelManager.Run(true);
+                        _levelManager.ProcessPlayer(true);
                         
                     }, delegate
                     {
                         _statistics.ConnectLive();
                         _dataService.GetModel<StatisticsData>().InitColor();
                         _statisticsInc.Dispatch(AchievementTypes.PlayTime, 1);
-                        _statisticsInc.Dispatch(AchievementTypes.Level, _playerManager.PlayerData.LevelWithoutSavedLevel.Level);
-                        _localization.SetTranslationFile();
+                        _statisticsInc.Dispatch(AchievementTypes.Level, _playerManager.Level);
+                        _localization.SetLanguage();
                         _statisticsAdd.Dispatch("sign", "new", "sign", Array.Empty<object>());
-                        _levelManager.Run(true);
+                        _levelManager.ProcessPlayer(true);
                     });
                 }
 
@@ -221,7 +221,7 @@ namespace Survival.Views
 		[Inject]
 		private LocalizationManager _localization;
 
-		[Inject]
+		[Inject(Optional = true)]
 		private PlayerManager _playerManager;
 
 		[Inject]
@@ -241,5 +241,9 @@ namespace Survival.Views
 
 		[Inject]
 		private AnnounceManager _announceManager;
+		/// <summary>
+		/// The downloader asked for the game's update: the check runs again.
+		/// </summary>
+		private void UpdateGameTry() => CheckUpdateGame();
 	}
 }

@@ -165,5 +165,12 @@ namespace Acme.Cloud.DataService
         public bool IsNewYear => Load("IsNewYear", false);
 
         public void Get<T>(string key, System.Action<T> onLoaded) => onLoaded(Load<T>(key));
+
+        public void Fetch(System.Action<bool> onFetched)
+        {
+            foreach (var pair in _cloud.Download())
+                _values[pair.Key] = pair.Value;
+            onFetched?.Invoke(true);
+        }
     }
 }

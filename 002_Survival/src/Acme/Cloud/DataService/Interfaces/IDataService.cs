@@ -166,6 +166,16 @@ namespace Acme.Cloud.DataService.Interfaces
         /// The settings kept while the game runs (the bundles' records).
         /// </summary>
         SettingsCache Settings => SettingsCache.Shared;
+
+        /// <summary>
+        /// Takes the data the cloud keeps, then tells the callback whether it answered.
+        /// </summary>
+        void Fetch(System.Action<bool> onFetched);
+
+        /// <summary>
+        /// The model kept under its type's name, the same one each time while the game runs.
+        /// </summary>
+        T GetModel<T>() where T : new() => Settings.Get(typeof(T).Name, () => Get(typeof(T).Name, new T()));
     }
 
     public class SettingsCache
