@@ -41,6 +41,8 @@ namespace Things.Models
 
         public ThingType Index => Thing;
 
+        public Item Asset => Item;
+
         /// <summary>
         /// The thing's uid.
         /// </summary>
