@@ -48,6 +48,8 @@ namespace UnityEngine
         public static void LogError(object message) { Write(LogType.Error, message); }
         public static void LogError(object message, Object context) { Write(LogType.Error, message); }
         public static void LogException(Exception exception) { Write(LogType.Exception, exception); }
+        public static void print(object message) { Log(message); }
+        public static void Print(object message) { Log(message); }
         public static void LogException(Exception exception, Object context) { Write(LogType.Exception, exception); }
         public static void LogFormat(string format, params object[] args) { Write(LogType.Log, string.Format(format, args)); }
         public static void LogFormat(Object context, string format, params object[] args) { LogFormat(format, args); }
@@ -79,7 +81,8 @@ namespace UnityEngine
         public static bool isFocused { get { return true; } }
         public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
         public static SystemLanguage systemLanguage { get { return SystemLanguage.English; } }
-        public static NetworkReachability internetReachability { get { return NetworkReachability.NotReachable; } }
+        /// <summary>Offline, as a device without a connection, unless a test sets it.</summary>
+        public static NetworkReachability internetReachability { get; set; } = NetworkReachability.NotReachable;
         public static string version { get { return "1.0"; } }
         public static string identifier { get { return "com.survival.game"; } }
         public static string persistentDataPath { get { return Folder("persistent"); } }
