@@ -24,7 +24,7 @@ namespace Start
             // Kept across scenes: the services the timer and Loading inject, the timer, the splash and
             // Loading (whose Start loads "Scene"), the window framework, statistics and the game data.
             [Project] = new[] { "Installers.ProjectInstaller", "Installers.GameInstaller", "Acme.Gui.GuiInstaller", "Installers.StatisticInstaller", "Installers.GameDataInstaller", "SubscriptionInstaller" },
-            [FirstScene] = new[] { "Installers.SplashInstaller" },
+            [FirstScene] = new[] { "Installers.SplashInstaller", "AssetBundleLoader.Old.SplashDownloadInstaller" },
             // The map scene: MapInstaller's MapStarter opens the main screen, whose Play loads "GameScene".
             ["Scene"] = new[] { "Installers.MapSettings", "Installers.MapInstaller" },
             // The game world: the survival installers (settings, bindings, prefabs) with the feature installers whose classes the world's
@@ -53,13 +53,13 @@ namespace Start
                 "DefaultNamespace.Noise.NoiseInstaller",
                 "DefaultNamespace.SkinsInstaller",
                 "AssetBundleLoader.DownloadInstaller",
-                "Survival.Windows.HudInstaller",
+                "Survival.Windows.Panels.StationUpgradableInstaller", "Survival.Windows.HudInstaller",
                 "Dublons.DublonsInstaller", "DefaultNamespace.AdvancedShop.Offers.OffersInstaller",
                 "DefaultNamespace.AdvancedShop.AdvancedShopInstaller", "DefaultNamespace.RewardsInstaller",
                 "RateUs.RateUsInstaller",
                 "InteractableDescription.NewDescriptions.NewDescriptionsInstaller",
                 "Dialogs.Installers.DialogInstaller",
-                "Survival.Activities.ActivitiesInstaller",
+                "Survival.Activities.ActivitiesInstaller", "Survival.PhotoMode.Installers.PhotoModeInstaller",
                 "DefaultNamespace.DiaryInstaller",
                 "Survival.Controllers.Processes.ProcessesInstaller",
                 "Boxes.BoxesInstaller",

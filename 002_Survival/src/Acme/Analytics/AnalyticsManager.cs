@@ -22,6 +22,8 @@ namespace Acme.Analytics
 
         public void AddLogEvent(string name) => Keep(name, null);
 
+        public void AddLogEvent(object log) => AddLogEvent(log.ToString());
+
         public void LogEvent(string name, params Tuple<string, object>[] parameters)
         {
             Keep(name, parameters.ToDictionary(x => x.Item1, x => x.Item2));
@@ -92,5 +94,11 @@ namespace Acme.Analytics
         /// An event with one parameter, kept for both of the game's analytics.
         /// </summary>
         public void SendBothWithParam(string name, Parameter parameter) => TrackEvent(name, parameter.Name, parameter.Value);
+
+        /// <summary>
+        /// A monster killed: its name, its definition's level and its own.
+        /// </summary>
+        public void LogMonsterKilled(string name, int level, int monsterLevel) =>
+            Keep("monster_killed", new Dictionary<string, object> { { "name", name }, { "level", level }, { "monster_level", monsterLevel } });
     }
 }

@@ -10,6 +10,12 @@ namespace Statistics.Signals
         public void Add(string key, double value) => Invoke(key, value);
 
         /// <summary>
+        /// Counts one of the event named by its category, action and label.
+        /// </summary>
+        public void Dispatch(string category, string action, string label, object[] parameters) =>
+            Invoke(category + "." + action + "." + label, 1);
+
+        /// <summary>
         /// Counts the buy of the item (its "buy." statistic) and tells whether it is had without paying
         /// (an item that costs nothing).
         /// </summary>
@@ -18,6 +24,11 @@ namespace Statistics.Signals
             Invoke("buy." + item.Uid, 1);
             return item.Cost == 0;
         }
+
+        /// <summary>
+        /// Adds the parameter's value to the statistic its tags name.
+        /// </summary>
+        public void Fire(Param param) => Invoke(param.Key, param.Value);
 
         /// <summary>
         /// Adds the event's value to its statistic (its group and key).
