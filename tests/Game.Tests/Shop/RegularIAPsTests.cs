@@ -15,6 +15,7 @@ using Survival.Widgets.UI.Button;
 using Survival.Widgets.UI.Cells_Controllers;
 using Survival.Windows.Panels;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 using Zenject;
 
@@ -60,6 +61,56 @@ namespace Game.Tests.Shop
             Assert.Equal(50, player.Dublon);
         }
 
+        // An ad loads, as the test makes one ready.
+        private void LoadAnAd()
+        {
+            try
+            {
+                TestAds.Fill = true;
+                _scene.Resolve<AdvertiseShow>().Preload(AdvertiseType.Video);
+            }
+            finally
+            {
+                TestAds.Fill = false;
+            }
+        }
+
+        private static Transform Path(Transform root, string path)
+        {
+            foreach (var part in path.Split('/'))
+            {
+                var child = root.Find(part);
+                if (child == null)
+                    (child = new GameObject(part).transform).SetParent(root);
+                root = child;
+            }
+            return root;
+        }
+
+        [Fact]
+        public void TheBanksVideoCellGivesTheVideoProductsDublonsOnceAnAdHasPlayed()
+        {
+            var player = _scene.Resolve<PlayerManager>().GetPlayerJson();
+            var view = _scene.Resolve<UIRegularIAPsPanel>();
+            // The panel's prefab: its coins buttons and restore bar, and the main group its popups go under.
+            var group = Resources.Load<GameObject>("gui2/Views/UIView/7. RegularIAPS/UIRegularIAPsPanelGroup").transform;
+            Path(group, "Info/Coins/Buy/Button").gameObject.AddComponent<ButtonAlert>();
+            Path(group, "Info/Coins/Restore/Button").gameObject.AddComponent<ButtonAlert>().gameObject.AddComponent<Button>();
+            Path(group, "Info/Coins/Buy/Button/Icon/Value").gameObject.AddComponent<UITextLocalization>();
+            Path(view.transform, "Info/Coins/Restore/Progress");
+            Path(view.transform, "Info/Coins/Restore/Fill");
+            new GameObject("Main").AddComponent<UIGroupMain>().MarketPopupManager = new GameObject("Popups");
+            var manager = _scene.Resolve<RegularIAPsManager>();
+            manager.Attach(new GameObject("Bank").transform);
+            manager.Listen();
+            var video = (UISimpleButton)typeof(UIVideoCell).GetField("_showButton", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view.VideoCell);
+
+            video.OnClick();
+            Assert.Equal(0, player.Dublon);
+            LoadAnAd();
+            Assert.Equal(10, player.Dublon);
+        }
+
         [Fact]
         public void TheFreeCoinsVideoGivesItsDublonsOnlyWhenAnAdIsReady()
         {
@@ -74,15 +125,7 @@ namespace Game.Tests.Shop
             yes.OnClick();
             Assert.Equal(0, player.Dublon);
 
-            try
-            {
-                TestAds.Fill = true;
-                _scene.Resolve<AdvertiseShow>().Preload(AdvertiseType.Video);
-            }
-            finally
-            {
-                TestAds.Fill = false;
-            }
+            LoadAnAd();
             Assert.Equal(10, player.Dublon);
         }
     }

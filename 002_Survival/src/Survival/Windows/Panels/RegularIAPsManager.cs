@@ -161,6 +161,7 @@ namespace Survival.Windows.Panels
 			{
 				{ "Reward Button", "Default game" }
 			});
+			_advertise.RewardedAd("Bank", OnComplete);
 		}
 
 		private void OnPause(bool pause)
@@ -205,6 +206,7 @@ namespace Survival.Windows.Panels
 				num = 0f;
 				break;
 			default:
+				_dublonSignals.GiveDublons(UI.MoneyType.Donat, _recipes.Find(x => x.Type == IAPsType.RewardVideo).GetReward(1));
 				_timer = _timeProvider.UtcNow().ToNormalTime() + 120;
 				num = 3f;
 				break;
