@@ -20,5 +20,11 @@ namespace Statistics.Signals
         }
 
         public void Execute(StatisticsValue value) => Invoke(value.Name, value.Data);
+
+        /// <summary>
+        /// Adds the event's value to its statistic (its group and key).
+        /// </summary>
+        public void Set<T>(Acme.Statistics.Statistics<T> statistics) =>
+            Add($"{statistics.GroupKey}.{statistics.EventKey}", statistics.CustomProperty.Value);
     }
 }
