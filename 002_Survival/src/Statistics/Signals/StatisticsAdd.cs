@@ -26,5 +26,10 @@ namespace Statistics.Signals
         /// </summary>
         public void Set<T>(Acme.Statistics.Statistics<T> statistics) =>
             Add($"{statistics.GroupKey}.{statistics.EventKey}", statistics.CustomProperty.Value);
+
+        /// <summary>
+        /// Adds count to the statistic of the type and uid.
+        /// </summary>
+        public void Dispatch(StatisticsType type, int count, string uid) => Invoke($"{type}.{uid}", count);
     }
 }

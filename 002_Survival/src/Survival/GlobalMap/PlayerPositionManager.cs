@@ -46,5 +46,10 @@ namespace Survival.GlobalMap
         /// </summary>
         public MapPoint GetPoint(Vector2Int cell) => new MapPoint(cell.x, cell.y)
             { Number = PositionType == PositionType.InMove ? -1 : _islandsSystem.FindByPosition(cell)?.Index.GetNumber() ?? -1 };
+
+        /// <summary>
+        /// The player goes home: back on the raft.
+        /// </summary>
+        public void Home() => SetPosition(PositionType.Raft);
     }
 }

@@ -152,6 +152,7 @@ namespace Survival.Islands
         public void StartIsland(Index index)
         {
             var position = _islandManagers.FirstOrDefault(i => i.GetModel().Index == index);
+            CurrentSpawing = position;
             StartIsland(position.GetModel().Position);
         }
 
@@ -187,5 +188,19 @@ namespace Survival.Islands
         }
 
         public int Count => _islandManagers.Count;
+
+        /// <summary>
+        /// The island the player was sent to, whose things are spawned, or none; closing it destroys it
+        /// and then runs onClosed.
+        /// </summary>
+        public IslandManager CurrentSpawing { get; private set; }
+
+        public void CloseCurrentSpawningObject(Action onClosed)
+        {
+            if (CurrentSpawing != null)
+                DestroyIslands(new[] { CurrentSpawing });
+            CurrentSpawing = null;
+            onClosed?.Invoke();
+        }
     }
 }

@@ -293,5 +293,10 @@ namespace Survival.Islands
 		private void LogsLoad()
 		{
 		}
+
+		/// <summary>
+		/// What the island gives when its things are all taken; cleared when the player leaves it.
+		/// </summary>
+		public System.Action OnReward;
 	}
 }

@@ -8,5 +8,12 @@ namespace Survival.Signals
     public class PlayerOnIsland : Signal<bool, Index>
     {
         public void Unsubscribe(bool swim, System.Action<bool, Index> listener) => SelfUnsubscribe(listener);
+
+        /// <summary>
+        /// The island the player came to last.
+        /// </summary>
+        public Index Value { get; private set; }
+
+        public PlayerOnIsland() => Listen((onIsland, index) => Value = index);
     }
 }

@@ -60,6 +60,7 @@ namespace Survival.Windows
 
             // The boss marker is active only when no spawning object is current.
             _view.BossType.SetActive(_islandsGenerator.CurrentSpawing == null);
+            base.Show();
         }
 
         /// <summary>

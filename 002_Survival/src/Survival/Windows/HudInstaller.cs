@@ -101,6 +101,8 @@ namespace Survival.Windows
             container.BindInterfacesAndSelfTo<HudControlsManager>().AsSingle();
             // The player's status takes what is eaten and the damage dealt to the player.
             container.BindInterfacesAndSelfTo<PlayerStatusManager>().AsSingle().NonLazy();
+            // The popup that takes the player from an island back to the raft.
+            container.BindWindow<BackToRaftPopupManager, UIBackToRaftPopup>("Popups/BackToRaft");
         }
     }
 }

@@ -104,5 +104,10 @@ namespace Survival.Islands.Data
         /// The index of the island a map object stands for: the objects are named by the islands' numbers.
         /// </summary>
         public static Index GetFromGO(GameObject go) => new Index(int.Parse(go.name));
+
+        /// <summary>
+        /// The island's title as analytics name it: its archipelago and island.
+        /// </summary>
+        public string Title => $"{Archipelago}_{Island}";
     }
 }

@@ -43,5 +43,16 @@ namespace Survival.Views.UIView
         public override void Unlisten()
         {
         }
+
+        /// <summary>
+        /// The popup's buttons as its manager listens to them (close, back to the raft, play on), and the
+        /// boss's mark.
+        /// </summary>
+        [SerializeField] private GameObject _bossType;
+
+        public Button BackButton => _close.Button;
+        public Button ReturnToRaftButton => _ok.Button;
+        public Button PlayButton => _cancel.Button;
+        public GameObject BossType => _bossType;
     }
 }

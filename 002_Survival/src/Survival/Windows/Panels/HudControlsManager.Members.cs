@@ -116,5 +116,14 @@ namespace Survival.Windows.Panels
         /// </summary>
         public void AddMake(string recipe, string station, Action onStart, Action onDone, Action onCancel, bool now) =>
             _transitions.Crafting.Open(new CraftingStudiedManager.CraftOpenValue(true, false, recipe));
+
+        /// <summary>
+        /// The controls shown again (as the player comes back to the raft).
+        /// </summary>
+        public void Show()
+        {
+            _view.ShowActionButtons(true);
+            _view.ShowAroundButtons(true);
+        }
     }
 }
