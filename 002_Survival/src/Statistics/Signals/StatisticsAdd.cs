@@ -19,13 +19,13 @@ namespace Statistics.Signals
             return item.Cost == 0;
         }
 
-        public void Execute(StatisticsValue value) => Invoke(value.Name, value.Data);
-
         /// <summary>
         /// Adds the event's value to its statistic (its group and key).
         /// </summary>
         public void Set<T>(Acme.Statistics.Statistics<T> statistics) =>
             Add($"{statistics.GroupKey}.{statistics.EventKey}", statistics.CustomProperty.Value);
+
+        public void Execute(StatisticsValue value) => Invoke(value.Name, value.Data);
 
         /// <summary>
         /// Adds count to the statistic of the type and uid.

@@ -152,6 +152,26 @@ namespace Survival.Controllers
 
         public bool ExtractIsStarted() => Stations.Exists(x => !x.IsEmptyStorages(x.StorageOutput).Equals(StationInstance.StoragesStateEnum.Empty));
 
+        [Inject(Optional = true)] private DropContainers.Resource.DropContainersData _lotteryBoxes;
+        [Inject(Optional = true)] private Boxes.BoxSettings _boxSettings;
+
+        /// <summary>
+        /// The lottery box station chosen (its index among the lottery boxes), the box at an index, and
+        /// a box's costs.
+        /// </summary>
+        public int SelectedBuildIndex { get; set; }
+
+        public DropContainers.Models.DropContainerModel GetStations(int index) => _lotteryBoxes.GetAllType(DropContainers.TypeDropContainers.LootBox)[index];
+
+        public Boxes.BoxSetting CurrentSetting(DropContainers.Models.DropContainerModel box) => _boxSettings.Get(box.Uid);
+
+        /// <summary>
+        /// An upgrade applied to a station (by its uid) runs its upgrade: paid for, it is done at once.
+        /// </summary>
+        [Inject]
+        private void ListenUpgrades() => Signals.ApplyUltraInstances.Applied += (uid, paid) =>
+            FindInstance(uid)?.Event.Invoke(DefaultNamespace.Survival.SequenceStation.StationConstants.UpgradeRun, uid, paid);
+
         /// <summary>
         /// A description's link opens the station (by its model, or by its name).
         /// </summary>

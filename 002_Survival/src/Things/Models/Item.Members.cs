@@ -112,6 +112,16 @@ namespace Things.Models
         public string View => Icon;
 
         /// <summary>
+        /// Counts kept for the item by kind (how many of it a box still has to give).
+        /// </summary>
+        public enum Category
+        {
+            CountAvailableBox
+        }
+
+        public readonly System.Collections.Generic.Dictionary<Category, int> Counts = new System.Collections.Generic.Dictionary<Category, int>();
+
+        /// <summary>
         /// As the item's description card reads it: its uid, its class, what it gives (energy is the
         /// hunger it fills, water the thirst, health its health), and the texts' keys of its links.
         /// </summary>
