@@ -55,6 +55,7 @@ public static class Constants
     public static class Enemies
     {
         public const string ARCTIC_SHRAK = "arctic_shark";
+        public const string SPIDER = "spider";
         /// <summary>
         /// Resources folder of the enemy prefabs, followed by the enemy's uid.
         /// </summary>
@@ -105,4 +106,9 @@ public static class Constants
     /// </summary>
     public const float DelayADTime = 30f;
     public const long MaxTimeShowDublonInTicks = 300_000_000;
+
+    /// <summary>
+    /// What a place answers when no video is ready there: the speed-up is paid in dublons.
+    /// </summary>
+    public const string TEASER = "teaser";
 }
