@@ -37,5 +37,10 @@ namespace Statistics.Signals
             Add($"{statistics.GroupKey}.{statistics.EventKey}", statistics.CustomProperty.Value);
 
         public void Execute(StatisticsValue value) => Invoke(value.Name, value.Data);
+
+        /// <summary>
+        /// Adds count to the statistic of the type and uid.
+        /// </summary>
+        public void Dispatch(StatisticsType type, int count, string uid) => Invoke($"{type}.{uid}", count);
     }
 }
