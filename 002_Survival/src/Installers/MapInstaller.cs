@@ -58,6 +58,11 @@ namespace Installers
             // EnterTo resolves the manager at once, so its binding must come before this call.
             EnterTo<MainScreenWindowManager>();
             EnterTo<CalcTotal>();
+            BindWindow<MapView>("MapView");
+            Container.BindInterfacesAndSelfTo<MapManager>().AsSingle().NonLazy();
+            Container.Bind<UnityEngine.Playables.PlayableDirector>().FromNewComponentOnNewGameObject().AsSingle();
+            // The map camera's timelines, one a camera shot: blank, the art isn't here.
+            Container.BindInstance(System.Array.ConvertAll(System.Enum.GetNames(typeof(Survival.Windows.CameraShot)), _ => ScriptableObject.CreateInstance<UnityEngine.Timeline.TimelineAsset>()));
 
             Container.Bind<RarityTotal>().FromNew().AsSingle();
             Container.Bind<BondageTotal>().FromNew().AsSingle();
@@ -85,6 +90,8 @@ namespace Installers
             bus.DeclareSignal<CanvasSwitcherSignal>();
             bus.DeclareSignal<Windowswitcher>();
             bus.DeclareSignal<BuyItemSignal>();
+            bus.Bind<MapSignals.ZoomIn>().AsSingle();
+            bus.Bind<MapSignals.ZoomOut>().AsSingle();
         }
 
         private void InstallPurchasePopup()

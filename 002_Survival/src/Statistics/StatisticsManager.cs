@@ -216,5 +216,33 @@ namespace Statistics
 		{
 			OnInc("zero_spend");
 		}
+
+		/// <summary>
+		/// The game session now played: its mode, where it was started from and its level.
+		/// </summary>
+		public (GameMode Mode, GameSubMode SubMode, int Level) Session { get; private set; }
+
+		private readonly Dictionary<GameSubMode, Action> _onExit = new Dictionary<GameSubMode, Action>();
+
+		/// <summary>
+		/// Starts a game session, counted by where it was started from, e.g. "start_MapAdventure" with the level.
+		/// </summary>
+		public void Start(GameMode mode, GameSubMode subMode, int level)
+		{
+			Session = (mode, subMode, level);
+			Send($"start_{subMode}", level.ToString());
+		}
+
+		/// <summary>
+		/// Hears the exits from the game sessions started from there until Detach.
+		/// </summary>
+		public void Listen(Action onExit, GameSubMode subMode) =>
+			_onExit[subMode] = (_onExit.TryGetValue(subMode, out var heard) ? heard : null) + onExit;
+
+		public void Detach(Action onExit, GameSubMode subMode)
+		{
+			if (_onExit.TryGetValue(subMode, out var heard))
+				_onExit[subMode] = heard - onExit;
+		}
 	}
 }

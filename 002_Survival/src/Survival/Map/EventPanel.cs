@@ -280,5 +280,9 @@ namespace Survival.Map
         }
 
         [Inject] private Acme.Localization.Controllers.LocalizationManager _localization;
+
+        [SerializeField] private GameObject _zoomOutButton;
+
+        public void SetActiveZoomOutButton(bool active) => _zoomOutButton.SetActive(active);
     }
 }

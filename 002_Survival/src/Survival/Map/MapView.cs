@@ -49,5 +49,20 @@ namespace Survival.Map
         {
             
         }
+
+        [SerializeField] private UISimpleButton _startButton;
+        [SerializeField] private UISimpleButton _backButton;
+
+        /// <summary>
+        /// Starts the level of the location zoomed in on.
+        /// </summary>
+        public UISimpleButton StartButton => _startButton;
+
+        public UISimpleButton BackButton => _backButton;
+
+        /// <summary>
+        /// Turns the map view on where it stands.
+        /// </summary>
+        public void Attach() => gameObject.SetActive(true);
     }
 }

@@ -50,5 +50,14 @@ namespace Survival.Map
 
             public void WindowShow() => ShowWindow();
         }
+
+        [SerializeField] private GameObject _zoomOutButton;
+
+        public void SetActiveZoomOutButton(bool active) => _zoomOutButton.SetActive(active);
+
+        /// <summary>
+        /// Forgets what the panel holds as the map goes.
+        /// </summary>
+        public void Dispose() => Show(default, null);
     }
 }

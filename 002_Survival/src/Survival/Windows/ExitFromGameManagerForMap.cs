@@ -31,5 +31,16 @@ namespace Survival.Windows
         {
             Hide();
         }
+
+        /// <summary>
+        /// Asks the player to confirm the exit (the popup opens once).
+        /// </summary>
+        public void TryToExitFromGame()
+        {
+            if (!IsShown)
+                Open();
+        }
+
+        public void Dispose() => Hide();
     }
 }

@@ -117,5 +117,7 @@ namespace Acme.Gui.Signals
         /// A window's close button: the window closes.
         /// </summary>
         public static void OnClose(Abstractions.AbstractWindowManager window) => window.Hide();
+
+        public void Send() => Dispatch();
     }
 }

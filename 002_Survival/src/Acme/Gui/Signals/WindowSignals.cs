@@ -44,5 +44,24 @@ namespace Acme.Gui.Signals
         /// The window as the listener of its buttons (Unlisten takes them off).
         /// </summary>
         public AbstractWindowManager GetSignal(AbstractWindowManager window) => window;
+
+        /// <summary>
+        /// The back signal: back to the previous window.
+        /// </summary>
+        public OnBack Previouse => _container.Resolve<OnBack>();
+
+        /// <summary>
+        /// Opens a window by its name.
+        /// </summary>
+        public Navigation NavigationWindow => new Navigation(_container.Resolve<WindowsController>());
+
+        public class Navigation
+        {
+            private readonly WindowsController _windows;
+
+            public Navigation(WindowsController windows) => _windows = windows;
+
+            public void Send(string name) => _windows.Open(name);
+        }
     }
 }
