@@ -244,5 +244,19 @@ namespace Statistics
 			if (_onExit.TryGetValue(subMode, out var heard))
 				_onExit[subMode] = heard - onExit;
 		}
+
+		/// <summary>
+		/// Connects the statistics: they are kept on the device, so the local connection is made at once
+		/// (the live one, the second callback's, needs the statistics server).
+		/// </summary>
+		public void Connect(System.Action onConnected, System.Action onLive)
+		{
+			onConnected?.Invoke();
+		}
+
+		/// <summary>
+		/// The live statistics need their server, which isn't here: only logged.
+		/// </summary>
+		public void ConnectLive() => UnityEngine.Debug.Log("Statistics: no live server");
 	}
 }
