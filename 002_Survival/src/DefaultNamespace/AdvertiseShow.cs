@@ -461,5 +461,28 @@ namespace DefaultNamespace
             else
                 onComplete(Result.CompleteWatching);
         }
+
+
+        /// <summary>
+        /// The video button of a panel (its action), the listeners of its videos' results (each shown by On,
+        /// heard until Off), and whether what it gives is on.
+        /// </summary>
+        public Action Button;
+        private Action<Result> _onButtonVideo;
+        public bool ButtonActive { get; private set; }
+
+        public void AddButton(Action onClick) => Button = onClick;
+
+        public void RemoveButton() => Button = null;
+
+        public void SetButtonActive(bool active) => ButtonActive = active;
+
+        public void On(Action<Result> onResult)
+        {
+            _onButtonVideo += onResult;
+            ShowVideo("button", result => _onButtonVideo?.Invoke(result));
+        }
+
+        public void Off(Action<Result> onResult) => _onButtonVideo -= onResult;
     }
 }

@@ -16,6 +16,7 @@ namespace Advertising.Enums
         GlobalError,
         SUCCESS = Success, CompleteWatching = Success, FAILURE = Fail, Error = Fail,
         Succes = Success, Faild = GlobalError, NotAvailable = NoAdvertise, NotWatched = Fail,
-        Finished = Success, SUCCESSFULLY_RECEIVED = Success, Failed = Fail, Canceled = Fail
+        Finished = Success, SUCCESSFULLY_RECEIVED = Success, Failed = Fail, Canceled = Fail,
+        Succesed = Success, Closed = GlobalError + 1
     }
 }

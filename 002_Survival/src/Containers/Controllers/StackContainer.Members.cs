@@ -194,5 +194,28 @@ namespace Containers.Controllers
         public bool maxLVL => Storage.Unlocked >= Storage.Length;
 
         public int Reward() => Storage.Length - Storage.Unlocked;
+
+        /// <summary>
+        /// Holds the change listeners back while locked; unlocked, they have them again and are told once.
+        /// </summary>
+        private System.Action _lockedListeners;
+
+        public void Lock()
+        {
+            _lockedListeners = OnChanged;
+            OnChanged = null;
+        }
+
+        public void Unlock()
+        {
+            OnChanged = _lockedListeners;
+            _lockedListeners = null;
+            OnChanged?.Invoke();
+        }
+
+        /// <summary>
+        /// Whether the things that match hold at least count.
+        /// </summary>
+        public bool IsEnough(System.Func<Item, bool> match, int count) => Cells.Where(c => !c.IsEmpty() && match(c.Thing)).Sum(c => c.Quantity) >= count;
     }
 }

@@ -134,13 +134,25 @@ namespace Survival.Controllers
 
         /// <summary>
         /// Hands the burner opened (a station the stations' fuel settings know) to the listener (the
-        /// burner's manager): the one open now, and each opened after.
+        /// burner's manager): the one open now, and each opened after. A panel that listens while it shows
+        /// (the status storage's) is handed the station open now, and gives the listener before it back
+        /// as it unlistens.
         /// </summary>
         public void Listen(System.Action<StationInstance> onOpen)
         {
+            _previous = _onOpen;
             _onOpen = onOpen;
-            if (IsBurner(Opened))
+            if (Opened != null)
                 onOpen(Opened);
+        }
+
+        private System.Action<StationInstance> _previous;
+
+        public void Unlisten()
+        {
+            if (_previous != null)
+                _onOpen = _previous;
+            _previous = null;
         }
 
         private bool IsBurner(StationInstance station) => station != null && _data.StationsSettings.Exists(x => x.Uid == station.Name);

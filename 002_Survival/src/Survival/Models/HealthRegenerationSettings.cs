@@ -28,5 +28,10 @@ namespace Survival.Models
             }
             return result;
         }
+
+        /// <summary>
+        /// Whether the regeneration a video gives is on.
+        /// </summary>
+        public bool IsActive { get; set; }
     }
 }

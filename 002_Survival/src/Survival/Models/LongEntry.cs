@@ -32,5 +32,7 @@ namespace Survival.Models
 		/// A level's entry: the key of the entry of what that level gives (Level2 at level 2).
 		/// </summary>
 		public string LevelPosition => Key + Value;
+
+		public string Uid => Key;
 	}
 }

@@ -43,5 +43,10 @@ namespace Survival.Models
                 set => _timeCoef = value;
             }
         }
+
+        /// <summary>
+        /// What the upgrade takes (its ingredients).
+        /// </summary>
+        public Ingredient[] Steps => Ingredients;
     }
 }

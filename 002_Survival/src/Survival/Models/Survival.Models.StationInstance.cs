@@ -398,5 +398,14 @@ namespace Survival.Models
         /// The kind of thing the station is (its kind).
         /// </summary>
         public string ThingType => Kind;
+
+        /// <summary>
+        /// What its levels give (its entries by uid), and what levels it up: from the level given to the next.
+        /// </summary>
+        public List<LongEntry> Bonuses => LongEntries;
+
+        public StationInstance LevelSubscriber => this;
+
+        public void LevelUp(long level) => Entry(StationConstants.Level).Value = level + 1;
     }
 }

@@ -55,6 +55,11 @@ namespace Survival.Controllers.Processes
             // An upgradable station's recipe list.
             Container.Bind<Survival.Views.Panels.UIRecipesUpgradablePanel>().FromComponentInNewPrefab(Resources.Load<Survival.Views.Panels.UIRecipesUpgradablePanel>("Prefabs/UI/Panels/RecipesUpgradable")).AsSingle();
             Container.Bind<Survival.Windows.Panels.RecipesUpgradableManager>().AsSingle();
+            // The status storage's panel: the station opened, upgraded with the things of the player's
+            // backpack; its video turns the health regeneration on.
+            Container.Bind<Survival.Views.UIPanels.UIStatusStoragePanel>().FromComponentInNewPrefab(Resources.Load<Survival.Views.UIPanels.UIStatusStoragePanel>("Prefabs/UI/Panels/StatusStorage")).AsSingle();
+            Container.Bind<Containers.Controllers.StackContainer>().FromMethod(ctx => ctx.Container.Resolve<Survival.Drag.PlayerBackpacks.PlayerBackpacksManager>().GetLargeBackpack()).WhenInjectedInto<Survival.Windows.Panels.StatusStorageManager>();
+            Container.Bind<Survival.Windows.Panels.StatusStorageManager>().AsSingle();
         }
     }
 }

@@ -158,5 +158,10 @@ namespace Survival.Views.UIPanels
 				this._slots[i].SetSlot(ingredients[i], true, i >= 5);
 			}
 		}
+
+		/// <summary>
+		/// Shows the station handed in: its name, its level and its icon.
+		/// </summary>
+		public void SetInstance(StationInstance instance) => Show(instance.Name, instance.Level.ToString(), instance.Name, instance.Station.Icon);
 	}
 }

@@ -44,6 +44,9 @@ namespace Survival.Windows.Panels
         public void Attach(Transform parent)
         {
             _view.transform.SetParent(parent);
+            _instance = _stationManager.Opened;
+            _currentLevel = _instance.Level;
+            Show();
         }
 
         public void Detach()
@@ -54,7 +57,7 @@ namespace Survival.Windows.Panels
         public void Listen()
         {
             _stationManager.Unlisten();
-            _view.Listen(OnUpgrade);
+            _view.Listen(OnUpgrade, OnVideoHealth);
             _advertise.AddButton(OnVideoHealth);
         }
         
