@@ -105,4 +105,12 @@ public static class Constants
     /// </summary>
     public const float DelayADTime = 30f;
     public const long MaxTimeShowDublonInTicks = 300_000_000;
+
+    /// <summary>
+    /// The making times' names, as the statistics count them.
+    /// </summary>
+    public static class Mefs
+    {
+        public static string Map(Survival.Enums.ManufacturingTimeEnum timer) => timer.ToString();
+    }
 }

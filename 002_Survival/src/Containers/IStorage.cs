@@ -214,5 +214,10 @@ namespace Containers
         /// The belt's special items kept over this storage.
         /// </summary>
         Survival.Controllers.BeltController this[string key] => Survival.Controllers.BeltController.Of(this);
+
+        /// <summary>
+        /// The keys of the things chosen in it (none: any).
+        /// </summary>
+        string[] Keys { get; set; }
     }
 }

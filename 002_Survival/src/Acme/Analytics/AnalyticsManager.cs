@@ -92,5 +92,15 @@ namespace Acme.Analytics
         /// An event with one parameter, kept for both of the game's analytics.
         /// </summary>
         public void SendBothWithParam(string name, Parameter parameter) => TrackEvent(name, parameter.Name, parameter.Value);
+
+        /// <summary>
+        /// The names of the events (the made things collected).
+        /// </summary>
+        public readonly EventNames AnalyticsEvents = new EventNames();
+
+        public class EventNames
+        {
+            public readonly string ResultCollect = "result_collect";
+        }
     }
 }

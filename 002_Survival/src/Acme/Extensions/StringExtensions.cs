@@ -18,5 +18,10 @@ namespace Acme.Extensions
 
         public static List<string> GetList(this string text) =>
             string.IsNullOrEmpty(text) ? new List<string>() : text.Split('\n').ToList();
+
+        /// <summary>
+        /// The lines joined in one text, one a line.
+        /// </summary>
+        public static string MergeLines(this IEnumerable<string> lines) => string.Join("\n", lines);
     }
 }

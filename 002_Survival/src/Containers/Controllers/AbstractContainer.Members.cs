@@ -66,5 +66,7 @@ namespace Containers.Controllers {
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
 
         public void Unlisten() => Storage.Unlisten();
+
+        public string[] Keys { get => Storage.Keys; set => Storage.Keys = value; }
     }
 }

@@ -217,5 +217,14 @@ namespace Containers.Controllers
         /// Whether the things that match hold at least count.
         /// </summary>
         public bool IsEnough(System.Func<Item, bool> match, int count) => Cells.Where(c => !c.IsEmpty() && match(c.Thing)).Sum(c => c.Quantity) >= count;
+
+        /// <summary>
+        /// What a click and a drag of a cell (its index, the storage) do while a panel listens; its chosen
+        /// keys dropped.
+        /// </summary>
+        public System.Action<int, IStorage> OnClick;
+        public System.Action<int, IStorage> OnDrag;
+
+        public void DropFilters() => Keys = null;
     }
 }

@@ -204,6 +204,13 @@ namespace Containers.Models
         /// It holds something.
         /// </summary>
         public bool Any => !IsEmpty();
+
+        /// <summary>
+        /// Whether the cell holds nothing; whether it is chosen (to put things in).
+        /// </summary>
+        public bool Empty => IsEmpty();
+
+        public bool Choose;
     }
 
     /// <summary>

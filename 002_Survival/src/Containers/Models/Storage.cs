@@ -123,5 +123,7 @@ namespace Containers.Models
             for (int i = 0; i < _listeners.Count; ++i)
                 _listeners[i]?.Invoke();
         }
+
+        public string[] Keys { get; set; }
     }
 }

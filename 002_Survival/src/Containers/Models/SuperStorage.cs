@@ -122,5 +122,7 @@ namespace Containers.Models {
         }
 
         public bool AllowDirectTake => true;
+
+        public string[] Keys { get; set; }
     }
 }

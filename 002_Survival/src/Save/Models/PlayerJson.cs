@@ -153,5 +153,23 @@ namespace Save.Models {
 		/// </summary>
 		public bool UnlockQuestBelt;
 		public bool UnlockAddBelt;
+
+		/// <summary>
+		/// The player's processes, the player's storages by whose they are, and the parts the player keeps
+		/// (one of a kind, made when first asked for).
+		/// </summary>
+		public ProcessesJson Processes = new ProcessesJson();
+
+		[NonSerialized] public readonly CellContainersJson CellContainers = new CellContainersJson();
+
+		[NonSerialized] private readonly Dictionary<Type, object> _instances = new Dictionary<Type, object>();
+
+		public T Instance<T>(object key) where T : new() =>
+			(T)(_instances.TryGetValue(typeof(T), out var instance) ? instance : _instances[typeof(T)] = new T());
+
+		public class CellContainersJson : Dictionary<global::Containers.StorageUser.Type, global::Containers.Controllers.CellContainer>
+		{
+			public global::Containers.Controllers.CellContainer Find(global::Containers.StorageUser.Type type) => TryGetValue(type, out var container) ? container : null;
+		}
 	}
 }

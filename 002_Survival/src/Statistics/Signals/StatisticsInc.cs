@@ -23,5 +23,21 @@ namespace Statistics.Signals
             for (var i = 0; i < signal.Count; i++)
                 Invoke(signal.Type.ToString());
         }
+
+        /// <summary>
+        /// A menu's item clicked: counted by the item and its place, and sent as the event with its parameter.
+        /// </summary>
+        public enum ItemMenuEnum
+        {
+            CollectResult
+        }
+
+        [Zenject.Inject(Optional = true)] private Acme.Analytics.AnalyticsManager _analytics;
+
+        public void ClickItem(ItemMenuEnum item, string place, string name, Acme.Analytics.Parameter parameter)
+        {
+            Invoke(item + "." + place);
+            _analytics?.SendBothWithParam(name, parameter);
+        }
     }
 }

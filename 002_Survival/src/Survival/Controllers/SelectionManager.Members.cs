@@ -51,6 +51,11 @@ namespace Survival.Controllers
             /// </summary>
             public Containers.Models.Cell DragCell;
             public Containers.Models.Cell ToCell;
+
+            /// <summary>
+            /// Whose the storage put into is.
+            /// </summary>
+            public Containers.StorageUser.Type Type;
         }
 
         /// <summary>
@@ -163,5 +168,77 @@ namespace Survival.Controllers
         public int CurrentStoragePriority;
         public Containers.IStorage Belt;
         public readonly Observer.Models.Observable<bool>[] UnlockedIndexs = { new Observer.Models.Observable<bool>(false), new Observer.Models.Observable<bool>(false) };
+
+        /// <summary>
+        /// A selection a station's panel starts: the player's storages it takes from and puts into, the keys
+        /// of the things chosen in them, and what is done with them (the processor); the name of its
+        /// statistics' parameter.
+        /// </summary>
+        public Containers.StorageUser.Type[] Storages;
+        public System.Collections.Generic.Dictionary<string, bool> Keys;
+        public StationProcessors Processor { get; private set; }
+        public bool IsSet => Keys != null && Keys.Any(x => x.Value);
+        public const string ParameterName = "station";
+        private readonly Survival.Drag.PlayerBackpacks.PlayerBackpacksManager _backpacks;
+
+        public void Start(StationProcessors processor, System.Func<PutFilterData, bool> putFilter, System.Func<Cell, int, Containers.Controllers.CellContainer, bool> filter)
+        {
+            Processor = processor;
+            Listen(null, putFilter, filter);
+        }
+
+        /// <summary>
+        /// The player's storage of that kind (the player's container holds them all; a station's none).
+        /// </summary>
+        public Containers.IStorage Storage(Containers.StorageUser.Type type) => type == Containers.StorageUser.Type.Manufacture ? null : _backpacks.PlayerContainer;
+
+        /// <summary>
+        /// The first of the selection's storages (the inventory where none is set) that holds a thing the
+        /// station's recipes take; none when none does.
+        /// </summary>
+        public Containers.StorageUser.Type? FindStorage(Survival.Models.StationInstance instance) =>
+            (Storages ?? new[] { Containers.StorageUser.Type.Inventory }).Cast<Containers.StorageUser.Type?>()
+                .FirstOrDefault(t => instance.Recipes.Any(r => r.Consume.Any(x => Storage(t.Value)?.Cells.Any(c => c.Contains(x.Thing)) == true)));
+
+        /// <summary>
+        /// Puts the things of the keys chosen, from the selection's storages, into the station's storage (its
+        /// input, for its manufacture), as much as fits; the station then makes what they make, where it
+        /// makes nothing yet.
+        /// </summary>
+        public void TryPuts(Survival.Models.StationInstance instance, Containers.StorageUser.Type type, int index)
+        {
+            var target = type == Containers.StorageUser.Type.Manufacture ? instance.StorageInput : Storage(type);
+            foreach (var key in Keys?.Where(x => x.Value).Select(x => x.Key).ToList() ?? new System.Collections.Generic.List<string>())
+                foreach (var source in (Storages ?? new Containers.StorageUser.Type[0]).Select(Storage).Where(x => x != null).Distinct())
+                    Move(source, target, key, source.Cells.Where(c => c.Contains(key)).Sum(c => c.Quantity));
+            if (!instance.Manufacture.RecipeIsActual())
+                instance.SetRecipe(System.Array.FindIndex(instance.Recipes, r => r.CanCreate(instance.StorageInput.Cells)));
+        }
+
+        /// <summary>
+        /// Takes the station's made things (of the keys given; all where none are) into the selection's
+        /// storages, as much as fits.
+        /// </summary>
+        public void TryTakes(Survival.Models.StationInstance instance, string[] keys)
+        {
+            foreach (var key in instance.StorageOutput.Cells.Where(c => !c.IsEmpty()).Select(c => (string)c.Thing.Uid).Distinct().Where(x => keys == null || keys.Contains(x)).ToList())
+                foreach (var target in (Storages ?? new Containers.StorageUser.Type[0]).Select(Storage).Where(x => x != null).Distinct())
+                    Move(instance.StorageOutput, target, key, instance.StorageOutput.Cells.Where(c => c.Contains(key)).Sum(c => c.Quantity));
+        }
+
+        private static void Move(Containers.IStorage from, Containers.IStorage to, string uid, int count)
+        {
+            var moved = 0;
+            foreach (var cell in to.Cells.Where(c => c.Contains(uid) || c.IsEmpty() && c.IsActivated))
+            {
+                var n = System.Math.Min(count - moved, cell.IsEmpty() ? ((Things.Models.ThingType)uid).MaxQuantity : cell.StackSize - cell.Quantity);
+                if (n > 0 && cell.Put(uid, n))
+                    moved += n;
+            }
+            if (moved == 0)
+                return;
+            from.Remove(uid, (long)moved);
+            to.Fire();
+        }
     }
 }

@@ -126,9 +126,17 @@ namespace Survival.Controllers
             Opened = Stations.FindLast(x => x.Kind == kind);
             if (IsBurner(Opened))
                 _onOpen?.Invoke(Opened);
+            if (Opened?.Station.Type == StationType.Manufacture)
+                OnOpenManufacture?.Invoke(Opened);
             if (Opened != null)
-                _windows.Open<Survival.Windows.BackpackManager, string>(IsBurner(Opened) ? "BurnerPanel" : kind);
+                _windows.Open<Survival.Windows.BackpackManager, string>(IsBurner(Opened) ? "BurnerPanel" : Opened.Station.Type == StationType.Manufacture ? Opened.Uid : kind);
         }
+
+        /// <summary>
+        /// Hands a manufacture opened (a station of the manufacture kind) to its panel, which the backpack
+        /// window then opens by the station's uid.
+        /// </summary>
+        public System.Action<StationInstance> OnOpenManufacture;
 
         private System.Action<StationInstance> _onOpen;
 

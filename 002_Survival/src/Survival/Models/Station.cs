@@ -68,5 +68,15 @@ namespace Survival.Models
 		public string debugName => Uid;
 
 		public string Category => Kind;
+
+		/// <summary>
+		/// The station as its description: its chain of processes (none: a single one), its building (its
+		/// key, its advert icon and its making time's tier).
+		/// </summary>
+		public string[] Chain;
+		public string AdIcon;
+		public Survival.Enums.ManufacturingTimeEnum CoocTimer;
+		public Station Building => this;
+		public string Key => Uid;
 	}
 }

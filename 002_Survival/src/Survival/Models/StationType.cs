@@ -5,6 +5,7 @@ namespace Survival.Models
     /// </summary>
     public enum StationType
     {
-        Container
+        Container,
+        Manufacture
     }
 }

@@ -407,5 +407,15 @@ namespace Survival.Models
         public StationInstance LevelSubscriber => this;
 
         public void LevelUp(long level) => Entry(StationConstants.Level).Value = level + 1;
+
+        /// <summary>
+        /// Its description (its station's data), its processes (the recipe it makes, none while none is
+        /// chosen) and the one of them at work.
+        /// </summary>
+        public Station Description => _station;
+
+        public List<StationRecipe> Processes => Manufacture.Recipe == null ? new List<StationRecipe>() : new List<StationRecipe> { Manufacture.Recipe };
+
+        public int ProcessIndex => Math.Max(0, Processes.Count - 1);
     }
 }

@@ -145,5 +145,28 @@ namespace Survival.Models
         public int level => Level;
 
         public string uid => Uid;
+
+        /// <summary>
+        /// What it consumes (thing, amount), its first ingredient, what it makes, its time, its quality's
+        /// coefficient; the sets of its ingredients for count makings against a storage's things.
+        /// </summary>
+        public System.Collections.Generic.Dictionary<string, int> Ingredients => (Consume ?? new Ingredient[0]).ToDictionary(x => x.Uid, x => x.Amount);
+
+        public Ingredient Input => Consume?.FirstOrDefault();
+
+        public string Output => Result?.FirstOrDefault()?.Uid;
+
+        public int Time => Duration;
+
+        public QualityCoefficient Coefficient = new QualityCoefficient();
+
+        [Serializable]
+        public class QualityCoefficient
+        {
+            public float Percent;
+        }
+
+        public System.Collections.Generic.IEnumerable<Containers.Models.StockIngredientItemSet> Checks(Containers.Controllers.CellContainer storage, long count) =>
+            new[] { new Containers.Models.StockIngredientItemSet(storage.Cells.ToList(), Ingredients.ToDictionary(x => x.Key, x => (int)(x.Value * count))) };
     }
 }

@@ -89,5 +89,10 @@ namespace Survival.Widgets {
 		public override void Listen() {
 			
 		}
+
+		/// <summary>
+		/// Whether things may be dragged.
+		/// </summary>
+		public bool Enable { get; set; } = true;
 	}
 }

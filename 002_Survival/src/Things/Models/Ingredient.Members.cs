@@ -40,5 +40,7 @@ namespace Things.Models
         }
 
         public ThingType Index => Thing;
+
+        public string Key => Uid;
     }
 }

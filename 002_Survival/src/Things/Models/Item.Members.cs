@@ -115,5 +115,7 @@ namespace Things.Models
         }
 
         public readonly System.Collections.Generic.Dictionary<Category, int> Counts = new System.Collections.Generic.Dictionary<Category, int>();
+
+        public string Key => Uid;
     }
 }

@@ -202,5 +202,65 @@ namespace Survival.Views.Panels
 			
 			_takeAll.gameObject.SetActive(true);
 		}
+
+		/// <summary>
+		/// The panel shown or not; its take (collect) button, its speed-up (cook) and recipes buttons, its
+		/// recipes' selection, the drop on its input, its jobs, and its storages and characteristics filled.
+		/// </summary>
+		public void SetActive(bool active) => gameObject.SetActive(active);
+
+		public Survival.Widgets.UI.Button.UISimpleButton Take => _takeAll;
+
+		public Click Collect => new Click(_takeAll);
+
+		public Click Cook => new Click(_speedUp);
+
+		public Click Recipes => new Click(_reciepts);
+
+		public Select RecieptsButtons => new Select(this);
+
+		public readonly DropArea Drop = new DropArea();
+
+		public readonly Work View = new Work();
+
+		public void Fill(System.Collections.Generic.Dictionary<StorageUser.Type, Containers.Controllers.CellContainer> containers, object hints, System.Collections.Generic.Dictionary<string, float> characteristics)
+		{
+			if (containers.TryGetValue(StorageUser.Type.Manufacture, out var container))
+				Drop.Storage = Storage = container;
+			Refresh(Storage);
+			Refresh();
+		}
+
+		public class Click
+		{
+			private readonly Survival.Widgets.UI.Button.UISimpleButton _button;
+
+			public Click(Survival.Widgets.UI.Button.UISimpleButton button) => _button = button;
+
+			public Action OnClick { set => _button.Listen(value); }
+		}
+
+		public class Select
+		{
+			private readonly UIManufacturePanel _panel;
+
+			public Select(UIManufacturePanel panel) => _panel = panel;
+
+			public Action<int> OnSelect { get => _panel._onRecieptSelect; set => _panel._onRecieptSelect = value; }
+		}
+
+		public class DropArea
+		{
+			public Func<Survival.Controllers.SelectionManager.PutFilterData, bool> OnDrop;
+			public Func<Containers.Models.Cell, int, Containers.Controllers.CellContainer, bool> OnFilter;
+			public IStorage Storage;
+
+			public SmartCellsController Empty => Storage == null ? null : new SmartCellsController(Storage);
+		}
+
+		public class Work
+		{
+			public readonly System.Collections.Generic.List<Component> Jobs = new System.Collections.Generic.List<Component>();
+		}
 	}
 }

@@ -2,8 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Acme.Analytics;
-using Acme.Common;
-using Acme.Common.Extensions;
+using Acme.Extensions;
 using Acme.Gui.Interfaces;
 using Acme.Gui.Signals;
 using Acme.Localization.Controllers;
@@ -12,15 +11,10 @@ using Containers;
 using Containers.Controllers;
 using Containers.Models;
 using DefaultNamespace;
-using Gui;
 using Save;
 using Save.Models;
-using ServerTime.Controllers;
-using Signals;
 using Spreadsheets;
 using Spreadsheets.Stepables;
-using Statistics.Controllers;
-using Statistics.Enums;
 using Statistics.Signals;
 using Survival.Controllers;
 using Survival.Enums;
@@ -60,7 +54,7 @@ namespace Survival.Windows.Panels
 		
         public string Uid
         {
-            get { return _instance.Uid; }
+            get { return _instance?.Uid; }
         }
 
         private static bool HasInternet
@@ -97,7 +91,7 @@ namespace Survival.Windows.Panels
             _instance.OnStoregesState += InstanceOnOnStoregesState;
 
             var characteristic = new Dictionary<string, float>();
-            var param = new Dictionary<StorageUser.Type, Container> {{StorageUser.Type.Manufacture, _container}};
+            var param = new Dictionary<StorageUser.Type, CellContainer> {{StorageUser.Type.Manufacture, _container}};
 
             var number = _instance.Description.Chain == null ? 0 : _instance.ProcessIndex;
             _player.Processes._result.TryGetValue(_instance.Uid, out var pr);
@@ -210,7 +204,7 @@ namespace Survival.Windows.Panels
                 // Recipes are grouped by how many ingredient slots stay empty, and only the first
                 // recipe of each group is kept. The group with the most empty slots is then taken.
                 // For example, counts 0, 2, 2 keep the first recipe with 2.
-                var stockIngredientItemSet = _instance.Recipes.Select(r => new StockIngredientItemSet(_container.Items.ToList(), r.Ingredients)).GroupBy(a => a.EmptyCount).ToDictionary(g => g.Key, g => g.First());
+                var stockIngredientItemSet = _instance.Recipes.Select(r => new StockIngredientItemSet(_container.Cells.ToList(), r.Ingredients)).GroupBy(a => a.EmptyCount).ToDictionary(g => g.Key, g => g.First());
                 // Max cannot see an empty sequence here, because matches already proved there is
                 // at least one recipe.
                 var result = stockIngredientItemSet.Max(a => a.Key);
@@ -256,7 +250,7 @@ namespace Survival.Windows.Panels
             {
                 // Puts are attempted without an active selection only if the storage has a cell
                 // that is empty or already chosen.
-                var cell1 = storage.Items.FirstOrDefault(f => f.Empty ? true : f.Choose);
+                var cell1 = storage.Cells.FirstOrDefault(f => f.Empty ? true : f.Choose);
                 if (cell1 != null) 
                     _selection.TryPuts(_instance, StorageUser.Type.Manufacture, index);
 
@@ -332,7 +326,7 @@ namespace Survival.Windows.Panels
 
         private void Refresh()
         {
-            this._view.Fill(new Dictionary<StorageUser.Type, Container>
+            this._view.Fill(new Dictionary<StorageUser.Type, CellContainer>
             {
                 {
                     StorageUser.Type.Manufacture,
@@ -383,8 +377,8 @@ namespace Survival.Windows.Panels
         private void OnSpeedUp()
         {
             // Does nothing when no ad service instance exists in the scene.
-            if (AdvertiseShow.Instance)
-                AdvertiseShow.Instance.Open(ProductId.Free_gift1,ProductType.OldGift, OnCompleteVideo, AdsFlagEvent.SITE_FABRIC);
+            if (_advertise != null)
+                _advertise.ShowVideo("manufacture_speed_up", OnCompleteVideo);
         }
 
         private void OnCompleteVideo(Result result)
@@ -392,5 +386,34 @@ namespace Survival.Windows.Panels
             
         }
         
+
+        /// <summary>
+        /// A cell of the player's may be chosen when its thing is of the keys chosen (any, while none are).
+        /// </summary>
+        private bool SetFilter(Cell cell, int index, CellContainer storage) =>
+            !_selection.IsSet || !cell.IsEmpty() && _selection.Keys.TryGetValue(cell.Thing.Uid, out var chosen) && chosen;
+
+        /// <summary>
+        /// Redraws the station's making (its time left and how far it is), whatever asked for it (a process
+        /// record, a storage clicked, the clock).
+        /// </summary>
+        private void UpdateProcess(object source)
+        {
+            if (_instance != null)
+                _view.Set(_instance.Manufacture.Estimated, _instance.Manufacture.Percentage);
+        }
+
+        /// <summary>
+        /// Joined as the stations' manager hands it the manufacture opened: the station, and the player's
+        /// record (its processes, its inventory).
+        /// </summary>
+        [Zenject.Inject]
+        private void Join(StationManager stations, PlayerManager players, Survival.Drag.PlayerBackpacks.PlayerBackpacksManager backpacks) =>
+            stations.OnOpenManufacture = instance =>
+            {
+                _instance = instance;
+                _player = players.GetPlayerJson() ?? new PlayerJson();
+                _player.CellContainers[StorageUser.Type.Inventory] = backpacks.PlayerContainer;
+            };
     }
 }
