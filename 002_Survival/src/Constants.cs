@@ -55,6 +55,7 @@ public static class Constants
     public static class Enemies
     {
         public const string ARCTIC_SHRAK = "arctic_shark";
+        public const string SPIDER = "spider";
         /// <summary>
         /// Resources folder of the enemy prefabs, followed by the enemy's uid.
         /// </summary>
@@ -113,4 +114,9 @@ public static class Constants
     {
         public static string Map(Survival.Enums.ManufacturingTimeEnum timer) => timer.ToString();
     }
+
+    /// <summary>
+    /// What a place answers when no video is ready there: the speed-up is paid in dublons.
+    /// </summary>
+    public const string TEASER = "teaser";
 }

@@ -102,5 +102,11 @@ namespace Acme.Analytics
         {
             public readonly string ResultCollect = "result_collect";
         }
+
+        /// <summary>
+        /// A monster killed: its name, its definition's level and its own.
+        /// </summary>
+        public void LogMonsterKilled(string name, int level, int monsterLevel) =>
+            Keep("monster_killed", new Dictionary<string, object> { { "name", name }, { "level", level }, { "monster_level", monsterLevel } });
     }
 }

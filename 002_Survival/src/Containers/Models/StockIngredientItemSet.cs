@@ -13,10 +13,10 @@ namespace Containers.Models
         public readonly int Lack;
         public readonly int EmptyCount;
 
-        public StockIngredientItemSet(List<Cell> cells, Dictionary<string, int> ingredients)
+        public StockIngredientItemSet(List<Cell> cells, Things.Models.Ingredient[] ingredients, long count = 1)
         {
-            Ingredients = ingredients;
-            foreach (var ingredient in ingredients)
+            Ingredients = (ingredients ?? new Things.Models.Ingredient[0]).ToDictionary(x => x.Uid, x => (int)(x.Amount * count));
+            foreach (var ingredient in Ingredients)
             {
                 var held = cells.Where(x => x.Contains(ingredient.Key)).Sum(x => x.Quantity);
                 Lack += System.Math.Max(0, ingredient.Value - held);

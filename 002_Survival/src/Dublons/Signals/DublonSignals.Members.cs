@@ -69,6 +69,23 @@ namespace Dublons.Signals
         public int GetValue => _dublonsOwner?.GetPlayerJson()?.Dublon ?? 0;
 
         /// <summary>
+        /// Takes the dublons when the player has them: whether they were taken.
+        /// </summary>
+        public bool TrueRemove(int price) => Dispatch(price, this);
+
+        /// <summary>
+        /// The dublons' account: the price of a unit, and its window.
+        /// </summary>
+        public readonly DublonAccount Account = new DublonAccount();
+
+        public class DublonAccount
+        {
+            public int Price = 1;
+            public UnityEngine.GameObject View => _view ??= new UnityEngine.GameObject("DublonsAccount");
+            private UnityEngine.GameObject _view;
+        }
+
+        /// <summary>
         /// Runs onEnough when the player holds the price in dublons.
         /// </summary>
         public void IsEnough(Action onEnough, int price)

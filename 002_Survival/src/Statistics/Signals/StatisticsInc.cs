@@ -39,5 +39,11 @@ namespace Statistics.Signals
             Invoke(item + "." + place);
             _analytics?.SendBothWithParam(name, parameter);
         }
+
+        public void Inc(string uid, int count)
+        {
+            for (var i = 0; i < count; i++)
+                Invoke(uid);
+        }
     }
 }

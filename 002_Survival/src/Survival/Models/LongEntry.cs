@@ -34,5 +34,14 @@ namespace Survival.Models
 		public string LevelPosition => Key + Value;
 
 		public string Uid => Key;
+
+		/// <summary>
+		/// A stack's entry: what it holds (a thing's or a recipe's uid), how many, and its duration (ms).
+		/// </summary>
+		public string Item;
+		public int Count;
+		public LongEntry Field;
+
+		public void Set(long value) => Value = value;
 	}
 }

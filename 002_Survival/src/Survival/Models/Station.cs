@@ -78,5 +78,10 @@ namespace Survival.Models
 		public Survival.Enums.ManufacturingTimeEnum CoocTimer;
 		public Station Building => this;
 		public string Key => Uid;
+
+		/// <summary>
+		/// The station's name: its kind.
+		/// </summary>
+		public string Name => Kind;
 	}
 }

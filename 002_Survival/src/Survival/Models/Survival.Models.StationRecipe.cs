@@ -147,16 +147,12 @@ namespace Survival.Models
         public string uid => Uid;
 
         /// <summary>
-        /// What it consumes (thing, amount), its first ingredient, what it makes, its time, its quality's
-        /// coefficient; the sets of its ingredients for count makings against a storage's things.
+        /// Its first ingredient, what it makes, its quality's coefficient; the sets of its ingredients for
+        /// count makings against a storage's things.
         /// </summary>
-        public System.Collections.Generic.Dictionary<string, int> Ingredients => (Consume ?? new Ingredient[0]).ToDictionary(x => x.Uid, x => x.Amount);
-
         public Ingredient Input => Consume?.FirstOrDefault();
 
         public string Output => Result?.FirstOrDefault()?.Uid;
-
-        public int Time => Duration;
 
         public QualityCoefficient Coefficient = new QualityCoefficient();
 
@@ -167,6 +163,39 @@ namespace Survival.Models
         }
 
         public System.Collections.Generic.IEnumerable<Containers.Models.StockIngredientItemSet> Checks(Containers.Controllers.CellContainer storage, long count) =>
-            new[] { new Containers.Models.StockIngredientItemSet(storage.Cells.ToList(), Ingredients.ToDictionary(x => x.Key, x => (int)(x.Value * count))) };
+            new[] { new Containers.Models.StockIngredientItemSet(storage.Cells.ToList(), Consume, count) };
+
+        /// <summary>
+        /// What the recipe shows: its result's icon, the icon of its statistic, the most it makes.
+        /// </summary>
+        public Sprite Sprite => Item == null ? null : Resources.Load<Sprite>(Item.Icon);
+
+        public Sprite StatisticsIcon;
+
+        public int Max => Result?.Sum(x => x.Amount) ?? 0;
+
+        /// <summary>
+        /// A job of three minutes or less, skipped at once.
+        /// </summary>
+        public bool IsThreeMinutesSkip() => Duration <= 180;
+
+        public Ingredient GetInput(int index) => Consume[index];
+
+        public bool IsHiFi => RecipeType == Type.Premium;
+
+        public string Tag => Uid;
+
+        /// <summary>
+        /// The recipe's time in ms.
+        /// </summary>
+        public int Time => Duration * 1000;
+
+        /// <summary>
+        /// As a description card shows the recipe: its uid, what it takes, and its name's and text's keys.
+        /// </summary>
+        public string UId => Uid;
+        public Ingredient[] Ingredients => Consume;
+        public string Name => Uid;
+        public string Description => $"{Uid}_DESCRIPTION";
     }
 }

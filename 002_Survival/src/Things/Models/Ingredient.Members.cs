@@ -42,5 +42,12 @@ namespace Things.Models
         public ThingType Index => Thing;
 
         public string Key => Uid;
+
+        public Item Asset => Item;
+
+        /// <summary>
+        /// The thing's uid.
+        /// </summary>
+        public string ItemUid => Thing;
     }
 }

@@ -179,7 +179,7 @@ namespace Survival.Windows.Panels
             // candidates and at least one is complete, nothing is preselected.
             var choose = stockIngredientItemSet.Length == 1 || !stockIngredientItemSet.Any(a => a.Lack == 0) ? stockIngredientItemSet.FirstOrDefault() : null;
             
-             Debug.Log("For ingredients " + recipe.Ingredients.Keys.MergeLines());
+             Debug.Log("For ingredients " + recipe.Ingredients.Select(x => x.Key).MergeLines());
              Debug.Log("Selection found " + choose?.Ingredients.Keys.MergeLines());
              Debug.Log("============================== " );
              
