@@ -19,7 +19,8 @@ namespace Game.Tests.Crafting
     {
         // A manufacture (two wood make a stone in ten seconds) is opened: its panel shows in the backpack
         // window. Its recipe chosen and the drop on its input clicked, the player's wood goes in and makes
-        // stones; without wood the recipe chooses nothing and nothing is taken or made.
+        // stones, which its take button collects into the player's backpack; without wood the recipe
+        // chooses nothing and nothing is taken or made.
         [Theory]
         [InlineData(3, 0, 1)]
         [InlineData(0, 0, 0)]
@@ -60,6 +61,9 @@ namespace Game.Tests.Crafting
 
             Assert.Equal(left, player.Cells.Where(c => c.Contains("wood")).Sum(c => c.Quantity));
             Assert.Equal(stones, instance.StorageOutput.Cells.Where(c => c.Contains("stone")).Sum(c => c.Quantity));
+            view.Take.OnClick();
+            Assert.Equal(stones, player.Cells.Where(c => c.Contains("stone")).Sum(c => c.Quantity));
+            Assert.True(instance.StorageOutput.Cells.All(c => c.IsEmpty()));
         }
     }
 }
