@@ -10,6 +10,12 @@ namespace Statistics.Signals
         public void Add(string key, double value) => Invoke(key, value);
 
         /// <summary>
+        /// Counts one of the event named by its category, action and label.
+        /// </summary>
+        public void Dispatch(string category, string action, string label, object[] parameters) =>
+            Invoke(category + "." + action + "." + label, 1);
+
+        /// <summary>
         /// Counts the buy of the item (its "buy." statistic) and tells whether it is had without paying
         /// (an item that costs nothing).
         /// </summary>
@@ -31,5 +37,10 @@ namespace Statistics.Signals
             Add($"{statistics.GroupKey}.{statistics.EventKey}", statistics.CustomProperty.Value);
 
         public void Execute(StatisticsValue value) => Invoke(value.Name, value.Data);
+
+        /// <summary>
+        /// Adds count to the statistic of the type and uid.
+        /// </summary>
+        public void Dispatch(StatisticsType type, int count, string uid) => Invoke($"{type}.{uid}", count);
     }
 }
