@@ -128,15 +128,18 @@ namespace Survival.Controllers
                 _onOpen?.Invoke(Opened);
             if (Opened?.Station.Type == StationType.Manufacture)
                 OnOpenManufacture?.Invoke(Opened);
+            if (Opened?.Station.Type == StationType.StatusStorage)
+                OnOpenStatusStorage?.Invoke(Opened);
             if (Opened != null)
-                _windows.Open<Survival.Windows.BackpackManager, string>(IsBurner(Opened) ? "BurnerPanel" : Opened.Station.Type == StationType.Manufacture ? Opened.Uid : kind);
+                _windows.Open<Survival.Windows.BackpackManager, string>(IsBurner(Opened) ? "BurnerPanel" : Opened.Station.Type == StationType.Manufacture ? Opened.Uid
+                    : Opened.Station.Type == StationType.StatusStorage ? Opened.Name : kind);
         }
 
         /// <summary>
         /// Hands a manufacture opened (a station of the manufacture kind) to its panel, which the backpack
-        /// window then opens by the station's uid.
+        /// window then opens by the station's uid; a status storage opened to its panel, opened by its station's.
         /// </summary>
-        public System.Action<StationInstance> OnOpenManufacture;
+        public System.Action<StationInstance> OnOpenManufacture, OnOpenStatusStorage;
 
         private System.Action<StationInstance> _onOpen;
 

@@ -6,6 +6,7 @@ namespace Survival.Models
     public enum StationType
     {
         Container,
-        Manufacture
+        Manufacture,
+        StatusStorage
     }
 }

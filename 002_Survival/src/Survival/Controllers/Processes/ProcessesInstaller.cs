@@ -59,7 +59,7 @@ namespace Survival.Controllers.Processes
             // backpack; its video turns the health regeneration on.
             Container.Bind<Survival.Views.UIPanels.UIStatusStoragePanel>().FromComponentInNewPrefab(Resources.Load<Survival.Views.UIPanels.UIStatusStoragePanel>("Prefabs/UI/Panels/StatusStorage")).AsSingle();
             Container.Bind<Containers.Controllers.StackContainer>().FromMethod(ctx => ctx.Container.Resolve<Survival.Drag.PlayerBackpacks.PlayerBackpacksManager>().GetLargeBackpack()).WhenInjectedInto<Survival.Windows.Panels.StatusStorageManager>();
-            Container.Bind<Survival.Windows.Panels.StatusStorageManager>().AsSingle();
+            Container.BindInterfacesAndSelfTo<Survival.Windows.Panels.StatusStorageManager>().AsSingle();
             // The manufacture's panel (a manufacture opened shows it in the backpack window), and the thing the
             // player drags.
             Container.Bind<Survival.Views.Panels.UIManufacturePanel>().FromComponentInNewPrefab(Resources.Load<Survival.Views.Panels.UIManufacturePanel>("Prefabs/UI/Panels/Manufacture")).AsSingle();

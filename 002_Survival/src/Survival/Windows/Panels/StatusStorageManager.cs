@@ -39,12 +39,11 @@ namespace Survival.Windows.Panels
         private int _currentLevel;
         private string _currentStatus;
 
-        public string Uid => _instance.Station.Uid;
+        public string Uid => _instance?.Station.Uid;
 
         public void Attach(Transform parent)
         {
             _view.transform.SetParent(parent);
-            _instance = _stationManager.Opened;
             _currentLevel = _instance.Level;
             Show();
         }
@@ -161,5 +160,11 @@ namespace Survival.Windows.Panels
         {
             public readonly OpenSignal<AlertPopupManager, string> Alert;
         }
+
+        /// <summary>
+        /// Joined as the stations' manager hands it the status storage opened.
+        /// </summary>
+        [Inject]
+        private void Join(StationManager stations) => stations.OnOpenStatusStorage = instance => _instance = instance;
     }
 }
