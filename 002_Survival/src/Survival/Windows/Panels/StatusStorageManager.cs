@@ -154,6 +154,7 @@ namespace Survival.Windows.Panels
         {
             var upgrade = _instance.Bonuses.First(x => x.Uid == Levels.CurrentLevelUid);
             _instance.LevelSubscriber.LevelUp(upgrade.Value);
+            _currentLevel = _instance.Level;
         }
 
         public class Transitions
