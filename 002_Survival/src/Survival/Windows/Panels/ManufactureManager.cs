@@ -383,7 +383,11 @@ namespace Survival.Windows.Panels
 
         private void OnCompleteVideo(Result result)
         {
-            
+            // A video watched to its end makes what the station is making at once.
+            if (result != Result.Success || _instance == null)
+                return;
+            _instance.AddTime(_instance.Manufacture.Estimated);
+            Refresh();
         }
         
 
