@@ -96,6 +96,16 @@ namespace Acme.Analytics
         public void SendBothWithParam(string name, Parameter parameter) => TrackEvent(name, parameter.Name, parameter.Value);
 
         /// <summary>
+        /// The names of the events (the made things collected).
+        /// </summary>
+        public readonly EventNames AnalyticsEvents = new EventNames();
+
+        public class EventNames
+        {
+            public readonly string ResultCollect = "result_collect";
+        }
+
+        /// <summary>
         /// A monster killed: its name, its definition's level and its own.
         /// </summary>
         public void LogMonsterKilled(string name, int level, int monsterLevel) =>

@@ -126,21 +126,44 @@ namespace Survival.Controllers
             Opened = Stations.FindLast(x => x.Kind == kind);
             if (IsBurner(Opened))
                 _onOpen?.Invoke(Opened);
+            if (Opened?.Station.Type == StationType.Manufacture)
+                OnOpenManufacture?.Invoke(Opened);
+            if (Opened?.Station.Type == StationType.StatusStorage)
+                OnOpenStatusStorage?.Invoke(Opened);
             if (Opened != null)
-                _windows.Open<Survival.Windows.BackpackManager, string>(IsBurner(Opened) ? "BurnerPanel" : kind);
+                _windows.Open<Survival.Windows.BackpackManager, string>(IsBurner(Opened) ? "BurnerPanel" : Opened.Station.Type == StationType.Manufacture ? Opened.Uid
+                    : Opened.Station.Type == StationType.StatusStorage ? Opened.Name : kind);
         }
+
+        /// <summary>
+        /// Hands a manufacture opened (a station of the manufacture kind) to its panel, which the backpack
+        /// window then opens by the station's uid; a status storage opened to its panel, opened by its station's.
+        /// </summary>
+        public System.Action<StationInstance> OnOpenManufacture, OnOpenStatusStorage;
 
         private System.Action<StationInstance> _onOpen;
 
         /// <summary>
         /// Hands the burner opened (a station the stations' fuel settings know) to the listener (the
-        /// burner's manager): the one open now, and each opened after.
+        /// burner's manager): the one open now, and each opened after. A panel that listens while it shows
+        /// (the status storage's) is handed the station open now, and gives the listener before it back
+        /// as it unlistens.
         /// </summary>
         public void Listen(System.Action<StationInstance> onOpen)
         {
+            _previous = _onOpen;
             _onOpen = onOpen;
-            if (IsBurner(Opened))
+            if (Opened != null)
                 onOpen(Opened);
+        }
+
+        private System.Action<StationInstance> _previous;
+
+        public void Unlisten()
+        {
+            if (_previous != null)
+                _onOpen = _previous;
+            _previous = null;
         }
 
         private bool IsBurner(StationInstance station) => station != null && _data.StationsSettings.Exists(x => x.Uid == station.Name);

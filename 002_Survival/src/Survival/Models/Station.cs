@@ -70,6 +70,16 @@ namespace Survival.Models
 		public string Category => Kind;
 
 		/// <summary>
+		/// The station as its description: its chain of processes (none: a single one), its building (its
+		/// key, its advert icon and its making time's tier).
+		/// </summary>
+		public string[] Chain;
+		public string AdIcon;
+		public Survival.Enums.ManufacturingTimeEnum CoocTimer;
+		public Station Building => this;
+		public string Key => Uid;
+
+		/// <summary>
 		/// The station's name: its kind.
 		/// </summary>
 		public string Name => Kind;

@@ -5,6 +5,8 @@ namespace Survival.Models
     /// </summary>
     public enum StationType
     {
-        Container
+        Container,
+        Manufacture,
+        StatusStorage
     }
 }

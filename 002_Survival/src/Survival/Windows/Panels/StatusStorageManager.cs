@@ -39,11 +39,13 @@ namespace Survival.Windows.Panels
         private int _currentLevel;
         private string _currentStatus;
 
-        public string Uid => _instance.Station.Uid;
+        public string Uid => _instance?.Station.Uid;
 
         public void Attach(Transform parent)
         {
             _view.transform.SetParent(parent);
+            _currentLevel = _instance.Level;
+            Show();
         }
 
         public void Detach()
@@ -54,7 +56,7 @@ namespace Survival.Windows.Panels
         public void Listen()
         {
             _stationManager.Unlisten();
-            _view.Listen(OnUpgrade);
+            _view.Listen(OnUpgrade, OnVideoHealth);
             _advertise.AddButton(OnVideoHealth);
         }
         
@@ -152,11 +154,18 @@ namespace Survival.Windows.Panels
         {
             var upgrade = _instance.Bonuses.First(x => x.Uid == Levels.CurrentLevelUid);
             _instance.LevelSubscriber.LevelUp(upgrade.Value);
+            _currentLevel = _instance.Level;
         }
 
         public class Transitions
         {
             public readonly OpenSignal<AlertPopupManager, string> Alert;
         }
+
+        /// <summary>
+        /// Joined as the stations' manager hands it the status storage opened.
+        /// </summary>
+        [Inject]
+        private void Join(StationManager stations) => stations.OnOpenStatusStorage = instance => _instance = instance;
     }
 }
