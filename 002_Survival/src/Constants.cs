@@ -108,6 +108,14 @@ public static class Constants
     public const long MaxTimeShowDublonInTicks = 300_000_000;
 
     /// <summary>
+    /// The making times' names, as the statistics count them.
+    /// </summary>
+    public static class Mefs
+    {
+        public static string Map(Survival.Enums.ManufacturingTimeEnum timer) => timer.ToString();
+    }
+
+    /// <summary>
     /// What a place answers when no video is ready there: the speed-up is paid in dublons.
     /// </summary>
     public const string TEASER = "teaser";

@@ -196,6 +196,38 @@ namespace Containers.Controllers
         public int Reward() => Storage.Length - Storage.Unlocked;
 
         /// <summary>
+        /// Holds the change listeners back while locked; unlocked, they have them again and are told once.
+        /// </summary>
+        private System.Action _lockedListeners;
+
+        public void Lock()
+        {
+            _lockedListeners = OnChanged;
+            OnChanged = null;
+        }
+
+        public void Unlock()
+        {
+            OnChanged = _lockedListeners;
+            _lockedListeners = null;
+            OnChanged?.Invoke();
+        }
+
+        /// <summary>
+        /// Whether the things that match hold at least count.
+        /// </summary>
+        public bool IsEnough(System.Func<Item, bool> match, int count) => Cells.Where(c => !c.IsEmpty() && match(c.Thing)).Sum(c => c.Quantity) >= count;
+
+        /// <summary>
+        /// What a click and a drag of a cell (its index, the storage) do while a panel listens; its chosen
+        /// keys dropped.
+        /// </summary>
+        public System.Action<int, IStorage> OnClick;
+        public System.Action<int, IStorage> OnDrag;
+
+        public void DropFilters() => Keys = null;
+
+        /// <summary>
         /// A station's grids kept beside the cells: its chosen recipe, the jobs it runs, what they made.
         /// </summary>
         public readonly Grid<Survival.Models.LongEntry> Recipe = new Grid<Survival.Models.LongEntry>();

@@ -33,6 +33,8 @@ namespace Survival.Models
 		/// </summary>
 		public string LevelPosition => Key + Value;
 
+		public string Uid => Key;
+
 		/// <summary>
 		/// A stack's entry: what it holds (a thing's or a recipe's uid), how many, and its duration (ms).
 		/// </summary>

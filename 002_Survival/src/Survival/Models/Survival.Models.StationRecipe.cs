@@ -147,6 +147,25 @@ namespace Survival.Models
         public string uid => Uid;
 
         /// <summary>
+        /// Its first ingredient, what it makes, its quality's coefficient; the sets of its ingredients for
+        /// count makings against a storage's things.
+        /// </summary>
+        public Ingredient Input => Consume?.FirstOrDefault();
+
+        public string Output => Result?.FirstOrDefault()?.Uid;
+
+        public QualityCoefficient Coefficient = new QualityCoefficient();
+
+        [Serializable]
+        public class QualityCoefficient
+        {
+            public float Percent;
+        }
+
+        public System.Collections.Generic.IEnumerable<Containers.Models.StockIngredientItemSet> Checks(Containers.Controllers.CellContainer storage, long count) =>
+            new[] { new Containers.Models.StockIngredientItemSet(storage.Cells.ToList(), Consume, count) };
+
+        /// <summary>
         /// What the recipe shows: its result's icon, the icon of its statistic, the most it makes.
         /// </summary>
         public Sprite Sprite => Item == null ? null : Resources.Load<Sprite>(Item.Icon);

@@ -41,6 +41,8 @@ namespace Things.Models
 
         public ThingType Index => Thing;
 
+        public string Key => Uid;
+
         public Item Asset => Item;
 
         /// <summary>

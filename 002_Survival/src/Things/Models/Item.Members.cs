@@ -140,5 +140,7 @@ namespace Things.Models
         public int Count => Counts.TryGetValue(Category.Count, out var count) ? count : 0;
         public int Max => Counts.TryGetValue(Category.Max, out var max) ? max : 0;
         public bool HaveItem => Count > 0;
+
+        public string Key => Uid;
     }
 }
