@@ -211,6 +211,11 @@ namespace Containers.Models
         public bool Empty => IsEmpty();
 
         public bool Choose;
+
+        /// <summary>
+        /// What the cell holds: its weapon's model when the thing is a weapon, else the thing; null when empty.
+        /// </summary>
+        public object Pack => IsEmpty() ? null : (object)Survival.Weapon.Models.WeaponModels.Instance?.Get(_thing.Uid) ?? _thing;
     }
 
     /// <summary>

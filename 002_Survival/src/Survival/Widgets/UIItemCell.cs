@@ -81,5 +81,12 @@ public class UIItemCell : MonoBehaviour, IPointerClickHandler {
     /// Where the cell is parked while its display has no use for it.
     /// </summary>
     public Transform _container;
+
+    /// <summary>
+    /// Shown while the cell is selected; the button's highlighted and pressed sprites follow the selection.
+    /// </summary>
+    [SerializeField] protected GameObject SelectionMark;
+    [SerializeField] protected Button _button;
+    [SerializeField] protected Sprite _selected, _unselected;
 }
 }

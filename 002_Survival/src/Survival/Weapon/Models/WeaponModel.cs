@@ -134,5 +134,10 @@ namespace Survival.Weapon.Models
         /// The durability the weapon's damage wears from.
         /// </summary>
         public float GetNextFinalDurability() => Durability;
+
+        /// <summary>
+        /// The weapon slot the weapon is equipped in.
+        /// </summary>
+        public int Slot;
     }
 }

@@ -42,5 +42,12 @@ namespace Survival.Weapon.Models
         public WeaponModel GetWeapon(string uid) => Get(uid) ?? WeaponModel.None;
 
         public WeaponModel Fist => GetWeapon(Const.Const.FIST);
+
+        /// <summary>
+        /// The game's weapon models, for the cells that hold weapons.
+        /// </summary>
+        public static WeaponModels Instance { get; private set; }
+
+        private void OnEnable() => Instance = this;
     }
 }

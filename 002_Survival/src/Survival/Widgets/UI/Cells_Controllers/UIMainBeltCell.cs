@@ -24,7 +24,7 @@ namespace Survival.Widgets.UI.Cells_Controllers
             StopAllCoroutines();
 
             var card = GetComponent<CellView>();
-            var cell = card.Cell;
+            var cell = card.GetCell();
 
             _animator.gameObject.GetComponent<UIAnimationListener>().PlayOn();
             _animator.SetBool(_animSelected, true);
@@ -47,7 +47,7 @@ namespace Survival.Widgets.UI.Cells_Controllers
             StopAllCoroutines();
 
             var card = GetComponent<CellView>();
-            var cell = card.Cell;
+            var cell = card.GetCell();
 
             _animator.gameObject.GetComponent<UIAnimationListener>().PlayOn();
             _animator.SetBool(_animSelected, false);
@@ -73,7 +73,7 @@ namespace Survival.Widgets.UI.Cells_Controllers
         private void OnEnable()
         {
             var card = GetComponent<CellView>();
-            var cell = card.Cell;
+            var cell = card.GetCell();
 
             if (cell.Pack != null)
                 Set(cell);
