@@ -43,7 +43,7 @@ namespace DefaultNamespace
             var position = GetNewPosition(section.Position);
             _newBuild.Preview(key);
             _newBuild.MoveInspector(position);
-            _newBuild.RotateInspector((int) section.Rotation.y);
+            _newBuild.RotateInspector(section.Angle);
             // The first pass builds the minimal pillar body; the second pass then builds the full
             // preview at the same position and rotation.
             _newBuild.SwapPreview(newBuildValue.MinBuilder);
@@ -51,7 +51,7 @@ namespace DefaultNamespace
             var uid = _settings.ConstructionModeUid;
             _newBuild.Preview(key);
             _newBuild.MoveInspector(position);
-            _newBuild.RotateInspector((int) section.Rotation.y);
+            _newBuild.RotateInspector(section.Angle);
             _newBuild.BuildNowNoChecks();
             // Switching back to the construction mode uid leaves no pillar preview active after
             // the conversion.
@@ -68,12 +68,12 @@ namespace DefaultNamespace
             var position = GetNewPosition(section.Position);
             _newBuild.Preview(key);
             _newBuild.MoveInspector(position);
-            _newBuild.RotateInspector((int) section.Rotation.y);
+            _newBuild.RotateInspector(section.Angle);
             if (section.Type == "PLAYER_BED")
             {
                 // Beds keep their saved x and z scale and skip the marker toggle and prop handling
                 // below.
-                _newBuild.SwapPreview(newBuildValue, section.Scale.x, section.Scale.z);
+                _newBuild.SwapPreview(newBuildValue, section.Size.x, section.Size.z);
                 _newBuild.BuildNowNoChecks();
                 return;
             }
@@ -89,17 +89,17 @@ namespace DefaultNamespace
             {
                 _newBuild.Preview(key);
                 _newBuild.MoveInspector(position);
-                _newBuild.RotateInspector((int) section.Rotation.y);
+                _newBuild.RotateInspector(section.Angle);
                 _newBuild.SwapPrefabPreview(section.Uid);
                 // Each prop axis is raised to at least 1.5, so a saved scale of 1.2 becomes 1.5
                 // while 2.0 stays 2.0. This writes back into the section itself.
-                if (section.Scale.x < 1.5f)
-                    section.Scale.x = 1.5f;
-                if (section.Scale.y < 1.5f)
-                    section.Scale.y = 1.5f;
-                if (section.Scale.z < 1.5f)
-                    section.Scale.z = 1.5f;
-                _newBuild.ScalePreview(section.Scale);
+                if (section.Size.x < 1.5f)
+                    section.Size.x = 1.5f;
+                if (section.Size.y < 1.5f)
+                    section.Size.y = 1.5f;
+                if (section.Size.z < 1.5f)
+                    section.Size.z = 1.5f;
+                _newBuild.ScalePreview(section.Size);
                 _newBuild.BuildNowNoChecks();
                 return;
             }

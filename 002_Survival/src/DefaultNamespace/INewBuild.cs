@@ -89,5 +89,29 @@ namespace DefaultNamespace
         List<NewBuildFullValue> GetDataToMoveLeft(float x, float z);
 
         List<NewBuildFullValue> GetDataToMoveDown(float x, float z);
+
+        /// <summary>
+        /// Shows the preview of the uid, moves and turns it, swaps its construction, look or scale,
+        /// and builds it where it stands without the placing checks.
+        /// </summary>
+        void Preview(string uid);
+
+        void MoveInspector(Vector3 position);
+
+        void RotateInspector(int angle);
+
+        global::NewBuild.GameDesignerData.NewConstructionsValue GetCopy(string uid);
+
+        void SwapPreview(global::NewBuild.GameDesignerData.NewConstructionsValue value);
+
+        void SwapPreview(string uid);
+
+        void SwapPreview(global::NewBuild.GameDesignerData.NewConstructionsValue value, float scaleX, float scaleZ);
+
+        void SwapPrefabPreview(string skin);
+
+        void ScalePreview(Vector3 scale);
+
+        void BuildNowNoChecks();
     }
 }

@@ -335,5 +335,50 @@ namespace DefaultNamespace
 			var go = _view.GetBuilding(instanceId);
 			return go != null && NewCache.AllNewBuilds.TryGetValue(go, out var value) ? value : null;
 		}
+
+		private Vector3 _previewScale = Vector3.one;
+
+		public void Preview(string uid)
+		{
+			PreviewForPlace(uid, false);
+			_previewScale = Vector3.one;
+		}
+
+		public void MoveInspector(Vector3 position) => CurrentGroundFloor.Building.Position = position;
+
+		public void RotateInspector(int angle) => Rotate(angle, false);
+
+		public NewConstructionsValue GetCopy(string uid) => _constructions.Clone(uid);
+
+		public void SwapPreview(NewConstructionsValue value)
+		{
+			CurrentGroundFloor.Building.Uid = value.Uid;
+			CurrentGroundFloor.Building.Data = value;
+		}
+
+		public void SwapPreview(string uid) => SwapPreview(_constructions.Get(uid));
+
+		public void SwapPreview(NewConstructionsValue value, float scaleX, float scaleZ)
+		{
+			SwapPreview(value);
+			ScalePreview(new Vector3(scaleX, 1, scaleZ));
+		}
+
+		/// <summary>
+		/// The preview shows the look (skin) of that name.
+		/// </summary>
+		public void SwapPrefabPreview(string skin) => CurrentGroundFloor.Building.Skin = skin;
+
+		public void ScalePreview(Vector3 scale) => _previewScale = scale;
+
+		/// <summary>
+		/// Builds the preview where it stands, at its scale, with none of the placing checks.
+		/// </summary>
+		public void BuildNowNoChecks()
+		{
+			var value = CurrentGroundFloor.Building;
+			CreateConstruction(value);
+			_view.GetBuilding(value.InstanceId).transform.localScale = _previewScale;
+		}
 	}
 }

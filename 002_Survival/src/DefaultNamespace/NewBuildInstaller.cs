@@ -30,7 +30,9 @@ namespace DefaultNamespace
 		{
 			Container.BindInstance(_constructions);
 			Container.BindInstance(_settings);
-			Container.BindInstance(ScriptableObject.CreateInstance<NewBuildData>());
+			var data = ScriptableObject.CreateInstance<NewBuildData>();
+			data.Data = _constructions;
+			Container.BindInstance(data);
 			Container.BindInstance(_view.BuildView);
 			Container.BindInstance(_view.PreviewView);
 			// The four neighbour cells a piece is checked against.

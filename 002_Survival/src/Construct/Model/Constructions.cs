@@ -1,3 +1,4 @@
+using System.Linq;
 using Survival.Models;
 using Things.Models;
 using UnityEngine;
@@ -23,5 +24,10 @@ namespace Construct.Model {
         /// </summary>
         public void Sort() { }
         public void Initialize(Items items) { }
+
+        /// <summary>
+        /// The construction preview whose game object's name (the field asked) is the value, or null.
+        /// </summary>
+        public GameObject GetValue(string field, string value) => _list.Select(x => x.Preview).FirstOrDefault(x => x != null && x.name == value);
     }
 }

@@ -21,6 +21,11 @@ namespace Construct.Model
         public Vector3 Size;
         public Construction.ConstructionKind Kind;
 
+        /// <summary>
+        /// The saved piece's type (e.g. "PILLAR", "PROP") and its key within the type.
+        /// </summary>
+        public string Type, Key;
+
         private const Air _wallAir = Air.East | Air.North | Air.NorthEast | Air.NorthWest | Air.South |
                                      Air.SouthEast |
                                      Air.SouthWest |

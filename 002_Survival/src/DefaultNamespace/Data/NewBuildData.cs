@@ -121,5 +121,10 @@ namespace DefaultNamespace.Data
         private List<NewBuildValue> Column(Vector3 position, Vector3 scale) =>
             Keys().FindAll(x => Mathf.Abs(x.Position.x - position.x) < (x.Scale.x + scale.x) / 2
                                 && Mathf.Abs(x.Position.z - position.z) < (x.Scale.z + scale.z) / 2);
+
+        /// <summary>
+        /// The constructions' designer data.
+        /// </summary>
+        public NewConstructions Data;
     }
 }

@@ -81,5 +81,10 @@ namespace NewBuild.GameDesignerData
         /// The piece's width (a quarter of it is the corner offset) and height.
         /// </summary>
         public float scale;
+
+        /// <summary>
+        /// The uid of the construction whose body is built first, before this one at the same place (a pillar's).
+        /// </summary>
+        public string MinBuilder;
     }
 }
