@@ -125,5 +125,10 @@ namespace DefaultNamespace
         {
             _scene = gameObject;
         }
+
+        /// <summary>
+        /// True while the player is placing a construction.
+        /// </summary>
+        public bool IsCraftMenu { get; set; }
     }
 }

@@ -881,5 +881,10 @@ namespace DefaultNamespace
             build = near.Count == 0 ? null : new LoadedBuild(near);
             return build != null;
         }
+
+        /// <summary>
+        /// The construction being placed, while there is one.
+        /// </summary>
+        public ConstructionView _constructionView;
     }
 }

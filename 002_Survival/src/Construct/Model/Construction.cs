@@ -54,5 +54,12 @@ namespace Construct.Model {
             public Ingredient[] Ingredients;
             public string Icon;
         }
+
+        /// <summary>
+        /// While it is placed: whether it can stand where it is, the cell it is built from, and whether it is built.
+        /// </summary>
+        [NonSerialized] public bool IsAvailable;
+        [NonSerialized] public Containers.Models.Cell Cell;
+        [NonSerialized] public bool IsBuilded;
     }
 }

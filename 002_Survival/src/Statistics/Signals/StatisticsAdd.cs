@@ -42,5 +42,7 @@ namespace Statistics.Signals
         /// Adds count to the statistic of the type and uid.
         /// </summary>
         public void Dispatch(StatisticsType type, int count, string uid) => Invoke($"{type}.{uid}", count);
+
+        public void Add(string key) => Add(key, 1);
     }
 }

@@ -1,17 +1,11 @@
 using System;
 using System.Linq;
-using Common.Pool;
-using Common.Sounds.Extensions;
-using Common.UI.Builder;
-using Common.Utils;
 using Construct.Model;
 using Construct.Replace.Signals;
 using Containers.Models;
 using DefaultNamespace;
 using DefaultNamespace.Preview;
 using DefaultNamespace.Preview.Limits;
-using Lang.Extensions;
-using Ninject;
 using Survival.Controllers;
 using Survival.Drawers;
 using Survival.Interfaces;
@@ -20,7 +14,6 @@ using Survival.Signals;
 using Things.Controllers;
 using Things.Enums;
 using Things.Models;
-using Transition.Factories;
 using UnityEngine;
 
 namespace Survival.Activities
@@ -165,7 +158,7 @@ namespace Survival.Activities
         {
             // Hammer-type building items qualify unless a station of the same thing type exists.
             return item.MyOperation(OperationType.Building)
-                && !_stations.Any(s => s.Type == item.Thing.Type);
+                && !_stations.IsContaints(item.Uid);
         }
     }
 }

@@ -211,6 +211,13 @@ public class PlayerManager
 	public void CallTransactionDialog(int price, System.Action onEnough, int cost = 0) => _transactionDublons.RemoveDublons(price, "transaction", onEnough);
 
 	[Inject] private Dublons.Signals.DublonSignals _transactionDublons;
+
+	/// <summary>
+	/// The state of the player's hands and body, set at once without a transition.
+	/// </summary>
+	public PlayerState State { get; private set; }
+
+	public void ForceSetState(PlayerState state) => State = state;
 }
 
 public class CollectorController : MonoBehaviour

@@ -96,5 +96,14 @@ namespace Survival.Drawers
         public void OnNotNonThing() => IsPickUpAction = false;
 
         public void DrawDefaultArms() => Draw(Hand.Name);
+
+        /// <summary>
+        /// Shows the item's tool in the hands, when there is an item.
+        /// </summary>
+        public void ShowOnlyTool(Things.Models.Item item)
+        {
+            if (item != null)
+                ShowItem(item.Uid);
+        }
     }
 }

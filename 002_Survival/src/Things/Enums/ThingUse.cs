@@ -31,6 +31,7 @@ namespace Things.Enums
         ,
         // The hand slots a thing is held in, as the HUD's activities place it.
         OnlyLeftHand, LeftHandOrRightHand, LeftHandOrRightHandOrEquipment, LeftHandOrTwoHands, OnlyRightHand,
-        RightHandOrLeftHandWithShield, RightHandOrLeftHand, RightHandOrLeftHandOrEquipment, OnlyHead, OnlyBody
+        RightHandOrLeftHandWithShield, RightHandOrLeftHand, RightHandOrLeftHandOrEquipment, OnlyHead, OnlyBody,
+        Build
     }
 }

@@ -142,5 +142,11 @@ namespace Things.Models
         public bool HaveItem => Count > 0;
 
         public string Key => Uid;
+
+        /// <summary>
+        /// Whether the item serves the operation: building takes a hammer.
+        /// </summary>
+        public bool MyOperation(Things.Enums.OperationType operation) =>
+            operation == Things.Enums.OperationType.Building && (Use == Things.Enums.ThingUse.Hammer || Use == Things.Enums.ThingUse.MetalHammer);
     }
 }
