@@ -141,5 +141,29 @@ namespace InteractableInterface.StandartView
         /// The interactable its interaction points at for now (a hint shown over it).
         /// </summary>
         public InteractableComponent CurrentInteractable { get; set; }
+
+        /// <summary>
+        /// The interaction's progress: the time it has run, the time it takes, and the reload still left;
+        /// view.cond holds whether it runs now.
+        /// </summary>
+        public float InteractableDuration { get; set; }
+        public float InteractableMax { get; set; } = 1;
+        public float InteractableTime { get; set; }
+        public float GetInteractableDuration() => InteractableDuration;
+        public float GetInteractableMax() => InteractableMax;
+        public float GetInteractableTime() => InteractableTime;
+        public InteractableView view = new InteractableView();
+
+        public class InteractableView
+        {
+            public Cond cond = new Cond();
+        }
+
+        public class Cond
+        {
+            private bool _value;
+            public bool Get() => _value;
+            public void Set(bool value) => _value = value;
+        }
     }
 }

@@ -8,6 +8,8 @@ using Survival;
 using Survival.Drawers;
 using Survival.Widgets;
 using System;
+using Other;
+using Survival.Drag.OpenCellWindow;
 
 namespace Construct.Replace.View
 {
@@ -23,7 +25,7 @@ namespace Construct.Replace.View
         [SerializeField] private UIAnimatorButton _remove;
         [SerializeField] private UISimpleButton _getForReplace;
         [SerializeField] private Animator _replaceAnimator;
-        [SerializeField] private UIRoundProgressBar _progress;
+        [SerializeField] private Survival.Widgets.UI.UIRoundProgressBar _progress;
         [SerializeField] private UISwitchButton2 _autoFinderButton;
         
         private Action _onCancel;
@@ -105,7 +107,7 @@ namespace Construct.Replace.View
             var maximum = Mathf.Max(maxTime, maxTimeButton);
             Invoke(nameof(HideAll), maximum);
             if (endHide != null)
-                this.Delay(maximum, () => endHide());
+                this.DelayMethod(maximum, () => endHide());
         }
 
         public void ShowCancel()
@@ -198,13 +200,13 @@ namespace Construct.Replace.View
         public void StartReload(float delay)
         {
             HideAll();
-            this.Delay(delay, () => { ShowAll(); });
+            this.DelayMethod(delay, () => { ShowAll(); });
         }
 
 
         public void SetAutoFinderEnable(bool isAutoModeEnable)
         {
-            _autoFinderButton.Switch(isAutoModeEnable);
+            _autoFinderButton.Set(isAutoModeEnable);
         }
     }
 }

@@ -62,5 +62,20 @@ namespace Survival.Widgets.UI
             _fill = null;
             OnDisable();
         }
+
+        public void Show() => gameObject.SetActive(true);
+
+        public void Hide() => gameObject.SetActive(false);
+
+        public bool IsActive() => isActiveAndEnabled;
+
+        /// <summary>
+        /// How full the ring is, from 0 to 1.
+        /// </summary>
+        public float Progress
+        {
+            get => _image.fillAmount;
+            set => _image.fillAmount = value;
+        }
     }
 }

@@ -383,5 +383,15 @@ namespace Survival.Widgets.UI.Button
         private int _cost;
 
         public void SetInteractable(bool value) => Interactable(value);
+
+        /// <summary>
+        /// The button's click, to add listeners to (AddListener) or drop them all (RemoveAllListeners).
+        /// </summary>
+        public UISimpleButton OnButtonClick => this;
+
+        /// <summary>
+        /// Starts or stops the blinking of the button's animator.
+        /// </summary>
+        public void Blink(bool cond) => GetComponent<Animator>()?.SetBool("Blink", cond);
     }
 }
