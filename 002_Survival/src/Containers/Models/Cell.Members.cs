@@ -216,6 +216,20 @@ namespace Containers.Models
         /// What the cell holds: its weapon's model when the thing is a weapon, else the thing; null when empty.
         /// </summary>
         public object Pack => IsEmpty() ? null : (object)Survival.Weapon.Models.WeaponModels.Instance?.Get(_thing.Uid) ?? _thing;
+
+        /// <summary>
+        /// A cell at the index standing for the given one (its storage, thing and amount); the position
+        /// is where it is shown.
+        /// </summary>
+        public Cell(int index, UnityEngine.Vector2 position, Cell cell) : this(cell?.Uid, index)
+        {
+            if (cell == null) return;
+            _thing = cell._thing;
+            _quantity = cell._quantity;
+            _durability = cell._durability;
+            _stackSize = cell._stackSize;
+            _isAvailable = cell._isAvailable;
+        }
     }
 
     /// <summary>

@@ -23,6 +23,7 @@ namespace Survival.Activities
             Container.Bind<StackContainer>().FromMethod(Belt).WhenInjectedInto<Bait>();
             Container.Bind<Consumator>().AsSingle();
             Container.Bind<Consume>().AsSingle();
+            Container.Bind<Scales.Helpers.ItemsForConsume>().AsSingle();
             Container.BindInterfacesAndSelfTo<EmptyHandWeapon>().AsSingle();
             Container.Bind<Weapon>().AsSingle();
             Container.Bind<Axe>().AsSingle();

@@ -78,5 +78,10 @@ namespace Survival.Scales
         public float RecoveryMultiply { get; set; } = 1f;
 
         public float NightTimeRecoveryMultiply { get; set; } = 1f;
+
+        /// <summary>
+        /// How far each characteristic is from its maximum.
+        /// </summary>
+        public Dictionary<string, int> ChangeCharacteristics() => _characteristics.ToDictionary(c => c.Key, c => c.Value.Max - c.Value.Value);
     }
 }

@@ -508,5 +508,10 @@ namespace Survival.Drag.PlayerBackpacks
 		public void AddItemForAdd(Survival.Controllers.ItemsForAdd items) => _itemsForAdd = items;
 
 		private Survival.Controllers.ItemsForAdd _itemsForAdd;
+
+		/// <summary>
+		/// The player's cell holding the item of the id (null when none does).
+		/// </summary>
+		public Cell FromName(string id) => PlayerContainer.Cells.FirstOrDefault(c => !c.IsEmpty() && c.Thing.Id == id);
 	}
 }

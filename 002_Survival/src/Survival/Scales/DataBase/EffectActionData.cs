@@ -45,5 +45,10 @@ namespace Survival.Scales.DataBase
 			copy.Clone(this);
 			return copy;
 		}
+
+		/// <summary>
+		/// The consumable that gives the action, in an EffectsData.EffectItems record.
+		/// </summary>
+		[System.NonSerialized] public string Thing;
 	}
 }

@@ -41,5 +41,17 @@ namespace Survival.Scales.DataBase
         /// </summary>
         public WindowType Window;
         public WindowView WindowView => WindowsView.Count > 0 ? WindowsView[0] : null;
+
+        /// <summary>
+        /// As a consumable's record (EffectsData.EffectItems): the thing, what it gives the asked
+        /// characteristic, every action it gives, and the characteristic it is weighed against.
+        /// </summary>
+        [System.NonSerialized] public string Thing;
+        [System.NonSerialized] public int Effect;
+        [System.NonSerialized] public List<EffectActionData> ReceivedValue = new List<EffectActionData>();
+        public List<EffectActionData> ValidationValue => ReceivedValue;
+        [System.NonSerialized] public string TargetCharacteristicToReceived;
+        [System.NonSerialized] public int NoConflict;
+        public int CountActions => ReceivedValue.Count;
     }
 }

@@ -179,5 +179,22 @@ namespace Survival.Scales.DataBase
         /// </summary>
         public IEnumerable<KeyValuePair<string, EffectData>> All =>
             _realEffects.Select(e => new KeyValuePair<string, EffectData>(e.Uid, e));
+
+        /// <summary>
+        /// What each consumable of the item database gives: its OnConsume ("Hp" health, "Energy" food,
+        /// "Water" thirst) and the actions of the effects named after it; the records giving the pair's
+        /// first characteristic, weighed against its second.
+        /// </summary>
+        public List<EffectData> EffectItems((string characteristic, string target) pair) =>
+            Things.Models.Items.Instance.AllItems.Where(i => i?.OnConsume != null).Select(i =>
+            {
+                var actions = new[] { "Hp", "Energy", "Water" }
+                    .Select(c => new EffectActionData { Characteristic = c, Value = i.OnConsume[c == "Hp" ? "hp" : c == "Energy" ? "food" : "water"] })
+                    .Concat(_realEffects.Where(e => GetHead(e.Uid) == i.Id).SelectMany(e => e.Actions).Select(a => a.Clone()))
+                    .Where(a => a.Value != 0).ToList();
+                actions.ForEach(a => a.Thing = i.Id);
+                return new EffectData { Uid = i.Id, Thing = i.Id, ReceivedValue = actions, TargetCharacteristicToReceived = pair.target,
+                    Effect = actions.Where(a => a.Characteristic == pair.characteristic).Sum(a => a.Value) };
+            }).Where(e => e.Effect > 0).ToList();
     }
 }

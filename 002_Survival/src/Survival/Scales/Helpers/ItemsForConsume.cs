@@ -1,5 +1,6 @@
 using System;
 using Containers.Models;
+using Survival.Controllers;
 using Survival.Drag.PlayerBackpacks;
 using Survival.Scales.DataBase;
 using Survival.Scales.Interfaces;
@@ -38,7 +39,7 @@ namespace Survival.Scales.Helpers
 
             if (_playerBackpacksManager.Backpack != null)
             {
-                var myBackPack = GetPlayerItems(_playerBackpacksManager.Backpack);
+                var myBackPack = GetPlayerItems(_playerBackpacksManager.Backpack.Cells);
                 things.AddRange(myBackPack);
             }
 
@@ -67,6 +68,7 @@ namespace Survival.Scales.Helpers
         private void Init(string characteristic)
         {
             _effectItems = new Dictionary<string, List<EffectData>>();
+            if (_workCharacteristics.Count == 0) _workCharacteristics.AddRange(GetNeed().Keys);
 
             foreach (var item in _workCharacteristics)
             {
@@ -113,7 +115,7 @@ namespace Survival.Scales.Helpers
 
             foreach (var cell in cells)
             {
-                var first = _itemsDb.FirstOrDefault(x => cell.Thing != null && x.Key == cell.Thing.Model);
+                var first = _itemsDb.Things.FirstOrDefault(x => cell.Thing != null && x.Key == cell.Thing.Id);
                 if (first.Value == null) continue;
 
                 equals.Add(first.Value.Id);
@@ -158,9 +160,9 @@ namespace Survival.Scales.Helpers
                 if (item.Effect > workEffect)
                     continue;
 
-                var actions = item.ReceivedValue.Where(x => x.CharacteristicTarget == characteristic).ToList();
-                var actions2 = item.ReceivedValue.Where(x => x.CharacteristicTarget == item.TargetCharacteristicToReceived).ToList();
-                var actionsNonValid = item.ValidationValue.Where(x => _workCharacteristics.Contains(x.CharacteristicTarget) == false).ToList();
+                var actions = item.ReceivedValue.Where(x => x.Characteristic == characteristic).ToList();
+                var actions2 = item.ReceivedValue.Where(x => x.Characteristic == item.TargetCharacteristicToReceived).ToList();
+                var actionsNonValid = item.ValidationValue.Where(x => _workCharacteristics.Contains(x.Characteristic) == false).ToList();
                 // Marker entries added to the need map before the pair check.
                 need[$"{characteristic}+"] = 1; ;
                 need[$"{item.TargetCharacteristicToReceived}+"] = 1;
@@ -188,7 +190,7 @@ namespace Survival.Scales.Helpers
             var things = new List<string>();
             if (_playerBackpacksManager.Backpack != null)
             {
-                var playerBackpack = GetPlayerItems(_playerBackpacksManager.Backpack);
+                var playerBackpack = GetPlayerItems(_playerBackpacksManager.Backpack.Cells);
                 things.AddRange(playerBackpack);
             }
             var result = SuitableItems(things, characteristic, true);
@@ -197,7 +199,7 @@ namespace Survival.Scales.Helpers
                 return null;
 
             var id = result.First().Thing;
-            return _itemsDb.FirstOrDefault(x => x.Value != null && x.Value.Id == id).Value;
+            return _itemsDb.Things.FirstOrDefault(x => x.Value != null && x.Value.Id == id).Value;
         }
 
         /// <summary>
@@ -207,7 +209,7 @@ namespace Survival.Scales.Helpers
         {
             var things = new List<string>();
 
-            foreach (var item in _itemsDb)
+            foreach (var item in _itemsDb.Things)
             {
                 if (item.Value != null)
                     things.Add(item.Value.Id);
@@ -221,7 +223,7 @@ namespace Survival.Scales.Helpers
             var random = UnityEngine.Random.Range(0, result.Count);
             var thing = result[random];
 
-            return _itemsDb.FirstOrDefault(x => x.Value != null && x.Value.Id == thing.Thing).Value;
+            return _itemsDb.Things.FirstOrDefault(x => x.Value != null && x.Value.Id == thing.Thing).Value;
         }
 
         /// <summary>
@@ -231,11 +233,11 @@ namespace Survival.Scales.Helpers
         private int GetBest(List<EffectActionData> aActions, List<EffectActionData> bActions,
             Dictionary<string, int> need)
         {
-            var sign1 = Math.Sign(need[aActions.First().CharacteristicTarget]);
-            var workAEffect = need[aActions.First().CharacteristicTarget] * sign1;
+            var sign1 = Math.Sign(need[aActions.First().Characteristic]);
+            var workAEffect = need[aActions.First().Characteristic] * sign1;
 
-            var sign2 = Math.Sign(need[bActions.First().CharacteristicTarget]);
-            var workBEffect = need[bActions.First().CharacteristicTarget] * sign2;
+            var sign2 = Math.Sign(need[bActions.First().Characteristic]);
+            var workBEffect = need[bActions.First().Characteristic] * sign2;
 
             foreach (var action in aActions)
             {
@@ -249,15 +251,15 @@ namespace Survival.Scales.Helpers
                         return -1;
                     }
 
-                    if (bAction.CharacteristicTarget == action.CharacteristicTarget)
+                    if (bAction.Characteristic == action.Characteristic)
                     {
                         // Offset one step toward zero, e.g. need 10 gives a target of 9, need -10
                         // gives -9.
-                        var og = need[action.CharacteristicTarget] > 0 ? -1 : 1;
+                        var og = need[action.Characteristic] > 0 ? -1 : 1;
 
                         for (var i = 0; i < 3; i++)
                         {
-                            if (action.Value + bAction.Value == need[action.CharacteristicTarget] + og)
+                            if (action.Value + bAction.Value == need[action.Characteristic] + og)
                             {
                                 return -2;
                             }
@@ -279,8 +281,8 @@ namespace Survival.Scales.Helpers
         {
             foreach (var action in actions)
             {
-                var sign = Math.Sign(need[action.CharacteristicTarget]);
-                var workEffect = need[action.CharacteristicTarget] * sign;
+                var sign = Math.Sign(need[action.Characteristic]);
+                var workEffect = need[action.Characteristic] * sign;
 
                 if (action.Value > workEffect)
                     return -1;

@@ -31,5 +31,10 @@ namespace Survival.Scales.Interfaces
         /// implementation says so.
         /// </summary>
         bool IsCharacteristic => false;
+
+        /// <summary>
+        /// How much each characteristic lacks to its maximum, by uid.
+        /// </summary>
+        System.Collections.Generic.Dictionary<string, int> ChangeCharacteristics();
     }
 }
