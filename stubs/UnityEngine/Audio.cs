@@ -14,6 +14,7 @@ namespace UnityEngine
         public bool loop { get; set; }
         public bool mute { get; set; }
         public float spatialBlend { get; set; }
+        public float spread { get; set; }
         public float time { get; set; }
         public bool isPlaying
         {

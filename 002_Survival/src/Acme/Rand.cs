@@ -12,5 +12,8 @@ namespace Acme
         {
             return UnityEngine.Random.Range(min, max);
         }
+
+        /// <summary>How many of a thing one pull or pickup gives.</summary>
+        public static int Amount => 1;
     }
 }

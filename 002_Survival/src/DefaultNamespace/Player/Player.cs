@@ -39,6 +39,20 @@ namespace DefaultNamespace.Player
         /// The character is alive while it is the scene's player.
         /// </summary>
         public bool IsAlive => I == this;
+
+        /// <summary>What the player has taken, by item uid.</summary>
+        public static readonly System.Collections.Generic.Dictionary<string, int> Taken = new System.Collections.Generic.Dictionary<string, int>();
+
+        public static void Take(string uid, int amount) => Take(uid, amount, out _);
+
+        public static void Take(string uid, int amount, out System.Collections.Generic.Dictionary<string, int> taken)
+        {
+            taken = new System.Collections.Generic.Dictionary<string, int>();
+            if (string.IsNullOrEmpty(uid) || amount <= 0)
+                return;
+            Taken[uid] = (Taken.TryGetValue(uid, out var had) ? had : 0) + amount;
+            taken[uid] = amount;
+        }
     }
 
     public static class IInstance

@@ -395,5 +395,7 @@ namespace Survival.Controllers
         /// An enemy's bite: the player takes that damage.
         /// </summary>
         public void ReduceHealthFromAttack(int damage) => _damage.Invoke(true, "enemy", damage);
+
+        public void EnableRotation() => _disableMove = false;
     }
 }

@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using Survival.Models;
 using UnityEngine;
 
 namespace Survival.Drawers
@@ -104,6 +106,22 @@ namespace Survival.Drawers
         {
             if (item != null)
                 ShowItem(item.Uid);
+        }
+
+        public readonly List<string> SpecialItems = new List<string>();
+        public float Speed = 1f;
+        public ArmsDrawer Mesh => this;
+        public Transform ItemPoint => _handRight;
+        public ToolsSettings CurrentObjectSelected => _current;
+        public ToolsSettings GetView(string uid) => _tools.FirstOrDefault(t => t.name == uid || t.Uid() == uid);
+        public void SetNoTransparent(string uid) => GetView(uid)?.gameObject.SetActive(true);
+        public void DropSpecialItemHook() => SpecialItems.Clear();
+        public bool IsTime(Column column) => _isCanSwitch;
+
+        public bool TryGetSelectedType(out TypeTools type)
+        {
+            type = _current != null ? _current.Type() : default;
+            return _current != null;
         }
     }
 }

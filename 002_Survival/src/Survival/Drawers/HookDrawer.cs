@@ -1,13 +1,18 @@
 using System;
 using System.Collections.Generic;
+using Acme;
+using DefaultNamespace.Player;
 using DG.Tweening;
+using Survival.Models;
 using Survival.Components;
 using Survival.Controllers;
 using Survival.Signals;
 using Survival.Utils;
 using Survival.Views;
+using UniRx;
 using UnityEngine;
 using Zenject;
+using ItemType = Survival.Models.TypeTools;
 
 namespace Survival.Drawers
 {
@@ -276,7 +281,7 @@ namespace Survival.Drawers
         /// </summary>
         public void Listen(Action<double> onCollide, Action onMiss)
         {
-            if (_armsDrawer.CurrentObjectSelected.Type != ItemType.Hook)
+            if (_armsDrawer.CurrentObjectSelected.Type() != ItemType.Hook)
                 return;
             _onCollide = onCollide;
             _onMiss = onMiss;

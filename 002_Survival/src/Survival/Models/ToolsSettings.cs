@@ -29,5 +29,10 @@ namespace Survival.Models
 		/// <summary>The length of the tool's clip for that use.</summary>
 		public float Animation(TypeArmsAnimation use) => AnimationTime;
 		public void UseOneHand(int value) => GetComponent<UnityEngine.Animator>()?.SetBool("OneHand", value == 1);
+		public float HookRotation;
+		public string Return;
+		public int MultiplyReturn = 1;
+		public Transform CachedTransform => transform;
+		public void DropItem() => gameObject.SetActive(false);
 	}
 }

@@ -19,6 +19,7 @@ namespace Survival.Models
         Rifle,
         Spray = 10,
         Melee,
-        Punching
+        Punching,
+        Bonus
     }
 }

@@ -5,5 +5,6 @@ namespace Survival.Signals
     /// </summary>
     public class AddSpecialItem : Signal
     {
+        public void Dispatch(Drawers.Metadata metadata, string uid) => Dispatch();
     }
 }
