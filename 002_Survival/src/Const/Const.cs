@@ -13,5 +13,6 @@ namespace Const
         // The station upgradable panel's texts, and the keys of the counters it keeps.
         public const string Buy = "station_upgradable_buy", BuyConstruct = "station_upgradable_buy_construct", ComeBack = "station_upgradable_come_back", Advertisement = "station_upgradable_advertisement";
         public const string PROCESSES = "StationUpgradable.Processes", SPEAD_UP = "StationUpgradable.SpeedUp", FAST_TIMER = "StationUpgradable.FastTimer", FIRST_BUY = "StationUpgradable.FirstBuy", STATIONS_FIRST_QUEST = "stations_first_quest";
+        public const string POCKET = "pocket";
     }
 }

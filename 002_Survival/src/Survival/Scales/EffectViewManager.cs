@@ -5,7 +5,6 @@ using Advertising.Enums;
 using AdvancedShop.Offers.Food;
 using Containers.Enums;
 using Containers.Models;
-using Containers.Signals;
 using Dublons.Signals;
 using DefaultNamespace;
 using Newtonsoft.Json.Linq;
@@ -34,7 +33,7 @@ namespace Survival.Scales
         private readonly AdvertiseShow _advertise;
         private readonly EffectPanelManager _effectPanelManager;
         private readonly ItemsForConsume _itemsForConsume;
-        private readonly Windows.Consumator _consumator;
+        private readonly Controllers.Consumator _consumator;
         private readonly StatisticsAdd _statisticsAdd;
         private readonly AddItemGroup _addItem;
         private readonly PlayerBackpacksManager _playerBackpacksManager;
@@ -81,7 +80,7 @@ namespace Survival.Scales
                 // For other uids the fill is the gap OriginMax - Origin. With a gap of at least 1
                 // the uid is an effect when Origin's current value is below 1, and a modifier when
                 // it is above 1. A current value of exactly 1 shows nothing.
-                fill = effect.OriginMax - effect.Origin;
+                fill = effect.OriginMax - _characteristicChanged.Get(effect.Origin).Current;
                 float need = _characteristicChanged.Get(effect.Origin).Current;
                 isModifire = need > 1 && fill >= 1;
 
@@ -98,7 +97,7 @@ namespace Survival.Scales
                 {
                     _uid = uid;
                     UI.UiEffectPanel video = _effectPanelManager.AddEffect(uid, effect.Icon, fill, HINT_VIDEO_PLACEMENT, OnHintClick, () => {});
-                    _itemsForConsume.Provide(_need.Item.ItemId, (fine) => video.ChangeEffect(uid, effect.Icon, fill, HINT_VIDEO_PLACEMENT));
+                    _itemsForConsume.Provide(_need.Thing.Id, (fine) => video.ChangeEffect(uid, effect.Icon, fill, HINT_VIDEO_PLACEMENT));
 
                     // The food offer is requested at most once per manager, because _recursion is
                     // never reset here.
@@ -148,7 +147,7 @@ namespace Survival.Scales
 
         private bool HaveSpaceInBackpack()
         {
-            return _playerBackpacksManager.PlayerBackpacks.Backpacks.Pocket.Cells.Any(cell => cell.IsEmpty) || _playerBackpacksManager.PlayerBackpacks.Backpacks.Bag.Cells.Any(cell => cell.IsEmpty);
+            return _playerBackpacksManager.PlayerBackpacks.Backpacks.Pocket.Cells.Any(cell => cell.IsEmpty()) || _playerBackpacksManager.PlayerBackpacks.Backpacks.Bag.Cells.Any(cell => cell.IsEmpty());
         }
 
     }

@@ -32,5 +32,20 @@ namespace Survival.Signals
         /// Starts the effect of the change (its name with ".on"), with the value as its coefficient.
         /// </summary>
         public void Summ(float value, TypeCharacteristicChange type) => Invoke(type + Survival.Scales.DataBase.EffectsData.ON, value);
+
+        private readonly Dictionary<string, float> _values = new Dictionary<string, float>();
+
+        public CharacteristicChanged() => Listen((name, value) => _values[name] = value);
+
+        /// <summary>
+        /// The last value heard for the characteristic (1, the neutral level, when none was).
+        /// </summary>
+        public Level Get(string uid) => new Level { Current = _values.TryGetValue(uid, out var value) ? value : 1f };
+
+        public class Level
+        {
+            public float Current;
+            public float Percent => Current;
+        }
     }
 }

@@ -7,5 +7,6 @@ namespace AdvancedShop.Offers.Food
     /// </summary>
     public class FoodOfferNeed : Signal
     {
+        public void FoodOffer() => Invoke();
     }
 }

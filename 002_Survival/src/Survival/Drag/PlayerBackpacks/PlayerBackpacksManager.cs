@@ -513,5 +513,15 @@ namespace Survival.Drag.PlayerBackpacks
 		/// The player's cell holding the item of the id (null when none does).
 		/// </summary>
 		public Cell FromName(string id) => PlayerContainer.Cells.FirstOrDefault(c => !c.IsEmpty() && c.Thing.Id == id);
+
+		/// <summary>
+		/// The pocket (the belt) and the bag (the backpack), and the cell of either holding the item.
+		/// </summary>
+		public PlayerBackpacksManager PlayerBackpacks => this;
+		public PlayerBackpacksManager Backpacks => this;
+		public StackContainer Pocket => _belt;
+		public StackContainer Bag => _backpack;
+		public Cell GetCell(string item, Containers.Enums.BackpackType type) =>
+			(type == Containers.Enums.BackpackType.Pocket ? Pocket : Bag)?.Cells.FirstOrDefault(c => c.Contains(item));
 	}
 }

@@ -53,5 +53,17 @@ namespace Survival.Scales.DataBase
         [System.NonSerialized] public string TargetCharacteristicToReceived;
         [System.NonSerialized] public int NoConflict;
         public int CountActions => ReceivedValue.Count;
+
+        /// <summary>
+        /// As an effect shown on the panel: the thing it needs ("container:item"), the characteristic it
+        /// comes from with its top, its hint, the container its view is made by, and its background.
+        /// </summary>
+        [System.NonSerialized] public string Need;
+        [System.NonSerialized] public string Origin;
+        [System.NonSerialized] public float OriginMax;
+        [System.NonSerialized] public string Hint;
+        [System.NonSerialized] public Zenject.DiContainer DiContainer;
+        [System.NonSerialized] public string BackGroundIcon;
+        [System.NonSerialized] public float MaxFillAlpha;
     }
 }

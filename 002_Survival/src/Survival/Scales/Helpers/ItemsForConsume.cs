@@ -296,5 +296,10 @@ namespace Survival.Scales.Helpers
             var change = _characteristicsManager.ChangeCharacteristics();
             return change;
         }
+
+        /// <summary>
+        /// Tells whether the player holds the item.
+        /// </summary>
+        public void Provide(string item, Action<bool> done) => done?.Invoke(_playerBackpacksManager.FromName(item) != null);
     }
 }

@@ -56,5 +56,7 @@ namespace Survival.Scales.UI
             if (TryGetComponent(out Button button))
                 button.interactable = enable;
         }
+
+        public Image Icon => _icon;
     }
 }
