@@ -16,6 +16,14 @@ namespace DefaultNamespace.TimeOffers
         [HideInInspector] public Int64 ActivateTime;
         [HideInInspector] public string Icon;
 
+        public virtual long GetEndTime() => ActivateTime + Duration;
+
+        public virtual string GetTimeOfferBehaviorKey() => ShopUid;
+
+        public string GetHeaderTextKey() => GetTimeOfferBehaviorKey() + "_header";
+
+        public string GetMainTextKey() => GetTimeOfferBehaviorKey() + "_main";
+
         public enum TimeOfferType
         {
             Once,

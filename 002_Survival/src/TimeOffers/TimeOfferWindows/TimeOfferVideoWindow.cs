@@ -1,7 +1,9 @@
 using System;
+using Acme.Localization.Controllers;
 using Acme.Market;
 using DefaultNamespace.TimeOffers;
 using Quests;
+using Spreadsheets.Time;
 using Survival.Views;
 using Survival.Views.HintStatus;
 using Survival.Widgets.UI.Button;
@@ -28,6 +30,7 @@ namespace TimeOffers.TimeOfferWindows
         private TimeOffer _offer;
         private Action _onClose;
         [Inject] private TimeOfferHelper _timeOfferHelper;
+        [Inject] private BaseTimeProvider _timeProvider;
         private HintStatusView _hintStatusView;
 
         public TimeOffer Offer => _offer;
@@ -62,7 +65,7 @@ namespace TimeOffers.TimeOfferWindows
                 },
                 _endTime = 0,
                 TimeOfferBehaviorKey = TimeOfferKeys.SpinKey,
-                IapItemKey = iap.Key
+                IapItemKey = iap.Uid
             };
             // _offer must be assigned before the first Update, which reads Offer every frame.
             _offer = offer;
@@ -91,8 +94,8 @@ namespace TimeOffers.TimeOfferWindows
 
         public void SetTexts(string header, string main)
         {
-            _headerText.text = ApplicationLocalizer.Localize(header);
-            _mainText.text = ApplicationLocalizer.Localize(main);
+            _headerText.text = LocalizationManager.Instance.Localize(header);
+            _mainText.text = LocalizationManager.Instance.Localize(main);
         }
 
         private void SetCountNeed(string getCost)
@@ -102,14 +105,14 @@ namespace TimeOffers.TimeOfferWindows
 
         private void SetIcon(string icon)
         {
-            _icon.SetData(icon);
+            _icon.Set(icon);
         }
         
         private void SetTime(long time)
         {
             // Time left in the units of GetUnixTime. For example, an end of 1000 and a current
             // time of 940 give 60.
-            var delta = time - DateTimeUtils.GetUnixTime();
+            var delta = time - _timeProvider.GetTime();
             var resStr = TextTool.ConvertToTimerMinQuelity((int)delta);
             // Once the offer has expired, the zero timer replaces whatever the negative delta
             // formatted to.
@@ -118,7 +121,7 @@ namespace TimeOffers.TimeOfferWindows
                 resStr = "00:00:00";
             }
             // The timer string is inserted into the localized offer template.
-            _timerText.text = ApplicationLocalizer.Localize(ApplicationConsts.TIMER_OFFER, $"{resStr}");
+            _timerText.text = LocalizationManager.Instance.Format(ApplicationConsts.TIMER_OFFER, $"{resStr}");
         }
 
         /// <summary>
