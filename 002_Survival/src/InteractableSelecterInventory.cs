@@ -17,4 +17,13 @@ public class InteractableSelecterInventory : MonoBehaviour
     public Image Finger => _finger;
     
     public Image Circle => _circle;
+
+    /// <summary>
+    /// Takes the selection off the target: hides the finger and circle where they sit on it.
+    /// </summary>
+    public void Remove(GameObject target)
+    {
+        if (transform.parent == target.transform)
+            gameObject.SetActive(false);
+    }
 }

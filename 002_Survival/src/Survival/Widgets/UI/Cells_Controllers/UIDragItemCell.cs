@@ -600,5 +600,19 @@ namespace Survival.Widgets.UI.Cells_Controllers
             Set(key, component, dragItem);
             Listen(onClick, onDrag, dragItem);
         }
+
+        /// <summary>
+        /// What befalls the cell's item, reached as UIDragItemCell.Action.Pick.
+        /// </summary>
+        public enum CellAction { Pick }
+        public struct CellActions { public CellAction Pick => CellAction.Pick; }
+        public static readonly CellActions Action = default;
+
+        /// <summary>
+        /// A station input's cell: onAction hears the item picked up (a drag begins), onPrefab the
+        /// object it is dropped on.
+        /// </summary>
+        public void Inject(DataItemCell data, Action<CellAction> onAction, Action<GameObject> onPrefab) =>
+            ListenEndDrag(() => onAction(CellAction.Pick), onPrefab);
     }
 }
