@@ -197,5 +197,20 @@ namespace Survival.Models
         public Ingredient[] Ingredients => Consume;
         public string Name => Uid;
         public string Description => $"{Uid}_DESCRIPTION";
+
+        /// <summary>
+        /// Its inputs as a slot screen lays them (five slots, null where unused): the thing's index
+        /// in the database and the recipe's time; its result's icon.
+        /// </summary>
+        public class SlotItem
+        {
+            public int Index;
+            public int Time;
+        }
+
+        public SlotItem[] items => Enumerable.Range(0, 5).Select(i => Consume != null && i < Consume.Length
+            ? new SlotItem { Index = Items.Instance.AllItems.IndexOf(Consume[i].Item), Time = Duration } : null).ToArray();
+
+        public string Icon => Item?.Icon;
     }
 }

@@ -12,7 +12,7 @@ namespace Survival.Widgets
     /// </summary>
     public class UIBonfireProgressContainerDisplay : MonoBehaviour
     {
-        [SerializeField] private UIBonfireProgressSlot[] _slots;
+        [SerializeField] public UIBonfireProgressSlot[] _slots;
 
         /// <summary>
         /// Only the first slot shows the buy cost, whatever firstBuy is.
@@ -105,5 +105,19 @@ namespace Survival.Widgets
         public void SetView(string key, string tag, int timer, string time) => _slots[0].ShowHint(tag, time);
 
         public void FocusButton(bool flashing) => _slots[0].SetBlink(flashing);
+
+        /// <summary>
+        /// The item image of each slot, with its blink; slots are shown where a recipe uses them
+        /// (or whose condition is set).
+        /// </summary>
+        [SerializeField] public UIBonfireSlotSprite[] _sprites = new UIBonfireSlotSprite[0];
+
+        public void Refresh()
+        {
+            foreach (var slot in _slots)
+                slot.Activate(slot.item != -1);
+        }
+
+        public void Refresh(int index, int condition) => SetSlot(index, condition);
     }
 }

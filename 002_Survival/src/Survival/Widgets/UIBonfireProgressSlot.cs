@@ -78,5 +78,18 @@ namespace Survival.Widgets
         }
 
         public void Activate(bool cond) => gameObject.SetActive(cond);
+
+        /// <summary>
+        /// The thing the slot takes (-1: unused), whether what it holds fits, its time text and its
+        /// button.
+        /// </summary>
+        public int item = -1;
+        public bool isCompatible;
+        public Text _text;
+        public UISimpleButton _button;
+
+        public void SetText(string time, string total) => _text.text = $"{time}/{total}";
+
+        public void RemoveText() => _text.text = "";
     }
 }

@@ -35,5 +35,14 @@ namespace Survival.Widgets
             _input.SetItem(recipe.Consume);
             _output.SetItem(recipe.Result);
         }
+
+        /// <summary>
+        /// Shows the result; its output slot's button collects it (slot 0).
+        /// </summary>
+        public void Show(Action<int> onCollect)
+        {
+            gameObject.SetActive(true);
+            _cook.Listen(() => onCollect(0));
+        }
     }
 }

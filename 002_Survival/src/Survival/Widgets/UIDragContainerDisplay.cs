@@ -331,6 +331,8 @@ namespace Survival.Widgets
             for (var i = System.Math.Max(0, Cells.Count - count); i < Cells.Count; i++)
                 DG.Tweening.ShortcutExtensions.DOPunchScale(Cells[i].transform, Vector3.one * 0.1f, 0.3f);
         }
+
+        public void Init(UIDragItem dragItem) => DragItem = dragItem;
     }
 
     public enum UIDragType

@@ -38,7 +38,7 @@ namespace Survival.Views.Panels
 		/// </summary>
 		public IStorage Storage { get; set; }
 		protected readonly Dictionary<UIDragItemCell, HintInteractableComponent> _descriptions = new Dictionary<UIDragItemCell, HintInteractableComponent>();
-		protected readonly Dictionary<string, Container> _containers = new Dictionary<string, Container>();
+		protected readonly ContainerViews _containers = new ContainerViews();
 
 		protected class Container
 		{
@@ -46,6 +46,17 @@ namespace Survival.Views.Panels
 			public UIDragItemCell[] Cells;
 			public IInteractableComponent[] Interactable;
 			public UIDragContainerDisplay CellsGrid;
+
+			/// <summary>
+			/// The first of the bonfire's input slots (the slots of a screen laid out by slot, 6 to 10),
+			/// and the things a slot suggests (none: any).
+			/// </summary>
+			public const int STATION_INPUT_BONFIRE_1 = 6;
+			public Things.Models.Item[] Suggested;
+
+			public void ConfigureItemSuggester(Things.Models.Item[] items) => Suggested = items;
+
+			public void ConfigureItemSuggesterForSlot() => Suggested = null;
 		}
 		
 		protected virtual void Awake()
@@ -266,5 +277,44 @@ namespace Survival.Views.Panels
 		/// The panel's action (cook) button, where it has one.
 		/// </summary>
 		[SerializeField] protected GameObject _actionButton;
+
+		/// <summary>
+		/// The storage views also by their place: the i-th registered.
+		/// </summary>
+		protected class ContainerViews : Dictionary<string, Container>
+		{
+			public Container this[int index] => System.Linq.Enumerable.ElementAt(Values, index);
+		}
+
+		/// <summary>
+		/// Screens laid out by slot (the bonfire's): the station's name, its recipe, hint, item
+		/// suggester and upgrade tree, its buttons, the cells of its slots, the thing database and
+		/// the station record the slots follow.
+		/// </summary>
+		[SerializeField] protected Text _name;
+		[SerializeField] protected UIRecipeName _recipeName;
+		[SerializeField] protected Image _recipeResultIcon;
+		[SerializeField] protected Text _costBuyCells;
+		[SerializeField] protected UIHintDisplay _hintDisplay;
+		[SerializeField] protected UIItemSuggester _itemSuggester;
+		[SerializeField] protected UIUpgradesPanel _upgradesPanel;
+		[SerializeField] protected UICountdown _countdown;
+		[SerializeField] protected UISimpleButton _buttonLevelBack, _buttonBack, _continueContainer, _buttonContinue, _buyContainer, _buttonBuy, _buttonSpeedUp, _blockSlotButton;
+		[SerializeField] protected UIDragItemCell[] _items;
+		[Inject] protected Things.Models.Items _itemDB;
+		protected bool _compatible, _firstBuy;
+
+		public class StationRecord
+		{
+			public int storage1Lvl, inputStorageLvl;
+			public string storage2Text, jobText;
+		}
+
+		protected class PanelData
+		{
+			public StationRecord station = new StationRecord();
+		}
+
+		protected readonly PanelData _data = new PanelData();
 	}
 }

@@ -212,7 +212,7 @@ namespace Survival.Views.UIPanels
 
 		public void SetCostSpeedUp(int index, int cost)
 		{
-			this._progressDisplay._slots[index]._cost.self.text = cost.ToString();
+			this._progressDisplay._slots[index].SetCost(cost);
 		}
 
 		public void SetBlink(int index, bool cond)

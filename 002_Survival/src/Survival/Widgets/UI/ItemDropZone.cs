@@ -48,5 +48,7 @@ namespace Survival.Widgets.UI
         {
             Debug.Log($"fff on drag-drop: {OnDrop}");
         }
+
+        public void Init(Action onDrop) => Listen(onDrop);
     }
 }

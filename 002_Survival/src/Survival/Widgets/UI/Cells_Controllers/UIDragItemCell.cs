@@ -614,5 +614,14 @@ namespace Survival.Widgets.UI.Cells_Controllers
         /// </summary>
         public void Inject(DataItemCell data, Action<CellAction> onAction, Action<GameObject> onPrefab) =>
             ListenEndDrag(() => onAction(CellAction.Pick), onPrefab);
+
+        /// <summary>
+        /// A slot's cell open or blocked, blinking or not.
+        /// </summary>
+        public void SetEnabled(bool enabled, bool blink, bool available)
+        {
+            ShowBlocked(!enabled);
+            SetBlink(blink);
+        }
     }
 }
