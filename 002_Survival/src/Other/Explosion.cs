@@ -23,7 +23,7 @@ namespace Other
 			// The object is deactivated right after the impulse, and then interaction is enabled
 			// again.
 			gameObject.SetActive(false);
-			_interactionEnable();
+			_interactionEnable.Invoke(GetComponentInParent<InteractionObjectComponent>()?.Uid);
 		}
 	}
 }
