@@ -53,5 +53,14 @@ namespace DropContainers
         }
 
         public void Destroy() => Destroy(gameObject);
+
+        /// <summary>
+        /// The loot an enemy leaves on its object, once: its items in a container of as many cells.
+        /// </summary>
+        public void OnInit(System.Collections.Generic.List<Models.PartData> items, GameObject owner)
+        {
+            if (Container == null)
+                InitContainer(new Settings { Items = items ?? new System.Collections.Generic.List<Models.PartData>(), Volume = items?.Count ?? 0 });
+        }
     }
 }

@@ -72,5 +72,15 @@ namespace Observer
         {
             _typesObservable[typeof(T)].Remove(uid);
         }
+
+        /// <summary>
+        /// Calls made after a delay, by owner.
+        /// </summary>
+        public readonly GlobalObserver GlobalObserver = new GlobalObserver();
+
+        /// <summary>
+        /// The raft's health (current, max).
+        /// </summary>
+        public readonly RaftHealth RaftHealth = new RaftHealth();
     }
 }

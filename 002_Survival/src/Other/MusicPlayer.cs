@@ -461,5 +461,10 @@ namespace Other
                 _currentChannel = 0;
             }
         }
+
+        /// <summary>
+        /// The music for a monster near (true) or the calm music (false) plays from the next track.
+        /// </summary>
+        public void SetActiveMusicType(bool active) => _monsterIsHere = active;
     }
 }

@@ -258,5 +258,10 @@ namespace Statistics
 		/// The live statistics need their server, which isn't here: only logged.
 		/// </summary>
 		public void ConnectLive() => UnityEngine.Debug.Log("Statistics: no live server");
+
+		/// <summary>
+		/// The statistic of the sharks killed.
+		/// </summary>
+		public string Shark() => "Shark";
 	}
 }

@@ -110,5 +110,10 @@ namespace Acme.Analytics
         /// </summary>
         public void LogMonsterKilled(string name, int level, int monsterLevel) =>
             Keep("monster_killed", new Dictionary<string, object> { { "name", name }, { "level", level }, { "monster_level", monsterLevel } });
+
+        /// <summary>
+        /// Whether a kill's experience shares the enemy's score damage with the player (1 shares).
+        /// </summary>
+        public int AmountShareExp { get; set; }
     }
 }

@@ -38,6 +38,9 @@ namespace DefaultNamespace.IndependentEnemies
             Container.BindInterfacesAndSelfTo<EnemySpawingManager>().AsSingle();
             Container.BindInterfacesAndSelfTo<EnemySpawingManagerForIsland>().AsSingle();
             Container.Bind<CheckAggressiveEnemyNear>().AsSingle();
+            // The raft shark's manager tells the raft's analytics and turns the scene's music.
+            Container.Bind<Adrvertise.AnalyticsRaft>().AsSingle();
+            Container.Bind<MusicPlayer>().FromResource("Music/MusicPlayer").AsSingle();
 
             Container.Bind<BotEquipmentManager>().AsSingle();
             Container.Bind<ArmorDamageReduction>().AsSingle();

@@ -54,5 +54,12 @@ namespace Statistics.Signals
             for (var i = 0; i < count; i++)
                 Invoke(uid);
         }
+
+        [Zenject.Inject(Optional = true)] private StatisticsManager _statisticsManager;
+
+        /// <summary>
+        /// How many times the player has started the game again.
+        /// </summary>
+        public int NumberRestart => (int) (_statisticsManager?.Get("Restart") ?? 0);
     }
 }

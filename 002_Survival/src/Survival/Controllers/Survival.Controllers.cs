@@ -218,6 +218,16 @@ public class PlayerManager
 	public PlayerState State { get; private set; }
 
 	public void ForceSetState(PlayerState state) => State = state;
+
+	/// <summary>
+	/// While set, the player's movement is held (a shark goes round the raft).
+	/// </summary>
+	public bool BlockPlayerMovement { get; set; }
+
+	/// <summary>
+	/// The player stops hearing the game's pause; this manager listens to none.
+	/// </summary>
+	public void UnSubscribePause() { }
 }
 
 public class CollectorController : MonoBehaviour

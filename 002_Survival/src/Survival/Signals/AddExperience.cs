@@ -25,5 +25,10 @@ namespace Survival.Signals
             for (var i = 0; i < (isDoubled ? 2 : 1) * times; i++)
                 Dispatch(type);
         }
+
+        /// <summary>
+        /// The experience of an enemy's action, the amount its score.
+        /// </summary>
+        public void Invoke(global::Survival.Ai.Enemy.Models.TypeEnemy enemy, int amount) => Dispatch(ExpType.Enemy, amount);
     }
 }

@@ -13,5 +13,23 @@ namespace Survival.Signals
         public void Fire(string uid) => Fire(uid, TypeEndAction.Done);
 
         public void Invoke(string uid) => Fire(uid);
+
+        private readonly System.Collections.Generic.Dictionary<System.Action<string>, System.Action<string, TypeEndAction>> _byUid =
+            new System.Collections.Generic.Dictionary<System.Action<string>, System.Action<string, TypeEndAction>>();
+
+        /// <summary>
+        /// Hears the uid of each enemy's finished action.
+        /// </summary>
+        public void Listen(System.Action<string> listener)
+        {
+            if (!_byUid.ContainsKey(listener))
+                Listen(_byUid[listener] = (uid, type) => listener(uid));
+        }
+
+        public void Unlisten(System.Action<string> listener)
+        {
+            if (_byUid.Remove(listener, out var heard))
+                Unlisten(heard);
+        }
     }
 }

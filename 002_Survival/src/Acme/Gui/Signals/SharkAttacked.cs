@@ -22,5 +22,10 @@ namespace Acme.Gui.Signals
         public IDisposable AddListener(Action<bool> listener) => Listen(listener);
 
         public IDisposable RemoveListener(Action<bool> listener) => Unlisten(listener);
+
+        /// <summary>
+        /// The shark was hit: its bite ends.
+        /// </summary>
+        public void Invoke() => Fire(false);
     }
 }

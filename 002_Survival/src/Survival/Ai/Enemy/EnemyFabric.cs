@@ -134,7 +134,16 @@ namespace Survival.Ai.Enemy
                         shark.gameObject.AddComponent<JIKSystem>();
                         shark.gameObject.AddComponent<SharkMove>();
                         shark.gameObject.GetComponent<SharkMove>().SetUid(shark.GetInstanceID().ToString());
-                        var managerShark = shark.GetComponent<SharkManager>();
+                        IEnemyManager managerShark = shark.GetComponent<SharkManager>();
+                        if (managerShark == null)
+                        {
+                            // A shark whose prefab holds no manager of its own is the raft's, made as the spider's is.
+                            var model = _enemy.GetModel(uid).Copy();
+                            model.Init(shark.gameObject);
+                            managerShark = _di.Instantiate<DefaultNamespace.Survival.Ai.EnemyShark.ManagerEnemyShark>();
+                            managerShark.Initialiaze(shark.gameObject, model);
+                            managerShark.StartEnemy();
+                        }
                         // The indexer overwrites an existing entry, so re-creating a reused shark
                         // does not throw on a duplicate key.
                         _enemies[shark.gameObject.GetInstanceID()] = managerShark;

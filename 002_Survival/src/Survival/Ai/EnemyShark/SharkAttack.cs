@@ -255,5 +255,7 @@ namespace Survival.Ai.EnemyShark
 				_audioSource.enabled = enable ? _settings.IsSoundOn && enable : enable;
 			}
 		}
+
+		public void StartAnimation(int index, Action endAnimation = null) => StartAnimation(index.ToString(), endAnimation);
 	}
 }

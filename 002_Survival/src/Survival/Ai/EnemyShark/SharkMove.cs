@@ -64,6 +64,7 @@ namespace Survival.Ai.EnemyShark
                 if (isGoal())
                 {
                     _currentNode++;
+                    _onMoved?.Invoke(name, _currentNode);
                 }
 
                 return node;
@@ -440,6 +441,7 @@ namespace Survival.Ai.EnemyShark
             try
             {
                 _animator.SetTrigger(SharkConstants.ATTACK);
+                KickEvent?.Invoke();
                 OnEndMove();
             }
             catch (Exception e)
@@ -682,6 +684,31 @@ namespace Survival.Ai.EnemyShark
                     Color.green);
                 Gizmos.DrawSphere(_path[index], 0.35f * size);
             }
+        }
+
+        private List<DefaultNamespace.Survival.Ai.Enemy.Step> _sequence;
+        private Action<string, int> _onMoved;
+        private readonly GuyMove _isGuyMove = new GuyMove();
+
+        public void Prepare(List<DefaultNamespace.Survival.Ai.Enemy.Step> sequence) => _sequence = sequence;
+
+        /// <summary>
+        /// At its place (its target reached) or on the move.
+        /// </summary>
+        public GlobalMap.Data.PositionType GetPositionState() =>
+            _target == null || Vector3.Distance(transform.position, _target.Value) < 2 ? GlobalMap.Data.PositionType.POSITION : GlobalMap.Data.PositionType.InMove;
+
+        public void InitializeEvent(Action<string, int> onMoved) => _onMoved = onMoved;
+
+        public Signal<bool> GetIsGuyMove() => _isGuyMove;
+
+        /// <summary>
+        /// The shark struck the player.
+        /// </summary>
+        public event Action KickEvent;
+
+        public class GuyMove : Signal<bool>
+        {
         }
     }
 }

@@ -9,7 +9,9 @@ namespace Survival.GlobalMap.Data
 		Island = 1,
 		InMove = 2,
 		EnemyAnchor = 3,
-		Raft = 4
+		Raft = 4,
+		/// <summary>An enemy at its place by the raft.</summary>
+		POSITION = 5
 	}
 
 }

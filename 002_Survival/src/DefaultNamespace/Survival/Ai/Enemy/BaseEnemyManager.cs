@@ -63,9 +63,9 @@ namespace DefaultNamespace.Survival.Ai.Enemy
 
             _sequence = new List<Step>();
 
+            _commandController = new CommandController();
             Listen();
             _move.InitializeEvent(OnVehicleMoved);
-            _commandController = new CommandController();
         }
 
         public virtual void StartEnemy()
@@ -167,8 +167,61 @@ namespace DefaultNamespace.Survival.Ai.Enemy
         protected void MakeDropContainer()
         {
             // The component is enabled before OnInit receives the model's containers.
+            _dropContainer ??= _obj.GetComponent<DropContainerComponent>() ?? _obj.AddComponent<DropContainerComponent>();
             _dropContainer.enabled = true;
             _dropContainer.OnInit(_model.Containers, _obj);
+        }
+
+        protected BtController _btController = new BtController();
+        protected IEnemyController _enemyController;
+        protected CommandController _commandController;
+
+        /// <summary>
+        /// An action (a bite) runs, from Attack to the end of its animation.
+        /// </summary>
+        protected bool _isStartAction;
+
+        /// <summary>
+        /// The enemy is on its way to its target.
+        /// </summary>
+        protected bool _isApproching;
+
+        /// <summary>
+        /// The enemy starts its action, unless one runs or it is dead.
+        /// </summary>
+        protected void Attack()
+        {
+            if (_isDie || _isStartAction)
+                return;
+            _isStartAction = true;
+            ActionStart();
+        }
+
+        /// <summary>
+        /// The end of the action's animation: the action is done.
+        /// </summary>
+        protected void attackTarget()
+        {
+            _isStartAction = false;
+            _actionDone.Fire(GetTruncateUid);
+        }
+
+        /// <summary>
+        /// The dead enemy can be taken.
+        /// </summary>
+        protected bool IsInteractable() => _isDie;
+
+        /// <summary>
+        /// The enemy leaves: its acts stop, the others hear it go and its object goes.
+        /// </summary>
+        private void Makedie()
+        {
+            if (_obj == null)
+                return;
+            _move.Stop();
+            _attack.Stop();
+            _enemyDestroy.Fire(this, false);
+            UnityEngine.Object.Destroy(_obj);
         }
     }
 }

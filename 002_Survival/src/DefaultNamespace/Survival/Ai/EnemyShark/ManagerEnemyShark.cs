@@ -287,7 +287,7 @@ namespace DefaultNamespace.Survival.Ai.EnemyShark
         {
             // _move and _attack must be set before base.Initialiaze, which subscribes to _move's
             // events.
-            _move = new SharkMove(obj, true);
+            _move = obj.GetComponent<global::Survival.Ai.EnemyShark.SharkMove>();
             _move.Prepare(model.GetSequence((int) PositionType.POSITION));
             _attack = obj.GetComponent<UniversalAttack>() as IEnemyAttack;
             _damageable = obj.GetComponent<StructureSharkInteractionView>();
@@ -296,10 +296,11 @@ namespace DefaultNamespace.Survival.Ai.EnemyShark
             _attack.SetUid("sharkOnRaft");
 
             // _target stays null when there is no player manager or no controller.
-            _target = _playerManager?.PlayerController?.GetObject;
+            _target = _playerManager?.Player?.gameObject;
             _enemySpawingManager.RegisterEvent(SharkEvent());
             _newPlayer = CheckNewPlayer();
             _unloadLevel.Listen(OnUnloadLevel);
+            GenerateLogic();
         }
 
         //удаление со сцены

@@ -22,5 +22,7 @@ namespace Survival.Ai.Enemy.Interfaces
 		/// arrives as null. Check it before invoking.
 		/// </summary>
 		void StartAnimation(string uid, [Optional] Action endAnimation);
+
+		void StartAnimation(int index, Action endAnimation = null);
 	}
 }

@@ -82,5 +82,33 @@ namespace Survival.Ai.Enemy.Models
 		/// Where the enemy stands; its loot drops there.
 		/// </summary>
 		[System.NonSerialized] public Transform WorldPosition;
+
+		public TypeEnemy TypeEnemy;
+
+		/// <summary>
+		/// The score an enemy's action adds to its damage when the experience is shared.
+		/// </summary>
+		public int ScoreDamageForPlayer;
+
+		/// <summary>
+		/// The loot the enemy leaves.
+		/// </summary>
+		public System.Collections.Generic.List<DropContainers.Models.PartData> Containers;
+
+		/// <summary>
+		/// The steps of the enemy's moves, by the position each starts from (its Id).
+		/// </summary>
+		public System.Collections.Generic.List<DefaultNamespace.Survival.Ai.Enemy.Step> Steps;
+
+		public System.Collections.Generic.List<DefaultNamespace.Survival.Ai.Enemy.Step> GetSequence(int position) =>
+			Steps == null ? new System.Collections.Generic.List<DefaultNamespace.Survival.Ai.Enemy.Step>() : Steps.FindAll(x => x.Id == position);
+
+		public float Hp => MaxHP;
+
+		public string Uniqualize => Uid;
+
+		public string EnemyName => NameKey;
+
+		public int Damage => (int) MaxDamage;
 	}
 }

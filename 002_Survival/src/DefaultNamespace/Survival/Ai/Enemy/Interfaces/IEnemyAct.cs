@@ -1,4 +1,5 @@
 using System;
+using DefaultNamespace.Survival.Ai.Enemy;
 using UnityEngine;
 
 namespace DefaultNamespace.Survival.Ai.Enemy.Interfaces
@@ -33,5 +34,21 @@ namespace DefaultNamespace.Survival.Ai.Enemy.Interfaces
         void MoveTo(Single acceleration, Action startAttack = null);
 
         void SetUid(string uid);
+
+        /// <summary>
+        /// The steps the enemy goes through from its position.
+        /// </summary>
+        void Prepare(System.Collections.Generic.List<Step> sequence);
+
+        global::Survival.GlobalMap.Data.PositionType GetPositionState();
+
+        /// <summary>
+        /// onMoved hears the mover's name and the point it reached.
+        /// </summary>
+        void InitializeEvent(Action<string, int> onMoved);
+
+        global::Survival.Signals.Signal<bool> GetIsGuyMove();
+
+        event Action KickEvent;
     }
 }

@@ -1,0 +1,58 @@
+using System.Collections.Generic;
+using DefaultNamespace.Survival.Ai.Enemy;
+using DefaultNamespace.Survival.Ai.EnemyShark;
+using DropContainers;
+using Interaction.Components;
+using Start;
+using Statistics.Signals;
+using Survival;
+using Survival.Ai.Enemy;
+using Survival.Ai.Enemy.Models;
+using Survival.Signals;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests.Enemies
+{
+    public class SharkTests
+    {
+        [Fact]
+        public void ARaftSharkTheFabricCreatesBitesThenDiesOnceLeavingItsLoot()
+        {
+            EngineLoop.Reset();
+            var host = new Host();
+            host.Load("GameScene");
+            var container = host.Context.Container;
+            Game.Tests.Inventory.InventoryTests.Database();
+            JsonUtility.FromJsonOverwrite("{\"_enemies\":[{\"Uid\":\"arctic_shark\",\"Models\":[{\"MaxHP\":20,\"MaxDamage\":5," +
+                "\"Containers\":[{\"Uid\":\"wood\",\"Count\":3}]}]}]}", container.Resolve<EnemyModels>());
+            new GameObject(Constants.DECORATIONS_ROOT).AddComponent<LocateRoot>();
+            // The shark's prefab holds its bite, its damageable view and what the player takes it by.
+            var prefab = Resources.Load<GameObject>(Constants.Enemies.PREFAB + Constants.Enemies.ARCTIC_SHRAK);
+            prefab.AddComponent<Animator>();
+            prefab.AddComponent<UniversalAttack>();
+            prefab.AddComponent<StructureSharkInteractionView>();
+            prefab.AddComponent<Interactable>();
+            var done = new List<string>();
+            container.Resolve<EnemyActionDone>().Listen(done.Add);
+            var killed = new List<string>();
+            container.Resolve<StatisticEvent>().Listen((key, value) => killed.Add(key));
+
+            var shark = container.Resolve<EnemyFabric>().Create(Constants.Enemies.ARCTIC_SHRAK, new Vector3(5f, 0f, 5f), Vector3.zero);
+            // It bites at once; the bite's animation ends (its event) and the action is done.
+            Assert.IsType<ManagerEnemyShark>(shark);
+            shark.GetObject.SendMessage("EndAnimation");
+            Assert.Equal(new[] { shark.GetTruncateUid }, done);
+
+            shark.DoDamage(8f);
+            Assert.Empty(killed);
+            shark.DoDamage(12f);
+
+            // Dead at 20: counted once, its loot on it.
+            Assert.Equal(new[] { "Shark" }, killed);
+            Assert.Equal(3, shark.GetObject.GetComponent<DropContainerComponent>().Container.ItemsToDrop.Container.Count("wood"));
+            shark.DoDamage(5f);
+            Assert.Single(killed);
+        }
+    }
+}
