@@ -9,7 +9,7 @@ namespace Adrvertise
     /// </summary>
     public partial class AnalyticsRaft
     {
-        private readonly AnalyticsManager _analyticsManager;
+        [Zenject.Inject(Optional = true)] private readonly AnalyticsManager _analyticsManager;
 
         public void SendInterstitialShowing(string type, string place) =>
             Send("ad_showing", type, place, null);

@@ -21,5 +21,23 @@ namespace Adrvertise
         /// </summary>
         public void NewEventCombinedStationBasement(string station, string name) =>
             SendEvent("combined_station_basement", ("station", station), ("name", name));
+
+        /// <summary>
+        /// The analytics manager is the scene's where one is bound (injected), else one of its own.
+        /// </summary>
+        public AnalyticsRaft() => _analyticsManager = new Acme.Analytics.AnalyticsManager();
+
+        /// <summary>
+        /// An event of a window's view and the action taken in it, sent by NewEventSuperBox.
+        /// </summary>
+        public AnalyticsRaft(string view, string action) : this()
+        {
+            _view = view;
+            _action = action;
+        }
+
+        private readonly string _view, _action;
+
+        public void NewEventSuperBox() => SendEvent("superbox", ("view", _view), ("action", _action));
     }
 }

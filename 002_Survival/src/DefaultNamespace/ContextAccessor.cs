@@ -24,5 +24,10 @@ namespace DefaultNamespace
         {
             return _container.InstantiatePrefab(Resources.Load<GameObject>(prefabName), null);
         }
+
+        /// <summary>
+        /// What the running scene binds of that type, for data that is not injected.
+        /// </summary>
+        public T Resolve<T>() => _container.Resolve<T>();
     }
 }

@@ -44,6 +44,7 @@ namespace DefaultNamespace.AdvancedShop
 			InstallPurchasePopup();
 			InstallMail();
 			InstallCraftPanel();
+			InstallSuperbox();
 		}
 
 		private void InstallTopOffers()
@@ -107,6 +108,14 @@ namespace DefaultNamespace.AdvancedShop
 			// The craft window's shop tab.
 			Container.Bind<AdvancedShopCraftPanelView>().FromComponentInNewPrefab(Resources.Load<AdvancedShopCraftPanelView>("Prefabs/UI/AdvancedShop/CraftPanel")).AsSingle();
 			Container.BindInterfacesAndSelfTo<AdvancedShopCraftPanelManager>().AsSingle();
+		}
+
+		private void InstallSuperbox()
+		{
+			// The superbox: its window (opened by the key) and the prize roulette it hands over to.
+			Container.BindWindow<SuperboxManager, global::Survival.Views.SuperboxWindow>("Prefabs/UI/Windows/SuperboxWindow");
+			Container.Bind<SuperboxManagerBase>().FromMethod(ctx => ctx.Container.Resolve<SuperboxManager>());
+			Container.BindWindow<SuperboxReceivePrizeManager, global::Survival.Views.SuperboxWindowReceivePrize>("Prefabs/UI/Windows/SuperboxReceivePrize");
 		}
 	}
 }

@@ -111,6 +111,20 @@ namespace DropContainers.Resource {
                 Item = item;
                 Quantity = quantity;
             }
+
+            /// <summary>
+            /// The prize's weight in a draw.
+            /// </summary>
+            public int Chance;
+
+            /// <summary>
+            /// Gives the prize to the player: the item of the database goes into the player's things.
+            /// </summary>
+            public void Add(Things.Models.Items items)
+            {
+                if (items.GetOrNull(Item) != null)
+                    DefaultNamespace.ContextAccessor.Instance.Resolve<Survival.Signals.AddItemGroup>().Sender().AddItem(Item, Quantity).Send();
+            }
         }
 
         /// <summary>
@@ -118,5 +132,35 @@ namespace DropContainers.Resource {
         /// </summary>
         public string ID = "funded.box";
         public string[] Prize = new string[0];
+
+        /// <summary>
+        /// Set while the prompt that the player has no key shows.
+        /// </summary>
+        [NonSerialized] public bool ShowTry;
+
+        /// <summary>
+        /// Takes the first key the player holds: onTake spends it; false when the player has none.
+        /// </summary>
+        public bool TakeFirst(Action onTake)
+        {
+            var backpacks = DefaultNamespace.ContextAccessor.Instance.Resolve<Survival.Drag.PlayerBackpacks.PlayerBackpacksManager>();
+            if (backpacks.PlayerContainer.Count(Survival.Windows.KeyItem.UID) <= 0)
+                return false;
+            onTake?.Invoke();
+            return true;
+        }
+
+        /// <summary>
+        /// The prizes of the container drawn last by ForceGenerate: each of its items in a quantity between its
+        /// bounds, weighted by its chance.
+        /// </summary>
+        [NonSerialized] public List<ItemWithQuantity> ItemsWithQuantity = new List<ItemWithQuantity>();
+
+        public void ForceGenerate(string uid)
+        {
+            var entries = Get(uid)?.Content?.DropByTypes?.SelectMany(d => d.Items) ?? Enumerable.Empty<Survival.Models.ItemEntry>();
+            ItemsWithQuantity = entries.Select(e => new ItemWithQuantity(e.Name, UnityEngine.Random.Range(e.Min, e.Max + 1))
+                { Chance = UnityEngine.Mathf.RoundToInt(e.Chance) }).ToList();
+        }
     }
 }

@@ -105,5 +105,11 @@ namespace Dublons.Signals
             SubtractDublons?.Invoke(price, () => spent = true, null, sender?.GetType().Name);
             return spent;
         }
+
+        /// <summary>
+        /// Opens the dublons' shop: what to run once it closes, and who asked.
+        /// </summary>
+        public readonly OpenShopSignal OpenShop = new OpenShopSignal();
+        public class OpenShopSignal : Survival.Signals.Signal<Action, object> { }
     }
 }

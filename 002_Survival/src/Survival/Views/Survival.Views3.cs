@@ -88,7 +88,7 @@ namespace Survival.Views
 			{
 				if (i < this._slots.Length)
 				{
-					this._slots[i].SetThingData(items[i].thing, items[i].count);
+					this._slots[i].Init(items[i].Item?.Uid, items[i].Quantity);
 				}
 			}
 		}
@@ -132,5 +132,49 @@ namespace Survival.Views
 
 		[Inject]
 		private LocalizationManager _localization;
+
+		/// <summary>
+		/// The manager's controls: the video ("up"), close, open, lockpick shop and rating buttons, the daily
+		/// and lockpick panels, the daily timer's text and the prompt that leads to the shop.
+		/// </summary>
+		public Button BtnUp, BtnClose, BtnOpen, BtnOpenShop, btnRating;
+
+		public RectTransform DailyRoot, OpenLockpickRoot;
+
+		public Text DailyInfo;
+
+		public ShopPrompt ToShop;
+
+		public class ShopPrompt : MonoBehaviour
+		{
+			public void Select() => transform.SetAsLastSibling();
+
+			public void Show() => gameObject.SetActive(true);
+		}
+
+		/// <summary>
+		/// The view's transition: the hidden one hides the view, then calls back.
+		/// </summary>
+		public WindowTransition GetTransition(Transition transition) => new WindowTransition(this, transition);
+
+		public class WindowTransition
+		{
+			private readonly SuperboxWindow _view;
+			private readonly Transition _transition;
+
+			public WindowTransition(SuperboxWindow view, Transition transition)
+			{
+				_view = view;
+				_transition = transition;
+			}
+
+			public void Play(Action onComplete)
+			{
+				if (_transition == Transition.OnHidden)
+					_view.Hide(onComplete);
+				else
+					_view.Show(onComplete);
+			}
+		}
 	}
 }

@@ -210,5 +210,10 @@ namespace Survival.Views
 		private int _circleCount;
 
 		private Action _onEnd;
+
+		/// <summary>
+		/// The take and close buttons the manager turns on once the prize is given.
+		/// </summary>
+		public Button BtnTake, BtnClose;
 	}
 }

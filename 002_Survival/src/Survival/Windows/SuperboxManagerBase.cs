@@ -250,5 +250,12 @@ namespace Survival.Windows{
         public void Open(SuperboxWindowValue value) {
             _value = value;
         }
+
+        /// <summary>
+        /// The moment (Unix seconds) of the last daily reset: today's midnight UTC on the game's clock.
+        /// </summary>
+        private long SecondsToDailyReset() => _timeProvider.UpdateSeconds / 86400 * 86400;
+
+        private static string FormatTimespan(TimeSpan time) => time.ToString(@"hh\:mm\:ss");
     }
 }

@@ -119,9 +119,18 @@ namespace Survival.Windows{
         }
 
         private void CreateCells() {
+            // A cell for each prize; the roulette stops at the prize drawn in Show.
+            _view.ClearCells();
+            foreach (var i in _items) {
+                _view.CreateCell(_itemsDb.GetOrNull(i.Item)?.Icon, i.Quantity);
+            }
+            var prize = _items[_definedPrizeIndex];
+            _view.RotateCells(_itemsDb.GetOrNull(prize.Item)?.Icon, prize.Quantity, OnEndRotate);
         }
 
         public override void Listen() {
+            _view.BtnTake.onClick.RemoveAllListeners();
+            _view.BtnTake.onClick.AddListener(OnTake);
             _onBack.AddListener(delegate {
                 if (_view.gameObject.activeSelf) {
                     // Back acts as a press on Take, so the take path runs through its normal
@@ -140,5 +149,10 @@ namespace Survival.Windows{
                 _pauseSettings.IsPaused = false;
             });
         }
+
+        /// <summary>
+        /// Runs the action after the delay in seconds.
+        /// </summary>
+        private static void Invoke(Action action, float delay) => DG.Tweening.DOVirtual.DelayedCall(delay, () => action());
     }
 }

@@ -66,6 +66,11 @@ namespace Acme.Gui.Signals
             Windows.OnClose += closed;
             Fire();
         }
+
+        /// <summary>
+        /// The window, for the sender to show it.
+        /// </summary>
+        public TWindow Dispatch(object sender) => Windows.Get<TWindow>();
     }
 
     /// <summary>
