@@ -23,16 +23,20 @@ namespace Survival.Views.UIView
 
         public void Set(string icon, int amount)
         {
+            _icon = icon;
+            _amount = amount;
+            _iconImage.sprite = Resources.Load<Sprite>($"CraftedItems/{icon}");
+            _amountText.text = amount.ToString();
         }
 
         public string GetIcon()
         {
-            return null;
+            return _icon;
         }
 
         public int GetAmount()
         {
-            return 0;
+            return _amount;
         }
     }
 }
