@@ -23,6 +23,7 @@ using Survival.Islands;
 using Survival.Islands.Data;
 using Survival.Islands.View;
 using Survival.Islands.View.Windows.MapWindows;
+using Survival.Islands.View.Windows.MapWindows.SwimIsland;
 using Survival.Models;
 using Survival.Signals;
 using Survival.Widgets.UI.Button;
@@ -45,7 +46,7 @@ namespace Game.Tests.Map
             _container = _host.Context.Container;
         }
 
-        private static T Get<T>(object target, string field) => (T)target.GetType().GetField(field, Private).GetValue(target);
+        private static T Get<T>(object target, string field, System.Type type = null) => (T)(type ?? target.GetType()).GetField(field, Private).GetValue(target);
 
         private static Transform Add(Transform parent, string name, Vector3 position)
         {
@@ -72,7 +73,7 @@ namespace Game.Tests.Map
 
             _container.Resolve<MapSwimWindows>().OpenWindow(PathOwner.Player, new MapPoint(29, 41) { Number = 1 }, s => speedUp = s);
             Assert.True(_container.Resolve<SwimIslandWindows>().IsShown);
-            Get<UISimpleButton>(_container.Resolve<MapWindowBaseView>(), "_goButton").OnButton();
+            Get<UISimpleButton>(_container.Resolve<MapWindowBaseView>(), "_goButton", typeof(MapWindowBaseView)).OnButton();
 
             Assert.False(speedUp);
             Assert.False(_container.Resolve<SwimIslandWindows>().IsShown);
@@ -84,6 +85,29 @@ namespace Game.Tests.Map
             Assert.Equal(10, path.FinishTime - path.StartTime);
             Assert.Equal(new MapPoint(29, 41), path.End);
             Assert.False(done);
+        }
+
+        [Fact]
+        public void TheIslandWindowShowsTheIslandsDataCountsItsOfferAndGoSailsOutToIt()
+        {
+            var islands = Get<GameObject>(Get<MapIslandGenerator>(_container.Resolve<PathFinder>(), "_mapIslandGenerator"), "_islandPositions").transform;
+            Add(islands, "0", Vector3.zero);
+            Add(islands, "2", new Vector3(30, 0, 40));
+            _container.Resolve<EnergyData>().Speed = 5;
+            JsonUtility.FromJsonOverwrite("{\"_requirements\":[{\"Index\":{\"Archipelago\":0,\"Island\":2},\"Name\":\"Far\",\"IsSoon\":true}]}", _container.Resolve<IslandRequired>());
+            var stats = new List<string>();
+            _container.Resolve<global::Statistics.Signals.StatisticsAdd>().Listen((key, value) => stats.Add(key));
+            var view = _container.Resolve<SwimIslandView>();
+
+            _container.Resolve<MapSwimWindows>().OpenWindow(PathOwner.Player, new MapPoint(29, 41) { Number = 2 }, s => { });
+
+            // Not open and coming soon: its name and the soon text; the offer of its district is the player's first.
+            Assert.Equal("Far", Get<UnityEngine.UI.Text>(view, "_islandName").text);
+            Assert.Equal("CoomingSoon", Get<UnityEngine.UI.Text>(view, "_soonText").text);
+            Assert.Equal(1, DefaultNamespace.Player.Player.I.Offer.Data.Single().Number);
+            Assert.Contains(global::Statistics.TutorialAction.GoToIslandWithEnemy, stats);
+            Get<UISimpleButton>(view, "_goButton", typeof(MapWindowBaseView)).OnButton();
+            Assert.Equal(new Index(0, 2), SailOut.Island.Island);
         }
 
         [Fact]

@@ -53,6 +53,23 @@ namespace DefaultNamespace.Player
             Taken[uid] = (Taken.TryGetValue(uid, out var had) ? had : 0) + amount;
             taken[uid] = amount;
         }
+
+        /// <summary>
+        /// The offers made to the player, numbered in the order they came.
+        /// </summary>
+        public readonly OfferList Offer = new OfferList();
+
+        public class OfferList
+        {
+            public readonly System.Collections.Generic.List<global::Survival.Offer> Data = new System.Collections.Generic.List<global::Survival.Offer>();
+        }
+
+        /// <summary>
+        /// The spends of resources the player needed, the last one last.
+        /// </summary>
+        public readonly System.Collections.Generic.List<Statistics.BudgetResourceNeedStatistics> ResourceNeedStatistics = new System.Collections.Generic.List<Statistics.BudgetResourceNeedStatistics>();
+
+        public void AddResourceNeedStatistic(Statistics.BudgetResourceNeedStatistics statistic) => ResourceNeedStatistics.Add(statistic);
     }
 
     public static class IInstance

@@ -24,5 +24,13 @@ namespace Survival.Islands
                 ? string.Format("{0}:{1:00}:{2:00}", (int)time.TotalHours, time.Minutes, time.Seconds)
                 : string.Format("{0:00}:{1:00}", time.Minutes, time.Seconds);
         }
+
+        /// <summary>
+        /// The key's text in the language of the prefix ("en", "ru"); a key with no text gives the key back.
+        /// </summary>
+        public static string Local(this string key, string prefix) =>
+            Enum.TryParse(prefix, true, out Acme.Localization.Enums.Language language) && Acme.Localization.Controllers.LocalizationManager.Instance != null
+                ? Acme.Localization.Controllers.LocalizationManager.Instance.ReturnText(key, language)
+                : key;
     }
 }

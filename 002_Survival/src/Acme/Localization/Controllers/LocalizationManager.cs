@@ -141,6 +141,15 @@ namespace Acme.Localization.Controllers
         public string GetYourLvlIsLessText() => GetText("YourLvlIsLess");
 
         /// <summary>
+        /// The current language as its prefix ("en", "ru").
+        /// </summary>
+        public string LanguageToPrefix() => Language.ToString().ToLowerInvariant();
+
+        public string GetCoomingSoonText() => GetText("CoomingSoon");
+
+        public string GetPassTutorialToOpen() => GetText("PassTutorialToOpen");
+
+        /// <summary>
         /// The text of the key; every table's keys are kept together.
         /// </summary>
         public string Translate(string table, string key) => GetText(key);

@@ -106,5 +106,20 @@ namespace Survival.GlobalMap.Data
         /// </summary>
         public IslandModel FindByPosition(Vector2Int cell) => Managers.Select(m => m.GetModel())
             .OrderBy(m => (new Vector2(m.Position.x, m.Position.z) - cell).sqrMagnitude).FirstOrDefault();
+
+        /// <summary>
+        /// The island a voyage is being planned to (the island window's; one not on the map gets a
+        /// model of its own), and the energy speeding the voyage up costs.
+        /// </summary>
+        public ModelIsland Using { get; private set; }
+        private int _accCost;
+
+        public void Use(Index index, int accCost)
+        {
+            Using = GetIsland(index) ?? new ModelIsland { Island = index };
+            _accCost = accCost;
+        }
+
+        public int GetAccCost() => _accCost;
     }
 }

@@ -18,6 +18,11 @@ namespace Survival.GlobalMap.Data
 		public bool Open;
 		public string QuestForOpen;
 		public IslandTypes Type;
+		/// <summary>
+		/// The offer the island's district makes, and the rewards the island has given.
+		/// </summary>
+		public string OfferId;
+		[NonSerialized] public System.Collections.Generic.List<Things.Models.Item> Resources = new System.Collections.Generic.List<Things.Models.Item>();
 	}
 
 }

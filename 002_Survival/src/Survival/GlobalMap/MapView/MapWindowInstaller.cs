@@ -51,7 +51,7 @@ namespace Survival.GlobalMap.MapView {
         [SerializeField]
         private PlayerView _playerView;
         [SerializeField]
-        private MapWindowBaseView _swimIslandView;
+        private Survival.Islands.View.Windows.MapWindows.SwimIsland.SwimIslandView _swimIslandView;
 
         /// <summary>
         /// Panels are bound before the signals are installed, and scriptables after them.
@@ -100,6 +100,8 @@ namespace Survival.GlobalMap.MapView {
             Container.BindInterfacesAndSelfTo<PathController>().AsSingle();
             Container.Bind<EnergyDistributor>().AsSingle();
             Container.BindInstance(_swimIslandView);
+            Container.Bind<MapWindowBaseView>().FromInstance(_swimIslandView);
+            Container.Bind<DistrictOffers>().AsSingle();
             Container.Bind<MapSwimWindows>().AsSingle();
             Container.BindInterfacesAndSelfTo<SwimIslandWindows>().AsSingle();
             // The map generator injects this signal, which no other installer binds (the statistics' are the project's).
@@ -137,6 +139,7 @@ namespace Survival.GlobalMap.MapView {
             Container.Bind<JourneyManager>().AsSingle();
             Container.Bind<ChangePositionForDropFromPlayer>().AsSingle();
             Container.Inject(_islandsSystem);
+            Container.Inject(IslandPrefabs.Instance);
         }
 
         private void InstallSignals() {

@@ -45,6 +45,17 @@ namespace Survival.Islands.Data
         /// </summary>
         public static IslandPrefabs Instance => _instance != null ? _instance : _instance = Resources.Load<IslandPrefabs>(nameof(IslandPrefabs));
 
+        [Zenject.Inject(Optional = true)] private Survival.GlobalMap.Data.IslandsSystem _islandsSystem;
+
+        /// <summary>
+        /// The resource of the island's type on the map (a blank one, with no picture, when none is set up).
+        /// </summary>
+        public IslandResource GetBy(Index index)
+        {
+            var type = _islandsSystem?.GetIsland(index)?.Type ?? default;
+            return _resource?.FirstOrDefault(x => x.Type == type) ?? new IslandResource { Type = type };
+        }
+
         [Serializable]
         public class IslandResource
         {
@@ -52,6 +63,8 @@ namespace Survival.Islands.Data
             public GameObject View;
             public string IslandPath;
             public string Picture;
+
+            public string Icon => Picture;
         }
     }
 }

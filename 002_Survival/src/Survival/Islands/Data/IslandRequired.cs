@@ -36,5 +36,11 @@ namespace Survival.Islands.Data
 
             return result;
         }
+
+        /// <summary>
+        /// The island's requirements; an island with no entry requires nothing.
+        /// </summary>
+        public IslandRequiredModel Get(Index index) =>
+            _requirements?.FirstOrDefault(r => r.Index == index) ?? new IslandRequiredModel { Index = index, Requirements = new List<IslandRequiredModel.Requirement>() };
     }
 }

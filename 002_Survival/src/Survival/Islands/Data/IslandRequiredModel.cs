@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace Survival.Islands.Data
 {
@@ -16,6 +17,15 @@ namespace Survival.Islands.Data
         public string Prize;
         public int ProbalityPrize;
         public bool IsSoon;
+
+        /// <summary>
+        /// The island's name and description (text keys), and the items it may give as trophies.
+        /// </summary>
+        public string Name;
+        public string Description;
+        public List<string> Trophies = new List<string>();
+
+        public IEnumerable<Things.Models.Item> PossibleTrophies => Trophies.Select(Things.Models.Items.Instance.GetItemForId);
 
         [Serializable]
         public class Requirement

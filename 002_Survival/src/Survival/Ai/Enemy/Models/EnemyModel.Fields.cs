@@ -82,5 +82,10 @@ namespace Survival.Ai.Enemy.Models
 		/// Where the enemy stands; its loot drops there.
 		/// </summary>
 		[System.NonSerialized] public Transform WorldPosition;
+
+		/// <summary>
+		/// The enemy as the island window lists it: its icon's name.
+		/// </summary>
+		public string EnemyName => Icon;
 	}
 }

@@ -56,5 +56,7 @@ namespace Survival.Ai.Enemy.Models
         public readonly List<EnemyModel> Collection = new List<EnemyModel>();
 
         public readonly Dictionary<string, Transform> CachedTransforms = new Dictionary<string, Transform>();
+
+        public EnemyModel GetBy(string uid) => GetModel(uid);
     }
 }

@@ -19,12 +19,12 @@ namespace Survival.Islands.Data.Enemies
 
     public EnemiesOnIsland Get(Index index)
     {
-      return default(EnemiesOnIsland);
+      return _eoi?.Find(x => x.Index == index);
     }
 
     public List<EnemyIndex> GetEnemies(Index islandIndex)
     {
-      return default(List<EnemyIndex>);
+      return Get(islandIndex)?.Enemies.ConvertAll(e => new EnemyIndex { Uid = e.Uid, Level = islandIndex.Archipelago }) ?? new List<EnemyIndex>();
     }
 
     /// <summary>
@@ -41,5 +41,12 @@ namespace Survival.Islands.Data.Enemies
     public EnemiesOnIsland Neutral = new EnemiesOnIsland();
     public Survival.Helpers.SettingValue<int> CountAggressive = new Survival.Helpers.SettingValue<int>();
     public EnemiesOnIsland Aggressive = new EnemiesOnIsland();
+
+    /// <summary>
+    /// The enemies sure to be on the island (at least one of each), and all those that may be (by uid).
+    /// </summary>
+    public IEnumerable<string> Check(Index island) => Get(island)?.Enemies.FindAll(e => e.Min > 0).ConvertAll(e => e.Uid) ?? new List<string>();
+
+    public IEnumerable<string> GetBy(Index island) => GetEnemies(island).ConvertAll(e => e.Uid);
   }
 }

@@ -13,7 +13,7 @@ namespace Survival.Islands.Data.Enemies
         {
             get
             {
-                return default(string);
+                return Header;
             }
         }
 

@@ -90,5 +90,16 @@ namespace Survival.Islands.View.Windows.MapWindows
             // Reuses the stored energy value; nothing here updates it before opening.
             SetEnergy(_energy);
         }
+
+        protected readonly DistrictOffers _districtOffers;
+
+        /// <summary>
+        /// Back closes this window again (after another window took it).
+        /// </summary>
+        protected void UpdateBackButtonView()
+        {
+            _onBack.Unsubscribe(Close);
+            _onBack.Subscribe(Close);
+        }
     }
 }

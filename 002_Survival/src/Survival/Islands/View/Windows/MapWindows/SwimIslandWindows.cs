@@ -10,9 +10,16 @@ namespace Survival.Islands.View.Windows.MapWindows
     /// <summary>
     /// The window for swimming to an island, opened with the path found to it.
     /// </summary>
-    public class SwimIslandWindows : MapWindowBaseManager, IOpen<SwimIslandWindows.Value>
+    public class SwimIslandWindows : SwimIslandManager, IOpen<SwimIslandWindows.Value>
     {
-        public void Open(Value value) => Open((MapWindowValue)value);
+        /// <summary>
+        /// Opens the window, then fills it with the island's data.
+        /// </summary>
+        public void Open(Value value)
+        {
+            Open((MapWindowValue)value);
+            Open((SwimIslandValue)value);
+        }
 
         /// <summary>
         /// The swim's owner (when a ship), its start and goal, and the path's times and energy.

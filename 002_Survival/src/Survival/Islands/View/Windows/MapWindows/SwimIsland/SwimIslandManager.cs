@@ -51,8 +51,8 @@ namespace Survival.Islands.View.Windows.MapWindows.SwimIsland
             _districtOffers.Check(() => UpdateBackButtonView());
 
             // The new offer gets a number one higher than the largest existing one. For example,
-            // numbers 3 and 7 give 8. Max throws if the offer list is empty.
-            _playerManager.Player.Offer.Data.Add(new Offer(offer, _playerManager.Player.Offer.Data.Max(value => value.Number) + 1));
+            // numbers 3 and 7 give 8; the first offer gets 1.
+            _playerManager.Player.Offer.Data.Add(new Offer(offer, _playerManager.Player.Offer.Data.Select(value => value.Number).DefaultIfEmpty().Max() + 1));
         }
 
         private void SetIslandData(Index island)
@@ -119,6 +119,7 @@ namespace Survival.Islands.View.Windows.MapWindows.SwimIsland
         public void Open(SwimIslandValue value)
         {
             var island = value.Island;
+            _islandsSystem.Use(island, value.Energy);
             
             SetIslandData(island);
             SetBlocked(island);
