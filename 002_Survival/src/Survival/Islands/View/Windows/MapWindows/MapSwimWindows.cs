@@ -100,6 +100,6 @@ namespace Survival.Islands.View.Windows.MapWindows
         /// <summary>
         /// Opens the island window on the island the player stands at.
         /// </summary>
-        public void Open(MapSwimOpenData data) => _windowsController.Open<SwimIslandWindows, MapWindowValue>(data);
+        public void Open(MapSwimOpenData data) => _windowsController.Open<SwimIslandWindows, MapSwimOpenData>(data);
     }
 }

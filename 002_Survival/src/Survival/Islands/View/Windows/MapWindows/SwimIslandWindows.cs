@@ -10,15 +10,19 @@ namespace Survival.Islands.View.Windows.MapWindows
     /// <summary>
     /// The window for swimming to an island, opened with the path found to it.
     /// </summary>
-    public class SwimIslandWindows : SwimIslandManager, IOpen<SwimIslandWindows.Value>
+    public class SwimIslandWindows : SwimIslandManager, IOpen<SwimIslandWindows.Value>, IOpen<MapSwimOpenData>
     {
+        public void Open(Value value) => OpenIsland(value);
+
+        public void Open(MapSwimOpenData value) => OpenIsland(value);
+
         /// <summary>
         /// Opens the window, then fills it with the island's data.
         /// </summary>
-        public void Open(Value value)
+        private void OpenIsland(SwimIslandValue value)
         {
             Open((MapWindowValue)value);
-            Open((SwimIslandValue)value);
+            Open(value);
         }
 
         /// <summary>
