@@ -86,5 +86,10 @@ namespace Acme.Market
         public IAPsType Type => Item.Type;
 
         public int GetReward(int count) => count * System.Linq.Enumerable.Sum(Rewards, r => r.Type == ValuableType.Dublons ? r.Amount : 0);
+
+        /// <summary>
+        /// The price of one as a number (the product's default value when the price isn't one).
+        /// </summary>
+        public decimal decCost => decimal.TryParse(PriceOne, System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out var cost) ? cost : (decimal)Item.ValueData.Value;
     }
 }

@@ -27,5 +27,10 @@ namespace Acme.Market
         public string Message { get; }
 
         public bool Success => Result == ResponseType.Success;
+
+        /// <summary>
+        /// The answer of a request that went through.
+        /// </summary>
+        public static readonly Response OK = new Response(0);
     }
 }

@@ -32,6 +32,9 @@ namespace DefaultNamespace.AdvancedShop.Offers
 		{
 			InstallDublonOffers();
 			InstallThingOffers();
+			// The one-item and many-items offers bought in the store.
+			Container.BindWindow<DefaultNamespace.TimeOffers.OneItemOffers.OneItemOfferManager, DefaultNamespace.TimeOffers.OneItemOffers.OneItemOfferWindow>("Prefabs/UI/Offers/OneItemOfferWindow");
+			Container.BindWindow<global::Offers.ManyItemOffer.ManyItemsOfferManager, global::Offers.ManyItemOffer.ManyItemsOfferWindow>("Prefabs/UI/Offers/ManyItemsOfferWindow");
 		}
 
 		private void InstallDublonOffers()

@@ -120,5 +120,14 @@ namespace Plugins.Extensions.Acme.Market.Controllers
         /// The goods of every product the list holds.
         /// </summary>
         public List<Goods> Recipes => _iaps.Items.ConvertAll(item => GetGoods(item.Uid));
+
+        /// <summary>
+        /// Hands the goods with their price to onPrice, answered OK; an unknown uid is answered with an Error.
+        /// </summary>
+        public void GetPrice(string uid, Action<Goods, Response> onPrice)
+        {
+            var goods = GetGoods(uid);
+            onPrice?.Invoke(goods, goods != null ? Response.OK : new Response(ResponseType.Error, "No product " + uid));
+        }
     }
 }
