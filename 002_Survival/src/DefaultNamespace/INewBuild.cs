@@ -113,5 +113,10 @@ namespace DefaultNamespace
         void ScalePreview(Vector3 scale);
 
         void BuildNowNoChecks();
+
+        /// <summary>
+        /// The placed buildings' values.
+        /// </summary>
+        List<NewBuildValue> Datas { get; }
     }
 }

@@ -35,5 +35,19 @@ namespace DefaultNamespace
         /// The preview object's transform.
         /// </summary>
         UnityEngine.Transform Preview { get; }
+
+        /// <summary>
+        /// The placed building being moved, while the preview stands for it; putting it back where it
+        /// stood; turning the preview to its rotation; the preview of the item, following the turn.
+        /// </summary>
+        BuildingItemWrapper CurrentItemWrapper { get; set; }
+
+        void RollBack();
+
+        void TransformInstantiatedObject();
+
+        INewBuildPreview ItemPreview { get; }
+
+        void UpdateRotation();
     }
 }

@@ -20,5 +20,10 @@ namespace DefaultNamespace
         void StopMove();
 
         void Tick();
+
+        /// <summary>
+        /// Moves the placed building to where the preview stands, turned as it is.
+        /// </summary>
+        void Replace(int instanceId);
     }
 }

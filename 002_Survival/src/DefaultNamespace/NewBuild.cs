@@ -58,6 +58,7 @@ namespace DefaultNamespace
 			value.Type = (int)construction.Type;
 			value.Scale = construction.Size;
 			value.Data = construction;
+			value.CanBeRelocated = !ForbiddenForReplace(value);
 
 			var go = CreateConstructionView(value.Uid, value.Position, value.Angle, value.Skin);
 			value.InstanceId = go.GetInstanceID();
@@ -380,5 +381,7 @@ namespace DefaultNamespace
 			CreateConstruction(value);
 			_view.GetBuilding(value.InstanceId).transform.localScale = _previewScale;
 		}
+
+		public List<NewBuildValue> Datas => NewCache.AllNewBuilds.Values.ToList();
 	}
 }

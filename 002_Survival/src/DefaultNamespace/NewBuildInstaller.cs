@@ -41,7 +41,13 @@ namespace DefaultNamespace
 			Container.Bind<BuildNow>().AsSingle();
 			Container.BindInterfacesAndSelfTo<NewBuild>().AsSingle();
 			Container.Bind<INewBuildPreview>().To<NewBuildPreview>().AsSingle();
-			Container.Bind<INewBuildReplacer>().To<NewBuildReplacer>().AsSingle();
+			Container.BindInterfacesTo<NewBuildReplacer>().AsSingle();
+			// Replace mode's driver (it ticks), and the Build activity with the builder it places through
+			// and its limits.
+			Container.BindInterfacesAndSelfTo<NewBuildProxyReplacer>().AsSingle();
+			Container.Bind<NewBuildProxyBuilder>().AsSingle();
+			Container.Bind<Preview.Limits.LimitsManager>().AsSingle();
+			Container.Bind<global::Survival.Activities.Build>().AsSingle();
 		}
 
 		private void InstallLimits()

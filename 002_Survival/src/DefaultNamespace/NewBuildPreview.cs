@@ -164,5 +164,44 @@ namespace DefaultNamespace
 					return group;
 			return new List<NewConstructionTypes> { type };
 		}
+
+		[Inject] private INewBuild _build;
+		private BuildingItemWrapper _currentItemWrapper;
+
+		/// <summary>
+		/// The building taken up to be moved; the preview turns to its rotation as it is set.
+		/// </summary>
+		public BuildingItemWrapper CurrentItemWrapper
+		{
+			get => _currentItemWrapper;
+			set
+			{
+				_currentItemWrapper = value;
+				TransformInstantiatedObject();
+			}
+		}
+
+		/// <summary>
+		/// The building taken up stands again where it stood (once: one standing is left as it is).
+		/// </summary>
+		public void RollBack()
+		{
+			var building = _currentItemWrapper?.Building;
+			if (building != null && building.GameObject == null)
+				_build.Build(building);
+		}
+
+		public void TransformInstantiatedObject()
+		{
+			if (_preview != null && _currentItemWrapper != null)
+				_preview.transform.eulerAngles = new Vector3(0, _currentItemWrapper.Rotation, 0);
+		}
+
+		public INewBuildPreview ItemPreview => this;
+
+		/// <summary>
+		/// A turned preview snaps again to its helper's grid.
+		/// </summary>
+		public void UpdateRotation() => Tick();
 	}
 }

@@ -1,6 +1,5 @@
 using System.Linq;
 using Survival.Controllers;
-using Tutorial.Scripts;
 using UnityEngine;
 using Zenject;
 using Construct.Replace.Signals;
@@ -16,7 +15,7 @@ namespace DefaultNamespace
         private const string INIT = "ReplaceBuilding.Init";
         private const string CHOOSE = "ReplaceBuilding.Choose";
         
-        private readonly Construct.Replace.Signals.ReplaceSignals _replaceSignals;
+        private readonly global::Construct.Replace.Signals.ReplaceSignals _replaceSignals;
         private readonly INewBuildReplacer _buildReplacer;
         private readonly INewBuild _newBuild;
         private readonly INewBuildPreview _buildPreview;
@@ -144,7 +143,7 @@ namespace DefaultNamespace
                 case NavigationBackSignal _:
                 case TabletSignal _:
                 case StoreSignal _:
-                case Construct.Replace.Signals.UISignal _:
+                case global::Construct.Replace.Signals.UISignal _:
                 case RepositionCompleteSignal _:
                     break;
                 

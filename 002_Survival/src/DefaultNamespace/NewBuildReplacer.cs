@@ -8,7 +8,7 @@ namespace DefaultNamespace
 	/// <summary>
 	/// Drives select, move and replace of an existing building from cursor input each tick.
 	/// </summary>
-	public class NewBuildReplacer : INewBuildReplacer
+	public class NewBuildReplacer : INewBuildReplacer, Zenject.ITickable
 	{
 		private readonly NewBuildData _data;
 		
@@ -124,6 +124,7 @@ namespace DefaultNamespace
 
 			SafelyDestroySelectedBuilding();
 			_buildPreview.Show(_saveBuilding.Uid, false);
+			_buildPreview.CurrentItemWrapper = new BuildingItemWrapper(_saveBuilding);
 			_isMove = true;
 		}
 
@@ -177,6 +178,37 @@ namespace DefaultNamespace
 				return;
 			_newBuild.Build(_saveBuilding);
 			_saveBuilding = null;
+		}
+
+		/// <summary>
+		/// Moves the placed building to where the preview stands, turned as it is, when the preview is
+		/// right there; else it stays where it is.
+		/// </summary>
+		public void Replace(int instanceId)
+		{
+			var building = _newBuild.Datas.Find(x => x.InstanceId == instanceId);
+			if (building == null || !_buildPreview.IsPreviewRight())
+				return;
+			var preview = _buildPreview.GetPreview();
+			_newBuild.Destroy(instanceId);
+			building.Position = preview.Position;
+			building.Angle = preview.Angle;
+			_newBuild.Build(building);
+		}
+
+		/// <summary>
+		/// Replace mode picks buildings while it is on; a building chosen is taken up to be moved.
+		/// </summary>
+		[Zenject.Inject]
+		private void ListenReplace(global::Construct.Replace.Signals.ReplaceSignals replace)
+		{
+			replace.InitReplace.Listen(_ => Start());
+			replace.ResetReplace.Listen(Stop);
+			replace.ChooseReplace.Listen(choose =>
+			{
+				if (choose)
+					StartMove();
+			});
 		}
 	}
 }

@@ -25,5 +25,10 @@ namespace DefaultNamespace.Data
         public AABB AABB1 => new AABB { Position = Position, Scale = Scale };
 
         public string ToPrint() => $"{Uid} type {Type} at {Position} size {Scale}";
+
+        /// <summary>
+        /// Whether the placed construction may be moved (none forbidden for replace).
+        /// </summary>
+        [System.NonSerialized] public bool CanBeRelocated;
     }
 }

@@ -226,5 +226,20 @@ namespace Survival.Controllers
         public void OnClick(Station station) => Open(station.Kind);
 
         public void OnOne(string station) => Open(station);
+
+        /// <summary>
+        /// Whether a station's process holds the player (replace mode waits); whether the stations are
+        /// bound to their buildings' places: a building moved lets them go until replace mode starts again.
+        /// </summary>
+        public bool ActiveProcess { get; set; }
+
+        public bool IsActiveProcess => ActiveProcess;
+
+        public bool Binded { get; private set; } = true;
+
+        public void Unbinded() => Binded = false;
+
+        [Inject]
+        private void BindOnReplace(Construct.Replace.Signals.ReplaceSignals replace = null) => replace?.InitReplace.Listen(_ => Binded = true);
     }
 }

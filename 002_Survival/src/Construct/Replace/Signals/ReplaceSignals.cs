@@ -99,5 +99,64 @@ namespace Construct.Replace.Signals
             else
                 InitReplace.Invoke(false);
         }
+
+        /// <summary>
+        /// The step replace mode is at, as one state: off until it starts, then the last step signalled,
+        /// by a typed signal above or by Fire.
+        /// </summary>
+        public ReplaceSignal Current { get; private set; } = NoReplaceSignal.SIGNAL;
+
+        private readonly System.Collections.Generic.Dictionary<string, System.Action> _subscribed =
+            new System.Collections.Generic.Dictionary<string, System.Action>();
+
+        /// <summary>
+        /// Fires a step in the replacer's form: it becomes Current; a start or a reset is the typed
+        /// signal's (a reset leaves the mode off).
+        /// </summary>
+        public void Fire(ReplaceSignal signal)
+        {
+            Current = signal is ResetReplaceSignal ? NoReplaceSignal.SIGNAL : signal;
+            if (signal is InitReplaceSignal && !IsReplace)
+                InitReplace.Invoke(false);
+            else if (signal is ResetReplaceSignal && IsReplace)
+                ResetReplace.Invoke();
+        }
+
+        /// <summary>
+        /// Runs the handler at each signal of the key ("ReplaceBuilding." and the step: Init as replace
+        /// mode starts, Choose as a step is chosen: a choice, a turn, a removal, a put back); one
+        /// handler a key.
+        /// </summary>
+        public void Subscribe(string key, System.Action handler) => _subscribed[key] = handler;
+
+        public void Unsubscribe(string key) => _subscribed.Remove(key);
+
+        private void Run(string key)
+        {
+            if (_subscribed.TryGetValue(key, out var handler))
+                handler();
+        }
+
+        private void Step(ReplaceSignal step)
+        {
+            Current = step;
+            Run("ReplaceBuilding.Choose");
+        }
+
+        [Inject]
+        private void ListenSteps()
+        {
+            InitReplace.Listen(_ =>
+            {
+                Current = new InitReplaceSignal();
+                Run("ReplaceBuilding.Init");
+            });
+            ResetReplace.Listen(() => Current = NoReplaceSignal.SIGNAL);
+            _unloadLevel.Listen(() => Current = NoReplaceSignal.SIGNAL);
+            ChooseReplace.Listen(_ => Run("ReplaceBuilding.Choose"));
+            RotateBuilding.Listen(() => Step(new RotateReplaceSignal()));
+            RemoveBuilding.Listen(_ => Step(new RemoveReplaceSignal()));
+            ReplaceIt.Listen((_, __, ___) => Step(new ReplaceSignal()));
+        }
     }
 }
