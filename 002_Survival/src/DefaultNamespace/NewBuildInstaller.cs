@@ -42,9 +42,7 @@ namespace DefaultNamespace
 			Container.BindInterfacesAndSelfTo<NewBuild>().AsSingle();
 			Container.Bind<INewBuildPreview>().To<NewBuildPreview>().AsSingle();
 			Container.BindInterfacesTo<NewBuildReplacer>().AsSingle();
-			// Replace mode's driver (it ticks), and the Build activity with the builder it places through
-			// and its limits.
-			Container.BindInterfacesAndSelfTo<NewBuildProxyReplacer>().AsSingle();
+			// The Build activity with the builder it places through and its limits.
 			Container.Bind<NewBuildProxyBuilder>().AsSingle();
 			Container.Bind<Preview.Limits.LimitsManager>().AsSingle();
 			Container.Bind<global::Survival.Activities.Build>().AsSingle();

@@ -11,7 +11,7 @@ using Zenject;
 namespace Construct.Replace.Installers
 {
     /// <summary>
-    /// Binds replace dependencies through the base installer stages. Every stage is empty here.
+    /// Binds replace dependencies through the base installer stages: the replace signals and the replace mode's driver.
     /// </summary>
     public class ReplaceInstaller : BaseMonoInstaller
     {
@@ -35,6 +35,8 @@ namespace Construct.Replace.Installers
 
         protected override void InstallManagers()
         {
+            // Replace mode's driver: it takes a building up and puts it where the preview stands.
+            Container.BindInterfacesAndSelfTo<DefaultNamespace.NewBuildProxyReplacer>().AsSingle();
         }
 
         protected override void InstallOthers()
