@@ -68,5 +68,11 @@ namespace DefaultNamespace
 
         public static Vector3 AdjustCuttingVector(Vector3 point, float angle, Vector3 size, int id, bool inSide = false) =>
             AdjustCuttingVector(point, angle, Mathf.Max(size.x, size.z), id, inSide);
+
+        /// <summary>
+        /// Each coordinate rounded to one decimal.
+        /// </summary>
+        public static Vector3 RoundOne(this Vector3 a) =>
+            new Vector3(Mathf.Round(a.x * 10) / 10, Mathf.Round(a.y * 10) / 10, Mathf.Round(a.z * 10) / 10);
     }
 }

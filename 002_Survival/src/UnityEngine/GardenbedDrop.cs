@@ -158,5 +158,18 @@ namespace UnityEngine
 		/// One reference only: an instance tracks at most one current marker.
 		/// </summary>
 		private ResComponentMarker _currentResComponentMarker;
+
+		/// <summary>
+		/// A new garden bed of the location at the point; the drop of a seed to plant, and of an animal,
+		/// there (a movable drop whose selected child holds the item and the plant's or animal's data).
+		/// </summary>
+		public GameObject CreateNewGardenBedDrop(Vector3 position, string location) =>
+			Object.Instantiate(Resources.Load<GameObject>("Gardenbeds/NewGardenbed"), position, Quaternion.identity);
+
+		public GameObject CreateDeedToPlantGardenbedDrop(Vector3 position) =>
+			Object.Instantiate(Resources.Load<Gardenbed.Components.GardenbedMovableDrop>("Gardenbeds/SeedDrop"), position, Quaternion.identity).gameObject;
+
+		public GameObject CreateAnimalGardenbedDrop(Vector3 position) =>
+			Object.Instantiate(Resources.Load<Gardenbed.Components.GardenbedMovableDrop>("Gardenbeds/AnimalDrop"), position, Quaternion.identity).gameObject;
 	}
 }

@@ -61,5 +61,12 @@ namespace Gardenbed.GardenbedMarkerActions
 		private readonly List<IActivity> _activities;
 
 		private readonly AutoMove _autoMove;
+
+		private Transform _transform;
+
+		/// <summary>
+		/// The scene object of the garden beds' markers; the beds made from a location stand beside it.
+		/// </summary>
+		public Transform transform => _transform != null ? _transform : _transform = new GameObject(nameof(GardenBedMarkerAction)).transform;
 	}
 }

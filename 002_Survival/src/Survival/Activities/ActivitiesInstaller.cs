@@ -49,6 +49,8 @@ namespace Survival.Activities
             // The player's body as enemies see it: the constructions it stands in and the shaking of a hit.
             Container.Bind<Attack>().FromMethod(c => c.Container.Resolve<Views.Movement>().gameObject.AddComponent<Attack>()).AsSingle().NonLazy();
             Container.Bind<PlayerController>().FromMethod(c => c.Container.Resolve<Views.Movement>().gameObject.AddComponent<PlayerController>()).AsSingle().NonLazy();
+            // A location's matching objects made into a garden bed as it is created.
+            Container.BindInterfacesAndSelfTo<PlaceAsGardenbedManager>().AsSingle().NonLazy();
         }
 
         private static StackContainer Belt(InjectContext context) =>

@@ -4,7 +4,6 @@ using Data.Location.Places;
 using DefaultNamespace;
 using Gardenbed;
 using Gardenbed.Components;
-using Managers.GardenBed;
 using Markers.Objects;
 using Markers.WinkSystem;
 using UnityEngine;
@@ -21,7 +20,7 @@ namespace Survival.Activities
         private readonly GardenbedObjectsData _data;
         private readonly PlaceCreated _placeCreated;
         private readonly SceneMarkerSystem _sceneMarkerSystem;
-        private readonly GardenbedMarkerActions.GardenBedMarkerAction _markerActions;
+        private readonly global::Gardenbed.GardenbedMarkerActions.GardenBedMarkerAction _markerActions;
 
         private void CreateGardenbedFromLocation(GameObject location)
         {
@@ -242,6 +241,13 @@ namespace Survival.Activities
 
         public void Dispose()
         {
+            _placeCreated.Unlisten(CreateGardenbedFromLocation);
         }
+
+        /// <summary>
+        /// Each location created has its matching objects made into a garden bed.
+        /// </summary>
+        [Zenject.Inject]
+        private void Listen() => _placeCreated.Listen(CreateGardenbedFromLocation);
     }
 }
