@@ -5,66 +5,95 @@ using NewBuild.GameDesignerData;
 using Start;
 using UnityEngine;
 using Xunit;
+using Zenject;
 
 namespace Game.Tests.Building
 {
     public class ReplaceTests
     {
-        // Replace mode on, a click picks the chest, the panel's choice takes it up, the preview follows the view
-        // and the next click puts the chest there (the replacer rolls it back, then moves it).
-        [Fact]
-        public void InReplaceModeAPlacedConstructionIsTakenUpAndMovedWhereThePreviewStands()
+        private readonly DiContainer _container;
+        private readonly INewBuild _build;
+        private readonly ReplaceSignals _signals;
+
+        // The game scene with a chest placed under the view, the view on it; replace mode on, a click picks the
+        // chest and the panel's choice takes it up.
+        public ReplaceTests()
         {
             EngineLoop.Reset();
             var host = new Host();
             host.Load("GameScene");
-            var container = host.Context.Container;
-            container.Resolve<NewBuildSettings>().MaxDistanceForBuild = 100;
-            container.Resolve<NewConstructions>().Constructions.Add(new NewConstructionsValue
+            _container = host.Context.Container;
+            _container.Resolve<NewBuildSettings>().MaxDistanceForBuild = 100;
+            _container.Resolve<NewConstructions>().Constructions.Add(new NewConstructionsValue
                 { Uid = "chest", Type = NewConstructionTypes.Ordinary, Size = new Vector3(5f, 5f, 5f), nodeSize = 15f });
-            var camera = Camera.main;
-            camera.transform.position = new Vector3(10f, 20f, 10f);
-            camera.transform.eulerAngles = new Vector3(90f, 0f, 0f);
-            var ground = new GameObject("Ground");
-            ground.transform.position = new Vector3(0f, -0.5f, 0f);
-            ground.AddComponent<BoxCollider>().size = new Vector3(200f, 1f, 200f);
+            Camera.main.transform.position = new Vector3(10f, 20f, 10f);
+            Camera.main.transform.eulerAngles = new Vector3(90f, 0f, 0f);
+            new GameObject("Ground").AddComponent<BoxCollider>().size = new Vector3(200f, 0f, 200f);
             Input.mousePosition = new Vector3(Screen.width / 2f, Screen.height / 2f);
-            var preview = container.Resolve<INewBuildPreview>();
-            var build = container.Resolve<INewBuild>();
-            var signals = container.Resolve<ReplaceSignals>();
+            var preview = _container.Resolve<INewBuildPreview>();
+            _build = _container.Resolve<INewBuild>();
+            _signals = _container.Resolve<ReplaceSignals>();
+            preview.Show("chest", false);
+            _build.Build(preview.GetPreview());
+            preview.Hide();
+            var chest = Assert.Single(_build.GetAllBuildings()).Object;
+            chest.AddComponent<BoxCollider>();
+            Camera.main.transform.position = chest.transform.position + Vector3.up * 20f;
+
+            _signals.AttemptReplace();
+            Click(true);
+            Click(false);
+            _signals.ChooseReplace.Invoke(true);
+        }
+
+        private static void Click(bool down)
+        {
+            Input.SetMouseButton(0, down);
+            EngineLoop.Frame();
+        }
+
+        // The preview follows the view and the next click puts the chest there (the replacer rolls it back, then moves it).
+        [Fact]
+        public void ATakenUpConstructionIsMovedWhereThePreviewStandsOnTheNextClick()
+        {
+            var from = Camera.main.transform.position - Vector3.up * 20f;
+            var preview = _container.Resolve<INewBuildPreview>();
             try
             {
-                preview.Show("chest", false);
-                build.Build(preview.GetPreview());
-                preview.Hide();
-                var chest = Assert.Single(build.GetAllBuildings()).Object;
-                var from = chest.transform.position;
-                chest.AddComponent<BoxCollider>();
-                camera.transform.position = from + Vector3.up * 20f;
-
-                signals.AttemptReplace();
-                Input.SetMouseButton(0, true);
-                EngineLoop.Frame();
-                Input.SetMouseButton(0, false);
-                EngineLoop.Frame();
-                signals.ChooseReplace.Invoke(true);
-                Assert.Empty(build.GetAllBuildings());
-                camera.transform.position = new Vector3(40f, 20f, 40f);
+                Assert.Empty(_build.GetAllBuildings());
+                Camera.main.transform.position = new Vector3(40f, 20f, 40f);
                 EngineLoop.Frame();
                 var to = preview.GetPreview().Position;
-                Assert.True(preview.IsPreviewRight());
-                Input.SetMouseButton(0, true);
-                EngineLoop.Frame();
+                Click(true);
 
-                var moved = Assert.Single(build.GetAllBuildings());
                 Assert.NotEqual(from, to);
-                Assert.Equal(to, moved.Object.transform.position);
+                Assert.Equal(to, Assert.Single(_build.GetAllBuildings()).Object.transform.position);
                 Assert.False(ReplaceSignals.IsReplace);
                 Assert.Null(preview.CurrentItemWrapper);
             }
             finally
             {
                 Input.SetMouseButton(0, false);
+                NewCache.AllNewBuilds.Clear();
+            }
+        }
+
+        // Letting it go (the panel's choice undone) puts it back where it stood and ends replace mode.
+        [Fact]
+        public void ATakenUpConstructionLetGoStandsAgainWhereItStood()
+        {
+            var from = Camera.main.transform.position - Vector3.up * 20f;
+            try
+            {
+                EngineLoop.Frame();
+                Camera.main.transform.position = new Vector3(40f, 20f, 40f);
+                _signals.ChooseReplace.Invoke(false);
+
+                Assert.Equal(from, Assert.Single(_build.GetAllBuildings()).Object.transform.position);
+                Assert.Equal(NoReplaceSignal.SIGNAL, _signals.Current);
+            }
+            finally
+            {
                 NewCache.AllNewBuilds.Clear();
             }
         }

@@ -111,11 +111,11 @@ namespace Construct.Replace.Signals
 
         /// <summary>
         /// Fires a step in the replacer's form: it becomes Current; a start or a reset is the typed
-        /// signal's (a reset leaves the mode off).
+        /// signal's (a reset, or a step while the mode is off, leaves it off).
         /// </summary>
         public void Fire(ReplaceSignal signal)
         {
-            Current = signal is ResetReplaceSignal ? NoReplaceSignal.SIGNAL : signal;
+            Current = signal is ResetReplaceSignal || !IsReplace && !(signal is InitReplaceSignal) ? NoReplaceSignal.SIGNAL : signal;
             if (signal is InitReplaceSignal && !IsReplace)
                 InitReplace.Invoke(false);
             else if (signal is ResetReplaceSignal && IsReplace)
