@@ -16,6 +16,8 @@ namespace Boxes
             Container.BindWindow<MainBoxOpenManager, UIMainBoxOpenView>("Prefabs/UI/Boxes/MainBoxOpenWindow");
             Container.BindWindow<MainBoxPrizeOpenManager, UIMainBoxPrizeOpen>("Prefabs/UI/Boxes/MainBoxPrizeOpenWindow");
             Container.BindWindow<ArmyBoxOpenManager, UIArmyBoxOpenView>("Prefabs/UI/Boxes/ArmyBoxOpenWindow");
+            Container.BindWindow<DublonChestOpenManager, UIDublonChestOpenView>("Prefabs/UI/Boxes/DublonChestOpenWindow");
+            Container.Bind<DublonChestOpenManager.Transitions>().AsSingle();
             Container.BindWindow<LotteryBoxWindowManager, UILotteryBoxWindow>("Prefabs/UI/Boxes/LotteryBoxWindow");
             Container.BindWindow<PurchaseDonePopupManager, PurchaseDonePopup>("Prefabs/UI/Shop/PurchaseDonePopup");
             // A station's upgrade for dublons asks on the yes/no popup the HUD binds.

@@ -106,6 +106,27 @@ namespace Game.Tests.Boxes
         }
 
         [Fact]
+        public void TheDublonChestGivesTheSlidersFuelForAWatchedVideoAndRemovesItsContainer()
+        {
+            Buttons<UIDublonChestOpenView>("_close", 2);
+            var view = _scene.Resolve<UIDublonChestOpenView>();
+            ((UnityEngine.UI.Slider)typeof(UIDublonChestOpenView).GetField("_slider", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view)).maxValue = 5;
+            var removed = 0;
+            _scene.Resolve<Survival.Signals.RemoveDropContainer>().Listen(() => removed++);
+            _scene.Resolve<DropContainers.DropContainerManager>().CurrentContainer = new Container { Uid = "chest" };
+            new OpenSignal<DublonChestOpenManager>(_scene).Fire();
+            var hud = _scene.Resolve<UIHudControlsPanel>();
+
+            // No video is ready: it waits and nothing is given.
+            view.AdvertisementButton.OnClick();
+            Assert.Equal((0, 0), (hud.Fuel, removed));
+
+            LoadAnAd(AdvertiseType.Video);
+            Assert.Equal((5, 1), (hud.Fuel, removed));
+            Assert.False(_scene.Resolve<WindowsController>().HasOpen<DublonChestOpenManager>());
+        }
+
+        [Fact]
         public void TheLotteryBoxShowsItsFirstPrizeAtOnceAndGivesTheNextForItsPriceInDublons()
         {
             Buttons<UILotteryBoxWindow>("_close", 1);

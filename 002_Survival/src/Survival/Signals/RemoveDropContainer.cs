@@ -5,5 +5,10 @@ namespace Survival.Signals
     /// </summary>
     public class RemoveDropContainer : Signal
     {
+
+        /// <summary>
+        /// Removes the current drop container once what it gave (the result) is had.
+        /// </summary>
+        public void Remove(Survival.Controllers.ItemsForAdd result) => Invoke();
     }
 }

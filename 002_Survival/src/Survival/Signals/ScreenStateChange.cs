@@ -7,5 +7,7 @@ namespace Survival.Signals
     /// </summary>
     public class ScreenStateChange : Signal<ScreenState>
     {
+
+        public void Handle(ScreenState state) => Invoke(state);
     }
 }

@@ -86,7 +86,7 @@ namespace Survival.Windows
             // CreateResult is built from the current container, and that result is handed to
             // Remove.
             _removeDropContainer.Remove(DropContainerHelper.CreateResult(_containerManager.CurrentContainer));
-            _stateChange.Handle(ScreenType.Game);
+            _stateChange.Handle(ScreenState.Game);
             Hide();
         }
 

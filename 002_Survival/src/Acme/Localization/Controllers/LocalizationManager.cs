@@ -214,5 +214,10 @@ namespace Acme.Localization.Controllers
         /// Applies the current language again.
         /// </summary>
         public void SetLanguage() => SetLanguage(Language);
+
+        /// <summary>
+        /// The device's language.
+        /// </summary>
+        public UnityEngine.SystemLanguage SystemLanguage => UnityEngine.Application.systemLanguage;
     }
 }

@@ -32,5 +32,26 @@ namespace Survival.Views.UIView
         public override void Unlisten()
         {
         }
+
+        /// <summary>
+        /// The first close button is the blocker behind the window, the last the back button; the slider
+        /// picks the amount the video gives.
+        /// </summary>
+        [SerializeField] private Slider _slider;
+
+        public UISimpleButton Blocker => _close[0];
+        public UISimpleButton BackButton => _close[_close.Length - 1];
+        public UISimpleButton AdvertisementButton => _video;
+        public UIDublonChestOpenView Slider => this;
+        public int Value => (int)_slider.value;
+
+        /// <summary>
+        /// The slider starts at its most, its amount written (digits, the same in every language).
+        /// </summary>
+        public void SetSlider(SystemLanguage language)
+        {
+            _slider.value = _slider.maxValue;
+            _text.text = Value.ToString();
+        }
     }
 }

@@ -403,5 +403,17 @@ namespace Survival.Views.UIView
         public Lazy<UIHudChestPanel> ChestPanel => new Lazy<UIHudChestPanel>(() => _chestPanel);
         public GameObject SharkMessage => _sharkMessage;
         public int CurrentID { get; set; }
+
+
+        /// <summary>
+        /// The fuel a dublon chest gave, shown flying up from the HUD's chest.
+        /// </summary>
+        public int Fuel { get; private set; }
+
+        public void AddFuel(int amount)
+        {
+            Fuel += amount;
+            _chestPanel.ShowFlying($"+{amount}");
+        }
     }
 }

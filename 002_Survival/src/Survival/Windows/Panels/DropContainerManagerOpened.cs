@@ -6,22 +6,15 @@ using Acme.Gui.Signals;
 using Acme.Localization;
 using Acme.Localization.Controllers;
 using AdvancedShop.Offers.Things.TryRemove;
-using Advertise;
 using Advertising.Enums;
-using Chronos;
 using Containers;
-using Containers.Abstraction;
 using Containers.Controllers;
-using Containers.Interfaces;
-using Containers.Models.Signals;
 using DefaultNamespace;
-using DefaultNamespace.Enums;
 using DefaultNamespace.Noise;
 using DefaultNamespace.Survival.GameOver.DropFromPlayer;
 using DropContainers;
 using DropContainers.Models;
 using Installers;
-using Statistics.Enums;
 using Statistics.Signals;
 using Survival.Controllers;
 using Survival.Signals;
@@ -32,7 +25,7 @@ using Things.Enums;
 using Things.Models;
 using UnityEngine;
 using UnityEngine.EventSystems;
-using Item = DropContainers.Models.Item;
+using Item = Things.Models.Item;
 
 namespace Survival.Windows.Panels
 {
