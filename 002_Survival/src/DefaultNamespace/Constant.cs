@@ -17,5 +17,26 @@ namespace DefaultNamespace
                 public const string AskExpire = "AskExpire";
             }
         }
+
+        /// <summary>
+        /// The player's inventories by the names the inventory registers them under: the bag (its things,
+        /// the belt and equipment with them) is also what things are taken out of.
+        /// </summary>
+        public static class Inventory
+        {
+            public const string Bag = "bag";
+            public const string TryRemoveSubjects = Bag;
+        }
+
+        public static class GameConfig
+        {
+            public const string Axe = "axe";
+        }
+
+        public static class Statistics
+        {
+            public const string ContainerOpen = "container.open";
+            public const string ConsumableTimesWatching = "consumable.times.watching";
+        }
     }
 }

@@ -83,5 +83,15 @@ namespace DropContainers
         /// Writes the containers, the drop containers' with them.
         /// </summary>
         public void Save() => _containersFactory.Saver.SaveFull();
+
+        /// <summary>
+        /// The uid of the container the player is opening, the containers by uid (the current one among
+        /// them), and whether its opening is won at once (broken open) rather than played.
+        /// </summary>
+        public string CurrentId => CurrentContainer?.Uid;
+
+        public Container this[string uid] => CurrentContainer?.Uid == uid ? CurrentContainer : Containers.TryGetValue(uid ?? "", out var container) ? container : null;
+
+        public bool IsForceWin { get; set; }
     }
 }

@@ -282,5 +282,10 @@ namespace Containers.Controllers
         public event System.Action<int, int> OnCount, OnCondition;
 
         public Cell GetStack(int index) => Storage.Cells[index];
+
+        /// <summary>
+        /// Whether it holds the thing of the uid.
+        /// </summary>
+        public bool Get(string uid) => Count(uid) > 0;
     }
 }

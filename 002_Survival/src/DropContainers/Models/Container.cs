@@ -123,5 +123,12 @@ namespace DropContainers.Models
             public string DropGeneratorPoint;
             public string Surface;
         }
+
+        /// <summary>
+        /// The storage the container waits to be opened with, and whether it can be opened (it isn't yet).
+        /// </summary>
+        public DropContainerStorage CurrentStorageOnWaiting = new DropContainerStorage();
+
+        public bool IsReadyToOpen() => !IsAlreadyOpen;
     }
 }

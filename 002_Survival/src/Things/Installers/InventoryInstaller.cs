@@ -49,6 +49,10 @@ namespace Things.Installers
             Container.BindWindow<Survival.Drag.InventoryTabSwitcher.InventoryTabOpenManager, Survival.Drag.InventoryTabSwitcher.InventoryTabOpenWindow>("Prefabs/UI/Windows/InventoryTabOpen");
             Container.Bind<AddInventory>().FromMethod(CreateAddInventory).AsSingle();
             Container.Bind<Survival.Drag.InventoryTabSwitcher.InventoryTabSwitcherManager>().AsSingle();
+            // The closed drop container's panel in the backpack window: it breaks the container open.
+            Container.Bind<Survival.Views.UIPanels.UIDropContainerClosedPanel>().FromComponentInNewPrefab(Resources.Load<Survival.Views.UIPanels.UIDropContainerClosedPanel>("Prefabs/UI/Panels/DropContainerClosed")).AsSingle();
+            Container.Bind<Survival.Windows.Panels.DropContainerManagerClosed.Transitions>().AsSingle();
+            Container.BindInterfacesAndSelfTo<Survival.Windows.Panels.DropContainerManagerClosed>().AsSingle();
         }
 
         /// <summary>
@@ -71,12 +75,15 @@ namespace Things.Installers
         }
 
         /// <summary>
-        /// The backpacks are set up from their settings as they are made.
+        /// The backpacks are set up from their settings as they are made, their bag registered as the player's.
         /// </summary>
         private static PlayerBackpacksManager CreateBackpacks(InjectContext context)
         {
             var backpacks = context.Container.Instantiate<PlayerBackpacksManager>();
             backpacks.Init();
+            // The player's bag is the character's and the inventory named so.
+            Survival.Character.Instance = new Survival.Character { Bag = backpacks.PlayerContainer };
+            context.Container.Resolve<Things.Models.Items>().Storages[DefaultNamespace.Constant.Inventory.Bag] = new Containers.Models.Storage { Uid = DefaultNamespace.Constant.Inventory.Bag, Container = backpacks.PlayerContainer };
             return backpacks;
         }
 

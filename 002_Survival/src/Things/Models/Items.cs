@@ -141,5 +141,15 @@ namespace Things.Models
             if (item != null)
                 item.Counts[category] = value;
         }
+
+        /// <summary>
+        /// The player's inventories by name (the bag), as the inventory registers them. TryAdd puts count of
+        /// the thing into the one named, or takes it out for a negative count, and tells whether it could.
+        /// </summary>
+        [System.NonSerialized] public readonly Dictionary<string, Containers.IStorage> Storages = new Dictionary<string, Containers.IStorage>();
+
+        public bool TryAdd(string container, string uid, int count, int durability) =>
+            Storages.TryGetValue(container, out var storage) &&
+            (count < 0 ? storage.Container.Remove(uid, -count) : storage.Container.Put(uid, count, durability));
     }
 }

@@ -38,5 +38,18 @@ namespace Survival.Views.UIPanels
         public void SetVideoButtonVisible(bool visible)
         {
         }
+
+        /// <summary>
+        /// The one button that breaks the shell (by axe or by video) with its text, and the header's text
+        /// as a row.
+        /// </summary>
+        [SerializeField] private Button _breakShell;
+        [SerializeField] private Text _textBtnBreak;
+
+        public Button BreakShell => _breakShell;
+        public Text TextBtnBreak => _textBtnBreak;
+        public UIDropContainerClosedPanel Text => this;
+
+        public void Row(string text) => _header.text = text;
     }
 }

@@ -83,7 +83,7 @@ namespace Survival.Windows.Panels
 #endif
             else
                 _view.Text.Row(_removeItem.GetVideoText(inner));
-            remove = _tryRemoveItems.CanRemove(storage.ItemsReward);
+            remove = _tryRemoveItems.IsEnoughTry(storage.ItemsReward);
             _isAdvEnable = remove;
             if (remove)
             {
@@ -116,9 +116,9 @@ namespace Survival.Windows.Panels
         private void OnOpenForAxe()
         {
             _containerManager.IsConfirmed = true;
-            _statisticsInc.Dispatch(Constant.Statistics.ContainerOpen, 1);
+            _statisticsInc.Inc(Constant.Statistics.ContainerOpen, 1);
             
-            _statisticsInc.Dispatch(Constant.Statistics.ConsumableTimesWatching, 1);
+            _statisticsInc.Inc(Constant.Statistics.ConsumableTimesWatching, 1);
             _containerManager.IsForceWin = true;
         }
 
@@ -126,9 +126,9 @@ namespace Survival.Windows.Panels
         {
             _containerManager.IsConfirmed = advertiseResult == Result.FullWatched;
             
-            _statisticsInc.Dispatch(Constant.Statistics.ContainerOpen, 1);
+            _statisticsInc.Inc(Constant.Statistics.ContainerOpen, 1);
             
-            _statisticsInc.Dispatch(Constant.Statistics.ConsumableTimesWatching, 1);
+            _statisticsInc.Inc(Constant.Statistics.ConsumableTimesWatching, 1);
         }
         #endregion
     }
