@@ -15,5 +15,10 @@ namespace Survival.Signals
             _container.Resolve<Survival.Drag.PlayerBackpacks.PlayerBackpacksManager>().PlayerContainer.Remove(uid, 1);
             Invoke();
         }
+
+        /// <summary>
+        /// The text that offers a video to take the thing away.
+        /// </summary>
+        public string GetVideoText(string item) => Acme.Localization.Controllers.LocalizationManager.Instance.Format("83", item);
     }
 }
