@@ -22,17 +22,17 @@ namespace Start
         public static readonly Dictionary<string, string[]> Scenes = new Dictionary<string, string[]>
         {
             // Kept across scenes: the services the timer and Loading inject, the timer, the splash and
-            // Loading (whose Start loads "Scene"), the window framework, statistics and the game data.
-            [Project] = new[] { "Installers.ProjectInstaller", "Installers.GameInstaller", "Acme.Gui.GuiInstaller", "Installers.StatisticInstaller", "Installers.GameDataInstaller", "SubscriptionInstaller" },
+            // Loading (whose Start loads "Scene"), the window framework, statistics, the game data and the local pushes' settings.
+            [Project] = new[] { "Installers.ProjectInstaller", "Installers.GameInstaller", "Acme.Gui.GuiInstaller", "Installers.StatisticInstaller", "Installers.GameDataInstaller", "SubscriptionInstaller", "Installers.LocalPushSettingsInstaller" },
             [FirstScene] = new[] { "Installers.SplashInstaller", "AssetBundleLoader.Old.SplashDownloadInstaller" },
             // The map scene: MapInstaller's MapStarter opens the main screen, whose Play loads "GameScene".
             ["Scene"] = new[] { "Installers.MapSettings", "Installers.MapInstaller" },
             // The game world: the survival installers (settings, bindings, prefabs) with the feature installers whose classes the world's
             // managers and views inject (descriptions, stories, alerts, compass, health bars, location,
-            // enemies, quests, inventory, interactables, music, skills, environment, free coins, pushes, building,
+            // enemies, quests, inventory, interactables, music, skills, environment, free coins, building,
             // noise, skins, downloads, dublons, offers, the shop and rewards) and the global map's window.
             ["GameScene"] = new[] { "Installers.SurvivalSettingsInstaller", "Installers.SurvivalInstaller", "Installers.PrefabsInstaller",
-                "InteractableDescription.Installer.DescriptionInstaller", "Stories.Installers.StoriesInstaller",
+                "InteractableDescription.Installer.DescriptionInstaller", "InteractableDescription.Installer.DescriptionPrefabInstaller", "Stories.Installers.StoriesInstaller",
                 "DefaultNamespace.AlertsInstaller", "DefaultNamespace.Compass.CompassInstaller",
                 "DamageSystem.ModernHealthBars.ModernHealthBarsInstaller", "DefaultNamespace.LocationInstaller",
                 "Survival.Ai.Targets.EnemyTargetsInstaller",
@@ -46,7 +46,7 @@ namespace Start
                 "InteractableTutorial.Installer.InteractableTutorialInstaller", "DefaultNamespace.MusicInstaller",
                 "DefaultNamespace.SkillsInstaller", "DefaultNamespace.EnvironmentMobileInstaller",
                 "Survival.ShowFreeCoins.ShowFreeCoinsInstaller",
-                "Survival.ShowFreeCoins.ShowFreeCoinsPrefabInstaller", "Installers.LocalPushSettingsInstaller",
+                "Survival.ShowFreeCoins.ShowFreeCoinsPrefabInstaller",
                 "DefaultNamespace.AdvancedShop.AdvanceShopPanel.AdditionalPrefabs.StopTimersInstaller", "FX.FxInstaller",
                 "Survival.GlobalMap.MapView.MapWindowInstaller",
                 "Construct.Replace.Installers.ReplaceInstaller", "DefaultNamespace.NewBuildInstaller",

@@ -16,5 +16,10 @@ namespace Installers
 		/// </summary>
 		[SerializeField]
 		private LocalPushManager.Settings _settings;
+
+		public override void InstallBindings()
+		{
+			Container.Bind<LocalPushManager.Settings>().FromInstance(_settings).AsSingle();
+		}
 	}
 }

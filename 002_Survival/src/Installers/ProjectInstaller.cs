@@ -10,9 +10,11 @@ using DefaultNamespace;
 using DefaultNamespace.MainScreen;
 using LoadLevelManager;
 using Extentons.Advertising.AdSDK.Controllers;
+using Extentons.Bridge;
 using MainScreen.Calc;
 using Other;
 using Plugins.Extensions.Acme.Market.Controllers;
+using Push.Local;
 using Spreadsheets.Time;
 using Survival.Map;
 using UI;
@@ -28,7 +30,8 @@ namespace Installers
     /// prefabs (placeholders from Resources, by class name), the window managers, the subscriptions
     /// and the texts (the game's concrete localization installer is not in the project). And the store
     /// and the adverts the shop and its windows inject: the product list, the store client and the
-    /// market, the ad controller and its manager.
+    /// market, the ad controller and its manager. And the local pushes (the station listener injects their
+    /// manager), sent to the device through its native bridge.
     /// </summary>
     public class ProjectInstaller : MonoInstaller
     {
@@ -69,6 +72,12 @@ namespace Installers
             Container.Bind<OnGetProVersion>().AsSingle();
             Container.Bind<ProVersionManager>().AsSingle().NonLazy();
             Container.Bind<RaftAudioMixer>().FromResource("RaftAudioMixer").AsSingle();
+            Container.Bind<INativeBridge>().To<NativeBridge>().AsSingle();
+            Container.Bind<LocalPushListener>().FromNewComponentOnNewGameObject().AsSingle();
+            Container.Bind<IPushProvider>().To<PushAndroidProvider>().AsSingle();
+            Container.BindInterfacesAndSelfTo<LocalPushController>().AsSingle();
+            Container.Bind<LocalPushManager>().AsSingle();
+            Container.Bind<PushManager>().AsSingle();
         }
     }
 }

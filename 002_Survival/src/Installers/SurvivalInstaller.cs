@@ -146,6 +146,7 @@ namespace Installers
 			Container.Bind<DefeatHandler>().FromResourceCache("DefeatHandler", Container).AsCached().NonLazy();
 			Container.Bind<FullyMapPopUpBeaconController>().FromNewComponentOnNewGameObject().AsSingle().NonLazy();
 			Container.Bind<Statistics.Quests.Tracker>().AsCached();
+			Container.Bind<Quests.QuestManager>().AsSingle();
 			Container.BindInterfacesAndSelfTo<Boilers>().AsCached().NonLazy();
 			Container.BindInterfacesAndSelfTo<PlayerHeal>().AsCached().NonLazy();
 			Container.Bind<KwollManager>().FromResource("KwollManager").AsSingle().NonLazy();

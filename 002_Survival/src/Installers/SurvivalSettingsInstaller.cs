@@ -118,6 +118,7 @@ namespace Installers
 			Container.BindInstance(_resourcesCategory);
 			Container.BindInstance(_modernShopData);
 			Container.BindInstance(_iapForNeeds);
+			Container.BindInstance(_descriptionBase);
 		}
 
 		/// <summary>

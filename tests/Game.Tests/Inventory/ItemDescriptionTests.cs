@@ -1,5 +1,6 @@
 using System.Linq;
 using InteractableDescription.Managers;
+using InteractableDescription.Signals;
 using InteractableDescription.Views;
 using Start;
 using Survival.Drag.PlayerBackpacks;
@@ -45,6 +46,10 @@ namespace Game.Tests.Inventory
             var texts = card.GetComponentsInChildren<Text>(true).Select(t => t.text).ToList();
             Assert.Contains("fish", texts);
             Assert.Contains("A fish", texts);
+            // The scene's description manager switches the shown card's manager off as descriptions hide.
+            Assert.True(scene.Resolve<ItemDescriptionManager>().IsActive);
+            scene.Resolve<DescriptionHide>().Fire(obj);
+            Assert.False(scene.Resolve<ItemDescriptionManager>().IsActive);
         }
     }
 }

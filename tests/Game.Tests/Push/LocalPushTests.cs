@@ -3,11 +3,21 @@ using System.Collections.Generic;
 using Acme.Localization;
 using Acme.Localization.Controllers;
 using Acme.Localization.Enums;
+using Containers.Models;
+using Extentons.Bridge;
+using Game.Tests.Inventory;
+using LocalPushNotification.StationPush;
 using Push.Local;
+using Start;
+using Survival.Components;
+using Survival.Controllers;
+using Survival.Models;
 using Spreadsheets.Time;
+using Things.Models;
 using UnityEngine;
 using Xunit;
 using Zenject;
+using Object = UnityEngine.Object;
 
 namespace Game.Tests.Push
 {
@@ -44,23 +54,38 @@ namespace Game.Tests.Push
             return (container.Resolve<LocalPushManager>(), container.Resolve<LocalPushController>(), notifications);
         }
 
+        // The program's chain: a station at work (two wood make a stone in ten seconds) is pushed, by the
+        // station listener as the game quits, through the device's bridge when its stone is done.
         [Fact]
-        public void ALocalNotificationIsScheduledWithItsTextAndCancelled()
+        public void AStationAtWorkIsPushedThroughTheDeviceWhenTheGameQuits()
         {
-            var (manager, _, notifications) = Build();
+            EngineLoop.Reset();
+            var host = new Host();
+            host.Load("GameScene");
+            var container = host.Context.Container;
+            JsonUtility.FromJsonOverwrite(JsonUtility.ToJson(InventoryTests.Database()), container.Resolve<Items>());
+            var station = new Station
+            {
+                Uid = "workshop", Kind = "manufacture", Upgrades = new StationUpgrade[0],
+                Recipes = new[] { new StationRecipe { Uid = "stone", Duration = 10, Consume = new[] { new Ingredient { Thing = "wood", Amount = 2 } },
+                    Result = new[] { new Ingredient { Thing = "stone", Amount = 1 } } } },
+                Containers = new[] { new Storage.Settings("in", 2), new Storage.Settings("out", 1) }
+            };
+            station.Inject(InventoryTests.Database());
+            container.Resolve<Stations>().List = new List<Station> { station };
+            var component = new GameObject("Workshop").AddComponent<UIStationComponent>();
+            JsonUtility.FromJsonOverwrite("{\"_station\":\"manufacture\"}", component);
+            container.Resolve<StationManager>().Add(component, Vector3.zero);
+            var instance = container.Resolve<StationManager>().FindInstance(component.Uid);
+            instance.Manufacture.Recipe = station.Recipes[0];
+            instance.StorageInput.Cells[0].Put("wood", 2);
 
-            manager.CreateRandomPush(200, 3600);
+            EngineLoop.Send(Object.FindObjectOfType<StationPushListener>(), "OnApplicationQuit");
 
-            var push = Assert.Single(notifications.Sent);
-            Assert.Equal(200, push.Id);
-            Assert.Equal(string.Empty, push.Title);
-            Assert.Equal("Your camp misses you", push.Message);
-            Assert.InRange(push.Delay, 3590, 3600);
-
-            manager.CancelPush(200);
-            manager.CancelAllPush();
-            Assert.Equal(new[] { 200 }, notifications.Cancelled);
-            Assert.True(notifications.AllCancelled);
+            var calls = ((NativeBridge)container.Resolve<INativeBridge>()).Calls;
+            Assert.Equal("LocalPush_CancelAllPush", calls[0].Method);
+            var push = Assert.Single(calls, c => c.Method == "LocalPush_SendPush" && (int)c.Args[0] == 100);
+            Assert.InRange((long)push.Args[3], 8, 10);
         }
 
         [Fact]

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using InteractableDescription.Abstracts;
 using InteractableDescription.Component;
 using InteractableDescription.Enums;
 using InteractableDescription.Managers;
@@ -5,6 +7,7 @@ using InteractableDescription.Signals;
 using InteractableDescription.Views;
 using Installers;
 using LocalPushNotification.StationPush;
+using Survival.Windows.Panels;
 using UnityEngine;
 using Zenject;
 
@@ -18,6 +21,8 @@ namespace InteractableDescription.Installer
         [SerializeField] private StationPushListener _stationPush;
         protected override void InstallSignals()
         {
+            Container.Bind<DescriptionClick>().AsSingle();
+            Container.Bind<DescriptionHide>().AsSingle();
         }
 
         protected override void InstallWindows()
@@ -28,6 +33,11 @@ namespace InteractableDescription.Installer
 
         protected override void InstallManagers()
         {
+            Container.BindInterfacesAndSelfTo<DescriptionManager>().AsSingle();
+            // The managers of each object type the descriptions installer binds, as the description manager switches them.
+            Container.Bind<List<BaseDescriptionManager>>().FromMethod(c => new List<BaseDescriptionManager> { c.Container.Resolve<ObjectDescriptionManager>(),
+                c.Container.Resolve<QuestDescriptionManager>(), c.Container.Resolve<LinkDescriptionManager>(),
+                c.Container.Resolve<ItemDescriptionManager>(), c.Container.Resolve<ItemFindDescriptionManager>() }).AsSingle().WhenInjectedInto<DescriptionManager>();
         }
 
         protected override void InstallOthers()
@@ -35,6 +45,8 @@ namespace InteractableDescription.Installer
             // The serialized station push listener is handed to the constructor as an explicit
             // argument.
             Container.Bind<TutorialNotification>().AsSingle().WithArguments(_stationPush);
+            // The crafting screen's manager the station push listener injects.
+            Container.Bind<CraftStudiedInfoManager>().AsSingle();
         }
 
         /// <summary>

@@ -13,6 +13,7 @@ namespace Survival.Player3d
 	/// <summary>
 	/// Содержит анимации и префабы игрока
 	/// </summary>
+	[RequireComponent(typeof(Animator))]
 	public class Player3dView : MonoBehaviour, IPlayer3d {
 		/// <summary>
 		/// Shared by every instance; whoever reads it for the photo camera sees whatever was last
@@ -181,6 +182,10 @@ namespace Survival.Player3d
 
 		private void InitCloth()
 		{
+			// A model with no camera of its own (a blank prefab: the model is art) is not posed or dressed.
+			if (_camera == null)
+				return;
+
 			var animator = this.GetComponent<Animator>();
 
 			// Evaluating the animator at zero time poses the skeleton before bones are looked up
