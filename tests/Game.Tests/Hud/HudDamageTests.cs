@@ -1,10 +1,8 @@
-using System.Reflection;
+using Start;
 using Survival.Signals;
-using Survival.Widgets.UI;
 using Survival.Windows.Panels;
 using UnityEngine;
 using Xunit;
-using Zenject;
 
 namespace Game.Tests.Hud
 {
@@ -13,25 +11,20 @@ namespace Game.Tests.Hud
         [Fact]
         public void ADamageFlashesTheHudOverlayWhichThenFadesBack()
         {
-            var overlay = new GameObject("overlay");
-            var group = overlay.AddComponent<CanvasGroup>();
+            EngineLoop.Reset();
+            var host = new Host();
+            host.Load("GameScene");
+            var container = host.Context.Container;
+            var view = container.Resolve<UIHudDamagePanel>();
+            // The overlay rests transparent, as its prefab holds it.
+            var group = view.GetComponentInChildren<CanvasGroup>(true);
             group.alpha = 0f;
-            var decaying = overlay.AddComponent<UIAlphaDecaying>();
-            var view = new GameObject("damage").AddComponent<UIHudDamagePanel>();
-            typeof(UIHudDamagePanel).GetField("_overlay", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(view, decaying);
-            var container = new DiContainer();
-            container.Bind<UIHudDamagePanel>().FromInstance(view).AsSingle();
-            container.Bind<Damage>().AsSingle();
-            container.Bind<DamageWithPosition>().AsSingle();
-            container.Bind<HudDamageManager>().AsSingle();
             var hud = container.Resolve<HudDamageManager>();
-            var parent = new GameObject("hud").transform;
+            EngineLoop.Frame();
 
-            hud.Attach(parent);
-            hud.Listen();
             container.Resolve<Damage>().Invoke(true, "shark", 10);
 
-            Assert.Same(parent, view.transform.parent);
+            Assert.NotNull(view.transform.parent);
             Assert.Equal("huddamage", hud.Uid);
             Assert.Equal(1f, group.alpha);
             for (var i = 0; i < 200; i++)

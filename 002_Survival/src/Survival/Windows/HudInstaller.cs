@@ -40,6 +40,9 @@ namespace Survival.Windows
             container.Bind<UIHudBeltPanel>().FromComponentInNewPrefab(Resources.Load<UIHudBeltPanel>("Prefabs/UI/Panels/HudBelt")).AsSingle();
             container.Bind<CellContainer>().FromMethod(c => c.Container.Resolve<PlayerBackpacksManager>().GetBelt()).WhenInjectedInto<HudBeltManager>();
             container.BindInterfacesAndSelfTo<HudBeltManager>().AsSingle();
+            // The HUD's damage overlay, flashed as the player is hit.
+            container.Bind<UIHudDamagePanel>().FromComponentInNewPrefab(Resources.Load<UIHudDamagePanel>("Prefabs/UI/Panels/HudDamage")).AsSingle();
+            container.BindInterfacesAndSelfTo<HudDamageManager>().AsSingle();
             // The experience the world gives by kind reaches the experience panel through this.
             container.Bind<AddExperience>().AsSingle();
 
