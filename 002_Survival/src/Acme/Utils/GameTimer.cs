@@ -269,5 +269,20 @@ namespace Acme.Utils
         /// Whether the player has the premium subscription.
         /// </summary>
         public bool IsPremium => SubscriptionManager.IsPremium;
+
+        /// <summary>
+        /// Runs onTick each second of the duration, then onComplete.
+        /// </summary>
+        public void Add(Action onComplete, Action onTick, TimeSpan duration) => StartCoroutine(Run(onComplete, onTick, duration));
+
+        private System.Collections.IEnumerator Run(Action onComplete, Action onTick, TimeSpan duration)
+        {
+            for (var left = duration.TotalSeconds; left > 0; left--)
+            {
+                yield return new WaitForSeconds(1f);
+                onTick();
+            }
+            onComplete();
+        }
     }
 }

@@ -111,6 +111,11 @@ namespace Containers.Controllers{
 		    /// </summary>
 		    public void TryCancel(Cell cell, AdvancedShop.Offers.Things.TryRemove.TryRemoveItems removeItems, DefaultNamespace.ExtraSettings settings, Spreadsheets.Time.BaseTimeProvider time) => TryDeallocate(cell, time);
 	    }
+
+	    /// <summary>
+	    /// The storage an upgrade takes its things from: the player's container.
+	    /// </summary>
+	    public T BlockingStorage<T>() where T : class => Default as T;
     }
 
 }

@@ -282,5 +282,7 @@ namespace Containers.Controllers
         public event System.Action<int, int> OnCount, OnCondition;
 
         public Cell GetStack(int index) => Storage.Cells[index];
+
+        public int Has(ThingType value) => Count(value);
     }
 }

@@ -44,5 +44,7 @@ namespace Statistics.Signals
         public void Dispatch(StatisticsType type, int count, string uid) => Invoke($"{type}.{uid}", count);
 
         public void Add(string key) => Add(key, 1);
+
+        public void Add(StatisticsType type) => Add(type.ToString());
     }
 }

@@ -54,5 +54,7 @@ namespace Statistics.Signals
             for (var i = 0; i < count; i++)
                 Invoke(uid);
         }
+
+        public void Inc(StatisticsType type) => Inc(type.ToString(), 1);
     }
 }

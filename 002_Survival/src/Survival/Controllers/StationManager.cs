@@ -226,5 +226,14 @@ namespace Survival.Controllers
         public void OnClick(Station station) => Open(station.Kind);
 
         public void OnOne(string station) => Open(station);
+
+        /// <summary>
+        /// The upgrade table of the station of that uid: each level's upgrade, with what it takes.
+        /// </summary>
+        public StationUpgrade Get(string uid)
+        {
+            var upgrades = FindInstance(uid)?.Upgrades ?? new StationUpgrade[0];
+            return new StationUpgrade { recipes = upgrades, upgradeInfo = System.Array.ConvertAll(upgrades, x => x.Info) };
+        }
     }
 }

@@ -42,11 +42,33 @@ namespace Survival.Models
                 get => _timeCoef;
                 set => _timeCoef = value;
             }
+
+            public string ingredient => Recipe;
         }
 
         /// <summary>
         /// What the upgrade takes (its ingredients).
         /// </summary>
         public Ingredient[] Steps => Ingredients;
+
+        /// <summary>
+        /// Where this stands for a station's whole table (StationManager.Get): its levels' upgrades
+        /// and what each takes. A level's bonus shown where its recipe has none, and a recipe's
+        /// upgrade found by a match.
+        /// </summary>
+        [NonSerialized] public StationUpgrade[] recipes;
+        [NonSerialized] public UpgradeInfo[] upgradeInfo;
+        public int bonusText;
+
+        public UpgradeRecipe FindRecipe(Predicate<UpgradeRecipe> match) => Recipes?.Find(match);
+
+        public UpgradeInfo Info
+        {
+            get
+            {
+                var item = Ingredients != null && Ingredients.Length > 0 ? Ingredients[0] : new Ingredient();
+                return new UpgradeInfo { item = item, itemType = item.Thing, itemsCount = item.Amount, time = Time };
+            }
+        }
     }
 }

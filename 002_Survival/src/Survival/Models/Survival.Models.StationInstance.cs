@@ -417,5 +417,16 @@ namespace Survival.Models
         public List<StationRecipe> Processes => Manufacture.Recipe == null ? new List<StationRecipe>() : new List<StationRecipe> { Manufacture.Recipe };
 
         public int ProcessIndex => Math.Max(0, Processes.Count - 1);
+
+        /// <summary>
+        /// As the upgrade window reads the station: its id, its level, the recipes it offers and
+        /// when its upgrade ends (unix seconds); IncreaseLevel raises its level by one.
+        /// </summary>
+        public string insId => Uid;
+        public int stationLevel => Level;
+        public List<StationRecipe> availableRecipes => new List<StationRecipe>(Recipes ?? new StationRecipe[0]);
+        public long upgradeUnixTime;
+
+        public void IncreaseLevel() => LevelUp(Level);
     }
 }

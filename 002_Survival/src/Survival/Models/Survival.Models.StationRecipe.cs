@@ -212,5 +212,11 @@ namespace Survival.Models
             ? new SlotItem { Index = Items.Instance.AllItems.IndexOf(Consume[i].Item), Time = Duration } : null).ToArray();
 
         public string Icon => Item?.Icon;
+
+        /// <summary>
+        /// As a station's upgrade table matches and weighs it: its uid and its kind.
+        /// </summary>
+        public string item => Uid;
+        public Type itemType => RecipeType;
     }
 }

@@ -12,5 +12,12 @@ namespace Survival.StationsUpgrades
         /// speed-up offered.
         /// </summary>
         public bool CanUseFreeTime(Survival.Models.StationUpgrade upgrade) => upgrade.seconds <= _extraSettings.StationMinSecondForUpgrade;
+
+        /// <summary>
+        /// An upgrade was run to its end: none is had for free until the next.
+        /// </summary>
+        public bool NotUpgraded { get; private set; }
+
+        public void SetNotUpgreade() => NotUpgraded = true;
     }
 }

@@ -49,5 +49,7 @@ namespace Things.Models
         /// The thing's uid.
         /// </summary>
         public string ItemUid => Thing;
+
+        public ThingType itemType => Thing;
     }
 }

@@ -148,5 +148,7 @@ namespace Things.Models
         /// </summary>
         public bool MyOperation(Things.Enums.OperationType operation) =>
             operation == Things.Enums.OperationType.Building && (Use == Things.Enums.ThingUse.Hammer || Use == Things.Enums.ThingUse.MetalHammer);
+
+        public UnityEngine.Sprite GetSmall(int size) => SmallIcon;
     }
 }

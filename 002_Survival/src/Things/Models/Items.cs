@@ -141,5 +141,7 @@ namespace Things.Models
             if (item != null)
                 item.Counts[category] = value;
         }
+
+        public Item GetFromType(ThingType type) => Get(type);
     }
 }

@@ -277,5 +277,10 @@ namespace Acme.Gui.Abstractions
         /// What the window sends: back, a window opened with a value, an advert.
         /// </summary>
         protected Signals.WindowSignals _signals => new Signals.WindowSignals(_signalsContainer);
+
+        /// <summary>
+        /// The name the window goes by in its statistics.
+        /// </summary>
+        protected string _windowName;
     }
 }

@@ -66,6 +66,8 @@ namespace Survival.Controllers.Processes
             Container.Bind<Survival.Widgets.UIDragItem>().FromComponentInNewPrefab(Resources.Load<Survival.Widgets.UIDragItem>("Prefabs/UI/DragItem")).AsSingle();
             Container.Bind<Containers.Controllers.StackContainer>().FromMethod(_ => new Containers.Controllers.StackContainer()).WhenInjectedInto<Survival.Windows.Panels.ManufactureManager>();
             Container.BindInterfacesAndSelfTo<Survival.Windows.Panels.ManufactureManager>().AsSingle();
+            // A station's upgrade window: what each level's upgrade gives its recipes and what it takes.
+            Container.BindWindow<Survival.Windows.Panels.UpgradeStationManager, Survival.Views.UIPanels.UIUpgradeStationPanel>("Prefabs/UI/Windows/UpgradeStation");
         }
     }
 }

@@ -73,5 +73,26 @@ namespace Survival.Views.UIPanels
 				this._slots[i].SetSlot(item, ingredients[i], true);
 			}
 		}
+
+		/// <summary>
+		/// The upgrade table's texts: the least bonus shown, the count at which no "/max" shows, a
+		/// row per recipe, what the upgrade takes, its icon, levels and time, and the hint of things
+		/// missing. Close hides the window; the timer counts down a second at a time.
+		/// </summary>
+		public int minBonusText;
+		public int maxCount;
+		public List<Text> recipes = new List<Text>();
+		public Text ingredientsText, levelText, upgradeTime, upgradeText;
+		public Image upgradeImage;
+
+		public new void Close() => gameObject.SetActive(false);
+
+		public void ResetTimer() => upgradeTime.text = "00:00";
+
+		public void DecreaseTimer()
+		{
+			var seconds = System.Linq.Enumerable.Aggregate(upgradeTime.text.Split(':'), 0, (s, x) => s * 60 + int.Parse(x)) - 1;
+			upgradeTime.text = TimeSpan.FromSeconds(Math.Max(0, seconds)).ToString(seconds >= 3600 ? @"hh\:mm\:ss" : @"mm\:ss");
+		}
 	}
 }

@@ -104,15 +104,15 @@ namespace Survival.Windows.Panels
             }
             
             var result = new List<int>();
-            // The loop runs to recipes.Length inclusive, and recipes[i] is read even when i equals
-            // the length, where maxBonus falls back to minBonusText.
+            // The loop runs to recipes.Length inclusive; past the last level maxBonus falls back
+            // to minBonusText and no upgrade is read.
             for (var i = 1; i <= recipes.Length; ++i)
             {
                 var maxBonus = i == recipes.Length ? _view.minBonusText : recipes[i].bonusText;
 
                 foreach (var recipe in list)
                 {
-                    var upRecipe = recipes[i].FindRecipe(r => r.ingredient == recipe.item);
+                    var upRecipe = i == recipes.Length ? null : recipes[i].FindRecipe(r => r.ingredient == recipe.item);
                     if (upRecipe != null)
                     {
                         var toAdd = findDecorator(recipe.itemType)(upRecipe,maxBonus);

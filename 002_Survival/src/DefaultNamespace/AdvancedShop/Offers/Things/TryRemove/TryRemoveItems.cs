@@ -33,5 +33,11 @@ namespace AdvancedShop.Offers.Things.TryRemove
                 data.OnEnough?.Invoke();
             }
         }
+
+        /// <summary>
+        /// Takes that many of the thing out of the container, with no advert offered.
+        /// </summary>
+        public void WithoutAdvertisementAsync(Containers.Controllers.StackContainer container, ThingType thing, int count) =>
+            container.Remove(thing, count);
     }
 }

@@ -1,0 +1,9 @@
+using System;
+
+namespace Acme.Utils
+{
+    public static class UnixTime
+    {
+        public static long UnixTimeNow() => DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+    }
+}
