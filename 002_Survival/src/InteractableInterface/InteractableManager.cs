@@ -29,6 +29,22 @@ namespace InteractableInterface
                     _controllers[typeof(T)] = controller = new T();
                 return (T)controller;
             }
+
+            /// <summary>
+            /// A mark of this kind: the target it points at, whether it is focused.
+            /// </summary>
+            public UnityEngine.RectTransform Target { get; private set; }
+            public bool Focused { get; private set; }
+
+            public Interactable StartInteract(UnityEngine.RectTransform target)
+            {
+                Target = target;
+                return this;
+            }
+
+            public void ForceStopInteract() => Target = null;
+
+            public void Focus(bool focus) => Focused = focus;
         }
 
         [Inject(Optional = true)] private FlyingFingerSignal _flyingFinger;

@@ -230,6 +230,8 @@ namespace Containers.Models
             _stackSize = cell._stackSize;
             _isAvailable = cell._isAvailable;
         }
+
+        public int Amount => Quantity;
     }
 
     /// <summary>

@@ -5,6 +5,8 @@ namespace InteractableInterface.Controllers
     /// </summary>
     public enum InteractableType
     {
-        ItemDescription
+        ItemDescription,
+        MarkSimple,
+        Tap
     }
 }

@@ -7,6 +7,7 @@ namespace Survival.Models
     {
         Container,
         Manufacture,
-        StatusStorage
+        StatusStorage,
+        Christmas
     }
 }

@@ -192,5 +192,10 @@ namespace Survival.Views.Panels
         {
             return _videoButtons[index].gameObject.activeInHierarchy;
         }
+
+        /// <summary>
+        /// The container the panel makes its cells with (hides the base's storage view type).
+        /// </summary>
+        protected new DiContainer Container { get; set; }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using Acme.Gui.Abstractions;
+using InteractableInterface.Controllers;
 using Zenject;
 using Survival.Models;
 using Survival.Widgets;
@@ -167,5 +168,10 @@ namespace Survival.Views.Panels
             else
                 ScheduleDeactivation(index);
         }
+
+        /// <summary>
+        /// The container the panel makes its cells with (hides the base's storage view type).
+        /// </summary>
+        protected new DiContainer Container { get; set; }
     }
 }

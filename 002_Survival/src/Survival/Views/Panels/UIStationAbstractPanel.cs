@@ -316,5 +316,43 @@ namespace Survival.Views.Panels
 		}
 
 		protected readonly PanelData _data = new PanelData();
+
+		/// <summary>
+		/// Screens of cells opened by video (the gift tree, the collector): their cells, the marks
+		/// on them, which cells hold a gift and how many are open, the dublons given, what the
+		/// screen hears, its storage and its container. A cell opened is marked as holding its gift,
+		/// at once or after its button's animation.
+		/// </summary>
+		[SerializeField] protected UIDragItemCell[] _cellBeh = new UIDragItemCell[0];
+		protected readonly Interactables interactableManager = new Interactables();
+		protected readonly GiftsBinder _giftsBinder = new GiftsBinder();
+		protected readonly DublonsBinder _dublonsBinder = new DublonsBinder();
+		protected int _fullCount;
+		protected Predicate<Cell> Predicate;
+		protected Action onCollect;
+		protected Action<int> onOpenCell;
+		protected UIDragItem dragItem;
+		protected IStorage _storage => Storage;
+		protected DiContainer container => _di;
+
+		protected class Interactables
+		{
+			public InteractableInterface.InteractableManager.Interactable GetInteractable(InteractableInterface.Controllers.InteractableType type) =>
+				InteractableInterface.InteractableManager.GetInteractable(type);
+		}
+
+		protected class GiftsBinder
+		{
+			public readonly bool[] haveGifts = new bool[6];
+		}
+
+		protected class DublonsBinder
+		{
+			public int count;
+		}
+
+		protected void DeactivateNow(int index) => _giftsBinder.haveGifts[index] = true;
+
+		protected void ScheduleDeactivation(int index) => DG.Tweening.DOVirtual.DelayedCall(0.5f, () => DeactivateNow(index));
 	}
 }

@@ -393,5 +393,12 @@ namespace Survival.Widgets.UI.Button
         /// Starts or stops the blinking of the button's animator.
         /// </summary>
         public void Blink(bool cond) => GetComponent<Animator>()?.SetBool("Blink", cond);
+
+        /// <summary>
+        /// Its click's sound, its touch's sound, and whether it is animated.
+        /// </summary>
+        public UISoundType ClickSound;
+        public SoundTouchBehaviour SoundBehaviour;
+        public bool Animation;
     }
 }

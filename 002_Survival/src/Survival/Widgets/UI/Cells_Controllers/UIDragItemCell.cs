@@ -623,5 +623,14 @@ namespace Survival.Widgets.UI.Cells_Controllers
             ShowBlocked(!enabled);
             SetBlink(blink);
         }
+
+        /// <summary>
+        /// A gift cell: its count's text, its icon, what a click on it does, and the cell it shows.
+        /// </summary>
+        public Text CountText => _label;
+        public Image IconImage => _icon;
+        public Action PointerClicked;
+
+        public void Init(Cell cell, UiCellColor.List color) => Set(cell);
     }
 }

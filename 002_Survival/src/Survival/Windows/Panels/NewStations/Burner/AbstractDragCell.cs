@@ -242,5 +242,16 @@ namespace Survival.Windows.Panels.NewStations.Burner
             _dragItem = dragItem;
             _active = true;
         }
+
+        /// <summary>
+        /// Lets the cell be dragged or not (with the drag item of the station it sits in).
+        /// </summary>
+        public void InitDragDrop(bool enabled) => _active = enabled;
+
+        public void InitDragDrop(bool enabled, UIDragItem dragItem, Survival.Models.StationType station)
+        {
+            _dragItem = dragItem;
+            _active = enabled;
+        }
     }
 }
