@@ -18,6 +18,7 @@ namespace Advertising.Enums
         Succes = Success, Faild = GlobalError, NotAvailable = NoAdvertise, NotWatched = Fail,
         Finished = Success, SUCCESSFULLY_RECEIVED = Success, Failed = Fail, Canceled = Fail,
         Succesed = Success, Closed = GlobalError + 1,
-        SCREEN_SKIP = Fail, SCREEN_LOAD_FAIL = NoInternet, SCREEN_ERROR = GlobalError, SCREEN_NOT_READY_YET = NoAdvertise
+        SCREEN_SKIP = Fail, SCREEN_LOAD_FAIL = NoInternet, SCREEN_ERROR = GlobalError, SCREEN_NOT_READY_YET = NoAdvertise,
+        Falied = Fail, UnsupportedAd = NoAdvertise, Cancel = Fail
     }
 }

@@ -215,5 +215,7 @@ namespace Containers.Controllers {
         /// The storage a panel shows this container's cells in, as it is set.
         /// </summary>
         public readonly Observer.Models.Observable<IStorage> OnSetStorage = new Observer.Models.Observable<IStorage>(false);
+
+        public bool Has(Things.Models.Item item) => Storage.Cells.Any(x => x.Thing == item);
     }
 }

@@ -284,5 +284,10 @@ namespace Containers.Controllers
         public Cell GetStack(int index) => Storage.Cells[index];
 
         public int Has(ThingType value) => Count(value);
+
+        /// <summary>
+        /// Takes a toy of the tree into the first cell that holds none.
+        /// </summary>
+        public void Pull(Things.Models.ChristmasToy toy) => Cells.FirstOrDefault(x => x.Models.Count == 0)?.Models.Add(toy);
     }
 }

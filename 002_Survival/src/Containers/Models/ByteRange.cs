@@ -28,6 +28,7 @@ namespace Containers.Models
     public enum CellState
     {
         Inactive,
-        Active
+        Active,
+        Empty
     }
 }

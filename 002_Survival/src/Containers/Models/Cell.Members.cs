@@ -232,6 +232,11 @@ namespace Containers.Models
         }
 
         public int Amount => Quantity;
+
+        /// <summary>
+        /// The tree's toys and gifts the cell holds.
+        /// </summary>
+        public readonly System.Collections.Generic.List<Things.Models.ChristmasToy> Models = new System.Collections.Generic.List<Things.Models.ChristmasToy>();
     }
 
     /// <summary>

@@ -240,5 +240,17 @@ namespace Survival.Controllers
             from.Remove(uid, (long)moved);
             to.Fire();
         }
+
+        /// <summary>
+        /// The filter of what may be put, set by the panel open; heard when a panel's storage is
+        /// taken from; the thing held.
+        /// </summary>
+        public System.Func<PutFilterData, bool> Put { get => _putFilter; set => _putFilter = value; }
+
+        public event System.Action Get;
+
+        public void Take() => Get?.Invoke();
+
+        public Things.Models.Item GetHold() => selected.item;
     }
 }

@@ -18,6 +18,10 @@ namespace Survival.Models
 		public Containers.Models.Storage.Settings[] Containers;
 		public StationRecipe[] Recipes;
 		public StationUpgrade[] Upgrades;
+		/// <summary>
+		/// The models the station runs on (the gift tree's gifts).
+		/// </summary>
+		public System.Collections.Generic.List<ScriptableObject> Models = new System.Collections.Generic.List<ScriptableObject>();
 		public int Slots;
 		/// <summary>
 		/// Holds per-slot costs separately from Slots; nothing here keeps the two counts equal.

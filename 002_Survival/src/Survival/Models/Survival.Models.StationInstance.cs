@@ -428,5 +428,24 @@ namespace Survival.Models
         public long upgradeUnixTime;
 
         public void IncreaseLevel() => LevelUp(Level);
+
+        /// <summary>
+        /// The models it runs on, and the state of its cells (the gift tree: the gift chosen in
+        /// cell 6); what it has collected, the ids its cells hold.
+        /// </summary>
+        public IEnumerable<object> Models => _station.Models ?? new List<ScriptableObject>();
+
+        public class CellsState
+        {
+            public string[] cells = new string[7];
+        }
+
+        private CellsState _cellsState = new CellsState();
+
+        public CellsState GetState() => _cellsState;
+
+        public void SetState(CellsState state) => _cellsState = state;
+
+        public List<string> GetCollected() => System.Linq.Enumerable.ToList(System.Linq.Enumerable.Where(_cellsState.cells, x => !string.IsNullOrEmpty(x)));
     }
 }

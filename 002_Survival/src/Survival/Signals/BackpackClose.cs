@@ -5,5 +5,14 @@ namespace Survival.Signals
     /// </summary>
     public class BackpackClose : Signal
     {
+
+        /// <summary>
+        /// Closes the backpack (when asked to).
+        /// </summary>
+        public void Invoke(bool close)
+        {
+            if (close)
+                Invoke();
+        }
     }
 }

@@ -1,3 +1,4 @@
+using System.Linq;
 using Acme.Gui.Abstractions;
 using Acme.Gui.Interfaces;
 using Observer;
@@ -94,5 +95,21 @@ namespace Survival.Widgets {
 		/// Whether things may be dragged.
 		/// </summary>
 		public bool Enable { get; set; } = true;
+
+		/// <summary>
+		/// A pick from a container: the container, the cell picked and its place; Put drops it.
+		/// </summary>
+		public Containers.Controllers.StackContainer From;
+		public int Index { get; private set; } = -1;
+		public Containers.Models.Cell Item { get; private set; }
+
+		public bool Get(PickupPool pool)
+		{
+			Item = From?.Cells.FirstOrDefault(x => x.Models.Count > 0);
+			Index = Item == null ? -1 : System.Array.IndexOf(From.Cells, Item);
+			return Item != null;
+		}
+
+		public void Put() => Hide();
 	}
 }

@@ -22,6 +22,7 @@ namespace Survival.Controllers.Processes
     public class ProcessesInstaller : MonoInstaller
     {
         [SerializeField] private ProcessesSettings _settings;
+        [SerializeField] private Things.Models.ChristmasGifts _christmasGifts;
 
         public override void InstallBindings()
         {
@@ -68,6 +69,12 @@ namespace Survival.Controllers.Processes
             Container.BindInterfacesAndSelfTo<Survival.Windows.Panels.ManufactureManager>().AsSingle();
             // A station's upgrade window: what each level's upgrade gives its recipes and what it takes.
             Container.BindWindow<Survival.Windows.Panels.UpgradeStationManager, Survival.Views.UIPanels.UIUpgradeStationPanel>("Prefabs/UI/Windows/UpgradeStation");
+            // The Christmas tree's panel: its gifts, and the container the tree's toys are taken into.
+            Container.BindInstance(_christmasGifts);
+            Container.Bind<Survival.Views.Panels.UIChristmasPanel>().FromComponentInNewPrefab(Resources.Load<Survival.Views.Panels.UIChristmasPanel>("Prefabs/UI/Panels/Christmas")).AsSingle();
+            Container.Bind<Containers.Controllers.StackContainer>().FromMethod(_ => new Containers.Controllers.StackContainer()).WhenInjectedInto<Survival.Windows.Panels.ChristmasManager>();
+            Container.Bind<Survival.Windows.Panels.ChristmasManager.Transitions>().AsSingle();
+            Container.BindInterfacesAndSelfTo<Survival.Windows.Panels.ChristmasManager>().AsSingle();
         }
     }
 }

@@ -197,5 +197,13 @@ namespace Survival.Views.Panels
         /// The container the panel makes its cells with (hides the base's storage view type).
         /// </summary>
         protected new DiContainer Container { get; set; }
+
+        /// <summary>
+        /// The panel's fade, the tree, the toys' mark, its title and text.
+        /// </summary>
+        public CanvasGroup canvas;
+        public Survival.Windows.Panels.ChristmasTreeView treeView;
+        public Image getToys;
+        public Text title, text;
     }
 }

@@ -3,11 +3,9 @@ namespace Survival.Windows.Panels
     using System;
     using System.Linq;
     using Acme.Analytics;
-    using Acme.Gui.Interfaces.Extensions;
     using Acme.Gui.Signals;
     using Acme.Localization.Controllers;
     using Advertising.Enums;
-    using Advertising.Signals;
     using Containers;
     using Containers.Controllers;
     using Containers.Models;
@@ -20,6 +18,7 @@ namespace Survival.Windows.Panels
     using Signals;
     using Survival;
     using Survival.Controllers;
+    using Survival.Map;
     using Survival.Views.Panels;
     using Things.Models;
     using UnityEngine;
@@ -67,7 +66,7 @@ namespace Survival.Windows.Panels
         {
             // Finds the station whose first IStationModel is the _gifts instance. If none matches,
             // _instance is null and the next line throws.
-            _instance = _stations.Instances
+            _instance = _stations.Stations
                 .FirstOrDefault(x => (IStationModel)x.Models.FirstOrDefault(m => m is IStationModel) == _gifts);
 
             var savedIds = _instance.GetCollected();
@@ -86,7 +85,7 @@ namespace Survival.Windows.Panels
             _selection.Get += OnCollect;
             // Put is assigned, not added, so this replaces any filter already on the delegate.
             _selection.Put = PutFilter;
-            _advertise.ToProcessAdvertise += OnCompleteVideoCell;
+            _advertise.OnClose += OnCompleteVideoCell;
 
             DefaultSignals.ScreenStateChange.Invoke(ScreenLabels.Christmas, isWonder: false);
             _backpackClose.Invoke(true);
@@ -102,7 +101,7 @@ namespace Survival.Windows.Panels
             // This assigns the filter again instead of removing it, so PutFilter stays attached
             // after the panel is closed.
             _selection.Put = PutFilter;
-            _advertise.ToProcessAdvertise -= OnCompleteVideoCell;
+            _advertise.OnClose -= OnCompleteVideoCell;
         }
 
         private void OnOpenCell(int index)
@@ -126,7 +125,7 @@ namespace Survival.Windows.Panels
                     saveData.cells[6] = data.id;
                     _instance.SetState(saveData);
             
-                    _selection.Reset();
+                    _selection.Clear();
                     _view.canvas.DOFade(0f, 0.2f);
                     Store.StorageHolder.StorageToCollectGifts<Info>().AddObject(data, 1);
                     _backpackClose.Invoke(true);
@@ -142,7 +141,7 @@ namespace Survival.Windows.Panels
                 // With the button active, only the choice is saved; nothing is pulled or stored.
                 saveData.cells[6] = data.id;
                 _instance.SetState(saveData);
-                _selection.Reset();
+                _selection.Clear();
                 Refresh();
             }
         }
@@ -174,7 +173,7 @@ namespace Survival.Windows.Panels
 
         private bool PutFilter(SelectionManager.PutFilterData data)
         {
-            return data.@from != _container;
+            return data.Storage != _container;
         }
 
         /// <summary>
@@ -190,7 +189,7 @@ namespace Survival.Windows.Panels
 
         public void OnCollect()
         {
-            _selection.Reset();
+            _selection.Clear();
 
             _dragItem.From = _container;
 
@@ -215,7 +214,7 @@ namespace Survival.Windows.Panels
             saveData.cells[6] = _dragItem.Item.Models[0].id;
             _instance.SetState(saveData);
 
-            _selection.Reset();
+            _selection.Clear();
             _view.canvas.DOFade(0f, 0.2f);
             _backpackClose.Invoke(true);
         }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Acme.Analytics;
-using Acme.Gui.Base;
 using Acme.Gui.Interfaces;
 using Acme.Localization.Controllers;
 using Advertising.Enums;
@@ -15,17 +14,12 @@ using Statistics.Models;
 using Survival.Controllers;
 using Survival.Models;
 using Survival.Signals;
-using Survival.State;
 using Survival.Views.Panels;
-using Survival.Windows.Base;
 using Survival.Widgets;
 using Spreadsheets;
 using Statistics;
-using Survival.Services.Effects;
-using Utils.Map;
 using Spreadsheets.Stepables;
 using Things.Models;
-using Acme.Analytics.Signals;
 
 namespace Survival.Windows.Panels
 {
