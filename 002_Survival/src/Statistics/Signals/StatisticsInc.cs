@@ -55,6 +55,13 @@ namespace Statistics.Signals
                 Invoke(uid);
         }
 
+        [Zenject.Inject(Optional = true)] private StatisticsManager _statisticsManager;
+
+        /// <summary>
+        /// How many times the player has started the game again.
+        /// </summary>
+        public int NumberRestart => (int) (_statisticsManager?.Get("Restart") ?? 0);
+
         public void Inc(StatisticsType type) => Inc(type.ToString(), 1);
     }
 }
