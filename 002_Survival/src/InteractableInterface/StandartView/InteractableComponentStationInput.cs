@@ -68,6 +68,7 @@ namespace InteractableInterface.StandartView
             var data = cell.GetComponent<DataItemCell>();
 
             var holder = cell.GetComponent<CraftBlockSlotCellHolderController>();
+            _cell ??= cell.GetComponent<UIDragItemCell>();
 
             _cell.Inject(data, (action) =>
                 {
