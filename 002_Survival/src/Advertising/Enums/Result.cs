@@ -19,6 +19,7 @@ namespace Advertising.Enums
         Finished = Success, SUCCESSFULLY_RECEIVED = Success, Failed = Fail, Canceled = Fail,
         Succesed = Success, Closed = GlobalError + 1,
         SCREEN_SKIP = Fail, SCREEN_LOAD_FAIL = NoInternet, SCREEN_ERROR = GlobalError, SCREEN_NOT_READY_YET = NoAdvertise,
-        FullWatched = Success
+        FullWatched = Success,
+        Falied = Fail, UnsupportedAd = NoAdvertise, Cancel = Fail
     }
 }

@@ -287,5 +287,12 @@ namespace Containers.Controllers
         /// Whether it holds the thing of the uid.
         /// </summary>
         public bool Get(string uid) => Count(uid) > 0;
+
+        public int Has(ThingType value) => Count(value);
+
+        /// <summary>
+        /// Takes a toy of the tree into the first cell that holds none.
+        /// </summary>
+        public void Pull(Things.Models.ChristmasToy toy) => Cells.FirstOrDefault(x => x.Models.Count == 0)?.Models.Add(toy);
     }
 }

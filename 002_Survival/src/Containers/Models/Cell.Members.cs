@@ -230,6 +230,13 @@ namespace Containers.Models
             _stackSize = cell._stackSize;
             _isAvailable = cell._isAvailable;
         }
+
+        public int Amount => Quantity;
+
+        /// <summary>
+        /// The tree's toys and gifts the cell holds.
+        /// </summary>
+        public readonly System.Collections.Generic.List<Things.Models.ChristmasToy> Models = new System.Collections.Generic.List<Things.Models.ChristmasToy>();
     }
 
     /// <summary>

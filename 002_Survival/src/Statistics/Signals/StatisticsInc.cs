@@ -61,5 +61,7 @@ namespace Statistics.Signals
         /// How many times the player has started the game again.
         /// </summary>
         public int NumberRestart => (int) (_statisticsManager?.Get("Restart") ?? 0);
+
+        public void Inc(StatisticsType type) => Inc(type.ToString(), 1);
     }
 }

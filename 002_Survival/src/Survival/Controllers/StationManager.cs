@@ -241,5 +241,14 @@ namespace Survival.Controllers
 
         [Inject]
         private void BindOnReplace(Construct.Replace.Signals.ReplaceSignals replace = null) => replace?.InitReplace.Listen(_ => Binded = true);
+
+        /// <summary>
+        /// The upgrade table of the station of that uid: each level's upgrade, with what it takes.
+        /// </summary>
+        public StationUpgrade Get(string uid)
+        {
+            var upgrades = FindInstance(uid)?.Upgrades ?? new StationUpgrade[0];
+            return new StationUpgrade { recipes = upgrades, upgradeInfo = System.Array.ConvertAll(upgrades, x => x.Info) };
+        }
     }
 }

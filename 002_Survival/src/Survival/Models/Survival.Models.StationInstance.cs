@@ -417,5 +417,35 @@ namespace Survival.Models
         public List<StationRecipe> Processes => Manufacture.Recipe == null ? new List<StationRecipe>() : new List<StationRecipe> { Manufacture.Recipe };
 
         public int ProcessIndex => Math.Max(0, Processes.Count - 1);
+
+        /// <summary>
+        /// As the upgrade window reads the station: its id, its level, the recipes it offers and
+        /// when its upgrade ends (unix seconds); IncreaseLevel raises its level by one.
+        /// </summary>
+        public string insId => Uid;
+        public int stationLevel => Level;
+        public List<StationRecipe> availableRecipes => new List<StationRecipe>(Recipes ?? new StationRecipe[0]);
+        public long upgradeUnixTime;
+
+        public void IncreaseLevel() => LevelUp(Level);
+
+        /// <summary>
+        /// The models it runs on, and the state of its cells (the gift tree: the gift chosen in
+        /// cell 6); what it has collected, the ids its cells hold.
+        /// </summary>
+        public IEnumerable<object> Models => _station.Models ?? new List<ScriptableObject>();
+
+        public class CellsState
+        {
+            public string[] cells = new string[7];
+        }
+
+        private CellsState _cellsState = new CellsState();
+
+        public CellsState GetState() => _cellsState;
+
+        public void SetState(CellsState state) => _cellsState = state;
+
+        public List<string> GetCollected() => System.Linq.Enumerable.ToList(System.Linq.Enumerable.Where(_cellsState.cells, x => !string.IsNullOrEmpty(x)));
     }
 }

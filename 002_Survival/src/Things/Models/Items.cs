@@ -151,5 +151,7 @@ namespace Things.Models
         public bool TryAdd(string container, string uid, int count, int durability) =>
             Storages.TryGetValue(container, out var storage) &&
             (count < 0 ? storage.Container.Remove(uid, -count) : storage.Container.Put(uid, count, durability));
+
+        public Item GetFromType(ThingType type) => Get(type);
     }
 }

@@ -192,5 +192,18 @@ namespace Survival.Views.Panels
         {
             return _videoButtons[index].gameObject.activeInHierarchy;
         }
+
+        /// <summary>
+        /// The container the panel makes its cells with (hides the base's storage view type).
+        /// </summary>
+        protected new DiContainer Container { get; set; }
+
+        /// <summary>
+        /// The panel's fade, the tree, the toys' mark, its title and text.
+        /// </summary>
+        public CanvasGroup canvas;
+        public Survival.Windows.Panels.ChristmasTreeView treeView;
+        public Image getToys;
+        public Text title, text;
     }
 }

@@ -395,5 +395,12 @@ namespace Survival.Widgets.UI.Button
         public void Blink(bool cond) => GetComponent<Animator>()?.SetBool("Blink", cond);
 
         public void Subscribe(Action click) => Listen(click);
+
+        /// <summary>
+        /// Its click's sound, its touch's sound, and whether it is animated.
+        /// </summary>
+        public UISoundType ClickSound;
+        public SoundTouchBehaviour SoundBehaviour;
+        public bool Animation;
     }
 }
