@@ -21,5 +21,11 @@ namespace Adrvertise
         /// </summary>
         public void NewEventCombinedStationBasement(string station, string name) =>
             SendEvent("combined_station_basement", ("station", station), ("name", name));
+
+        /// <summary>
+        /// An event with the player's level, a count and its data.
+        /// </summary>
+        public void SendEventCount(string name, int level, int count, string data) =>
+            SendEvent(name, ("level", level), ("count", count), ("data", data));
     }
 }

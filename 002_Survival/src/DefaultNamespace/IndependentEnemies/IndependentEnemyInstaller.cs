@@ -41,6 +41,10 @@ namespace DefaultNamespace.IndependentEnemies
             // The raft shark's manager tells the raft's analytics and turns the scene's music.
             Container.Bind<Adrvertise.AnalyticsRaft>().AsSingle();
             Container.Bind<MusicPlayer>().FromResource("Music/MusicPlayer").AsSingle();
+            // The HUD's notice of the nearest enemy.
+            Container.Bind<EnemyNotificationSystem.Static.UIStaticENSPanel>().FromComponentInNewPrefab(
+                Resources.Load<EnemyNotificationSystem.Static.UIStaticENSPanel>("Prefabs/UI/Panels/StaticENS")).AsSingle();
+            Container.BindInterfacesAndSelfTo<EnemyNotificationSystem.Static.StaticENSManager>().AsSingle();
 
             Container.Bind<BotEquipmentManager>().AsSingle();
             Container.Bind<ArmorDamageReduction>().AsSingle();

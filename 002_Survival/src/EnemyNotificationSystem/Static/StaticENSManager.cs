@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Acme.Gui.Interfaces;
-using Acme.Gui.PauseTime;
 using Acme.Gui.Signals;
 using Adrvertise;
 using Statistics;
@@ -25,6 +24,7 @@ namespace EnemyNotificationSystem.Static
 
         private readonly AnalyticsRaft _analyticsRaft;
         private readonly StatisticsInc _statisticsInc;
+        private readonly Survival.Views.Movement _movement;
         
         private List<IEnemyManager> _enemyList = new List<IEnemyManager>();
         private List<float> _enemyDistances;
@@ -64,6 +64,7 @@ namespace EnemyNotificationSystem.Static
             _onLookAt.Listen(OnLookAt);
             _onCreate.Listen(OnCreate);
             _onDestroy.Listen(OnDestroy);
+            _player ??= _movement.transform;
             
             // Enemies already sensed before listening started are added, since their create
             // signals were missed.

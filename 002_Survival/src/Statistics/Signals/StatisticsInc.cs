@@ -61,5 +61,19 @@ namespace Statistics.Signals
         /// How many times the player has started the game again.
         /// </summary>
         public int NumberRestart => (int) (_statisticsManager?.Get("Restart") ?? 0);
+
+        /// <summary>
+        /// The statistics by key, as whole numbers (0 for one not counted).
+        /// </summary>
+        public Counts Ints => new Counts(_statisticsManager);
+
+        public class Counts
+        {
+            private readonly StatisticsManager _manager;
+
+            public Counts(StatisticsManager manager) => _manager = manager;
+
+            public int this[string key] => (int) (_manager?.Get(key) ?? 0);
+        }
     }
 }

@@ -31,5 +31,23 @@ namespace Survival.Signals
             Description = description;
             Invoke(target.position + offset, 0f);
         }
+
+        private readonly System.Collections.Generic.Dictionary<System.Action, System.Action<Vector3, float>> _byTurn =
+            new System.Collections.Generic.Dictionary<System.Action, System.Action<Vector3, float>>();
+
+        /// <summary>
+        /// Hears each turn of the view, wherever it goes.
+        /// </summary>
+        public void Listen(System.Action listener)
+        {
+            if (!_byTurn.ContainsKey(listener))
+                Listen(_byTurn[listener] = (point, time) => listener());
+        }
+
+        public void Unlisten(System.Action listener)
+        {
+            if (_byTurn.Remove(listener, out var heard))
+                Unlisten(heard);
+        }
     }
 }

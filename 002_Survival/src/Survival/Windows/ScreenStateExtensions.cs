@@ -27,5 +27,18 @@ namespace Survival.Windows
 
             public string GetTextKey() => _key;
         }
+
+        extension(ScreenState state)
+        {
+            /// <summary>
+            /// The game stands paused on this screen.
+            /// </summary>
+            public bool paused => state == ScreenState.Pause;
+
+            /// <summary>
+            /// 1 while the screen holds the animations (the pause).
+            /// </summary>
+            public int pauseAnmGraph => state == ScreenState.Pause ? 1 : 0;
+        }
     }
 }

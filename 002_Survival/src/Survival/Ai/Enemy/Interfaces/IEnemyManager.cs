@@ -45,5 +45,19 @@ namespace Survival.Ai.Enemy.Interfaces
 		EnemyModel Data => GetModel;
 
 		EnemyIcon Icon => new EnemyIcon { ViewTransform = GetObject.transform };
+
+		/// <summary>
+		/// What the enemy notice shows of the enemy, the object it points to, and the states it doesn't tell of.
+		/// </summary>
+		EnemyNotificationSystem.Static.EnemyDescription Description => new EnemyNotificationSystem.Static.EnemyDescription { displayName = GetModel?.NameKey };
+
+		GameObject View => GetObject;
+
+		EnemyNotificationSystem.Static.SenderImmuneService SenderImmuneService => new EnemyNotificationSystem.Static.SenderImmuneService();
+
+		/// <summary>
+		/// How near the enemy stands to the view: the squared distance to the main camera.
+		/// </summary>
+		float GetArea() => Vector3.SqrMagnitude(GetObject.transform.position - Camera.main.transform.position);
 	}
 }
