@@ -82,5 +82,15 @@ namespace Observer
         /// The raft's health (current, max).
         /// </summary>
         public readonly RaftHealth RaftHealth = new RaftHealth();
+
+        /// <summary>
+        /// The spreadsheet of that name (an asset under Spreadsheets/).
+        /// </summary>
+        public T DataBySpreadsheetName<T>(string name) where T : UnityEngine.Object => UnityEngine.Resources.Load<T>("Spreadsheets/" + name);
+
+        /// <summary>
+        /// A new observable of the type, of this scene.
+        /// </summary>
+        public Observable<T> CreateOf<T>() => new Observable<T>(true);
     }
 }

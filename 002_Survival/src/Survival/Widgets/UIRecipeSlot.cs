@@ -7,7 +7,7 @@ namespace Survival.Widgets {
 /// <summary>
 /// Recipe list entry that reports its index to the selection callback when clicked.
 /// </summary>
-public class UIRecipeSlot : MonoBehaviour, IPointerClickHandler {
+public class UIRecipeSlot : MonoBehaviour, IPointerClickHandler, Survival.Interfaces.IUICraftingController {
     [SerializeField]
     private Image _icon;
 
@@ -49,5 +49,18 @@ public class UIRecipeSlot : MonoBehaviour, IPointerClickHandler {
     public void Flash() => Select();
 
     public bool Finished => isActiveAndEnabled;
+
+    public void Listen(Action<int> onSelect) => Listen(_index, onSelect);
+
+    /// <summary>
+    /// The recipes the slot shows: their names, with the first one's icon.
+    /// </summary>
+    public Things.Models.IFactoryController Factory { get; private set; }
+
+    public void Fill(Things.Models.IFactoryController factory)
+    {
+        Factory = factory;
+        Set(string.Join(", ", System.Array.ConvertAll(factory.Recipes, x => x.Uid)), factory.Recipes.Length > 0 ? factory.Recipes[0].Icon : null);
+    }
 }
 }

@@ -103,6 +103,9 @@ namespace Survival.Windows
             container.BindInterfacesAndSelfTo<PlayerStatusManager>().AsSingle().NonLazy();
             // The popup that takes the player from an island back to the raft.
             container.BindWindow<BackToRaftPopupManager, UIBackToRaftPopup>("Popups/BackToRaft");
+            // The recipes read off the items' prefabs, in their panel.
+            container.Bind<UIRecipesPanel>().FromComponentInNewPrefab(Resources.Load<UIRecipesPanel>("Prefabs/UI/Panels/Recipes")).AsSingle();
+            container.Bind<RecipesManager>().AsSingle();
         }
     }
 }

@@ -36,5 +36,22 @@ namespace Things.Models
         public Ingredient Weapon => Result;
 
         public string Description => Uid;
+
+        public Recipe()
+        {
+        }
+
+        /// <summary>
+        /// The recipe of an item's prefab: what it makes, from one set of its ingredients.
+        /// </summary>
+        public Recipe(ArchetypeItem item, ProviderReference ingredients, IFactoryIngredients factory)
+        {
+            Archetype = item;
+            Uid = item.Uid;
+            Ingredients = ingredients?.Items;
+            IsVisible = factory.IsVisible;
+        }
+
+        public ArchetypeItem Archetype { get; private set; }
     }
 }

@@ -190,5 +190,29 @@ namespace Survival.Views.Panels
             recipe.Flash();
             recipe.Blink(true);
         }
+
+        /// <summary>
+        /// The slots the panel's list holds, numbered by their place as it is made.
+        /// </summary>
+        public Survival.Interfaces.IUICraftingController[] Slots => _recipesContainer.GetComponentsInChildren<UIRecipeSlot>(true);
+
+        public void Create()
+        {
+            var slots = _recipesContainer.GetComponentsInChildren<UIRecipeSlot>(true);
+            for (var i = 0; i < slots.Length; i++)
+                slots[i].Listen(i, null);
+            Show();
+        }
+
+        public void Delete() => Hide();
+
+        /// <summary>
+        /// While something is crafted the list stands still.
+        /// </summary>
+        public void Listen(Observer.Interfaces.IObserverLite<bool> isCrafting) => isCrafting.Update += OnCrafting;
+
+        public void Unlisten(Observer.Interfaces.IObserverLite<bool> isCrafting) => isCrafting.Update -= OnCrafting;
+
+        private void OnCrafting(bool crafting) => _scroll.interactable = !crafting;
     }
 }
