@@ -62,6 +62,9 @@ namespace DefaultNamespace {
             // The places lay out drops on their drop points as they are made (PlaceGenerator's generator).
             Container.BindInstance(_dropPointsData);
             Container.Bind<IDropGenerator>().To<global::Data.Location.DropGeneratorForPlaces>().AsSingle();
+            // A location's own generator (a component of the location) gives its houses their drop through these.
+            Container.Bind<LocationDrop.LocationWithHouses.LocationWithHousesDropGenerator>().AsSingle();
+            Container.Bind<LocationDrop.LocationWithoutHouses.LocationWithoutHousesDropGenerator>().AsSingle();
         }
 
         private void InstallPlaces() {

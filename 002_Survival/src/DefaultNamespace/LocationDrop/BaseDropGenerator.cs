@@ -85,5 +85,10 @@ namespace DefaultNamespace.LocationDrop
             public string HouseName;
             public GameObject House;
         }
+
+        /// <summary>
+        /// The location the generator works on.
+        /// </summary>
+        protected Transform transform;
     }
 }

@@ -4,6 +4,7 @@ using DefaultNamespace.LocationDrop.LocationWithoutHouses;
 using DropContainers;
 using DropContainers.Models;
 using UnityEngine;
+using Zenject;
 
 namespace DefaultNamespace.LocationDrop
 {
@@ -11,16 +12,20 @@ namespace DefaultNamespace.LocationDrop
     /// Entry drop generator for a location; holds separate generators for locations with houses and
     /// without.
     /// </summary>
-    public class LocationDropGenerator : IDropGenerator
+    public class LocationDropGenerator : MonoBehaviour, IDropGenerator
     {
-        private readonly LocationDropData _data;
-        private readonly LocationWithHousesDropGenerator _locationWithHousesDropGenerator;
-        private readonly LocationWithoutHousesDropGenerator _locationWithoutHousesDropGenerator;
-        private readonly DropContainerManager _dropContainerManager;
-        private readonly DropGeneratorSaver _saver;
+        [Inject] private readonly LocationDropData _data;
+        [Inject] private readonly LocationWithHousesDropGenerator _locationWithHousesDropGenerator;
+        [Inject] private readonly LocationWithoutHousesDropGenerator _locationWithoutHousesDropGenerator;
+        [Inject] private readonly DropContainerManager _dropContainerManager;
+        [Inject] private readonly DropGeneratorSaver _saver;
 
         public void Generate(GameObject go, string unique)
         {
+            // A location with houses has its drop in the data, by the location's name.
+            var data = _data.Get(go.name);
+            if (data != null)
+                _locationWithHousesDropGenerator.Generate(go, unique, data);
         }
 
         /// <summary>
@@ -35,5 +40,10 @@ namespace DefaultNamespace.LocationDrop
         public void Destroy(GameObject go, string unique)
         {
         }
+
+        /// <summary>
+        /// The location's houses: the indices of its buildings under "BUILDS".
+        /// </summary>
+        public System.Collections.Generic.List<int> MarkedBuildings = new System.Collections.Generic.List<int>();
     }
 }

@@ -14,7 +14,8 @@ namespace DefaultNamespace.LocationDrop.LocationWithHouses
     {
         public void Generate(GameObject location, string unique, LocationWithHousesDropValue dropData)
         {
-
+            transform = location.transform;
+            GenerateNew(location, unique, dropData);
         }
 
         /// <summary>
@@ -38,7 +39,7 @@ namespace DefaultNamespace.LocationDrop.LocationWithHouses
         {
             // Find returns null when the data has no entry for this type. GetDropForCreate then
             // returns an empty list, or the fixed chest items for a chest.
-            var houseDropData = data.Houses.Find(x => x.Type == type);
+            var houseDropData = data.Houses.Find(x => x.HouseType == type);
             var dropList = GetDropForCreate(houseDropData, type);
 
             // The id joins the location unique with this generator's own object name, not with the

@@ -2,7 +2,7 @@ using UnityEngine;
 
 namespace Location.Places.Houses
 {
-    public class HouseComponent : MonoBehaviour
+    public class HouseComponent : MonoBehaviour, DefaultNamespace.IDropGenerator
     {
         [SerializeField] private string _name;
 
@@ -34,6 +34,42 @@ namespace Location.Places.Houses
             _collider = GetComponent<BoxCollider>();
 
             return _collider;
+        }
+
+        [SerializeField] private int _dropSubType;
+
+        private readonly System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<string>> _drop =
+            new System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<string>>();
+
+        /// <summary>
+        /// The house's drop (item uids by the id of the location that gave it), whether it was made, and its
+        /// kind of drop (a LocationHouseType: a chest, a grave...).
+        /// </summary>
+        public System.Collections.Generic.IReadOnlyDictionary<string, System.Collections.Generic.List<string>> Drop => _drop;
+
+        public bool Generated { get; set; }
+
+        public int DropSubType => _dropSubType;
+
+        public System.Action RegenerateAction { get; set; }
+
+        public void ClearDrop() => _drop.Clear();
+
+        public void AddDrop(string id, System.Collections.Generic.List<string> drop) => _drop[id] = drop;
+
+        /// <summary>
+        /// The house's drop is made again: its listeners hear it.
+        /// </summary>
+        public void Generate(GameObject go, string unique)
+        {
+            Generated = true;
+            RegenerateAction?.Invoke();
+        }
+
+        public void Destroy(GameObject go, string unique)
+        {
+            ClearDrop();
+            Generated = false;
         }
     }
 }
