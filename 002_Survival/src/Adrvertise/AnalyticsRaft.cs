@@ -23,6 +23,12 @@ namespace Adrvertise
             SendEvent("combined_station_basement", ("station", station), ("name", name));
 
         /// <summary>
+        /// An event with the player's level, a count and its data.
+        /// </summary>
+        public void SendEventCount(string name, int level, int count, string data) =>
+            SendEvent(name, ("level", level), ("count", count), ("data", data));
+
+        /// <summary>
         /// The analytics manager is the scene's where one is bound (injected), else one of its own.
         /// </summary>
         public AnalyticsRaft() => _analyticsManager = new Acme.Analytics.AnalyticsManager();
