@@ -8,5 +8,7 @@ namespace DefaultNamespace
 		public const string BuyBigBackpackOffer = "big_backpack_offer";
 		public const string Poison = "poison";
 		public const string TurretMinion = "turret_minion";
+		public const string Dublon = "dublon";
+		public const string FreeResource = "FreeResource";
 	}
 }

@@ -5,7 +5,9 @@ namespace Statistics
     /// </summary>
     public enum TypeResource
     {
-        Gold
+        Gold,
+        Craft,
+        Money
     }
 
     /// <summary>

@@ -69,7 +69,7 @@ namespace Acme.Market
         /// </summary>
         public bool Active = true;
 
-        public GoodsMetadata Metadata => _metadata ??= new GoodsMetadata { Name = Item.Header ?? Uid, DisplayName = Item.Header ?? Uid };
+        public GoodsMetadata Metadata => _metadata ??= new GoodsMetadata { Name = Item?.Header ?? Uid, DisplayName = Item?.Header ?? Uid };
 
         private GoodsMetadata _metadata;
 
@@ -91,5 +91,43 @@ namespace Acme.Market
         /// The price of one as a number (the product's default value when the price isn't one).
         /// </summary>
         public decimal decCost => decimal.TryParse(PriceOne, System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out var cost) ? cost : (decimal)Item.ValueData.Value;
+
+        /// <summary>
+        /// Goods the shop makes itself: their uid, the product they hold, their data (a timer's minutes), what
+        /// they are paid with, and whether they are used up.
+        /// </summary>
+        public Goods(string uid, System.Collections.Generic.List<IShopItem> items = null, string data = null, ResourceWithConditions conditions = null, bool isDead = false)
+        {
+            Uid = uid;
+            ProductId = uid;
+            Item = items == null ? null : System.Linq.Enumerable.FirstOrDefault(System.Linq.Enumerable.OfType<IAPItem>(items));
+            TypeId = Item?.Type.ToString();
+            Rewards = Item?.Rewards.ToArray() ?? new Valuable[0];
+            PriceOne = Item?.Price;
+            Data = data;
+            _conditions = conditions;
+            IsDead = isDead;
+        }
+
+        public string Data;
+        public string Text;
+        public bool IsDead;
+
+        /// <summary>
+        /// What the goods are paid with (dublons or money), and the resource given instead of their own.
+        /// </summary>
+        public ResourceWithConditions ResourceConditions
+        {
+            get => _conditions ??= new ResourceWithConditions { ResourceType = Item != null && Item.Dublons > 0 ? ResourceType.Dublons : ResourceType.Money };
+            set => _conditions = value;
+        }
+
+        private ResourceWithConditions _conditions;
+        public ResourceWithConditions.Amount ReplaceResource;
+
+        /// <summary>
+        /// The goods can be bought: active and not used up.
+        /// </summary>
+        public bool Check => Active && !IsDead;
     }
 }

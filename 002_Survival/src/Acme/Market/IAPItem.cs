@@ -9,7 +9,7 @@ namespace Acme.Market
     /// in, what the buyer gets, its default price and its discounts.
     /// </summary>
     [Serializable]
-    public class IAPItem
+    public class IAPItem : IShopItem
     {
         public string Uid;
         public IAPsType Type;
@@ -107,5 +107,62 @@ namespace Acme.Market
         /// The moment (Unix seconds) the product's free coins come back.
         /// </summary>
         public int FreeAt;
+
+        public IAPItem()
+        {
+        }
+
+        /// <summary>
+        /// A product the shop makes itself: its uid, how it is given and the thing it gives.
+        /// </summary>
+        public IAPItem(string uid, SaleType saleType, Things.Models.Item item)
+        {
+            Uid = uid;
+            SaleType = saleType;
+            if (item != null)
+                Rewards.Add(new Valuable { Type = ValuableType.Item, Name = item.Uid, Amount = System.Math.Max(1, item.Amount) });
+        }
+
+        /// <summary>
+        /// How the product is paid (at the store, in dublons or by an ad), how it is given, and its kind of pack.
+        /// </summary>
+        public Purchasing.Model Model;
+        public SaleType SaleType;
+        public IAPType IapType;
+
+        /// <summary>
+        /// The price in dublons of a product not paid at the store (its value), 0 for one paid at the store.
+        /// </summary>
+        public float Dublons => Model == Purchasing.Model.Consumable ? 0 : ValueData.Value;
+
+        /// <summary>
+        /// The product's price text as the store shows it.
+        /// </summary>
+        public string String => Price;
+
+        /// <summary>
+        /// The things the product gives (its item rewards), each with its count.
+        /// </summary>
+        public List<Survival.Controllers.ItemForAdd> ThingsForIAPBuy =>
+            Rewards.FindAll(r => r.Type == ValuableType.Item).ConvertAll(r => new Survival.Controllers.ItemForAdd(r.Name, r.Amount));
+
+        /// <summary>
+        /// A gems pack's one thing and its count; the thing the product sells.
+        /// </summary>
+        public Survival.Controllers.ItemForAdd Gems => ThingsForIAPBuy.Count > 0 ? ThingsForIAPBuy[0] : null;
+
+        public Things.Models.Item Item => SItemId == null ? null : Things.Models.Items.Instance.GetOrNull(SItemId);
+
+        /// <summary>
+        /// The goods the product shows beside it, each checked before the product can be bought.
+        /// </summary>
+        public List<IAPItem> OnlyDataShopMarketItems = new List<IAPItem>();
+
+        /// <summary>
+        /// How long the mail of an auto sale keeps the product before deleting it.
+        /// </summary>
+        public int AutoDeleteSeconds;
+
+        public TimeSpan TimeAutoDelete => TimeSpan.FromSeconds(AutoDeleteSeconds);
     }
 }

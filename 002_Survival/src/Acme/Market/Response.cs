@@ -32,5 +32,14 @@ namespace Acme.Market
         /// The answer of a request that went through.
         /// </summary>
         public static readonly Response OK = new Response(0);
+
+        public Response(ResponseType result) : this(result, string.Empty)
+        {
+        }
+
+        /// <summary>
+        /// The store's order id of the purchase, when it gave one.
+        /// </summary>
+        public string IDGoogleOrder { get; set; }
     }
 }

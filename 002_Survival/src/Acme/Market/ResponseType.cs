@@ -4,6 +4,10 @@ namespace Acme.Market
     {
         Success,
         Unsuccess,
-        Error
+        Error,
+        Restored,
+        Pending,
+        NotInitialized,
+        PurchasingUnavailable
     }
 }

@@ -20,6 +20,7 @@ namespace Advertising.Enums
         Succesed = Success, Closed = GlobalError + 1,
         SCREEN_SKIP = Fail, SCREEN_LOAD_FAIL = NoInternet, SCREEN_ERROR = GlobalError, SCREEN_NOT_READY_YET = NoAdvertise,
         FullWatched = Success,
-        Falied = Fail, UnsupportedAd = NoAdvertise, Cancel = Fail
+        Falied = Fail, UnsupportedAd = NoAdvertise, Cancel = Fail,
+        Complete = Success, CompleteError = Fail
     }
 }

@@ -45,6 +45,7 @@ namespace DefaultNamespace.AdvancedShop
 			InstallMail();
 			InstallCraftPanel();
 			InstallSuperbox();
+			InstallModernShop();
 		}
 
 		private void InstallTopOffers()
@@ -116,6 +117,15 @@ namespace DefaultNamespace.AdvancedShop
 			Container.BindWindow<SuperboxManager, global::Survival.Views.SuperboxWindow>("Prefabs/UI/Windows/SuperboxWindow");
 			Container.Bind<SuperboxManagerBase>().FromMethod(ctx => ctx.Container.Resolve<SuperboxManager>());
 			Container.BindWindow<SuperboxReceivePrizeManager, global::Survival.Views.SuperboxWindowReceivePrize>("Prefabs/UI/Windows/SuperboxReceivePrize");
+		}
+
+		private void InstallModernShop()
+		{
+			// The modern shop on its view, selling the market's goods, and its tab in the craft window.
+			Container.Bind<ModernShop.ModernShopView>().FromComponentInNewPrefab(Resources.Load<ModernShop.ModernShopView>("Prefabs/UI/ModernShop/ModernShopView")).AsSingle();
+			Container.Bind<List<Acme.Market.Goods>>().FromMethod(ctx => ctx.Container.Resolve<Plugins.Extensions.Acme.Market.Controllers.MarketProxy>().Recipes).WhenInjectedInto<ModernShop.ModernShopManager>();
+			Container.Bind<ModernShop.ModernShopManager>().AsSingle();
+			Container.Bind<ModernShop.ShopInCraft.ShopInCraftManager>().AsSingle();
 		}
 	}
 }

@@ -15,5 +15,7 @@ namespace DefaultNamespace.ModernShop
         public class Data
         {
         }
+
+        public RectTransform RectTransform => transform as RectTransform;
     }
 }

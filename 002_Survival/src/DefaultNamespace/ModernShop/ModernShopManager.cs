@@ -5,22 +5,15 @@ using Acme.Gui.Signals;
 using Advertising;
 using Advertising.Enums;
 using Adrvertise;
-using Acme.Tools.Extensions;
 using Acme.Gui.Interfaces;
-using Acme.Locale.MessageKeys;
+using Acme.Locale;
 using Acme.Localization.Controllers;
-using Acme.Localization.Localized.Models;
-using Acme.LocalStorage.Controllers;
 using Acme.Market;
+using Plugins.Extensions.Acme.Market.Controllers;
 using Acme.Signals;
-using Acme.Tools;
-using Acme.Tools.Controllers;
-using Acme.Tools.Logs;
 using DefaultNamespace.ModernShop.Banners;
 using DefaultNamespace.ModernShop.FundedBox;
 using DefaultNamespace.ModernShop.Mail;
-using DefaultNamespace.ModernShop.Mail.Models;
-using DefaultNamespace.ModernShop.Mail.Repository;
 using DefaultNamespace.TimeOffers;
 using DropContainers.Resource;
 using Dublons.Signals;
@@ -28,21 +21,16 @@ using ModernShop.LootBox;
 using ModernShop.LootBox.Data;
 using ModernShop.Other;
 using Other;
-using Purchasing;
-using Sounds;
+using Statistics;
 using Statistics.Signals;
 using Survival.Controllers;
 using Survival.Data;
-using Survival.Extensions;
 using Survival.Interfaces;
 using Survival.Models;
 using Survival.Signals;
 using Survival.Windows;
 using Survival.Windows.Panels;
-using Analytics;
 using MainScreen;
-using Purchase;
-using ModernShop.TimerOff.Data;
 using ModernShop.TimerOff.Signals;
 using Things.Models;
 using UnityEngine;
@@ -211,7 +199,7 @@ namespace DefaultNamespace.ModernShop
         {
             if (uid == null) return;
             
-            OpenRubric(LocalizationManager.NamesResources[uid]);
+            OpenRubric(_localization[uid]);
         }
         
         private void OpenRubric(string name)
@@ -219,7 +207,7 @@ namespace DefaultNamespace.ModernShop
             // Clicking the rubric that is already shown does nothing; its localized header name is
             // compared with the requested name.
             if (_view.GetHeader() == null) return;
-            if (LocalizationManager.GetText(_view.GetHeader().Name) == name) return;
+            if (_localization.GetText(_view.GetHeader().Name) == name) return;
             
             var types = _types.Where(x => x.Value.Uid != Rubric.ModernShop &&
                                           x.Value.Uid != Rubric.ModernMailbox &&
@@ -248,7 +236,7 @@ namespace DefaultNamespace.ModernShop
                 return;
             }
             
-            if (name == LocalizationManager.NamesResources[Rubric.EventOfferCell])
+            if (name == _localization[Rubric.EventOfferCell])
             {
                 CreateOffersRubric();
                 _view.OnClickOfferContent(true);
@@ -257,7 +245,7 @@ namespace DefaultNamespace.ModernShop
                 return;
             }
             
-            if (name == LocalizationManager.NamesResources[Rubric.ModernFreeBox])
+            if (name == _localization[Rubric.ModernFreeBox])
             {
                 _view.OnClickFreeContent(true);
                 _view.ActivateFreeContet();
@@ -266,7 +254,7 @@ namespace DefaultNamespace.ModernShop
             {
                 foreach (var type in types)
                 {
-                    if (LocalizationManager.GetText(type.Value.Name) != name) continue;
+                    if (_localization.GetText(type.Value.Name) != name) continue;
                 
                     _view.OnTypeClick(type.Value.Uid);
                     type.Value.Activate();
@@ -399,7 +387,7 @@ namespace DefaultNamespace.ModernShop
             
                 foreach (var thing in things1)
                 {
-                    var item = _itemsData.Siblings.FirstOrDefault(i => i.Uid == thing.Uid);
+                    var item = _itemsData.AllItems.FirstOrDefault(i => i.Uid == thing.Uid);
 
                     if (item is null) continue;
 
@@ -408,7 +396,7 @@ namespace DefaultNamespace.ModernShop
                 
                 foreach (var thing in things2)
                 {
-                    var item = _itemsData.Siblings.FirstOrDefault(i => i.Uid == thing.Uid);
+                    var item = _itemsData.AllItems.FirstOrDefault(i => i.Uid == thing.Uid);
 
                     if (item is null) continue;
 
@@ -477,7 +465,7 @@ namespace DefaultNamespace.ModernShop
 
             return iap.ThingsForIAPBuy.Select(t =>
             {
-                var thingVar = _itemsData.Siblings.FirstOrDefault(m => m.Uid == t.Uid);
+                var thingVar = _itemsData.AllItems.FirstOrDefault(m => m.Uid == t.Uid);
                 
                 // An uid missing from the items data still yields an entry, made of default
                 // values, so the list keeps one entry per thing.
@@ -512,7 +500,7 @@ namespace DefaultNamespace.ModernShop
             // return 0, and indexing the empty list throws.
             if (data.Item.TypeResource != TypeResource.Craft) return;
             
-            var itemsNew = _itemsData.Siblings.Where(i => i.Size != TypeSize.S
+            var itemsNew = _itemsData.AllItems.Where(i => i.Size != TypeSize.S
                                                           && i.DropRate != TypeDropRate.Rare &&
                                                           _dropContainersData.GetDropRate(i.Uid) == default).ToList();
             
@@ -532,7 +520,7 @@ namespace DefaultNamespace.ModernShop
             }
             else
             {
-                return  LocalizationManager.GetText(Currency.Dublon) +  iap.Dublons;
+                return  _localization.GetText(Currency.Dublon) +  iap.Dublons;
             }
         }
         
@@ -542,9 +530,9 @@ namespace DefaultNamespace.ModernShop
             
             var items = _analytics.LootBox.PreLootboxPurching(lootbox.Uid);
              
-            _addItemGroup.Emit(items);
+            _addItemGroup.Invoke(items);
             
-            OpenRubric(LocalizationManager.NamesResources[Rubric.ModernFreeBox]);
+            OpenRubric(_localization[Rubric.ModernFreeBox]);
         }
         
         public void Buy(string marketUid, Action onSuccesful = default)
@@ -659,7 +647,7 @@ namespace DefaultNamespace.ModernShop
             }
             else
             {
-                var item = _itemsData.Siblings.FirstOrDefault(i => i.Uid == good.Item.Uid);
+                var item = _itemsData.AllItems.FirstOrDefault(i => i.Uid == good.Item.Uid);
 
                 if (item is not null)
                 {
@@ -668,7 +656,7 @@ namespace DefaultNamespace.ModernShop
                     _analytics.Buy.SpendResourceItemPopupShop(item.Uid, item.PriceInDublons);
                 }
                 
-                _loading.Play();
+                _loading.Show();
                 _marketProxy.Buy(good);
             }
         }
@@ -686,7 +674,7 @@ namespace DefaultNamespace.ModernShop
 
         private void OnAppWall(int dublons)
         {
-            var res = LocalizationManager.GetText(MessageKeys.Windows.AdsSettingsTitle) + " " + dublons + " " + LocalizationManager.GetText(Currency.Dublon);
+            var res = _localization.GetText(MessageKeys.Windows.AdsSettingsTitle) + " " + dublons + " " + _localization.GetText(Currency.Dublon);
             _transitions.YesNo.Emit(new YesNoPopupManager.Data(res, Currency.Video, Currency.Dublon, (x) =>
             {
                 ClosePopup();
@@ -713,7 +701,7 @@ namespace DefaultNamespace.ModernShop
         
         private void ForVideo(Goods goods, string place)
         {
-            var dublon = (int)_player.ItemsCount(Things.Uids.Dublon);
+            var dublon = (int)_player.ItemsCount(Uids.Dublon);
             var itemDublon = (int)goods.Item.Dublons;
             // The number of coins still missing. Example: a 50-coin price with 30 coins owned
             // gives 20, and the player is offered a video. With 60 coins owned it gives -10, so
@@ -729,8 +717,8 @@ namespace DefaultNamespace.ModernShop
             }
             else
             {
-                var str = LocalizationManager.GetText(MessageKeys.Windows.AdsCommandWatchAd) + " " + needDublon + " " + LocalizationManager.GetText(Currency.Dublon) +
-                          " " + LocalizationManager.GetText(MessageKeys.Windows.AdsCommandWatchAdToolkit);
+                var str = _localization.GetText(MessageKeys.Windows.AdsCommandWatchAd) + " " + needDublon + " " + _localization.GetText(Currency.Dublon) +
+                          " " + _localization.GetText(MessageKeys.Windows.AdsCommandWatchAdToolkit);
                 
                 _transitions.YesNo.Emit(new YesNoPopupManager.Data(str, MessageKeys.Windows.AdsCommandSeeAd,
                     MessageKeys.Windows.AdsCommandDontSeeAd, yes =>
@@ -745,7 +733,7 @@ namespace DefaultNamespace.ModernShop
         private void OnVideoOk(Goods goods, string place)
         {
             _transitions.YesNo.Close();
-            var str = LocalizationManager.GetText(MessageKeys.Windows.AdsCompletion);
+            var str = _localization.GetText(MessageKeys.Windows.AdsCompletion);
         
             if (_advertiseManager.IsReady)
             {
@@ -832,7 +820,7 @@ namespace DefaultNamespace.ModernShop
 
             // Only ad-free subscriptions are delivered here; a null or any other IAP is ignored.
             if (!(iap?.SaleType == SaleType.ADFree)) return;
-            OnBuyComplete(new Goods(LocalizationManager.NamesResources[Rubric.ModernShop],
+            OnBuyComplete(new Goods(_localization[Rubric.ModernShop],
                     new List<IShopItem> { iap }, default, new ResourceWithConditions(), false),
                 true, response);
         }
@@ -1055,7 +1043,7 @@ namespace DefaultNamespace.ModernShop
             
             foreach (var item in data.Items)
             {
-                if (item.Uid == Things.Uids.Dublon)
+                if (item.Uid == Uids.Dublon)
                 {
                     itemThings.Items.Add(item);
                     // IndexOf finds the first equal item, so duplicate coin entries all read the
@@ -1090,11 +1078,11 @@ namespace DefaultNamespace.ModernShop
             
             void On()
             {
-                var item = data.Items.FirstOrDefault(x => x.Uid == Things.Uids.Dublon);
+                var item = data.Items.FirstOrDefault(x => x.Uid == Uids.Dublon);
                 
                 if (item is null) return;
                 
-                AddDublonsOnGameOver(new Goods(LocalizationManager.GetText(Rubric.ModernShop), new List<IShopItem> { new IAPItem(Uids.FreeResource, SaleType.Free, item) }, default, new ResourceWithConditions(), false), true);
+                AddDublonsOnGameOver(new Goods(_localization.GetText(Rubric.ModernShop), new List<IShopItem> { new IAPItem(Uids.FreeResource, SaleType.Free, item) }, default, new ResourceWithConditions(), false), true);
                 _analytics.Game.LearnMoreEvent(data.Goods.Uid);
             }
 
@@ -1216,7 +1204,7 @@ namespace DefaultNamespace.ModernShop
             var good = _myGoods.First(m => m.Uid == marketUid);
             var iap = _iaPsData.IAPItems.First(m => m.Uid == marketUid);
             
-            if(good.Item.SaleType == SaleType.Free) return LocalizationManager.GetText(Currency.Free);
+            if(good.Item.SaleType == SaleType.Free) return _localization.GetText(Currency.Free);
             // Goods with no coin price show the store price string; all others show the coin
             // amount as a whole number.
             if(good.Item.Dublons == default) return iap.String;

@@ -216,5 +216,159 @@ namespace DefaultNamespace.ModernShop
                 Quantity = quantity;
             }
         }
+
+        [Header("Modern shop parts")]
+        [SerializeField] private CanvasGroup _canvasGroup;
+        [SerializeField] private Text _mailCounter;
+        [SerializeField] private Text _offerCount;
+        [SerializeField] private float _spase;
+
+        private readonly Dictionary<string, Transform> _typeParents = new Dictionary<string, Transform>();
+        private readonly List<BuyCell> _buyCells = new List<BuyCell>();
+        private Header _header = new Header { Name = Rubric.ModernShop };
+
+        /// <summary>
+        /// The view's transform; the cells laid out and the gap between them.
+        /// </summary>
+        public Transform Transform => transform;
+
+        public List<ModernShopBaseCellView> Cells => _cells;
+
+        public float Spase => _spase;
+
+        /// <summary>
+        /// The parts the shop switches: its cells (small and big), the free content, the offers and their
+        /// count, the mail, the grid of purchases and the rubrics' grids.
+        /// </summary>
+        public bool CellsActive { get; private set; }
+        public bool BigCellActive { get; private set; }
+        public bool FreeContentActive { get; private set; }
+        public bool OfferCountActive { get; private set; }
+        public bool OfferContentActive { get; private set; }
+        public bool MailActive { get; private set; }
+        public bool GridBuyActive { get; private set; }
+        public bool ShopBuyActive { get; private set; }
+        public bool TypesActive { get; private set; } = true;
+
+        public void ActivateCell() => CellsActive = true;
+        public void DeactivateCell() => CellsActive = false;
+        public void DeactivateBigCell() => BigCellActive = false;
+        public void ActivateFreeContet() => FreeContentActive = true;
+        public void DeactivateFreeContet() => FreeContentActive = false;
+        public void ActivateOfferCount() => OfferCountActive = true;
+        public void DeactivateOfferCount() => OfferCountActive = false;
+        public void ActivateGridBuy() => GridBuyActive = true;
+        public void DeactivateGridBuy() => GridBuyActive = false;
+        public void DisableGidTypes() => TypesActive = false;
+        public void OnClickFreeContent(bool active) => FreeContentActive = active;
+        public void OnClickOfferContent(bool active) => OfferContentActive = active;
+        public void OnClickShopBuy(bool active) => ShopBuyActive = active;
+        public void OnMailClick(bool active = true) => MailActive = active;
+        public void OnClickMail(bool active) => OnMailClick(active);
+
+        public void SetOfferCount(int count) => _offerCount.text = count.ToString();
+
+        public void SetMailCounter(int count) => _mailCounter.text = count.ToString();
+
+        public void SetActiveCanvasGroup(bool active)
+        {
+            _canvasGroup.blocksRaycasts = active;
+        }
+
+        public void SetWidthCellGrid()
+        {
+        }
+
+        /// <summary>
+        /// The rubric shown (its name's key), set as its type is clicked.
+        /// </summary>
+        public Header GetHeader() => _header;
+
+        public void OnTypeClick(string uid)
+        {
+            _header = new Header { Name = uid };
+            TypesActive = true;
+            SelectRubric(uid);
+        }
+
+        /// <summary>
+        /// A rubric's place for its cells, made as the rubric is added.
+        /// </summary>
+        public void AddTypeShop(string uid)
+        {
+            var parent = new GameObject(uid).transform;
+            parent.SetParent(_placeForLines, false);
+            _typeParents[uid] = parent;
+        }
+
+        public Transform GetParentCell(string uid) => _typeParents.TryGetValue(uid, out var parent) ? parent : null;
+
+        public void DestroyRubrics()
+        {
+            foreach (var parent in _typeParents.Values)
+                Destroy(parent.gameObject);
+            _typeParents.Clear();
+        }
+
+        public void DeactivateOfferCells() => OfferContentActive = false;
+
+        /// <summary>
+        /// The buttons of the mail at the index (read, take, delete): the mail cell's.
+        /// </summary>
+        public Button GetBtnLootOrRead(int index) => MailButton(index);
+
+        public Button GetBtnATake(int index) => MailButton(index);
+
+        public Button GetBtnDelete(int index) => MailButton(index);
+
+        private Button MailButton(int index) => index < _cells.Count ? _cells[index].GetComponentInChildren<Button>() : null;
+
+        /// <summary>
+        /// The purchase cell at the index, made when there is none yet.
+        /// </summary>
+        public BuyCell GetCellBuyByIndex(int index)
+        {
+            while (_buyCells.Count <= index)
+                _buyCells.Add(new BuyCell());
+            return _buyCells[index];
+        }
+
+        public class Header
+        {
+            public string Name;
+        }
+
+        /// <summary>
+        /// A cell of the purchases' grid: its goods, texts, price, things and background.
+        /// </summary>
+        public class BuyCell
+        {
+            public string Uid;
+            public bool Active;
+            public string HeaderText;
+            public string MainText;
+            public Text CostTxt = new GameObject("Cost").AddComponent<Text>();
+            public CellBackground Background = new CellBackground();
+            public List<string> Items = new List<string>();
+            public int Quantity;
+            public bool ImageActive;
+            private Action<string> _onClick;
+
+            public void Activate() => Active = true;
+            public void SetHeader(string text) => HeaderText = text;
+            public void SetMainText(string text) => MainText = text;
+            public void SetItems(IEnumerable<string> items) => Items = items.ToList();
+            public void SetQuantity(ItemForAdd gems) => Quantity = gems?.Count ?? 0;
+            public void SetActiveImage(bool active) => ImageActive = active;
+            public void OnBtnClicked(Action<string> onClick) => _onClick = onClick;
+            public void Click() => _onClick?.Invoke(Uid);
+        }
+
+        public class CellBackground
+        {
+            public string Improvement;
+
+            public void SetImprovement(string improvement) => Improvement = improvement;
+        }
     }
 }

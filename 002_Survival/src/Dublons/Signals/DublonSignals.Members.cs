@@ -111,5 +111,12 @@ namespace Dublons.Signals
         /// </summary>
         public readonly OpenShopSignal OpenShop = new OpenShopSignal();
         public class OpenShopSignal : Survival.Signals.Signal<Action, object> { }
+
+        /// <summary>
+        /// Goods of dublons the player clicked to get (for a video).
+        /// </summary>
+        public readonly AddDublonsSignal AddDublonsClick = new AddDublonsSignal();
+
+        public class AddDublonsSignal : Survival.Signals.Signal<Acme.Market.Goods> { }
     }
 }

@@ -75,5 +75,61 @@ namespace ModernShop.Other
         {
             Load();
         }
+
+        private readonly HashSet<string> _active = new HashSet<string>();
+        private string _saleUid;
+
+        /// <summary>
+        /// How long an auto sale runs once set: a day.
+        /// </summary>
+        private const int AutoSaleSeconds = 24 * 60 * 60;
+
+        /// <summary>
+        /// The seconds left of a timer (0 once it ran out or for none), and whether any runs.
+        /// </summary>
+        public int TimerUntilEnd(string id) => id == null ? 0 : Math.Max(0, RemainingTime(id));
+
+        public bool IsTimersWork
+        {
+            get
+            {
+                Load();
+                return new List<string>(_timers.Keys).Exists(id => TimerUntilEnd(id) > 0);
+            }
+        }
+
+        public void SetTimerBeforeBuy(DefaultNamespace.ModernShop.TimerData data) => Set(data.Uid, (int)data.Duration.TotalSeconds);
+
+        /// <summary>
+        /// Starts the auto sale's timer unless it runs already; SaleTime is what is left of it.
+        /// </summary>
+        public void SetTimerBeforeAutoSale(string uid)
+        {
+            _saleUid = uid ?? string.Empty;
+            if (TimerUntilEnd(_saleUid) <= 0)
+                Set(_saleUid, AutoSaleSeconds);
+        }
+
+        public long SaleTime => TimerUntilEnd(_saleUid);
+
+        public void DeleteTimerBuyData(string id)
+        {
+            Load();
+            _timers.Remove(id);
+            Save();
+        }
+
+        /// <summary>
+        /// The offers whose timers are shown now.
+        /// </summary>
+        public void SetActiveTimer(string id)
+        {
+            if (id != null) _active.Add(id);
+        }
+
+        public void NotActiveTimer(string id)
+        {
+            if (id != null) _active.Remove(id);
+        }
     }
 }

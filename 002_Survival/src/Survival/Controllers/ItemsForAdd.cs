@@ -46,5 +46,49 @@ namespace Survival.Controllers
 		/// </summary>
 		public List<ItemsForAdd> Kits;
 		public System.Action DelegateAddItems;
+
+		/// <summary>
+		/// The things with their counts (a purchase's), a pack of one thing, or things drawn from a list.
+		/// </summary>
+		public ItemsForAdd(IEnumerable<ItemForAdd> things)
+		{
+			foreach (var thing in things)
+				Add(thing);
+		}
+
+		public ItemsForAdd(ItemForAdd thing) : this(new[] { thing })
+		{
+		}
+
+		public ItemsForAdd(List<Survival.Models.ItemEntry> entries) : this(entries.Select(e => new ItemForAdd(e.Uid, e.Min)))
+		{
+		}
+
+		public ItemsForAdd(ItemsForAdd other)
+		{
+			Items.AddRange(other.Items);
+			Quantity.AddRange(other.Quantity);
+		}
+
+		private void Add(ItemForAdd thing)
+		{
+			var item = thing == null ? null : ThingsFactory.CreateItem(thing.Uid);
+			if (item == null)
+				return;
+			item.Amount = thing.Count;
+			Items.Add(item);
+			Quantity.Add(thing.Count);
+		}
+
+		/// <summary>
+		/// The goods the group was bought as, the seconds its mail keeps it (or waits), and the store's order id.
+		/// </summary>
+		public Acme.Market.Goods Goods;
+		public int Date;
+		public string Id;
+
+		public void SetDate(int seconds) => Date = seconds;
+
+		public void SetId(string id) => Id = id;
 	}
 }

@@ -228,6 +228,36 @@ public class PlayerManager
 	/// The player stops hearing the game's pause; this manager listens to none.
 	/// </summary>
 	public void UnSubscribePause() { }
+
+	/// <summary>
+	/// Where the player is (no geo service here: the country stays unknown).
+	/// </summary>
+	public PlayerAddress Address { get; } = new PlayerAddress();
+
+	public class PlayerAddress
+	{
+		public string Country = string.Empty;
+	}
+
+	/// <summary>
+	/// The empty cells of the backpack; the cells a group of items would take (one each); the count of a thing
+	/// the player holds (dublons are the player's gold); and items put into a place of the player's.
+	/// </summary>
+	public int EmptyCellsInBackpack => _container.Storages.TryGetValue("backpack", out var backpack) ? backpack.Count(c => c.IsEmpty()) : 0;
+
+	public int GetItemsOverflow(ItemsForAdd items, ItemLocation location) => items.Items.Count;
+
+	public long ItemsCount(string uid) => uid == Uids.Dublon ? _player.Dublon
+		: _container.Storages.Values.Sum(s => s.Where(c => !c.IsEmpty() && c.Thing.Uid.Value == uid).Sum(c => c.Quantity));
+
+	public void AddItems(List<Item> items, ItemLocation location)
+	{
+		if (!_container.Storages.TryGetValue(location.ToString().ToLower(), out var storage))
+			return;
+		foreach (var item in items)
+			_container.Stack(storage).Put(item.Uid, Math.Max(1, item.Amount));
+		SaveData();
+	}
 }
 
 public class CollectorController : MonoBehaviour

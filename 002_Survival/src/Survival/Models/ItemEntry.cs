@@ -27,5 +27,18 @@ namespace Survival.Models
         /// </summary>
         public int Count => UnityEngine.Random.Range(Min, Max);
         public bool Special => IsSpecial;
+
+        public ItemEntry()
+        {
+        }
+
+        /// <summary>
+        /// So many of one thing.
+        /// </summary>
+        public ItemEntry(string uid, int count)
+        {
+            Name = uid;
+            Min = Max = count;
+        }
     }
 }

@@ -99,5 +99,16 @@ namespace Survival.Signals
             Invoke(group);
             onAdded?.Invoke(group.IsFinish);
         }
+
+        /// <summary>
+        /// Hears the dublons the player lacks, to offer a video or the premium for them.
+        /// </summary>
+        private System.Action<int> _appWall;
+
+        public void Add(System.Action<int> onAppWall) => _appWall += onAppWall;
+
+        public void Remove(System.Action<int> onAppWall) => _appWall -= onAppWall;
+
+        public void AppWall(int dublons) => _appWall?.Invoke(dublons);
     }
 }

@@ -28,6 +28,28 @@ namespace Survival.Windows{
         public class SuperboxWindowValue {
             public TypeSuperbox Type;
             public Action OnVideoCompleted;
+
+            public SuperboxWindowValue() {
+            }
+
+            /// <summary>
+            /// A box of these prizes with its picture and subtitle, how many it shows, its delay, and a free box.
+            /// </summary>
+            public SuperboxWindowValue(System.Collections.Generic.List<Survival.Models.ItemEntry> items, string icon, string subTitle, int count, float delay, Action onVideoCompleted, bool free) {
+                Items = items;
+                Icon = icon;
+                SubTitle = subTitle;
+                Count = count;
+                Delay = delay;
+                OnVideoCompleted = onVideoCompleted;
+                Type = free ? TypeSuperbox.Free : TypeSuperbox.Ordinary;
+            }
+
+            public System.Collections.Generic.List<Survival.Models.ItemEntry> Items;
+            public string Icon;
+            public string SubTitle;
+            public int Count;
+            public float Delay;
         }
         
         protected readonly Items _itemsDb;

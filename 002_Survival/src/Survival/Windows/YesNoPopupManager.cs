@@ -31,6 +31,30 @@ namespace Survival.Windows
             public string Title;
             public string Description;
             public bool NoRed;
+
+            public Data()
+            {
+            }
+
+            /// <summary>
+            /// A question of the caller's own with its yes and no texts; onAnswer hears which was pressed.
+            /// </summary>
+            public Data(string text, string yes, string no, Action<bool> onAnswer)
+            {
+                Description = text;
+                Yes = yes;
+                No = no;
+                OnYes = () => onAnswer?.Invoke(true);
+                OnNo = () => onAnswer?.Invoke(false);
+            }
+
+            public string Yes;
+            public string No;
+
+            /// <summary>
+            /// What the yes button runs.
+            /// </summary>
+            public Action OnClick { get => OnYes; set => OnYes = value; }
         }
         
         private readonly YesNoPopup _view;

@@ -150,5 +150,21 @@ namespace Things.Models
             operation == Things.Enums.OperationType.Building && (Use == Things.Enums.ThingUse.Hammer || Use == Things.Enums.ThingUse.MetalHammer);
 
         public UnityEngine.Sprite GetSmall(int size) => SmallIcon;
+
+        /// <summary>
+        /// What kind of resource the thing is, its size and how rarely it drops; its price in crafts and in
+        /// dublons (its cost), its picture, and how many a group gives.
+        /// </summary>
+        public Statistics.TypeResource TypeResource;
+        public TypeSize Size;
+        public TypeDropRate DropRate;
+
+        public int PriceInCraft => Cost;
+
+        public int PriceInDublons => Cost;
+
+        public string GetImageId(string uid) => Icon ?? uid;
+
+        public int Quantity => Amount;
     }
 }

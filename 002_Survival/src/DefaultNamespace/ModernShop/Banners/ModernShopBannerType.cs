@@ -5,6 +5,10 @@ namespace DefaultNamespace.ModernShop.Banners
     /// </summary>
     public enum ModernShopBannerType
     {
-        Premium
+        Premium,
+        FreePack,
+        EventSale,
+        Offer,
+        DublonVideo
     }
 }

@@ -40,5 +40,53 @@ namespace DefaultNamespace.ModernShop.Mail
         public System.Collections.Generic.List<MailMessage> GetPurchases() => GetMessages();
 
         public void Delete(MailMessage message) => RemoveMessage(message.Index);
+
+        public System.Collections.Generic.List<MailMessage> GetAll() => GetMessages();
+
+        /// <summary>
+        /// How many mails were not opened yet.
+        /// </summary>
+        public int UntouchedElements => GetAll().FindAll(m => !m.IsRead).Count;
+
+        public void Read(int index)
+        {
+            GetAll()[index].IsRead = true;
+            Save();
+        }
+
+        /// <summary>
+        /// Takes what the mail gives: the mail is deleted.
+        /// </summary>
+        public MailMessage Take(int index)
+        {
+            var message = GetAll()[index];
+            message.IsDeleted = true;
+            RemoveMessage(message.Index);
+            return message;
+        }
+
+        /// <summary>
+        /// Sends a purchase's things to the mail, where the player takes them from; gives them back.
+        /// </summary>
+        public global::Survival.Controllers.ItemsForAdd Purchase(global::Survival.Controllers.ItemsForAdd items)
+        {
+            for (var i = 0; i < items.Items.Count; i++)
+                PutMessage(new MailMessage { Item = items.Items[i].Uid, Quantity = items.Quantity[i], Placement = "purchase" });
+            return items;
+        }
+
+        public global::Survival.Controllers.ItemsForAdd Purchase(Acme.Market.Goods goods) =>
+            Purchase(new global::Survival.Controllers.ItemsForAdd(goods.Item?.ThingsForIAPBuy ?? new System.Collections.Generic.List<global::Survival.Controllers.ItemForAdd>()));
+
+        /// <summary>
+        /// The ads a day's purchase mail may show, set with what runs once it is set.
+        /// </summary>
+        public int CountDayAdForPurchase { get; private set; }
+
+        public void SetWithAdvertise(int count, System.Action onSet)
+        {
+            CountDayAdForPurchase = count;
+            onSet?.Invoke();
+        }
     }
 }

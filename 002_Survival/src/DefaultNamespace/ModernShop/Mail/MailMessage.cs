@@ -64,5 +64,16 @@ namespace DefaultNamespace.ModernShop.Mail
         {
             public string Prefab;
         }
+
+        /// <summary>
+        /// The mail was opened, or taken and deleted.
+        /// </summary>
+        public bool IsRead;
+        public bool IsDeleted;
+
+        /// <summary>
+        /// What the mail gives.
+        /// </summary>
+        public global::Survival.Controllers.ItemsForAdd Items => new global::Survival.Controllers.ItemsForAdd(Item, Quantity);
     }
 }

@@ -43,5 +43,28 @@ namespace ModernShop.LootBox.Data
         public List<LootBoxModel.LootBoxItemEntry> All => Items;
         public List<int> Chance => Items.ConvertAll(x => x.Chance);
         public System.Random Randomize = new System.Random();
+
+        public LootboxData()
+        {
+        }
+
+        /// <summary>
+        /// A box of these things (by uid), each so many, with its product, name, kinds and icons.
+        /// </summary>
+        public LootboxData(List<Things.Models.ThingType> items, string iapUid, string name, List<int> quantity, List<ThingClass> kinds, List<Things.Models.ThingType> icons)
+        {
+            Items = items.ConvertAll(uid => new LootBoxModel.LootBoxItemEntry { Name = uid.Value, Icon = uid.Value, IsAvailable = true });
+            for (var i = 0; i < Items.Count && quantity != null && i < quantity.Count; i++)
+            {
+                var entry = Items[i];
+                entry.Count = quantity[i];
+                Items[i] = entry;
+            }
+            IapUid = iapUid;
+            Name = name;
+            Kinds = kinds;
+            IconsForItems = icons?.ConvertAll(uid => uid.Value);
+            Count = Items.Count;
+        }
     }
 }

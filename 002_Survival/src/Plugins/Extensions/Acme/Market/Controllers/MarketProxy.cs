@@ -129,5 +129,35 @@ namespace Plugins.Extensions.Acme.Market.Controllers
             var goods = GetGoods(uid);
             onPrice?.Invoke(goods, goods != null ? Response.OK : new Response(ResponseType.Error, "No product " + uid));
         }
+
+        /// <summary>
+        /// Takes a price in dublons from the player when they have it (the scene's shop hands it in); while
+        /// there is none, nothing can be paid in dublons.
+        /// </summary>
+        public Func<int, bool> Purse { get; set; }
+
+        /// <summary>
+        /// Buys the goods: those priced in dublons from the player's purse at once (Purchased, or Failed for
+        /// want of them); the others at the store, answered Pending until the store answers.
+        /// </summary>
+        public Response Buy(Goods goods)
+        {
+            if (goods.ResourceConditions.ResourceType == ResourceType.Dublons)
+                return new Response(Purse != null && Purse((int)(goods.Item?.Dublons ?? 0)) ? PurchaseResult.Purchased : PurchaseResult.Failed);
+
+            var answer = new Response(PurchaseResult.Pending);
+            Buy(goods.Uid, (_, response) =>
+            {
+                answer = response;
+                if (goods.Item?.SaleType == SaleType.ADFree)
+                    SubscriptionComplete?.Invoke(new Subscription { uid = goods.ProductId }, response);
+            });
+            return answer;
+        }
+
+        /// <summary>
+        /// Tells of the store's answer to a subscription bought (the ad-free one).
+        /// </summary>
+        public event Action<Subscription, Response> SubscriptionComplete;
     }
 }

@@ -1,0 +1,102 @@
+using System.Collections.Generic;
+using System.Linq;
+using Acme.Market;
+using UnityEngine;
+using UnityEngine.UI;
+using Zenject;
+
+namespace DefaultNamespace.ModernShop
+{
+    public partial class ModernShopManager
+    {
+        /// <summary>
+        /// A rubric of the shop as it lists it: its uid and name, its cells' widths and its place; shown once
+        /// activated.
+        /// </summary>
+        public class TypeModernShopRubric
+        {
+            public string Uid;
+            public string Name;
+            public bool Active;
+            public bool Listening;
+            public float BigCellWidth;
+            public float SmallCellWidth;
+            public Transform Parent;
+
+            public T As<T>() where T : class => this as T;
+
+            public void Listen() => Listening = true;
+
+            public void SetWidthCell(float big, float small)
+            {
+                BigCellWidth = big;
+                SmallCellWidth = small;
+            }
+
+            public void Activate() => Active = true;
+
+            public void Create(Transform parent) => Parent = parent;
+
+            public void Destroy()
+            {
+                Parent = null;
+                Active = false;
+            }
+        }
+
+        public partial class Transitions
+        {
+            /// <summary>
+            /// Tells the player the store can't sell now.
+            /// </summary>
+            public void OnPurchasingUnavailable() => Alert.Emit(nameof(PurchaseResult.PurchasingUnavailable));
+        }
+
+        /// <summary>
+        /// Joins the shop to the market: goods priced in dublons are paid from this player's gold.
+        /// </summary>
+        [Inject]
+        private void JoinMarket()
+        {
+            _activeOffers ??= new List<DefaultNamespace.TimeOffers.TimeOffer>();
+            _marketProxy.Purse = price =>
+            {
+                if (_player.ItemsCount(Uids.Dublon) < price) return false;
+                _player.SubtractGold(price, true, false);
+                return true;
+            };
+        }
+
+        private void ClosePopup() => _transitions.YesNo.Close();
+
+        private void DeleteMail(int index)
+        {
+            _mailManager.Delete(_mailManager.GetAll()[index]);
+            SetMailCounter();
+        }
+
+        /// <summary>
+        /// Gives the goods as bought (goods that cost nothing, or used up).
+        /// </summary>
+        private void SetGood(Goods goods) => OnBuyComplete(goods, false, new Response(PurchaseResult.Purchased));
+
+        private void OnTimeOfferEnd()
+        {
+            SetActiveTimeOffers(_activeOffers.Where(o => o != null && _blockingTimers.TimerUntilEnd(o.Id) > 0).ToList());
+            _view.SetOfferCount(_activeOffers.Count);
+        }
+
+        /// <summary>
+        /// Makes the line a cell of the goods in the rubric (the craft window's shop): clicked, it buys them.
+        /// </summary>
+        public void CreateCellUnit(GameObject line, string item, string rubric)
+        {
+            line.name = rubric + ":" + item;
+            line.SetActive(true);
+            var button = line.GetComponentInChildren<Button>() ?? line.AddComponent<Button>();
+            button.onClick.AddListener(() => Buy(item));
+            var cost = line.GetComponentInChildren<Text>();
+            if (cost != null && _myGoods.Any(g => g.Uid == item)) cost.text = GetCost(item);
+        }
+    }
+}
