@@ -43,7 +43,7 @@ namespace DefaultNamespace
 			Container.Bind<INewBuildPreview>().To<NewBuildPreview>().AsSingle();
 			Container.BindInterfacesTo<NewBuildReplacer>().AsSingle();
 			// The Build activity with the builder it places through and its limits.
-			Container.Bind<NewBuildProxyBuilder>().AsSingle();
+			Container.BindInterfacesAndSelfTo<NewBuildProxyBuilder>().AsSingle();
 			Container.Bind<Preview.Limits.LimitsManager>().AsSingle();
 			Container.Bind<global::Survival.Activities.Build>().AsSingle();
 		}

@@ -20,7 +20,7 @@ using Tags = Constants.Tags;
 
 namespace DefaultNamespace
 {
-    public class NewBuildProxyBuilder
+    public class NewBuildProxyBuilder : Zenject.ITickable
     {
         private readonly INewBuild _build;
         private readonly INewBuildPreview _buildPreview;
@@ -886,5 +886,41 @@ namespace DefaultNamespace
         /// The construction being placed, while there is one.
         /// </summary>
         public ConstructionView _constructionView;
+
+        /// <summary>
+        /// Answers the place search of a construction (a crafted one, then the Build activity's): a new one is
+        /// previewed where the view looks; the one already previewed is built there when the spot is free, else
+        /// refused.
+        /// </summary>
+        [Zenject.Inject]
+        private void ListenFindConstructionPlace(FindConstructionPlace find)
+        {
+            find.Listen(() => OnFindConstructionPlace(find.Construction));
+        }
+
+        private void OnFindConstructionPlace(Construction construction)
+        {
+            if (construction == null) return;
+            if (_constructionView == null || _constructionView.Model != construction)
+            {
+                _buildPreview.Show(construction.Uid, false);
+                _constructionView = _buildPreview.Preview.gameObject.AddComponent<ConstructionView>();
+                _constructionView.Model = construction;
+                return;
+            }
+            if (!_buildPreview.IsPreviewRight()) return;
+            _build.Build(_buildPreview.GetPreview());
+            construction.IsBuilded = true;
+        }
+
+        /// <summary>
+        /// The construction being placed follows the view, and can stand where its preview is right.
+        /// </summary>
+        public void Tick()
+        {
+            if (_constructionView == null || _constructionView.Model.IsBuilded) return;
+            _buildPreview.Tick();
+            _constructionView.Model.IsAvailable = _buildPreview.IsPreviewRight();
+        }
     }
 }

@@ -25,6 +25,8 @@ namespace Survival.Activities
             Container.Bind<Consume>().AsSingle();
             Container.Bind<Scales.Helpers.ItemsForConsume>().AsSingle();
             Container.BindInterfacesAndSelfTo<EmptyHandWeapon>().AsSingle();
+            // The hammer's building, the HUD's fourth (the body's) activity, where it puts one not bound to a thing.
+            Container.Bind<Interfaces.IActivity>().FromMethod(c => c.Container.Resolve<Build>());
             Container.Bind<Weapon>().AsSingle();
             Container.Bind<Axe>().AsSingle();
             Container.Bind<Hook>().AsSingle();

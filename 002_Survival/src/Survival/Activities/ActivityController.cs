@@ -306,6 +306,7 @@ namespace Survival.Activities
     {
       if (IsPaused) return;
 
+      foreach (var nonThing in _activityNonThings) nonThing.Step();
       var item = _activityNonThings.FirstOrDefault(activity => activity.CanToReplace);
       if (item != null && _checkAggressiveEnemyNear.CanUseItem)
       {

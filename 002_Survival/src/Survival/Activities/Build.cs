@@ -150,8 +150,15 @@ namespace Survival.Activities
             return _isCheck;
         }
 
+        /// <summary>
+        /// The construction built where its place was found ends the building; one that can stand where it is
+        /// makes the activity usable.
+        /// </summary>
         public void Step()
         {
+            if (_construction != null && _construction.IsBuilded)
+                _onBuild?.Invoke();
+            _isCheck = _newBuild._constructionView != null && _newBuild._constructionView.Model.IsAvailable;
         }
 
         public bool IsMyTool(Item item)

@@ -1,0 +1,64 @@
+using System.Reflection;
+using Construct.Model;
+using DefaultNamespace;
+using DefaultNamespace.Data;
+using NewBuild.GameDesignerData;
+using Start;
+using Survival.Signals;
+using Survival.Views.UIView;
+using Survival.Widgets.UI.Button;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests.Building
+{
+    public class BuildActivityTests
+    {
+        // A crafted chest is previewed where the view looks; on a free spot the HUD's action button is the hammer's
+        // and builds it there; a second chest on that spot is refused by the hammer's own button.
+        [Fact]
+        public void TheHammersActivityBuildsAPreviewedConstructionOnAFreeSpotOnly()
+        {
+            EngineLoop.Reset();
+            var prefab = Resources.Load<UIHudControlsPanel>("Prefabs/UI/HudControls");
+            var buttons = new UIControlButton[4];
+            for (var i = 0; i < buttons.Length; i++)
+                buttons[i] = Object.Instantiate(Resources.Load<UIControlButton>("Prefabs/UI/ActionButton"));
+            typeof(UIHudControlsPanel).GetField("_actionButtons", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(prefab, buttons);
+            typeof(UIHudControlsPanel).GetField("_activeButton", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(prefab, buttons[0]);
+            var host = new Host();
+            host.Load("GameScene");
+            var scene = host.Context.Container;
+            scene.Resolve<NewBuildSettings>().MaxDistanceForBuild = 100;
+            scene.Resolve<NewConstructions>().Constructions.Add(new NewConstructionsValue
+                { Uid = "chest", Type = NewConstructionTypes.Ordinary, Size = new Vector3(5f, 5f, 5f), nodeSize = 15f });
+            Camera.main.transform.position = new Vector3(10f, 20f, 10f);
+            Camera.main.transform.eulerAngles = new Vector3(90f, 0f, 0f);
+            new GameObject("Ground").AddComponent<BoxCollider>().size = new Vector3(100f, 0f, 100f);
+            var find = scene.Resolve<FindConstructionPlace>();
+            var build = scene.Resolve<INewBuild>();
+            var view = scene.Resolve<UIHudControlsPanel>();
+            try
+            {
+                find.Action(new Construction { Uid = "chest" }, null, null);
+                EngineLoop.Frame();
+                view.ButtonsArray[0].Press();
+                EngineLoop.Frame();
+
+                var placed = Assert.Single(build.GetAllBuildings());
+                Assert.Equal(new Vector3(17.5f, 0f, 17.5f), placed.Object.transform.position);
+                Assert.True(scene.Resolve<NewBuildProxyBuilder>()._constructionView == null);
+
+                find.Action(new Construction { Uid = "chest" }, null, null);
+                EngineLoop.Frame();
+                view.ButtonsArray[0].Press();
+                view.ButtonsArray[3].Press();
+                Assert.Single(build.GetAllBuildings());
+            }
+            finally
+            {
+                NewCache.AllNewBuilds.Clear();
+            }
+        }
+    }
+}
