@@ -1,3 +1,4 @@
+// Stand-in (stubs/Device): compiled into the game project, as it implements the game's own INativeBridge.
 using System.Collections.Generic;
 
 namespace Extentons.Bridge
