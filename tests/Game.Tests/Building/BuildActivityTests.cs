@@ -14,10 +14,10 @@ namespace Game.Tests.Building
 {
     public class BuildActivityTests
     {
-        // A crafted chest is previewed where the view looks; on a free spot the HUD's action button is the hammer's
-        // and builds it there; a second chest on that spot is refused by the hammer's own button.
+        // A chest's place search (as a crafted building starts it) previews it where the view looks; on a free spot the HUD's action button is the Build
+        // activity's (the hammer's) and builds it there, ending the activity; a second chest there is refused by its own button.
         [Fact]
-        public void TheHammersActivityBuildsAPreviewedConstructionOnAFreeSpotOnly()
+        public void TheBuildActivityBuildsAPreviewedConstructionOnAFreeSpotOnly()
         {
             EngineLoop.Reset();
             var prefab = Resources.Load<UIHudControlsPanel>("Prefabs/UI/HudControls");
