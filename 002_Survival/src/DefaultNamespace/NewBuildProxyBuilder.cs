@@ -888,7 +888,7 @@ namespace DefaultNamespace
         public ConstructionView _constructionView;
 
         /// <summary>
-        /// Answers the place search of a construction (a crafted one, then the Build activity's): a new one is
+        /// Answers the place search of a construction (started with a new one, then again by the Build activity): a new one is
         /// previewed where the view looks; the one already previewed is built there when the spot is free, else
         /// refused.
         /// </summary>
