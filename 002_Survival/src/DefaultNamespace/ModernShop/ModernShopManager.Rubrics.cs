@@ -53,12 +53,15 @@ namespace DefaultNamespace.ModernShop
         }
 
         /// <summary>
-        /// Joins the shop to the market: goods priced in dublons are paid from this player's gold.
+        /// Joins the shop to the market (goods priced in dublons are paid from this player's gold) and lists
+        /// its rubrics from its data.
         /// </summary>
         [Inject]
         private void JoinMarket()
         {
             _activeOffers ??= new List<DefaultNamespace.TimeOffers.TimeOffer>();
+            ModernDataBase.ModernShopRubric.Siblings.Clear();
+            ModernDataBase.ModernShopRubric.Siblings.AddRange(_data.Rubrics.Select(r => new TypeModernShopRubric { Uid = r.Name, Name = r.Name }));
             _marketProxy.Purse = price =>
             {
                 if (_player.ItemsCount(Uids.Dublon) < price) return false;
