@@ -1118,6 +1118,7 @@ namespace DefaultNamespace.ModernShop
 
         private void SetRubricImprovements(string name)
         {
+            _view.SetRedMarkOnRubric(name, name == Rubric.ModernMailbox && _mailManager.UntouchedElements > 0);
         }
 
         private void SetMailCounter()

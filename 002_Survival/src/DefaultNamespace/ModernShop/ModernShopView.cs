@@ -275,6 +275,9 @@ namespace DefaultNamespace.ModernShop
             _canvasGroup.blocksRaycasts = active;
         }
 
+        /// <summary>
+        /// The grid lays its cells out at the widths their rubrics set (a layout's work: nothing is laid out here).
+        /// </summary>
         public void SetWidthCellGrid()
         {
         }
