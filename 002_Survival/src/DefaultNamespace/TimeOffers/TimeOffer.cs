@@ -24,6 +24,9 @@ namespace DefaultNamespace.TimeOffers
 
         public string GetMainTextKey() => GetTimeOfferBehaviorKey() + "_main";
 
+        /// <summary>The things the offer gives, as the shop lists them for its ShopUid.</summary>
+        [NonSerialized] public System.Collections.Generic.List<ModernShop.ModernShopView.Thing> Items = new();
+
         public enum TimeOfferType
         {
             Once,

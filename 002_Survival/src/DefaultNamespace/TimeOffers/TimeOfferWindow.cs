@@ -4,6 +4,7 @@ using Acme.Gui.Signals;
 using DefaultNamespace.ModernShop;
 using DefaultNamespace.TimeOffers.OneItemOffers;
 using Survival.Controllers;
+using Survival.Game.Audio;
 using Survival.Models;
 using Survival.Views.HintStatus;
 using Survival.Views.UIView;
@@ -36,7 +37,7 @@ namespace DefaultNamespace.TimeOffers
 
         [Zenject.Inject] private TimeOfferHelper _timeOfferHelper;
 
-        public TimeOffer Offer => null;
+        public TimeOffer Offer => _offer;
 
         public override void Show(Action listen)
         {
@@ -61,7 +62,7 @@ namespace DefaultNamespace.TimeOffers
             _buyButton.OnClick(onBuy);
             // The click sound is a second handler on the same button and runs after the buy
             // action.
-            _buyButton.OnClick(AudioPlayer.Play, AudioPlayer.UiClick);
+            _buyButton.AddClick(CommonAudio.PlayClick);
 
             // Kept so that Update can close the window once the countdown reaches zero.
             _onClose = onClose;
@@ -76,7 +77,7 @@ namespace DefaultNamespace.TimeOffers
             _closeButton.ForgetAll();
             _buyButton.ForgetAll();
             if (_hintStatusView != null)
-                _hintStatusView.Close();
+                _hintStatusView.Unshow();
         }
 
         public void SetOffer(TimeOffer offer)
@@ -121,14 +122,14 @@ namespace DefaultNamespace.TimeOffers
 
         private void SetTime(long time)
         {
-            _timerText.text = CountdownTimer.FormatTime(time);
+            _timerText.text = global::TimeOffers.TextTool.ConvertToTimerMinQuelity((int)time);
         }
 
         private void Update()
         {
-            // Remaining time is the offer timestamp minus DateTimeNow.NowValue. A timestamp of
-            // 1000 with a current value of 940 gives 60.
-            var time = _offer.Timestamp - DateTimeNow.NowValue;
+            // Remaining time is the offer's end time minus the game's time. An end of 1000 with a
+            // current value of 940 gives 60.
+            var time = _timeOfferHelper.GetRemainingTime(_offer);
             SetTime(time);
 
             // When the remaining time is zero or negative, the close callback given to Listen is

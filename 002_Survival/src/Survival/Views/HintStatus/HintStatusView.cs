@@ -7,6 +7,7 @@ using Survival.Views.UIView;
 using System;
 using System.Collections;
 using UnityEngine;
+using DefaultNamespace;
 using Zenject;
 
 namespace Survival.Views.HintStatus
@@ -336,5 +337,21 @@ namespace Survival.Views.HintStatus
                 if (hint != null)
                     hint.transform.localPosition = _data.Point;
         }
+
+        public HintStatusView()
+        {
+        }
+
+        /// <summary>
+        /// A hint made in code beside a target (a window's close button), telling the key that closes
+        /// it; its data are those Show would take. It closes with Unshow.
+        /// </summary>
+        public HintStatusView(UsabilityProxy proxy, GameObject target, string key, Vector2 anchoredPositionDelta, Action onClose)
+        {
+            animator = new Animator();
+            _data = new HintStatusData { LocalKey = key, Point = (Vector2)target.transform.localPosition + anchoredPositionDelta, Direction = HintDirection.Under, IsNoCloseByPress = true, OnClose = onClose };
+        }
+
+        public void Enable() => enabled = true;
     }
 }

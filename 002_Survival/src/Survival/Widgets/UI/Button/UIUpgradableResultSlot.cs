@@ -118,5 +118,6 @@ namespace Survival.Widgets.UI.Button
         public InteractableDescription.Views.Helpers.DescriptionService Description => _description;
         public Item Model => Items.Instance.GetOrNull(_thing);
         public void Require(bool met) => _count.color = met ? Color.white : Color.red;
+        public void Set(Item item, int quantity) => Init(item.Uid, quantity);
     }
 }
