@@ -46,6 +46,7 @@ namespace DefaultNamespace.TimeOffers
         public void CreateButtons(List<TimeOffer> activeOffers, Action<string> onClick)
         {
             DestroyButtons();
+            _panel.Listen(onClick);
 
             foreach (var offer in activeOffers)
                 AddButton(offer, onClick);

@@ -136,5 +136,18 @@ namespace DefaultNamespace.TimeOffers
             // invoked.
             if (time <= 0) _onClose();
         }
+
+        public Action OnClose { get; set; }
+
+        /// <summary>
+        /// Shows the things and the price; the close button (or the end of the time) hides the
+        /// window, then runs OnClose.
+        /// </summary>
+        public void Setup(List<ModernShopView.Thing> reward, string price, Action onBuy)
+        {
+            SetItems(reward);
+            SetCostOnButton(price);
+            Listen(() => Hide(OnClose), onBuy);
+        }
     }
 }

@@ -14,7 +14,7 @@ using Zenject;
 
 namespace DefaultNamespace.TimeOffers
 {
-    public class TimeOffersManager : ITickable
+    public class TimeOffersManager : ITickable, IInitializable
     {
         /// <summary>
         /// Persisted state: the storage guid and the time of the last offer spawn in milliseconds,
@@ -29,6 +29,10 @@ namespace DefaultNamespace.TimeOffers
             public TimeOffersData(string g) : base(g)
             {
             }
+
+            public TimeOffersData() : base(null)
+            {
+            }
         }
 
         private const string SAVE_KEY = "time.offers.save";
@@ -37,7 +41,7 @@ namespace DefaultNamespace.TimeOffers
         private readonly TimeOffersGraphics _graphics;
         private readonly TimeOfferIconPanelManager _iconPanelManager;
         private readonly IDataService _dataService;
-        private readonly ModernShopManager _modernShop;
+        private readonly AdvancedShop.AdvancedShopWorker.AdvancedShopManager _modernShop;
         private readonly StatisticsAdd _statisticsAdd;
         private readonly DiContainer _di;
         private readonly BaseTimeProvider _timeProvider;
@@ -112,6 +116,7 @@ namespace DefaultNamespace.TimeOffers
             var go = GameObject.Instantiate(prefab);
             var window = go.GetComponent<TimeOfferVideoWindow>();
             _di.Inject(window);
+            window.SetOffer(offer);
 
             void DisableAction()
             {
@@ -140,6 +145,7 @@ namespace DefaultNamespace.TimeOffers
             var go = GameObject.Instantiate(prefab);
             var window = go.GetComponent<TimeOfferWindow>();
             _di.Inject(window);
+            window.SetOffer(offer);
 
             // Statistics are logged before the purchase is attempted. The window is closed, the
             // OnBuy hook runs and the close handler is set only from the shop success callback.
@@ -203,8 +209,18 @@ namespace DefaultNamespace.TimeOffers
             OpenWindow(offer);
         }
 
+        /// <summary>
+        /// Takes the saved state and the offers running, and shows their buttons.
+        /// </summary>
+        public void Initialize()
+        {
+            Load();
+            CreateButtons();
+        }
+
         private void Load()
         {
+            _activeOffers = _dataService.Get(SAVE_KEY + ".active", new ActiveOffers { Offers = new List<TimeOffer>() });
             // A storage guid is created on the first save only; later loads reuse the stored guid.
             _data.TimeOffersGuid ??= _dataService.SetData(_data, SAVE_KEY);
             _dataService.GetData(_data.TimeOffersGuid, SAVE_KEY);
@@ -259,6 +275,7 @@ namespace DefaultNamespace.TimeOffers
         private void Save()
         {
             _dataService.SetData(_data, SAVE_KEY);
+            _dataService.Save(SAVE_KEY + ".active", _activeOffers);
         }
 
         [Serializable]

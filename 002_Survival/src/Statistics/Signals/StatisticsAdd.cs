@@ -46,5 +46,10 @@ namespace Statistics.Signals
         public void Add(string key) => Add(key, 1);
 
         public void Add(StatisticsType type) => Add(type.ToString());
+
+        /// <summary>
+        /// Counts one of the statistic's labelled event ("key.label").
+        /// </summary>
+        public void Add(string key, string label) => Add(key + "." + label);
     }
 }

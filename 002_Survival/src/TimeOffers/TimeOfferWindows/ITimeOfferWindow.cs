@@ -13,5 +13,7 @@ namespace TimeOffers.TimeOfferWindows
         /// Lowercase name, so a MonoBehaviour satisfies it with its inherited Component.gameObject.
         /// </summary>
         GameObject gameObject { get; }
+        /// <summary>What the window does once it has closed itself.</summary>
+        Action OnClose { get; set; }
     }
 }

@@ -132,5 +132,11 @@ namespace TimeOffers.TimeOfferWindows
         {
             SetTime(Offer.GetEndTime());
         }
+
+        public Action OnClose { get; set; }
+
+        /// <summary>The buy button skips the video by buying; the close button turns the offer down.</summary>
+        public void Setup(System.Collections.Generic.List<DefaultNamespace.ModernShop.ModernShopView.Thing> reward, string videoLink, Action onSkip, Action onDisable) =>
+            Listen(onDisable, onSkip);
     }
 }

@@ -337,5 +337,11 @@ namespace DefaultNamespace.AdvancedShop.AdvancedShopWorker
         /// </summary>
         public static void AddItem(SpendItem item) =>
             PlayerPrefs.SetInt("advanced.shop.item." + item.itemName, PlayerPrefs.GetInt("advanced.shop.item." + item.itemName) + item.quantity);
-    }
+    
+        /// <summary>
+        /// Buys a time offer's product; onSuccess runs only once the store answers paid.
+        /// </summary>
+        public void BuyWithTimeOffer(string iapUid, Action onSuccess) =>
+            Buy(iapUid, "TimeOffer", response => { if (response.Success) onSuccess?.Invoke(); });
+}
 }

@@ -35,6 +35,11 @@ namespace DefaultNamespace.AdvancedShop.Offers
 			// The one-item and many-items offers bought in the store.
 			Container.BindWindow<DefaultNamespace.TimeOffers.OneItemOffers.OneItemOfferManager, DefaultNamespace.TimeOffers.OneItemOffers.OneItemOfferWindow>("Prefabs/UI/Offers/OneItemOfferWindow");
 			Container.BindWindow<global::Offers.ManyItemOffer.ManyItemsOfferManager, global::Offers.ManyItemOffer.ManyItemsOfferWindow>("Prefabs/UI/Offers/ManyItemsOfferWindow");
+			// The time offers: their buttons on the HUD and the windows they open.
+			Container.Bind<DefaultNamespace.TimeOffers.TimeOfferHelper>().AsSingle();
+			Container.Bind<DefaultNamespace.TimeOffers.TimeOfferIconPanel>().FromComponentInNewPrefab(Resources.Load<DefaultNamespace.TimeOffers.TimeOfferIconPanel>("Prefabs/UI/Panels/TimeOfferIcons")).AsSingle();
+			Container.BindInterfacesAndSelfTo<DefaultNamespace.TimeOffers.TimeOfferIconPanelManager>().AsSingle();
+			Container.BindInterfacesAndSelfTo<DefaultNamespace.TimeOffers.TimeOffersManager>().AsSingle();
 		}
 
 		private void InstallDublonOffers()

@@ -176,6 +176,16 @@ namespace Acme.Cloud.DataService.Interfaces
         /// The model kept under its type's name, the same one each time while the game runs.
         /// </summary>
         T GetModel<T>() where T : new() => Settings.Get(typeof(T).Name, () => Get(typeof(T).Name, new T()));
+
+        /// <summary>
+        /// Keeps the state object under the key and hands back the key it is kept under.
+        /// </summary>
+        string SetData<T>(T value, string key) { Save(key, value); return key; }
+
+        /// <summary>
+        /// The text kept under the key (the guid names the state object it belongs to).
+        /// </summary>
+        string GetData(string guid, string key) => GetData(key);
     }
 
     public class SettingsCache
