@@ -284,5 +284,10 @@ namespace Acme.Utils
             }
             onComplete();
         }
+    
+        /// <summary>
+        /// Stops the timer run by that name.
+        /// </summary>
+        public void Remove(string timer) => StopCoroutine(timer);
     }
 }

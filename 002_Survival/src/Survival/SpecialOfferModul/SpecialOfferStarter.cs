@@ -17,7 +17,7 @@ namespace Survival.SpecialOfferModul
     /// Drives the special-offer button and window; Tick runs every frame through Zenject's
     /// ITickable.
     /// </summary>
-    public class SpecialOfferStarter : ITickable
+    public class SpecialOfferStarter : ITickable, IInitializable
     {
         private const int AMOUNT_SPECIAL_OFFERS = 2;
         public static string GAME_STARTED_COUNT = "game.started.count";
@@ -34,7 +34,7 @@ namespace Survival.SpecialOfferModul
         private readonly SpecialOfferIconManager _specialOfferIconManager;
         private readonly AnalyticsRaft _analyticsRaft;
         private DailyShow _dailyShow;
-        private readonly ModernShopManager _modernShopManager;
+        private readonly DefaultNamespace.AdvancedShop.AdvancedShopWorker.AdvancedShopManager _modernShopManager;
         private readonly WindowsController _windows;
         private bool _waitOpenWindow;
         private readonly ReplaceSignals _replaceSignals;
@@ -43,7 +43,7 @@ namespace Survival.SpecialOfferModul
 
         public SpecialOfferStarter(
             SpecialOfferIconManager specialOfferIconManager,
-            AnalyticsRaft analyticsRaft, ModernShopManager modernShopManager,
+            AnalyticsRaft analyticsRaft, DefaultNamespace.AdvancedShop.AdvancedShopWorker.AdvancedShopManager modernShopManager,
             WindowsController windows, ReplaceSignals replaceSignals,
             GameTimer gameTimer, EndGameTimer endGameTimer,
             StatisticsManager statistics, BaseTimeProvider timeProvider,
@@ -59,6 +59,18 @@ namespace Survival.SpecialOfferModul
             _statistics = statistics;
             _timeProvider = timeProvider;
             _dataService = dataService;
+        }
+
+        /// <summary>
+        /// Loads the shows counted and shows the icon; the offer's countdown starts from the
+        /// second game started on (the count before this start).
+        /// </summary>
+        public void Initialize()
+        {
+            LoadEventsShow();
+            Run();
+            if (GetGameStart() > 0)
+                _specialOfferTimer = -1;
         }
 
         private void Run()

@@ -343,5 +343,36 @@ namespace DefaultNamespace.AdvancedShop.AdvancedShopWorker
         /// </summary>
         public void BuyWithTimeOffer(string iapUid, Action onSuccess) =>
             Buy(iapUid, "TimeOffer", response => { if (response.Success) onSuccess?.Invoke(); });
+
+        public bool IsOpen => AdvancedShopHelper.IsOpen(_windows);
+
+        /// <summary>
+        /// The daily pack: the first special offer of the shop's products.
+        /// </summary>
+        private IAPItem DailyPack => _iaps.Find(IAPsType.SpecialOffer).FirstOrDefault();
+
+        private readonly IAPsDataBase _iaps;
+
+        /// <summary>
+        /// Whether the sale's pack was bought (or there is none to sell).
+        /// </summary>
+        public bool SaleReached() => DailyPack == null || IsBought(DailyPack.Uid);
+
+        /// <summary>
+        /// Opens the daily pack's offer, when there is one still to buy; tells whether it opened.
+        /// </summary>
+        public bool OpenDailyPack()
+        {
+            if (SaleReached())
+                return false;
+            var uid = DailyPack.Uid;
+            _windows.Open<global::Offers.ManyItemOffer.ManyItemsOfferManager, global::Offers.ManyItemOffer.ManyItemsOfferManager.Data>(new global::Offers.ManyItemOffer.ManyItemsOfferManager.Data
+            {
+                Iap = uid,
+                OnBuy = _ => Buy(uid, "DailyPack", null),
+                OnClose = () => _windows.Close<global::Offers.ManyItemOffer.ManyItemsOfferManager>()
+            });
+            return true;
+        }
 }
 }

@@ -40,6 +40,9 @@ namespace DefaultNamespace.AdvancedShop.Offers
 			Container.Bind<DefaultNamespace.TimeOffers.TimeOfferIconPanel>().FromComponentInNewPrefab(Resources.Load<DefaultNamespace.TimeOffers.TimeOfferIconPanel>("Prefabs/UI/Panels/TimeOfferIcons")).AsSingle();
 			Container.BindInterfacesAndSelfTo<DefaultNamespace.TimeOffers.TimeOfferIconPanelManager>().AsSingle();
 			Container.BindInterfacesAndSelfTo<DefaultNamespace.TimeOffers.TimeOffersManager>().AsSingle();
+			// The special offer: its icon, and the countdown that opens the daily pack.
+			Container.Bind<global::Survival.SpecialOfferModul.SpecialOfferIconManager>().AsSingle();
+			Container.BindInterfacesAndSelfTo<global::Survival.SpecialOfferModul.SpecialOfferStarter>().AsSingle();
 		}
 
 		private void InstallDublonOffers()
