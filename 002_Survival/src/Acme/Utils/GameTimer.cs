@@ -284,7 +284,7 @@ namespace Acme.Utils
             }
             onComplete();
         }
-    
+
         /// <summary>
         /// Stops the timer run by that name.
         /// </summary>

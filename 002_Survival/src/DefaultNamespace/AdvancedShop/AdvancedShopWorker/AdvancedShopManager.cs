@@ -337,7 +337,7 @@ namespace DefaultNamespace.AdvancedShop.AdvancedShopWorker
         /// </summary>
         public static void AddItem(SpendItem item) =>
             PlayerPrefs.SetInt("advanced.shop.item." + item.itemName, PlayerPrefs.GetInt("advanced.shop.item." + item.itemName) + item.quantity);
-    
+
         /// <summary>
         /// Buys a time offer's product; onSuccess runs only once the store answers paid.
         /// </summary>
@@ -374,5 +374,5 @@ namespace DefaultNamespace.AdvancedShop.AdvancedShopWorker
             });
             return true;
         }
-}
+    }
 }
