@@ -217,5 +217,21 @@ namespace Containers.Controllers {
         public readonly Observer.Models.Observable<IStorage> OnSetStorage = new Observer.Models.Observable<IStorage>(false);
 
         public bool Has(Things.Models.Item item) => Storage.Cells.Any(x => x.Thing == item);
+    
+
+        /// <summary>
+        /// The kind of container (the collector's output), and the filters its cells' clicks go through
+        /// first: a filter that answers false takes the click.
+        /// </summary>
+        public ContainersTypesEnum Type;
+        private readonly System.Collections.Generic.List<Func<Cell, int, CellContainer, bool>> _cellClicks = new System.Collections.Generic.List<Func<Cell, int, CellContainer, bool>>();
+
+        public void AddCellOnClickAction(Func<Cell, int, CellContainer, bool> filter)
+        {
+            if (!_cellClicks.Contains(filter))
+                _cellClicks.Add(filter);
+        }
+
+        public bool CellClick(int index) => _cellClicks.TrueForAll(x => x(Storage.Cells[index], index, this));
     }
 }

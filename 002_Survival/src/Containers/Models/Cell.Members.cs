@@ -272,4 +272,24 @@ namespace Containers.Models
 
         public string Placement => _cell.Thing?.Placement;
     }
+
+    public partial class Cell
+    {
+        /// <summary>
+        /// The container of its storage that the cell's clicks go through (the collector's output).
+        /// </summary>
+        [NonSerialized] private Controllers.CellContainer _cellContainer;
+        public Controllers.CellContainer CellContainer => _cellContainer ??= new Controllers.CellContainer(container ?? new Storage(new Storage.Settings()));
+    }
+
+    public static class CellCollectorExtensions
+    {
+        extension(Cell cell)
+        {
+            /// <summary>
+            /// As the collector reads a cell: what it holds as consumables (none when empty).
+            /// </summary>
+            public System.Collections.Generic.List<Consumable> Items => cell.IsEmpty() ? new System.Collections.Generic.List<Consumable>() : new System.Collections.Generic.List<Consumable> { new Consumable(cell.Thing, cell.Quantity) };
+        }
+    }
 }

@@ -56,6 +56,29 @@ namespace Survival.Controllers
             /// Whose the storage put into is.
             /// </summary>
             public Containers.StorageUser.Type Type;
+
+            /// <summary>
+            /// Where the thing is put from, and the kind of container it comes from.
+            /// </summary>
+            public PutWayEnum Way;
+            public Containers.ContainersTypesEnum From;
+
+            public PutFilterData()
+            {
+            }
+
+            public PutFilterData(PutWayEnum way, Things.Models.Item item, Containers.ContainersTypesEnum from)
+            {
+                Way = way;
+                Item = item;
+                From = from;
+            }
+        }
+
+        public enum PutWayEnum
+        {
+            FromBackpack,
+            FromStorage
         }
 
         /// <summary>

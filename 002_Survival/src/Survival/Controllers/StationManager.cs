@@ -130,6 +130,8 @@ namespace Survival.Controllers
                 OnOpenManufacture?.Invoke(Opened);
             if (Opened?.Station.Type == StationType.StatusStorage)
                 OnOpenStatusStorage?.Invoke(Opened);
+            if (Opened?.Tag == StationTagEnum.BountyCollectorStation)
+                kind = "CollectorManager";
             if (Opened != null)
                 _windows.Open<Survival.Windows.BackpackManager, string>(IsBurner(Opened) ? "BurnerPanel" : Opened.Station.Type == StationType.Manufacture ? Opened.Uid
                     : Opened.Station.Type == StationType.StatusStorage ? Opened.Name : kind);
@@ -250,5 +252,12 @@ namespace Survival.Controllers
             var upgrades = FindInstance(uid)?.Upgrades ?? new StationUpgrade[0];
             return new StationUpgrade { recipes = upgrades, upgradeInfo = System.Array.ConvertAll(upgrades, x => x.Info) };
         }
+    
+        /// <summary>
+        /// The first station built with a tag, and the bounty collector.
+        /// </summary>
+        public StationInstance FirstByTag(StationTagEnum tag) => Stations.Find(x => x.Tag == tag);
+
+        public StationInstance CollectorStation => FirstByTag(StationTagEnum.BountyCollectorStation);
     }
 }

@@ -29,7 +29,8 @@ namespace Survival.Models
         {
             None,
             Empty,
-            FilledOut
+            FilledOut,
+            OutputCellsFull
         }
 
 
@@ -447,5 +448,52 @@ namespace Survival.Models
         public void SetState(CellsState state) => _cellsState = state;
 
         public List<string> GetCollected() => System.Linq.Enumerable.ToList(System.Linq.Enumerable.Where(_cellsState.cells, x => !string.IsNullOrEmpty(x)));
+            /// <summary>
+        /// As the collector reads it: the station's tag (its kind), its output (the output storage: its cells,
+        /// the things in them as consumables, taken into the player's backpack) and its blueprint (the output
+        /// cells still blocked, opened one at a time).
+        /// </summary>
+        public StationTagEnum Tag => System.Enum.TryParse(Kind, true, out StationTagEnum tag) ? tag : StationTagEnum.None;
+        public StationInstance Output => this;
+        public StationInstance Blueprint => this;
+        public void Listen(Action callback) => StorageOutput.Listen(callback);
+        public void Unlisten(Action callback) => StorageOutput.Unlisten(callback);
+        public Cell[] Cells => StorageOutput.Cells;
+        public IEnumerable<Consumable> Items => System.Linq.Enumerable.SelectMany(Cells, x => x.Items);
+        public long TotalCreated => System.Linq.Enumerable.Sum(Items, x => (long)x.Quantity);
+        public bool TryToGetCell(out Cell cell) => (cell = System.Array.Find(Cells, x => !x.IsEmpty())) != null;
+        public Cell TryGetCell(int index) => index < Cells.Length && !Cells[index].IsEmpty() ? Cells[index] : null;
+
+        public void Take() => Take<Consumable>(x => true, long.MaxValue);
+
+        public void Take<T>(Func<T, bool> filter, long count) where T : Consumable
+        {
+            var sender = _addItem.Sender();
+            foreach (var cell in Cells)
+            {
+                if (cell.IsEmpty() || count <= 0 || !(cell.Items[0] is T item && filter(item)))
+                    continue;
+                var amount = (int)Math.Min(count, cell.Quantity);
+                sender.AddItem(cell.Thing.Uid, amount);
+                cell.Remove(cell.Thing.Uid, amount);
+                count -= amount;
+            }
+            sender.Send();
+            StorageOutput.Fire();
+        }
+
+        public readonly AvailableSignal OnAvailableChange = new AvailableSignal();
+        public class AvailableSignal : Signal { }
+        public bool IsAvailable => StorageOutput.Unlocked < StorageOutput.Length;
+
+        public bool TryToOpenNewOutputCell()
+        {
+            var cell = System.Array.Find(Cells, x => !x.IsActivated);
+            if (cell == null)
+                return false;
+            cell.IsActivated = true;
+            OnAvailableChange.Invoke();
+            return true;
+        }
     }
 }

@@ -208,6 +208,10 @@ namespace Survival.Signals
         public void Fire(T1 first, T2 second) => Invoke(first, second);
 
         public void Send(T1 first, T2 second) => Invoke(first, second);
+
+        public void Add(Action<T1, T2> listener) => Listen(listener);
+
+        public void Remove(Action<T1, T2> listener) => Unlisten(listener);
     }
 
     public abstract class Signal<T1, T2, T3>

@@ -111,5 +111,11 @@ namespace Survival.Widgets {
 		}
 
 		public void Put() => Hide();
+	
+		/// <summary>
+		/// A click on a dragged cell: its index and storage.
+		/// </summary>
+		public readonly ClickSignal OnClickSignal = new ClickSignal();
+		public class ClickSignal : Survival.Signals.Signal<int, Containers.IStorage> { }
 	}
 }

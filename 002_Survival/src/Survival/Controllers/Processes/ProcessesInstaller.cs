@@ -75,6 +75,10 @@ namespace Survival.Controllers.Processes
             Container.Bind<Containers.Controllers.StackContainer>().FromMethod(_ => new Containers.Controllers.StackContainer()).WhenInjectedInto<Survival.Windows.Panels.ChristmasManager>();
             Container.Bind<Survival.Windows.Panels.ChristmasManager.Transitions>().AsSingle();
             Container.BindInterfacesAndSelfTo<Survival.Windows.Panels.ChristmasManager>().AsSingle();
+            // The bounty collector's panel (a collector opened shows it in the backpack window) and its container.
+            Container.Bind<Survival.Views.Panels.UICollectorPanel>().FromComponentInNewPrefab(Resources.Load<Survival.Views.Panels.UICollectorPanel>("Prefabs/UI/Panels/Collector")).AsSingle();
+            Container.Bind<Containers.Controllers.StackContainer>().FromMethod(_ => new Containers.Controllers.StackContainer()).WhenInjectedInto<Survival.Windows.Panels.CollectorManager>();
+            Container.BindInterfacesAndSelfTo<Survival.Windows.Panels.CollectorManager>().AsSingle();
         }
     }
 }

@@ -173,5 +173,41 @@ namespace Survival.Views.Panels
         /// The container the panel makes its cells with (hides the base's storage view type).
         /// </summary>
         protected new DiContainer Container { get; set; }
+    
+        /// <summary>
+        /// The collector's screen as its manager drives it: the collect and double buttons, the cells it shows
+        /// the output in (each cell's click), the extra cell's video, the collect sequence's states and the
+        /// backgrounds of the screen and of each cell.
+        /// </summary>
+        public class ClickSignal : Survival.Signals.Signal { }
+        public readonly ClickSignal OnCollect = new ClickSignal(), OnDouble = new ClickSignal();
+        [SerializeField] UISimpleButton _collect, _double;
+        [SerializeField] DefaultNamespace.AdvancedShop.AdvanceShopPanel.AdditionalPrefabs.UISimpleCell[] _cells = new DefaultNamespace.AdvancedShop.AdvanceShopPanel.AdditionalPrefabs.UISimpleCell[0];
+        [SerializeField] GameObject _rotating, _doubleOffer, _tapText, _chest, _advertiseFilled, _loot, _emptyBg, _halfFullBg, _closeBg;
+        [SerializeField] GameObject[] _layouts = new GameObject[0];
+        public DefaultNamespace.AdvancedShop.AdvanceShopPanel.AdditionalPrefabs.UISimpleCell[] Cells => _cells;
+        public readonly int[] CellBackgrounds = new int[6];
+        public readonly Action<int, Containers.IStorage>[] CellClicks = new Action<int, Containers.IStorage>[6];
+
+        protected override void Awake()
+        {
+            base.Awake();
+            _collect.Clicked = OnCollect.Invoke;
+            _double.Clicked = OnDouble.Invoke;
+        }
+
+        public void SetCellOnClick(int index, Action<int, Containers.IStorage> onClick) => CellClicks[index] = onClick;
+        public void ShowCell(int index, bool show) { if (index < _videos.Length) _videos[index].gameObject.SetActive(show); }
+        public void ShowRotating() => _rotating.SetActive(true);
+        public void ShowDouble() => _doubleOffer.SetActive(true);
+        public void ShowTapText() => _tapText.SetActive(true);
+        public void ShowChest() => _chest.SetActive(true);
+        public void AdvertiseFilled() => _advertiseFilled.SetActive(true);
+        public void ShowLoot() => _loot.SetActive(true);
+        public void EmpyBg() => _emptyBg.SetActive(true);
+        public void HalfFullBG() => _halfFullBg.SetActive(true);
+        public void CloseBg() => _closeBg.SetActive(true);
+        public void CellBg(int index, int background) => CellBackgrounds[index] = background;
+        public void Show(int layout) { for (var i = 0; i < _layouts.Length; i++) _layouts[i].SetActive(i == layout); }
     }
 }

@@ -4,6 +4,7 @@ using System.Linq;
 using Acme.Analytics;
 using Acme.Gui.Interfaces;
 using Acme.Localization.Controllers;
+using Advertising;
 using Advertising.Enums;
 using Containers;
 using Containers.Controllers;
@@ -60,12 +61,12 @@ namespace Survival.Windows.Panels
 
         public void Attach(UnityEngine.Transform parent)
         {
-            _view.MakeVisible(parent);
+            _view.Show();
         }
 
         public void Detach()
         {
-            _view.MakeInvisible();
+            _view.Hide();
         }
 
         public void Listen()
@@ -73,7 +74,7 @@ namespace Survival.Windows.Panels
             _view.OnCollect.Add(OnCollect);
             _view.OnDouble.Add(OnVideo);
 
-            for (var i = 0; i < _view.Cells.Count; i++)
+            for (var i = 0; i < _view.Cells.Length; i++)
             {
                 _view.SetCellOnClick(i, OnClick);
             }
@@ -81,7 +82,7 @@ namespace Survival.Windows.Panels
             // The station is resolved here rather than at construction, so every handler that
             // reads _instance needs Listen to have run first.
             _instance = _stations.FirstByTag(StationTagEnum.BountyCollectorStation);
-            _instance.Output.OnChange.Add(Refresh);
+            _instance.Output.Listen(Refresh);
             // Cell 1 is the extra cell that can be opened by ad; it is shown only while the
             // blueprint offers a new cell and no output cell is over the weight limit.
             _instance.Blueprint.OnAvailableChange.Add(() => { _view.ShowCell(1, _instance.Blueprint.IsAvailable && IsFullInEachCells()); });
@@ -90,9 +91,10 @@ namespace Survival.Windows.Panels
             // Resets the step baseline so time spent while the panel was unlistened is not added
             // to _seconds.
             _lastTime = UnityEngine.Time.time;
+            IsPaused = false;
             Refresh();
 
-            _selection.PutFilter.Add(PutFilter);
+            _selection.Put += PutFilter;
             _dragItem.OnClickSignal.Add(OnClick);
         }
 
@@ -100,9 +102,10 @@ namespace Survival.Windows.Panels
         {
             _view.OnCollect.Remove(OnCollect);
             _view.OnDouble.Remove(OnVideo);
-            _instance.Output.OnChange.Remove(Refresh);
+            _instance.Output.Unlisten(Refresh);
             _dragItem.OnClickSignal.Remove(OnClick);
-            _selection.PutFilter.Remove(PutFilter);
+            _selection.Put -= PutFilter;
+            IsPaused = true;
         }
 
         /// <summary>
@@ -112,8 +115,8 @@ namespace Survival.Windows.Panels
         private bool PutFilter(SelectionManager.PutFilterData data)
         {
             if (data.Way != SelectionManager.PutWayEnum.FromBackpack) return true;
-            if (data.Type != ItemTypesEnum.Consumable) return true;
-            return _advertise.CanSeeVideoAds;
+            if (data.Item?.Kind != Things.Enums.ThingClass.Consumable) return true;
+            return _advertise.IsVideoReady();
         }
 
         /// <summary>
@@ -124,13 +127,13 @@ namespace Survival.Windows.Panels
         {
             if (storage.Type != ContainersTypesEnum.Collector)
                 return true;
-            _selection.PutFilter.Dispatch(new SelectionManager.PutFilterData(SelectionManager.PutWayEnum.FromStorage, cell.Item, storage.Type));
+            _selection.Put?.Invoke(new SelectionManager.PutFilterData(SelectionManager.PutWayEnum.FromStorage, cell.Item, storage.Type));
             return false;
         }
 
         private void OnOpenCell(int index)
         {
-            _advertise.ShowVideoAd(_instance.Tag.ToRectTransform(), OnCompletOpenCell, nameof(OnOpenCell), _instance.Tag.EnumToString());
+            _advertise.ShowVideo(nameof(OnOpenCell), OnCompletOpenCell);
         }
 
         /// <summary>
@@ -149,10 +152,10 @@ namespace Survival.Windows.Panels
             if (result)
             {
                 _analytics.Event(new AnalyticsEvent("station_cell_property_unlock")
-                    .AddParam("source", advertiseResult == Result.Canceled
-                        ? Watch.BySection(Survival.Advertising.KeyBuilder.Section.Collector)
-                        : Watch.FullyBySection(Survival.Advertising.KeyBuilder.Section.Collector))
-                    .AddParam("station_tag", (int)_instance.Tag));
+                    .AddParamValue("source", advertiseResult == Result.Canceled
+                        ? Watch.BySection(KeyBuilder.Section.Collector)
+                        : Watch.FullyBySection(KeyBuilder.Section.Collector))
+                    .AddParamValue("station_tag", (int)_instance.Tag));
 
                 Refresh();
                 _view.ShowCell(1, _instance.Blueprint.IsAvailable && IsFullInEachCells());
@@ -161,7 +164,7 @@ namespace Survival.Windows.Panels
             {
                 // When no cell could be opened, the storage state is cached; OutputCellsFull then
                 // blocks the cell click handler.
-                _outputStorageState = _instance.StorageState;
+                _outputStorageState = _instance.StoragesState;
             }
         }
 
@@ -175,11 +178,11 @@ namespace Survival.Windows.Panels
         {
             // Nothing to collect: no accrued time and no stored items, so the tap does not advance
             // the sequence.
-            if (_seconds <= 0 && !_instance.HasStorageItems) return;
+            if (_seconds <= 0 && _instance.IsEmpty) return;
             _clicked++;
-            for (var i = 0; i < _view.Cells.Count; i++)
+            for (var i = 0; i < _view.Cells.Length; i++)
             {
-                var cell = _view.Cells[i].GetComponent<UICellSimple>();
+                var cell = _view.Cells[i].GetComponent<DefaultNamespace.AdvancedShop.AdvanceShopPanel.AdditionalPrefabs.UISimpleCell>();
                 cell.CleanItem();
             }
 
@@ -215,14 +218,14 @@ namespace Survival.Windows.Panels
 
         private void OnClick(int index)
         {
-            _advertise.ShowVideoAd(_instance.Tag.ToRectTransform(), OnCompleteDouble, nameof(OnClick), _instance.Tag.EnumToString());
+            _advertise.ShowVideo(nameof(OnClick), OnCompleteDouble);
         }
 
         private void Refresh()
         {
-            for (var i = 0; i < _view.Cells.Count; i++)
+            for (var i = 0; i < _view.Cells.Length; i++)
             {
-                var cell = _view.Cells[i].GetComponent<UICellSimple>();
+                var cell = _view.Cells[i].GetComponent<DefaultNamespace.AdvancedShop.AdvanceShopPanel.AdditionalPrefabs.UISimpleCell>();
                 cell.CleanItem();
                 // Attaches the collector click filter to the output cell on every pass of the
                 // loop, so it can be added more than once per refresh.
@@ -231,7 +234,7 @@ namespace Survival.Windows.Panels
 
                 // The view can have more cells than the station output; the extra view cells are
                 // left cleared.
-                if (i >= _instance.Output.Cells.Count)
+                if (i >= _instance.Output.Cells.Length)
                     continue;
 
                 var cellContainer = _instance.Output.TryGetCell(i);
@@ -248,13 +251,13 @@ namespace Survival.Windows.Panels
         {
             // With nothing to collect, the double button behaves like a plain collect tap and
             // shows no ad.
-            if (_seconds <= 0 && !_instance.HasStorageItems)
+            if (_seconds <= 0 && _instance.IsEmpty)
             {
                 OnCollect();
                 return;
             }
 
-            _advertise.ShowVideoAd(_instance.Tag.ToRectTransform(), OnCompleteDouble, nameof(OnVideo), _instance.Tag.EnumToString());
+            _advertise.ShowVideo(nameof(OnVideo), OnCompleteDouble);
         }
 
         private void OnCompleteDouble(Result advertiseResult)
@@ -267,7 +270,7 @@ namespace Survival.Windows.Panels
             OnCollect();
         }
 
-        public bool IsPaused { get; private set; }
+        public bool IsPaused { get; private set; } = true;
 
         public void Step()
         {
@@ -288,22 +291,22 @@ namespace Survival.Windows.Panels
             else if (IsEmptyBesidesBlocked())
             {
                 _view.HalfFullBG();
-                // Cells from index cells0.Count up to 4 get background 1; with three or more
+                // Cells from index cells0.Length up to 4 get background 1; with three or more
                 // output cells only cell 4 does.
-                if (cells0.Count == 0)
+                if (cells0.Length == 0)
                 {
                     _view.CellBg(1, 1);
                     _view.CellBg(2, 1);
                     _view.CellBg(3, 1);
                     _view.CellBg(4, 1);
                 }
-                else if (cells0.Count == 1)
+                else if (cells0.Length == 1)
                 {
                     _view.CellBg(2, 1);
                     _view.CellBg(3, 1);
                     _view.CellBg(4, 1);
                 }
-                else if (cells0.Count == 2)
+                else if (cells0.Length == 2)
                 {
                     _view.CellBg(3, 1);
                     _view.CellBg(4, 1);
@@ -343,16 +346,16 @@ namespace Survival.Windows.Panels
                 }
             }
 
-            if (_view.Cells.Count != 0)
+            if (_view.Cells.Length != 0)
             {
                 // The stepper is paused while the output cells are full, so no more time accrues
                 // until items are taken.
-                IsPaused = _instance.StorageState == StationInstance.StoragesStateEnum.OutputCellsFull;
+                IsPaused = _instance.StoragesState == StationInstance.StoragesStateEnum.OutputCellsFull;
             }
 
             _view.ShowCell(1, _instance.Blueprint.IsAvailable && IsFullInEachCells());
 
-            if (_advertise.CanSeeVideoAds == false)
+            if (_advertise.IsVideoReady() == false)
                 return;
 
             // Ticket consumables get a sign effect only while video ads are available.
@@ -368,7 +371,7 @@ namespace Survival.Windows.Panels
 
         private bool IsEmpty()
         {
-            for (var i = 0; i < _instance.Output.Cells.Count; i++)
+            for (var i = 0; i < _instance.Output.Cells.Length; i++)
             {
                 var cell = _instance.Output.Cells[i];
                 if (cell.Items.Count <= 0) continue;
@@ -383,7 +386,7 @@ namespace Survival.Windows.Panels
         /// </summary>
         private bool IsEmptyBesidesBlocked()
         {
-            for (var i = 1; i < _instance.Output.Cells.Count; i++)
+            for (var i = 1; i < _instance.Output.Cells.Length; i++)
             {
                 var cell = _instance.Output.Cells[i];
                 if (cell.Items.Count <= 0) continue;
