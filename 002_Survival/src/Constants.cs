@@ -119,4 +119,12 @@ public static class Constants
     /// What a place answers when no video is ready there: the speed-up is paid in dublons.
     /// </summary>
     public const string TEASER = "teaser";
+
+
+    /// <summary>
+    /// A station's output slots: the centre one (the head of the queue) and the first after it; no cap.
+    /// </summary>
+    public const int CenterOutput = 0;
+    public const int FirstOutput = 1;
+    public const int MaxInt = int.MaxValue;
 }

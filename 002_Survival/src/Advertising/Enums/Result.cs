@@ -17,7 +17,7 @@ namespace Advertising.Enums
         SUCCESS = Success, CompleteWatching = Success, FAILURE = Fail, Error = Fail,
         Succes = Success, Faild = GlobalError, NotAvailable = NoAdvertise, NotWatched = Fail,
         Finished = Success, SUCCESSFULLY_RECEIVED = Success, Failed = Fail, Canceled = Fail,
-        Succesed = Success, Closed = GlobalError + 1,
+        Succesed = Success, Closed = GlobalError + 1, Complete = Success,
         SCREEN_SKIP = Fail, SCREEN_LOAD_FAIL = NoInternet, SCREEN_ERROR = GlobalError, SCREEN_NOT_READY_YET = NoAdvertise,
         FullWatched = Success,
         Falied = Fail, UnsupportedAd = NoAdvertise, Cancel = Fail

@@ -280,6 +280,23 @@ namespace Containers.Models
         /// </summary>
         [NonSerialized] private Controllers.CellContainer _cellContainer;
         public Controllers.CellContainer CellContainer => _cellContainer ??= new Controllers.CellContainer(container ?? new Storage(new Storage.Settings()));
+
+        /// <summary>
+        /// As a station's column reads a cell: what it makes (its thing, how many, open or not), and the room
+        /// left in it.
+        /// </summary>
+        public Product Product
+        {
+            get
+            {
+                var product = _thing?.Product.Clone() ?? Product.None;
+                product.Count = _quantity;
+                product.IsEnabled = IsActivated;
+                return product;
+            }
+        }
+
+        public Remains Remains => new Remains { Count = IsEmpty() ? _stackSize : _stackSize - _quantity, Total = _quantity };
     }
 
     public static class CellCollectorExtensions

@@ -586,5 +586,38 @@ namespace Survival.Controllers
 		{
 			public readonly Containers.Models.ProcessingItem Process = new Containers.Models.ProcessingItem();
 		}
+	
+
+		/// <summary>
+		/// A cooking station's processes by slot: the item each cooks and when it is done (ticks); those
+		/// still cooking are in progress, those done are ready to take.
+		/// </summary>
+		private readonly Dictionary<int, (Things.Models.Item Item, long Done, long Duration)> _cooking = new Dictionary<int, (Things.Models.Item, long, long)>();
+
+		public int ProcessesCount => _cooking.Count;
+
+		public bool IsInProgress => _cooking.Values.Any(x => x.Done > _timeProvider.CurrentDateTime.Ticks);
+
+		public bool IsReadyToTake => _cooking.Values.Any(x => x.Done <= _timeProvider.CurrentDateTime.Ticks);
+
+		public bool IsPaused => _cooking.Count == 0;
+
+		public TimeSpan Remains => _cooking.Count == 0 ? TimeSpan.Zero : TimeSpan.FromTicks(Math.Max(0, _cooking.Values.Max(x => x.Done) - _timeProvider.CurrentDateTime.Ticks));
+
+		public TimeSpan GetSum() => TimeSpan.FromTicks(_cooking.Values.Sum(x => x.Duration));
+
+		public bool TryGetProcess(int slot, out Things.Models.Item item)
+		{
+			item = _cooking.TryGetValue(slot, out var process) ? process.Item : null;
+			return item != null;
+		}
+
+		public Things.Models.Item GetItem(int slot) => _cooking[slot].Item;
+
+		public bool TryGetItem(int slot, out Things.Models.Item item)
+		{
+			item = _cooking.TryGetValue(slot, out var process) && process.Done <= _timeProvider.CurrentDateTime.Ticks ? process.Item : null;
+			return item != null;
+		}
 	}
 }

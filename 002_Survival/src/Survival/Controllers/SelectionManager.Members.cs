@@ -62,6 +62,7 @@ namespace Survival.Controllers
             /// </summary>
             public PutWayEnum Way;
             public Containers.ContainersTypesEnum From;
+            public PutFilterData Data => this;
 
             public PutFilterData()
             {
@@ -275,5 +276,13 @@ namespace Survival.Controllers
         public void Take() => Get?.Invoke();
 
         public Things.Models.Item GetHold() => selected.item;
+    
+
+        /// <summary>
+        /// The storage click filter (as Put is the put filter), and the filters of a storage's cell clicked
+        /// and dragged.
+        /// </summary>
+        public System.Func<Cell, int, Containers.Controllers.CellContainer, bool> Filter { get => _filter; set => _filter = value; }
+        public event System.Func<Cell, int, Containers.Controllers.CellContainer, bool> StorageClick, StorageDrag;
     }
 }

@@ -132,6 +132,8 @@ namespace Survival.Controllers
                 OnOpenStatusStorage?.Invoke(Opened);
             if (Opened?.Tag == StationTagEnum.BountyCollectorStation)
                 kind = "CollectorManager";
+            if (Opened?.Station.Type == StationType.Bonfire)
+                kind = _bonfire.Uid;
             if (Opened != null)
                 _windows.Open<Survival.Windows.BackpackManager, string>(IsBurner(Opened) ? "BurnerPanel" : Opened.Station.Type == StationType.Manufacture ? Opened.Uid
                     : Opened.Station.Type == StationType.StatusStorage ? Opened.Name : kind);
@@ -259,5 +261,15 @@ namespace Survival.Controllers
         public StationInstance FirstByTag(StationTagEnum tag) => Stations.Find(x => x.Tag == tag);
 
         public StationInstance CollectorStation => FirstByTag(StationTagEnum.BountyCollectorStation);
+    
+
+        public bool TryGetInstance(string uid, out StationInstance instance) => (instance = FindInstance(uid)) != null;
+    
+
+        /// <summary>
+        /// The bonfire's panel, which the backpack window opens a bonfire's by.
+        /// </summary>
+        [Inject] private DiContainer _di;
+        private Survival.Views.UIPanels.UIStationBonfirePanel _bonfire => _di.Resolve<Survival.Views.UIPanels.UIStationBonfirePanel>();
     }
 }

@@ -43,5 +43,17 @@ namespace Survival.Models
 		public LongEntry Field;
 
 		public void Set(long value) => Value = value;
-	}
+	
+
+		/// <summary>
+		/// A timed cell's entry: its key and when it is due (ticks), or how long it takes.
+		/// </summary>
+		public LongEntry(string key, long value)
+		{
+			Key = key;
+			Value = value;
+		}
+
+		public long Timestamp { get => Value; set => Value = value; }
+    }
 }

@@ -8,6 +8,7 @@ namespace Survival.Models
         Container,
         Manufacture,
         StatusStorage,
-        Christmas
+        Christmas,
+        Bonfire
     }
 }

@@ -495,5 +495,14 @@ namespace Survival.Models
             OnAvailableChange.Invoke();
             return true;
         }
+    
+
+        /// <summary>
+        /// As the bonfire reads it: its kind's recipes by key (the first with no key chosen), and its shown
+        /// progress (0 to 1).
+        /// </summary>
+        public StationInstance Construction => this;
+        public object Get(string key) => Array.Find(Recipes ?? new StationRecipe[0], x => key == null || x.Uid == key);
+        public float Progress { get; set; }
     }
 }

@@ -218,5 +218,16 @@ namespace Survival.Models
         /// </summary>
         public string item => Uid;
         public Type itemType => RecipeType;
+    
+
+        /// <summary>
+        /// Its key, the recipe after it at its station (none after the last), and the things it takes
+        /// besides its ingredients.
+        /// </summary>
+        public string GetKey() => Uid;
+
+        public StationRecipe Follow => StationData?.Recipes == null ? null : System.Array.IndexOf(StationData.Recipes, this) is var i && i >= 0 && i + 1 < StationData.Recipes.Length ? StationData.Recipes[i + 1] : null;
+
+        public Ingredient[] Additional = new Ingredient[0];
     }
 }

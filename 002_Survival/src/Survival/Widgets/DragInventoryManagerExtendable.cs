@@ -317,5 +317,42 @@ namespace Survival.Widgets {
 			_nextSize = size;
 			Next();
 		}
+	
+
+		/// <summary>
+		/// A station panel's columns of items by its view and place (an items column each), reset to no
+		/// selection; what the player's backpacks give up for a recipe, as much as they hold.
+		/// </summary>
+		public InventoryColumns Inventories => _columns ??= new InventoryColumns();
+		private InventoryColumns _columns;
+
+		public IStorage FirstInventories => _playerBackpacksManager.PlayerContainer.Storage;
+
+		public void Reset(StackContainer container) => container.Reset();
+
+		public void RemoveEvenEmpty(Things.Models.ThingType thing, int count, int change = 0)
+		{
+			var player = _playerBackpacksManager.PlayerContainer;
+			player.Remove(thing, Math.Min(count, player.Count(thing)));
+		}
+
+		public class InventoryColumns
+		{
+			private readonly Dictionary<(object, int), StackContainer> _columns = new Dictionary<(object, int), StackContainer>();
+
+			public List<Containers.Models.Cell> this[GameObject view] => _columns.Where(x => x.Key.Item1 == view).OrderBy(x => x.Key.Item2).Select(x => x.Value.Storage.Cells[0]).ToList();
+
+			public StackContainer this[GameObject view, (int Index, Type Kind) column] => Get(view, column.Index);
+
+			public StackContainer this[int column, Type kind] => Get(kind, column);
+
+			private StackContainer Get(object owner, int index) => _columns.TryGetValue((owner, index), out var container) ? container : _columns[(owner, index)] = new StackContainer(new Containers.Models.Storage((string)null, 1, 1)) { Kind = typeof(ItemsColumn) };
+
+			public void Remove(Things.Models.Item[] items)
+			{
+				foreach (var column in _columns.Values.Where(x => items.Any(item => item != null && x.Contains(item.Uid))))
+					column.Clear();
+			}
+		}
 	}
 }

@@ -117,5 +117,12 @@ namespace Survival.Widgets {
 		/// </summary>
 		public readonly ClickSignal OnClickSignal = new ClickSignal();
 		public class ClickSignal : Survival.Signals.Signal<int, Containers.IStorage> { }
+	
+
+		/// <summary>
+		/// What is dragged: the uid of the storage it comes from, the storage and the cell's place.
+		/// </summary>
+		public System.Collections.Generic.KeyValuePair<string, (Containers.IStorage Storage, int Index)> Dragging =>
+			new System.Collections.Generic.KeyValuePair<string, (Containers.IStorage, int)>(From?.Storage.Uid, (From?.Storage, Index));
 	}
 }

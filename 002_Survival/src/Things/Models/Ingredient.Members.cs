@@ -51,5 +51,12 @@ namespace Things.Models
         public string ItemUid => Thing;
 
         public ThingType itemType => Thing;
+    
+
+        public void Deconstruct(out ThingType thing, out int amount)
+        {
+            thing = Thing;
+            amount = Amount;
+        }
     }
 }

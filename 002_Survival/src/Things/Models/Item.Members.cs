@@ -137,7 +137,7 @@ namespace Things.Models
         /// How many of the item the player has, and how many are asked (the map event's required items),
         /// as Items.Set keeps them; the item is had when there is one.
         /// </summary>
-        public int Count => Counts.TryGetValue(Category.Count, out var count) ? count : 0;
+        public int Count { get => Counts.TryGetValue(Category.Count, out var count) ? count : 0; set => Counts[Category.Count] = value; }
         public int Max => Counts.TryGetValue(Category.Max, out var max) ? max : 0;
         public bool HaveItem => Count > 0;
 
@@ -150,5 +150,33 @@ namespace Things.Models
             operation == Things.Enums.OperationType.Building && (Use == Things.Enums.ThingUse.Hammer || Use == Things.Enums.ThingUse.MetalHammer);
 
         public UnityEngine.Sprite GetSmall(int size) => SmallIcon;
+    
+
+        /// <summary>
+        /// As a station's slot holds it: the product queued in the slot, the station it is made at, a copy,
+        /// an item of a kind with its durability and counts, and a slot holding nothing (Item.None).
+        /// </summary>
+        [System.NonSerialized] private Product _product;
+        public Product Product { get => _product ??= new Product(this); set => _product = value; }
+        public string StationName;
+
+        public Item Clone()
+        {
+            var item = (Item)MemberwiseClone();
+            item._product = _product?.Clone();
+            return item;
+        }
+
+        public Item()
+        {
+        }
+
+        public Item(ThingType uid, int durability, int[] counts)
+        {
+            _uid = uid;
+            Durability = durability;
+            Count = counts.Length > 0 ? counts[0] : 0;
+        }
+
     }
 }

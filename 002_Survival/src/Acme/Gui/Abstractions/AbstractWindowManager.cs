@@ -121,6 +121,8 @@ namespace Acme.Gui.Abstractions
                 return;
             }
             IsShown = false;
+            onClickClose?.Invoke();
+            onClickClose = null;
             Unlisten();
             foreach (var kept in _kept.ToArray())
                 Unsignal(kept);
@@ -282,5 +284,11 @@ namespace Acme.Gui.Abstractions
         /// The name the window goes by in its statistics.
         /// </summary>
         protected string _windowName;
+    
+
+        /// <summary>
+        /// Told once, as the window closes.
+        /// </summary>
+        public Action onClickClose;
     }
 }

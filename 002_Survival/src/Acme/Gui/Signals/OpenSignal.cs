@@ -100,7 +100,11 @@ namespace Acme.Gui.Signals
 
         public void Emit(TValue value) => Fire(value);
 
-        public void Invoke(TValue value) => Fire(value);
+        public TWindow Invoke(TValue value)
+        {
+            Fire(value);
+            return Windows.Get<TWindow>();
+        }
 
         public void Trigger(TValue value) => Fire(value);
 
@@ -124,6 +128,24 @@ namespace Acme.Gui.Signals
             }
             windows.OnClose += Closed;
             Fire(value);
+        }
+    
+
+        /// <summary>
+        /// Opens the window with the value under a popup's key (the window reads its own texts).
+        /// </summary>
+        public TWindow Invoke(string key, TValue value) => Invoke(value);
+    }
+
+    public static class OpenSignalExtensions
+    {
+        extension(OpenSignal<Survival.Windows.YesNoPopupManager, Survival.Windows.YesNoPopupManager.Data> signal)
+        {
+            /// <summary>
+            /// A yes/no popup by its key: yes tells the result complete, no cancelled.
+            /// </summary>
+            public Survival.Windows.YesNoPopupManager Invoke(string key, Action<Advertising.Enums.Result> onResult, object extra) =>
+                signal.Invoke(new Survival.Windows.YesNoPopupManager.Data { Uid = key, OnYes = () => onResult(Advertising.Enums.Result.Complete), OnNo = () => onResult(Advertising.Enums.Result.Canceled) });
         }
     }
 }

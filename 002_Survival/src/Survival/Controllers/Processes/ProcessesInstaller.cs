@@ -79,6 +79,12 @@ namespace Survival.Controllers.Processes
             Container.Bind<Survival.Views.Panels.UICollectorPanel>().FromComponentInNewPrefab(Resources.Load<Survival.Views.Panels.UICollectorPanel>("Prefabs/UI/Panels/Collector")).AsSingle();
             Container.Bind<Containers.Controllers.StackContainer>().FromMethod(_ => new Containers.Controllers.StackContainer()).WhenInjectedInto<Survival.Windows.Panels.CollectorManager>();
             Container.BindInterfacesAndSelfTo<Survival.Windows.Panels.CollectorManager>().AsSingle();
+            // The bonfire's panel (a bonfire opened shows it in the backpack window) and its popups.
+            Container.Bind<Survival.Views.UIPanels.UIStationBonfirePanel>().FromComponentInNewPrefab(Resources.Load<Survival.Views.UIPanels.UIStationBonfirePanel>("Prefabs/UI/Panels/Bonfire")).AsSingle();
+            Container.Bind<Survival.Windows.Panels.StationBonfireManager.Transitions>().AsSingle();
+            // (Not stepped by the scene's stepper, which is made with the scene: the player's backpacks it takes
+            // are made only once the player is loaded.)
+            Container.Bind(typeof(IBackpack), typeof(Acme.Gui.Interfaces.IPanel), typeof(Survival.Windows.Panels.StationBonfireManager)).To<Survival.Windows.Panels.StationBonfireManager>().AsSingle();
         }
     }
 }

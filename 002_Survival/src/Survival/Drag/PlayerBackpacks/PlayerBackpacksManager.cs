@@ -523,5 +523,75 @@ namespace Survival.Drag.PlayerBackpacks
 		public StackContainer Bag => _backpack;
 		public Cell GetCell(string item, Containers.Enums.BackpackType type) =>
 			(type == Containers.Enums.BackpackType.Pocket ? Pocket : Bag)?.Cells.FirstOrDefault(c => c.Contains(item));
+	
+
+		/// <summary>
+		/// A panel's cells to buy: the buy flow opened with the action it confirms, told to its listeners
+		/// (HaveOpenPopup), bought (the action confirmed) and done; the cells unlocked by panel kind, each
+		/// with what it has left, and the kinds bought to their most.
+		/// </summary>
+		public BuyTransitions Transitions { get; } = new BuyTransitions();
+		public UnlockedCells Unlocked { get; } = new UnlockedCells();
+		public readonly Dictionary<Type, object> MaxUnlocked = new Dictionary<Type, object>();
+		private Survival.ActionSystem.ConfirmAction _confirm;
+
+		public void OpenBuy(Survival.ActionSystem.ConfirmAction confirm = null)
+		{
+			_confirm = confirm;
+			Transitions.Open(-1);
+		}
+
+		public void Buy(int index)
+		{
+			_confirm?.Confirm();
+			_confirm = null;
+			Transitions.Success();
+		}
+
+		public void Payment(Survival.Signals.AddItemGroup addItem) => addItem.Sender().Send();
+
+		public void CompleteOrAdd(int index) => Buy(index);
+
+		public void Done() => Transitions.Done();
+
+		public class BuyTransitions
+		{
+			public event Action<int> HaveOpenPopup;
+			public event Action OnDone, OnSuccess;
+
+			public void Open(int index) => HaveOpenPopup?.Invoke(index);
+
+			public void Done() => OnDone?.Invoke();
+
+			public void Success() => OnSuccess?.Invoke();
+		}
+
+		public class Unlock
+		{
+			public readonly Containers.Models.Remains Remains = new Containers.Models.Remains();
+		}
+
+		public class Unlocks
+		{
+			public readonly List<int> Keys = new List<int>();
+			public readonly List<Unlock> Values = new List<Unlock>();
+			public int Count => Keys.Count;
+		}
+
+		public class UnlockedCells : IEnumerable<KeyValuePair<Type, Unlocks>>
+		{
+			private readonly Dictionary<Type, Unlocks> _unlocked = new Dictionary<Type, Unlocks>();
+
+			public Unlocks this[Type panel] => _unlocked.TryGetValue(panel, out var unlocks) ? unlocks : _unlocked[panel] = new Unlocks();
+
+			public void Remove(Type panel, int key)
+			{
+				this[panel].Keys.Remove(key);
+			}
+
+			public IEnumerator<KeyValuePair<Type, Unlocks>> GetEnumerator() => _unlocked.GetEnumerator();
+
+			System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
+		}
 	}
 }

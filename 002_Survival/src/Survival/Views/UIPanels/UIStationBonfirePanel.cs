@@ -234,5 +234,56 @@ namespace Survival.Views.UIPanels
 		public UIStationBonfirePanel()
 		{
 		}
+	
+
+		/// <summary>
+		/// The bonfire's screen as its manager drives it: the inventory of its columns, each slot's texts,
+		/// fill and frame, the output places (column and slot), the cells' buy buttons, the buy button with
+		/// its mark, the poster, dock, timer, and the views of what is available and why not.
+		/// </summary>
+		[SerializeField] public GameObject Inventory, Exclamation, Poster, Available, Reason, Timer, Min, Max;
+		[SerializeField] public Image[] SlotFill = new Image[0], Frames = new Image[0];
+		[SerializeField] public SlotText[] SlotStrings = { new SlotText(), new SlotText(), new SlotText(), new SlotText(), new SlotText() };
+		[SerializeField] public OutputPlace[] Outputs = new OutputPlace[0];
+		[SerializeField] public BuyCell[] Buys = new BuyCell[0];
+		[SerializeField] public BuyButton Buy;
+		[SerializeField] public DockView Dock;
+
+		[Serializable]
+		public class SlotText
+		{
+			public string[] Texts = new string[4];
+			public Func<string, string>[] LocalizeKeys = new Func<string, string>[1];
+
+			public string this[int index] { get => Texts[index]; set => Texts[index] = value; }
+		}
+
+		[Serializable]
+		public class OutputPlace
+		{
+			public int Column;
+			public int Index;
+		}
+
+		[Serializable]
+		public class BuyCell
+		{
+			public Button Button;
+		}
+
+		public class BuyButton : MonoBehaviour
+		{
+			public readonly InteractableState Interactable = new InteractableState();
+
+			public class InteractableState
+			{
+				public bool Interactable;
+			}
+		}
+
+		public class DockView : MonoBehaviour
+		{
+			public int Offset;
+		}
 	}
 }

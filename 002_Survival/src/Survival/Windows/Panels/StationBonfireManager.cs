@@ -1,37 +1,26 @@
 using Survival.Controllers;
 using System;
 using System.Collections.Generic;
-using Survival.ActionSystem;
-using Survival.Jsons;
+using System.Linq;
 using Survival.Signals;
-using Survival.Tasks;
-using Survival.Windows.Popups;
 using Acme.Gui.Interfaces;
 using Acme.Localization.Controllers;
 using DG.Tweening;
 using Containers;
 using Containers.Controllers;
-using Containers.Extensions;
 using Containers.Models;
 using Spreadsheets;
 using Spreadsheets.Stepables;
 using Spreadsheets.Time;
-using Statistics.Entities;
 using Statistics.Signals;
 using Survival;
-using Survival.Confirms;
 using Survival.Drag.PlayerBackpacks;
-using Survival.GlobalMap.Logics.Browsers;
 using Survival.Models;
 using Survival.Views.UIPanels;
 using Survival.Widgets;
-using Things.Extensions;
 using Things.Models;
 using UnityEngine;
-using PopupsManager = Survival.Windows.Popups.PopupsManager;
 using Acme.Gui.Signals;
-using Acme.Gui.Windows.Popups;
-using Acme.Windows.Popups;
 using Advertising.Enums;
 using DefaultNamespace;
 using Dublons.Signals;
@@ -96,7 +85,7 @@ namespace Survival.Windows.Panels
         {
             var storage =
                 _dragInventoryManager.Inventories[_view.Inventory,
-                    (_dragInventoryManager.Inventories[_view.Inventory].FindIndex(d => d.Product != Item.None),
+                    (_dragInventoryManager.Inventories[_view.Inventory].FindIndex(d => d.Product.Unique != null),
                         typeof(ItemsColumn))];
             storage.Active = true;
             return storage;
@@ -104,6 +93,16 @@ namespace Survival.Windows.Panels
 
         public void Attach(Transform parent)
         {
+            // The station opened, its slots' product queue and cells' entries (kept with its entries), and
+            // its speed-up costs.
+            _instance = _stationManager.Opened;
+            var slots = _view.SlotStrings.Length;
+            _items = _instance.Data.Product.Value ?? System.Linq.Enumerable.Repeat(0, slots).Select(_ => (Item)Product.None).ToArray();
+            _cellConditions = _instance.Data.Cells("Condition", slots);
+            _cellTimestamps = _instance.Data.Cells("Timestamp", slots);
+            _cellDurations = _instance.Data.Cells("Duration", slots);
+            _speedUpCost = _instance.Costs ?? new int[0];
+            _view.Show();
             Refresh();
         }
 
@@ -164,8 +163,9 @@ namespace Survival.Windows.Panels
         {
             _selection.StorageClick += FilterClick;
             _selection.StorageDrag += FilterClick;
-            _selection.Storage += FilterClick;
+            _selection.Filter += FilterClick;
             _selection.Put += PutFilter;
+            _view.Listen(_instance.Name, OnCollect, _dragItem, OnBack, OnCook, OnBuy, OnSpeedUp, OnFirstBuy, OnDropZone);
 
             for (var i = 0; i < _view.SlotStrings.Length; i++)
             {
@@ -197,8 +197,9 @@ namespace Survival.Windows.Panels
         {
             _selection.StorageClick -= FilterClick;
             _selection.StorageDrag -= FilterClick;
-            _selection.Storage -= FilterClick;
+            _selection.Filter -= FilterClick;
             _selection.Put -= PutFilter;
+            _view.Unlisten();
 
             for (var i = 0; i < _view.Buys.Length; i++)
             {
@@ -217,7 +218,7 @@ namespace Survival.Windows.Panels
         /// </summary>
         private void OnFirstBuy(int index)
         {
-            if (_advertise.State == AdvertiseShow.Result.Complete)
+            if (_advertise.IsVideoReady())
             {
                 ShowVideo();
             }
@@ -239,7 +240,7 @@ namespace Survival.Windows.Panels
                 _playerBackpacksManager.Transitions.Success();
             };
             
-            PopupsManager.Alert<AlertPopupManager>("Popups/AlertEn").DelayClose();
+            _transitions.Alert.Invoke("Popups/AlertEn");
         }
 
         /// <summary>
@@ -255,7 +256,7 @@ namespace Survival.Windows.Panels
             OnEnoughOnBuy();
         }
 
-        public bool IsPaused { get; }
+        public bool IsPaused => _instance == null;
 
         /// <summary>
         /// Called every tick. When nothing is cooking or waiting to be taken, a station left at
@@ -319,7 +320,7 @@ namespace Survival.Windows.Panels
             
             if (index != Constants.CenterOutput
                 && storage[index].Product.IsEnabled
-                && storage[index].Product.Type != ItemType.Resource)
+                && storage[index].Product.Kind != Things.Enums.ThingClass.Resources)
             {
                 var confirm = new ActionSystem.ConfirmAction(OnExtend, storage[index], index);
                 _playerBackpacksManager.OpenBuy(confirm);
@@ -417,7 +418,7 @@ namespace Survival.Windows.Panels
         private bool PutFilter(SelectionManager.PutFilterData data)
         {
             if (data.Data.Storage.TryGet<int>() != typeof(ItemsColumn)
-                || data.Storage == null || data.Index >= data.Cell.Entities.Length
+                || data.Storage == null || data.Index >= data.Storage.Length
                 || data.Index < 0)
             {
                 return false;
@@ -443,7 +444,7 @@ namespace Survival.Windows.Panels
             }
             
             if (data.Index != Constants.CenterOutput
-                && item.Type != ItemType.Resource)
+                && item.Kind != Things.Enums.ThingClass.Resources)
             {
                 var confirm = new ActionSystem.ConfirmAction(FilterClick, data);
                 
@@ -485,7 +486,7 @@ namespace Survival.Windows.Panels
             }
             else if (index == Constants.CenterOutput
                      || storage[index].Product.IsEnabled == false
-                     || storage[index].Product.Type != ItemType.Resource)
+                     || storage[index].Product.Kind != Things.Enums.ThingClass.Resources)
             {
                 _transitions.NotEnoughSpaceOpen.Invoke("Popups/NotEnoughEn", new Action[] { });
                 _dragInventoryManager.Reset(GetContainer());
@@ -518,14 +519,14 @@ namespace Survival.Windows.Panels
         private void SetRecipe()
         {
             _recipe = new LongEntry(_items[_index].Product.Unique, _index);
-            _index = FindEmptyOrFirst(GetContainer());
+            _index = FindEmptyOrFirst(GetContainer().Storage);
             _dragInventoryManager.Reset(GetContainer());
             RefreshSlots();
         }
 
         private StationRecipe GetRecipe()
         {
-            return _instance.Construction.Get(_recipe.Key) as StationRecipe;
+            return _instance.Construction.Get(_recipe?.Key) as StationRecipe;
         }
 
         /// <summary>
@@ -559,7 +560,7 @@ namespace Survival.Windows.Panels
             var temp = min - _processesManager.ProcessesCount;
             var product = _items[0].Product.Clone();
 
-            product.Count = temp > 0 ? Math.Max(temp / recipe.Get<Item>()[0].Product.Count, 1) : 1;
+            product.Count = temp > 0 ? Math.Max(temp / recipe.Count, 1) : 1;
 
             var result = new Item[2];
 
@@ -579,7 +580,7 @@ namespace Survival.Windows.Panels
 
             GetContainer().Add(result[0]);
 
-            foreach (var (rule, count) in recipe.Get<Item>())
+            foreach (var (rule, count) in recipe.Consume)
             {
                 _dragInventoryManager.RemoveEvenEmpty(rule, count, 0 - count);
             }
@@ -589,7 +590,7 @@ namespace Survival.Windows.Panels
             if (_processesManager.ProcessesCount == 0
                 && result[0].Count > 1)
             {
-                foreach (var (rule, count) in recipe.Get<Item>())
+                foreach (var (rule, count) in recipe.Consume)
                 {
                     foreach (var item in recipe.Additional)
                     {
@@ -600,7 +601,7 @@ namespace Survival.Windows.Panels
                 }
             }
 
-            product = result[0].Clone();
+            product = result[0].Product.Clone();
             
             // Slot 0 is credited to statistics straight away. Any other slot is put into
             // "Progress" with a deadline of now plus the recipe time.
@@ -611,7 +612,7 @@ namespace Survival.Windows.Panels
                     result[0].Count--;
 
                     _statisticsInc.Statistics[Guids.Deeds.Crafted] += product.Count;
-                    _addItem.Invoke(product);
+                    _addItem.Sender().AddItem(product.Unique, product.Count).Send();
                     RefreshSlot(_index);
                     break;
                 default:
@@ -667,7 +668,7 @@ namespace Survival.Windows.Panels
             _transitions.NotEnoughSpaceOpen.Invoke("Popups/BuyEn", new Action[] { }).onClickClose += () =>
             {
                 _index = index;
-                OnDrag(index, GetContainer());
+                OnDrag(index, GetContainer().Storage);
                 _dragInventoryManager.Reset(GetContainer());
                 _playerBackpacksManager.Buy(_index);
                 RefreshAvailableItems();
@@ -731,7 +732,7 @@ namespace Survival.Windows.Panels
         private void ShowPopup(string key)
         {
             // The popup key is the given key with the current language suffix appended.
-            _transitions.Alert.Invoke("Popups/" + key + _localizationManager.Current.LocalizeKey);
+            _transitions.Alert.Invoke("Popups/" + key + _localizationManager.LanguageToPrefix());
         }
 
         private void RefreshSlots()
@@ -751,7 +752,7 @@ namespace Survival.Windows.Panels
             var processesCount = ProcessesCount();
             var condition = _cellConditions[index].Key == "InProgress";
             var progress = condition
-                ? Mathf.Clamp01(1 - new DateTimeSpan(_cellConditions[index].Timestamp - _timeProvider.Now.Ticks).ToSeconds
+                ? Mathf.Clamp01(1 - new DateTimeSpan(_cellConditions[index].Timestamp - _timeProvider.CurrentDateTime.Ticks).ToSeconds
                 / (float) _cellDurations[index].Timestamp)
                 : 0;
             var done = processesCount > 0 && _cellTimestamps[index].Timestamp == 0;
@@ -924,7 +925,7 @@ namespace Survival.Windows.Panels
             
             Array.Copy(_cellDurations, results, results.Length);
 
-            _instance.Data.Product.Value = _items.Clone();
+            _instance.Data.Product.Value = (Item[])_items.Clone();
 
             _instance.Data.Product.Value[0].Product.Timestamp = (new DateTimeSpan(_timeProvider.CurrentDateTime.Ticks) - span).ToMinutes.Round();
 
@@ -973,7 +974,7 @@ namespace Survival.Windows.Panels
 
                     if (_processesManager.TryGetProcess(j, out var item) == false)
                     {
-                        _items[j] = Item.None;
+                        _items[j] = Product.None;
                         _cellDurations[j].Key = null;
                         _cellDurations[j].Timestamp = 0;
 
@@ -1008,7 +1009,7 @@ namespace Survival.Windows.Panels
                     _cellDurations[j].Key = item.Product.Ordered == 0 ? item.Product.GetKey()
                         : item.Product.Name[0] == null ? Keys.Productive.Unkown : item.Product.Name[0];
                     _items[j] = _processesManager.GetItem(j).Clone();
-                    _cellTimestamps[j].Timestamp = item.Name == null ? 1 : _processesManager.GetItem(j)[0].Name[0];
+                    _cellTimestamps[j].Timestamp = item.Name == null ? 1 : _processesManager.GetItem(j).Product.Timestamp;
                 }
                 
                 // length is the index of the last active slot. It is -1 when a single process is
@@ -1077,7 +1078,7 @@ namespace Survival.Windows.Panels
             // Without processes, every slot except 0 is wiped before the queue is laid out again.
             for (var i = 1; i < _items.Length; i++)
             {
-                _items[i] = Item.None;
+                _items[i] = Product.None;
                 _cellConditions[i].Key = Keys.Production.Cells[3];
                 _cellConditions[i].Timestamp = 0;
                 _cellTimestamps[i].Key = Keys.Production.Cells[4];
@@ -1089,7 +1090,7 @@ namespace Survival.Windows.Panels
             var newProduct = previous.Product.Unique != null;
             var length1 = newProduct ? previous.Product.Ordered : 0;
             var hasMax = model != null && (condition || _processesManager.IsPaused);
-            var max = hasMax ? model.Get<Item>()[0].Product.Count : Constants.MaxInt;
+            var max = hasMax ? model.Count : Constants.MaxInt;
             // isFull means the queue is one short of the recipe maximum, and isSingle means it is
             // two short.
             var isFull = hasMax && length1 == max - 1;
@@ -1107,7 +1108,7 @@ namespace Survival.Windows.Panels
             {
                 if (hasMax && (_items[0].Product.Unique == null || fullRecipe))
                 {
-                    _items[0] = model.Get<Item>()[0].Product;
+                    _items[0] = model.Item.Clone();
                     _cellDurations[0] = new LongEntry(model.GetKey(), model.Time * _items[0].Product.Count);
                     _cellTimestamps[0].Key = Keys.Cell.WaitingList;
                     _items[0].Product.Ordered = 0;
@@ -1141,8 +1142,8 @@ namespace Survival.Windows.Panels
                 
                 // The queued amount is clamped between what is already ordered and that amount
                 // plus the buyable amount minus one.
-                _items[process].Product.Count = Mathf.Clamp(SelectionManager.Storage.FindItem(_recipe),
-                    length1, length1 + _items[process].Product.Get<IBuyery>().Amount - 1);
+                _items[process].Product.Count = Mathf.Clamp(_selection.Storage(StorageUser.Type.Inventory).FindItem(_recipe),
+                    length1, length1 + _items[process].Product.StackSize - 1);
             }
 
             // With no product, nothing cooking and no cap, the queue is cleared entirely.
