@@ -93,5 +93,49 @@ namespace DropContainers
         public Container this[string uid] => CurrentContainer?.Uid == uid ? CurrentContainer : Containers.TryGetValue(uid ?? "", out var container) ? container : null;
 
         public bool IsForceWin { get; set; }
+
+        /// <summary>
+        /// Lays a drop container of size cells at the position, holding the items (each with its count);
+        /// its id is the next one, counted from 1.
+        /// </summary>
+        public DropContainerComponent Add(int size, Vector3 position, Quaternion rotation, ItemsForAdd items)
+        {
+            var component = new GameObject(DropContainerComponent.DROP_KEY).AddComponent<DropContainerComponent>();
+            component.transform.position = position;
+            component.transform.rotation = rotation;
+            component.InitializeId(Containers.Values.Select(c => c.dropContainer?.GetComponent<DropContainerComponent>()?.Id ?? 0).DefaultIfEmpty().Max() + 1);
+            component.InitContainer(new DropContainerComponent.Settings { Items = items.Value.Select(item => new PartData { Uid = item.Uid, Count = item.Count }).ToList(), Volume = size });
+            Containers[component.Container.Uid] = component.Container;
+            return component;
+        }
+
+        /// <summary>
+        /// The drop container of the id, and the scene object of the container of the uid.
+        /// </summary>
+        public DropContainerComponent Get(int id) => Containers.Values.Select(c => c.dropContainer?.GetComponent<DropContainerComponent>()).FirstOrDefault(c => c != null && c.Id == id);
+
+        public GameObject Get(string uid) => this[uid]?.dropContainer;
+
+        /// <summary>
+        /// Takes the drop container of the id out of the scene.
+        /// </summary>
+        public void Purge(int id)
+        {
+            var component = Get(id);
+            if (component == null)
+                return;
+            Containers.Remove(component.Container.Uid);
+            component.Destroy();
+        }
+
+        /// <summary>
+        /// The drop container of a drop moved: it stands where the drop now stands.
+        /// </summary>
+        public void ChangeDropPosition(Transform drop)
+        {
+            var component = Get(drop.GetComponent<DropContainerComponent>().Id);
+            if (component != null)
+                component.transform.position = drop.position;
+        }
     }
 }

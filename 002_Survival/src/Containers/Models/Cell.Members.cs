@@ -237,6 +237,20 @@ namespace Containers.Models
         /// The tree's toys and gifts the cell holds.
         /// </summary>
         public readonly System.Collections.Generic.List<Things.Models.ChristmasToy> Models = new System.Collections.Generic.List<Things.Models.ChristmasToy>();
+
+        /// <summary>
+        /// The cell as the holder of its stack (none when empty), and its whole stack taken out: the
+        /// item, its Amount the quantity; the cell is left empty.
+        /// </summary>
+        public Cell Container => IsEmpty() ? null : this;
+
+        public Item Take()
+        {
+            var item = ThingsFactory.CreateItem(_thing.Uid, _durability);
+            item.Amount = _quantity;
+            Reset();
+            return item;
+        }
     }
 
     /// <summary>

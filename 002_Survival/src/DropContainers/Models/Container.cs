@@ -130,5 +130,19 @@ namespace DropContainers.Models
         public DropContainerStorage CurrentStorageOnWaiting = new DropContainerStorage();
 
         public bool IsReadyToOpen() => !IsAlreadyOpen;
+
+        /// <summary>
+        /// How many drop objects lie in it, and the one at the index taken out (null past the end).
+        /// </summary>
+        public int Size => dropObject.Count;
+
+        public UnityEngine.GameObject Take(int index)
+        {
+            if (index >= dropObject.Count)
+                return null;
+            var taken = dropObject[index];
+            dropObject.RemoveAt(index);
+            return taken;
+        }
     }
 }

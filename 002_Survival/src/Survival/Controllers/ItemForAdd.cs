@@ -67,5 +67,12 @@ namespace Survival.Controllers
         [NonSerialized] public System.Collections.Generic.Dictionary<string, UnityEngine.Object> Views;
 
         public void AddView(string name, UnityEngine.Object view) => (Views ??= new System.Collections.Generic.Dictionary<string, UnityEngine.Object>())[name] = view;
+
+        /// <summary>
+        /// The stack taken out of a cell (the item, its Amount the count).
+        /// </summary>
+        public ItemForAdd(Item item, Containers.Models.Cell cell) : this(item.Uid, item.Amount)
+        {
+        }
     }
 }

@@ -10,7 +10,7 @@ namespace Survival.Controllers
 
         /// <summary>The container the group is taken from, and its cells.</summary>
         public Containers.Controllers.StackContainer Container;
-        public ContainerItem[] Cells;
+        public Containers.Models.Cell[] Cells;
 
         /// <summary>
         /// How many items the group holds.
@@ -21,5 +21,26 @@ namespace Survival.Controllers
         /// The items go as one group (a purchase's or a reward's) rather than one by one.
         /// </summary>
         public bool Group;
+
+        /// <summary>
+        /// Where the group is laid (a drop of it).
+        /// </summary>
+        public UnityEngine.Vector3 Position;
+        public UnityEngine.Quaternion Rotation;
+
+        /// <summary>
+        /// Each item with its count, for the containers the filter (building, container) lets take them.
+        /// </summary>
+        public System.Func<object, object, bool> Filter;
+
+        public ItemsForAdd(System.Collections.Generic.List<ItemForAdd> items, System.Func<object, object, bool> filter)
+        {
+            foreach (var item in items)
+            {
+                Items.Add(Things.Models.ThingsFactory.CreateItem(item.Uid));
+                Quantity.Add(item.Count);
+            }
+            Filter = filter;
+        }
     }
 }

@@ -279,13 +279,28 @@ public class DeathController
 
 	// Methods
 
-	private void OnDie(string kind) { }
+	private void OnDie(string kind)
+	{
+		// The player's things stay where the player fell, in a drop.
+		var items = _scoreItemsForGameOver.PutInDropItemsInventory();
+		items.Position = _movement != null ? _movement.transform.position : Vector3.zero;
+		items.Rotation = _movement != null ? _movement.transform.rotation : Quaternion.identity;
+		_dropFromPlayer.Drop(items);
+	}
 
 	private void DeathAnimation() { }
 
 	private void OnKill() { }
 
 	private void EnableDeathAnimation() { }
+
+	private readonly DefaultNamespace.Survival.GameOver.DropFromPlayer.DropFromPlayerManager _dropFromPlayer;
+
+	/// <summary>
+	/// The lost constructor: the controller hears the player's death.
+	/// </summary>
+	[Inject]
+	private void Init() => _die.Listen(() => OnDie(nameof(Die)));
 }
 
 /// <summary>

@@ -31,5 +31,10 @@ namespace Survival.Models
         public bool Sandbox;
         public bool IsFirstStart;
         public Save.Models.PlayerJson PlayerJson;
+
+        /// <summary>
+        /// The time a corpse's break-up is counted in, in ticks: now.
+        /// </summary>
+        public long BreakUpTime() => System.DateTime.UtcNow.Ticks;
     }
 }

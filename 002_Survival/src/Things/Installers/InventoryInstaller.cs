@@ -53,6 +53,9 @@ namespace Things.Installers
             Container.Bind<Survival.Views.UIPanels.UIDropContainerClosedPanel>().FromComponentInNewPrefab(Resources.Load<Survival.Views.UIPanels.UIDropContainerClosedPanel>("Prefabs/UI/Panels/DropContainerClosed")).AsSingle();
             Container.Bind<Survival.Windows.Panels.DropContainerManagerClosed.Transitions>().AsSingle();
             Container.BindInterfacesAndSelfTo<Survival.Windows.Panels.DropContainerManagerClosed>().AsSingle();
+            // The drops the player leaves at death, and the view their bags lie under.
+            Container.Bind<DefaultNamespace.Survival.GameOver.DropFromPlayer.DropFromPlayerView>().FromNewComponentOnNewGameObject().AsSingle();
+            Container.BindInterfacesAndSelfTo<DefaultNamespace.Survival.GameOver.DropFromPlayer.DropFromPlayerManager>().AsSingle();
         }
 
         /// <summary>

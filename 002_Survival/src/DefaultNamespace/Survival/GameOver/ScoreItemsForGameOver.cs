@@ -97,16 +97,21 @@ namespace DefaultNamespace.Survival.GameOver
         {
             var container = GetContainer();
             container = _overallInventory;
-            // Cells starts empty, so the result names only the target container and lists no
-            // items.
             var itemsForAdd = new ItemsForAdd
             {
                 Container = container,
-                Cells = new ContainerItem[]
-                {
-                }
+                Cells = container.Cells
             };
             return itemsForAdd;
+        }
+
+        /// <summary>
+        /// The lost constructor: the overall inventory is the player's combined container.
+        /// </summary>
+        [Zenject.Inject]
+        private void Init()
+        {
+            _overallInventory = _playerBackpacksManager.PlayerContainer;
         }
     }
 }

@@ -127,7 +127,7 @@ namespace DefaultNamespace.Survival.GameOver.DropFromPlayer
 
         public void ChangeDrop(string uid, Containers.IStorage storage)
         {
-            var component = _dropComponents.Find(x => x.UidCase == uid);
+            var component = _dropComponents.Find(x => x.Uid == uid);
             // When full, the smallest id is treated as the oldest and evicted before adding.
             if (_drops.Count >= GetMax())
             {
@@ -140,7 +140,7 @@ namespace DefaultNamespace.Survival.GameOver.DropFromPlayer
                 RemoveDropById(minId);
             }
             // The new id is the count after eviction, so ids can repeat once older drops are gone.
-            _drops.Add(new DropFromPlayerValue(uid, _drops.Count, CreateItems(component.GetContainer<StorageContainerViewModel>().Model.Items), component.transform.position, component.transform.rotation, _timeProvider.UnixMilliseconds));
+            _drops.Add(new DropFromPlayerValue(uid, _drops.Count, CreateItems(component.Container.ItemsToDrop.Cells), component.transform.position, component.transform.rotation, _timeProvider.GetTime()));
             Save();
         }
 
@@ -179,7 +179,7 @@ namespace DefaultNamespace.Survival.GameOver.DropFromPlayer
                 }
 
                 // 60000 * 60 * 24 = 86,400,000 ms, one day since the drop was made.
-                if (_timeProvider.UnixMilliseconds - drop.Time > 60000 * 60 * 24)
+                if (_timeProvider.GetTime() - drop.TimeCreate > 60000 * 60 * 24)
                 {
                     var container = _dropContainerManager.Get(drop.Id);
                     if (container == null)
@@ -200,6 +200,31 @@ namespace DefaultNamespace.Survival.GameOver.DropFromPlayer
                     _dropContainerManager.Purge(drop.Id);
                 }
             }
+        }
+
+        /// <summary>
+        /// The lost constructor: the saved drops are read and the time they break up at is set.
+        /// </summary>
+        [Inject]
+        private void Init()
+        {
+            Load();
+            _timeToBroken = _startIngridients.BreakUpTime() + _startIngridients.TicksForBrokeCorpse;
+        }
+
+        /// <summary>
+        /// The player's things as the player dies: the bag left where the player fell is queued to be
+        /// replaced by a drop container that holds them.
+        /// </summary>
+        public void Drop(ItemsForAdd items)
+        {
+            var value = new DropFromPlayerValue(System.Guid.NewGuid().ToString(), _drops.Count, new List<ItemForAdd>(), items.Position, items.Rotation, _timeProvider.GetTime());
+            var component = new GameObject(value.Uid).AddComponent<DropContainerComponent>();
+            component.InitializeId(value.Id);
+            _dropComponents.Add(component);
+            _drops.Add(value);
+            _dropsForRemove.Add(_drops.Count - 1);
+            OnCreateDrop(items);
         }
     }
 }

@@ -28,5 +28,19 @@ namespace DefaultNamespace.Survival.GameOver.DropFromPlayer
         public long     TimeCreate;
         public string   Uid;
         public Quaternion Rotation;
+
+        public DropFromPlayerValue()
+        {
+        }
+
+        public DropFromPlayerValue(string uid, int id, List<ItemForAdd> items, Vector3 position, Quaternion rotation, long timeCreate)
+        {
+            Uid = uid;
+            Id = id;
+            Items = items;
+            Position = position;
+            Rotation = rotation;
+            TimeCreate = timeCreate;
+        }
     }
 }

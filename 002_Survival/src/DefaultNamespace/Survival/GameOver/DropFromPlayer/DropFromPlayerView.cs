@@ -57,5 +57,15 @@ namespace DefaultNamespace.Survival.GameOver.DropFromPlayer
                 Destroy(objTransform.gameObject);
             }
         }
+
+        /// <summary>
+        /// Takes the drop's bag away from under the view.
+        /// </summary>
+        public void RemoveDrop(DropFromPlayerValue value)
+        {
+            foreach (var component in GetComponentsInChildren<DropContainerComponent>())
+                if (component.Id == value.Id)
+                    Destroy(component.gameObject);
+        }
     }
 }
