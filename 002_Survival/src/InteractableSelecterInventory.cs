@@ -26,4 +26,13 @@ public class InteractableSelecterInventory : MonoBehaviour
         if (transform.parent == target.transform)
             gameObject.SetActive(false);
     }
+
+    /// <summary>
+    /// The inventory's selectable entries, the selecter moves among.
+    /// </summary>
+    public readonly System.Collections.Generic.List<InteractableInterface.Interfaces.IInteractableComponent> Components = new System.Collections.Generic.List<InteractableInterface.Interfaces.IInteractableComponent>();
+
+    public void AddInteractableComponentSimple(InteractableInterface.Interfaces.IInteractableComponent component) => Components.Add(component);
+
+    public void DeleteInteractableComponentSimple(InteractableInterface.Interfaces.IInteractableComponent component) => Components.Remove(component);
 }

@@ -122,6 +122,8 @@ namespace Containers
         /// </summary>
         Cell[] GetCells(string uid) => Cells.Where(c => c.Uid == uid).ToArray();
 
+        CellContent GetCell(int index) => this[index].Value;
+
         /// <summary>
         /// Throws away what the cell holds.
         /// </summary>

@@ -19,5 +19,20 @@ namespace Other
 			foreach (var element in Elements)
 				element.SetDefault();
 		}
+
+		/// <summary>
+		/// Whether the elements are highlighted (set: highlights them, or puts them back to default).
+		/// </summary>
+		private bool _highlight;
+
+		public bool Highlight
+		{
+			get => _highlight;
+			set
+			{
+				_highlight = value;
+				if (value) SetHighlight(); else SetDefault();
+			}
+		}
 	}
 }

@@ -285,5 +285,24 @@ namespace Containers.Models
         public bool IsEmpty => _cell.IsEmpty();
 
         public string Placement => _cell.Thing?.Placement;
+
+        /// <summary>
+        /// The things the cell holds (an empty thing when none); the cell named as a string, formatted
+        /// with a place ("uid_place").
+        /// </summary>
+        public Item Items => _cell.Thing ?? new Item();
+
+        public StringName StringRef() => new StringName(_cell.Uid);
+
+        public class StringName
+        {
+            private readonly string _name;
+
+            public StringName(string name) => _name = name;
+
+            public StringName Models => this;
+
+            public string Format(int index) => _name + "_" + index;
+        }
     }
 }

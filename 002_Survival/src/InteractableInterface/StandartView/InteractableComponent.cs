@@ -165,5 +165,24 @@ namespace InteractableInterface.StandartView
             public bool Get() => _value;
             public void Set(bool value) => _value = value;
         }
+
+        public InteractableComponent()
+        {
+        }
+
+        /// <summary>
+        /// An entry at the place in its list, of the uid, for the object it gives access to; told with
+        /// itself and that object as it is activated, it is shown at AdjustedPosition.
+        /// </summary>
+        public InteractableComponent(int id, string uid, GameObject target)
+        {
+            TempId = id;
+            _uid = uid;
+            Target = target;
+        }
+
+        public GameObject Target;
+        public Action<(InteractableComponent, GameObject)> ActivateDataAction;
+        public Transform AdjustedPosition;
     }
 }

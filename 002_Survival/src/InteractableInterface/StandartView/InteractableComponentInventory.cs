@@ -55,10 +55,13 @@ namespace InteractableInterface.StandartView
 
 		public void Select()
 		{
+			IsSelected = true;
+			OnSelect?.Invoke(this);
 		}
 
 		public void Deselect()
 		{
+			IsSelected = false;
 		}
 
 		public void SetComponentUid(string uid)
@@ -102,5 +105,18 @@ namespace InteractableInterface.StandartView
 			Unlisten();
 			CastedData.Clear();
 		}
+
+		public InteractableComponentInventory()
+		{
+		}
+
+		/// <summary>
+		/// The entry of a drag cell: told, as it is selected, with the cell it was last on.
+		/// </summary>
+		public InteractableComponentInventory(Survival.Widgets.UI.Cells_Controllers.UIDragItemCell cell) => LastCell = cell;
+
+		public Survival.Widgets.UI.Cells_Controllers.UIDragItemCell LastCell;
+
+		public event Action<InteractableComponentInventory> OnSelect;
 	}
 }

@@ -150,5 +150,35 @@ namespace Things.Models
             operation == Things.Enums.OperationType.Building && (Use == Things.Enums.ThingUse.Hammer || Use == Things.Enums.ThingUse.MetalHammer);
 
         public UnityEngine.Sprite GetSmall(int size) => SmallIcon;
+
+        /// <summary>
+        /// The thing as the one segment it is made of, and its essences: what it is besides a thing (what
+        /// eating it or building it does), by type.
+        /// </summary>
+        public Item[] Segments => new[] { this };
+
+        public System.Collections.Generic.Dictionary<System.Type, Essence> Essences
+        {
+            get
+            {
+                var essences = new System.Collections.Generic.Dictionary<System.Type, Essence>();
+                foreach (var part in new object[] { OnConsume, OnBuild })
+                    if (part != null)
+                        essences[part.GetType()] = new Essence(part);
+                return essences;
+            }
+        }
+    }
+
+    /// <summary>
+    /// One of the things an item is, holding its value.
+    /// </summary>
+    public class Essence
+    {
+        private readonly object _value;
+
+        public Essence(object value) => _value = value;
+
+        public object GetValue() => _value;
     }
 }

@@ -54,15 +54,15 @@ namespace Survival.Views.Panels
         /// </summary>
         private void InitializeInteractableInventory()
         {
-            foreach (var drag in _inventory.DragCells)
+            foreach (var drag in _inventory.Cells)
             {
-                var inter = new InteractableComponentInventory((UIDragCell)drag);
+                var inter = new InteractableComponentInventory((Survival.Widgets.UI.Cells_Controllers.UIDragItemCell)drag);
 
                 // On selection, the use and split hints light up only when the item's type has
-                // fewer than two essences.
+                // two essences or more.
                 inter.OnSelect += obj =>
                     {
-                        _useButton.Highlight = !_di.Resolve<ItemsTypeController>().GetTypeOfItem(obj.LastCell.Model).Essences.Count<2;
+                        _useButton.Highlight = !(_di.Resolve<ItemsTypeController>().GetTypeOfItem(obj.LastCell.Model).Essences.Count<2);
                         _splitButton.Highlight = _useButton.Highlight;
                     };
                 _selecterInventory.AddInteractableComponentSimple(inter);
@@ -76,13 +76,13 @@ namespace Survival.Views.Panels
         /// </summary>
         private void InitializeInteractableBelt()
         {
-            foreach (var drag in _belt.DragCells)
+            foreach (var drag in _belt.Cells)
             {
-                var inter = new InteractableComponentInventory((UIDragCell)drag);
+                var inter = new InteractableComponentInventory((Survival.Widgets.UI.Cells_Controllers.UIDragItemCell)drag);
 
                 inter.OnSelect += obj =>
                 {
-                    _useButton.Highlight = !_di.Resolve<ItemsTypeController>().GetTypeOfItem(obj.LastCell.Model).Essences.Count<2;
+                    _useButton.Highlight = !(_di.Resolve<ItemsTypeController>().GetTypeOfItem(obj.LastCell.Model).Essences.Count<2);
                     _splitButton.Highlight = _useButton.Highlight;
                 };
                 
@@ -170,19 +170,19 @@ namespace Survival.Views.Panels
                     {
                         // The activated object may sit in either container, so the backpack cells
                         // are searched first and the belt cells after that.
-                        var inCell = (_inventory.DragCells.Find(f => f.gameObject == obj.Item2));
+                        var inCell = (_inventory.Cells.Find(f => f.gameObject == obj.Item2));
                         if (inCell)
                         {
                             obj.Item1.AdjustedPosition = inCell.Image.transform;
                         }
                         else
                         {
-                            var slotBelt = _belt.DragCells.Find(f => f.gameObject == obj.Item2);
+                            var slotBelt = _belt.Cells.Find(f => f.gameObject == obj.Item2);
                             if (slotBelt) obj.Item1.AdjustedPosition = slotBelt.Image.transform;
                         }
 
-                        _useButton.Highlight = !_di.Resolve<ItemsTypeController>()
-                            .GetTypeOfItem(_inventoryStorage.GetCell(index).Items.Segments[0]).Essences.Count < 2;
+                        _useButton.Highlight = !(_di.Resolve<ItemsTypeController>()
+                            .GetTypeOfItem(_inventoryStorage.GetCell(index).Items.Segments[0]).Essences.Count < 2);
                         _splitButton.Highlight = _useButton.Highlight;
                     };
                     _inventorySimple.Add(inter);
@@ -211,16 +211,16 @@ namespace Survival.Views.Panels
                     {
                         // This mirrors the backpack loop with the search order reversed: belt
                         // cells first, then backpack cells.
-                        var inCell = _belt.DragCells.Find(f => f.gameObject == obj.Item2);
+                        var inCell = _belt.Cells.Find(f => f.gameObject == obj.Item2);
                         if (inCell) obj.Item1.AdjustedPosition = inCell.Image.transform;
                         else
                         {
-                            var inCellInv = _inventory.DragCells.Find(f => f.gameObject == obj.Item2);
+                            var inCellInv = _inventory.Cells.Find(f => f.gameObject == obj.Item2);
                             if (inCellInv) obj.Item1.AdjustedPosition = inCellInv.Image.transform;
                         }
                         
-                        _useButton.Highlight = !_di.Resolve<ItemsTypeController>()
-                            .GetTypeOfItem(_beltStorage.GetCell(index).Items.Segments[0]).Essences.Count < 2;
+                        _useButton.Highlight = !(_di.Resolve<ItemsTypeController>()
+                            .GetTypeOfItem(_beltStorage.GetCell(index).Items.Segments[0]).Essences.Count < 2);
                         _splitButton.Highlight = _useButton.Highlight;
                     };
                     _beltSimple.Add(inter);

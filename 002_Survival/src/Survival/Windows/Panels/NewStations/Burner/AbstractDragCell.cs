@@ -253,5 +253,12 @@ namespace Survival.Windows.Panels.NewStations.Burner
             _dragItem = dragItem;
             _active = enabled;
         }
+
+        /// <summary>
+        /// The cell's icon image.
+        /// </summary>
+        public Image Image => _icon;
+
+        public Containers.Models.Cell Model => Cell;
     }
 }
