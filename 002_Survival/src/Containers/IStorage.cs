@@ -125,6 +125,18 @@ namespace Containers
         CellContent GetCell(int index) => this[index].Value;
 
         /// <summary>
+        /// Told, with the place and the storage, as one of its cells is clicked or dragged; the filter of
+        /// what may be taken from (or put into) its cells.
+        /// </summary>
+        CellEvent OnClick => CellEvent.Of(this).Click;
+
+        CellEvent OnDragDrop => CellEvent.Of(this).DragDrop;
+
+        Func<Cell, int, CellContainer, bool> PutFilter => CellEvent.Of(this).Filter;
+
+        void SetFilter(Func<Cell, int, CellContainer, bool> filter) => CellEvent.Of(this).Filter = filter;
+
+        /// <summary>
         /// Throws away what the cell holds.
         /// </summary>
         void Remove(Cell cell) => cell.Clear();

@@ -37,6 +37,22 @@ namespace DefaultNamespace
         {
             public const string ContainerOpen = "container.open";
             public const string ConsumableTimesWatching = "consumable.times.watching";
+            public const string BackPackItemsAdded = "backpack.items.added";
+        }
+
+        /// <summary>
+        /// No value (a filter's refusal); the things named; the ad placements.
+        /// </summary>
+        public const int Undefined = -1;
+
+        public static class Items
+        {
+            public const string Clock = "clock";
+        }
+
+        public static class Advertise
+        {
+            public const string PointPlacementDouble = "double";
         }
     }
 }

@@ -109,5 +109,14 @@ namespace DefaultNamespace
 		    {
 			      if (IsPointInLocation(point)) UnityEngine.Object.Destroy(obj);
 		    }
+
+		    /// <summary>
+		    /// The location last found by Listen (or set), where a point is.
+		    /// </summary>
+		    public LocationValue Info { get; set; }
+
+		    public bool Listen(Vector3 point) => (Info = GetPointLocation(point)) != null;
+
+		    public void SetInfo(LocationValue info) => Info = info;
 	  }
 }

@@ -40,6 +40,9 @@ namespace DropContainers
         public ItemsForAdd TakeAll()
         {
             var items = CurrentContainer.GetItemsFromStorage();
+            if (IsMassively)
+                items.Quantity = items.Quantity.Select(count => count * 2).ToList();
+            IsMassively = false;
             _addItemGroup.Invoke(items);
             CurrentContainer.FillStorage(items.Items.Select((item, i) => new ItemForAdd(item.Uid, items.Quantity[i])).ToList());
             if (CurrentContainer.ItemsToDrop.Cells.All(cell => cell.IsEmpty()))
@@ -137,5 +140,10 @@ namespace DropContainers
             if (component != null)
                 component.transform.position = drop.position;
         }
+
+        /// <summary>
+        /// The next take-all gives everything twice (after a watched ad).
+        /// </summary>
+        public bool IsMassively { get; set; }
     }
 }

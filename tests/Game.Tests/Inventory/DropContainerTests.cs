@@ -43,5 +43,28 @@ namespace Game.Tests.Inventory
             Assert.Equal(left, bag.Count("axe"));
             Assert.True(drops.IsConfirmed && drops.IsForceWin);
         }
+
+        // An opened drop container in the backpack window: its take-all button gives the player everything
+        // it holds.
+        [Fact]
+        public void AnOpenedDropContainerIsTakenAll()
+        {
+            EngineLoop.Reset();
+            var host = new Host();
+            host.Load("GameScene");
+            var scene = host.Context.Container;
+            const string wood = "{\"_list\":[{\"_uid\":\"wood\",\"StackSize\":10}]}";
+            JsonUtility.FromJsonOverwrite(wood, InventoryTests.Database());
+            JsonUtility.FromJsonOverwrite(wood, scene.Resolve<Items>());
+            var bag = scene.Resolve<PlayerBackpacksManager>().PlayerContainer;
+            var drops = scene.Resolve<DropContainerManager>();
+            drops.CurrentContainer = drops.Add(1, Vector3.zero, Quaternion.identity, new Survival.Controllers.ItemsForAdd("wood", 3)).Container;
+
+            new OpenSignal<BackpackManager, string>(scene).Fire(nameof(DropContainerManagerOpened));
+            scene.Resolve<UIDropContainerPanel>().TakeBtn.onClick.Invoke();
+
+            Assert.Equal(3, bag.Count("wood"));
+            Assert.Equal(0, drops.CurrentContainer.GetTotal());
+        }
     }
 }

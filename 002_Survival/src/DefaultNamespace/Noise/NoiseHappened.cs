@@ -25,5 +25,15 @@ namespace DefaultNamespace.Noise
             Location = position;
             Fire(type);
         }
+
+        /// <summary>
+        /// The player, and the drop container last opened, near which a thing thrown out falls; a thing
+        /// thrown out lies where it fell.
+        /// </summary>
+        public MonoBehaviour LastPlayer => GameObject.FindWithTag("Player")?.GetComponent<MonoBehaviour>();
+
+        public MonoBehaviour LastContainer { get; set; }
+
+        public void ThrowMesh(Vector3 position, Things.Models.Item item) => new GameObject(item.Uid).transform.position = position;
     }
 }

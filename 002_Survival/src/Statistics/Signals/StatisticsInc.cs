@@ -77,5 +77,7 @@ namespace Statistics.Signals
 
             public int this[string key] => (int) (_manager?.Get(key) ?? 0);
         }
+
+        public void Dispatch(string uid, int count) => Inc(uid, count);
     }
 }

@@ -42,5 +42,11 @@ namespace Survival.Controllers
             }
             Filter = filter;
         }
+
+        /// <summary>
+        /// Each item by its place in the group.
+        /// </summary>
+        public System.Collections.Generic.IEnumerable<System.Collections.Generic.KeyValuePair<int, Things.Models.Item>> Pairs =>
+            System.Linq.Enumerable.Select(Items, (item, i) => new System.Collections.Generic.KeyValuePair<int, Things.Models.Item>(i, item));
     }
 }

@@ -56,6 +56,22 @@ namespace Survival.Controllers
             /// Whose the storage put into is.
             /// </summary>
             public Containers.StorageUser.Type Type;
+
+            public PutFilterData()
+            {
+            }
+
+            /// <summary>
+            /// The thing put from the cell at the index (from: the place it is dragged from, -1 for none).
+            /// </summary>
+            public PutFilterData(Things.Models.Item item, int from, int index)
+            {
+                Item = item;
+                From = from;
+                Index = index;
+            }
+
+            public int From;
         }
 
         /// <summary>
@@ -252,5 +268,13 @@ namespace Survival.Controllers
         public void Take() => Get?.Invoke();
 
         public Things.Models.Item GetHold() => selected.item;
+
+        /// <summary>
+        /// Asks the open panel's put filter about a put: Constant.Undefined when it refuses; the place of
+        /// the selected cell (-1 for none).
+        /// </summary>
+        public System.Func<PutFilterData, int> PutFilter => data => _putFilter == null || _putFilter(data) ? 0 : DefaultNamespace.Constant.Undefined;
+
+        public int Index => selected.cell?.Index ?? -1;
     }
 }

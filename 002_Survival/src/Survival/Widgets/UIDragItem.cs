@@ -111,5 +111,28 @@ namespace Survival.Widgets {
 		}
 
 		public void Put() => Hide();
+
+		/// <summary>
+		/// Starts a drag of the cell at the index of the storage, into one of the targets; Break stops it.
+		/// </summary>
+		public Containers.IStorage[] Targets { get; private set; }
+
+		public void Start(int index, Containers.IStorage storage, Containers.IStorage[] targets) {
+			From = storage.Container;
+			Index = index;
+			Item = storage[index];
+			Targets = targets;
+			if (!Item.IsEmpty())
+				SetItem(Item.Thing.Icon, Item.Quantity.ToString());
+			Show();
+		}
+
+		public void Break() {
+			From = null;
+			Index = -1;
+			Item = null;
+			Targets = null;
+			Hide();
+		}
 	}
 }

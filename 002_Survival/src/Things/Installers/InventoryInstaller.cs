@@ -56,6 +56,9 @@ namespace Things.Installers
             // The drops the player leaves at death, and the view their bags lie under.
             Container.Bind<DefaultNamespace.Survival.GameOver.DropFromPlayer.DropFromPlayerView>().FromNewComponentOnNewGameObject().AsSingle();
             Container.BindInterfacesAndSelfTo<DefaultNamespace.Survival.GameOver.DropFromPlayer.DropFromPlayerManager>().AsSingle();
+            // The opened drop container's panel in the backpack window (its view is the drop container panel the
+            // interaction objects bind): its things are taken all at once, or dragged.
+            Container.BindInterfacesAndSelfTo<Survival.Windows.Panels.DropContainerManagerOpened>().AsSingle();
         }
 
         /// <summary>

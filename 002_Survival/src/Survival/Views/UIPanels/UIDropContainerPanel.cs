@@ -172,5 +172,21 @@ namespace Survival.Views.UIPanels
         public void Dialog(string header, string content, Action onYes, string caller) =>
             _windows.Open<Survival.Windows.YesNoPopupManager, Survival.Windows.YesNoPopupManager.Data>(
                 new Survival.Windows.YesNoPopupManager.Data { Uid = caller, Title = header, Description = content, OnYes = onYes });
+
+        /// <summary>
+        /// The take-all and double buttons, the storage the panel holds, the shadow over a box's things and
+        /// the inventory-full sign.
+        /// </summary>
+        [SerializeField] private GameObject _boxShadow;
+
+        public Button TakeBtn => TakeAll;
+
+        public Button DoubleBtn => _onDouble.Button;
+
+        public IStorage Content { get; set; }
+
+        public GameObject BoxShadow => _boxShadow;
+
+        public Animator NoSpaceContainer => _inventoryFull;
     }
 }

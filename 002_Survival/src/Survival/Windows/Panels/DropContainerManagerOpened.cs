@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Acme;
 using Acme.Gui.Interfaces;
 using Acme.Gui.Signals;
 using Acme.Localization;
@@ -89,6 +90,8 @@ namespace Survival.Windows.Panels
                     || _current.CurrentStorageOnWaiting == null
                     || _current.CurrentStorageOnWaiting.GetType() != typeof(DropContainerStorage))
                     return;
+                _view.Content = _current.ItemsToDrop;
+                _noiseHappened.LastContainer = _currentGameObject.GetComponent<DropContainerComponent>();
                 // Box containers get a shadowed view with Take and Double disabled; other
                 // containers get both buttons enabled.
                 if (SpecialContainers.IsBox(_current.Type)) {
@@ -160,13 +163,13 @@ namespace Survival.Windows.Panels
         {
             // Ignores indices past the end of the storage and cells the storage's own put filter
             // rejects.
-            if (storage.Items.Count <= index || storage.PutFilter != null && !storage.PutFilter(storage.Items[index], index, null))
+            if (storage.Cells.Length <= index || storage.PutFilter != null && !storage.PutFilter(storage[index], index, null))
                 return;
             // A cell failing Filter by count may still be dragged if the selection accepts it at
             // its index.
-            if (!Filter(storage.Items[index], index, (CellContainer)storage))
+            if (!Filter(storage[index], index, storage.Container))
             {
-                bool canPut = PutFilter(new SelectionManager.PutFilterData(storage.Items[index].Item, -1, index));
+                bool canPut = PutFilter(new SelectionManager.PutFilterData(storage[index].Item, -1, index));
                 if (!canPut)
                     return;
             }
@@ -207,11 +210,11 @@ namespace Survival.Windows.Panels
             _view.NoSpaceContainer.gameObject.SetActive(true);
             // Each leftover key offsets the spawn position equally on all axes, so key 2 lands at
             // container position plus (2, 2, 2).
-            foreach (KeyValuePair<int, Item> data in items.Items)
+            foreach (KeyValuePair<int, Item> data in items.Pairs)
             {
                 var containerId = _containerManager.CurrentId;
-                var storageId = ((ItemStorage)_items.Storages[_containerManager[containerId].CurrentStorageOnWaiting.Id]).Id;
-                Things.Models.Item item = ((ItemStorage)_items.Storages[storageId]).Items[data.Key].Item;
+                var storageId = _items.Storages[_containerManager[containerId].CurrentStorageOnWaiting.Id].Uid;
+                Things.Models.Item item = _items.Storages[storageId][data.Key].Item;
                 if(_dropFromPlayerManager.Listen(storageId)){
                     // Squared distance between player and container, avoiding a square root.
                     float distance = (((MonoBehaviour)_noiseHappened.LastPlayer).transform.position - ((MonoBehaviour)_noiseHappened.LastContainer).transform.position).sqrMagnitude;

@@ -226,5 +226,16 @@ namespace DefaultNamespace.Survival.GameOver.DropFromPlayer
             _dropsForRemove.Add(_drops.Count - 1);
             OnCreateDrop(items);
         }
+
+        /// <summary>
+        /// Whether the storage of the uid is one of the player's drops; a thing that didn't fit, dropped
+        /// at the position (that far from the player, squared), lies there in a drop container.
+        /// </summary>
+        public bool Listen(string uid) => _drops.Exists(x => x.Uid == uid);
+
+        public void Drop(Vector3 position, float distance, Things.Models.Item item)
+        {
+            _dropContainerManager.Add(1, position, Quaternion.identity, new ItemsForAdd(new List<Things.Models.Item> { item }));
+        }
     }
 }
