@@ -152,6 +152,22 @@ namespace Things.Models
         public UnityEngine.Sprite GetSmall(int size) => SmallIcon;
 
         /// <summary>
+        /// What kind of resource the thing is, its size and how rarely it drops; its price in crafts and in
+        /// dublons (its cost), its picture, and how many a group gives.
+        /// </summary>
+        public Statistics.TypeResource TypeResource;
+        public TypeSize Size;
+        public TypeDropRate DropRate;
+
+        public int PriceInCraft => Cost;
+
+        public int PriceInDublons => Cost;
+
+        public string GetImageId(string uid) => Icon ?? uid;
+
+        public int Quantity => Amount;
+
+        /// <summary>
         /// The thing as the one segment it is made of, and its essences: what it is besides a thing (what
         /// eating it or building it does), by type.
         /// </summary>
