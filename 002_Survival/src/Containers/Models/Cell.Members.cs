@@ -237,6 +237,20 @@ namespace Containers.Models
         /// The tree's toys and gifts the cell holds.
         /// </summary>
         public readonly System.Collections.Generic.List<Things.Models.ChristmasToy> Models = new System.Collections.Generic.List<Things.Models.ChristmasToy>();
+
+        /// <summary>
+        /// The cell as the holder of its stack (none when empty), and its whole stack taken out: the
+        /// item, its Amount the quantity; the cell is left empty.
+        /// </summary>
+        public Cell Container => IsEmpty() ? null : this;
+
+        public Item Take()
+        {
+            var item = ThingsFactory.CreateItem(_thing.Uid, _durability);
+            item.Amount = _quantity;
+            Reset();
+            return item;
+        }
     }
 
     /// <summary>
@@ -271,6 +285,25 @@ namespace Containers.Models
         public bool IsEmpty => _cell.IsEmpty();
 
         public string Placement => _cell.Thing?.Placement;
+
+        /// <summary>
+        /// The things the cell holds (an empty thing when none); the cell named as a string, formatted
+        /// with a place ("uid_place").
+        /// </summary>
+        public Item Items => _cell.Thing ?? new Item();
+
+        public StringName StringRef() => new StringName(_cell.Uid);
+
+        public class StringName
+        {
+            private readonly string _name;
+
+            public StringName(string name) => _name = name;
+
+            public StringName Models => this;
+
+            public string Format(int index) => _name + "_" + index;
+        }
     }
 
     public partial class Cell

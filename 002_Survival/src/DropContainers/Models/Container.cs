@@ -130,5 +130,30 @@ namespace DropContainers.Models
         public DropContainerStorage CurrentStorageOnWaiting = new DropContainerStorage();
 
         public bool IsReadyToOpen() => !IsAlreadyOpen;
+
+        /// <summary>
+        /// How many drop objects lie in it, and the one at the index taken out (null past the end).
+        /// </summary>
+        public int Size => dropObject.Count;
+
+        public UnityEngine.GameObject Take(int index)
+        {
+            if (index >= dropObject.Count)
+                return null;
+            var taken = dropObject[index];
+            dropObject.RemoveAt(index);
+            return taken;
+        }
+
+        /// <summary>
+        /// Its kind, whether it was opened, its storages and how many things they hold.
+        /// </summary>
+        public TypeDropContainers Type => TypeDropContainers;
+
+        public bool IsOpened => IsAlreadyOpen;
+
+        public List<Containers.IStorage> Storages => new List<Containers.IStorage> { ItemsToDrop };
+
+        public int GetTotal() => ItemsToDrop?.Cells.Sum(cell => cell.Quantity) ?? 0;
     }
 }
