@@ -84,9 +84,18 @@ namespace DefaultNamespace
             return _serverTime.CheckTimeState() == TimeLoaderState.IN_PROGRESS;
         }
 
+        /// <summary>
+        /// A prize taken waits for the next day: once the day has come the prize is ready again
+        /// (saved, and told to who listens); true when it turned ready now.
+        /// </summary>
         public bool CheckDaysAgain()
         {
-            return false;
+            if (CheckDayIsReady() || !IsActualDayReady())
+                return false;
+            _value.Status = PrizeStatus.Ready;
+            Save();
+            _onReady?.Invoke();
+            return true;
         }
 
         public bool CheckDayIsReady()

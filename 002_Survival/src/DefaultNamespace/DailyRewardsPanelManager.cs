@@ -111,6 +111,7 @@ namespace DefaultNamespace
 
         public void Unlisten()
         {
+            _view.Unlisten();
         }
 
         public bool IsShowTabInJournal()

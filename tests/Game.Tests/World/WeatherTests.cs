@@ -8,7 +8,7 @@ namespace Game.Tests.World
     public class WeatherTests
     {
         [Fact]
-        public void TheRainAndTheSunGoWithThePlayerTheSkyFinds()
+        public void TheRainAndTheSunGoWithThePlayerTheSkyFindsUnderItsPresetSky()
         {
             EngineLoop.Reset();
             var host = new Host();
@@ -22,6 +22,8 @@ namespace Game.Tests.World
             manager.RainDistAboveHero = 10f;
             manager.SunSystem = new GameObject("Sun");
             manager.SunFollowHero = true;
+            manager.Preset = 2;
+            manager.skyMat = new Material((Shader)null);
             sky.SetActive(true);
 
             player.position = new Vector3(5f, 0f, 5f);
@@ -29,6 +31,9 @@ namespace Game.Tests.World
             Assert.True(manager.Rain_Mild.activeSelf);
             Assert.Equal(new Vector3(5f, 10f, 5f), manager.Rain_Mild.transform.position);
             Assert.Equal(player.position, manager.SunSystem.transform.position);
+            // The preset's scattering reaches the sky's material, seen from the camera.
+            Assert.Equal(0.0025f * 25f, manager.skyMat.GetFloat("_fKrESun"), 5);
+            Assert.Equal(2f, manager.skyMat.GetFloat("_fExposure"));
 
             player.position = new Vector3(-20f, 0f, 0f);
             EngineLoop.Frame();

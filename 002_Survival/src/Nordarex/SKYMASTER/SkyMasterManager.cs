@@ -39,7 +39,9 @@ namespace Nordarex.SKYMASTER
 		// Token: 0x06003CD9 RID: 15577 RVA: 0x00F628B0 File Offset: 0x00F628B0
 		private void Start()
 		{
-			// The weather the scene starts with shows at once.
+			// The sky's preset scattering, then the weather the scene starts with shows at once.
+			if (!init_presets)
+				Run_presets();
 			Apply_Weather(1f);
 		}
 
@@ -269,51 +271,98 @@ namespace Nordarex.SKYMASTER
 		// Token: 0x06003CE4 RID: 15588 RVA: 0x00F7C5C8 File Offset: 0x00F7C5C8
 		private void Run_presets()
 		{
+			// Presets 0 to 4 are the first sky's, 5 to 7 the second's; any other number the plain scattering.
+			switch (Preset)
+			{
+				case 0: ApplyType0Default(this); break;
+				case 1: ApplyType0Default1(this); break;
+				case 2: ApplyType0Default2(this); break;
+				case 3: ApplyType0Default3(this); break;
+				case 4: ApplyType0Default4(this); break;
+				case 5: ApplyType1Default(this); break;
+				case 6: ApplyType1Default1(this); break;
+				case 7: ApplyType1Default2(this); break;
+				default: ApplyType0Scatter(this); break;
+			}
+			init_presets = true;
 		}
 
 		// Token: 0x06003CE5 RID: 15589 RVA: 0x00F87F5C File Offset: 0x00F87F5C
 		public void ApplyType0Scatter(SkyMasterManager SUNMASTERAH)
 		{
+			// The atmospheric scattering of an earth-like sky, neither tinted nor coloured.
+			SUNMASTERAH.m_fWaveLength = new Vector3(0.65f, 0.57f, 0.475f);
+			SUNMASTERAH.m_ESun = 20f;
+			SUNMASTERAH.m_Kr = 0.0025f;
+			SUNMASTERAH.m_Km = 0.001f;
+			SUNMASTERAH.m_g = 0.98f;
+			SUNMASTERAH.m_fSamples = 2f;
+			SUNMASTERAH.m_fRayleighScaleDepth = 0.25f;
+			SUNMASTERAH.m_fExposure = 2f;
+			SUNMASTERAH.m_Coloration = 0f;
 		}
 
 		// Token: 0x06003CE6 RID: 15590 RVA: 0x00F8808C File Offset: 0x00F8808C
 		public void ApplyType0Default(SkyMasterManager SUNMASTERAH)
 		{
+			ApplyType0Scatter(SUNMASTERAH);
+			SUNMASTERAH.m_Coloration = 0.28f;
+			SUNMASTERAH.m_TintColor = new Color(0.5f, 0.5f, 0.5f, 0.5f);
 		}
 
 		// Token: 0x06003CE7 RID: 15591 RVA: 0x00F881C0 File Offset: 0x00F881C0
 		public void ApplyType0Default1(SkyMasterManager SUNMASTERAH)
 		{
+			ApplyType0Default(SUNMASTERAH);
+			SUNMASTERAH.m_fExposure = 2.5f;
 		}
 
 		// Token: 0x06003CE8 RID: 15592 RVA: 0x00F882F8 File Offset: 0x00F882F8
 		public void ApplyType0Default2(SkyMasterManager SUNMASTERAH)
 		{
+			ApplyType0Default(SUNMASTERAH);
+			SUNMASTERAH.m_fWaveLength = new Vector3(0.68f, 0.57f, 0.45f);
+			SUNMASTERAH.m_ESun = 25f;
 		}
 
 		// Token: 0x06003CE9 RID: 15593 RVA: 0x00F8842C File Offset: 0x00F8842C
 		public void ApplyType0Default3(SkyMasterManager SUNMASTERAH)
 		{
+			ApplyType0Default(SUNMASTERAH);
+			SUNMASTERAH.m_fWaveLength = new Vector3(0.6f, 0.55f, 0.5f);
+			SUNMASTERAH.m_fExposure = 1.5f;
 		}
 
 		// Token: 0x06003CEA RID: 15594 RVA: 0x00F88560 File Offset: 0x00F88560
 		public void ApplyType0Default4(SkyMasterManager SUNMASTERAH)
 		{
+			ApplyType0Default(SUNMASTERAH);
+			SUNMASTERAH.m_Km = 0.005f;
+			SUNMASTERAH.m_g = 0.9f;
 		}
 
 		// Token: 0x06003CEB RID: 15595 RVA: 0x00F8869C File Offset: 0x00F8869C
 		public void ApplyType1Default(SkyMasterManager SUNMASTERAH)
 		{
+			ApplyType0Scatter(SUNMASTERAH);
+			SUNMASTERAH.m_fSamples = 4f;
+			SUNMASTERAH.m_Coloration = 0.1f;
+			SUNMASTERAH.m_TintColor = new Color(0.6f, 0.6f, 0.6f, 0.5f);
 		}
 
 		// Token: 0x06003CEC RID: 15596 RVA: 0x00F887DC File Offset: 0x00F887DC
 		public void ApplyType1Default1(SkyMasterManager SUNMASTERAH)
 		{
+			ApplyType1Default(SUNMASTERAH);
+			SUNMASTERAH.m_fExposure = 2.5f;
 		}
 
 		// Token: 0x06003CED RID: 15597 RVA: 0x00F8891C File Offset: 0x00F8891C
 		public void ApplyType1Default2(SkyMasterManager SUNMASTERAH)
 		{
+			ApplyType1Default(SUNMASTERAH);
+			SUNMASTERAH.m_ESun = 15f;
+			SUNMASTERAH.m_fExposure = 1.5f;
 		}
 
 		// Token: 0x06003CEE RID: 15598 RVA: 0x00F88A80 File Offset: 0x00F88A80

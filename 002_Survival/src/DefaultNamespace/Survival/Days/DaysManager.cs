@@ -38,17 +38,17 @@ namespace DefaultNamespace.Survival.Days
 
         public void Detach()
         {
-            
+            _panel.Detach();
         }
 
         public void Listen()
         {
-            
+            IsPaused = false;
         }
 
         public void Unlisten()
         {
-            
+            IsPaused = true;
         }
 
         public void Step()

@@ -64,10 +64,12 @@ namespace Survival.Ai.Spider
 
         public void Pause()
         {
+            _brain.Pause = true;
         }
         
         public void Resume()
         {
+            _brain.Pause = false;
         }
 
         /// <summary>
