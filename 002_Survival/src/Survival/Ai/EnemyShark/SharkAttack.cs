@@ -82,7 +82,7 @@ namespace Survival.Ai.EnemyShark
 
 		private Animator GetAnimator()
 		{
-			return null;
+			return GetComponent<Animator>();
 		}
 
 		public void Listen()
