@@ -1,8 +1,10 @@
 using Acme.Gui.Controllers;
 using Acme.Market;
-using Offers.ManyItemOffer;
 using Start;
+using Survival.Data;
 using Survival.SpecialOfferModul;
+using Survival.Views.UIView;
+using Survival.Windows.Panels;
 using UnityEngine;
 using Xunit;
 
@@ -11,15 +13,19 @@ namespace Game.Tests.Shop
     public class SpecialOfferTests
     {
         /// <summary>
-        /// The countdown runs from the second game started; the pack opens once no window (the HUD
-        /// among them) is up.
+        /// The countdown runs from the second game started; the window opens once no window (the HUD
+        /// among them) is up, shows the first offer that may be shown, and closes on back.
         /// </summary>
         [Fact]
-        public void TheDailyPackOpensFromTheSecondGameStartedAfterItsCountdown()
+        public void TheSpecialOfferOpensFromTheSecondGameStartedAfterItsCountdown()
         {
             EngineLoop.Reset();
             PlayerPrefs.DeleteAll();
             var host = new Host();
+            // The window's prefab holds two layouts.
+            var prefab = Resources.Load<UISpecialOffer>("Prefabs/UI/Offers/SpecialOfferWindow");
+            typeof(UISpecialOffer).GetField("_views", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .SetValue(prefab, new[] { Layout(prefab), Layout(prefab) });
             var iaps = default(IAPsDataBase);
             var kept = "";
             try
@@ -27,22 +33,39 @@ namespace Game.Tests.Shop
                 for (var start = 0; start < 2; start++)
                 {
                     host.Load("GameScene");
+                    var scene = host.Context.Container;
                     if (iaps == null)
                     {
-                        iaps = host.Context.Container.Resolve<IAPsDataBase>();
+                        iaps = scene.Resolve<IAPsDataBase>();
                         kept = JsonUtility.ToJson(iaps);
                         iaps.Items.Add(new IAPItem { Uid = "daily.pack", Type = IAPsType.SpecialOffer, Price = "1.99" });
                     }
-                    var windows = host.Context.Container.Resolve<WindowsController>();
+                    JsonUtility.FromJsonOverwrite("{\"Mods\":{\"SpecialOfferParts\":{\"Tuples\":{\"bought\":{\"HasBought\":true,\"View\":0}," +
+                        "\"daily\":{\"Iap\":\"daily.pack\",\"View\":1}}}}}", scene.Resolve<SpecialOfferData>());
+                    var windows = scene.Resolve<WindowsController>();
                     windows.ClearAll();
-                    for (var i = 0; i < 12; i++) host.Context.Container.Resolve<SpecialOfferStarter>().Tick();
-                    Assert.Equal(start == 1, windows.HasOpen<ManyItemsOfferManager>());
+                    for (var i = 0; i < 12; i++) scene.Resolve<SpecialOfferStarter>().Tick();
+                    Assert.Equal(start == 1, windows.HasOpen<SpecialOfferManager>());
                 }
+                var view = host.Context.Container.Resolve<UISpecialOffer>();
+                var layouts = view.GetComponentsInChildren<SpecialOfferViewSetter>(true);
+                Assert.Equal(new[] { false, true }, System.Array.ConvertAll(layouts, l => l.gameObject.activeSelf));
+
+                host.Context.Container.Resolve<global::Acme.Gui.Signals.OnBack>().Fire();
+                Assert.False(host.Context.Container.Resolve<SpecialOfferManager>().IsShown);
             }
             finally
             {
                 if (iaps != null) JsonUtility.FromJsonOverwrite(kept, iaps);
             }
+        }
+
+        private static SpecialOfferViewSetter Layout(UISpecialOffer prefab)
+        {
+            var layout = new GameObject("Layout").AddComponent<SpecialOfferViewSetter>();
+            layout.transform.SetParent(prefab.transform);
+            Placeholders.Fill(layout);
+            return layout;
         }
     }
 }

@@ -91,5 +91,10 @@ namespace Acme.Market
         /// The price of one as a number (the product's default value when the price isn't one).
         /// </summary>
         public decimal decCost => decimal.TryParse(PriceOne, System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out var cost) ? cost : (decimal)Item.ValueData.Value;
+
+        /// <summary>
+        /// The price of one and its currency.
+        /// </summary>
+        public (decimal Amount, string Currency) Cost => (decCost, Item.ValueData.Currency);
     }
 }

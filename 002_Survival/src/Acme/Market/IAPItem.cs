@@ -107,5 +107,12 @@ namespace Acme.Market
         /// The moment (Unix seconds) the product's free coins come back.
         /// </summary>
         public int FreeAt;
+
+        /// <summary>
+        /// The group the product is counted in (its exchange): the product itself.
+        /// </summary>
+        public IAPItem Group => this;
+
+        public IAPItem Data => this;
     }
 }

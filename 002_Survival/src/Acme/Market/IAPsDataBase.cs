@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 namespace Acme.Market
@@ -72,5 +73,10 @@ namespace Acme.Market
             public List<IAPItem> FindAll(ConvertToItemType type) =>
                 _data.Items.FindAll(x => x.Type == IAPsType.Lootbox && (type == ConvertToItemType.AllLootboxes || !string.IsNullOrEmpty(x.Price)));
         }
+
+        /// <summary>
+        /// The products by uid.
+        /// </summary>
+        public Dictionary<string, IAPItem> Tuples => Items.ToDictionary(i => i.Uid);
     }
 }

@@ -153,5 +153,10 @@ namespace Things.Models
             (count < 0 ? storage.Container.Remove(uid, -count) : storage.Container.Put(uid, count, durability));
 
         public Item GetFromType(ThingType type) => Get(type);
+
+        /// <summary>
+        /// The items by uid.
+        /// </summary>
+        public Dictionary<ThingType, Item> Tuples => _list.ToDictionary(i => i.Uid);
     }
 }

@@ -359,20 +359,20 @@ namespace DefaultNamespace.AdvancedShop.AdvancedShopWorker
         public bool SaleReached() => DailyPack == null || IsBought(DailyPack.Uid);
 
         /// <summary>
-        /// Opens the daily pack's offer, when there is one still to buy; tells whether it opened.
+        /// Opens the special offer's window (its first layout), when the daily pack is still to buy;
+        /// tells whether it opened.
         /// </summary>
         public bool OpenDailyPack()
         {
             if (SaleReached())
                 return false;
-            var uid = DailyPack.Uid;
-            _windows.Open<global::Offers.ManyItemOffer.ManyItemsOfferManager, global::Offers.ManyItemOffer.ManyItemsOfferManager.Data>(new global::Offers.ManyItemOffer.ManyItemsOfferManager.Data
-            {
-                Iap = uid,
-                OnBuy = _ => Buy(uid, "DailyPack", null),
-                OnClose = () => _windows.Close<global::Offers.ManyItemOffer.ManyItemsOfferManager>()
-            });
+            _windows.Open<global::Survival.Windows.Panels.SpecialOfferManager, int>(0);
             return true;
         }
+
+        /// <summary>
+        /// The buy is done: no product stays selected for the popups.
+        /// </summary>
+        public void RefreshMarket() => _currentUid = null;
     }
 }

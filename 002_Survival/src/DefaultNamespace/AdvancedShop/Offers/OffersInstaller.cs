@@ -24,6 +24,7 @@ namespace DefaultNamespace.AdvancedShop.Offers
 	{
 		[SerializeField] private OffersData _offersData;
 		[SerializeField] private ThingsOfferData _thingsOfferData;
+		[SerializeField] private global::Survival.Data.SpecialOfferData _specialOfferData;
 
 		/// <summary>
 		/// Dublon offers are bound before the thing offers.
@@ -43,6 +44,10 @@ namespace DefaultNamespace.AdvancedShop.Offers
 			// The special offer: its icon, and the countdown that opens the daily pack.
 			Container.Bind<global::Survival.SpecialOfferModul.SpecialOfferIconManager>().AsSingle();
 			Container.BindInterfacesAndSelfTo<global::Survival.SpecialOfferModul.SpecialOfferStarter>().AsSingle();
+			// Its window: the first offer part that may be shown, on the UI camera.
+			Container.BindInstance(_specialOfferData).AsCached();
+			Container.Bind<Camera>().WithId("UI").FromMethod(_ => Camera.main).AsCached();
+			Container.BindWindow<global::Survival.Windows.Panels.SpecialOfferManager, global::Survival.Views.UIView.UISpecialOffer>("Prefabs/UI/Offers/SpecialOfferWindow");
 		}
 
 		private void InstallDublonOffers()

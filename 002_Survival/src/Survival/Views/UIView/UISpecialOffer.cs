@@ -31,14 +31,32 @@ namespace Survival.Views.UIView
 		/// </summary>
 		public void SetData(int index, string realMoney, string moneyForGive, List<Item> items, List<int> amount)
 		{
+			_views[index].SetData(realMoney, moneyForGive, items, amount);
 		}
 
 		public void Listen(int index, Action onBuy, Action onClose)
 		{
+			_views[index].Listen(onBuy, onClose);
 		}
 
 		public override void Unlisten()
 		{
+			foreach (var view in _views)
+				view.Unlisten();
+		}
+
+		/// <summary>
+		/// Shows the offer in its layout alone, on a canvas drawn by the camera, and tells the layout's index.
+		/// </summary>
+		public void UpdateInfo(Survival.Data.SpecialOfferPart part, UnityEngine.Camera camera, Action<int> onIndex)
+		{
+			_currentIndex = part.View;
+			var canvas = GetComponentInParent<UnityEngine.Canvas>();
+			if (canvas != null)
+				canvas.worldCamera = camera;
+			for (var i = 0; i < _views.Length; i++)
+				_views[i].gameObject.SetActive(i == _currentIndex);
+			onIndex?.Invoke(_currentIndex);
 		}
 	}
 }

@@ -43,8 +43,9 @@ namespace Survival.Windows.Panels {
         private readonly AnalyticsRaft _analyticsRaft;
         private readonly SpecialOfferStarter _specialOfferStarter;
         private readonly Loading _loading;
-        private readonly ModernShopManager _modernShopManager;
+        private readonly DefaultNamespace.AdvancedShop.AdvancedShopWorker.AdvancedShopManager _modernShopManager;
         private readonly SpecialOfferIconManager _specialOfferIconManager;
+        private readonly global::Survival.Data.SpecialOfferData _data;
 
         public void Initialize() {
             PromoPack.Init(Data.Mods.PromoPacks);
@@ -146,6 +147,10 @@ namespace Survival.Windows.Panels {
             _index = value;
         }
         
+        private void OnBack() {
+            Close();
+        }
+
         public class Transitions {
             public readonly OpenSignal<PurchaseDonePopupManager, Goods> PurchaseDone;
             public readonly OpenSignal<PurchasePopupManager, PurchasePopupManager.PurchasePopupValue> Purchase;

@@ -129,5 +129,7 @@ namespace Plugins.Extensions.Acme.Market.Controllers
             var goods = GetGoods(uid);
             onPrice?.Invoke(goods, goods != null ? Response.OK : new Response(ResponseType.Error, "No product " + uid));
         }
+
+        public Goods GetProduct(string uid) => GetGoods(uid);
     }
 }
