@@ -30,14 +30,4 @@ namespace DefaultNamespace.TimeOffers
             Object.Destroy(window.gameObject);
         }
     }
-
-    /// <summary>
-    /// The running game as the time offers read it: the current player's data their state is taken from.
-    /// </summary>
-    public class _
-    {
-        public static _ Instance { get; } = new _();
-
-        public object CurrentPlayerData;
-    }
 }

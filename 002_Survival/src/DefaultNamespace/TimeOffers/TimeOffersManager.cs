@@ -283,5 +283,15 @@ namespace DefaultNamespace.TimeOffers
         {
             public List<TimeOffer> Offers;
         }
+
+        /// <summary>
+        /// The running game as the offers read it: the current player's data their state is taken from.
+        /// </summary>
+        private class _
+        {
+            public static _ Instance { get; } = new _();
+
+            public object CurrentPlayerData;
+        }
     }
 }
