@@ -14,7 +14,7 @@ namespace Game.Tests.Shop
     {
         /// <summary>
         /// The countdown runs from the second game started; the window opens once no window (the HUD
-        /// among them) is up, shows the first offer that may be shown, and closes on back.
+        /// among them) is up, shows the first offer that may be shown, and closes on an unpaid buy.
         /// </summary>
         [Fact]
         public void TheSpecialOfferOpensFromTheSecondGameStartedAfterItsCountdown()
@@ -51,7 +51,8 @@ namespace Game.Tests.Shop
                 var layouts = view.GetComponentsInChildren<SpecialOfferViewSetter>(true);
                 Assert.Equal(new[] { false, true }, System.Array.ConvertAll(layouts, l => l.gameObject.activeSelf));
 
-                host.Context.Container.Resolve<global::Acme.Gui.Signals.OnBack>().Fire();
+                // The store answers unpaid: the window closes.
+                System.Array.Find(layouts[1].GetComponentsInChildren<Survival.Widgets.UI.Button.UISimpleButton>(true), b => b.name == "_buyButton").OnClick();
                 Assert.False(host.Context.Container.Resolve<SpecialOfferManager>().IsShown);
             }
             finally

@@ -51,6 +51,7 @@ namespace Survival.Views.UIView
 		public void UpdateInfo(Survival.Data.SpecialOfferPart part, UnityEngine.Camera camera, Action<int> onIndex)
 		{
 			_currentIndex = part.View;
+			Part = part;
 			var canvas = GetComponentInParent<UnityEngine.Canvas>();
 			if (canvas != null)
 				canvas.worldCamera = camera;
@@ -58,5 +59,10 @@ namespace Survival.Views.UIView
 				_views[i].gameObject.SetActive(i == _currentIndex);
 			onIndex?.Invoke(_currentIndex);
 		}
+
+		/// <summary>
+		/// The offer shown.
+		/// </summary>
+		public Survival.Data.SpecialOfferPart Part { get; private set; }
 	}
 }

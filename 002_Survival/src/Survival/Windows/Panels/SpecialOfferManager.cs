@@ -124,6 +124,13 @@ namespace Survival.Windows.Panels {
         }
 
         private void OnBuy() {
+            // The store's answer: paid completes the buy, anything else closes the window.
+            _marketController.Buy(_view.Part.Iap, (goods, response) => {
+                if (response.Success)
+                    OnCompleteBuy();
+                else
+                    OnFail();
+            });
         }
 
         private void OnCompleteBuy() {
@@ -145,6 +152,7 @@ namespace Survival.Windows.Panels {
 
         public void Open(int value) {
             _index = value;
+            _view.Listen(value, OnBuy, OnClose);
         }
         
         private void OnBack() {
