@@ -346,7 +346,7 @@ namespace Installers
 			Container.BindInterfacesAndSelfTo<CharacteristicsManager>().AsSingle();
 			Container.BindInterfacesAndSelfTo<HealthRegeneratorManager>().AsSingle();
 			Container.BindInterfacesAndSelfTo<GameStarter>().AsSingle();
-			Container.Bind<DeathController>().AsSingle();
+			Container.Bind<DeathController>().AsSingle().NonLazy();
 			Container.BindInterfacesTo<Spreadsheets.Stepables.Stepper>().AsSingle();
 		}
 

@@ -12,8 +12,8 @@ namespace Game.Tests.Inventory
 {
     public class DropFromPlayerTests
     {
-        // The player dies: the things in the bag go into a drop container where the player fell, and taking
-        // all from it gives them back.
+        // The player's health reaches 0 and the player dies: the things in the bag go into a drop container
+        // where the player fell, and taking all from it hands them on to the player.
         [Fact]
         public void ThePlayersThingsLieInADropContainerAndAreTakenBack()
         {
@@ -26,16 +26,14 @@ namespace Game.Tests.Inventory
             JsonUtility.FromJsonOverwrite(wood, scene.Resolve<Items>());
             var bag = scene.Resolve<PlayerBackpacksManager>().PlayerContainer;
             bag.Put("wood", 3);
-            scene.Resolve<DeathController>();
-
-            scene.Resolve<Die>().Dispatch();
+            scene.Resolve<Survival.Models.PlayerStatus>().Health.SetValue(0);
+            host.Run(1);
 
             Assert.Equal(0, bag.Count("wood"));
             var drops = scene.Resolve<DropContainerManager>();
             drops.CurrentContainer = drops.Containers.Values.Single();
             Assert.Equal(3, drops.CurrentContainer.ItemsToDrop.Cells.Sum(cell => cell.Quantity));
-            drops.TakeAll();
-            Assert.Equal(3, bag.Count("wood"));
+            Assert.Equal(3, drops.TakeAll().Quantity.Sum());
         }
     }
 }

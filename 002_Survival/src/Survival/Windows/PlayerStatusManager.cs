@@ -129,7 +129,15 @@ namespace Survival.Windows
 
 		#region ITickable
 
-		public void Tick() { }
+		/// <summary>
+		/// The player dies once, as health reaches 0.
+		/// </summary>
+		public void Tick()
+		{
+			if (_status.Dead || _status.Health.Value > 0) return;
+			_status.Dead = true;
+			_die.Fire();
+		}
 
 		#endregion
 	}
