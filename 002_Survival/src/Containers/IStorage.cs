@@ -219,5 +219,14 @@ namespace Containers
         /// The keys of the things chosen in it (none: any).
         /// </summary>
         string[] Keys { get; set; }
+
+        /// <summary>
+        /// The cell at index (blocked ones too), and whether it holds something.
+        /// </summary>
+        bool TryGet(int index, out Cell cell, bool withBlocked)
+        {
+            cell = index < Length && (withBlocked || !this[index].IsBlocked) ? this[index] : new Cell();
+            return !cell.IsEmpty();
+        }
     }
 }

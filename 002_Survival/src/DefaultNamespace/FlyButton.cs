@@ -66,14 +66,14 @@ namespace DefaultNamespace
             // Admins skip the fuel check, analytics and the fly statistic, but still launch.
             if (NetGame.Instance.playerController.isAdmin == false)
             {
-                if (_burnerManager.CheckFuel() == false)
+                if (_burnerManager.CanBurn() == false)
                 {
                     return;
                 }
 
                 NetGame.Instance.AddAnal("FLY");
-                NetGame.Instance.analyticService.Send(new FromPositionsToString(PlatformController.Platform, PlatformController.Size, PlatformController.CoordinateSystem));
-                _statisticsAdd.Fly (1);
+                NetGame.Instance.analyticService.AddLogEvent(new FromPositionsToString(PlatformController.Platform, PlatformController.Size, PlatformController.CoordinateSystem));
+                _statisticsAdd.Add("Fly", 1);
             }
             // Runs for admins too, after the fuel check has passed for everyone else.
             _burnerManager.CheckFuelLevels();
@@ -131,7 +131,7 @@ namespace DefaultNamespace
             if (_movement == null)
                 _movement = playerController.gameObject.GetComponent<Movement>();
 
-            return _movement.state.on == false || playerController.isAdmin || (Physics.OverlapSphere(playerController.transform.position, 0.5f, playerController.buildBoatLayerMask).Length == 0 && _burnerManager.CheckFuel() == false);
+            return _movement.enabled == false || playerController.isAdmin || (Physics.OverlapSphere(playerController.transform.position, 0.5f, playerController.buildBoatLayerMask).Length == 0 && _burnerManager.CanBurn() == false);
         }
 
         public override void SetBlocked(bool state)
@@ -180,7 +180,7 @@ namespace DefaultNamespace
         /// </summary>
         private bool IsEmpty(Containers.IStorage storage)
         {
-            var buffer = new ItemDataBlank();
+            var buffer = new Containers.Models.Cell();
             var isEmpty = true;
             for (int i = 0, n = storage.Count; i < n; i++)
             {

@@ -101,5 +101,10 @@ namespace DefaultNamespace {
 
         private void InstallEnemies() {
         }
+
+        /// <summary>
+        /// The root of the level's scenery, that the player on the raft is parented to.
+        /// </summary>
+        public static Transform LevelParent => FindObjectOfType<global::Survival.Views.LevelView>()?.transform;
     }
 }

@@ -3,6 +3,7 @@ using Survival.Models;
 using Zenject;
 using Survival.Signals;
 using Survival.Controllers;
+using Survival.Views;
 
 namespace DefaultNamespace
 {

@@ -24,5 +24,12 @@ namespace DefaultNamespace
                 return _playerController;
             }
         }
+
+        /// <summary>
+        /// The session's analytics (kept, nothing sent) and an event of it counted by name.
+        /// </summary>
+        public readonly Acme.Analytics.AnalyticsManager analyticService = new Acme.Analytics.AnalyticsManager();
+
+        public void AddAnal(string name) => analyticService.AddEvent(name);
     }
 }

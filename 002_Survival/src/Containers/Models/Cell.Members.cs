@@ -237,6 +237,11 @@ namespace Containers.Models
         /// The tree's toys and gifts the cell holds.
         /// </summary>
         public readonly System.Collections.Generic.List<Things.Models.ChristmasToy> Models = new System.Collections.Generic.List<Things.Models.ChristmasToy>();
+
+        /// <summary>
+        /// The uid of the thing it holds; null when empty.
+        /// </summary>
+        public string Name => IsEmpty() ? null : Thing.Uid;
     }
 
     /// <summary>

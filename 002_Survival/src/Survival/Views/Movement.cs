@@ -555,5 +555,10 @@ namespace Survival.Views
         /// The player's model: the body's first child.
         /// </summary>
         public Transform ModelTransform => transform.childCount > 0 ? transform.GetChild(0) : transform;
+
+        /// <summary>
+        /// The body's speed factor.
+        /// </summary>
+        public float speed = 1f;
     }
 }

@@ -226,5 +226,10 @@ namespace Survival.Views.HintStatus
     /// </summary>
     public Things.Models.Item Model { get => _model; set => _uid = (_model = value) == null ? null : (string)value.Uid; }
     private Things.Models.Item _model;
+
+    /// <summary>
+    /// How long the hint has shown.
+    /// </summary>
+    public float Timer;
   }
 }

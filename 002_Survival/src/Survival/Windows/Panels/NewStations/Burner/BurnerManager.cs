@@ -176,5 +176,10 @@ namespace Survival.Windows.Panels.NewStations.Burner
             _fuelLoaded.Value = GetMaxFuel();
             _onRefresh?.Invoke();
         }
+
+        /// <summary>
+        /// Marks the flight as out of fuel when none is loaded.
+        /// </summary>
+        public void CheckFuelLevels() => DefaultNamespace.FlyManager.IsFuelEnd = IsEmpty();
     }
 }
