@@ -277,4 +277,41 @@ namespace Containers.Models
 
         public string Placement => _cell.Thing?.Placement;
     }
+
+    public partial class Cell
+    {
+        /// <summary>
+        /// The container of its storage that the cell's clicks go through (the collector's output).
+        /// </summary>
+        [NonSerialized] private Controllers.CellContainer _cellContainer;
+        public Controllers.CellContainer CellContainer => _cellContainer ??= new Controllers.CellContainer(container ?? new Storage(new Storage.Settings()));
+
+        /// <summary>
+        /// As a station's column reads a cell: what it makes (its thing, how many, open or not), and the room
+        /// left in it.
+        /// </summary>
+        public Product Product
+        {
+            get
+            {
+                var product = _thing?.Product.Clone() ?? Product.None;
+                product.Count = _quantity;
+                product.IsEnabled = IsActivated;
+                return product;
+            }
+        }
+
+        public Remains Remains => new Remains { Count = IsEmpty() ? _stackSize : _stackSize - _quantity, Total = _quantity };
+    }
+
+    public static class CellCollectorExtensions
+    {
+        extension(Cell cell)
+        {
+            /// <summary>
+            /// As the collector reads a cell: what it holds as consumables (none when empty).
+            /// </summary>
+            public System.Collections.Generic.List<Consumable> Items => cell.IsEmpty() ? new System.Collections.Generic.List<Consumable>() : new System.Collections.Generic.List<Consumable> { new Consumable(cell.Thing, cell.Quantity) };
+        }
+    }
 }
