@@ -93,6 +93,11 @@ namespace Acme.Market
         public decimal decCost => decimal.TryParse(PriceOne, System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out var cost) ? cost : (decimal)Item.ValueData.Value;
 
         /// <summary>
+        /// The price of one and its currency.
+        /// </summary>
+        public (decimal Amount, string Currency) Cost => (decCost, Item.ValueData.Currency);
+
+        /// <summary>
         /// Goods the shop makes itself: their uid, the product they hold, their data (a timer's minutes), what
         /// they are paid with, and whether they are used up.
         /// </summary>
