@@ -251,6 +251,11 @@ namespace Containers.Models
             Reset();
             return item;
         }
+
+        /// <summary>
+        /// The uid of the thing it holds; null when empty.
+        /// </summary>
+        public string Name => IsEmpty() ? null : Thing.Uid;
     }
 
     /// <summary>
