@@ -9,15 +9,15 @@ namespace Construct.Model {
         [SerializeField]
         private Construction[] _list;
 
-        public Construction[] List => default;
+        public Construction[] List => _list;
 
-        public Construction Find(string uid) => default;
+        public Construction Find(string uid) => _list.FirstOrDefault(x => x.Uid == uid);
         /// <summary>
         /// Unlike Find, reports a missing uid through the return value instead of the result alone.
         /// </summary>
         public bool FindSafe(string uid, out Construction construction) {
-            construction = null;
-            return default;
+            construction = Find(uid);
+            return construction != null;
         }
         /// <summary>
         /// Call before relying on the order of List.

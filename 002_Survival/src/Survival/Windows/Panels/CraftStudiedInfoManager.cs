@@ -62,6 +62,7 @@ namespace Survival.Windows.Panels
 		private readonly ICharacteristicManager _characteristicsManager;
 		private readonly BaseTimeProvider _timeProvider;
 		private readonly AlertsShow _alertsShow;
+		private readonly Construct.Model.Constructions _constructions;
 
 		private Recipe _recipe;
 		private PlayerJson _player;
@@ -180,10 +181,16 @@ namespace Survival.Windows.Panels
 		}
 
 		/// <summary>
-		/// A result that doesn't fit shows the inventory full and takes nothing.
+		/// A crafted building takes its ingredients and goes to no inventory (see OnBuildSuccess); a result that doesn't fit shows the inventory full and takes nothing.
 		/// </summary>
 		private void OnEnoughIngridients()
 		{
+			if (_recipe.Kind == RecipeClass.Build)
+			{
+				RemoveIngridients();
+				OnBuildSuccess();
+				return;
+			}
 			if (!GetContainer().IsEnoughSpace(_recipe.Result.Thing, _recipe.Result.Amount))
 			{
 				_view.ShowInventoryFull();
@@ -195,6 +202,7 @@ namespace Survival.Windows.Panels
 
 		private void OnNoSpace(ItemsForAdd items)
 		{
+			_view.ShowInventoryFull();
 		}
 
 		private int Count()
@@ -202,12 +210,25 @@ namespace Survival.Windows.Panels
 			return GetContainer().Count(_recipe.Result.Thing);
 		}
 
+		/// <summary>
+		/// The building crafted: the windows close and the search of a place for its construction starts,
+		/// which the Build activity answers.
+		/// </summary>
 		private void OnBuildSuccess()
 		{
+			_craftBuilding.Invoke();
+			_onBackFull.Fire();
+			_findConstructionPlace.Action(_constructions.Find(_recipe.Result.Thing.Uid), null, null);
+			AddExp(_recipe.Kind);
+			_timeBlockCraft = Time.time + TIME_FOR_CRAFT;
 		}
 
+		/// <summary>
+		/// A building gives the experience of building, anything else crafted that of a station.
+		/// </summary>
 		private void AddExp(RecipeClass kind)
 		{
+			_addExperience.Dispatch(kind == RecipeClass.Build ? DefaultNamespace.Exp.ExpType.Building : DefaultNamespace.Exp.ExpType.Station);
 		}
 
 		private void CheckStatusStorage(string uid)

@@ -1,0 +1,71 @@
+using System.Reflection;
+using Construct.Model;
+using DefaultNamespace;
+using DefaultNamespace.Data;
+using Game.Tests.Inventory;
+using NewBuild.GameDesignerData;
+using Start;
+using Survival.Drag.PlayerBackpacks;
+using Survival.Signals;
+using Survival.Views.Panels;
+using Survival.Widgets.UI.Button;
+using Survival.Windows.Panels;
+using Things.Enums;
+using Things.Models;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests.Crafting
+{
+    public class CraftBuildingTests
+    {
+        static object Field(object target, string name) =>
+            target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
+
+        // The studied recipe's screen crafts a building from the player's things and starts the search of its place (the
+        // construction is previewed for the Build activity); an item whose result doesn't fit takes nothing.
+        [Fact]
+        public void ACraftedBuildingStartsItsPlaceSearchAndAnItemThatDoesntFitTakesNothing()
+        {
+            EngineLoop.Reset();
+            var host = new Host();
+            host.Load("GameScene");
+            var scene = host.Context.Container;
+            JsonUtility.FromJsonOverwrite(JsonUtility.ToJson(InventoryTests.Database()), scene.Resolve<Items>());
+            JsonUtility.FromJsonOverwrite("{\"_list\":[{\"Uid\":\"chest\"}]}", scene.Resolve<Constructions>());
+            scene.Resolve<NewConstructions>().Constructions.Add(new NewConstructionsValue
+                { Uid = "chest", Type = NewConstructionTypes.Ordinary, Size = new Vector3(5f, 5f, 5f), nodeSize = 15f });
+            var materials = scene.Resolve<PlayerBackpacksManager>().PlayerContainer;
+            var manager = scene.Resolve<CraftStudiedInfoManager>();
+            manager.Attach(new GameObject("Crafting").transform);
+            manager.Listen();
+            var panel = Field(Field(scene.Resolve<UICraftStudiedInfoPanel>(), "_showRecipePanel"), "_craft");
+            panel.GetType().GetField("_slots", BindingFlags.Instance | BindingFlags.NonPublic) // one ingredient's row
+                .SetValue(panel, new[] { Object.Instantiate(Resources.Load<UIUpgradableResultSlot>("Prefabs/UI/ResultSlot")) });
+            var craft = (UISimpleButton)Field(panel, "_buttonCraftEnabled");
+            Recipe Recipe(string result, RecipeClass kind) => new Recipe { Uid = result, Kind = kind,
+                Result = new Ingredient { Thing = result, Amount = 1 }, Ingredients = new[] { new Ingredient { Thing = "wood", Amount = 2 } } };
+            try
+            {
+                materials.Put("wood", 2);
+                scene.Resolve<RecipeSelect>().Invoke(Recipe("chest", RecipeClass.Build));
+                craft.OnClick();
+                EngineLoop.Frame();
+                Assert.Equal(0, materials.Count("wood"));
+                Assert.Equal("chest", scene.Resolve<NewBuildProxyBuilder>()._constructionView.Model.Uid);
+
+                // Every cell full, a stone crafted has no room: the wood stays.
+                materials.Put("stone", 150);
+                materials.Put("wood", 20);
+                scene.Resolve<RecipeSelect>().Invoke(Recipe("stone", RecipeClass.Items));
+                EngineLoop.Frame();
+                craft.OnClick();
+                Assert.Equal((20, 150), (materials.Count("wood"), materials.Count("stone")));
+            }
+            finally
+            {
+                NewCache.AllNewBuilds.Clear();
+            }
+        }
+    }
+}
