@@ -27,6 +27,9 @@ namespace Survival.Activities
             Container.BindInterfacesAndSelfTo<EmptyHandWeapon>().AsSingle();
             // The hammer's building, the HUD's fourth (the body's) activity, where it puts one not bound to a thing.
             Container.Bind<Interfaces.IActivity>().FromMethod(c => c.Container.Resolve<Build>());
+            // Picking up what lies in front of the player, another activity of the body's slot.
+            Container.Bind<Pickup>().AsSingle();
+            Container.Bind<Interfaces.IActivity>().FromMethod(c => c.Container.Resolve<Pickup>());
             Container.Bind<Weapon>().AsSingle();
             Container.Bind<Axe>().AsSingle();
             Container.Bind<Hook>().AsSingle();

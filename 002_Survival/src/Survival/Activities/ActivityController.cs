@@ -166,12 +166,10 @@ namespace Survival.Activities
         return null;
       }
 
-      // A usable body-slot non-thing activity comes before the selected slot.
-      if (_activeActivities[3] is IActivityNonThing bodyItem)
-      {
-        if (bodyItem.Item.CanUse)
-          return bodyItem;
-      }
+      // A usable non-thing activity (those of the body's slot), the highest priority first, comes before the selected slot.
+      var bodyItem = _activityNonThings.Where(activity => activity.Item.CanUse).OrderByDescending(activity => activity.Priority).FirstOrDefault();
+      if (bodyItem != null)
+        return bodyItem;
 
       // Throws when _currentActiveButton is -1, that is while the controller is disabled.
       if (_activeActivities[_currentActiveButton] is IActivityNonThing nonThing)

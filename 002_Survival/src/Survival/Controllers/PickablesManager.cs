@@ -32,7 +32,7 @@ namespace Survival.Controllers
 
         public IPickable Get(string uid)
         {
-            return null;
+            return _pickables.Get(uid);
         }
 
         public void TakeWithAnalytics(

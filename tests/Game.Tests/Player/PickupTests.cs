@@ -1,0 +1,70 @@
+using System.Reflection;
+using Acme.Windows;
+using Game.Tests.Inventory;
+using Start;
+using Survival.Activities;
+using Survival.Components;
+using Survival.Drag.PlayerBackpacks;
+using Survival.Models;
+using Survival.Views.UIView;
+using Survival.Widgets.UI.Button;
+using Things.Models;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests.Player
+{
+    public class PickupTests
+    {
+        // A stone pile in front of the player is picked up by the HUD's action button (the body's Pickup): its stones go to
+        // the player's things and it leaves the scene; with every cell full the player is told he can't pick it up.
+        [Fact]
+        public void TheActionButtonPicksUpWhatLiesInReachIntoThePlayersThingsUnlessTheyAreFull()
+        {
+            EngineLoop.Reset();
+            var prefab = Resources.Load<UIHudControlsPanel>("Prefabs/UI/HudControls");
+            var buttons = new UIControlButton[4];
+            for (var i = 0; i < buttons.Length; i++)
+                buttons[i] = Object.Instantiate(Resources.Load<UIControlButton>("Prefabs/UI/ActionButton"));
+            typeof(UIHudControlsPanel).GetField("_actionButtons", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(prefab, buttons);
+            typeof(UIHudControlsPanel).GetField("_activeButton", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(prefab, buttons[0]);
+            var host = new Host();
+            host.Load("GameScene");
+            var scene = host.Context.Container;
+            JsonUtility.FromJsonOverwrite(JsonUtility.ToJson(InventoryTests.Database()), scene.Resolve<Items>());
+            JsonUtility.FromJsonOverwrite("{\"_pickables\":[{\"_name\":\"stone\",\"_items\":[{\"Name\":\"stone\",\"Min\":3,\"Max\":4}]}]}",
+                scene.Resolve<Pickables>());
+            scene.Resolve<Pickup.Settings>().Distance = 20f;
+            scene.Resolve<Pickup.Settings>().RayCastLayer = ~0;
+            Camera.main.transform.position = new Vector3(1000f, 1010f, 1000f); // above the world's random objects
+            Camera.main.transform.eulerAngles = new Vector3(90f, 0f, 0f);
+            GameObject Pile()
+            {
+                var pile = new GameObject("Pile");
+                pile.transform.position = new Vector3(1000f, 1000f, 1000f);
+                pile.AddComponent<BoxCollider>().size = new Vector3(2f, 2f, 2f);
+                pile.AddComponent<PickableComponent>().ResourceLink = "stone";
+                return pile;
+            }
+            var things = scene.Resolve<PlayerBackpacksManager>().PlayerContainer;
+            var view = scene.Resolve<UIHudControlsPanel>();
+
+            var pile = Pile();
+            EngineLoop.Frame();
+            view.ButtonsArray[0].Press();
+            EngineLoop.Frame();
+            Assert.Equal(3, things.Count("stone"));
+            Assert.True(pile == null);
+
+            while (things.IsEnoughSpace("stone", 1))
+                things.Put("stone", 1);
+            var full = things.Count("stone");
+            Pile();
+            EngineLoop.Frame();
+            view.ButtonsArray[0].Press();
+            Assert.Equal(full, things.Count("stone"));
+            Assert.NotNull(Dialog.Instance.Title);
+            Dialog.Instance.Answer(true);
+        }
+    }
+}
