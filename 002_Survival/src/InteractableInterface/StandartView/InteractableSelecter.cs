@@ -83,6 +83,7 @@ namespace InteractableInterface.StandartView
 
 		public virtual void SetVisible(bool on)
 		{
+			gameObject.SetActive(on);
 		}
 
 		private void Start()
