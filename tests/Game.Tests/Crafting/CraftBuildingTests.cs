@@ -1,8 +1,10 @@
 using System.Reflection;
 using Construct.Model;
+using Advertising.Enums;
 using DefaultNamespace;
 using DefaultNamespace.Data;
 using Game.Tests.Inventory;
+using GoogleMobileAds.Api;
 using NewBuild.GameDesignerData;
 using Start;
 using Survival.Drag.PlayerBackpacks;
@@ -22,10 +24,11 @@ namespace Game.Tests.Crafting
         static object Field(object target, string name) =>
             target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
 
-        // The studied recipe's screen crafts a building from the player's things and starts the search of its place (the
-        // construction is previewed for the Build activity); an item whose result doesn't fit takes nothing.
+        // The studied recipe's screen: a recipe is studied first (one of no time at once, another until a video speeds it
+        // up); a building crafted from the player's things starts the search of its place (the construction is previewed
+        // for the Build activity); an item whose result doesn't fit takes nothing.
         [Fact]
-        public void ACraftedBuildingStartsItsPlaceSearchAndAnItemThatDoesntFitTakesNothing()
+        public void AStudiedBuildingCraftedStartsItsPlaceSearchAndAnItemThatDoesntFitTakesNothing()
         {
             EngineLoop.Reset();
             var host = new Host();
@@ -39,31 +42,45 @@ namespace Game.Tests.Crafting
             var manager = scene.Resolve<CraftStudiedInfoManager>();
             manager.Attach(new GameObject("Crafting").transform);
             manager.Listen();
-            var panel = Field(Field(scene.Resolve<UICraftStudiedInfoPanel>(), "_showRecipePanel"), "_craft");
+            var recipePanel = Field(scene.Resolve<UICraftStudiedInfoPanel>(), "_showRecipePanel");
+            var panel = Field(recipePanel, "_craft");
             panel.GetType().GetField("_slots", BindingFlags.Instance | BindingFlags.NonPublic) // one ingredient's row
                 .SetValue(panel, new[] { Object.Instantiate(Resources.Load<UIUpgradableResultSlot>("Prefabs/UI/ResultSlot")) });
             var craft = (UISimpleButton)Field(panel, "_buttonCraftEnabled");
-            Recipe Recipe(string result, RecipeClass kind) => new Recipe { Uid = result, Kind = kind,
+            var study = (UISimpleButton)Field(Field(recipePanel, "_study"), "_study");
+            var studying = (Component)Field(recipePanel, "_studyInProgress");
+            Recipe Recipe(string result, RecipeClass kind, int time = 0) => new Recipe { Uid = result, Kind = kind, Time = time,
                 Result = new Ingredient { Thing = result, Amount = 1 }, Ingredients = new[] { new Ingredient { Thing = "wood", Amount = 2 } } };
             try
             {
                 materials.Put("wood", 2);
                 scene.Resolve<RecipeSelect>().Invoke(Recipe("chest", RecipeClass.Build));
+                Assert.False(craft.gameObject.activeSelf);
+                study.OnClick();
                 craft.OnClick();
                 EngineLoop.Frame();
                 Assert.Equal(0, materials.Count("wood"));
                 Assert.Equal("chest", scene.Resolve<NewBuildProxyBuilder>()._constructionView.Model.Uid);
 
-                // Every cell full, a stone crafted has no room: the wood stays.
                 materials.Put("stone", 150);
                 materials.Put("wood", 20);
-                scene.Resolve<RecipeSelect>().Invoke(Recipe("stone", RecipeClass.Items));
+                // Studied for a minute, a video watched ends the study.
+                scene.Resolve<RecipeSelect>().Invoke(Recipe("stone", RecipeClass.Items, 60));
+                study.OnClick();
+                Assert.True(studying.gameObject.activeSelf);
+                ((UISimpleButton)Field(studying, "_speedUpForVideo")).OnClick();
+                Assert.False(craft.gameObject.activeSelf);
+                TestAds.Fill = true;
+                scene.Resolve<AdvertiseShow>().Preload(AdvertiseType.Video);
+                Assert.True(craft.gameObject.activeSelf);
+                // Every cell full, a stone crafted has no room: the wood stays.
                 EngineLoop.Frame();
                 craft.OnClick();
                 Assert.Equal((20, 150), (materials.Count("wood"), materials.Count("stone")));
             }
             finally
             {
+                TestAds.Fill = false;
                 NewCache.AllNewBuilds.Clear();
             }
         }

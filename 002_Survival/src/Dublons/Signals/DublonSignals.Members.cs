@@ -118,5 +118,10 @@ namespace Dublons.Signals
         public readonly AddDublonsSignal AddDublonsClick = new AddDublonsSignal();
 
         public class AddDublonsSignal : Survival.Signals.Signal<Acme.Market.Goods> { }
+
+        /// <summary>
+        /// Takes that many dublons; onEnough runs when the player has them.
+        /// </summary>
+        public void Take(int value, Action onEnough, string place) => SubtractDublons?.Invoke(value, onEnough, null, place);
     }
 }

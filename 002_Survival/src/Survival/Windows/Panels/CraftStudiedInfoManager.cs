@@ -140,6 +140,8 @@ namespace Survival.Windows.Panels
 		/// </summary>
 		private void SetStudyInProgress()
 		{
+			var timer = GetStudyTimer();
+			_view.SetStudyInProgress(timer.Time, _recipe.UnlockCost, Spreadsheets.Time.TimeProvider.GetStringForTicks(timer.Time * 1000L));
 		}
 
 		private void SetRecipe(Recipe recipe)
@@ -155,16 +157,23 @@ namespace Survival.Windows.Panels
 			return false;
 		}
 
+		/// <summary>
+		/// The study ends at once for a video watched to its end, or for the recipe's unlock cost in dublons.
+		/// </summary>
 		private void OnSpeedUpForVideo()
 		{
+			_advertise.ShowVideo("study_speed_up", OnVideoShow);
 		}
 
 		private void OnVideoShow(Result result)
 		{
+			if (result == Result.Success)
+				OnStudyComplete();
 		}
 
 		private void OnSpeedUpForGold()
 		{
+			_signals.Take(_recipe.UnlockCost, OnStudyComplete, "study_speed_up");
 		}
 
 		/// <summary>
@@ -255,21 +264,30 @@ namespace Survival.Windows.Panels
 		{
 		}
 
+		/// <summary>
+		/// The recipe joins the player's studied ones, its timer the time its study ends.
+		/// </summary>
 		private void OnStudy()
 		{
+			_player.RecipeUids.Add(_recipe.Uid);
+			_player.RecipeTimers.Add(_timeProvider.GetTime() + Spreadsheets.Time.TimeProvider.GetTicksForSeconds(_recipe.Time));
+			_studyInProgress.Invoke();
+			Refresh();
 		}
 
 		/// <summary>
-		/// Hands out the study-timer record declared at the end of this class.
+		/// Hands out the study-timer record declared at the end of this class: the recipe and the
+		/// seconds its study has left.
 		/// </summary>
 		public StudyTimers GetStudyTimer()
 		{
-			return null;
+			var left = _player.RecipeTimers[_recipeIndexInProgress] - _timeProvider.GetTime();
+			return new StudyTimers { Receipt = _recipe.Uid, Time = (int)Mathf.Max(0f, left / 1000f) };
 		}
 
 		/// <summary>
-		/// Shows the recipe (its result's name and description) and what it needs against what the
-		/// player holds; with no recipe, the choice of one.
+		/// Shows the recipe (its result's name and description) and, once studied, what it needs against
+		/// what the player holds; else its study, or the study's time left; with no recipe, the choice of one.
 		/// </summary>
 		private void Refresh()
 		{
@@ -280,27 +298,43 @@ namespace Survival.Windows.Panels
 			}
 			var item = _items.Get(_recipe.Result.Thing);
 			_view.SetRecipe(_localization.Localize(item?.Name), _localization.Localize(item?.Description), _recipe);
-			_view.SetCraft(GetContainer(), Count() > 0, false);
+			CheckStudyInProgress();
+			if (_isStudyInProgress)
+				SetStudyInProgress();
+			else if (_recipeIndexInProgress < 0)
+				_view.SetStudy(_recipe.Time);
+			else
+				_view.SetCraft(GetContainer(), Count() > 0, false);
 		}
 
 		private void SetStudyInProgress(bool cond)
 		{
+			_isStudyInProgress = cond;
 		}
 
 		private void OnStudyComplete()
 		{
+			UnlockRecipe();
+			Refresh();
 		}
 
 		private void SendRecipeCraftAnalytics()
 		{
 		}
 
+		/// <summary>
+		/// The recipe's place among the player's studied ones (-1 while it is not studied), and whether
+		/// its study is still going on.
+		/// </summary>
 		private void CheckStudyInProgress()
 		{
+			_recipeIndexInProgress = _player.RecipeUids.IndexOf(_recipe.Uid);
+			SetStudyInProgress(_recipeIndexInProgress >= 0 && _player.RecipeTimers[_recipeIndexInProgress] > _timeProvider.GetTime());
 		}
 
 		private void UnlockRecipe()
 		{
+			_player.RecipeTimers[_recipeIndexInProgress] = 0;
 		}
 
 		private void ResetRecipe()
