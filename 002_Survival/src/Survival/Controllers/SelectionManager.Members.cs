@@ -56,6 +56,42 @@ namespace Survival.Controllers
             /// Whose the storage put into is.
             /// </summary>
             public Containers.StorageUser.Type Type;
+
+            /// <summary>
+            /// Where the thing is put from, and the kind of container it comes from.
+            /// </summary>
+            public PutWayEnum Way;
+            public Containers.ContainersTypesEnum From;
+            public PutFilterData Data => this;
+
+            public PutFilterData()
+            {
+            }
+
+            public PutFilterData(PutWayEnum way, Things.Models.Item item, Containers.ContainersTypesEnum from)
+            {
+                Way = way;
+                Item = item;
+                From = from;
+            }
+
+            /// <summary>
+            /// The thing put from the cell at the index (from: the place it is dragged from, -1 for none).
+            /// </summary>
+            public PutFilterData(Things.Models.Item item, int from, int index)
+            {
+                Item = item;
+                FromIndex = from;
+                Index = index;
+            }
+
+            public int FromIndex;
+        }
+
+        public enum PutWayEnum
+        {
+            FromBackpack,
+            FromStorage
         }
 
         /// <summary>
@@ -252,5 +288,22 @@ namespace Survival.Controllers
         public void Take() => Get?.Invoke();
 
         public Things.Models.Item GetHold() => selected.item;
+    
+
+        /// <summary>
+        /// The storage click filter (as Put is the put filter), and the filters of a storage's cell clicked
+        /// and dragged.
+        /// </summary>
+        public System.Func<Cell, int, Containers.Controllers.CellContainer, bool> Filter { get => _filter; set => _filter = value; }
+        public event System.Func<Cell, int, Containers.Controllers.CellContainer, bool> StorageClick, StorageDrag;
+
+
+        /// <summary>
+        /// Asks the open panel's put filter about a put: Constant.Undefined when it refuses; the place of
+        /// the selected cell (-1 for none).
+        /// </summary>
+        public System.Func<PutFilterData, int> PutFilter => data => _putFilter == null || _putFilter(data) ? 0 : DefaultNamespace.Constant.Undefined;
+
+        public int Index => selected.cell?.Index ?? -1;
     }
 }

@@ -137,7 +137,7 @@ namespace Things.Models
         /// How many of the item the player has, and how many are asked (the map event's required items),
         /// as Items.Set keeps them; the item is had when there is one.
         /// </summary>
-        public int Count => Counts.TryGetValue(Category.Count, out var count) ? count : 0;
+        public int Count { get => Counts.TryGetValue(Category.Count, out var count) ? count : 0; set => Counts[Category.Count] = value; }
         public int Max => Counts.TryGetValue(Category.Max, out var max) ? max : 0;
         public bool HaveItem => Count > 0;
 
@@ -166,5 +166,63 @@ namespace Things.Models
         public string GetImageId(string uid) => Icon ?? uid;
 
         public int Quantity => Amount;
+
+    
+
+        /// <summary>
+        /// As a station's slot holds it: the product queued in the slot, the station it is made at, a copy,
+        /// an item of a kind with its durability and counts, and a slot holding nothing (Item.None).
+        /// </summary>
+        [System.NonSerialized] private Product _product;
+        public Product Product { get => _product ??= new Product(this); set => _product = value; }
+        public string StationName;
+
+        public Item Clone()
+        {
+            var item = (Item)MemberwiseClone();
+            item._product = _product?.Clone();
+            return item;
+        }
+
+        public Item()
+        {
+        }
+
+        public Item(ThingType uid, int durability, int[] counts)
+        {
+            _uid = uid;
+            Durability = durability;
+            Count = counts.Length > 0 ? counts[0] : 0;
+        }
+
+        /// <summary>
+        /// The thing as the one segment it is made of, and its essences: what it is besides a thing (what
+        /// eating it or building it does), by type.
+        /// </summary>
+        public Item[] Segments => new[] { this };
+
+        public System.Collections.Generic.Dictionary<System.Type, Essence> Essences
+        {
+            get
+            {
+                var essences = new System.Collections.Generic.Dictionary<System.Type, Essence>();
+                foreach (var part in new object[] { OnConsume, OnBuild })
+                    if (part != null)
+                        essences[part.GetType()] = new Essence(part);
+                return essences;
+            }
+        }
+    }
+
+    /// <summary>
+    /// One of the things an item is, holding its value.
+    /// </summary>
+    public class Essence
+    {
+        private readonly object _value;
+
+        public Essence(object value) => _value = value;
+
+        public object GetValue() => _value;
     }
 }
