@@ -154,7 +154,7 @@ namespace Things.Models
 
         /// <summary>
         /// As a station's slot holds it: the product queued in the slot, the station it is made at, a copy,
-        /// an item of a kind with its durability and counts, and a slot holding nothing (Item.None).
+        /// and an item of a kind with its durability and counts.
         /// </summary>
         [System.NonSerialized] private Product _product;
         public Product Product { get => _product ??= new Product(this); set => _product = value; }
@@ -178,5 +178,21 @@ namespace Things.Models
             Count = counts.Length > 0 ? counts[0] : 0;
         }
 
+
+        /// <summary>
+        /// What kind of resource the thing is, its size and how rarely it drops; its price in crafts and in
+        /// dublons (its cost), its picture, and how many a group gives.
+        /// </summary>
+        public Statistics.TypeResource TypeResource;
+        public TypeSize Size;
+        public TypeDropRate DropRate;
+
+        public int PriceInCraft => Cost;
+
+        public int PriceInDublons => Cost;
+
+        public string GetImageId(string uid) => Icon ?? uid;
+
+        public int Quantity => Amount;
     }
 }
