@@ -89,5 +89,8 @@ namespace Statistics.Signals
             get => (int)(_statisticsManager?.Get(uid) ?? 0);
             set => Inc(uid, value - this[uid]);
         }
+
+
+        public void Dispatch(string uid, int count) => Inc(uid, count);
     }
 }

@@ -74,6 +74,18 @@ namespace Survival.Controllers
                 Item = item;
                 From = from;
             }
+
+            /// <summary>
+            /// The thing put from the cell at the index (from: the place it is dragged from, -1 for none).
+            /// </summary>
+            public PutFilterData(Things.Models.Item item, int from, int index)
+            {
+                Item = item;
+                FromIndex = from;
+                Index = index;
+            }
+
+            public int FromIndex;
         }
 
         public enum PutWayEnum
@@ -284,5 +296,14 @@ namespace Survival.Controllers
         /// </summary>
         public System.Func<Cell, int, Containers.Controllers.CellContainer, bool> Filter { get => _filter; set => _filter = value; }
         public event System.Func<Cell, int, Containers.Controllers.CellContainer, bool> StorageClick, StorageDrag;
+
+
+        /// <summary>
+        /// Asks the open panel's put filter about a put: Constant.Undefined when it refuses; the place of
+        /// the selected cell (-1 for none).
+        /// </summary>
+        public System.Func<PutFilterData, int> PutFilter => data => _putFilter == null || _putFilter(data) ? 0 : DefaultNamespace.Constant.Undefined;
+
+        public int Index => selected.cell?.Index ?? -1;
     }
 }

@@ -150,6 +150,23 @@ namespace Things.Models
             operation == Things.Enums.OperationType.Building && (Use == Things.Enums.ThingUse.Hammer || Use == Things.Enums.ThingUse.MetalHammer);
 
         public UnityEngine.Sprite GetSmall(int size) => SmallIcon;
+
+        /// <summary>
+        /// What kind of resource the thing is, its size and how rarely it drops; its price in crafts and in
+        /// dublons (its cost), its picture, and how many a group gives.
+        /// </summary>
+        public Statistics.TypeResource TypeResource;
+        public TypeSize Size;
+        public TypeDropRate DropRate;
+
+        public int PriceInCraft => Cost;
+
+        public int PriceInDublons => Cost;
+
+        public string GetImageId(string uid) => Icon ?? uid;
+
+        public int Quantity => Amount;
+
     
 
         /// <summary>
@@ -178,21 +195,34 @@ namespace Things.Models
             Count = counts.Length > 0 ? counts[0] : 0;
         }
 
-
         /// <summary>
-        /// What kind of resource the thing is, its size and how rarely it drops; its price in crafts and in
-        /// dublons (its cost), its picture, and how many a group gives.
+        /// The thing as the one segment it is made of, and its essences: what it is besides a thing (what
+        /// eating it or building it does), by type.
         /// </summary>
-        public Statistics.TypeResource TypeResource;
-        public TypeSize Size;
-        public TypeDropRate DropRate;
+        public Item[] Segments => new[] { this };
 
-        public int PriceInCraft => Cost;
+        public System.Collections.Generic.Dictionary<System.Type, Essence> Essences
+        {
+            get
+            {
+                var essences = new System.Collections.Generic.Dictionary<System.Type, Essence>();
+                foreach (var part in new object[] { OnConsume, OnBuild })
+                    if (part != null)
+                        essences[part.GetType()] = new Essence(part);
+                return essences;
+            }
+        }
+    }
 
-        public int PriceInDublons => Cost;
+    /// <summary>
+    /// One of the things an item is, holding its value.
+    /// </summary>
+    public class Essence
+    {
+        private readonly object _value;
 
-        public string GetImageId(string uid) => Icon ?? uid;
+        public Essence(object value) => _value = value;
 
-        public int Quantity => Amount;
+        public object GetValue() => _value;
     }
 }
