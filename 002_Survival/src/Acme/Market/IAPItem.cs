@@ -108,6 +108,13 @@ namespace Acme.Market
         /// </summary>
         public int FreeAt;
 
+        /// <summary>
+        /// The group the product is counted in (its exchange): the product itself.
+        /// </summary>
+        public IAPItem Group => this;
+
+        public IAPItem Data => this;
+
         public IAPItem()
         {
         }

@@ -43,8 +43,9 @@ namespace Survival.Windows.Panels {
         private readonly AnalyticsRaft _analyticsRaft;
         private readonly SpecialOfferStarter _specialOfferStarter;
         private readonly Loading _loading;
-        private readonly ModernShopManager _modernShopManager;
+        private readonly DefaultNamespace.AdvancedShop.AdvancedShopWorker.AdvancedShopManager _modernShopManager;
         private readonly SpecialOfferIconManager _specialOfferIconManager;
+        private readonly global::Survival.Data.SpecialOfferData _data;
 
         public void Initialize() {
             PromoPack.Init(Data.Mods.PromoPacks);
@@ -123,6 +124,13 @@ namespace Survival.Windows.Panels {
         }
 
         private void OnBuy() {
+            // The store's answer: paid completes the buy, anything else closes the window.
+            _marketController.Buy(_view.Part.Iap, (goods, response) => {
+                if (response.Success)
+                    OnCompleteBuy();
+                else
+                    OnFail();
+            });
         }
 
         private void OnCompleteBuy() {
@@ -144,8 +152,13 @@ namespace Survival.Windows.Panels {
 
         public void Open(int value) {
             _index = value;
+            _view.Listen(value, OnBuy, OnClose);
         }
         
+        private void OnBack() {
+            Close();
+        }
+
         public class Transitions {
             public readonly OpenSignal<PurchaseDonePopupManager, Goods> PurchaseDone;
             public readonly OpenSignal<PurchasePopupManager, PurchasePopupManager.PurchasePopupValue> Purchase;
