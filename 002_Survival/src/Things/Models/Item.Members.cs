@@ -171,7 +171,7 @@ namespace Things.Models
 
         /// <summary>
         /// As a station's slot holds it: the product queued in the slot, the station it is made at, a copy,
-        /// an item of a kind with its durability and counts, and a slot holding nothing (Item.None).
+        /// and an item of a kind with its durability and counts.
         /// </summary>
         [System.NonSerialized] private Product _product;
         public Product Product { get => _product ??= new Product(this); set => _product = value; }
