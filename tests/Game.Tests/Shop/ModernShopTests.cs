@@ -20,16 +20,18 @@ namespace Game.Tests.Shop
             PlayerPrefs.DeleteAll();
             var host = new Host();
             host.Load("GameScene");
+            var iaps = host.Context.Container.Resolve<IAPsDataBase>();
+            var iap = new IAPItem { Uid = "shop.wood", Model = Purchasing.Model.Ad, ValueData = new IAPItem.PriceData { Value = 50 } };
+            iap.Rewards.Add(new Valuable { Type = ValuableType.Item, Name = "wood", Amount = 5 });
+            iaps.Items.Add(iap);
+            // The offers take the shop as the scene loads: its goods are those of that load.
+            host.Load("GameScene");
             var scene = host.Context.Container;
             var databases = new[] { scene.Resolve<Items>(), Items.Instance };
             var kept = databases.Select(JsonUtility.ToJson).ToArray();
             foreach (var items in databases)
                 JsonUtility.FromJsonOverwrite("{\"_list\":[{\"_uid\":\"wood\",\"StackSize\":20}]}", items);
-            var iaps = scene.Resolve<IAPsDataBase>();
             var data = scene.Resolve<ModernShopData>();
-            var iap = new IAPItem { Uid = "shop.wood", Model = Purchasing.Model.Ad, ValueData = new IAPItem.PriceData { Value = 50 } };
-            iap.Rewards.Add(new Valuable { Type = ValuableType.Item, Name = "wood", Amount = 5 });
-            iaps.Items.Add(iap);
             data.BuyThingsData.Add(new ItemForAdd("wood"));
             try
             {

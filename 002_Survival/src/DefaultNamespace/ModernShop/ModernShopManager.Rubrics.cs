@@ -101,5 +101,47 @@ namespace DefaultNamespace.ModernShop
             var cost = line.GetComponentInChildren<Text>();
             if (cost != null && _myGoods.Any(g => g.Uid == item)) cost.text = GetCost(item);
         }
+
+        private readonly Acme.Gui.Controllers.WindowsController _windows;
+
+        /// <summary>
+        /// Buys a time offer's product at the market; paid, the shop gives its goods and onSuccess runs.
+        /// </summary>
+        public void BuyWithTimeOffer(string iapUid, System.Action onSuccess) =>
+            _marketProxy.Buy(iapUid, (goods, response) =>
+            {
+                if (!response.Success) return;
+                _succesfulBuy = onSuccess;
+                SetGood(goods);
+            });
+
+        public bool IsOpen => DefaultNamespace.AdvancedShop.AdvancedShopWorker.AdvancedShopHelper.IsOpen(_windows);
+
+        /// <summary>
+        /// The daily pack: the first special offer of the shop's products.
+        /// </summary>
+        private IAPItem DailyPack => _iaPsData.Find(IAPsType.SpecialOffer).FirstOrDefault();
+
+        /// <summary>
+        /// Whether the sale's pack was bought (or there is none to sell).
+        /// </summary>
+        public bool SaleReached() => DailyPack == null || PlayerPrefs.GetInt(DefaultNamespace.AdvancedShop.AdvancedShopWorker.AdvancedShopManager.BoughtKey(DailyPack.Uid)) == 1;
+
+        /// <summary>
+        /// Opens the special offer's window (its first layout), when the daily pack is still to buy;
+        /// tells whether it opened.
+        /// </summary>
+        public bool OpenDailyPack()
+        {
+            if (SaleReached())
+                return false;
+            _windows.Open<global::Survival.Windows.Panels.SpecialOfferManager, int>(0);
+            return true;
+        }
+
+        /// <summary>
+        /// The buy is done: no product stays selected.
+        /// </summary>
+        public void RefreshMarket() => _lastIap = null;
     }
 }

@@ -41,7 +41,7 @@ namespace DefaultNamespace.TimeOffers
         private readonly TimeOffersGraphics _graphics;
         private readonly TimeOfferIconPanelManager _iconPanelManager;
         private readonly IDataService _dataService;
-        private readonly AdvancedShop.AdvancedShopWorker.AdvancedShopManager _modernShop;
+        private readonly ModernShopManager _modernShop;
         private readonly StatisticsAdd _statisticsAdd;
         private readonly DiContainer _di;
         private readonly BaseTimeProvider _timeProvider;

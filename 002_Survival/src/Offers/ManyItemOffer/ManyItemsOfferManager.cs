@@ -20,7 +20,7 @@ namespace Offers.ManyItemOffer
             public string Iap;
         }
 
-        private readonly DefaultNamespace.AdvancedShop.AdvancedShopWorker.AdvancedShopManager _modernShopManager;
+        private readonly ModernShopManager _modernShopManager;
         private readonly ManyItemsOfferWindow _view;
         private readonly OnBack _onBack;
 

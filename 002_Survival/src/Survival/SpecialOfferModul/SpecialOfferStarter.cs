@@ -34,7 +34,7 @@ namespace Survival.SpecialOfferModul
         private readonly SpecialOfferIconManager _specialOfferIconManager;
         private readonly AnalyticsRaft _analyticsRaft;
         private DailyShow _dailyShow;
-        private readonly DefaultNamespace.AdvancedShop.AdvancedShopWorker.AdvancedShopManager _modernShopManager;
+        private readonly ModernShopManager _modernShopManager;
         private readonly WindowsController _windows;
         private bool _waitOpenWindow;
         private readonly ReplaceSignals _replaceSignals;
@@ -43,7 +43,7 @@ namespace Survival.SpecialOfferModul
 
         public SpecialOfferStarter(
             SpecialOfferIconManager specialOfferIconManager,
-            AnalyticsRaft analyticsRaft, DefaultNamespace.AdvancedShop.AdvancedShopWorker.AdvancedShopManager modernShopManager,
+            AnalyticsRaft analyticsRaft, ModernShopManager modernShopManager,
             WindowsController windows, ReplaceSignals replaceSignals,
             GameTimer gameTimer, EndGameTimer endGameTimer,
             StatisticsManager statistics, BaseTimeProvider timeProvider,

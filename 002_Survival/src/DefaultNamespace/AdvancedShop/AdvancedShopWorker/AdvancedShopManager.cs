@@ -300,7 +300,7 @@ namespace DefaultNamespace.AdvancedShop.AdvancedShopWorker
         /// </summary>
         public bool IsBought(string iapUid) => PlayerPrefs.GetInt(BoughtKey(iapUid)) == 1;
 
-        private static string BoughtKey(string iapUid) => "advanced.shop.bought." + iapUid;
+        internal static string BoughtKey(string iapUid) => "advanced.shop.bought." + iapUid;
 
         /// <summary>
         /// Whether a video can be shown now (the shop's video cells).
@@ -337,42 +337,5 @@ namespace DefaultNamespace.AdvancedShop.AdvancedShopWorker
         /// </summary>
         public static void AddItem(SpendItem item) =>
             PlayerPrefs.SetInt("advanced.shop.item." + item.itemName, PlayerPrefs.GetInt("advanced.shop.item." + item.itemName) + item.quantity);
-
-        /// <summary>
-        /// Buys a time offer's product; onSuccess runs only once the store answers paid.
-        /// </summary>
-        public void BuyWithTimeOffer(string iapUid, Action onSuccess) =>
-            Buy(iapUid, "TimeOffer", response => { if (response.Success) onSuccess?.Invoke(); });
-
-        public bool IsOpen => AdvancedShopHelper.IsOpen(_windows);
-
-        /// <summary>
-        /// The daily pack: the first special offer of the shop's products.
-        /// </summary>
-        private IAPItem DailyPack => _iaps.Find(IAPsType.SpecialOffer).FirstOrDefault();
-
-        private readonly IAPsDataBase _iaps;
-
-        /// <summary>
-        /// Whether the sale's pack was bought (or there is none to sell).
-        /// </summary>
-        public bool SaleReached() => DailyPack == null || IsBought(DailyPack.Uid);
-
-        /// <summary>
-        /// Opens the special offer's window (its first layout), when the daily pack is still to buy;
-        /// tells whether it opened.
-        /// </summary>
-        public bool OpenDailyPack()
-        {
-            if (SaleReached())
-                return false;
-            _windows.Open<global::Survival.Windows.Panels.SpecialOfferManager, int>(0);
-            return true;
-        }
-
-        /// <summary>
-        /// The buy is done: no product stays selected for the popups.
-        /// </summary>
-        public void RefreshMarket() => _currentUid = null;
     }
 }

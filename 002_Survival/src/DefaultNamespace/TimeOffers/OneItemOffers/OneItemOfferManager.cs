@@ -19,7 +19,7 @@ namespace DefaultNamespace.TimeOffers.OneItemOffers
         
         private readonly OneItemOfferWindow _view;
         private readonly OnBack _onBack;
-        private readonly DefaultNamespace.AdvancedShop.AdvancedShopWorker.AdvancedShopManager _modernShopManager;
+        private readonly ModernShopManager _modernShopManager;
         private readonly MarketProxy _marketProxy;
 
         private string _uidForBuy;

@@ -43,7 +43,7 @@ namespace Survival.Windows.Panels {
         private readonly AnalyticsRaft _analyticsRaft;
         private readonly SpecialOfferStarter _specialOfferStarter;
         private readonly Loading _loading;
-        private readonly DefaultNamespace.AdvancedShop.AdvancedShopWorker.AdvancedShopManager _modernShopManager;
+        private readonly ModernShopManager _modernShopManager;
         private readonly SpecialOfferIconManager _specialOfferIconManager;
         private readonly global::Survival.Data.SpecialOfferData _data;
 
