@@ -110,13 +110,12 @@ namespace Game.Tests.Map
             Assert.Equal(new Index(0, 2), SailOut.Island.Island);
         }
 
-        [Fact]
-        public void AnIslandMadeFromItsModelStandsAtItsPositionAndSpawnsAMarkedResourceOnEachResourcePlace()
+        /// <summary>
+        /// An island made by the fabric from a model whose prefab has the places named; what the survival
+        /// installer (still out) binds for an island's manager stands empty where the scene does not bind it yet.
+        /// </summary>
+        private IslandManager MakeIsland(IslandModel model, List<Marker> markers, params (string Field, string[] Names)[] places)
         {
-            // The pickables' generator gives stones; what the survival installer (still out) binds for an
-            // island's manager stands empty where the scene does not bind it yet.
-            typeof(ItemGenerator).GetField("_generators", Private).SetValue(_container.Resolve<ItemGenerator>(),
-                new List<PickableRandom> { new PickableRandom { Id = "stone", ChanceToSpawn = 1 } });
             _container.Bind<ListenMarker>().AsSingle();
             _container.Bind<UnlistenMarker>().AsSingle();
             _container.Bind<PlayerOnIsland>().AsSingle();
@@ -126,25 +125,81 @@ namespace Game.Tests.Map
                 try { typeof(DiContainer).GetMethod("Resolve", new System.Type[0]).MakeGenericMethod(type).Invoke(_container, null); }
                 catch (TargetInvocationException) { _container.Bind(type).FromInstance(null); }
             }
-            var markers = new List<Marker>();
             _container.Resolve<ListenMarker>().Listen(markers.Add);
             var prefab = new GameObject("Island");
             var environment = prefab.AddComponent<EnvironmentModel>();
-            typeof(EnvironmentModel).GetField("_placesForResources", Private).SetValue(environment,
-                new[] { Add(prefab.transform, "Shore", new Vector3(2, 0, 0)), Add(prefab.transform, "Hill", new Vector3(0, 1, 3)) });
-            var model = new IslandModel { Index = new Index(0, 1), id = "0-1", IslandType = IslandTypes.Island, Position = new Vector3(30, 0, 40),
-                Enemies = new List<EnemyIndex>(), Containers = new List<DropContainersForIsland>(), Trash = new List<TrashForIsland>(),
-                islandGameObjectSource = prefab };
-
+            // The prefab's place lists, empty where the test names none (as the scene's are).
+            foreach (var field in typeof(EnvironmentModel).GetFields(Private).Where(f => f.FieldType.IsArray))
+                field.SetValue(environment, System.Array.CreateInstance(field.FieldType.GetElementType(), 0));
+            var position = 0;
+            foreach (var (field, names) in places)
+                typeof(EnvironmentModel).GetField(field, Private).SetValue(environment,
+                    names.Select(n => Add(prefab.transform, n, new Vector3(++position, 0, 0))).ToArray());
+            model.Index = new Index(0, 1);
+            model.id = "0-1";
+            model.IslandType = IslandTypes.Island;
+            model.Position = new Vector3(30, 0, 40);
+            model.islandGameObjectSource = prefab;
             var island = _container.Resolve<IslandsFabric>().CreateFromModel(model, null);
             island.ResSpawing();
+            return island;
+        }
+
+        [Fact]
+        public void AnIslandMadeFromItsModelStandsAtItsPositionAndSpawnsAMarkedResourceOnEachResourcePlace()
+        {
+            // The pickables' generator gives stones.
+            typeof(ItemGenerator).GetField("_generators", Private).SetValue(_container.Resolve<ItemGenerator>(),
+                new List<PickableRandom> { new PickableRandom { Id = "stone", ChanceToSpawn = 1 } });
+            var markers = new List<Marker>();
+            var model = new IslandModel { Enemies = new List<EnemyIndex>(), Containers = new List<DropContainersForIsland>(), Trash = new List<TrashForIsland>() };
+
+            var island = MakeIsland(model, markers, ("_placesForResources", new[] { "Shore", "Hill" }));
 
             Assert.Same(model, island.GetModel());
             Assert.Equal(new Vector3(30, 0, 40), island.IslandView.transform.position);
             var resources = island.IslandView.GetComponentsInChildren<PickableComponent>();
             Assert.Equal(new[] { "stone", "stone" }, resources.Select(r => r.ResourceLink));
-            Assert.Equal(new[] { new Vector3(32, 0, 40), new Vector3(30, 1, 43) }, resources.Select(r => r.transform.position));
+            Assert.Equal(new[] { new Vector3(31, 0, 40), new Vector3(32, 0, 40) }, resources.Select(r => r.transform.position));
             Assert.Equal(new[] { "stone", "stone" }, markers.Select(m => m.Uid));
+        }
+
+        [Fact]
+        public void AnIslandStartedSpawnsItsEnemiesContainersWithTheirItemsAndTrashOnTheirPlacesAndAnEmptiedContainerGoes()
+        {
+            JsonUtility.FromJsonOverwrite("{\"_enemies\":[{\"Uid\":\"spider\",\"Models\":[{\"Definition\":{\"ID\":{\"Value\":\"spider\"}," +
+                "\"HealthParameter\":{\"LevelCharacteristics\":[{\"Parameters\":[]}]}}}]}]}", _container.Resolve<EnemyModels>());
+            Game.Tests.Inventory.InventoryTests.Database();
+            // The spider's prefab holds its view and health.
+            var spider = Resources.Load<GameObject>("Enemies/spider");
+            foreach (var part in new[] { typeof(Animator), typeof(CharacterController), typeof(Survival.Ai.Components.Behaviour.Mover), typeof(Survival.Ai.Components.Behaviour.WalkerRandom),
+                         typeof(Survival.Ai.Components.Behaviour.PlayerIdler), typeof(Survival.Ai.Components.Behaviour.MeleeAttacker), typeof(Survival.Ai.Monster.MonsterView) })
+                spider.AddComponent(part);
+            spider.AddComponent<Survival.Ai.Components.Behaviour.Mortal>().SetHealth(10f);
+            var chest = new GameObject("Chest").AddComponent<DropContainers.DropContainerComponent>();
+            _container.Resolve<IslandsEnvironmentObjects>().DropContainers.Containers.Add(new IslandDropContainers.IslandContainer { Uid = "1", ContainerPrefabs = { chest } });
+            var model = new IslandModel { Enemies = new List<EnemyIndex> { new EnemyIndex { Uid = "spider" } },
+                Containers = new List<DropContainersForIsland> { new DropContainersForIsland("1", DropContainers.TypeDropContainers.Standart, 1, null)
+                    { Items = new List<ItemForAdd> { new ItemForAdd("wood", 3) } } },
+                Trash = new List<TrashForIsland> { new TrashForIsland("plank", 1, true, new Vector4(0.5f, 1, 1, 3)), new TrashForIsland("can", 1, false, new Vector4(1, 1, 1, 0)) } };
+
+            var island = MakeIsland(model, new List<Marker>(), ("_placesForEnemy", new[] { "Cave" }),
+                ("_placesForDropContainers", new[] { "Beach" }), ("_placesForTrash", new[] { "Rocks", "Reef" }));
+
+            var view = island.IslandView.transform;
+            Assert.Equal(view.Find("Cave").position, Object.FindObjectsOfType<GameObject>().Single(o => o.name.StartsWith("spider")).transform.position);
+            var drops = _container.Resolve<DropContainers.DropContainerManager>();
+            var box = drops.Containers.Values.Single();
+            Assert.Equal(view.Find("Beach").position, box.dropContainer.transform.position);
+            Assert.Equal(3, box.ItemsToDrop.Container.Count("wood"));
+            var plank = view.Find("Reef").GetChild(0);
+            Assert.Equal(new Vector3(0.5f, 1, 1), plank.localScale);
+            Assert.Empty(view.Find("Rocks").Cast<Transform>());
+            // Taken empty, the container leaves the island's data and the scene.
+            drops.CurrentContainer = box;
+            drops.TakeAll();
+            Assert.Empty(drops.Containers);
+            Assert.Equal(0, model.Containers[0].Count);
         }
 
         [Fact]

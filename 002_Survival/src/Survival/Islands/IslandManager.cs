@@ -250,13 +250,14 @@ namespace Survival.Islands
         }
 
         /// <summary>
-        /// Spawns the island's resources on the places its environment marks.
+        /// Spawns the island's enemies, drop containers, resources and trash on the places its environment marks.
         /// </summary>
         public void ResSpawing()
         {
             var environment = IslandView.GetComponentInChildren<EnvironmentModel>(true);
             _spawing.Create(environment, _model);
             _spawing.CreateResources(_model, environment);
+            _spawing.CreateTrash(_model, environment);
         }
 
         private void SetPlayerPosition()

@@ -78,14 +78,17 @@ namespace Survival.Islands
 		private Dictionary<GameObject, DropContainersForIsland> _forIslands;
 
 		/// <summary>
-		/// Only stores the references and spawns nothing. Here "places" is the environment model
-		/// and "model" is the island, so the order differs from CreateTrash and CreateResources.
+		/// Stores the references and spawns the island's enemies and drop containers. Here "places" is the
+		/// environment model and "model" is the island, so the order differs from CreateTrash and CreateResources.
 		/// </summary>
 		public void Create(EnvironmentModel places, IslandModel model)
 		{
 			_model = model;
 			_environmentModel = places;
 			_usedPlaces = new List<int>();
+			CreateEnemies();
+			CreateDropContainers();
+			Listen();
 		}
 
 		private void Listen()
@@ -94,6 +97,7 @@ namespace Survival.Islands
 				return;
 			_isListen = true;
 			_enemyDestroy.Listen(OnEnemyDestroy);
+			_removeDropContainer.Listen(RemoveMarkedContainer);
 		}
 
 		private void Unlisten()
@@ -102,14 +106,21 @@ namespace Survival.Islands
 				return;
 			_isListen = false;
 			_enemyDestroy.Unlisten(OnEnemyDestroy);
+			_removeDropContainer.Unlisten(RemoveMarkedContainer);
 		}
 
 		/// <summary>
-		/// Takes away what was spawned on the island: its resources and trash.
+		/// Takes away what was spawned on the island: its enemies, drop containers, resources and trash.
 		/// </summary>
 		public void Destroy()
 		{
 			Unlisten();
+			_enemySpawing.RemoveAllEnemies();
+			if (_objects != null)
+				foreach (var drop in _objects.ToArray())
+					if (drop != null)
+						Object.Destroy(drop.gameObject);
+			_objects?.Clear();
 			if (_model != null)
 				DestroyResourcesOnIsland(_model.id);
 			if (_trashes != null)
@@ -117,8 +128,15 @@ namespace Survival.Islands
 					DestroyTrash(id);
 		}
 
+		/// <summary>
+		/// Each enemy of the island stands on a place for enemies of its own.
+		/// </summary>
 		private void CreateEnemies()
 		{
+			if (_model.Enemies == null)
+				return;
+			foreach (var enemy in _model.Enemies)
+				_enemySpawing.Spawn(enemy, _environmentModel.GetPlaceForEnemy(GetRandomPlace(_environmentModel.GetMaxEnemyPlaces())));
 		}
 
 		private bool TutorDone() => false;
@@ -137,12 +155,35 @@ namespace Survival.Islands
 			return place;
 		}
 
+		/// <summary>
+		/// Lays the island's active trash on its trash places (the slot in position.w), scaled by position's x, y, z.
+		/// </summary>
 		public void CreateTrash(IslandModel model, EnvironmentModel places)
 		{
+			_trashes ??= new Dictionary<string, List<GameObject>>();
+			DestroyTrash(model.id ?? string.Empty);
+			var onIsland = _trashes[model.id ?? string.Empty] = new List<GameObject>();
+			if (model.Trash == null || places.GetMaxTrashPlaces() == 0)
+				return;
+			foreach (var trash in model.Trash)
+			{
+				if (!trash.Active)
+					continue;
+				var place = places.GetPlaceForTrash(trash.Place % places.GetMaxTrashPlaces());
+				var obj = Object.Instantiate(Resources.Load<GameObject>($"Pickables/{trash.Uid}"), place.position, place.rotation, place);
+				obj.transform.localScale = new Vector3(trash.position.x, trash.position.y, trash.position.z);
+				onIsland.Add(obj);
+			}
 		}
 
 		public void DestroyTrash(string id)
 		{
+			if (_trashes == null || !_trashes.TryGetValue(id, out var trash))
+				return;
+			foreach (var obj in trash)
+				if (obj != null)
+					Object.Destroy(obj);
+			_trashes.Remove(id);
 		}
 
 		public void CreateAnimals(Vector3 spawnCentr)
@@ -249,31 +290,111 @@ namespace Survival.Islands
 			_unlistenMarker.Dispatch(marker);
 		}
 
+		/// <summary>
+		/// The island's drop containers, each of the model its table gives, filled with its items, on a drop
+		/// place (its own spawn place first); then the one of useful things and those the island's scene holds.
+		/// </summary>
 		private void CreateDropContainers()
 		{
+			_objects = new List<DropContainerComponent>();
+			_forIslands = new Dictionary<GameObject, DropContainersForIsland>();
+			var max = _environmentModel.GetMaxDropPlaces();
+			if (_model.Containers != null && max > 0)
+				foreach (var data in _model.Containers)
+					for (var i = 0; i < data.Count; i++)
+					{
+						var index = i == 0 && data.Place < max && !_usedPlaces.Contains(data.Place) ? data.Place : GetRandomPlace(max);
+						_usedPlaces.Add(index);
+						var place = _environmentModel.GetPlaceForDropContainer(index);
+						var obj = Object.Instantiate(_fabric.GetContainer(data.Container, data.PrefabIndex), place.position, place.rotation, place);
+						AddContainer(obj, data, data.Items ?? new List<ItemForAdd>());
+					}
+			CreateUsefulContainer();
+			FindAndAddDropContainersFromIsland();
 		}
 
+		/// <summary>
+		/// A container of the unique things the player lacks, on a free drop place, when there are some.
+		/// </summary>
 		private void CreateUsefulContainer()
 		{
+			var items = _useFulDropManager.GetIfNeededUsefulItems();
+			var max = _environmentModel.GetMaxDropPlaces();
+			if (items.Count == 0 || max == 0)
+				return;
+			var place = _environmentModel.GetPlaceForDropContainer(GetRandomPlace(max));
+			var obj = new GameObject("UsefulContainer").AddComponent<DropContainerComponent>();
+			obj.transform.SetParent(place);
+			obj.transform.position = place.position;
+			AddContainer(obj, new DropContainersForIsland("UsefulContainer", TypeDropContainers.Standart, 1, new List<DropSpawn>()), items);
 		}
 
+		private void AddContainer(DropContainerComponent obj, DropContainersForIsland data, List<ItemForAdd> items)
+		{
+			var container = new Container
+			{
+				Uid = data.Container + "_" + obj.GetInstanceID(),
+				TypeDropContainers = data.Type,
+				IsDoubled = data.IsDoubled,
+				dropContainer = obj.gameObject,
+				OnClose = SaveContainers
+			};
+			container.FillStorage(items);
+			obj.SetUid(container.Uid);
+			_dropContainerManager.Containers[container.Uid] = container;
+			_forIslands[obj.gameObject] = data;
+			_objects.Add(obj);
+		}
+
+		/// <summary>
+		/// Keeps what the container still holds in its island data; an emptied one goes.
+		/// </summary>
 		private void SaveContainers(GameObject obj, Container container)
 		{
+			var left = container.GetItemsFromStorage();
+			if (_forIslands.TryGetValue(obj, out var data))
+				data.Items = left.Value;
+			if (left.Items.Count == 0)
+				OnRemoveContainer(obj.GetComponent<DropContainerComponent>());
 		}
 
+		/// <summary>
+		/// The drop containers the island's scene holds itself.
+		/// </summary>
 		private void FindAndAddDropContainersFromIsland()
 		{
+			foreach (var drop in _environmentModel.GetMyDropContainers())
+				if (drop != null && !_objects.Contains(drop))
+					_objects.Add(drop);
 		}
 
 		public int GetGeneratedCountContainers() => 0;
 		public int GetSeeObjects() => 0;
 
+		/// <summary>
+		/// The container is gone from the island: one fewer of its data, and its object is destroyed.
+		/// </summary>
 		private void OnRemoveContainer(DropContainerComponent drop)
 		{
+			if (drop == null || !_objects.Remove(drop))
+				return;
+			if (_forIslands.TryGetValue(drop.gameObject, out var data))
+			{
+				data.Count--;
+				_forIslands.Remove(drop.gameObject);
+			}
+			_dropContainerManager.Containers.Remove(drop.Uid ?? string.Empty);
+			drop.Destroy();
 		}
 
+		/// <summary>
+		/// The container the player is opening was removed: when it is one of the island's, it goes.
+		/// </summary>
 		private void RemoveMarkedContainer()
 		{
+			var current = _dropContainerManager.CurrentContainer?.dropContainer;
+			if (current != null)
+				OnRemoveContainer(current.GetComponent<DropContainerComponent>());
 		}
 
 		/// <summary>
@@ -282,6 +403,10 @@ namespace Survival.Islands
 		/// </summary>
 		private void OnEnemyDestroy(IEnemyManager enemyManager, bool unloadLevel)
 		{
+			if (unloadLevel || _model?.Enemies == null)
+				return;
+			// The fabric tells when its last enemy is killed: the island has none left.
+			_model.Enemies.Clear();
 		}
 
 		private void Save()
