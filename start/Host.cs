@@ -52,6 +52,7 @@ namespace Start
                 "Construct.Replace.Installers.ReplaceInstaller", "DefaultNamespace.NewBuildInstaller",
                 "DefaultNamespace.Noise.NoiseInstaller",
                 "DefaultNamespace.SkinsInstaller",
+                "DefaultNamespace.NewYear.NewYearInstaller",
                 "AssetBundleLoader.DownloadInstaller",
                 "Survival.Windows.Panels.StationUpgradableInstaller", "Survival.Windows.HudInstaller",
                 "Dublons.DublonsInstaller", "DefaultNamespace.AdvancedShop.Offers.OffersInstaller",

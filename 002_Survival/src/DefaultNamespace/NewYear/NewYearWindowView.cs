@@ -26,10 +26,24 @@ namespace DefaultNamespace.NewYear
         /// </summary>
         public void Listen(Action onFirst, Action onSecond, Action onThird, Action onClose, Action<int> onInfo)
         {
+            _buttons[0].AddListenerHandler(() => onFirst());
+            _buttons[1].AddListenerHandler(() => onSecond());
+            _buttons[2].AddListenerHandler(() => onThird());
+            _closeButton.AddListenerHandler(() => onClose());
+            for (var i = 0; i < _infoButtons.Length; i++)
+            {
+                var index = i;
+                _infoButtons[i].AddListenerHandler(() => onInfo(index));
+            }
         }
 
         public override void Unlisten()
         {
+            foreach (var button in _buttons)
+                button.RemoveAllListeners();
+            _closeButton.RemoveAllListeners();
+            foreach (var button in _infoButtons)
+                button.RemoveAllListeners();
         }
 
         /// <summary>
@@ -37,6 +51,8 @@ namespace DefaultNamespace.NewYear
         /// </summary>
         public void SetButtonPurchased(int index)
         {
+            _buttons[index].gameObject.SetActive(false);
+            _purchasedButtons[index].SetActive(true);
         }
 
         /// <summary>
@@ -44,10 +60,13 @@ namespace DefaultNamespace.NewYear
         /// </summary>
         public void SetCostButtons(int costButton2, int costButton3)
         {
+            _textCostButton2.text = costButton2.ToString();
+            _textCostButton3.text = costButton3.ToString();
         }
 
         public void SetEndCounter(string counter)
         {
+            _textCounterEndAction.text = counter;
         }
     }
 }
