@@ -33,7 +33,8 @@ namespace Game.Tests.Windows
             void Set(string field, object value) => typeof(NewYearWindowView).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(view, value);
             Set("_buttons", buttons);
             Set("_purchasedButtons", bought);
-            Set("_infoButtons", new UISimpleButton[0]);
+            var info = new[] { new GameObject("Info0").AddComponent<UISimpleButton>(), new GameObject("Info1").AddComponent<UISimpleButton>() };
+            Set("_infoButtons", info);
 
             new OpenSignal<NewYearWindowManager>(scene).Open();
             Assert.True(scene.Resolve<NewYearWindowManager>().IsShown);
@@ -50,6 +51,15 @@ namespace Game.Tests.Windows
             Assert.Equal(5, player.Count("wood"));
             Assert.True(buttons[2].gameObject.activeSelf);
             Assert.False(NewYearSkinInitializer.NewYearSkin);
+
+            // The second info button opens the popup on the second item's header.
+            var headers = Enumerable.Range(0, 2).Select(i => new GameObject("Header" + i)).ToArray();
+            var popup = scene.Resolve<DefaultNamespace.NewYear.InfoPop.NewYearInfoWindowView>();
+            foreach (var field in new[] { "_headers", "_images", "_decriptions" })
+                typeof(DefaultNamespace.NewYear.InfoPop.NewYearInfoWindowView).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(popup, field == "_headers" ? headers : new[] { new GameObject(), new GameObject() });
+            info[1].OnButton();
+            Assert.True(scene.Resolve<DefaultNamespace.NewYear.InfoPop.NewYearInfoWindowManager>().IsShown);
+            Assert.Equal(new[] { false, true }, headers.Select(h => h.activeSelf));
         }
     }
 }

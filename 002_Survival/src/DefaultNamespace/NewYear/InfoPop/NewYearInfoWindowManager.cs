@@ -15,14 +15,19 @@ namespace DefaultNamespace.NewYear.InfoPop
 
         public override void Show()
         {
+            _view.SetInfo(_index);
+            base.Show();
         }
 
         public override void Listen()
         {
+            _view.Listen(OnClose, OnClose);
+            Signal(_onBack.Listen(OnClose));
         }
 
         private void OnClose()
         {
+            Hide();
         }
 
         /// <summary>
@@ -30,6 +35,7 @@ namespace DefaultNamespace.NewYear.InfoPop
         /// </summary>
         public void Open(int value)
         {
+            _index = value;
         }
     }
 }

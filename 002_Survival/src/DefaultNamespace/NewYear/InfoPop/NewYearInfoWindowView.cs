@@ -15,6 +15,7 @@ namespace DefaultNamespace.NewYear.InfoPop
         
         public override void Show(Action listen)
         {
+            base.Show(listen);
         }
         
         protected override void ToControl()
@@ -26,6 +27,12 @@ namespace DefaultNamespace.NewYear.InfoPop
         /// </summary>
         public void SetInfo(int index)
         {
+            for (var i = 0; i < _headers.Length; i++)
+            {
+                _headers[i].SetActive(i == index);
+                _images[i].SetActive(i == index);
+                _decriptions[i].SetActive(i == index);
+            }
         }
     }
 }
