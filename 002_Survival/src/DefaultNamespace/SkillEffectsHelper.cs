@@ -92,12 +92,24 @@ namespace DefaultNamespace
 			return _recipes.TryGetValue(station, out var list) && list.Contains(uid);
 		}
 
+		/// <summary>
+		/// The effects of the clothes (named after their items) take the coefficient's tier.
+		/// </summary>
 		public void ChangeClothEffects(float coef)
 		{
+			var clothes = new[] { ThingClass.Hat, ThingClass.Cape, ThingClass.Pants, ThingClass.Boots, ThingClass.Body, ThingClass.Overall,
+				ThingClass.Clothes, ThingClass.Shoes, ThingClass.Headress, ThingClass.Gloves };
+			foreach (var effect in _effectsData.All.Select(e => e.Key).ToList())
+				if (_itemsDb.GetOrNull(effect) is { } item && clothes.Contains(item.Kind))
+					_effectsData.ChangeEffectOnCoef(effect, coef);
 		}
 
+		/// <summary>
+		/// The armour skill raises the clothes' effects to the tier of its coefficient.
+		/// </summary>
 		public void ChangeArmor()
 		{
+			ChangeClothEffects(SkillEffectsManager.GetSkillEffectCoefFromDictionary(SkillEffectType.IncArmor));
 		}
 
 		public void ChangeMaxHP()

@@ -35,5 +35,29 @@ namespace Game.Tests.Player
             Assert.Equal(1, skills.GetLevelUp("sharp"));
             Assert.False(skills.IsSkillLevelMax(sharp));
         }
+
+        [Fact]
+        public void TheArmourSkillRaisesTheClothesEffectsToTheTierOfItsCoefficient()
+        {
+            EngineLoop.Reset();
+            PlayerPrefs.DeleteAll();
+            var host = new Host();
+            host.Load("GameScene");
+            var container = host.Context.Container;
+            JsonUtility.FromJsonOverwrite("{\"_list\":[{\"_uid\":\"jacket\",\"Kind\":21},{\"_uid\":\"apple\",\"Kind\":1}]}", container.Resolve<Things.Models.Items>());
+            var effects = container.Resolve<Survival.Scales.DataBase.EffectsData>();
+            var tiers = "\"Coefficients\":[{\"MinCoef\":1.2,\"MaxCoef\":1.5,\"Effects\":[{\"ChangedUid\":\"armor\",\"OnUid\":\"armor.2\"}]}]";
+            JsonUtility.FromJsonOverwrite("{\"_effects\":[{\"Uid\":\"jacket\",\"Actions\":[{\"Characteristic\":\"armor\"}]," + tiers + "}," +
+                "{\"Uid\":\"apple\",\"Actions\":[{\"Characteristic\":\"armor\"}]," + tiers + "}]}", effects);
+            typeof(Survival.Scales.DataBase.EffectsData).GetField("_copyEffects", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(effects, null);
+            // "tough" level 1 adds 30 percent armour: a coefficient of 1.3, in the jacket's second tier.
+            JsonUtility.FromJsonOverwrite("{\"data\":[{\"Uid\":\"tough\",\"Levels\":[{\"PlayerLevel\":0},{\"Effect\":\"IncArmor\",\"Value\":30}]}]}", container.Resolve<SkillsData>());
+            container.Resolve<SkillsUpSaver>().AddLevel("tough");
+
+            container.Instantiate<SkillsUpSaver>().Initialize();
+
+            Assert.Equal("armor.2", effects.GetData("jacket").Actions[0].Characteristic);
+            Assert.Equal("armor", effects.GetData("apple").Actions[0].Characteristic);
+        }
     }
 }
