@@ -237,6 +237,20 @@ namespace Containers.Models
         /// The tree's toys and gifts the cell holds.
         /// </summary>
         public readonly System.Collections.Generic.List<Things.Models.ChristmasToy> Models = new System.Collections.Generic.List<Things.Models.ChristmasToy>();
+
+        /// <summary>
+        /// The cell as the holder of its stack (none when empty), and its whole stack taken out: the
+        /// item, its Amount the quantity; the cell is left empty.
+        /// </summary>
+        public Cell Container => IsEmpty() ? null : this;
+
+        public Item Take()
+        {
+            var item = ThingsFactory.CreateItem(_thing.Uid, _durability);
+            item.Amount = _quantity;
+            Reset();
+            return item;
+        }
     }
 
     /// <summary>
@@ -271,5 +285,61 @@ namespace Containers.Models
         public bool IsEmpty => _cell.IsEmpty();
 
         public string Placement => _cell.Thing?.Placement;
+
+        /// <summary>
+        /// The things the cell holds (an empty thing when none); the cell named as a string, formatted
+        /// with a place ("uid_place").
+        /// </summary>
+        public Item Items => _cell.Thing ?? new Item();
+
+        public StringName StringRef() => new StringName(_cell.Uid);
+
+        public class StringName
+        {
+            private readonly string _name;
+
+            public StringName(string name) => _name = name;
+
+            public StringName Models => this;
+
+            public string Format(int index) => _name + "_" + index;
+        }
+    }
+
+    public partial class Cell
+    {
+        /// <summary>
+        /// The container of its storage that the cell's clicks go through (the collector's output).
+        /// </summary>
+        [NonSerialized] private Controllers.CellContainer _cellContainer;
+        public Controllers.CellContainer CellContainer => _cellContainer ??= new Controllers.CellContainer(container ?? new Storage(new Storage.Settings()));
+
+        /// <summary>
+        /// As a station's column reads a cell: what it makes (its thing, how many, open or not), and the room
+        /// left in it.
+        /// </summary>
+        public Product Product
+        {
+            get
+            {
+                var product = _thing?.Product.Clone() ?? Product.None;
+                product.Count = _quantity;
+                product.IsEnabled = IsActivated;
+                return product;
+            }
+        }
+
+        public Remains Remains => new Remains { Count = IsEmpty() ? _stackSize : _stackSize - _quantity, Total = _quantity };
+    }
+
+    public static class CellCollectorExtensions
+    {
+        extension(Cell cell)
+        {
+            /// <summary>
+            /// As the collector reads a cell: what it holds as consumables (none when empty).
+            /// </summary>
+            public System.Collections.Generic.List<Consumable> Items => cell.IsEmpty() ? new System.Collections.Generic.List<Consumable>() : new System.Collections.Generic.List<Consumable> { new Consumable(cell.Thing, cell.Quantity) };
+        }
     }
 }
