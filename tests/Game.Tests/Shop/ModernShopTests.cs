@@ -1,4 +1,5 @@
 using System.Linq;
+using Acme.Billing.Client;
 using Acme.Market;
 using Acme.Merchant;
 using DefaultNamespace.ModernShop;
@@ -14,7 +15,7 @@ namespace Game.Tests.Shop
     public class ModernShopTests
     {
         [Fact]
-        public void GoodsPricedInDublonsAreBoughtFromThePlayersGoldAndRefusedWithoutIt()
+        public void GoodsPricedInDublonsAreBoughtFromThePlayersGoldAndStoreGoodsOnlyWhenPaid()
         {
             EngineLoop.Reset();
             PlayerPrefs.DeleteAll();
@@ -23,7 +24,10 @@ namespace Game.Tests.Shop
             var iaps = host.Context.Container.Resolve<IAPsDataBase>();
             var iap = new IAPItem { Uid = "shop.wood", Model = Purchasing.Model.Ad, ValueData = new IAPItem.PriceData { Value = 50 } };
             iap.Rewards.Add(new Valuable { Type = ValuableType.Item, Name = "wood", Amount = 5 });
+            var storeIap = new IAPItem { Uid = "shop.planks", Model = Purchasing.Model.Consumable, Price = "0.99" };
+            storeIap.Rewards.Add(new Valuable { Type = ValuableType.Item, Name = "wood", Amount = 3 });
             iaps.Items.Add(iap);
+            iaps.Items.Add(storeIap);
             // The offers take the shop as the scene loads: its goods are those of that load.
             host.Load("GameScene");
             var scene = host.Context.Container;
@@ -48,10 +52,19 @@ namespace Game.Tests.Shop
                 shop.Buy("shop.wood", () => bought++);
                 Assert.Equal((1, 10L), (bought, player.ItemsCount(DefaultNamespace.Uids.Dublon)));
                 Assert.Single(mail.GetAll());
+
+                shop.Buy("shop.planks", () => bought++);
+                Assert.Equal(1, bought);
+                scene.Resolve<StoreClient>().SetPaid("shop.planks");
+                shop.Buy("shop.planks", () => bought++);
+                Assert.Equal(2, bought);
+                // The mail stacks a new message of the same thing with those before it: 5 + 3.
+                Assert.Equal(new[] { 5, 8 }, mail.GetAll().Select(m => m.Quantity));
             }
             finally
             {
                 iaps.Items.Remove(iap);
+                iaps.Items.Remove(storeIap);
                 data.BuyThingsData.RemoveAll(t => t.Uid == "wood");
                 for (var i = 0; i < databases.Length; i++)
                     JsonUtility.FromJsonOverwrite(kept[i], databases[i]);

@@ -559,7 +559,9 @@ namespace DefaultNamespace.ModernShop
             switch (goods.Item.Model)
             {
                 case Purchasing.Model.Consumable:
-                  _marketProxy.Buy(goods);
+                  // The store's answer is handed back here; an ad-free one comes through SubscriptionComplete.
+                  if (goods.Item.SaleType == SaleType.ADFree) _marketProxy.Buy(goods);
+                  else _marketProxy.Buy(goods, response => OnBuyComplete(goods, false, response));
                   break;
                 case Purchasing.Model.Dublon:
                   // Premium-coin goods count as purchased at once, with no store round trip.
@@ -657,7 +659,7 @@ namespace DefaultNamespace.ModernShop
                 }
                 
                 _loading.Show();
-                _marketProxy.Buy(good);
+                _marketProxy.Buy(good, response => OnBuyComplete(good, false, response));
             }
         }
 

@@ -285,9 +285,6 @@ namespace DefaultNamespace.TimeOffers
         }
 
         /// <summary>
-        /// The running game as the time offers read it: the current player's data their state is taken from.
-
-        /// <summary>
         /// The running game as the offers read it: the current player's data their state is taken from.
         /// </summary>
         private class _
