@@ -17,7 +17,7 @@ namespace Game.Tests.Player
     public class PickupTests
     {
         // A stone pile in front of the player is picked up by the HUD's action button (the body's Pickup): its stones go to
-        // the player's things and it leaves the scene; with every cell full the player is told he can't pick it up.
+        // the player's things and it leaves the scene; with every cell full the player is told he can't pick it up and it stays.
         [Fact]
         public void TheActionButtonPicksUpWhatLiesInReachIntoThePlayersThingsUnlessTheyAreFull()
         {
@@ -59,10 +59,12 @@ namespace Game.Tests.Player
             while (things.IsEnoughSpace("stone", 1))
                 things.Put("stone", 1);
             var full = things.Count("stone");
-            Pile();
+            pile = Pile();
             EngineLoop.Frame();
             view.ButtonsArray[0].Press();
+            EngineLoop.Frame();
             Assert.Equal(full, things.Count("stone"));
+            Assert.True(pile != null);
             Assert.NotNull(Dialog.Instance.Title);
             Dialog.Instance.Answer(true);
         }

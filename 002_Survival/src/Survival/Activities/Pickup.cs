@@ -89,12 +89,12 @@ namespace Survival.Activities
         }
 
         /// <summary>
-        /// The pickable's items go to the inventory, then it leaves the scene.
+        /// The pickable's items go to the inventory, then it leaves the scene; it stays when they don't all fit.
         /// </summary>
         private void ActPickup(PickableComponent component)
         {
-            _pickables.TakeWithAnalytics(component.ResourceLink, true, OnEnoughSpace);
-            Act(component);
+            if (_pickables.TakeWithAnalytics(component.ResourceLink, true, OnEnoughSpace))
+                Act(component);
         }
 
         private void Act(PickableComponent component)

@@ -35,26 +35,26 @@ namespace Survival.Controllers
             return _pickables.Get(uid);
         }
 
-        public void TakeWithAnalytics(
+        public bool TakeWithAnalytics(
             string uid,
             bool isExp,
             Action onSpaceEnough)
         {
-            Take(uid, isExp, onSpaceEnough);
+            return Take(uid, isExp, onSpaceEnough);
         }
 
         /// <summary>
         /// Adds the pickable's items one at a time; on the first failure to add it shows an error
-        /// and stops, so items already added stay in the inventory.
+        /// and stops, so items already added stay in the inventory. True when every item went in.
         /// </summary>
-        public void Take(
+        public bool Take(
             string uid,
             bool isExp,
             Action onSpaceEnough)
         {
             var pickable = Get(uid);
             // A missing or empty pickable does nothing.
-            if (pickable == null || pickable.IsEmpty()) return;
+            if (pickable == null || pickable.IsEmpty()) return false;
 
             var item = _itemDb.Find(pickable.Uid);
             var count = pickable.Count;
@@ -72,7 +72,7 @@ namespace Survival.Controllers
             if (item.Special != SpecialType.NONE)
             {
                 AddSpecial(item);
-                return;
+                return true;
             }
 
             while (count > 0)
@@ -97,6 +97,7 @@ namespace Survival.Controllers
             // this method sets it.
             if (needDestroy)
                 _pickables.Remove(uid);
+            return count == 0;
         }
 
         private void AddSpecial(Item item)
