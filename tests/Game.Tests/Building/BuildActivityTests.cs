@@ -1,12 +1,9 @@
-using System.Reflection;
 using Construct.Model;
 using DefaultNamespace;
 using DefaultNamespace.Data;
 using NewBuild.GameDesignerData;
-using Start;
 using Survival.Signals;
 using Survival.Views.UIView;
-using Survival.Widgets.UI.Button;
 using UnityEngine;
 using Xunit;
 
@@ -19,16 +16,7 @@ namespace Game.Tests.Building
         [Fact]
         public void TheBuildActivityBuildsAPreviewedConstructionOnAFreeSpotOnly()
         {
-            EngineLoop.Reset();
-            var prefab = Resources.Load<UIHudControlsPanel>("Prefabs/UI/HudControls");
-            var buttons = new UIControlButton[4];
-            for (var i = 0; i < buttons.Length; i++)
-                buttons[i] = Object.Instantiate(Resources.Load<UIControlButton>("Prefabs/UI/ActionButton"));
-            typeof(UIHudControlsPanel).GetField("_actionButtons", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(prefab, buttons);
-            typeof(UIHudControlsPanel).GetField("_activeButton", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(prefab, buttons[0]);
-            var host = new Host();
-            host.Load("GameScene");
-            var scene = host.Context.Container;
+            var scene = Hud.HudControlsTests.SceneWithActionButtons();
             scene.Resolve<NewBuildSettings>().MaxDistanceForBuild = 100;
             scene.Resolve<NewConstructions>().Constructions.Add(new NewConstructionsValue
                 { Uid = "chest", Type = NewConstructionTypes.Ordinary, Size = new Vector3(5f, 5f, 5f), nodeSize = 15f });

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using Game.Tests.Inventory;
-using Start;
 using Survival.Components;
 using Survival.Controllers;
 using Survival.Drag.PlayerBackpacks;
@@ -25,11 +24,7 @@ namespace Game.Tests.Crafting
         [InlineData(true, 1)]
         public void TheBonfireCooksItsRecipeFromTheFuelAndResourcesTaken(bool full, int wood)
         {
-            EngineLoop.Reset();
-            PlayerPrefs.DeleteAll();
-            var host = new Host();
-            host.Load("GameScene");
-            var container = host.Context.Container;
+            var container = AddItemsTests.World();
             JsonUtility.FromJsonOverwrite(JsonUtility.ToJson(InventoryTests.Database()), container.Resolve<Items>());
             var station = new Station
             {

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
-using System.Linq;
 using DefaultNamespace;
-using Game.Tests.Inventory;
 using Start;
 using Survival.Components;
 using Survival.Controllers;

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Containers.Models;
 using Game.Tests.Inventory;
-using Start;
 using Survival.Components;
 using Survival.Controllers;
 using Survival.Drag.PlayerBackpacks;
@@ -22,10 +21,7 @@ namespace Game.Tests.Crafting
         [Fact]
         public void TheCollectorsSixthCollectTapTakesItsOutput()
         {
-            EngineLoop.Reset();
-            var host = new Host();
-            host.Load("GameScene");
-            var container = host.Context.Container;
+            var container = AddItemsTests.World();
             JsonUtility.FromJsonOverwrite(JsonUtility.ToJson(InventoryTests.Database()), container.Resolve<Items>());
             var station = new Station
             {

@@ -6,7 +6,6 @@ using DefaultNamespace.Data;
 using Game.Tests.Inventory;
 using GoogleMobileAds.Api;
 using NewBuild.GameDesignerData;
-using Start;
 using Survival.Drag.PlayerBackpacks;
 using Survival.Signals;
 using Survival.Views.Panels;
@@ -30,10 +29,7 @@ namespace Game.Tests.Crafting
         [Fact]
         public void AStudiedBuildingCraftedStartsItsPlaceSearchAndAnItemThatDoesntFitTakesNothing()
         {
-            EngineLoop.Reset();
-            var host = new Host();
-            host.Load("GameScene");
-            var scene = host.Context.Container;
+            var scene = AddItemsTests.World();
             JsonUtility.FromJsonOverwrite(JsonUtility.ToJson(InventoryTests.Database()), scene.Resolve<Items>());
             JsonUtility.FromJsonOverwrite("{\"_list\":[{\"Uid\":\"chest\"}]}", scene.Resolve<Constructions>());
             scene.Resolve<NewConstructions>().Constructions.Add(new NewConstructionsValue

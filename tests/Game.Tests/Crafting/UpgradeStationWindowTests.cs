@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using Acme.Gui.Controllers;
-using Containers.Models;
 using Game.Tests.Inventory;
-using Start;
 using Survival.Components;
 using Survival.Controllers;
 using Survival.Models;
@@ -24,10 +22,7 @@ namespace Game.Tests.Crafting
         [Fact]
         public void TheUpgradeWindowShowsWhatAStationsNextLevelTakesAndGives()
         {
-            EngineLoop.Reset();
-            var host = new Host();
-            host.Load("GameScene");
-            var container = host.Context.Container;
+            var container = AddItemsTests.World();
             JsonUtility.FromJsonOverwrite(JsonUtility.ToJson(InventoryTests.Database()), container.Resolve<Items>());
             StationUpgrade Level(int level) => new StationUpgrade
             {

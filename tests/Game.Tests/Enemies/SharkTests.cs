@@ -3,7 +3,6 @@ using DefaultNamespace.Survival.Ai.Enemy;
 using DefaultNamespace.Survival.Ai.EnemyShark;
 using DropContainers;
 using Interaction.Components;
-using Start;
 using Statistics.Signals;
 using Survival;
 using Survival.Ai.Enemy;
@@ -19,11 +18,7 @@ namespace Game.Tests.Enemies
         [Fact]
         public void ARaftSharkTheFabricCreatesBitesThenDiesOnceLeavingItsLoot()
         {
-            EngineLoop.Reset();
-            var host = new Host();
-            host.Load("GameScene");
-            var container = host.Context.Container;
-            Game.Tests.Inventory.InventoryTests.Database();
+            var container = Inventory.AddItemsTests.World();
             JsonUtility.FromJsonOverwrite("{\"_enemies\":[{\"Uid\":\"arctic_shark\",\"Models\":[{\"MaxHP\":20,\"MaxDamage\":5," +
                 "\"Containers\":[{\"Uid\":\"wood\",\"Count\":3}]}]}]}", container.Resolve<EnemyModels>());
             new GameObject(Constants.DECORATIONS_ROOT).AddComponent<LocateRoot>();

@@ -10,15 +10,14 @@ using Survival.Windows.Panels;
 using Things.Models;
 using UnityEngine;
 using Xunit;
+using Zenject;
 
 namespace Game.Tests.Hud
 {
     public class HudControlsTests
     {
-        // Food on the belt takes the HUD's first slot (the left hand's): its button pressed eats it, and the
-        // PressButton signal presses the active button the same way.
-        [Fact]
-        public void AHudButtonPressedRunsItsSlotsActivity()
+        /// <summary>The world scene loaded with the HUD's four action buttons.</summary>
+        internal static DiContainer SceneWithActionButtons()
         {
             EngineLoop.Reset();
             // The HUD's prefab holds its four action buttons (prefabs aren't here).
@@ -30,7 +29,15 @@ namespace Game.Tests.Hud
             typeof(UIHudControlsPanel).GetField("_activeButton", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(prefab, buttons[0]);
             var host = new Host();
             host.Load("GameScene");
-            var scene = host.Context.Container;
+            return host.Context.Container;
+        }
+
+        // Food on the belt takes the HUD's first slot (the left hand's): its button pressed eats it, and the
+        // PressButton signal presses the active button the same way.
+        [Fact]
+        public void AHudButtonPressedRunsItsSlotsActivity()
+        {
+            var scene = SceneWithActionButtons();
             const string things = "{\"_list\":[{\"_uid\":\"fish\",\"StackSize\":10,\"Use\":\"Consumable\",\"OnConsume\":{\"Hunger\":20}}]}";
             JsonUtility.FromJsonOverwrite(things, InventoryTests.Database());
             JsonUtility.FromJsonOverwrite(things, scene.Resolve<Items>());

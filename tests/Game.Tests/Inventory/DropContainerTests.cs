@@ -1,7 +1,6 @@
 using Acme.Gui.Signals;
 using DropContainers;
 using DropContainers.Models;
-using Start;
 using Survival.Drag.PlayerBackpacks;
 using Survival.Views.UIPanels;
 using Survival.Windows;
@@ -18,14 +17,11 @@ namespace Game.Tests.Inventory
         // the shell with the axe (taking it) and the opening is confirmed and won at once; without one the
         // button is the video's.
         [Theory]
-        [InlineData(1, "84", 0)]
-        [InlineData(0, "81", 0)]
-        public void AClosedDropContainerIsBrokenOpenWithAnAxeFromTheBag(int axes, string button, int left)
+        [InlineData(1, "84")]
+        [InlineData(0, "81")]
+        public void AClosedDropContainerIsBrokenOpenWithAnAxeFromTheBag(int axes, string button)
         {
-            EngineLoop.Reset();
-            var host = new Host();
-            host.Load("GameScene");
-            var scene = host.Context.Container;
+            var scene = AddItemsTests.World();
             const string axe = "{\"_list\":[{\"_uid\":\"axe\",\"StackSize\":1}]}";
             JsonUtility.FromJsonOverwrite(axe, InventoryTests.Database());
             JsonUtility.FromJsonOverwrite(axe, scene.Resolve<Items>());
@@ -40,7 +36,7 @@ namespace Game.Tests.Inventory
             Assert.Equal(button, view.TextBtnBreak.text);
             view.BreakShell.onClick.Invoke();
 
-            Assert.Equal(left, bag.Count("axe"));
+            Assert.Equal(0, bag.Count("axe"));
             Assert.True(drops.IsConfirmed && drops.IsForceWin);
         }
 
@@ -49,10 +45,7 @@ namespace Game.Tests.Inventory
         [Fact]
         public void AnOpenedDropContainerIsTakenAll()
         {
-            EngineLoop.Reset();
-            var host = new Host();
-            host.Load("GameScene");
-            var scene = host.Context.Container;
+            var scene = AddItemsTests.World();
             const string wood = "{\"_list\":[{\"_uid\":\"wood\",\"StackSize\":10}]}";
             JsonUtility.FromJsonOverwrite(wood, InventoryTests.Database());
             JsonUtility.FromJsonOverwrite(wood, scene.Resolve<Items>());

@@ -1,9 +1,7 @@
 using System.Linq;
 using DropContainers;
 using Start;
-using Survival.Controllers;
 using Survival.Drag.PlayerBackpacks;
-using Survival.Signals;
 using Things.Models;
 using UnityEngine;
 using Xunit;

@@ -1,13 +1,10 @@
-using System.Reflection;
 using Acme.Windows;
 using Game.Tests.Inventory;
-using Start;
 using Survival.Activities;
 using Survival.Components;
 using Survival.Drag.PlayerBackpacks;
 using Survival.Models;
 using Survival.Views.UIView;
-using Survival.Widgets.UI.Button;
 using Things.Models;
 using UnityEngine;
 using Xunit;
@@ -21,16 +18,7 @@ namespace Game.Tests.Player
         [Fact]
         public void TheActionButtonPicksUpWhatLiesInReachIntoThePlayersThingsUnlessTheyAreFull()
         {
-            EngineLoop.Reset();
-            var prefab = Resources.Load<UIHudControlsPanel>("Prefabs/UI/HudControls");
-            var buttons = new UIControlButton[4];
-            for (var i = 0; i < buttons.Length; i++)
-                buttons[i] = Object.Instantiate(Resources.Load<UIControlButton>("Prefabs/UI/ActionButton"));
-            typeof(UIHudControlsPanel).GetField("_actionButtons", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(prefab, buttons);
-            typeof(UIHudControlsPanel).GetField("_activeButton", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(prefab, buttons[0]);
-            var host = new Host();
-            host.Load("GameScene");
-            var scene = host.Context.Container;
+            var scene = Hud.HudControlsTests.SceneWithActionButtons();
             JsonUtility.FromJsonOverwrite(JsonUtility.ToJson(InventoryTests.Database()), scene.Resolve<Items>());
             JsonUtility.FromJsonOverwrite("{\"_pickables\":[{\"_name\":\"stone\",\"_items\":[{\"Name\":\"stone\",\"Min\":3,\"Max\":4}]}]}",
                 scene.Resolve<Pickables>());

@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using Acme.Localization;
 using Acme.Localization.Controllers;
@@ -8,7 +7,6 @@ using Extentons.Bridge;
 using Game.Tests.Inventory;
 using LocalPushNotification.StationPush;
 using Push.Local;
-using Start;
 using Survival.Components;
 using Survival.Controllers;
 using Survival.Models;
@@ -23,19 +21,17 @@ namespace Game.Tests.Push
 {
     public class LocalPushTests
     {
-        // The device's notification service: keeps what it is asked to show and to cancel.
+        // The device's notification service: keeps what it is asked to show.
         private class TestNotifications : IPushProvider
         {
             public readonly List<(int Id, string Title, string Message, long Delay)> Sent = new List<(int, string, string, long)>();
-            public readonly List<int> Cancelled = new List<int>();
-            public bool AllCancelled;
 
             public void SendPush(int id, string title, string message, long startDelay, long repeatDelay, int repeatCount) =>
                 Sent.Add((id, title, message, startDelay));
 
-            public void CancelPush(int id) => Cancelled.Add(id);
+            public void CancelPush(int id) { }
 
-            public void CancelAllPush() => AllCancelled = true;
+            public void CancelAllPush() { }
         }
 
         private static (LocalPushManager, LocalPushController, TestNotifications) Build()
@@ -59,10 +55,7 @@ namespace Game.Tests.Push
         [Fact]
         public void AStationAtWorkIsPushedThroughTheDeviceWhenTheGameQuits()
         {
-            EngineLoop.Reset();
-            var host = new Host();
-            host.Load("GameScene");
-            var container = host.Context.Container;
+            var container = AddItemsTests.World();
             JsonUtility.FromJsonOverwrite(JsonUtility.ToJson(InventoryTests.Database()), container.Resolve<Items>());
             var station = new Station
             {

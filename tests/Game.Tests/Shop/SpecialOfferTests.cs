@@ -12,10 +12,8 @@ namespace Game.Tests.Shop
 {
     public class SpecialOfferTests
     {
-        /// <summary>
-        /// The countdown runs from the second game started; the window opens once no window (the HUD
-        /// among them) is up, shows the first offer that may be shown, and closes on an unpaid buy.
-        /// </summary>
+        // The countdown runs from the second game started; the window opens once no window (the HUD
+        // among them) is up, shows the first offer that may be shown, and closes on an unpaid buy.
         [Fact]
         public void TheSpecialOfferOpensFromTheSecondGameStartedAfterItsCountdown()
         {

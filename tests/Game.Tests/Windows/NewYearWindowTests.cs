@@ -4,7 +4,6 @@ using Acme.Cloud.DataService.Interfaces;
 using Acme.Gui.Signals;
 using DefaultNamespace.NewYear;
 using Game.Tests.Inventory;
-using Start;
 using Survival.Drag.PlayerBackpacks;
 using Survival.Widgets.UI.Button;
 using Things.Models;
@@ -18,10 +17,7 @@ namespace Game.Tests.Windows
         [Fact]
         public void TheHolidayWindowShowsItsCostsAndSellsTheHookForTheCurrencyButNotTheSkinThePlayerCannotPayFor()
         {
-            EngineLoop.Reset();
-            var host = new Host();
-            host.Load("GameScene");
-            var scene = host.Context.Container;
+            var scene = AddItemsTests.World();
             JsonUtility.FromJsonOverwrite(JsonUtility.ToJson(InventoryTests.Database()), scene.Resolve<Items>());
             JsonUtility.FromJsonOverwrite("{\"UidItem\":\"wood\",\"CostButton2\":5,\"CostButton3\":8}", scene.Resolve<NewYearSettings>());
             var player = scene.Resolve<PlayerBackpacksManager>().PlayerContainer;
