@@ -24,7 +24,7 @@ namespace Game.Tests.Hud
 
             container.Resolve<Damage>().Invoke(true, "shark", 10);
 
-            Assert.NotNull(view.transform.parent);
+            Assert.Same(container.Resolve<Survival.Views.HudPanelView>().transform, view.transform.parent);
             Assert.Equal("huddamage", hud.Uid);
             Assert.Equal(1f, group.alpha);
             for (var i = 0; i < 200; i++)
