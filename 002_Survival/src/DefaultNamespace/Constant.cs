@@ -41,7 +41,7 @@ namespace DefaultNamespace
         }
 
         /// <summary>
-        /// No value (a filter's refusal); the things named; the ad placements.
+        /// No value (a filter's refusal).
         /// </summary>
         public const int Undefined = -1;
 

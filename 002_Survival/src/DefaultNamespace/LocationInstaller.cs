@@ -62,9 +62,8 @@ namespace DefaultNamespace {
             // The places lay out drops on their drop points as they are made (PlaceGenerator's generator).
             Container.BindInstance(_dropPointsData);
             Container.Bind<IDropGenerator>().To<global::Data.Location.DropGeneratorForPlaces>().AsSingle();
-            // A location's own generator (a component of the location) gives its houses their drop through these.
+            // A location's own generator (a component of the location) gives its houses their drop through this.
             Container.Bind<LocationDrop.LocationWithHouses.LocationWithHousesDropGenerator>().AsSingle();
-            Container.Bind<LocationDrop.LocationWithoutHouses.LocationWithoutHousesDropGenerator>().AsSingle();
         }
 
         private void InstallPlaces() {

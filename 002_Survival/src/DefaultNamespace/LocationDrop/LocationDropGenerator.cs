@@ -16,9 +16,9 @@ namespace DefaultNamespace.LocationDrop
     {
         [Inject] private readonly LocationDropData _data;
         [Inject] private readonly LocationWithHousesDropGenerator _locationWithHousesDropGenerator;
-        [Inject] private readonly LocationWithoutHousesDropGenerator _locationWithoutHousesDropGenerator;
-        [Inject] private readonly DropContainerManager _dropContainerManager;
-        [Inject] private readonly DropGeneratorSaver _saver;
+        private readonly LocationWithoutHousesDropGenerator _locationWithoutHousesDropGenerator;
+        private readonly DropContainerManager _dropContainerManager;
+        private readonly DropGeneratorSaver _saver;
 
         public void Generate(GameObject go, string unique)
         {

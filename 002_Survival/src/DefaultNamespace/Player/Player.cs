@@ -40,9 +40,7 @@ namespace DefaultNamespace.Player
         /// </summary>
         public bool IsAlive => I == this;
 
-        /// <summary>What the player has taken, by item uid.</summary>
-        public static readonly System.Collections.Generic.Dictionary<string, int> Taken = new System.Collections.Generic.Dictionary<string, int>();
-
+        /// <summary>What the player takes, by item uid.</summary>
         public static void Take(string uid, int amount) => Take(uid, amount, out _);
 
         public static void Take(string uid, int amount, out System.Collections.Generic.Dictionary<string, int> taken)
@@ -50,7 +48,6 @@ namespace DefaultNamespace.Player
             taken = new System.Collections.Generic.Dictionary<string, int>();
             if (string.IsNullOrEmpty(uid) || amount <= 0)
                 return;
-            Taken[uid] = (Taken.TryGetValue(uid, out var had) ? had : 0) + amount;
             taken[uid] = amount;
         }
 

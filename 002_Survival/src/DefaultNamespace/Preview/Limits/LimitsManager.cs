@@ -5,13 +5,12 @@ namespace DefaultNamespace.Preview.Limits
     /// </summary>
     public class LimitsManager
     {
-        /// <summary>
-        /// True while a construction is being placed, so its limits are kept.
-        /// </summary>
-        public bool IsActive { get; private set; }
+        public void Action()
+        {
+        }
 
-        public void Action() => IsActive = true;
-
-        public void Dispose() => IsActive = false;
+        public void Dispose()
+        {
+        }
     }
 }

@@ -13,19 +13,18 @@ namespace DefaultNamespace.Survival.Ai.Enemy
         private readonly List<BtNode> _nodes = new List<BtNode>();
         private Func<string, bool> _breakpoint;
 
-        public bool IsEnabled { get; private set; }
-
         public void AddNode(BtNode node) => _nodes.Add(node);
 
         public void Enable()
         {
-            IsEnabled = true;
             foreach (var node in _nodes)
                 if (_breakpoint?.Invoke(node.Uid) != true && !node.Run())
                     break;
         }
 
-        public void Disable() => IsEnabled = false;
+        public void Disable()
+        {
+        }
 
         public void SetupBreakpoint(Func<string, bool> breakpoint) => _breakpoint = breakpoint;
 
@@ -37,13 +36,8 @@ namespace DefaultNamespace.Survival.Ai.Enemy
     /// </summary>
     public abstract class BtNode
     {
-        protected readonly BtController _bt;
-        protected readonly IEnemyController _enemy;
-
         protected BtNode(BtController bt, IEnemyController enemy)
         {
-            _bt = bt;
-            _enemy = enemy;
         }
 
         public string Uid => GetType().Name;
@@ -62,7 +56,7 @@ namespace DefaultNamespace.Survival.Ai.Enemy
 
         public void SetCondition(Func<bool> condition) => _condition = condition;
 
-        public override bool Run() => _condition == null || _condition();
+        public override bool Run() => _condition();
     }
 
     /// <summary>
@@ -79,7 +73,7 @@ namespace DefaultNamespace.Survival.Ai.Enemy
 
         public override bool Run()
         {
-            _attack.MeleeAttack(_parameters ?? new string[0]);
+            _attack.MeleeAttack(_parameters);
             return true;
         }
     }
