@@ -382,6 +382,6 @@ namespace DefaultNamespace
 			_view.GetBuilding(value.InstanceId).transform.localScale = _previewScale;
 		}
 
-		public List<NewBuildValue> Datas => NewCache.AllNewBuilds.Values.ToList();
+		public List<NewBuildValue> Datas => _data.Keys();
 	}
 }

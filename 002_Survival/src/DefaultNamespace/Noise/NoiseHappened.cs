@@ -30,7 +30,7 @@ namespace DefaultNamespace.Noise
         /// The player, and the drop container last opened, near which a thing thrown out falls; a thing
         /// thrown out lies where it fell.
         /// </summary>
-        public MonoBehaviour LastPlayer => GameObject.FindWithTag("Player")?.GetComponent<MonoBehaviour>();
+        public MonoBehaviour LastPlayer => Player.Player.I;
 
         public MonoBehaviour LastContainer { get; set; }
 

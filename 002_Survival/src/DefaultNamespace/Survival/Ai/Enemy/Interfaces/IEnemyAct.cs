@@ -1,5 +1,4 @@
 using System;
-using DefaultNamespace.Survival.Ai.Enemy;
 using UnityEngine;
 
 namespace DefaultNamespace.Survival.Ai.Enemy.Interfaces
