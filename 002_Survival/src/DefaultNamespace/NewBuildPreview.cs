@@ -186,8 +186,8 @@ namespace DefaultNamespace
 		/// </summary>
 		public void RollBack()
 		{
-			var building = _currentItemWrapper?.Building;
-			if (building != null && building.GameObject == null)
+			var building = _currentItemWrapper.Building;
+			if (building.GameObject == null)
 				_build.Build(building);
 		}
 

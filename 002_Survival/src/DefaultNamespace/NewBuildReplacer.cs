@@ -187,7 +187,7 @@ namespace DefaultNamespace
 		public void Replace(int instanceId)
 		{
 			var building = _newBuild.Datas.Find(x => x.InstanceId == instanceId);
-			if (building == null || !_buildPreview.IsPreviewRight())
+			if (!_buildPreview.IsPreviewRight())
 				return;
 			var preview = _buildPreview.GetPreview();
 			_newBuild.Destroy(instanceId);
