@@ -40,7 +40,9 @@ namespace DefaultNamespace.Player
         /// </summary>
         public bool IsAlive => I == this;
 
-        /// <summary>What the player takes, by item uid.</summary>
+        /// <summary>
+        /// What the player takes, by item uid.
+        /// </summary>
         public static void Take(string uid, int amount) => Take(uid, amount, out _);
 
         public static void Take(string uid, int amount, out System.Collections.Generic.Dictionary<string, int> taken)

@@ -216,8 +216,6 @@ namespace DefaultNamespace.Survival.Ai.Enemy
         /// </summary>
         private void Makedie()
         {
-            if (_obj == null)
-                return;
             _move.Stop();
             _attack.Stop();
             _enemyDestroy.Fire(this, false);

@@ -106,7 +106,7 @@ namespace DefaultNamespace.Survival.Ai.Enemy
     {
         public static void Play(EnemySfxType type, string enemy, UnityEngine.GameObject obj)
         {
-            var source = obj == null ? null : obj.GetComponent<UnityEngine.AudioSource>();
+            var source = obj.GetComponent<UnityEngine.AudioSource>();
             var clip = UnityEngine.Resources.Load<UnityEngine.AudioClip>($"Sounds/Enemies/{enemy}_{type}");
             if (source != null && clip != null)
                 source.PlayOneShot(clip);
