@@ -58,14 +58,8 @@ namespace DefaultNamespace.Survival.GameOver.DropFromPlayer
             }
         }
 
-        /// <summary>
-        /// Takes the drop's bag away from under the view.
-        /// </summary>
         public void RemoveDrop(DropFromPlayerValue value)
         {
-            foreach (var component in GetComponentsInChildren<DropContainerComponent>())
-                if (component.Id == value.Id)
-                    Destroy(component.gameObject);
         }
     }
 }
