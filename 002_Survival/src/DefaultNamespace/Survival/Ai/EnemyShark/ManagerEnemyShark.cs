@@ -295,7 +295,7 @@ namespace DefaultNamespace.Survival.Ai.EnemyShark
 
             _attack.SetUid("sharkOnRaft");
 
-            // _target stays null when there is no player manager or no controller.
+            // _target stays null when there is no player manager or no player.
             _target = _playerManager?.Player?.gameObject;
             _enemySpawingManager.RegisterEvent(SharkEvent());
             _newPlayer = CheckNewPlayer();
