@@ -65,15 +65,16 @@ namespace DefaultNamespace.Survival.Ai.Enemy
     public class ClosingAttack : BtNode
     {
         private readonly IEnemyAttack _attack;
-        private string[] _parameters;
 
         public ClosingAttack(BtController bt, IEnemyController enemy, IEnemyAttack attack) : base(bt, enemy) => _attack = attack;
 
-        public void Init() => _parameters = new string[0];
+        public void Init()
+        {
+        }
 
         public override bool Run()
         {
-            _attack.MeleeAttack(_parameters);
+            _attack.MeleeAttack();
             return true;
         }
     }
