@@ -18,12 +18,6 @@ namespace Containers
 
         public void Unregister(Action<int, IStorage> listener) => _listeners.Remove(listener);
 
-        public void Invoke(int index, IStorage storage)
-        {
-            foreach (var listener in _listeners.ToArray())
-                listener(index, storage);
-        }
-
         public class Events
         {
             public readonly CellEvent Click = new CellEvent();

@@ -6,7 +6,6 @@ namespace Containers
         /// Whether the storage's cell at the index is blocked (not yet opened).
         /// </summary>
         public static bool IsBlocked(this IStorage storage, int index) => storage.Cells[index].IsBlocked;
-    
 
         /// <summary>
         /// How many of a recipe's thing (the entry's key) the storage holds; the kind of column it is shown in.

@@ -263,7 +263,5 @@ namespace Statistics
 		/// The statistic of the sharks killed.
 		/// </summary>
 		public string Shark() => "Shark";
-
-		public void Add(string key, double value) => OnAdd(key, value);
 	}
 }

@@ -115,7 +115,7 @@ namespace Acme.Analytics
         /// Whether a kill's experience shares the enemy's score damage with the player (1 shares).
         /// </summary>
         public int AmountShareExp { get; set; }
-    
+
         public void Event(DefaultNamespace.AnalyticsEvent analyticsEvent) => SendEvent(analyticsEvent.Name, analyticsEvent.Parameters);
     }
 }

@@ -217,7 +217,6 @@ namespace Containers.Controllers {
         public readonly Observer.Models.Observable<IStorage> OnSetStorage = new Observer.Models.Observable<IStorage>(false);
 
         public bool Has(Things.Models.Item item) => Storage.Cells.Any(x => x.Thing == item);
-    
 
         /// <summary>
         /// The kind of container (the collector's output), and the filters its cells' clicks go through
@@ -231,7 +230,5 @@ namespace Containers.Controllers {
             if (!_cellClicks.Contains(filter))
                 _cellClicks.Add(filter);
         }
-
-        public bool CellClick(int index) => _cellClicks.TrueForAll(x => x(Storage.Cells[index], index, this));
     }
 }

@@ -284,32 +284,21 @@ namespace Containers.Controllers
         public Cell GetStack(int index) => Storage.Cells[index];
 
         /// <summary>
-        /// Whether it holds the thing of the uid.
-        /// </summary>
-        public bool Get(string uid) => Count(uid) > 0;
-
-        public int Has(ThingType value) => Count(value);
-
-        /// <summary>
         /// Takes a toy of the tree into the first cell that holds none.
         /// </summary>
         public void Pull(Things.Models.ChristmasToy toy) => Cells.FirstOrDefault(x => x.Models.Count == 0)?.Models.Add(toy);
-    
 
         /// <summary>
-        /// As a station's column: shown or not, reset to no selection, whether it (or the storage beside
+        /// As a station's column: shown or not, whether it (or the storage beside
         /// it) has room for an item, and an item put in or an ingredient taken out.
         /// </summary>
         public bool Active { get; set; }
-
-        public void Reset() => Deselect();
 
         public bool Has(Things.Models.Item item, IStorage also) => Storage.Cells.Concat(also?.Cells ?? new Cell[0]).Any(x => x.IsEmpty() && x.IsActivated || !x.IsEmpty() && x.Thing.Uid == item.Uid && x.Quantity < x.StackSize);
 
         public bool Add(Things.Models.Item item) => Put(item.Uid, System.Math.Max(1, item.Count));
 
         public bool Remove(Things.Models.Ingredient ingredient) => Remove(ingredient.Thing, ingredient.Amount);
-    
 
         public System.Type Kind { get; set; }
     }

@@ -231,8 +231,6 @@ namespace Containers.Models
             _isAvailable = cell._isAvailable;
         }
 
-        public int Amount => Quantity;
-
         /// <summary>
         /// The tree's toys and gifts the cell holds.
         /// </summary>

@@ -864,7 +864,7 @@ namespace DefaultNamespace.ModernShop
                     if (goods.Item.Uid.Contains("Wall") && itemsForAdd.Items.Any(i => i.TypeResource == TypeResource.Money))
                     {
                         _statisticsAdd.Add(Uids.Dublon, itemsForAdd.Items
-                            .FirstOrDefault(i => i.TypeResource == TypeResource.Money).Quantity);
+                            .FirstOrDefault(i => i.TypeResource == TypeResource.Money).Amount);
                     }
                     
                     if(!goods.Item.Uid.Contains("Wall") && goods.Item.IapType != IAPType.Other) _analytics.LootBox.PurchaseLootBoxEvent("Shop", itemsForAdd);

@@ -146,12 +146,8 @@ namespace DropContainers.Models
         }
 
         /// <summary>
-        /// Its kind, whether it was opened, its storages and how many things they hold.
+        /// Its storages and how many things they hold.
         /// </summary>
-        public TypeDropContainers Type => TypeDropContainers;
-
-        public bool IsOpened => IsAlreadyOpen;
-
         public List<Containers.IStorage> Storages => new List<Containers.IStorage> { ItemsToDrop };
 
         public int GetTotal() => ItemsToDrop?.Cells.Sum(cell => cell.Quantity) ?? 0;

@@ -163,7 +163,6 @@ namespace InteractableInterface.StandartView
         {
             private bool _value;
             public bool Get() => _value;
-            public void Set(bool value) => _value = value;
         }
 
         public InteractableComponent()

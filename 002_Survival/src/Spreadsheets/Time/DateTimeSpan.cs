@@ -19,8 +19,6 @@ namespace Spreadsheets.Time
 
         public long ToSeconds => Ticks / TimeSpan.TicksPerSecond;
 
-        public long TotalSeconds => ToSeconds;
-
         public double ToMinutes => TotalTimeSpan.TotalMinutes;
 
         public string FormatSeconds() => TotalTimeSpan.FormatSeconds();

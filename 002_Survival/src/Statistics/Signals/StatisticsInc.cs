@@ -77,20 +77,14 @@ namespace Statistics.Signals
 
             public int this[string key] => (int) (_manager?.Get(key) ?? 0);
         }
-    
 
         /// <summary>
         /// The statistics by uid: one raised counts the rise.
         /// </summary>
-        public StatisticsInc Statistics => this;
-
         public int this[string uid]
         {
             get => (int)(_statisticsManager?.Get(uid) ?? 0);
             set => Inc(uid, value - this[uid]);
         }
-
-
-        public void Dispatch(string uid, int count) => Inc(uid, count);
     }
 }

@@ -147,12 +147,12 @@ namespace Survival.SpecialOfferModul
             // LoadEventsShow ran first.
             countShow[0]--;
             var jCountShow = CountShowJSON.Serialize(countShow);
-            _dataService.GetSecure().SetString(SHOW_SAVE, jCountShow);
+            _dataService.SaveString(SHOW_SAVE, jCountShow);
         }
 
         private void LoadEventsShow()
         {
-            var save = _dataService.GetSecure().GetString(SHOW_SAVE, string.Empty);
+            var save = _dataService.GetObject(SHOW_SAVE, string.Empty);
 
             // An empty or missing save creates and stores {0, 0}, two entries matching
             // AMOUNT_SPECIAL_OFFERS.
@@ -165,7 +165,7 @@ namespace Survival.SpecialOfferModul
             List<int> list = new List<int> { 0, 0 };
             SpecialOfferModel.CountShow = list;
             var jCountShow = CountShowJSON.Serialize(list);
-            _dataService.GetSecure().SetString(SHOW_SAVE, jCountShow);
+            _dataService.SaveString(SHOW_SAVE, jCountShow);
         }
 
         private int GetGameStart()
@@ -177,7 +177,7 @@ namespace Survival.SpecialOfferModul
                 return default;
             var count = save.Value<int>();
             // The count returned is the value from before this increment.
-            _statistics.Add(GAME_STARTED_COUNT, 1);
+            _statistics.OnAdd(GAME_STARTED_COUNT, 1);
             return count;
         }
 

@@ -328,7 +328,7 @@ namespace Survival.Widgets {
 
 		public IStorage FirstInventories => _playerBackpacksManager.PlayerContainer.Storage;
 
-		public void Reset(StackContainer container) => container.Reset();
+		public void Reset(StackContainer container) => container.Deselect();
 
 		public void RemoveEvenEmpty(Things.Models.ThingType thing, int count, int change = 0)
 		{

@@ -10,7 +10,5 @@ namespace Things.Models
     {
         public string type;
         public string id;
-
-        public ChristmasToy Data => this;
     }
 }

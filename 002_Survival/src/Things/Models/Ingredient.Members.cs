@@ -50,9 +50,6 @@ namespace Things.Models
         /// </summary>
         public string ItemUid => Thing;
 
-        public ThingType itemType => Thing;
-    
-
         public void Deconstruct(out ThingType thing, out int amount)
         {
             thing = Thing;

@@ -165,10 +165,6 @@ namespace Things.Models
 
         public string GetImageId(string uid) => Icon ?? uid;
 
-        public int Quantity => Amount;
-
-    
-
         /// <summary>
         /// As a station's slot holds it: the product queued in the slot, the station it is made at, a copy,
         /// and an item of a kind with its durability and counts.

@@ -152,8 +152,6 @@ namespace Things.Models
             Storages.TryGetValue(container, out var storage) &&
             (count < 0 ? storage.Container.Remove(uid, -count) : storage.Container.Put(uid, count, durability));
 
-        public Item GetFromType(ThingType type) => Get(type);
-
         /// <summary>
         /// The items by uid.
         /// </summary>

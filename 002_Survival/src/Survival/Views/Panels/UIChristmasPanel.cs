@@ -152,7 +152,7 @@ namespace Survival.Views.Panels
         {
             for (var i = 0; i < 6; i++)
             {
-                if (cells[i].Amount > 0)
+                if (cells[i].Quantity > 0)
                     _cellBeh[i].InitDragDrop(true);
                 else
                 {

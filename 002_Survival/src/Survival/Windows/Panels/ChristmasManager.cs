@@ -106,7 +106,7 @@ namespace Survival.Windows.Panels
 
         private void OnOpenCell(int index)
         {
-            var data = FindTree()[index].Data;
+            var data = FindTree()[index];
             bool isToy = data.type == "toy";
 
             // _isButtonActive is set in Refresh. It is true when some Empty container cell holds a

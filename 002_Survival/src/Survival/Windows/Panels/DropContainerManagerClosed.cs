@@ -71,7 +71,7 @@ namespace Survival.Windows.Panels
             string inner = string.Empty;
             if(remove)
             {
-                remove = !Character.Instance.Bag.Get(storage.Id);
+                remove = !Character.Instance.Bag.HaveItemWithHash(storage.Id);
                 if (!remove)
                     inner = storage.Id;
             }

@@ -94,7 +94,7 @@ namespace Survival.Windows.Panels
                 _noiseHappened.LastContainer = _currentGameObject.GetComponent<DropContainerComponent>();
                 // Box containers get a shadowed view with Take and Double disabled; other
                 // containers get both buttons enabled.
-                if (SpecialContainers.IsBox(_current.Type)) {
+                if (SpecialContainers.IsBox(_current.TypeDropContainers)) {
                     SetBuildingsDrop();
                 }
                 else {
@@ -188,7 +188,7 @@ namespace Survival.Windows.Panels
         private bool PutFilter(SelectionManager.PutFilterData data)
         {
             if(data.Item != null)
-                Acme.Logger.Info($"PutFilter {data.Item.Id} is {data.Item.Id == Constant.Items.Clock}", LogParam.CreateWithSource(this));
+                DevLogger.Log($"PutFilter {data.Item.Id} is {data.Item.Id == Constant.Items.Clock}", GetType().Name);
             return _selection.PutFilter(data) != Constant.Undefined;
         }
 
@@ -197,7 +197,7 @@ namespace Survival.Windows.Panels
         {
             // The statistic is sent before TakeAll, so it counts the container's total before
             // items are moved.
-            _statisticsInc.Dispatch(Constant.Statistics.BackPackItemsAdded, _current.GetTotal());
+            _statisticsInc.Inc(Constant.Statistics.BackPackItemsAdded, _current.GetTotal());
             ItemsForAdd items = _containerManager.TakeAll();
             // NoSpace runs on every take-all; items that didn't fit are dropped or thrown near the
             // container.
@@ -233,7 +233,7 @@ namespace Survival.Windows.Panels
         private void OnDouble()
         {
             // Doubling is refused once the container is already opened.
-            if (_current.IsOpened)
+            if (_current.IsAlreadyOpen)
                 return;
             _advertise.Show(Constant.Advertise.PointPlacementDouble, OnCompleteVideo);
         }
@@ -261,7 +261,7 @@ namespace Survival.Windows.Panels
 
         private void RemoveSpecialContainers()
         {
-            if (SpecialContainers.IsBox(_current.Type))
+            if (SpecialContainers.IsBox(_current.TypeDropContainers))
             {
                 _removeDropContainer.Execute(_selection.Index);
             }

@@ -338,7 +338,7 @@ namespace Survival.Windows.Panels
             // Selection always returns to the centre output after a reset.
             _index = Constants.CenterOutput;
 
-            storage.Reset();
+            storage.Deselect();
             RefreshSlots();
         }
 
@@ -611,7 +611,7 @@ namespace Survival.Windows.Panels
                     result[0] = product;
                     result[0].Count--;
 
-                    _statisticsInc.Statistics[Guids.Deeds.Crafted] += product.Count;
+                    _statisticsInc[Guids.Deeds.Crafted] += product.Count;
                     _addItem.Sender().AddItem(product.Unique, product.Count).Send();
                     RefreshSlot(_index);
                     break;
@@ -698,9 +698,9 @@ namespace Survival.Windows.Panels
             var temp = ProcessesCount() - 1;
             var ordem = _items[0].Product.Ordered;
 
-            _statisticsInc.Statistics[Guids.Deeds.PremiumCrafted] += cost;
+            _statisticsInc[Guids.Deeds.PremiumCrafted] += cost;
                     
-            _statisticsInc.Statistics[Guids.Aggregated.DonatedPrem] += cost;
+            _statisticsInc[Guids.Aggregated.DonatedPrem] += cost;
 
             _cellTimestamps[0].Timestamp = 0;
 
@@ -1022,7 +1022,7 @@ namespace Survival.Windows.Panels
                     {
                         _items[j].Product.Ordered = 0;
                         _cellTimestamps[j].Key = Keys.Cell.Progress;
-                        _cellTimestamps[j].Timestamp = new DateTimeSpan(_cellDurations[length].Timestamp).TotalSeconds;
+                        _cellTimestamps[j].Timestamp = new DateTimeSpan(_cellDurations[length].Timestamp).ToSeconds;
 
                         if (length == 0)
                         {
@@ -1031,7 +1031,7 @@ namespace Survival.Windows.Panels
                         }
                     }
 
-                    _cellConditions[j].Timestamp = new DateTimeSpan(_cellDurations[j].Timestamp).TotalSeconds;
+                    _cellConditions[j].Timestamp = new DateTimeSpan(_cellDurations[j].Timestamp).ToSeconds;
                     _cellConditions[j].Key = Keys.Production.Cells[0];
 
                     if (_processesManager.TryGetProcess(j, out _) == false)

@@ -244,7 +244,7 @@ namespace Survival.Windows.Panels
             var upgradeInfo = stationUpgrade.upgradeInfo[upgradeLevel-1];
             
             _view.ingredientsText.SetText(upgradeInfo.itemsCount.ToString());
-            _view.upgradeImage.sprite = _items.GetFromType(upgradeInfo.item.itemType).GetSmall(100);
+            _view.upgradeImage.sprite = _items.Get(upgradeInfo.item.Thing).GetSmall(100);
             _view.levelText.SetText($"Lv.{upgradeLevel}>{upgradeLevel+1}");
 
             // A free upgrade (itemsCount 0) shows a zero duration whatever time is configured.
@@ -252,7 +252,7 @@ namespace Survival.Windows.Panels
             
             // Presence is checked by upgradeInfo.itemType, while the icon uses
             // upgradeInfo.item.itemType.
-            var hasItems = GetContainer().Has(upgradeInfo.itemType) >= upgradeInfo.itemsCount;
+            var hasItems = GetContainer().Count(upgradeInfo.itemType) >= upgradeInfo.itemsCount;
             // The missing-items hint appears only when the upgrade costs items and the storage
             // holds fewer than required.
             _view.upgradeText.transform.parent.gameObject.SetActive(!hasItems && upgradeInfo.itemsCount > 0);
@@ -322,7 +322,7 @@ namespace Survival.Windows.Panels
             var container = GetContainer();
 
             // With too few items nothing is removed and no timer starts.
-            if (container.Has(upgradeInfo.itemType) < upgradeInfo.itemsCount)
+            if (container.Count(upgradeInfo.itemType) < upgradeInfo.itemsCount)
             {
                 return;
             }
@@ -332,7 +332,7 @@ namespace Survival.Windows.Panels
             _removeItems.WithoutAdvertisementAsync(container, upgradeInfo.itemType, upgradeInfo.itemsCount);
             StartTimer();
             
-            TrackStart(upgradeInfo.item.itemType.ToString().Replace(" ", ""), upgradeInfo.itemsCount);
+            TrackStart(upgradeInfo.item.Thing.ToString().Replace(" ", ""), upgradeInfo.itemsCount);
         }
         
         private void OnEnoughIngredients()
@@ -351,7 +351,7 @@ namespace Survival.Windows.Panels
 
             // The end time is stored on the instance as Unix seconds, alongside the in-memory
             // timer.
-            _instance.upgradeUnixTime = UnixTime.UnixTimeNow() + stationUpgrade.upgradeInfo[_currentLevel].time;
+            _instance.upgradeUnixTime = TimeManager.UTCProviderUnixSec + stationUpgrade.upgradeInfo[_currentLevel].time;
             
             // The first callback runs on completion and the second on each tick.
             _gameTimer.Add(() =>

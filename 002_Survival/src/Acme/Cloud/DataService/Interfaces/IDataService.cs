@@ -186,15 +186,6 @@ namespace Acme.Cloud.DataService.Interfaces
         /// The text kept under the key (the guid names the state object it belongs to).
         /// </summary>
         string GetData(string guid, string key) => GetData(key);
-
-        /// <summary>
-        /// The storage kept apart from what the player may edit; here the same store.
-        /// </summary>
-        IDataService GetSecure() => this;
-
-        void SetString(string key, string value) => SaveString(key, value);
-
-        string GetString(string key, string defaultValue) => GetObject(key, defaultValue);
     }
 
     public class SettingsCache
