@@ -120,11 +120,9 @@ public static class Constants
     /// </summary>
     public const string TEASER = "teaser";
 
-
     /// <summary>
-    /// A station's output slots: the centre one (the head of the queue) and the first after it; no cap.
+    /// A station's output slots: the centre one (the head of the queue) and the first after it.
     /// </summary>
     public const int CenterOutput = 0;
     public const int FirstOutput = 1;
-    public const int MaxInt = int.MaxValue;
 }

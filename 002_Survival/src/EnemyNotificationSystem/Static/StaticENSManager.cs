@@ -137,14 +137,14 @@ namespace EnemyNotificationSystem.Static
         {
             // Analytics are sent before the list changes. The level number is read from the
             // "level.number" stat, and a missing key throws.
-            _analyticsRaft.SendEventCount("ens_static_enter", _statisticsInc.Ints["level.number"], 0, manager.Description.displayName);
+            _analyticsRaft.SendEventCount("ens_static_enter", _statisticsInc["level.number"], 0, manager.Description.displayName);
             
             _enemyList.Add(manager);
         }
 
         private void OnDestroy(IEnemyManager manager, bool unloadScene)
         {
-            _analyticsRaft.SendEventCount("ens_static_exit", _statisticsInc.Ints["level.number"], 0, manager.Description.displayName);
+            _analyticsRaft.SendEventCount("ens_static_exit", _statisticsInc["level.number"], 0, manager.Description.displayName);
                 
             // Remove does nothing if the manager was never added.
             _enemyList.Remove(manager);

@@ -56,9 +56,6 @@ namespace Spreadsheets.Time
 
         /// <summary>The game's time as a UTC DateTime (scrolled with it).</summary>
         public DateTime UtcNow() => DateTimeOffset.FromUnixTimeMilliseconds(GetTime()).UtcDateTime;
-
-        /// <summary>The game's time in Unix seconds as the clock last updated (the device's clock is always up to date).</summary>
-        public long UpdateSeconds => CurrentTimeUnixSec;
     }
 
     public static class UnixTimeExtensions

@@ -60,26 +60,12 @@ namespace Statistics.Signals
         /// <summary>
         /// How many times the player has started the game again.
         /// </summary>
-        public int NumberRestart => (int) (_statisticsManager?.Get("Restart") ?? 0);
+        public int NumberRestart => this["Restart"];
 
         public void Inc(StatisticsType type) => Inc(type.ToString(), 1);
 
         /// <summary>
-        /// The statistics by key, as whole numbers (0 for one not counted).
-        /// </summary>
-        public Counts Ints => new Counts(_statisticsManager);
-
-        public class Counts
-        {
-            private readonly StatisticsManager _manager;
-
-            public Counts(StatisticsManager manager) => _manager = manager;
-
-            public int this[string key] => (int) (_manager?.Get(key) ?? 0);
-        }
-
-        /// <summary>
-        /// The statistics by uid: one raised counts the rise.
+        /// The statistics by uid, as whole numbers (0 for one not counted): one raised counts the rise.
         /// </summary>
         public int this[string uid]
         {

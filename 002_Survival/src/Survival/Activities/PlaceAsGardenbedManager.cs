@@ -107,7 +107,7 @@ namespace Survival.Activities
             // Markers are spawned again from saved data only after ChangeData has stored the new
             // bed.
             _sceneMarkerSystem.SpawnFromSaved();
-            _placeCreated.ForceCreateMarker();
+            _placeCreated.Check();
         }
 
         private void CreateMarker(GameObject go, Vector3 position)

@@ -110,7 +110,7 @@ namespace Survival.Windows{
 
             // The countdown is 30 minus the seconds since the daily reset, so 12 elapsed seconds
             // give 18 and anything past 30 is clamped to 0.
-            long seconds = _timeProvider.UpdateSeconds - SecondsToDailyReset();
+            long seconds = _timeProvider.CurrentTimeUnixSec - SecondsToDailyReset();
             _timer = (long)(30 - seconds);
             if (_timer < 0) {
                 _timer = 0;
@@ -276,7 +276,7 @@ namespace Survival.Windows{
         /// <summary>
         /// The moment (Unix seconds) of the last daily reset: today's midnight UTC on the game's clock.
         /// </summary>
-        private long SecondsToDailyReset() => _timeProvider.UpdateSeconds / 86400 * 86400;
+        private long SecondsToDailyReset() => _timeProvider.CurrentTimeUnixSec / 86400 * 86400;
 
         private static string FormatTimespan(TimeSpan time) => time.ToString(@"hh\:mm\:ss");
     }

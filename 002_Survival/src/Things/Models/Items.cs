@@ -151,10 +151,5 @@ namespace Things.Models
         public bool TryAdd(string container, string uid, int count, int durability) =>
             Storages.TryGetValue(container, out var storage) &&
             (count < 0 ? storage.Container.Remove(uid, -count) : storage.Container.Put(uid, count, durability));
-
-        /// <summary>
-        /// The items by uid.
-        /// </summary>
-        public Dictionary<ThingType, Item> Tuples => _list.ToDictionary(i => i.Uid);
     }
 }

@@ -15,10 +15,5 @@ namespace Data.Location.Places
         public readonly Dictionary<string, List<EnemyPlace>> Enemies = new Dictionary<string, List<EnemyPlace>>();
 
         public List<EnemyPlace> GetEnemies(string uid) => Enemies.TryGetValue(uid, out var places) ? places : null;
-
-        /// <summary>
-        /// The markers' maker (the listener attached) makes the last place's markers again now.
-        /// </summary>
-        public void ForceCreateMarker() => Check();
     }
 }

@@ -100,7 +100,7 @@ namespace Survival.Windows.Panels {
                 // Only item rewards are collected; other reward kinds are ignored, and the order
                 // matches GetAmountItem.
                 if(iaPRewardTuple.Value is IAPsRewardItems iaPRewardItems)
-                    items.Add(_items.Count > iaP.Uid.ToInt() ? _items.Tuples[iaPRewardItems.Item.Uid] : iaPRewardItems.Item);
+                    items.Add(_items.Count > iaP.Uid.ToInt() ? _items.Things[iaPRewardItems.Item.Uid] : iaPRewardItems.Item);
             }
 
             return items;

@@ -1090,7 +1090,7 @@ namespace Survival.Windows.Panels
             var newProduct = previous.Product.Unique != null;
             var length1 = newProduct ? previous.Product.Ordered : 0;
             var hasMax = model != null && (condition || _processesManager.IsPaused);
-            var max = hasMax ? model.Count : Constants.MaxInt;
+            var max = hasMax ? model.Count : int.MaxValue;
             // isFull means the queue is one short of the recipe maximum, and isSingle means it is
             // two short.
             var isFull = hasMax && length1 == max - 1;
