@@ -30,7 +30,7 @@ namespace Start
             // The game world: the survival installers (settings, bindings, prefabs) with the feature installers whose classes the world's
             // managers and views inject (descriptions, stories, alerts, compass, health bars, location,
             // enemies, quests, inventory, interactables, music, skills, environment, free coins, building,
-            // noise, skins, downloads, dublons, offers, the shop and rewards) and the global map's window.
+            // noise, skins, the holiday window, downloads, dublons, offers, the shop and rewards) and the global map's window.
             ["GameScene"] = new[] { "Installers.SurvivalSettingsInstaller", "Installers.SurvivalInstaller", "Installers.PrefabsInstaller",
                 "InteractableDescription.Installer.DescriptionInstaller", "InteractableDescription.Installer.DescriptionPrefabInstaller", "Stories.Installers.StoriesInstaller",
                 "DefaultNamespace.AlertsInstaller", "DefaultNamespace.Compass.CompassInstaller",

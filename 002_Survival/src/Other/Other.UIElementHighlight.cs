@@ -20,11 +20,11 @@ namespace Other
 				element.SetDefault();
 		}
 
+		private bool _highlight;
+
 		/// <summary>
 		/// Whether the elements are highlighted (set: highlights them, or puts them back to default).
 		/// </summary>
-		private bool _highlight;
-
 		public bool Highlight
 		{
 			get => _highlight;

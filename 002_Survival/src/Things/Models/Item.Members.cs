@@ -149,11 +149,9 @@ namespace Things.Models
         public bool MyOperation(Things.Enums.OperationType operation) =>
             operation == Things.Enums.OperationType.Building && (Use == Things.Enums.ThingUse.Hammer || Use == Things.Enums.ThingUse.MetalHammer);
 
-        public UnityEngine.Sprite GetSmall(int size) => SmallIcon;
-
         /// <summary>
         /// What kind of resource the thing is, its size and how rarely it drops; its price in crafts and in
-        /// dublons (its cost), its picture, and how many a group gives.
+        /// dublons (its cost), and its picture.
         /// </summary>
         public Statistics.TypeResource TypeResource;
         public TypeSize Size;

@@ -244,7 +244,7 @@ namespace Survival.Windows.Panels
             var upgradeInfo = stationUpgrade.upgradeInfo[upgradeLevel-1];
             
             _view.ingredientsText.SetText(upgradeInfo.itemsCount.ToString());
-            _view.upgradeImage.sprite = _items.Get(upgradeInfo.item.Thing).GetSmall(100);
+            _view.upgradeImage.sprite = _items.Get(upgradeInfo.item.Thing).SmallIcon;
             _view.levelText.SetText($"Lv.{upgradeLevel}>{upgradeLevel+1}");
 
             // A free upgrade (itemsCount 0) shows a zero duration whatever time is configured.
