@@ -15,22 +15,13 @@ namespace DefaultNamespace.ModernShop
         public TypeRibbon Ribbon;
 
         /// <summary>
-        /// The cell's object on the shop, and what it shows: an offer's timer, its ribbon, the ads a day, its
-        /// rubric, what a click runs and its goods.
+        /// The cell's object on the shop; an offer's cell takes its ribbon and its goods.
         /// </summary>
         [NonSerialized] public UnityEngine.GameObject Root;
-        [NonSerialized] public DayTimerModel Timer;
-        [NonSerialized] public int AdsPerDay;
-        [NonSerialized] public string Rubric;
-        [NonSerialized] public Action<string> OnClick;
 
         public void Initialize(DayTimerModel timer, TypeRibbon ribbon, int adsPerDay, string rubric, Action<string> onClick, string uid)
         {
-            Timer = timer;
             Ribbon = ribbon;
-            AdsPerDay = adsPerDay;
-            Rubric = rubric;
-            OnClick = onClick;
             Uid = uid;
         }
     }

@@ -10,38 +10,25 @@ namespace DefaultNamespace.ModernShop
     public partial class ModernShopManager
     {
         /// <summary>
-        /// A rubric of the shop as it lists it: its uid and name, its cells' widths and its place; shown once
-        /// activated.
+        /// A rubric of the shop as it lists it: its uid and name (its cells' widths, its place and its showing
+        /// are the view's work: nothing here shows them).
         /// </summary>
         public class TypeModernShopRubric
         {
             public string Uid;
             public string Name;
-            public bool Active;
-            public bool Listening;
-            public float BigCellWidth;
-            public float SmallCellWidth;
-            public Transform Parent;
 
             public T As<T>() where T : class => this as T;
 
-            public void Listen() => Listening = true;
+            public void Listen() { }
 
-            public void SetWidthCell(float big, float small)
-            {
-                BigCellWidth = big;
-                SmallCellWidth = small;
-            }
+            public void SetWidthCell(float big, float small) { }
 
-            public void Activate() => Active = true;
+            public void Activate() { }
 
-            public void Create(Transform parent) => Parent = parent;
+            public void Create(Transform parent) { }
 
-            public void Destroy()
-            {
-                Parent = null;
-                Active = false;
-            }
+            public void Destroy() { }
         }
 
         public partial class Transitions
@@ -74,7 +61,7 @@ namespace DefaultNamespace.ModernShop
 
         private void DeleteMail(int index)
         {
-            _mailManager.Delete(_mailManager.GetAll()[index]);
+            _mailManager.Delete(_mailManager.GetMessages()[index]);
             SetMailCounter();
         }
 

@@ -238,33 +238,23 @@ namespace DefaultNamespace.ModernShop
 
         /// <summary>
         /// The parts the shop switches: its cells (small and big), the free content, the offers and their
-        /// count, the mail, the grid of purchases and the rubrics' grids.
+        /// count, the mail, the grid of purchases and the rubrics' grids (nothing here shows them).
         /// </summary>
-        public bool CellsActive { get; private set; }
-        public bool BigCellActive { get; private set; }
-        public bool FreeContentActive { get; private set; }
-        public bool OfferCountActive { get; private set; }
-        public bool OfferContentActive { get; private set; }
-        public bool MailActive { get; private set; }
-        public bool GridBuyActive { get; private set; }
-        public bool ShopBuyActive { get; private set; }
-        public bool TypesActive { get; private set; } = true;
-
-        public void ActivateCell() => CellsActive = true;
-        public void DeactivateCell() => CellsActive = false;
-        public void DeactivateBigCell() => BigCellActive = false;
-        public void ActivateFreeContet() => FreeContentActive = true;
-        public void DeactivateFreeContet() => FreeContentActive = false;
-        public void ActivateOfferCount() => OfferCountActive = true;
-        public void DeactivateOfferCount() => OfferCountActive = false;
-        public void ActivateGridBuy() => GridBuyActive = true;
-        public void DeactivateGridBuy() => GridBuyActive = false;
-        public void DisableGidTypes() => TypesActive = false;
-        public void OnClickFreeContent(bool active) => FreeContentActive = active;
-        public void OnClickOfferContent(bool active) => OfferContentActive = active;
-        public void OnClickShopBuy(bool active) => ShopBuyActive = active;
-        public void OnMailClick(bool active = true) => MailActive = active;
-        public void OnClickMail(bool active) => OnMailClick(active);
+        public void ActivateCell() { }
+        public void DeactivateCell() { }
+        public void DeactivateBigCell() { }
+        public void ActivateFreeContet() { }
+        public void DeactivateFreeContet() { }
+        public void ActivateOfferCount() { }
+        public void DeactivateOfferCount() { }
+        public void ActivateGridBuy() { }
+        public void DeactivateGridBuy() { }
+        public void DisableGidTypes() { }
+        public void OnClickFreeContent(bool active) { }
+        public void OnClickOfferContent(bool active) { }
+        public void OnClickShopBuy(bool active) { }
+        public void OnMailClick(bool active = true) { }
+        public void OnClickMail(bool active) { }
 
         public void SetOfferCount(int count) => _offerCount.text = count.ToString();
 
@@ -290,7 +280,6 @@ namespace DefaultNamespace.ModernShop
         public void OnTypeClick(string uid)
         {
             _header = new Header { Name = uid };
-            TypesActive = true;
             SelectRubric(uid);
         }
 
@@ -313,7 +302,7 @@ namespace DefaultNamespace.ModernShop
             _typeParents.Clear();
         }
 
-        public void DeactivateOfferCells() => OfferContentActive = false;
+        public void DeactivateOfferCells() { }
 
         /// <summary>
         /// The buttons of the mail at the index (read, take, delete): the mail cell's.
@@ -342,36 +331,27 @@ namespace DefaultNamespace.ModernShop
         }
 
         /// <summary>
-        /// A cell of the purchases' grid: its goods, texts, price, things and background.
+        /// A cell of the purchases' grid: its goods, texts, price, things and background (nothing here shows
+        /// them but its price).
         /// </summary>
         public class BuyCell
         {
             public string Uid;
-            public bool Active;
-            public string HeaderText;
-            public string MainText;
             public Text CostTxt = new GameObject("Cost").AddComponent<Text>();
             public CellBackground Background = new CellBackground();
-            public List<string> Items = new List<string>();
-            public int Quantity;
-            public bool ImageActive;
-            private Action<string> _onClick;
 
-            public void Activate() => Active = true;
-            public void SetHeader(string text) => HeaderText = text;
-            public void SetMainText(string text) => MainText = text;
-            public void SetItems(IEnumerable<string> items) => Items = items.ToList();
-            public void SetQuantity(ItemForAdd gems) => Quantity = gems?.Count ?? 0;
-            public void SetActiveImage(bool active) => ImageActive = active;
-            public void OnBtnClicked(Action<string> onClick) => _onClick = onClick;
-            public void Click() => _onClick?.Invoke(Uid);
+            public void Activate() { }
+            public void SetHeader(string text) { }
+            public void SetMainText(string text) { }
+            public void SetItems(IEnumerable<string> items) { }
+            public void SetQuantity(ItemForAdd gems) { }
+            public void SetActiveImage(bool active) { }
+            public void OnBtnClicked(Action<string> onClick) { }
         }
 
         public class CellBackground
         {
-            public string Improvement;
-
-            public void SetImprovement(string improvement) => Improvement = improvement;
+            public void SetImprovement(string improvement) { }
         }
     }
 }

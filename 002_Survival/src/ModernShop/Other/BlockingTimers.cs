@@ -76,7 +76,6 @@ namespace ModernShop.Other
             Load();
         }
 
-        private readonly HashSet<string> _active = new HashSet<string>();
         private string _saleUid;
 
         /// <summary>
@@ -120,16 +119,14 @@ namespace ModernShop.Other
         }
 
         /// <summary>
-        /// The offers whose timers are shown now.
+        /// The offers whose timers are shown now (nothing here shows them).
         /// </summary>
         public void SetActiveTimer(string id)
         {
-            if (id != null) _active.Add(id);
         }
 
         public void NotActiveTimer(string id)
         {
-            if (id != null) _active.Remove(id);
         }
     }
 }

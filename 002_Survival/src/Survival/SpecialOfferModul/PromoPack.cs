@@ -4,15 +4,13 @@ using Survival.Data;
 namespace Survival.SpecialOfferModul
 {
     /// <summary>
-    /// A promo pack; Init keeps the table of them.
+    /// A promo pack; Init is handed the table of them (nothing here reads it).
     /// </summary>
     [Serializable]
     public class PromoPack
     {
-        public string Iap;
-
-        public static Table<PromoPack> All { get; private set; }
-
-        public static void Init(Table<PromoPack> packs) => All = packs;
+        public static void Init(Table<PromoPack> packs)
+        {
+        }
     }
 }

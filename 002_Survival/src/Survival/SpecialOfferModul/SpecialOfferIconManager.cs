@@ -7,23 +7,12 @@ namespace Survival.SpecialOfferModul
     /// </summary>
     public class SpecialOfferIconManager
     {
-        private Action _onClick;
+        public void ShowSpecialOfferIcon() { }
 
-        public bool IsShown { get; private set; }
+        public void HideSpecialOfferIcon() { }
 
-        public string Icon { get; private set; }
+        public void SetButtonListener(Action onClick) { }
 
-        public void ShowSpecialOfferIcon() => IsShown = true;
-
-        public void HideSpecialOfferIcon() => IsShown = false;
-
-        public void SetButtonListener(Action onClick) => _onClick = onClick;
-
-        public void SetIcon(string icon) => Icon = icon;
-
-        /// <summary>
-        /// The icon pressed: runs the listener set.
-        /// </summary>
-        public void Click() => _onClick?.Invoke();
+        public void SetIcon(string icon) { }
     }
 }
