@@ -18,12 +18,8 @@ namespace TimeOffers
     public static class TextTool
     {
         /// <summary>
-        /// Milliseconds as "hh:mm:ss", e.g. 3723000 gives "01:02:03".
+        /// Milliseconds as a countdown shows them, "hh:mm:ss": 3723000 gives "01:02:03", a time past "00:00:00".
         /// </summary>
-        public static string ConvertToTimerMinQuelity(int milliseconds)
-        {
-            var seconds = milliseconds / 1000;
-            return $"{seconds / 3600:00}:{seconds / 60 % 60:00}:{seconds % 60:00}";
-        }
+        public static string ConvertToTimerMinQuelity(int milliseconds) => Acme.Utils.TimeExtensions.Time(milliseconds / 1000);
     }
 }

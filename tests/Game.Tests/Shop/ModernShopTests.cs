@@ -47,11 +47,11 @@ namespace Game.Tests.Shop
 
                 shop.Buy("shop.wood", () => bought++);
                 Assert.Equal((1, 10L), (bought, player.ItemsCount(DefaultNamespace.Uids.Dublon)));
-                Assert.Equal(("wood", 5), mail.GetAll().Select(m => (m.Item, m.Quantity)).Single());
+                Assert.Equal(("wood", 5), mail.GetMessages().Select(m => (m.Item, m.Quantity)).Single());
 
                 shop.Buy("shop.wood", () => bought++);
                 Assert.Equal((1, 10L), (bought, player.ItemsCount(DefaultNamespace.Uids.Dublon)));
-                Assert.Single(mail.GetAll());
+                Assert.Single(mail.GetMessages());
 
                 shop.Buy("shop.planks", () => bought++);
                 Assert.Equal(1, bought);
@@ -59,7 +59,7 @@ namespace Game.Tests.Shop
                 shop.Buy("shop.planks", () => bought++);
                 Assert.Equal(2, bought);
                 // The mail stacks a new message of the same thing with those before it: 5 + 3.
-                Assert.Equal(new[] { 5, 8 }, mail.GetAll().Select(m => m.Quantity));
+                Assert.Equal(new[] { 5, 8 }, mail.GetMessages().Select(m => m.Quantity));
             }
             finally
             {

@@ -277,13 +277,13 @@ namespace DefaultNamespace.ModernShop
             
             // Unread mails get read and delete buttons. Read mails that are not deleted get take
             // and delete buttons. Each lambda keeps its own copy of the index.
-            for (var i = 0; i < _mailManager.GetAll().Count; i++)
+            for (var i = 0; i < _mailManager.GetMessages().Count; i++)
             {
                 var index = i;
                 Button btnYes = null;
                 Button btnNo = default;
                 
-                if(!_mailManager.GetAll()[i].IsRead)
+                if(!_mailManager.GetMessages()[i].IsRead)
                 {
                     btnYes = _view.GetBtnLootOrRead(i);
                     btnNo = _view.GetBtnDelete(i);
@@ -291,7 +291,7 @@ namespace DefaultNamespace.ModernShop
                     if (btnYes != null) btnYes.onClick.AddListener(() => OnLootMailClick(index));
                     if (btnNo != null) btnNo.onClick.AddListener(() => DeleteMail(index));
                 }
-                else if(_mailManager.GetAll()[i].IsRead && !_mailManager.GetAll()[i].IsDeleted)
+                else if(_mailManager.GetMessages()[i].IsRead && !_mailManager.GetMessages()[i].IsDeleted)
                 {
                     btnYes = _view.GetBtnATake(i);
                     btnNo = _view.GetBtnDelete(i);

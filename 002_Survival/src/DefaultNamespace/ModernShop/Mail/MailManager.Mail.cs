@@ -41,16 +41,14 @@ namespace DefaultNamespace.ModernShop.Mail
 
         public void Delete(MailMessage message) => RemoveMessage(message.Index);
 
-        public System.Collections.Generic.List<MailMessage> GetAll() => GetMessages();
-
         /// <summary>
         /// How many mails were not opened yet.
         /// </summary>
-        public int UntouchedElements => GetAll().FindAll(m => !m.IsRead).Count;
+        public int UntouchedElements => GetMessages().FindAll(m => !m.IsRead).Count;
 
         public void Read(int index)
         {
-            GetAll()[index].IsRead = true;
+            GetMessages()[index].IsRead = true;
             Save();
         }
 
@@ -59,7 +57,7 @@ namespace DefaultNamespace.ModernShop.Mail
         /// </summary>
         public MailMessage Take(int index)
         {
-            var message = GetAll()[index];
+            var message = GetMessages()[index];
             message.IsDeleted = true;
             RemoveMessage(message.Index);
             return message;

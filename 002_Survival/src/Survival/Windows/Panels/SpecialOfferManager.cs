@@ -73,7 +73,7 @@ namespace Survival.Windows.Panels {
         }
 
         private string GetRealMoneyCost(string iapUid) {
-            var realProduct = _marketController.GetProduct(iapUid);
+            var realProduct = _marketController.GetGoods(iapUid);
 
             // When the store has no product for this uid, the literal text "no iap" is shown
             // instead of a price.

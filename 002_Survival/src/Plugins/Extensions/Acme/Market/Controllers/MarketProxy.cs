@@ -130,8 +130,6 @@ namespace Plugins.Extensions.Acme.Market.Controllers
             onPrice?.Invoke(goods, goods != null ? Response.OK : new Response(ResponseType.Error, "No product " + uid));
         }
 
-        public Goods GetProduct(string uid) => GetGoods(uid);
-
         /// <summary>
         /// Takes a price in dublons from the player when they have it (the scene's shop hands it in); while
         /// there is none, nothing can be paid in dublons.
