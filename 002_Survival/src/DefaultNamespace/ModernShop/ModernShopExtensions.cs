@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
@@ -7,7 +6,6 @@ using Acme.Gui.Signals;
 using Acme.Market;
 using Advertising;
 using Advertising.Enums;
-using DefaultNamespace.TimeOffers;
 using DropContainers.Resource;
 using Survival.Controllers;
 using Survival.Windows;
@@ -16,8 +14,8 @@ using UnityEngine;
 namespace DefaultNamespace.ModernShop
 {
     /// <summary>
-    /// What the modern shop asks of the ads, the offers, the drop containers and its popup signal, in the
-    /// forms it calls them.
+    /// What the modern shop asks of the ads, the drop containers and its popup signal, in the forms it calls
+    /// them.
     /// </summary>
     public static class ModernShopExtensions
     {
@@ -29,7 +27,6 @@ namespace DefaultNamespace.ModernShop
         }
 
         private static readonly ConditionalWeakTable<AdvertiseManager, AdHooks> Hooks = new ConditionalWeakTable<AdvertiseManager, AdHooks>();
-        private static readonly ConditionalWeakTable<TimeOfferHelper, List<IAPItem>> ActiveOffers = new ConditionalWeakTable<TimeOfferHelper, List<IAPItem>>();
         private static readonly ConditionalWeakTable<OpenSignal<YesNoPopupManager, YesNoPopupManager.Data>, YesNoPopupManager.Data> Prepared =
             new ConditionalWeakTable<OpenSignal<YesNoPopupManager, YesNoPopupManager.Data>, YesNoPopupManager.Data>();
 
@@ -97,22 +94,6 @@ namespace DefaultNamespace.ModernShop
             public float GetDropRate(string uid) => data.GetData()?.Where(c => c.Content?.DropByTypes != null)
                 .SelectMany(c => c.Content.DropByTypes).SelectMany(d => d.Items).Where(e => e.Uid == uid)
                 .Select(e => e.Chance).DefaultIfEmpty(0f).Max() ?? 0f;
-        }
-
-        extension(TimeOffer offer)
-        {
-            /// <summary>
-            /// The offer's id: the goods it sells.
-            /// </summary>
-            public string Id => offer.ShopUid;
-        }
-
-        extension(TimeOfferHelper helper)
-        {
-            /// <summary>
-            /// The products of the time offers running now.
-            /// </summary>
-            public List<IAPItem> ActiveTimeOfferHelper => ActiveOffers.GetOrCreateValue(helper);
         }
 
         extension(OpenSignal<YesNoPopupManager, YesNoPopupManager.Data> signal)

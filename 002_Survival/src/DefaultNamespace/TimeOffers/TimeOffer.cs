@@ -28,6 +28,8 @@ namespace DefaultNamespace.TimeOffers
         [NonSerialized, System.Text.Json.Serialization.JsonIgnore] public System.Collections.Generic.List<ModernShop.ModernShopView.Thing> Items = new();
 
         public string Uid => ShopUid;
+        /// <summary>The offer's id: the goods it sells.</summary>
+        public string Id => ShopUid;
         public System.Collections.Generic.List<ModernShop.ModernShopView.Thing> Reward => Items;
         /// <summary>The progress the offer shows (an event offer's value).</summary>
         public int CurrentState;

@@ -26,5 +26,8 @@ namespace DefaultNamespace.TimeOffers
         public string GetItemIcon(global::TimeOffers.GameItem item) => item.Key;
 
         public int GetItemCount(global::TimeOffers.GameItem item) => item.Count;
+
+        /// <summary>The products of the time offers running now.</summary>
+        public System.Collections.Generic.List<Acme.Market.IAPItem> ActiveTimeOfferHelper { get; } = new System.Collections.Generic.List<Acme.Market.IAPItem>();
     }
 }
