@@ -24,21 +24,31 @@ namespace DefaultNamespace.TimeOffers
 
         public string GetMainTextKey() => GetTimeOfferBehaviorKey() + "_main";
 
-        /// <summary>The things the offer gives, as the shop lists them for its ShopUid.</summary>
+        /// <summary>
+        /// The things the offer gives, as the shop lists them for its ShopUid.
+        /// </summary>
         [NonSerialized, System.Text.Json.Serialization.JsonIgnore] public System.Collections.Generic.List<ModernShop.ModernShopView.Thing> Items = new();
 
         public string Uid => ShopUid;
-        /// <summary>The offer's id: the goods it sells.</summary>
+        /// <summary>
+        /// The offer's id: the goods it sells.
+        /// </summary>
         public string Id => ShopUid;
         public System.Collections.Generic.List<ModernShop.ModernShopView.Thing> Reward => Items;
-        /// <summary>The progress the offer shows (an event offer's value).</summary>
+        /// <summary>
+        /// The progress the offer shows (an event offer's value).
+        /// </summary>
         public int CurrentState;
         public string Price;
         public string VideoLink;
-        /// <summary>Run once the offer is bought, with the scene's container.</summary>
+        /// <summary>
+        /// Run once the offer is bought, with the scene's container.
+        /// </summary>
         [NonSerialized, System.Text.Json.Serialization.JsonIgnore] public Action<Zenject.DiContainer> OnBuy;
 
-        /// <summary>The offer's state for the player at that time (in seconds): a plain offer keeps its own.</summary>
+        /// <summary>
+        /// The offer's state for the player at that time (in seconds): a plain offer keeps its own.
+        /// </summary>
         public virtual int GetState(object playerData, int time) => CurrentState;
 
         public enum TimeOfferType

@@ -16,10 +16,14 @@ namespace DefaultNamespace.TimeOffers
 
         private readonly TimeOffersGraphics _graphics;
 
-        /// <summary>The window prefab name for an offer key, or null when the key has no graphic.</summary>
+        /// <summary>
+        /// The window prefab name for an offer key, or null when the key has no graphic.
+        /// </summary>
         public string GetWindowByKey(string key) => _graphics.Get(key)?.WindowName;
 
-        /// <summary>The first item a purchase offer gives; a plain offer shows its own icon, once.</summary>
+        /// <summary>
+        /// The first item a purchase offer gives; a plain offer shows its own icon, once.
+        /// </summary>
         public global::TimeOffers.GameItem GetItemToSetIcon(TimeOffer offer) =>
             offer is global::TimeOffers.TimeOfferIap iap ? iap.BaseGameItems[0] : new global::TimeOffers.GameItem { Key = offer.Icon, Count = 1 };
 
@@ -27,7 +31,9 @@ namespace DefaultNamespace.TimeOffers
 
         public int GetItemCount(global::TimeOffers.GameItem item) => item.Count;
 
-        /// <summary>The products of the time offers running now.</summary>
+        /// <summary>
+        /// The products of the time offers running now.
+        /// </summary>
         public System.Collections.Generic.List<Acme.Market.IAPItem> ActiveTimeOfferHelper { get; } = new System.Collections.Generic.List<Acme.Market.IAPItem>();
     }
 }

@@ -13,7 +13,9 @@ namespace TimeOffers.TimeOfferWindows
         /// Lowercase name, so a MonoBehaviour satisfies it with its inherited Component.gameObject.
         /// </summary>
         GameObject gameObject { get; }
-        /// <summary>What the window does once it has closed itself.</summary>
+        /// <summary>
+        /// What the window does once it has closed itself.
+        /// </summary>
         Action OnClose { get; set; }
     }
 }

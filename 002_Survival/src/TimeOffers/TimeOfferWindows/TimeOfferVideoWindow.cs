@@ -110,7 +110,7 @@ namespace TimeOffers.TimeOfferWindows
         
         private void SetTime(long time)
         {
-            // Time left in the units of GetUnixTime. For example, an end of 1000 and a current
+            // Time left in the units of the time provider. For example, an end of 1000 and a current
             // time of 940 give 60.
             var delta = time - _timeProvider.GetTime();
             var resStr = TextTool.ConvertToTimerMinQuelity((int)delta);
@@ -135,7 +135,9 @@ namespace TimeOffers.TimeOfferWindows
 
         public Action OnClose { get; set; }
 
-        /// <summary>The buy button skips the video by buying; the close button turns the offer down.</summary>
+        /// <summary>
+        /// The buy button skips the video by buying; the close button turns the offer down.
+        /// </summary>
         public void Setup(System.Collections.Generic.List<DefaultNamespace.ModernShop.ModernShopView.Thing> reward, string videoLink, Action onSkip, Action onDisable) =>
             Listen(onDisable, onSkip);
     }

@@ -33,14 +33,29 @@ namespace DefaultNamespace.AdvancedShop.Offers
 		{
 			InstallDublonOffers();
 			InstallThingOffers();
+			InstallStoreOffers();
+			InstallTimeOffers();
+			InstallSpecialOffer();
+		}
+
+		private void InstallStoreOffers()
+		{
 			// The one-item and many-items offers bought in the store.
 			Container.BindWindow<DefaultNamespace.TimeOffers.OneItemOffers.OneItemOfferManager, DefaultNamespace.TimeOffers.OneItemOffers.OneItemOfferWindow>("Prefabs/UI/Offers/OneItemOfferWindow");
 			Container.BindWindow<global::Offers.ManyItemOffer.ManyItemsOfferManager, global::Offers.ManyItemOffer.ManyItemsOfferWindow>("Prefabs/UI/Offers/ManyItemsOfferWindow");
+		}
+
+		private void InstallTimeOffers()
+		{
 			// The time offers: their buttons on the HUD and the windows they open.
 			Container.Bind<DefaultNamespace.TimeOffers.TimeOfferHelper>().AsSingle();
 			Container.Bind<DefaultNamespace.TimeOffers.TimeOfferIconPanel>().FromComponentInNewPrefab(Resources.Load<DefaultNamespace.TimeOffers.TimeOfferIconPanel>("Prefabs/UI/Panels/TimeOfferIcons")).AsSingle();
 			Container.BindInterfacesAndSelfTo<DefaultNamespace.TimeOffers.TimeOfferIconPanelManager>().AsSingle();
 			Container.BindInterfacesAndSelfTo<DefaultNamespace.TimeOffers.TimeOffersManager>().AsSingle();
+		}
+
+		private void InstallSpecialOffer()
+		{
 			// The special offer: its icon, and the countdown that opens the daily pack.
 			Container.Bind<global::Survival.SpecialOfferModul.SpecialOfferIconManager>().AsSingle();
 			Container.BindInterfacesAndSelfTo<global::Survival.SpecialOfferModul.SpecialOfferStarter>().AsSingle();

@@ -96,7 +96,7 @@ namespace DefaultNamespace.AdvancedShop.AdvanceShopPanel.AdditionalPrefabs
         /// Shows an item of a cell's list (its icon and quantity).
         /// </summary>
         public void SetAdditionalItem(ItemForAdd item) => Set(item);
-    
+
         /// <summary>
         /// The collector's cells: emptied, or showing a consumable of the station's output.
         /// </summary>
