@@ -126,8 +126,7 @@ namespace Acme.Market
         {
             Uid = uid;
             SaleType = saleType;
-            if (item != null)
-                Rewards.Add(new Valuable { Type = ValuableType.Item, Name = item.Uid, Amount = System.Math.Max(1, item.Amount) });
+            Rewards.Add(new Valuable { Type = ValuableType.Item, Name = item.Uid, Amount = System.Math.Max(1, item.Amount) });
         }
 
         /// <summary>

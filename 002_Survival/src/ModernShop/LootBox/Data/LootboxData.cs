@@ -54,7 +54,7 @@ namespace ModernShop.LootBox.Data
         public LootboxData(List<Things.Models.ThingType> items, string iapUid, string name, List<int> quantity, List<ThingClass> kinds, List<Things.Models.ThingType> icons)
         {
             Items = items.ConvertAll(uid => new LootBoxModel.LootBoxItemEntry { Name = uid.Value, Icon = uid.Value, IsAvailable = true });
-            for (var i = 0; i < Items.Count && quantity != null && i < quantity.Count; i++)
+            for (var i = 0; i < Items.Count && i < quantity.Count; i++)
             {
                 var entry = Items[i];
                 entry.Count = quantity[i];
@@ -63,7 +63,7 @@ namespace ModernShop.LootBox.Data
             IapUid = iapUid;
             Name = name;
             Kinds = kinds;
-            IconsForItems = icons?.ConvertAll(uid => uid.Value);
+            IconsForItems = icons.ConvertAll(uid => uid.Value);
             Count = Items.Count;
         }
     }
