@@ -21,7 +21,6 @@ namespace Acme.Market
 
         public class Amount
         {
-            public string Uid;
             public int Quantity;
         }
     }

@@ -3,21 +3,18 @@ using System;
 namespace DefaultNamespace.ModernShop
 {
     /// <summary>
-    /// A timer a purchase starts: the goods, their value, how long it runs and since when.
+    /// A timer a purchase starts: the goods and how long it runs (their value and the start are handed in,
+    /// not kept).
     /// </summary>
     public class TimerData
     {
         public readonly string Uid;
-        public readonly int Value;
         public readonly TimeSpan Duration;
-        public readonly DateTime Start;
 
         public TimerData(string uid, int value, TimeSpan duration, DateTime start)
         {
             Uid = uid;
-            Value = value;
             Duration = duration;
-            Start = start;
         }
     }
 }
