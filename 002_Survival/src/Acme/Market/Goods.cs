@@ -121,11 +121,7 @@ namespace Acme.Market
         /// <summary>
         /// What the goods are paid with (dublons or money), and the resource given instead of their own.
         /// </summary>
-        public ResourceWithConditions ResourceConditions
-        {
-            get => _conditions ??= new ResourceWithConditions { ResourceType = Item != null && Item.Dublons > 0 ? ResourceType.Dublons : ResourceType.Money };
-            set => _conditions = value;
-        }
+        public ResourceWithConditions ResourceConditions => _conditions ??= new ResourceWithConditions { ResourceType = Item != null && Item.Dublons > 0 ? ResourceType.Dublons : ResourceType.Money };
 
         private ResourceWithConditions _conditions;
         public ResourceWithConditions.Amount ReplaceResource;

@@ -40,6 +40,6 @@ namespace Acme.Market
         /// <summary>
         /// The store's order id of the purchase, when it gave one.
         /// </summary>
-        public string IDGoogleOrder { get; set; }
+        public string IDGoogleOrder { get; }
     }
 }
