@@ -122,7 +122,7 @@ namespace DefaultNamespace.TimeOffers
 
         private void SetTime(long time)
         {
-            _timerText.text = global::TimeOffers.TextTool.ConvertToTimerMinQuelity((int)time);
+            _timerText.text = Acme.Utils.TimeExtensions.Time(time / 1000);
         }
 
         private void Update()
