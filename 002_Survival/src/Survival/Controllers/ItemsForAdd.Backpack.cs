@@ -33,13 +33,8 @@ namespace Survival.Controllers
         /// </summary>
         public System.Func<object, object, bool> Filter;
 
-        public ItemsForAdd(System.Collections.Generic.List<ItemForAdd> items, System.Func<object, object, bool> filter)
+        public ItemsForAdd(System.Collections.Generic.List<ItemForAdd> items, System.Func<object, object, bool> filter) : this(items)
         {
-            foreach (var item in items)
-            {
-                Items.Add(Things.Models.ThingsFactory.CreateItem(item.Uid));
-                Quantity.Add(item.Count);
-            }
             Filter = filter;
         }
 

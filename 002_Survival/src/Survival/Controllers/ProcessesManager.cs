@@ -586,7 +586,6 @@ namespace Survival.Controllers
 		{
 			public readonly Containers.Models.ProcessingItem Process = new Containers.Models.ProcessingItem();
 		}
-	
 
 		/// <summary>
 		/// A cooking station's processes by slot: the item each cooks and when it is done (ticks); those

@@ -285,10 +285,7 @@ namespace Survival.Controllers
 
         public event System.Action Get;
 
-        public void Take() => Get?.Invoke();
-
         public Things.Models.Item GetHold() => selected.item;
-    
 
         /// <summary>
         /// The storage click filter (as Put is the put filter), and the filters of a storage's cell clicked
@@ -296,7 +293,6 @@ namespace Survival.Controllers
         /// </summary>
         public System.Func<Cell, int, Containers.Controllers.CellContainer, bool> Filter { get => _filter; set => _filter = value; }
         public event System.Func<Cell, int, Containers.Controllers.CellContainer, bool> StorageClick, StorageDrag;
-
 
         /// <summary>
         /// Asks the open panel's put filter about a put: Constant.Undefined when it refuses; the place of

@@ -254,17 +254,15 @@ namespace Survival.Controllers
             var upgrades = FindInstance(uid)?.Upgrades ?? new StationUpgrade[0];
             return new StationUpgrade { recipes = upgrades, upgradeInfo = System.Array.ConvertAll(upgrades, x => x.Info) };
         }
-    
+
         /// <summary>
         /// The first station built with a tag, and the bounty collector.
         /// </summary>
         public StationInstance FirstByTag(StationTagEnum tag) => Stations.Find(x => x.Tag == tag);
 
         public StationInstance CollectorStation => FirstByTag(StationTagEnum.BountyCollectorStation);
-    
 
         public bool TryGetInstance(string uid, out StationInstance instance) => (instance = FindInstance(uid)) != null;
-    
 
         /// <summary>
         /// The bonfire's panel, which the backpack window opens a bonfire's by.

@@ -313,8 +313,8 @@ public class DeathController
 	{
 		// The player's things stay where the player fell, in a drop.
 		var items = _scoreItemsForGameOver.PutInDropItemsInventory();
-		items.Position = _movement != null ? _movement.transform.position : Vector3.zero;
-		items.Rotation = _movement != null ? _movement.transform.rotation : Quaternion.identity;
+		items.Position = _movement.transform.position;
+		items.Rotation = _movement.transform.rotation;
 		_dropFromPlayer.Drop(items);
 	}
 

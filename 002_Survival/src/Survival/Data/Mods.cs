@@ -45,7 +45,6 @@ namespace Survival.Data
         public bool IsAbleToBuy = true;
         public bool IsFitting = true;
         public TimeList TimeList = new TimeList();
-        public SpecialOfferModel.OfferInterface Interface = new SpecialOfferModel.OfferInterface();
     }
 
     /// <summary>

@@ -43,7 +43,6 @@ namespace Survival.Models
 		public LongEntry Field;
 
 		public void Set(long value) => Value = value;
-	
 
 		/// <summary>
 		/// A timed cell's entry: its key and when it is due (ticks), or how long it takes.
@@ -55,5 +54,5 @@ namespace Survival.Models
 		}
 
 		public long Timestamp { get => Value; set => Value = value; }
-    }
+	}
 }

@@ -448,7 +448,8 @@ namespace Survival.Models
         public void SetState(CellsState state) => _cellsState = state;
 
         public List<string> GetCollected() => System.Linq.Enumerable.ToList(System.Linq.Enumerable.Where(_cellsState.cells, x => !string.IsNullOrEmpty(x)));
-            /// <summary>
+
+        /// <summary>
         /// As the collector reads it: the station's tag (its kind), its output (the output storage: its cells,
         /// the things in them as consumables, taken into the player's backpack) and its blueprint (the output
         /// cells still blocked, opened one at a time).
@@ -495,7 +496,6 @@ namespace Survival.Models
             OnAvailableChange.Invoke();
             return true;
         }
-    
 
         /// <summary>
         /// As the bonfire reads it: its kind's recipes by key (the first with no key chosen), and its shown

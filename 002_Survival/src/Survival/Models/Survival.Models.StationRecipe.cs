@@ -218,7 +218,6 @@ namespace Survival.Models
         /// </summary>
         public string item => Uid;
         public Type itemType => RecipeType;
-    
 
         /// <summary>
         /// Its key, the recipe after it at its station (none after the last), and the things it takes

@@ -108,7 +108,5 @@ namespace Survival.Signals
         public void Add(System.Action<int> onAppWall) => _appWall += onAppWall;
 
         public void Remove(System.Action<int> onAppWall) => _appWall -= onAppWall;
-
-        public void AppWall(int dublons) => _appWall?.Invoke(dublons);
     }
 }

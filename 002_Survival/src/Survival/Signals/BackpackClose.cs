@@ -5,7 +5,6 @@ namespace Survival.Signals
     /// </summary>
     public class BackpackClose : Signal
     {
-
         /// <summary>
         /// Closes the backpack (when asked to).
         /// </summary>

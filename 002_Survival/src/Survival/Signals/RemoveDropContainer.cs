@@ -5,7 +5,6 @@ namespace Survival.Signals
     /// </summary>
     public class RemoveDropContainer : Signal
     {
-
         /// <summary>
         /// Removes the current drop container once what it gave (the result) is had.
         /// </summary>

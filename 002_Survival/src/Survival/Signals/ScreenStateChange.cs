@@ -7,7 +7,6 @@ namespace Survival.Signals
     /// </summary>
     public class ScreenStateChange : Signal<ScreenState>
     {
-
         public void Handle(ScreenState state) => Invoke(state);
     }
 }

@@ -523,7 +523,6 @@ namespace Survival.Drag.PlayerBackpacks
 		public StackContainer Bag => _backpack;
 		public Cell GetCell(string item, Containers.Enums.BackpackType type) =>
 			(type == Containers.Enums.BackpackType.Pocket ? Pocket : Bag)?.Cells.FirstOrDefault(c => c.Contains(item));
-	
 
 		/// <summary>
 		/// A panel's cells to buy: the buy flow opened with the action it confirms, told to its listeners
