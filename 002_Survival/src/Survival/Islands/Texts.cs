@@ -29,7 +29,7 @@ namespace Survival.Islands
         /// The key's text in the language of the prefix ("en", "ru"); a key with no text gives the key back.
         /// </summary>
         public static string Local(this string key, string prefix) =>
-            Enum.TryParse(prefix, true, out Acme.Localization.Enums.Language language) && Acme.Localization.Controllers.LocalizationManager.Instance != null
+            Enum.TryParse(prefix, true, out Acme.Localization.Enums.Language language)
                 ? Acme.Localization.Controllers.LocalizationManager.Instance.ReturnText(key, language)
                 : key;
     }

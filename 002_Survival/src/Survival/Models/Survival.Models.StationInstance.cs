@@ -434,7 +434,7 @@ namespace Survival.Models
         /// The models it runs on, and the state of its cells (the gift tree: the gift chosen in
         /// cell 6); what it has collected, the ids its cells hold.
         /// </summary>
-        public IEnumerable<object> Models => _station.Models ?? new List<ScriptableObject>();
+        public IEnumerable<object> Models => _station.Models;
 
         public class CellsState
         {

@@ -49,7 +49,7 @@ namespace Survival.Ai.Enemy.Interfaces
 		/// <summary>
 		/// What the enemy notice shows of the enemy, the object it points to, and the states it doesn't tell of.
 		/// </summary>
-		EnemyNotificationSystem.Static.EnemyDescription Description => new EnemyNotificationSystem.Static.EnemyDescription { displayName = GetModel?.NameKey };
+		EnemyNotificationSystem.Static.EnemyDescription Description => new EnemyNotificationSystem.Static.EnemyDescription { displayName = GetModel.NameKey };
 
 		GameObject View => GetObject;
 
