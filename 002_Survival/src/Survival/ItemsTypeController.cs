@@ -10,6 +10,6 @@ namespace Survival
     {
         public Item GetTypeOfItem(Cell cell) => GetTypeOfItem(cell.Value.Items.Segments[0]);
 
-        public Item GetTypeOfItem(Item item) => Items.Instance?.GetOrNull(item.Uid) ?? item;
+        public Item GetTypeOfItem(Item item) => Items.Instance.GetOrNull(item.Uid) ?? item;
     }
 }

@@ -244,7 +244,7 @@ namespace Survival.Controllers
         public void Unbinded() => Binded = false;
 
         [Inject]
-        private void BindOnReplace(Construct.Replace.Signals.ReplaceSignals replace = null) => replace?.InitReplace.Listen(_ => Binded = true);
+        private void BindOnReplace(Construct.Replace.Signals.ReplaceSignals replace) => replace.InitReplace.Listen(_ => Binded = true);
 
         /// <summary>
         /// The upgrade table of the station of that uid: each level's upgrade, with what it takes.

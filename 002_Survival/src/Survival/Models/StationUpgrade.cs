@@ -60,7 +60,7 @@ namespace Survival.Models
         [NonSerialized] public UpgradeInfo[] upgradeInfo;
         public int bonusText;
 
-        public UpgradeRecipe FindRecipe(Predicate<UpgradeRecipe> match) => Recipes?.Find(match);
+        public UpgradeRecipe FindRecipe(Predicate<UpgradeRecipe> match) => Recipes.Find(match);
 
         public UpgradeInfo Info
         {

@@ -425,7 +425,7 @@ namespace Survival.Models
         /// </summary>
         public string insId => Uid;
         public int stationLevel => Level;
-        public List<StationRecipe> availableRecipes => new List<StationRecipe>(Recipes ?? new StationRecipe[0]);
+        public List<StationRecipe> availableRecipes => new List<StationRecipe>(Recipes);
         public long upgradeUnixTime;
 
         public void IncreaseLevel() => LevelUp(Level);
@@ -502,7 +502,7 @@ namespace Survival.Models
         /// progress (0 to 1).
         /// </summary>
         public StationInstance Construction => this;
-        public object Get(string key) => Array.Find(Recipes ?? new StationRecipe[0], x => key == null || x.Uid == key);
+        public object Get(string key) => Array.Find(Recipes, x => key == null || x.Uid == key);
         public float Progress { get; set; }
     }
 }
