@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Acme.Analytics;
 using Containers;
 using Containers.Models;
@@ -447,22 +448,22 @@ namespace Survival.Models
 
         public void SetState(CellsState state) => _cellsState = state;
 
-        public List<string> GetCollected() => System.Linq.Enumerable.ToList(System.Linq.Enumerable.Where(_cellsState.cells, x => !string.IsNullOrEmpty(x)));
+        public List<string> GetCollected() => _cellsState.cells.Where(x => !string.IsNullOrEmpty(x)).ToList();
 
         /// <summary>
         /// As the collector reads it: the station's tag (its kind), its output (the output storage: its cells,
         /// the things in them as consumables, taken into the player's backpack) and its blueprint (the output
         /// cells still blocked, opened one at a time).
         /// </summary>
-        public StationTagEnum Tag => System.Enum.TryParse(Kind, true, out StationTagEnum tag) ? tag : StationTagEnum.None;
+        public StationTagEnum Tag => Enum.TryParse(Kind, true, out StationTagEnum tag) ? tag : StationTagEnum.None;
         public StationInstance Output => this;
         public StationInstance Blueprint => this;
         public void Listen(Action callback) => StorageOutput.Listen(callback);
         public void Unlisten(Action callback) => StorageOutput.Unlisten(callback);
         public Cell[] Cells => StorageOutput.Cells;
-        public IEnumerable<Consumable> Items => System.Linq.Enumerable.SelectMany(Cells, x => x.Items);
-        public long TotalCreated => System.Linq.Enumerable.Sum(Items, x => (long)x.Quantity);
-        public bool TryToGetCell(out Cell cell) => (cell = System.Array.Find(Cells, x => !x.IsEmpty())) != null;
+        public IEnumerable<Consumable> Items => Cells.SelectMany(x => x.Items);
+        public long TotalCreated => Items.Sum(x => (long)x.Quantity);
+        public bool TryToGetCell(out Cell cell) => (cell = Array.Find(Cells, x => !x.IsEmpty())) != null;
         public Cell TryGetCell(int index) => index < Cells.Length && !Cells[index].IsEmpty() ? Cells[index] : null;
 
         public void Take() => Take<Consumable>(x => true, long.MaxValue);
@@ -489,7 +490,7 @@ namespace Survival.Models
 
         public bool TryToOpenNewOutputCell()
         {
-            var cell = System.Array.Find(Cells, x => !x.IsActivated);
+            var cell = Array.Find(Cells, x => !x.IsActivated);
             if (cell == null)
                 return false;
             cell.IsActivated = true;

@@ -40,7 +40,7 @@ namespace Survival.Signals
         /// <summary>
         /// The last value heard for the characteristic (1, the neutral level, when none was).
         /// </summary>
-        public Level Get(string uid) => new Level { Current = _values.TryGetValue(uid, out var value) ? value : 1f };
+        public Level Get(string uid) => new Level { Current = _values.GetValueOrDefault(uid, 1f) };
 
         public class Level
         {
