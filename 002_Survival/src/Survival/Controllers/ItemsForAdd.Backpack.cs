@@ -29,13 +29,10 @@ namespace Survival.Controllers
         public UnityEngine.Quaternion Rotation;
 
         /// <summary>
-        /// Each item with its count, for the containers the filter (building, container) lets take them.
+        /// Each item with its count (the filter, of the containers that may take them, is not kept).
         /// </summary>
-        public System.Func<object, object, bool> Filter;
-
         public ItemsForAdd(System.Collections.Generic.List<ItemForAdd> items, System.Func<object, object, bool> filter) : this(items)
         {
-            Filter = filter;
         }
 
         /// <summary>

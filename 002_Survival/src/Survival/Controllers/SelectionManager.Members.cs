@@ -58,10 +58,9 @@ namespace Survival.Controllers
             public Containers.StorageUser.Type Type;
 
             /// <summary>
-            /// Where the thing is put from, and the kind of container it comes from.
+            /// Where the thing is put from.
             /// </summary>
             public PutWayEnum Way;
-            public Containers.ContainersTypesEnum From;
             public PutFilterData Data => this;
 
             public PutFilterData()
@@ -72,20 +71,16 @@ namespace Survival.Controllers
             {
                 Way = way;
                 Item = item;
-                From = from;
             }
 
             /// <summary>
-            /// The thing put from the cell at the index (from: the place it is dragged from, -1 for none).
+            /// The thing put from the cell at the index.
             /// </summary>
             public PutFilterData(Things.Models.Item item, int from, int index)
             {
                 Item = item;
-                FromIndex = from;
                 Index = index;
             }
-
-            public int FromIndex;
         }
 
         public enum PutWayEnum

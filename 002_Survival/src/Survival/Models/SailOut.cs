@@ -1,4 +1,3 @@
-using System;
 using Survival.GlobalMap.Data;
 
 namespace Survival.Models
@@ -10,12 +9,6 @@ namespace Survival.Models
     {
         public static ModelIsland Island { get; private set; }
 
-        public static event Action<ModelIsland> Gone;
-
-        public static void Go(ModelIsland island)
-        {
-            Island = island;
-            Gone?.Invoke(island);
-        }
+        public static void Go(ModelIsland island) => Island = island;
     }
 }
