@@ -251,7 +251,7 @@ namespace Survival.Controllers
         /// </summary>
         public StationUpgrade Get(string uid)
         {
-            var upgrades = FindInstance(uid)?.Upgrades ?? new StationUpgrade[0];
+            var upgrades = FindInstance(uid).Upgrades;
             return new StationUpgrade { recipes = upgrades, upgradeInfo = System.Array.ConvertAll(upgrades, x => x.Info) };
         }
 

@@ -53,7 +53,7 @@ namespace Survival.Islands.Data
         public IslandResource GetBy(Index index)
         {
             var type = _islandsSystem?.GetIsland(index)?.Type ?? default;
-            return _resource?.FirstOrDefault(x => x.Type == type) ?? new IslandResource { Type = type };
+            return _resource.FirstOrDefault(x => x.Type == type) ?? new IslandResource { Type = type };
         }
 
         [Serializable]

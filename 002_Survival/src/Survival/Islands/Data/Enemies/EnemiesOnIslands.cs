@@ -19,7 +19,7 @@ namespace Survival.Islands.Data.Enemies
 
     public EnemiesOnIsland Get(Index index)
     {
-      return _eoi?.Find(x => x.Index == index);
+      return _eoi.Find(x => x.Index == index);
     }
 
     public List<EnemyIndex> GetEnemies(Index islandIndex)
