@@ -72,7 +72,7 @@ namespace Survival.Controllers
 
 		private void Add(ItemForAdd thing)
 		{
-			var item = thing == null ? null : ThingsFactory.CreateItem(thing.Uid);
+			var item = ThingsFactory.CreateItem(thing.Uid);
 			if (item == null)
 				return;
 			item.Amount = thing.Count;

@@ -45,14 +45,14 @@ namespace Survival.Islands.Data
         /// </summary>
         public static IslandPrefabs Instance => _instance != null ? _instance : _instance = Resources.Load<IslandPrefabs>(nameof(IslandPrefabs));
 
-        [Zenject.Inject(Optional = true)] private Survival.GlobalMap.Data.IslandsSystem _islandsSystem;
+        [Zenject.Inject] private Survival.GlobalMap.Data.IslandsSystem _islandsSystem;
 
         /// <summary>
         /// The resource of the island's type on the map (a blank one, with no picture, when none is set up).
         /// </summary>
         public IslandResource GetBy(Index index)
         {
-            var type = _islandsSystem?.GetIsland(index)?.Type ?? default;
+            var type = _islandsSystem.GetIsland(index)?.Type ?? default;
             return _resource.FirstOrDefault(x => x.Type == type) ?? new IslandResource { Type = type };
         }
 
