@@ -267,7 +267,6 @@ namespace Survival.Controllers
         /// <summary>
         /// The bonfire's panel, which the backpack window opens a bonfire's by.
         /// </summary>
-        [Inject] private DiContainer _di;
-        private Survival.Views.UIPanels.UIStationBonfirePanel _bonfire => _di.Resolve<Survival.Views.UIPanels.UIStationBonfirePanel>();
+        private Survival.Views.UIPanels.UIStationBonfirePanel _bonfire => _container.Resolve<Survival.Views.UIPanels.UIStationBonfirePanel>();
     }
 }
