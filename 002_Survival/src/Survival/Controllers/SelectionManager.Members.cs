@@ -58,10 +58,9 @@ namespace Survival.Controllers
             public Containers.StorageUser.Type Type;
 
             /// <summary>
-            /// Where the thing is put from, and the kind of container it comes from.
+            /// Where the thing is put from.
             /// </summary>
             public PutWayEnum Way;
-            public Containers.ContainersTypesEnum From;
             public PutFilterData Data => this;
 
             public PutFilterData()
@@ -72,20 +71,16 @@ namespace Survival.Controllers
             {
                 Way = way;
                 Item = item;
-                From = from;
             }
 
             /// <summary>
-            /// The thing put from the cell at the index (from: the place it is dragged from, -1 for none).
+            /// The thing put from the cell at the index.
             /// </summary>
             public PutFilterData(Things.Models.Item item, int from, int index)
             {
                 Item = item;
-                FromIndex = from;
                 Index = index;
             }
-
-            public int FromIndex;
         }
 
         public enum PutWayEnum
@@ -285,10 +280,7 @@ namespace Survival.Controllers
 
         public event System.Action Get;
 
-        public void Take() => Get?.Invoke();
-
         public Things.Models.Item GetHold() => selected.item;
-    
 
         /// <summary>
         /// The storage click filter (as Put is the put filter), and the filters of a storage's cell clicked
@@ -296,7 +288,6 @@ namespace Survival.Controllers
         /// </summary>
         public System.Func<Cell, int, Containers.Controllers.CellContainer, bool> Filter { get => _filter; set => _filter = value; }
         public event System.Func<Cell, int, Containers.Controllers.CellContainer, bool> StorageClick, StorageDrag;
-
 
         /// <summary>
         /// Asks the open panel's put filter about a put: Constant.Undefined when it refuses; the place of

@@ -244,32 +244,29 @@ namespace Survival.Controllers
         public void Unbinded() => Binded = false;
 
         [Inject]
-        private void BindOnReplace(Construct.Replace.Signals.ReplaceSignals replace = null) => replace?.InitReplace.Listen(_ => Binded = true);
+        private void BindOnReplace(Construct.Replace.Signals.ReplaceSignals replace) => replace.InitReplace.Listen(_ => Binded = true);
 
         /// <summary>
         /// The upgrade table of the station of that uid: each level's upgrade, with what it takes.
         /// </summary>
         public StationUpgrade Get(string uid)
         {
-            var upgrades = FindInstance(uid)?.Upgrades ?? new StationUpgrade[0];
+            var upgrades = FindInstance(uid).Upgrades;
             return new StationUpgrade { recipes = upgrades, upgradeInfo = System.Array.ConvertAll(upgrades, x => x.Info) };
         }
-    
+
         /// <summary>
         /// The first station built with a tag, and the bounty collector.
         /// </summary>
         public StationInstance FirstByTag(StationTagEnum tag) => Stations.Find(x => x.Tag == tag);
 
         public StationInstance CollectorStation => FirstByTag(StationTagEnum.BountyCollectorStation);
-    
 
         public bool TryGetInstance(string uid, out StationInstance instance) => (instance = FindInstance(uid)) != null;
-    
 
         /// <summary>
         /// The bonfire's panel, which the backpack window opens a bonfire's by.
         /// </summary>
-        [Inject] private DiContainer _di;
-        private Survival.Views.UIPanels.UIStationBonfirePanel _bonfire => _di.Resolve<Survival.Views.UIPanels.UIStationBonfirePanel>();
+        private Survival.Views.UIPanels.UIStationBonfirePanel _bonfire => _container.Resolve<Survival.Views.UIPanels.UIStationBonfirePanel>();
     }
 }
