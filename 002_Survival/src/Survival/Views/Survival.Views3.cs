@@ -153,28 +153,17 @@ namespace Survival.Views
 		}
 
 		/// <summary>
-		/// The view's transition: the hidden one hides the view, then calls back.
+		/// The view's transition (the hidden one, the only one asked for): hides the view, then calls back.
 		/// </summary>
-		public WindowTransition GetTransition(Transition transition) => new WindowTransition(this, transition);
+		public WindowTransition GetTransition(Transition transition) => new WindowTransition(this);
 
 		public class WindowTransition
 		{
 			private readonly SuperboxWindow _view;
-			private readonly Transition _transition;
 
-			public WindowTransition(SuperboxWindow view, Transition transition)
-			{
-				_view = view;
-				_transition = transition;
-			}
+			public WindowTransition(SuperboxWindow view) => _view = view;
 
-			public void Play(Action onComplete)
-			{
-				if (_transition == Transition.OnHidden)
-					_view.Hide(onComplete);
-				else
-					_view.Show(onComplete);
-			}
+			public void Play(Action onComplete) => _view.Hide(onComplete);
 		}
 	}
 }

@@ -317,7 +317,6 @@ namespace Survival.Widgets {
 			_nextSize = size;
 			Next();
 		}
-	
 
 		/// <summary>
 		/// A station panel's columns of items by its view and place (an items column each), reset to no

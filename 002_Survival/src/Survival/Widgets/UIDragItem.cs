@@ -111,20 +111,18 @@ namespace Survival.Widgets {
 		}
 
 		public void Put() => Hide();
-	
+
 		/// <summary>
 		/// A click on a dragged cell: its index and storage.
 		/// </summary>
 		public readonly ClickSignal OnClickSignal = new ClickSignal();
 		public class ClickSignal : Survival.Signals.Signal<int, Containers.IStorage> { }
-	
 
 		/// <summary>
 		/// What is dragged: the uid of the storage it comes from, the storage and the cell's place.
 		/// </summary>
 		public System.Collections.Generic.KeyValuePair<string, (Containers.IStorage Storage, int Index)> Dragging =>
 			new System.Collections.Generic.KeyValuePair<string, (Containers.IStorage, int)>(From?.Storage.Uid, (From?.Storage, Index));
-
 
 		/// <summary>
 		/// Starts a drag of the cell at the index of the storage, into one of the targets; Break stops it.

@@ -284,7 +284,6 @@ namespace Acme.Gui.Abstractions
         /// The name the window goes by in its statistics.
         /// </summary>
         protected string _windowName;
-    
 
         /// <summary>
         /// Told once, as the window closes.

@@ -1,11 +1,10 @@
 namespace Acme.Gui.Abstractions
 {
     /// <summary>
-    /// A window view's transitions: as it shows and as it hides.
+    /// A window view's transition: as it hides.
     /// </summary>
     public enum Transition
     {
-        OnShown,
         OnHidden
     }
 }

@@ -129,7 +129,6 @@ namespace Acme.Gui.Signals
             windows.OnClose += Closed;
             Fire(value);
         }
-    
 
         /// <summary>
         /// Opens the window with the value under a popup's key (the window reads its own texts).

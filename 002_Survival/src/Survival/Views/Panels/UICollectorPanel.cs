@@ -173,7 +173,7 @@ namespace Survival.Views.Panels
         /// The container the panel makes its cells with (hides the base's storage view type).
         /// </summary>
         protected new DiContainer Container { get; set; }
-    
+
         /// <summary>
         /// The collector's screen as its manager drives it: the collect and double buttons, the cells it shows
         /// the output in (each cell's click), the extra cell's video, the collect sequence's states and the

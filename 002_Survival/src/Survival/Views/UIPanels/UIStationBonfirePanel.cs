@@ -234,7 +234,6 @@ namespace Survival.Views.UIPanels
 		public UIStationBonfirePanel()
 		{
 		}
-	
 
 		/// <summary>
 		/// The bonfire's screen as its manager drives it: the inventory of its columns, each slot's texts,

@@ -404,7 +404,6 @@ namespace Survival.Views.UIView
         public GameObject SharkMessage => _sharkMessage;
         public int CurrentID { get; set; }
 
-
         /// <summary>
         /// The fuel a dublon chest gave, shown flying up from the HUD's chest.
         /// </summary>

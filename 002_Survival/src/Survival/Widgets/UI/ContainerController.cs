@@ -10,7 +10,5 @@ namespace Survival.Widgets.UI
         private static readonly Dictionary<int, ItemDropZone> _zones = new Dictionary<int, ItemDropZone>();
 
         public static void Register(int container, ItemDropZone zone) => _zones[container] = zone;
-
-        public static ItemDropZone Find(int container) => _zones.TryGetValue(container, out var zone) ? zone : null;
     }
 }
