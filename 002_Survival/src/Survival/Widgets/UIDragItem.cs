@@ -127,13 +127,10 @@ namespace Survival.Widgets {
 		/// <summary>
 		/// Starts a drag of the cell at the index of the storage, into one of the targets; Break stops it.
 		/// </summary>
-		public Containers.IStorage[] Targets { get; private set; }
-
 		public void Start(int index, Containers.IStorage storage, Containers.IStorage[] targets) {
 			From = storage.Container;
 			Index = index;
 			Item = storage[index];
-			Targets = targets;
 			if (!Item.IsEmpty())
 				SetItem(Item.Thing.Icon, Item.Quantity.ToString());
 			Show();
@@ -143,7 +140,6 @@ namespace Survival.Widgets {
 			From = null;
 			Index = -1;
 			Item = null;
-			Targets = null;
 			Hide();
 		}
 	}

@@ -4,7 +4,9 @@ namespace Survival.Windows.Panels
     using System.Collections;
     using System.Collections.Generic;
     using System.Linq;
+    using Acme.Gui.Interfaces.Extensions;
     using Acme.Gui.Signals;
+    using Advertising.Signals;
     using Containers;
     using Containers.Controllers;
     using Containers.Enums;
@@ -12,14 +14,24 @@ namespace Survival.Windows.Panels
     using Drag;
     using Drag.OpenCellWindow;
     using Dublons.Signals;
+    using Graph.Helpers;
+    using Graph.Signals;
+    using Main;
     using Models;
+    using Regions;
+    using Regions.Enums;
+    using Regions.Models;
     using Save;
+    using Station;
     using Survival;
     using Survival.Controllers;
     using Survival.Models;
     using Survival.Signals;
     using Survival.Views.UIPanels;
     using UnityEngine;
+    using VisualEffects.Controllers.Emitter;
+    using VisualEffects.Controllers.Vfx;
+    using VisualEffects.Enums;
     using Widgets;
 
     /// <summary>
@@ -31,7 +43,7 @@ namespace Survival.Windows.Panels
         private readonly UIChestPanelExtendable _view;
         private readonly SelectionManager _selection;
         private readonly DragInventoryManagerExtendable _inventoryManager;
-        private readonly Drag.InventoryTabSwitcher.AddInventoryOffer _addInventoryOffer;
+        private readonly InventoryTabSwitcher.AddInventoryOffer _addInventoryOffer;
         private readonly UIDragItem _dragItem;
         private readonly StationManager _stationManager;
         private readonly ExtendableBackpackSettings _settings;
