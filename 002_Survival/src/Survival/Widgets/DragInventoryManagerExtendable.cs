@@ -329,14 +329,10 @@ namespace Survival.Widgets {
 
 		public void Reset(StackContainer container) => container.Reset();
 
-		public void RemoveEvenEmpty(Things.Models.ThingType thing, int count, int change = 0)
-		{
-			var player = _playerBackpacksManager.PlayerContainer;
-			player.Remove(thing, Math.Min(count, player.Count(thing)));
-		}
+		public void RemoveEvenEmpty(Things.Models.ThingType thing, int count, int change = 0) =>
+			_playerBackpacksManager.PlayerContainer.Remove(thing, count);
 
-		public class InventoryColumns
-		{
+		public class InventoryColumns {
 			private readonly Dictionary<(object, int), StackContainer> _columns = new Dictionary<(object, int), StackContainer>();
 
 			public List<Containers.Models.Cell> this[GameObject view] => _columns.Where(x => x.Key.Item1 == view).OrderBy(x => x.Key.Item2).Select(x => x.Value.Storage.Cells[0]).ToList();
@@ -347,8 +343,7 @@ namespace Survival.Widgets {
 
 			private StackContainer Get(object owner, int index) => _columns.TryGetValue((owner, index), out var container) ? container : _columns[(owner, index)] = new StackContainer(new Containers.Models.Storage((string)null, 1, 1)) { Kind = typeof(ItemsColumn) };
 
-			public void Remove(Things.Models.Item[] items)
-			{
+			public void Remove(Things.Models.Item[] items) {
 				foreach (var column in _columns.Values.Where(x => items.Any(item => item != null && x.Contains(item.Uid))))
 					column.Clear();
 			}

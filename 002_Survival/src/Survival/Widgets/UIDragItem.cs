@@ -103,8 +103,7 @@ namespace Survival.Widgets {
 		public int Index { get; private set; } = -1;
 		public Containers.Models.Cell Item { get; private set; }
 
-		public bool Get(PickupPool pool)
-		{
+		public bool Get(PickupPool pool) {
 			Item = From?.Cells.FirstOrDefault(x => x.Models.Count > 0);
 			Index = Item == null ? -1 : System.Array.IndexOf(From.Cells, Item);
 			return Item != null;

@@ -57,8 +57,7 @@ public class UIRecipeSlot : MonoBehaviour, IPointerClickHandler, Survival.Interf
     /// </summary>
     public Things.Models.IFactoryController Factory { get; private set; }
 
-    public void Fill(Things.Models.IFactoryController factory)
-    {
+    public void Fill(Things.Models.IFactoryController factory) {
         Factory = factory;
         Set(string.Join(", ", System.Array.ConvertAll(factory.Recipes, x => x.Uid)), factory.Recipes.Length > 0 ? factory.Recipes[0].Icon : null);
     }
