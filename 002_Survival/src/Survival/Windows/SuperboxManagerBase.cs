@@ -33,23 +33,13 @@ namespace Survival.Windows{
             }
 
             /// <summary>
-            /// A box of these prizes with its picture and subtitle, how many it shows, its delay, and a free box.
+            /// A box of these prizes with its picture and subtitle, how many it shows, its delay, and a free box;
+            /// the window reads only the video's callback and whether the box is free.
             /// </summary>
             public SuperboxWindowValue(System.Collections.Generic.List<Survival.Models.ItemEntry> items, string icon, string subTitle, int count, float delay, Action onVideoCompleted, bool free) {
-                Items = items;
-                Icon = icon;
-                SubTitle = subTitle;
-                Count = count;
-                Delay = delay;
                 OnVideoCompleted = onVideoCompleted;
                 Type = free ? TypeSuperbox.Free : TypeSuperbox.Ordinary;
             }
-
-            public System.Collections.Generic.List<Survival.Models.ItemEntry> Items;
-            public string Icon;
-            public string SubTitle;
-            public int Count;
-            public float Delay;
         }
         
         protected readonly Items _itemsDb;

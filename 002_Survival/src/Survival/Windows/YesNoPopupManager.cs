@@ -37,19 +37,14 @@ namespace Survival.Windows
             }
 
             /// <summary>
-            /// A question of the caller's own with its yes and no texts; onAnswer hears which was pressed.
+            /// A question of the caller's own (the yes and no texts go unshown); onAnswer hears which was pressed.
             /// </summary>
             public Data(string text, string yes, string no, Action<bool> onAnswer)
             {
                 Description = text;
-                Yes = yes;
-                No = no;
                 OnYes = () => onAnswer?.Invoke(true);
                 OnNo = () => onAnswer?.Invoke(false);
             }
-
-            public string Yes;
-            public string No;
 
             /// <summary>
             /// What the yes button runs.
