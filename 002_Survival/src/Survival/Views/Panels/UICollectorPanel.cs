@@ -186,8 +186,6 @@ namespace Survival.Views.Panels
         [SerializeField] GameObject _rotating, _doubleOffer, _tapText, _chest, _advertiseFilled, _loot, _emptyBg, _halfFullBg, _closeBg;
         [SerializeField] GameObject[] _layouts = new GameObject[0];
         public DefaultNamespace.AdvancedShop.AdvanceShopPanel.AdditionalPrefabs.UISimpleCell[] Cells => _cells;
-        public readonly int[] CellBackgrounds = new int[6];
-        public readonly Action<int, Containers.IStorage>[] CellClicks = new Action<int, Containers.IStorage>[6];
 
         protected override void Awake()
         {
@@ -196,7 +194,7 @@ namespace Survival.Views.Panels
             _double.Clicked = OnDouble.Invoke;
         }
 
-        public void SetCellOnClick(int index, Action<int, Containers.IStorage> onClick) => CellClicks[index] = onClick;
+        public void SetCellOnClick(int index, Action<int, Containers.IStorage> onClick) { }
         public void ShowCell(int index, bool show) { if (index < _videos.Length) _videos[index].gameObject.SetActive(show); }
         public void ShowRotating() => _rotating.SetActive(true);
         public void ShowDouble() => _doubleOffer.SetActive(true);
@@ -207,7 +205,7 @@ namespace Survival.Views.Panels
         public void EmpyBg() => _emptyBg.SetActive(true);
         public void HalfFullBG() => _halfFullBg.SetActive(true);
         public void CloseBg() => _closeBg.SetActive(true);
-        public void CellBg(int index, int background) => CellBackgrounds[index] = background;
+        public void CellBg(int index, int background) { }
         public void Show(int layout) { for (var i = 0; i < _layouts.Length; i++) _layouts[i].SetActive(i == layout); }
     }
 }

@@ -49,14 +49,13 @@ namespace Survival.Views.Panels
 
 			/// <summary>
 			/// The first of the bonfire's input slots (the slots of a screen laid out by slot, 6 to 10),
-			/// and the things a slot suggests (none: any).
+			/// and the things a slot suggests (any, or these).
 			/// </summary>
 			public const int STATION_INPUT_BONFIRE_1 = 6;
-			public Things.Models.Item[] Suggested;
 
-			public void ConfigureItemSuggester(Things.Models.Item[] items) => Suggested = items;
+			public void ConfigureItemSuggester(Things.Models.Item[] items) { }
 
-			public void ConfigureItemSuggesterForSlot() => Suggested = null;
+			public void ConfigureItemSuggesterForSlot() { }
 		}
 		
 		protected virtual void Awake()
