@@ -392,7 +392,7 @@ namespace Survival.Widgets.UI.Button
         /// <summary>
         /// Starts or stops the blinking of the button's animator.
         /// </summary>
-        public void Blink(bool cond) => GetComponent<Animator>()?.SetBool("Blink", cond);
+        public void Blink(bool cond) => GetComponent<Animator>().SetBool("Blink", cond);
 
         public void Subscribe(Action click) => Listen(click);
 

@@ -14,6 +14,6 @@ namespace Survival.Widgets.UI.Cells_Controllers
 
         public View ViewController = new View();
 
-        public void RemoveItem() => GetComponent<CellView>()?.GetCell()?.Reset();
+        public void RemoveItem() => GetComponent<CellView>().GetCell().Reset();
     }
 }
