@@ -72,9 +72,8 @@ namespace Survival.Windows
             container.Bind<CraftInfoManager>().AsSingle();
             container.Bind<ICrafting>().FromMethod(c => c.MemberName == "_recipes" ? c.Container.Resolve<AdvancedShopCraftPanelManager>()
                 : (ICrafting)c.Container.Resolve<CraftInfoManager>()).WhenInjectedInto<CraftingStudiedManager>();
-            // The studied recipe's crafting screen (the station push listener's): a building crafted there starts the search of its place.
+            // The studied recipe's crafting screen (its manager is DescriptionPrefabInstaller's): a building crafted there starts the search of its place.
             container.Bind<UICraftStudiedInfoPanel>().FromComponentInNewPrefab(Resources.Load<UICraftStudiedInfoPanel>("Prefabs/UI/Panels/CraftStudiedInfo")).AsSingle();
-            container.Bind<CraftStudiedInfoManager>().AsSingle();
             container.BindWindow<NotEnoughSpacePopupManager, UINotEnoughSpacePopup>("Popups/NotEnoughSpace");
             container.BindWindow<BuildStatusStoragePopupManager, UIGoToStatusStoragePopup>("Popups/BuildStatusStorage");
             // The storage's popup shares that view; the low health alert.
