@@ -176,8 +176,8 @@ namespace Survival.Views.Panels
 
         /// <summary>
         /// The collector's screen as its manager drives it: the collect and double buttons, the cells it shows
-        /// the output in (each cell's click), the extra cell's video, the collect sequence's states and the
-        /// backgrounds of the screen and of each cell.
+        /// the output in, the extra cell's video, the collect sequence's states and the screen's backgrounds
+        /// (a cell's click and background are not kept).
         /// </summary>
         public class ClickSignal : Survival.Signals.Signal { }
         public readonly ClickSignal OnCollect = new ClickSignal(), OnDouble = new ClickSignal();

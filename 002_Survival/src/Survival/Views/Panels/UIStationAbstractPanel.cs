@@ -48,8 +48,8 @@ namespace Survival.Views.Panels
 			public UIDragContainerDisplay CellsGrid;
 
 			/// <summary>
-			/// The first of the bonfire's input slots (the slots of a screen laid out by slot, 6 to 10),
-			/// and the things a slot suggests (any, or these).
+			/// The first of the bonfire's input slots (the slots of a screen laid out by slot, 6 to 10);
+			/// what a slot suggests is not kept.
 			/// </summary>
 			public const int STATION_INPUT_BONFIRE_1 = 6;
 
