@@ -103,21 +103,19 @@ namespace Survival.Widgets {
 		public int Index { get; private set; } = -1;
 		public Containers.Models.Cell Item { get; private set; }
 
-		public bool Get(PickupPool pool)
-		{
+		public bool Get(PickupPool pool) {
 			Item = From?.Cells.FirstOrDefault(x => x.Models.Count > 0);
 			Index = Item == null ? -1 : System.Array.IndexOf(From.Cells, Item);
 			return Item != null;
 		}
 
 		public void Put() => Hide();
-	
+
 		/// <summary>
 		/// A click on a dragged cell: its index and storage.
 		/// </summary>
 		public readonly ClickSignal OnClickSignal = new ClickSignal();
 		public class ClickSignal : Survival.Signals.Signal<int, Containers.IStorage> { }
-	
 
 		/// <summary>
 		/// What is dragged: the uid of the storage it comes from, the storage and the cell's place.
@@ -125,17 +123,13 @@ namespace Survival.Widgets {
 		public System.Collections.Generic.KeyValuePair<string, (Containers.IStorage Storage, int Index)> Dragging =>
 			new System.Collections.Generic.KeyValuePair<string, (Containers.IStorage, int)>(From?.Storage.Uid, (From?.Storage, Index));
 
-
 		/// <summary>
 		/// Starts a drag of the cell at the index of the storage, into one of the targets; Break stops it.
 		/// </summary>
-		public Containers.IStorage[] Targets { get; private set; }
-
 		public void Start(int index, Containers.IStorage storage, Containers.IStorage[] targets) {
 			From = storage.Container;
 			Index = index;
 			Item = storage[index];
-			Targets = targets;
 			if (!Item.IsEmpty())
 				SetItem(Item.Thing.Icon, Item.Quantity.ToString());
 			Show();
@@ -145,7 +139,6 @@ namespace Survival.Widgets {
 			From = null;
 			Index = -1;
 			Item = null;
-			Targets = null;
 			Hide();
 		}
 	}
