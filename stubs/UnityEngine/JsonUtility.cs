@@ -67,5 +67,36 @@ namespace UnityEngine
             if (string.IsNullOrEmpty(json) || objectToOverwrite == null) return;
             JsonConvert.PopulateObject(json, objectToOverwrite, Settings);
         }
+
+        /// <summary>The game's data files: a Unity object in them ({} with its fields) is a new blank object made by <paramref name="blank"/>.</summary>
+        internal static void FromJsonOverwrite(string json, object objectToOverwrite, Func<Type, string, Object> blank)
+        {
+            var settings = new JsonSerializerSettings
+            {
+                ContractResolver = Settings.ContractResolver,
+                ObjectCreationHandling = ObjectCreationHandling.Replace,
+                ReferenceLoopHandling = ReferenceLoopHandling.Ignore,
+                Converters = { new BlankObjects(blank) }
+            };
+            JsonConvert.PopulateObject(json, objectToOverwrite, settings);
+        }
+
+        class BlankObjects : JsonConverter
+        {
+            readonly Func<Type, string, Object> _blank;
+            public BlankObjects(Func<Type, string, Object> blank) { _blank = blank; }
+            public override bool CanConvert(Type objectType) { return typeof(Object).IsAssignableFrom(objectType); }
+            public override bool CanWrite { get { return false; } }
+            public override void WriteJson(JsonWriter writer, object value, JsonSerializer serializer) { throw new NotSupportedException(); }
+
+            public override object ReadJson(JsonReader reader, Type objectType, object existingValue, JsonSerializer serializer)
+            {
+                if (reader.TokenType == JsonToken.Null) return null;
+                var blank = _blank(objectType, reader.Path);
+                if (blank is GameObject) reader.Skip();
+                else serializer.Populate(reader, blank);
+                return blank;
+            }
+        }
     }
 }

@@ -1,7 +1,8 @@
 // Stand-in for UnityEngine.Resources and prefab instancing (Unity engine). Prefabs and art are not
 // here: Load gives a blank placeholder of the asked type, whose serialized reference fields
 // (Placeholders.Fill) get new blank objects of their types, so views run; numbers stay 0, lists empty.
-// A ScriptableObject whose data the game ships (data/<Type>.json beside the build) is filled from it.
+// A ScriptableObject or a prefab's component whose data the game ships (data/<Type>.json beside the build) is
+// filled from it; there a list of blank objects ([{}, {}]) gives a view the controls its prefab holds.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -52,7 +53,7 @@ namespace UnityEngine
                 // A prefab whose component holds UI controls (or places a RectTransform) is a UI object, laid out by a RectTransform.
                 var go = IsUi(type) ? new GameObject(name, typeof(RectTransform)) { IsAsset = true } : new GameObject(name) { IsAsset = true };
                 if (type == typeof(GameObject)) return go;
-                return go.AddComponent(type);
+                return Data(go.AddComponent(type));
             }
             return Blank(type, null, name);
         }
@@ -71,14 +72,11 @@ namespace UnityEngine
                 var go = new GameObject(name, typeof(RectTransform)) { IsAsset = owner.IsAsset };
                 go.transform.SetParent(owner.transform, false);
                 if (type == typeof(GameObject)) return go;
-                return go.AddComponent(type);
+                return Data(go.AddComponent(type));
             }
             if (typeof(ScriptableObject).IsAssignableFrom(type))
             {
-                var so = ScriptableObject.CreateInstance(type);
-                // The game's own data for an asset of this type, where it ships one (data/<Type>.json).
-                var data = System.IO.Path.Combine(AppContext.BaseDirectory, "data", type.Name + ".json");
-                if (System.IO.File.Exists(data)) JsonUtility.FromJsonOverwrite(System.IO.File.ReadAllText(data), so);
+                var so = Data(ScriptableObject.CreateInstance(type));
                 Fill(so);
                 return so;
             }
@@ -86,6 +84,15 @@ namespace UnityEngine
             var art = (Object)Activator.CreateInstance(type, true);
             art.name = name;
             return art;
+        }
+
+        /// <summary>The game's own data for an asset or a prefab's component of this type, where it ships one (data/&lt;Type&gt;.json).</summary>
+        static Object Data(Object target)
+        {
+            var data = System.IO.Path.Combine(AppContext.BaseDirectory, "data", target.GetType().Name + ".json");
+            if (System.IO.File.Exists(data))
+                JsonUtility.FromJsonOverwrite(System.IO.File.ReadAllText(data), target, (type, name) => Blank(type, (target as Component)?.gameObject, name));
+            return target;
         }
 
         /// <summary>Fills the serialized fields of a component or asset that are still null with blank objects.</summary>
