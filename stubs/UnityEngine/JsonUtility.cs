@@ -68,7 +68,8 @@ namespace UnityEngine
             JsonConvert.PopulateObject(json, objectToOverwrite, Settings);
         }
 
-        /// <summary>The game's data files: a Unity object in them ({} with its fields) is a new blank object made by <paramref name="blank"/>.</summary>
+        /// <summary>The game's data files: a Unity object in them ({} with its fields) is a new blank object made by <paramref name="blank"/>;
+        /// a GameObject's fields name the components it holds.</summary>
         internal static void FromJsonOverwrite(string json, object objectToOverwrite, Func<Type, string, Object> blank)
         {
             var settings = new JsonSerializerSettings
@@ -93,7 +94,10 @@ namespace UnityEngine
             {
                 if (reader.TokenType == JsonToken.Null) return null;
                 var blank = _blank(objectType, reader.Path);
-                if (blank is GameObject) reader.Skip();
+                if (blank is GameObject go)
+                    // A part of the prefab: {"Namespace.Component": {its fields}} puts that component on it.
+                    foreach (var part in Newtonsoft.Json.Linq.JObject.Load(reader).Properties())
+                        serializer.Populate(part.Value.CreateReader(), go.AddComponent(AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(part.Name)).First(t => t != null)));
                 else serializer.Populate(reader, blank);
                 return blank;
             }

@@ -15,8 +15,8 @@ namespace Game.Tests.Building
         private readonly INewBuild _build;
         private readonly ReplaceSignals _signals;
 
-        // The game scene with a chest placed under the view, the view on it; replace mode on, a click picks the
-        // chest and the panel's choice takes it up.
+        // The game scene with a chest placed under the view, the view on it; replace mode on (the HUD's replace
+        // button), a click picks the chest and the panel's choice takes it up.
         public ReplaceTests()
         {
             EngineLoop.Reset();
@@ -40,7 +40,8 @@ namespace Game.Tests.Building
             chest.AddComponent<BoxCollider>();
             Camera.main.transform.position = chest.transform.position + Vector3.up * 20f;
 
-            _signals.AttemptReplace();
+            // The HUD's replace button enters replace mode.
+            Hud.HpAlertTests.Field<Survival.Widgets.UI.Button.UISimpleButton>(_container.Resolve<Survival.Views.UIView.UIHudControlsPanel>(), "_replaceButton").Button.onClick.Invoke();
             Click(true);
             Click(false);
             _signals.ChooseReplace.Invoke(true);

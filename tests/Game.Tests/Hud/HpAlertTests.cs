@@ -39,7 +39,7 @@ namespace Game.Tests.Hud
             Assert.True(windows.HasOpen<BackpackManager>());
         }
 
-        private static T Field<T>(object obj, string name) =>
+        internal static T Field<T>(object obj, string name) =>
             (T)obj.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(obj);
     }
 }

@@ -1,14 +1,19 @@
-using System.Reflection;
+using System;
+using Acme.Gui.Controllers;
 using Game.Tests.Inventory;
+using Game.Tests.Player;
 using Start;
+using Survival.Ai.EnemyShark;
 using Survival.Drag.PlayerBackpacks;
 using Survival.Models;
-using Survival.Signals;
+using Survival.Views;
 using Survival.Views.UIView;
+using Survival.Weapon.Models;
 using Survival.Widgets.UI.Button;
-using Survival.Windows.Panels;
+using Survival.Windows;
 using Things.Models;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using Xunit;
 using Zenject;
 
@@ -16,31 +21,28 @@ namespace Game.Tests.Hud
 {
     public class HudControlsTests
     {
-        /// <summary>The world scene loaded with the HUD's four action buttons.</summary>
+        /// <summary>The world scene reached from the start; its HUD's prefab holds the controls (four action buttons, the sticks).</summary>
         internal static DiContainer SceneWithActionButtons()
         {
             EngineLoop.Reset();
-            // The HUD's prefab holds its four action buttons (prefabs aren't here).
-            var prefab = Resources.Load<UIHudControlsPanel>("Prefabs/UI/HudControls");
-            var buttons = new UIControlButton[4];
-            for (var i = 0; i < buttons.Length; i++)
-                buttons[i] = Object.Instantiate(Resources.Load<UIControlButton>("Prefabs/UI/ActionButton"));
-            typeof(UIHudControlsPanel).GetField("_actionButtons", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(prefab, buttons);
-            typeof(UIHudControlsPanel).GetField("_activeButton", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(prefab, buttons[0]);
             var host = new Host();
+            host.Load(Host.FirstScene);
+            host.Run(1);
             host.Load("GameScene");
             return host.Context.Container;
         }
 
-        // Food on the belt takes the HUD's first slot (the left hand's): its button pressed eats it, and the
-        // PressButton signal presses the active button the same way.
+        // Food on the belt takes the HUD's first slot (the left hand's): its button pressed eats it. A spear takes the
+        // right hand's: its button swings it at the shark in front of the player, who takes its damage.
         [Fact]
-        public void AHudButtonPressedRunsItsSlotsActivity()
+        public void AHudButtonPressedRunsItsSlotsActivityOnTheBeltsItem()
         {
             var scene = SceneWithActionButtons();
-            const string things = "{\"_list\":[{\"_uid\":\"fish\",\"StackSize\":10,\"Use\":\"Consumable\",\"OnConsume\":{\"Hunger\":20}}]}";
+            const string things = "{\"_list\":[{\"_uid\":\"fish\",\"StackSize\":10,\"Use\":\"Consumable\",\"OnConsume\":{\"Hunger\":20}}," +
+                "{\"_uid\":\"spear\",\"StackSize\":1,\"Use\":\"OnlyRightHand\"}]}";
             JsonUtility.FromJsonOverwrite(things, InventoryTests.Database());
             JsonUtility.FromJsonOverwrite(things, scene.Resolve<Items>());
+            JsonUtility.FromJsonOverwrite(ActivitiesTests.Weapons, scene.Resolve<WeaponModels>());
             var belt = scene.Resolve<PlayerBackpacksManager>().GetBelt();
             var hunger = scene.Resolve<PlayerStatus>().Hunger;
             hunger.SetValue(0);
@@ -51,11 +53,60 @@ namespace Game.Tests.Hud
             Assert.Equal(20, hunger.Value);
             Assert.Equal(1, belt.Count("fish"));
 
+            belt.Put("spear");
+            var shark = ActivitiesTests.Shark(scene, 3).GetComponent<SharkManager>();
             view.ButtonsArray[1].Press();
+            Assert.Equal(90f, HpAlertTests.Field<float>(shark, "_health"));
             Assert.Equal(20, hunger.Value);
+        }
 
-            scene.Resolve<PressButton>().Invoke(HudControlsManager.TypeButtons.Active);
-            Assert.Equal(0, belt.Count("fish"));
+        // The backpack button opens the backpack window on the player's inventory panel; the crafting and settings
+        // buttons open the craft and pause windows.
+        [Theory]
+        [InlineData("_backpackButton", typeof(BackpackManager))]
+        [InlineData("_craftingButton", typeof(CraftingStudiedManager))]
+        [InlineData("_settingsButton", typeof(PauseManager))]
+        public void TheHudsButtonsOpenTheirWindows(string button, Type window)
+        {
+            var scene = SceneWithActionButtons();
+            var view = scene.Resolve<UIHudControlsPanel>();
+
+            HpAlertTests.Field<UISimpleButton>(view, button).OnClick();
+
+            Assert.IsType(window, scene.Resolve<WindowsController>().Current);
+            if (window == typeof(BackpackManager))
+                Assert.True(scene.Resolve<UIInventoryPanelWithPlayerBackpacks>().gameObject.activeInHierarchy);
+        }
+
+        // The move stick dragged up walks the player forward; let go, he stops.
+        [Fact]
+        public void DraggingTheMoveStickWalksThePlayerAndLettingGoStopsHim()
+        {
+            var scene = SceneWithActionButtons();
+            var stick = HpAlertTests.Field<GameObject>(scene.Resolve<UIHudControlsPanel>(), "_joystickMove");
+            var player = scene.Resolve<Movement>().transform;
+            var ground = new GameObject("Ground").AddComponent<BoxCollider>();
+            ground.size = new Vector3(1000f, 1f, 1000f);
+            ground.transform.position = new Vector3(0f, 0.22f, 0f);
+            var start = player.position;
+
+            ExecuteEvents.Execute(stick, new PointerEventData(EventSystem.current) { position = new Vector2(100f, 100f) }, ExecuteEvents.pointerDownHandler);
+            ExecuteEvents.Execute(stick, new PointerEventData(EventSystem.current) { position = new Vector2(100f, 200f) }, ExecuteEvents.dragHandler);
+            Frames(30);
+            Assert.True(player.position.z - start.z > 0.1f, "moved " + (player.position - start));
+            Assert.Equal(start.x, player.position.x, 3);
+
+            ExecuteEvents.Execute(stick, new PointerEventData(EventSystem.current), ExecuteEvents.pointerUpHandler);
+            Frames(2);
+            var stopped = player.position;
+            Frames(10);
+            Assert.Equal(stopped, player.position);
+        }
+
+        private static void Frames(int count)
+        {
+            for (var i = 0; i < count; i++)
+                EngineLoop.Frame();
         }
     }
 }

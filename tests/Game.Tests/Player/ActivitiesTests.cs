@@ -23,7 +23,7 @@ namespace Game.Tests.Player
     {
         // A spear that hits for 10 within 5 metres; a fish that fills 20 hunger.
         const string Things = "{\"_list\":[{\"_uid\":\"spear\",\"StackSize\":1},{\"_uid\":\"pistol\",\"StackSize\":1},{\"_uid\":\"worm\",\"StackSize\":10},{\"_uid\":\"rod\",\"StackSize\":1,\"Use\":\"FishingRod\"},{\"_uid\":\"axe\",\"StackSize\":1},{\"_uid\":\"chest\",\"StackSize\":1},{\"_uid\":\"fish\",\"StackSize\":10,\"OnConsume\":{\"Hunger\":20,\"Health\":5}}]}";
-        const string Weapons = "{\"_weapons\":[{\"Uid\":\"spear\",\"Range\":5,\"_minDamage\":10,\"_maxDamage\":10}," +
+        internal const string Weapons = "{\"_weapons\":[{\"Uid\":\"spear\",\"Range\":5,\"_minDamage\":10,\"_maxDamage\":10}," +
             "{\"Uid\":\"pistol\",\"Type\":1,\"Range\":30,\"_minDamage\":25,\"_maxDamage\":25},{\"Uid\":\"axe\",\"Range\":5,\"_minDamage\":5,\"_maxDamage\":5}]}";
 
         private readonly DiContainer _container = AddItemsTests.World();
@@ -37,14 +37,17 @@ namespace Game.Tests.Player
             _container.Resolve<PlayerDoesDamage>().Listen((target, damage) => _dealt.Add((target, damage)));
         }
 
-        private GameObject Shark(float distance)
+        private GameObject Shark(float distance) => Shark(_container, distance);
+
+        /// <summary>A shark of 100 hit points that far in front of the camera, known to the enemy fabric.</summary>
+        internal static GameObject Shark(DiContainer container, float distance)
         {
             var shark = new GameObject("Shark");
             shark.transform.position = Camera.main.transform.position + Camera.main.transform.forward * distance;
             shark.AddComponent<BoxCollider>();
             var manager = shark.AddComponent<SharkManager>();
             manager.Initialiaze(shark, new EnemyModel { MaxHP = 100 });
-            _container.Resolve<EnemyFabric>().GetManagers()[shark.GetInstanceID()] = manager;
+            container.Resolve<EnemyFabric>().GetManagers()[shark.GetInstanceID()] = manager;
             return shark;
         }
 

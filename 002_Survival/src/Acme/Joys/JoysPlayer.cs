@@ -22,11 +22,19 @@ namespace Acme.Joys
         public bool LookLimited { get; set; }
 
         /// <summary>
+        /// The move stick's push (X to the right, Y forward, each -1..1), added to the axes the body
+        /// is steered by.
+        /// </summary>
+        public Vector2 Stick { get; set; }
+
+        /// <summary>
         /// Forward and right are the sticks' axes (-1..1), taken along the body's own facing; a
         /// half-pushed stick gives half the speed.
         /// </summary>
         public void SetDirection(float forward, float right, float speed)
         {
+            forward += Stick.y;
+            right += Stick.x;
             var direction = transform.forward * forward + transform.right * right;
             var push = Mathf.Clamp01(direction.magnitude);
             _direction = push > 0f ? direction.normalized : Vector3.zero;

@@ -52,12 +52,11 @@ namespace Acme.Joys
 		}
 		
 		/// <summary>
-		/// The stick steers the player: X to the right, Y forward, a full push at one unit a second.
+		/// The stick steers the player: X to the right, Y forward, at the speed the player moves at.
 		/// </summary>
 		public void Listen(JoysPlayer player)
 		{
-			float x = 0f, y = 0f;
-			Listen(value => player.SetDirection(y, x = value, 1f), value => player.SetDirection(y = value, x, 1f));
+			Listen(x => player.Stick = new Vector2(x, player.Stick.y), y => player.Stick = new Vector2(player.Stick.x, y));
 		}
 
 		public void Unlisten()

@@ -26,6 +26,7 @@ namespace Survival.Activities
 
     private int _amountActivity;
     private IActivity[] _activeActivities;
+    private Containers.Models.Cell[] _activeCells;
     private List<IActivityNonThing> _activityNonThings;
     private string[] _icons;
     private bool _isDisable;
@@ -51,6 +52,7 @@ namespace Survival.Activities
       _storage = storage;
       _icons = new string[_amountActivity];
       _activeActivities = new IActivity[_amountActivity];
+      _activeCells = new Containers.Models.Cell[_amountActivity];
       _isDisable = true;
       _activityNonThings = GetAllNonThing();
     }
@@ -83,6 +85,7 @@ namespace Survival.Activities
       for (int i = 0; i < _amountActivity; i++)
       {
         _activeActivities[i] = null;
+        _activeCells[i] = null;
       }
 
       var lastItemIndex = -1;
@@ -132,6 +135,7 @@ namespace Survival.Activities
         var lastItem = _activeActivities[index];
 
         _activeActivities[index] = activity;
+        _activeCells[index] = _storage.Cells[i];
         if (lastItem != null && lastItem.Icon != activity.Icon)
           _lastItem = lastItem.Icon;
       }
@@ -139,7 +143,11 @@ namespace Survival.Activities
       _activityNonThings = GetAllNonThing();
       // Non-thing activities are written last, so they replace any item activity already in their
       // slot.
-      foreach (var nonThingActivity in _activityNonThings) _activeActivities[nonThingActivity.GetIndex] = nonThingActivity;
+      foreach (var nonThingActivity in _activityNonThings)
+      {
+        _activeActivities[nonThingActivity.GetIndex] = nonThingActivity;
+        _activeCells[nonThingActivity.GetIndex] = null;
+      }
       RefreshPauseForNonThing();
 
       for (var i = 0; i < _amountActivity; i++)
@@ -206,7 +214,8 @@ namespace Survival.Activities
         return false;
       }
 
-      _activeActivities[index].Use();
+      // The slot's activity acts on the cell that gave it (a weapon swings the one on the belt).
+      _activeActivities[index].Act(_activeCells[index]);
       return true;
     }
 

@@ -163,11 +163,11 @@ namespace Survival.Windows
 		}
 
 		/// <summary>
-		/// How the HUD opens the backpack: with no station panel beside it.
+		/// How the HUD opens the backpack: on the player's inventory, with no station panel beside it.
 		/// </summary>
 		public static class AttachMode
 		{
-			public const string Hide = "Hide";
+			public const string Hide = DragInventoryAuxCtx.TypeId;
 		}
 	}
 }

@@ -21,7 +21,8 @@ namespace Survival.Windows.Panels
         private Action _onTimer;
 
         /// <summary>
-        /// The lost constructor: the save, the observables, and the activities laid on the view's buttons.
+        /// The lost constructor: the save, the observables, the activities laid on the view's buttons and the
+        /// view's controls handed the HUD's handlers.
         /// </summary>
         [Inject]
         private void Construct(SaveGameManager saveGame)
@@ -35,6 +36,9 @@ namespace Survival.Windows.Panels
             _activityController.Activate(true);
             // The belt's container tells its changes by OnChanged, not through its storage's listeners.
             ((Containers.Controllers.AbstractContainer)_belt).OnChanged += OnBeltChanged;
+            // The view's own buttons and sticks call the HUD's handlers; leaving replace mode shows the special buttons again.
+            _view.Listen(_player, OnPause, OnPhoto, OnBackpack, OnCrafting, OnPress, OnReplace, OnExitGame, OnJump, OnQuest);
+            _replaceSignals.ResetReplace.AddListener(OnResetReplace);
         }
 
         /// <summary>
