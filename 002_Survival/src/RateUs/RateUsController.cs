@@ -23,6 +23,13 @@ namespace RateUs
         bool _isListen;
 
         public void Initialize() { Listen(); }
+
+        /// <summary>
+        /// Each level up may ask the player to rate (its lost constructor's part).
+        /// </summary>
+        [Inject]
+        void ListenLevelUp(Survival.Signals.LevelUpSignal levelUp) => levelUp.Listen(_ => Show());
+
         public void LateDispose() { Unlisten(); }
         void Listen()
         {

@@ -25,6 +25,8 @@ namespace RateUs
             var prefabs = Resources.LoadAll<RateUsWindowView>("Gui/Prefabs/Windows/RateUs");
             for (int i = 0; i < prefabs.Length; i++)
                 BindInterfaceWindow(prefabs[i]);
+            // The window itself, on the rate-us prefab of that folder (the stand-in's LoadAll lists none).
+            Container.BindWindow<RateUsWindowManager, RateUsWindowView>("Gui/Prefabs/Windows/RateUs");
         }
 
         void BindInterfaceWindow<T>(T prefab) where T : Object

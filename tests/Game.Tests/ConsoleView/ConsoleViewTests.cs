@@ -1,17 +1,14 @@
 using System.Collections.Generic;
 using System.Reflection;
-using Acme.Localization;
-using Acme.Localization.Controllers;
-using Acme.Localization.Enums;
+using Survival.Activities;
 using Survival.Components;
-using Survival.Signals;
+using Survival.Models;
 using Survival.Views;
-using Survival.Windows;
+using Survival.Views.UIView;
 using Things.Models;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
-using Zenject;
 
 namespace Game.Tests.ConsoleView
 {
@@ -48,38 +45,31 @@ namespace Game.Tests.ConsoleView
             return (view, elements);
         }
 
+        // A stone pile picked up by the HUD's action button: the HUD's console tells each stone that came in.
         [Fact]
-        public void AnAddedItemsMessageShowsItsNameAndCountOnTheNextStep()
+        public void PickingUpItemsShowsTheirNameAndCountOnTheHudsConsole()
         {
-            var (view, elements) = View(1);
-            var items = ScriptableObject.CreateInstance<Items>();
-            JsonUtility.FromJsonOverwrite("{\"_list\":[{\"_uid\":\"wood\",\"Icon\":\"woodicon\"}]}", items);
-            var texts = ScriptableObject.CreateInstance<PlainLocalizationData>();
-            texts.Tables.Add(new PlainLocalizationData.Table { Language = Language.En, Entries =
-            {
-                new PlainLocalizationData.Entry { Key = "wood", Value = "Wood" },
-                new PlainLocalizationData.Entry { Key = "factory", Value = "00ff00" }
-            } });
-            var container = new DiContainer();
-            container.Bind<PlainLocalizationData>().FromInstance(texts).AsSingle();
-            container.BindInterfacesAndSelfTo<LocalizationManager>().AsSingle();
-            container.Bind<Items>().FromInstance(items).AsSingle();
-            container.Bind<UIConsoleView>().FromInstance(view).AsSingle();
-            container.Bind<AddItemMessage>().AsSingle();
-            container.Bind<ConsoleManager>().AsSingle();
-            var console = container.Resolve<ConsoleManager>();
-            console.Listen();
-
-            container.Resolve<AddItemMessage>().Fire("wood", 3);
-            EngineLoop.Frame();
-            Assert.False(elements[0].gameObject.activeSelf);
-
-            console.Step();
+            var scene = Hud.HudControlsTests.SceneWithActionButtons();
+            JsonUtility.FromJsonOverwrite("{\"_list\":[{\"_uid\":\"stone\",\"StackSize\":10,\"Icon\":\"stoneicon\",\"BackgroundIcon\":\"bg\"}]}",
+                scene.Resolve<Items>());
+            JsonUtility.FromJsonOverwrite("{\"_pickables\":[{\"_name\":\"stone\",\"_items\":[{\"Name\":\"stone\",\"Min\":3,\"Max\":3}]}]}",
+                scene.Resolve<Pickables>());
+            scene.Resolve<Pickup.Settings>().Distance = 20f;
+            scene.Resolve<Pickup.Settings>().RayCastLayer = ~0;
+            Camera.main.transform.position = new Vector3(1000f, 1010f, 1000f);
+            Camera.main.transform.eulerAngles = new Vector3(90f, 0f, 0f);
+            var pile = new GameObject("Pile");
+            pile.transform.position = new Vector3(1000f, 1000f, 1000f);
+            pile.AddComponent<BoxCollider>().size = new Vector3(2f, 2f, 2f);
+            pile.AddComponent<PickableComponent>().ResourceLink = "stone";
+            var elements = (List<UIConsoleElementComponent>)Get(scene.Resolve<UIConsoleView>(), "_elements");
             EngineLoop.Frame();
 
-            Assert.True(elements[0].gameObject.activeSelf);
-            Assert.Equal("<color=#00ff00>Wood: <color=#FF0000>3", ((Text)Get(elements[0], "_label")).text);
-            Assert.Equal("woodicon", ((Image)Get(elements[0], "_icon")).sprite.name);
+            scene.Resolve<UIHudControlsPanel>().ButtonsArray[0].Press();
+            EngineLoop.Frame();
+            EngineLoop.Frame();
+
+            Assert.Contains(elements, e => e.gameObject.activeSelf && ((Text)Get(e, "_label")).text.EndsWith("stone: <color=#FF0000>1"));
         }
 
         [Fact]

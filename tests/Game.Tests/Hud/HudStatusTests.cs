@@ -46,6 +46,44 @@ namespace Game.Tests.Hud
             Assert.False(view.Restore(RestoringType.Health).IsBlock);
         }
 
+        // Hunger and thirst fall as time runs (each by its settings' pace) and the HUD's bars follow; at 0 they
+        // hurt the player's health.
+        [Fact]
+        public void HungerAndThirstFallWithTimeTheBarsFollowAndAtZeroHealthFalls()
+        {
+            var status = _scene.Resolve<PlayerStatus>();
+            var view = _scene.Resolve<UIHudStatusBar>();
+
+            Run(13f);
+            Assert.InRange(status.Hunger.Value, 1, 99);
+            Assert.InRange(status.Thirst.Value, 1, status.Hunger.Value - 1);
+            Assert.Equal(status.Hunger.Normalized(), view.GetStatus(RestoringType.Hunger), 3);
+            Assert.Equal(status.Thirst.Normalized(), view.GetStatus(RestoringType.Thirst), 3);
+            Assert.Equal(100, status.Health.Value);
+
+            status.Thirst.SetValue(0);
+            Run(3f);
+            Assert.InRange(status.Health.Value, 1, 99);
+        }
+
+        // The player's health regains a little with time.
+        [Fact]
+        public void HealthRegeneratesWithTime()
+        {
+            var health = _scene.Resolve<PlayerStatus>().Health;
+            health.SetValue(50);
+
+            Run(5f);
+
+            Assert.InRange(health.Value, 51, 99);
+        }
+
+        private static void Run(float seconds)
+        {
+            for (var time = 0f; time < seconds; time += Time.Step)
+                EngineLoop.Frame();
+        }
+
         [Fact]
         public void ExperiencePastALevelsNeedRaisesTheLevelAndTheBarShowsTheShareOfTheNext()
         {

@@ -6,6 +6,8 @@ using Acme.Gui.Signals;
 using Acme.Localization;
 using Acme.Localization.Controllers;
 using RateUs;
+using Start;
+using Survival.Signals;
 using Survival.Widgets.UI.Button;
 using UnityEngine;
 using Xunit;
@@ -50,6 +52,22 @@ namespace Game.Tests.Windows
             Assert.Equal(1, rated);
             Assert.False(windows.IsAnyWindowOpened);
             Assert.Equal("reject", container.Resolve<AnalyticsManager>().Events[^1].Value["action"]);
+        }
+
+        // The player's level reaching five asks him to rate the game in the rate-us window, once.
+        [Fact]
+        public void ReachingLevelFiveOpensTheRateUsWindowOnce()
+        {
+            EngineLoop.Reset();
+            PlayerPrefs.DeleteKey("RateUs.Show.Count");
+            var host = new Host();
+            host.Load("GameScene");
+            var scene = host.Context.Container;
+            var windows = scene.Resolve<WindowsController>();
+
+            scene.Resolve<AddQuantityExperience>().Dispatch(1000);
+
+            Assert.IsType<RateUsWindowManager>(windows.Current);
         }
     }
 }

@@ -17,6 +17,7 @@ namespace DefaultNamespace.Places
         private readonly NewLocationData _newLocationData;
         private readonly StatisticsHappened _statisticsHappened;
         private readonly NewPlaceCreatedListSaver _listSaver;
+        private readonly Stories.Signals.StoriesSignals.Story _storySignals;
 
         /// <summary>
         /// Per-instance selection state; it is not reset anywhere in this class.
@@ -41,7 +42,8 @@ namespace DefaultNamespace.Places
         }
 
         /// <summary>
-        /// A story location that isn't completed for ever is planned RepeatCount times.
+        /// A story location that isn't completed for ever is planned RepeatCount times, and its story
+        /// starts (the story of the same uid is told).
         /// </summary>
         private void CheckStoryForStartCondition(string condition)
         {
@@ -55,6 +57,7 @@ namespace DefaultNamespace.Places
                     save.StoryCount.Add(count = new StoryLocationSaveCountValue { Uid = story.Uid });
                 count.Index++;
                 SetPlannedLocations(Enumerable.Repeat(story.Uid, Math.Max(1, story.RepeatCount)).ToList());
+                _storySignals.Start.Fire(story.Uid);
             }
         }
 

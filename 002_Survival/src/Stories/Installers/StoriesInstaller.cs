@@ -49,6 +49,7 @@ namespace Stories.Installers
 				.NonLazy();
 
 			Container.BindSignal<StoriesSignals.Story>();
+			Container.Bind<StoriesSignals.Story>().AsSingle();
 		}
 
 		private void BindInstances()

@@ -57,9 +57,21 @@ namespace Stories.Managers
 		}
 
 		/// <summary>
-		/// Reports paused while a story is queued and not yet opened.
+		/// Paused (not stepped) while no story is queued.
 		/// </summary>
-		public bool IsPaused => _isStoryTime;
+		public bool IsPaused => !_isStoryTime;
+
+		/// <summary>
+		/// Listens to the story starts, the screen's state and the level's unload (its lost
+		/// constructor's part).
+		/// </summary>
+		[Inject]
+		private void Listen()
+		{
+			_storySignals.Start.Listen(StartListen);
+			_onStateChange.Listen(StateChange);
+			_unloadLevel.Listen(UnloadLevel);
+		}
 
 		public void Step()
 		{

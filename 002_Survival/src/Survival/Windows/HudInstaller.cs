@@ -43,6 +43,9 @@ namespace Survival.Windows
             // The HUD's damage overlay, flashed as the player is hit.
             container.Bind<UIHudDamagePanel>().FromComponentInNewPrefab(Resources.Load<UIHudDamagePanel>("Prefabs/UI/Panels/HudDamage")).AsSingle();
             container.BindInterfacesAndSelfTo<HudDamageManager>().AsSingle();
+            // The feed of the items the player gains ("+N item").
+            container.Bind<UIConsoleView>().FromComponentInNewPrefab(Resources.Load<UIConsoleView>("Prefabs/UI/Panels/Console")).AsSingle();
+            container.BindInterfacesAndSelfTo<ConsoleManager>().AsSingle();
             // The experience the world gives by kind reaches the experience panel through this.
             container.Bind<AddExperience>().AsSingle();
 

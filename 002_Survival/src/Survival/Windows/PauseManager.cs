@@ -317,6 +317,12 @@ namespace Survival.Windows
 		
 		private void OnLanguage(int direction)
 		{
+			if (direction < 0)
+				_settings.PrevLanguage();
+			else
+				_settings.NextLanguage();
+
+			_settings.Save();
 		}
 		
 		private void OnSensitivity(float value)

@@ -106,7 +106,7 @@ namespace Survival.Windows
         {
             _onYes?.Invoke();
             if(!_yesAfter)
-                _onBack.Dispatch();
+                _onBack.Dispatch(Name);
         }
         /// <summary>
         /// No always closes the popup, unlike yes.
@@ -114,7 +114,7 @@ namespace Survival.Windows
         private void OnNo()
         {
             _onNo?.Invoke();
-            _onBack.Dispatch();
+            _onBack.Dispatch(Name);
         }
 
         /// <summary>

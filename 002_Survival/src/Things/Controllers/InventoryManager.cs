@@ -7,12 +7,14 @@ using Zenject;
 namespace Things.Controllers
 {
     /// <summary>
-    /// Puts each group of items that AddItemGroup sends into the player's backpack. What doesn't
-    /// fit stays in the group, and the group is marked finished only when everything went in.
+    /// Puts each group of items that AddItemGroup sends into the player's backpack, telling the HUD's
+    /// console what came in. What doesn't fit stays in the group, and the group is marked finished
+    /// only when everything went in.
     /// </summary>
     public class InventoryManager : IInitializable, IDisposable
     {
         private readonly AddItemGroup _addItemGroup;
+        private readonly AddItemMessage _addItemMessage;
         private readonly DiContainer _di;
 
         /// <summary>
@@ -39,7 +41,10 @@ namespace Things.Controllers
                 var count = group.Quantity[i];
                 var fit = Math.Min(count, backpack.GetFitAmount(item.Uid, count));
                 if (fit > 0)
+                {
                     backpack.Put(item.Uid, fit, item.Durability);
+                    _addItemMessage.Fire(item.Uid, fit);
+                }
                 group.Quantity[i] = count - fit;
             }
 

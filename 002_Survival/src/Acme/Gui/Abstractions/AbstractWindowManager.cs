@@ -13,7 +13,7 @@ namespace Acme.Gui.Abstractions
     /// A window: its manager holds the view (and, for a panel window view, the panels) in readonly
     /// fields. Show shows the view, attaches the panels and then listens; Hide unlistens, releases
     /// what Signal kept, detaches the panels and hides the view. The windows controller keeps the
-    /// open ones.
+    /// open ones, and listens once to a window it opens whose own Show did not.
     /// </summary>
     public abstract class AbstractWindowManager : IWindowManager
     {
@@ -82,6 +82,7 @@ namespace Acme.Gui.Abstractions
         public virtual void Show(Action listen)
         {
             IsShown = true;
+            _listened = true;
             _windowsController?.Add(this);
             if (View == null)
             {
@@ -136,6 +137,23 @@ namespace Acme.Gui.Abstractions
 
         public virtual void Listen()
         {
+        }
+
+        /// <summary>
+        /// Whether this opening listened (through the base Show).
+        /// </summary>
+        private bool _listened;
+
+        /// <summary>
+        /// An opening: the window shows, and a window whose Show skips the base (a dialog fills its
+        /// own view) still listens, once.
+        /// </summary>
+        internal void ShowOpened()
+        {
+            _listened = false;
+            Show();
+            if (!_listened)
+                Listen();
         }
 
         public virtual void Unlisten()

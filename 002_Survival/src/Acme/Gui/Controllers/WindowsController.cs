@@ -114,7 +114,7 @@ namespace Acme.Gui.Controllers
             _windows.TryAdd(window.GetType(), window);
             if (window.IsShown && !window.IsReload)
                 return;
-            window.Show();
+            window.ShowOpened();
         }
 
         /// <summary>

@@ -21,6 +21,14 @@ namespace Survival.Scales.Interfaces
         Color CurrentColor();
         string Uid { get; }
 
+        int Decreasing { get; }
+        float RegeneratePeriod { get; }
+
+        /// <summary>
+        /// The damage the status deals at that time (at 0, once every its DelayDamage seconds).
+        /// </summary>
+        int DamageAt(float time);
+
         /// <summary>
         /// Brings the value up to the maximum.
         /// </summary>

@@ -43,6 +43,30 @@ namespace Survival.Scales.Statuses
         public int CurrentAlertStep { get; set; }
         private float _nextTimeDamage;
 
+        /// <summary>
+        /// How much the value falls each Period.
+        /// </summary>
+        public int Decreasing => _data.Decreasing;
+
+        /// <summary>
+        /// How often the value regains Regenerate.
+        /// </summary>
+        public float RegeneratePeriod => _data.RegeneratePeriod;
+
+        /// <summary>
+        /// The status's Damage while its value is at 0, at most once every DelayDamage seconds; 0
+        /// otherwise.
+        /// </summary>
+        public int DamageAt(float time)
+        {
+            if (Value > 0)
+                _nextTimeDamage = time + _data.DelayDamage;
+            if (Value > 0 || time < _nextTimeDamage)
+                return 0;
+            _nextTimeDamage = time + _data.DelayDamage;
+            return _data.Damage;
+        }
+
         public Status(Settings data)
         {
             _data = data;

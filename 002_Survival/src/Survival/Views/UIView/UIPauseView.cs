@@ -295,6 +295,7 @@ namespace Survival.Views.UIView
 			_instagramButton.Unlisten();
 			_discordButton.Unlisten();
 			_copy.Unlisten();
+			UnlistenMenu();
 		}
 		
 		/// <summary>
@@ -405,6 +406,19 @@ namespace Survival.Views.UIView
 		public Button VKButton => _vkButton.Button;
 		public Button LeftButton => _languageBack.Button;
 		public Button RightButton => _languageFwd.Button;
+
+		/// <summary>
+		/// Takes off what the window put on the menu's buttons and toggles, as Unlisten does for the
+		/// view's own buttons, so the next opening's close closes once.
+		/// </summary>
+		private void UnlistenMenu()
+		{
+			foreach (var button in new[] { CloseButton, MainMenuButton, RestoreP, RestartButton, CopyPlayerId, InstagramButton,
+				FacebookButton, VKButton, LeftButton, RightButton, GoMainMenuButton, TwitterButton, YouTubeButton, RateUs, _apply })
+				button.onClick.RemoveAllListeners();
+			foreach (var toggle in new[] { Music, Sound, Fps })
+				toggle.onValueChanged.RemoveAllListeners();
+		}
 
 		/// <summary>
 		/// The window's layout as Show and Hide find it: the social buttons in a row (a horizontal

@@ -144,6 +144,7 @@ namespace Survival.Windows.Panels
       Player.Level++;
       PlayerLevel = Player.Level;
       _analytics.TrackEvent("level_up", "level", Player.Level);
+      _levelUpManager.LevelUp(Player.Level);
     }
 
     public void Initialize()
