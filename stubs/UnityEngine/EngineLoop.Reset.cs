@@ -6,13 +6,14 @@ namespace UnityEngine
 {
     public static partial class EngineLoop
     {
-        /// <summary>Destroys every object, those kept across scenes too, and drops pending starts and timed calls.</summary>
+        /// <summary>Destroys every object, those kept across scenes too, drops pending starts and timed calls, and loads the shipped data afresh.</summary>
         public static void Reset()
         {
             foreach (var go in SceneObjects().Where(g => g.transform.parent == null))
                 Object.Destroy(go);
             ToStart.Clear();
             Timers.Clear();
+            Placeholders.Unload();
         }
     }
 }

@@ -32,6 +32,18 @@ namespace UnityEngine
                 return base.CreateContract(objectType);
             }
 
+            /// <summary>Unity makes a serialized class that has no parameterless constructor without running one.</summary>
+            protected override JsonObjectContract CreateObjectContract(Type objectType)
+            {
+                var contract = base.CreateObjectContract(objectType);
+                if (contract.DefaultCreator == null && objectType.IsClass && !objectType.IsAbstract && objectType.IsSerializable)
+                {
+                    contract.DefaultCreator = () => System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(objectType);
+                    contract.OverrideCreator = null;
+                }
+                return contract;
+            }
+
             protected override JsonProperty CreateProperty(MemberInfo member, MemberSerialization memberSerialization)
             {
                 var p = base.CreateProperty(member, memberSerialization);

@@ -19,8 +19,9 @@ namespace UnityEngine
         public static Object Load(string path) { return Load(path, typeof(Object)); }
         public static Object Load(string path, Type type)
         {
-            if (Loaded.TryGetValue((path, type), out var asset)) return asset;
             var name = path.Substring(path.LastIndexOf('/') + 1);
+            if (Placeholders.Ships(type)) return Placeholders.Asset(type, name);
+            if (Loaded.TryGetValue((path, type), out var asset)) return asset;
             asset = Placeholders.Asset(type == typeof(Object) ? typeof(GameObject) : type, name);
             Loaded[(path, type)] = asset;
             return asset;
@@ -42,6 +43,9 @@ namespace UnityEngine
     {
         const int Depth = 4;
         static int _depth;
+        // A data asset the game ships is one asset, whichever field or load names it, until the engine starts afresh.
+        static readonly Dictionary<Type, Object> Shipped = new Dictionary<Type, Object>();
+        internal static void Unload() { Shipped.Clear(); }
         internal static bool Filling { get { return _depth > 0 && _depth <= Depth; } }
 
         /// <summary>A blank asset of the type: a GameObject (with the component), a ScriptableObject or plain art object.</summary>
@@ -76,7 +80,9 @@ namespace UnityEngine
             }
             if (typeof(ScriptableObject).IsAssignableFrom(type))
             {
+                if (Shipped.TryGetValue(type, out var shipped)) return shipped;
                 var so = Data(ScriptableObject.CreateInstance(type));
+                if (Ships(type)) Shipped[type] = so;
                 Fill(so);
                 return so;
             }
@@ -86,10 +92,15 @@ namespace UnityEngine
             return art;
         }
 
+        static string DataFile(Type type) => System.IO.Path.Combine(AppContext.BaseDirectory, "data", type.Name + ".json");
+
+        /// <summary>Whether the game ships the data of this asset type.</summary>
+        internal static bool Ships(Type type) => typeof(ScriptableObject).IsAssignableFrom(type) && System.IO.File.Exists(DataFile(type));
+
         /// <summary>The game's own data for an asset or a prefab's component of this type, where it ships one (data/&lt;Type&gt;.json).</summary>
         static Object Data(Object target)
         {
-            var data = System.IO.Path.Combine(AppContext.BaseDirectory, "data", target.GetType().Name + ".json");
+            var data = DataFile(target.GetType());
             if (System.IO.File.Exists(data))
                 JsonUtility.FromJsonOverwrite(System.IO.File.ReadAllText(data), target, (type, name) => Blank(type, (target as Component)?.gameObject, name));
             return target;

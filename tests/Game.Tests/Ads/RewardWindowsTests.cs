@@ -28,6 +28,7 @@ namespace Game.Tests.Ads
             EngineLoop.Reset();
             var host = new Host();
             host.Load("GameScene");
+            Inventory.AddItemsTests.EmptyBag(host.Context.Container);
             _container = host.Context.Container;
         }
 

@@ -33,6 +33,7 @@ namespace Game.Tests.Boxes
             EngineLoop.Reset();
             var host = new Host();
             host.Load("GameScene");
+            Inventory.AddItemsTests.EmptyBag(host.Context.Container);
             _scene = host.Context.Container;
             Inventory.InventoryTests.Database();
         }

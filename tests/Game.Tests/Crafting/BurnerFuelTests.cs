@@ -28,6 +28,7 @@ namespace Game.Tests.Crafting
             EngineLoop.Reset();
             var host = new Host();
             host.Load("GameScene");
+            Inventory.AddItemsTests.EmptyBag(host.Context.Container);
             var container = host.Context.Container;
             JsonUtility.FromJsonOverwrite(JsonUtility.ToJson(InventoryTests.Database()), container.Resolve<Items>());
             JsonUtility.FromJsonOverwrite("{\"_uid\":\"wood\"}", container.Resolve<FuelSettings>());

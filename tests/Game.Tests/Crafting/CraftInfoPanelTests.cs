@@ -29,6 +29,7 @@ namespace Game.Tests.Crafting
             EngineLoop.Reset();
             var host = new Host();
             host.Load("GameScene");
+            Inventory.AddItemsTests.EmptyBag(host.Context.Container);
             var container = host.Context.Container;
             JsonUtility.FromJsonOverwrite(JsonUtility.ToJson(InventoryTests.Database()), container.Resolve<Items>());
             var raft = new Recipe { Uid = "raft", Result = new Ingredient { Thing = "stone", Amount = 1 },

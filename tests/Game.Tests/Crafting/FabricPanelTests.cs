@@ -40,6 +40,7 @@ namespace Game.Tests.Crafting
             EngineLoop.Reset();
             var host = new Host();
             host.Load("GameScene");
+            Inventory.AddItemsTests.EmptyBag(host.Context.Container);
             _container = host.Context.Container;
             var items = InventoryTests.Database();
             JsonUtility.FromJsonOverwrite(JsonUtility.ToJson(items), _container.Resolve<Items>());

@@ -32,6 +32,7 @@ namespace Game.Tests.Crafting
             EngineLoop.Reset();
             var host = new Host();
             host.Load("GameScene");
+            Inventory.AddItemsTests.EmptyBag(host.Context.Container);
             var container = host.Context.Container;
             JsonUtility.FromJsonOverwrite(JsonUtility.ToJson(InventoryTests.Database()), container.Resolve<Items>());
             container.Resolve<Stations>().List = new List<Station> { new Station

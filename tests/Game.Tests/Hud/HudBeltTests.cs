@@ -20,6 +20,7 @@ namespace Game.Tests.Hud
             EngineLoop.Reset();
             var host = new Host();
             host.Load("GameScene");
+            Inventory.AddItemsTests.EmptyBag(host.Context.Container);
             var scene = host.Context.Container;
             var items = InventoryTests.Database();
             JsonUtility.FromJsonOverwrite("{\"_list\":[{\"_uid\":\"wood\",\"StackSize\":20},{\"_uid\":\"home\",\"Special\":1}]}", items);

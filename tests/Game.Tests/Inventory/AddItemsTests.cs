@@ -15,15 +15,23 @@ namespace Game.Tests.Inventory
 {
     public class AddItemsTests
     {
-        /// <summary>The world scene with a new player (a 15-cell backpack and a 3-cell belt) loaded.</summary>
+        /// <summary>The world scene with a new player (a 15-cell backpack and a 3-cell belt, emptied) loaded.</summary>
         internal static DiContainer World()
         {
             EngineLoop.Reset();
             PlayerPrefs.DeleteAll();
             var host = new Host();
             host.Load("GameScene");
+            EmptyBag(host.Context.Container);
             InventoryTests.Database();
             return host.Context.Container;
+        }
+
+        /// <summary>Takes a new player's starting things out of the backpack and belt, for a test that counts from none.</summary>
+        internal static void EmptyBag(DiContainer scene)
+        {
+            foreach (var cell in scene.Resolve<PlayerBackpacksManager>().GetLargeBackpack().Cells)
+                cell.Clear();
         }
 
         [Fact]

@@ -15,6 +15,7 @@ namespace Game.Tests.Inventory
             PlayerPrefs.DeleteAll();
             var host = new Host();
             host.Load("GameScene");
+            AddItemsTests.EmptyBag(host.Context.Container);
             InventoryTests.Database();
             _factory = host.Context.Container.Resolve<ContainersFactory>();
         }

@@ -18,6 +18,7 @@ namespace Game.Tests.Inventory
             EngineLoop.Reset();
             var host = new Host();
             host.Load("GameScene");
+            AddItemsTests.EmptyBag(host.Context.Container);
             var scene = host.Context.Container;
             const string wood = "{\"_list\":[{\"_uid\":\"wood\",\"StackSize\":10}]}";
             JsonUtility.FromJsonOverwrite(wood, InventoryTests.Database());

@@ -19,6 +19,7 @@ namespace Game.Tests.Inventory
             PlayerPrefs.DeleteAll();
             var host = new Host();
             host.Load("GameScene");
+            AddItemsTests.EmptyBag(host.Context.Container);
             var scene = host.Context.Container;
             var things = scene.Resolve<PlayerManager>().GetPlayerJson().Items;
             var backpacks = scene.Resolve<PlayerBackpacksManager>();

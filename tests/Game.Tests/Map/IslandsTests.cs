@@ -189,7 +189,7 @@ namespace Game.Tests.Map
             var view = island.IslandView.transform;
             Assert.Equal(view.Find("Cave").position, Object.FindObjectsOfType<GameObject>().Single(o => o.name.StartsWith("spider")).transform.position);
             var drops = _container.Resolve<DropContainers.DropContainerManager>();
-            var box = drops.Containers.Values.Single();
+            var box = drops.Containers.Values.Single(x => x.Uid.StartsWith("1"));
             Assert.Equal(view.Find("Beach").position, box.dropContainer.transform.position);
             Assert.Equal(3, box.ItemsToDrop.Container.Count("wood"));
             var plank = view.Find("Reef").GetChild(0);
@@ -198,7 +198,7 @@ namespace Game.Tests.Map
             // Taken empty, the container leaves the island's data and the scene.
             drops.CurrentContainer = box;
             drops.TakeAll();
-            Assert.Empty(drops.Containers);
+            Assert.DoesNotContain(box, drops.Containers.Values);
             Assert.Equal(0, model.Containers[0].Count);
         }
 

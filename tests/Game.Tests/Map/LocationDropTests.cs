@@ -15,9 +15,9 @@ namespace Game.Tests.Map
         public void APlaceLaysDropContainersOnTheGroundAtItsDropPointsAndAnEmptiedOneForgetsThePlace()
         {
             EngineLoop.Reset();
-            Random.InitState(3);
             var host = new Host();
             host.Load("GameScene");
+            Random.InitState(3);
             var container = host.Context.Container;
             JsonUtility.FromJsonOverwrite("{\"_data\":[{\"LocationUid\":\"40\",\"MaxInGroup\":8}]}", container.Resolve<DropGeneratorData>());
             JsonUtility.FromJsonOverwrite("{\"_containers\":[{\"Uid\":\"crate\",\"Content\":{\"DropByTypes\":[]}}," +

@@ -31,6 +31,7 @@ namespace Game.Tests.Shop
             PlayerPrefs.DeleteAll();
             var host = new Host();
             host.Load("GameScene");
+            Inventory.AddItemsTests.EmptyBag(host.Context.Container);
             var scene = host.Context.Container;
             foreach (var items in new[] { scene.Resolve<Items>(), Items.Instance })
                 JsonUtility.FromJsonOverwrite("{\"_list\":[{\"_uid\":\"Key\"},{\"_uid\":\"wood\",\"StackSize\":20}]}", Keep(items));

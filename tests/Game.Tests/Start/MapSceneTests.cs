@@ -44,6 +44,29 @@ namespace Game.Tests.Start
             Assert.Empty(Debug.Lines.Skip(logged).Where(l => l.StartsWith("Exception")));
         }
 
+        // A new player's game, after Play: the shipped starting things lie in the backpack and show on the HUD's
+        // belt, and the quest that needs nothing to start is in progress.
+        [Fact]
+        public void PlayStartsANewGameWithTheStartingThingsAndAQuestInProgress()
+        {
+            PlayerPrefs.DeleteAll();
+            var logged = Debug.Lines.Count;
+            var host = FromTheFirstScene();
+            var view = ProjectContext.Instance.Container.Resolve<MainScreenWindow>();
+            var play = (UISimpleButton)typeof(MainScreenWindow).GetField("_playButton", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
+            play.OnPointerClick(new PointerEventData(EventSystem.current));
+            host.Run(2);
+
+            var scene = host.Context.Container;
+            var bag = scene.Resolve<Survival.Drag.PlayerBackpacks.PlayerBackpacksManager>();
+            Assert.Equal((10, 5), (bag.GetLargeBackpack().Count("wood"), bag.GetLargeBackpack().Count("stone")));
+            var belt = scene.Resolve<Survival.Views.Panels.UIHudBeltPanel>();
+            Assert.Equal("spear", belt.GetCell(bag.GetBelt().GetFirstIndex("spear")).Item.Name);
+            Assert.Equal("fish", belt.GetCell(bag.GetBelt().GetFirstIndex("fish")).Item.Name);
+            Assert.Contains("first_axe", scene.Resolve<DefaultNamespace.ModernQuestsSystem.ModernQuestManager>().GetStartedQuests());
+            Assert.Empty(Debug.Lines.Skip(logged).Where(l => l.StartsWith("Exception")));
+        }
+
         [Fact]
         public void AReadyInterstitialIsShownBeforeTheMainScreenOpens()
         {

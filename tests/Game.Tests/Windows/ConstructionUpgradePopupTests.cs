@@ -19,6 +19,7 @@ namespace Game.Tests.Windows
             EngineLoop.Reset();
             var host = new Host();
             host.Load("GameScene");
+            Inventory.AddItemsTests.EmptyBag(host.Context.Container);
             var scene = host.Context.Container;
             JsonUtility.FromJsonOverwrite(JsonUtility.ToJson(InventoryTests.Database()), scene.Resolve<Items>());
             var windows = scene.Resolve<WindowsController>();

@@ -37,6 +37,7 @@ public class PlayerManager
 	private readonly ContainersFactory _container;
 	private readonly Items _items;
 	private readonly BaseTimeProvider _timeProvider;
+	private readonly Survival.Models.StartIngridients _startIngridients;
 	private PlayerJson _player;
 	private string _isGameUpdate;
 	/// <summary>
@@ -106,7 +107,7 @@ public class PlayerManager
 	public PlayerJson GetPlayerJson() { return _player; }
 
 	/// <summary>
-	/// A new player: the backpack (15 cells) and the belt (3), empty, and the start recipes.
+	/// A new player: the backpack (15 cells) and the belt (3) holding the starting items, and the start recipes.
 	/// </summary>
 	public PlayerJson Create()
 	{
@@ -115,8 +116,8 @@ public class PlayerManager
 			Level = 1,
 			Containers = new List<StorageJson>
 			{
-				new StorageJson { U = "backpack", C = Enumerable.Range(0, 15).Select(_ => new CellData()).ToArray() },
-				new StorageJson { U = "belt", C = Enumerable.Range(0, 3).Select(_ => new CellData()).ToArray() }
+				new StorageJson { U = "backpack", C = StartCells(_startIngridients.Backpack, 15) },
+				new StorageJson { U = "belt", C = StartCells(_startIngridients.Belt, 3) }
 			},
 			Container = new CellJson { U = "backpack", Backpack = "backpack" },
 			RecipeUids = new List<string>(),
@@ -125,6 +126,9 @@ public class PlayerManager
 		SetStartRecipes();
 		return _player;
 	}
+
+	private static CellData[] StartCells(Ingredient[] items, int size) => Enumerable.Range(0, size)
+		.Select(i => items != null && i < items.Length ? new CellData { U = items[i].Thing, Q = items[i].Amount, D = items[i].Durability } : new CellData()).ToArray();
 
 	/// <summary>
 	/// The recipes a new player knows: those of the first level that need nothing to open.

@@ -55,7 +55,7 @@ namespace Survival.Windows
 
 		private void OnNewGame()
 		{
-			// A fresh player (empty backpack and belt, the start recipes) is saved over the old one,
+			// A fresh player (the starting things in the backpack and belt, the start recipes) is saved over the old one,
 			// then the world loads again.
 			_analytics.SendEvent("new_game");
 			_playerManager.RemoveAllContainers();

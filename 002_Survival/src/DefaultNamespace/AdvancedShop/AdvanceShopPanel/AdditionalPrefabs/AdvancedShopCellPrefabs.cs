@@ -50,11 +50,13 @@ namespace DefaultNamespace.AdvancedShop.AdvanceShopPanel.AdditionalPrefabs
             _containers.Find(x => x.Type == type && x.Slot == slot) ?? GetContainer(type);
 
         /// <summary>
-        /// A cell of its type's prefab; a type the list lacks takes the normal cell (slots, texts and price) kept
-        /// under its type's name in the resources.
+        /// The prefab of a cell of its type; a type the list lacks takes the cell of its kind (coins, or the normal cell
+        /// with slots, texts and price) kept under its type's name in the resources.
         /// </summary>
-        public AbstractAdvancedShopCell CreateStandaloneCell(Transform parent, AdvancedShopCellType type) =>
-            Instantiate(Get(type) ?? Resources.Load<AbstractAdvancedShopNormalCell>("Prefabs/UI/AdvancedShop/Cells/" + type), parent);
+        public AbstractAdvancedShopCell StandaloneCell(AdvancedShopCellType type) =>
+            Get(type) ?? (type == AdvancedShopCellType.SmallCoins
+                ? Resources.Load<AbstractAdvancedShopCoinsCell>("Prefabs/UI/AdvancedShop/Cells/" + type)
+                : (AbstractAdvancedShopCell)Resources.Load<AbstractAdvancedShopNormalCell>("Prefabs/UI/AdvancedShop/Cells/" + type));
 
         public GameObject Ribbon(AdvancedShopRibbonType type, Transform parent) => Instantiate(GetRibbonPrefab(type), parent);
     }

@@ -104,8 +104,8 @@ namespace DefaultNamespace.AdvancedShop.AdvanceShopPanel.AdditionalClasses.Cells
         }
         /// <summary>
         /// Cells whose type has a container prefab are built inside the current container and may
-        /// get a ribbon; the rest are standalone under the scroll rect's parent and get their
-        /// language set here.
+        /// get a ribbon; the rest are standalone under the scroll rect's parent, made through the
+        /// container as the scene's objects are injected, and get their language set here.
         /// </summary>
         private AbstractAdvancedShopCell CreateCell(AdvancedShopCellValue cell)
         {
@@ -118,7 +118,7 @@ namespace DefaultNamespace.AdvancedShop.AdvanceShopPanel.AdditionalClasses.Cells
             }
             else
             {
-                var view = _dataPrefabs.CreateStandaloneCell(_scrollRect.transform.parent, cell.Type);
+                var view = _di.InstantiatePrefabForComponent<AbstractAdvancedShopCell>(_dataPrefabs.StandaloneCell(cell.Type), _scrollRect.transform.parent);
                 _localization.SetLanguage(view.gameObject);
                 RefreshCell(view, cell);
                 return view;
