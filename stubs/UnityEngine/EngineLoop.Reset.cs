@@ -6,8 +6,8 @@ namespace UnityEngine
 {
     public static partial class EngineLoop
     {
-        /// <summary>Destroys every object, those kept across scenes too, drops pending starts and timed calls, and
-        /// lets time run again.</summary>
+        /// <summary>Destroys every object, those kept across scenes too, drops pending starts and timed calls, lets
+        /// time run again and loads the shipped data afresh.</summary>
         public static void Reset()
         {
             foreach (var go in SceneObjects().Where(g => g.transform.parent == null))
@@ -15,6 +15,7 @@ namespace UnityEngine
             ToStart.Clear();
             Timers.Clear();
             Time.timeScale = 1f;
+            Placeholders.Unload();
         }
     }
 }

@@ -29,6 +29,7 @@ namespace Game.Tests.Hud
             host.Load(Host.FirstScene);
             host.Run(1);
             host.Load("GameScene");
+            Inventory.AddItemsTests.EmptyBag(host.Context.Container);
             return host.Context.Container;
         }
 
