@@ -9,6 +9,9 @@ using Survival.Windows;
 using Things.Models;
 using UnityEngine;
 using Xunit;
+using Advertising.Enums;
+using DefaultNamespace;
+using GoogleMobileAds.Api;
 
 namespace Game.Tests.Shop
 {
@@ -24,8 +27,7 @@ namespace Game.Tests.Shop
 
         public void Dispose() => Enumerable.Reverse(_kept).ToList().ForEach(k => JsonUtility.FromJsonOverwrite(k.Json, k.Asset));
 
-        [Fact]
-        public void ASuperboxOpensOnlyWithAKeyAndItsRouletteGivesThePrizeIntoTheBackpack()
+        private (Zenject.DiContainer Scene, DropContainersData Data, Containers.Controllers.StackContainer Backpack) OpenASuperbox()
         {
             EngineLoop.Reset();
             PlayerPrefs.DeleteAll();
@@ -36,11 +38,17 @@ namespace Game.Tests.Shop
                 JsonUtility.FromJsonOverwrite("{\"_list\":[{\"_uid\":\"Key\"},{\"_uid\":\"wood\",\"StackSize\":20}]}", Keep(items));
             var data = Keep(scene.Resolve<DropContainersData>());
             JsonUtility.FromJsonOverwrite("{\"_containers\":[{\"Uid\":\"SuperBox\",\"Content\":{\"DropByTypes\":[{\"Items\":[{\"Name\":\"wood\",\"Chance\":1,\"Min\":3,\"Max\":3}]}]}}]}", data);
-            var backpack = scene.Resolve<PlayerBackpacksManager>().PlayerContainer;
             var superbox = scene.Resolve<SuperboxManager>();
-            var view = scene.Resolve<SuperboxWindow>();
             superbox.Open(new SuperboxManagerBase.SuperboxWindowValue());
             superbox.Show();
+            return (scene, data, scene.Resolve<PlayerBackpacksManager>().PlayerContainer);
+        }
+
+        [Fact]
+        public void ASuperboxOpensOnlyWithAKeyAndItsRouletteGivesThePrizeIntoTheBackpack()
+        {
+            var (scene, data, backpack) = OpenASuperbox();
+            var view = scene.Resolve<SuperboxWindow>();
 
             view.BtnOpen.onClick.Invoke();
             Assert.True(data.ShowTry);
@@ -52,6 +60,32 @@ namespace Game.Tests.Shop
             for (var i = 0; i < 60; i++)
                 EngineLoop.Frame();
             Assert.Equal((0, 3), (backpack.Count("Key"), backpack.Count("wood")));
+        }
+
+        [Fact]
+        public void ASuperboxOpenedForAWatchedVideoGivesItsPrizeAndCloses()
+        {
+            var (scene, _, backpack) = OpenASuperbox();
+            var superbox = scene.Resolve<SuperboxManager>();
+            var watched = 0;
+            superbox.Open(new SuperboxManagerBase.SuperboxWindowValue { OnVideoCompleted = () => watched++ });
+            try
+            {
+                TestAds.Fill = true;
+                scene.Resolve<AdvertiseShow>().Preload(AdvertiseType.Interstitial);
+            }
+            finally
+            {
+                TestAds.Fill = false;
+            }
+
+            scene.Resolve<SuperboxWindow>().BtnUp.onClick.Invoke();
+            for (var i = 0; i < 60; i++)
+                EngineLoop.Frame();
+
+            Assert.Equal((1, 3), (watched, backpack.Count("wood")));
+            Assert.False(superbox.IsShown);
+            Assert.False(scene.Resolve<global::Acme.Gui.Controllers.WindowsController>().HasOpen<SuperboxManager>());
         }
     }
 }

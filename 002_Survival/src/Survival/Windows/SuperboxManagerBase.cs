@@ -138,11 +138,12 @@ namespace Survival.Windows{
             _view.BtnClose.interactable = false;
             _view.BtnOpen.interactable = false;
 
-            onComplete?.Invoke();
+            base.Hide(onComplete);
         }
 
         public override void Listen() {
-            _onBack.AddListener(delegate {
+            // Kept until the window hides, so a later back press doesn't reach the closed window.
+            Signal(_onBack.AddListener(delegate {
                 // Back presses are ignored while the window is inactive. When the no-key prompt is
                 // showing, the first press only dismisses the prompt, and only a later press
                 // closes the window.
@@ -153,7 +154,7 @@ namespace Survival.Windows{
                 else {
                     OnClose();
                 }
-            });
+            }));
         }
 
         protected virtual void OnLockpick() {
@@ -179,7 +180,6 @@ namespace Survival.Windows{
             _view.BtnOpen.interactable = false;
             _view.BtnUp.interactable = false;
             
-            // The ad callback only hides the window and does not check the ad result.
             _advertise.Show(Change.UIView_SuperBoxWindowReward, OnCompleteVideo);
         }
 
@@ -221,8 +221,20 @@ namespace Survival.Windows{
             });
         }
 
+        /// <summary>
+        /// A watched video opens the box as a key does: its callback runs and the prize window opens as
+        /// this one closes; any other result only closes it.
+        /// </summary>
         private void OnCompleteVideo(Result obj) {
-            Hide(delegate {});
+            if (obj != Result.CompleteWatching) {
+                Hide(delegate {});
+                return;
+            }
+
+            _value.OnVideoCompleted?.Invoke();
+            Hide(delegate {
+                _transitions.PrizeReceiver.Dispatch(this).Show();
+            });
         }
 
         private void SetDailyTimer() {
