@@ -42,6 +42,8 @@ namespace DefaultNamespace.ModernDialogs
 			{
 				return;
 			}
+			// The last window shows Close instead of Next.
+			list[list.Count - 1].IsLast = true;
 			_modernDialogStarter.Start(list);
 		}
 

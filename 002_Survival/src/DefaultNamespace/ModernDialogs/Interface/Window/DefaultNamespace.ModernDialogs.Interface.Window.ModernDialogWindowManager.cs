@@ -8,7 +8,7 @@ using Zenject;
 namespace DefaultNamespace.ModernDialogs.Interface.Window
 {
 	/// <summary>
-	/// Shows one dialog window; Next and Close both send OnBack.
+	/// Shows one dialog window; Next and Close both close it.
 	/// </summary>
 	public class ModernDialogWindowManager : AbstractWindowManager, IOpen<ModernDialogWindowValue>
 	{
@@ -22,9 +22,12 @@ namespace DefaultNamespace.ModernDialogs.Interface.Window
 			base.Listen();
 		}
 
+		/// <summary>
+		/// Closes this window only (the next phrase opens as it closes), not the other windows back reaches.
+		/// </summary>
 		private void OnNext()
 		{
-			_onBack.Dispatch();
+			Hide();
 		}
 		
 		public void Open(ModernDialogWindowValue value)
