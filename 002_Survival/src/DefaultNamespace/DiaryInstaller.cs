@@ -19,7 +19,8 @@ namespace DefaultNamespace
             Container.Bind<ThemesWithNewRecords>().AsSingle();
             Container.BindInterfacesAndSelfTo<DiaryManager>().AsSingle();
             Container.Bind<DiaryPanelView>().FromComponentInNewPrefab(Resources.Load<DiaryPanelView>("Prefabs/UI/Journal/DiaryPanel")).AsSingle();
-            Container.Bind<DiaryPanelManager>().AsSingle();
+            // The journal (the quests window) finds its diary panel among its quest panels.
+            Container.Bind(typeof(DiaryPanelManager), typeof(global::Survival.Interfaces.IQuest)).To<DiaryPanelManager>().AsSingle();
             Container.Bind<UltraModern.DesertDiaryPanelView>().FromComponentInNewPrefab(Resources.Load<UltraModern.DesertDiaryPanelView>("Prefabs/UI/Journal/DesertDiaryPanel")).AsSingle();
             Container.Bind<UltraModern.DesertDiaryPanelManager>().AsSingle();
         }

@@ -37,7 +37,7 @@ namespace DefaultNamespace
 
         /// <summary>
         /// Only the journal-received statistic matters; values 0 to 10 map to the R1–R6 then Z1–Z5
-        /// records, and any other value leaves the active record unchanged.
+        /// records (any other value leaves the active record unchanged), whose record is then taken.
         /// </summary>
         private void OnStatistics(string key, int val)
         {
@@ -80,6 +80,9 @@ namespace DefaultNamespace
                     _activeDiaryRecord = DiaryRecords.JournalZ5;
                     break;
             }
+
+            // The journal received is taken at once.
+            ActivateAndUseDiaryRecord();
         }
 
         /// <summary>

@@ -63,6 +63,8 @@ namespace DefaultNamespace
             // the theme views the indices refer to.
             foreach (var index in onCreate)
                 _view.SetThemeWithNewRecords(index, true);
+
+            SetZacherkaskaIfFinished();
         }
 
         private void SetThemesWithNewRecords()
@@ -73,8 +75,17 @@ namespace DefaultNamespace
                 _view.SetThemeWithNewRecords(index, true);
         }
 
+        /// <summary>
+        /// A theme whose records are all taken and read is struck through.
+        /// </summary>
         private void SetZacherkaskaIfFinished()
         {
+            for (var index = 0; index < _themes.Count; index++)
+            {
+                var theme = _themes[index];
+                if (_data.Records.Where(x => x.Theme == theme).All(x => _diarySaver.Contains(x.Uid) && _diarySaver.IsRead(x.Uid)))
+                    _view.SetThemeFinished(index);
+            }
         }
 
         /// <summary>

@@ -23,11 +23,12 @@ namespace Game.Tests.Quests
             var saver = container.Resolve<DiarySaver>();
 
             container.Resolve<StatisticsHappened>().Invoke(StatisticsNames.TheJournalDiaryReceived, 0);
-            container.Resolve<DiaryManager>().ActivateAndUseDiaryRecord();
 
             Assert.Equal(new[] { "JournalR2" }, saver.SaveValues.Select(x => x.Uid));
             Assert.Equal(new[] { "Camp" }, container.Resolve<ThemesWithNewRecords>().Data);
-            container.Resolve<DiaryPanelManager>().Attach(new GameObject("journal").transform);
+            // The journal opened shows its diary panel.
+            new global::Acme.Gui.Signals.OpenSignal<Survival.Windows.QuestsManager, DefaultNamespace.ModernQuestsDesertInterface.OpenJournalPanelValue>(container)
+                .Fire(new DefaultNamespace.ModernQuestsDesertInterface.OpenJournalPanelValue());
 
             Assert.Single(Object.FindObjectsOfType<DiaryRecordView>().Where(x => x.Uid == "JournalR2" && x.gameObject.activeInHierarchy));
             Assert.True(saver.IsRead("JournalR2"));
