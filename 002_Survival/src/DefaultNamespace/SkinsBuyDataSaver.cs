@@ -15,11 +15,13 @@ namespace DefaultNamespace
 
 		public List<string> Load()
 		{
-			return null;
+			var json = _dataService.GetObject(SAVE_KEY, null);
+			return json == null ? new List<string>() : JsonUtility.FromJson<Saver>(json).Data;
 		}
 
 		public void Save(List<string> data)
 		{
+			_dataService.SaveObject(SAVE_KEY, JsonUtility.ToJson(new Saver { Data = data }));
 		}
 
 		/// <summary>

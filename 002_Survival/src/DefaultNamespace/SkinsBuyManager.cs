@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 
 namespace DefaultNamespace
 {
@@ -8,18 +9,29 @@ namespace DefaultNamespace
 
 		private readonly List<string> _boughtList;
 
+		[Zenject.Inject]
+		private void Load()
+		{
+			_boughtList.AddRange(_saver.Load());
+		}
+
 		public bool IsBought(string buildingUid, string idSkin)
 		{
-			return false;
+			return _boughtList.Contains(GetGeneralId(buildingUid, idSkin));
 		}
 
 		public void SetBought(string buildingUid, string idSkin)
 		{
+			if (IsBought(buildingUid, idSkin))
+				return;
+			_boughtList.Add(GetGeneralId(buildingUid, idSkin));
+			_saver.Save(_boughtList);
 		}
 
 		public List<string> GetBoughtSkins(string buildingUid)
 		{
-			return null;
+			var prefix = GetGeneralId(buildingUid, "");
+			return _boughtList.Where(x => x.StartsWith(prefix)).Select(x => x.Substring(prefix.Length)).ToList();
 		}
 
 		/// <summary>
@@ -28,7 +40,7 @@ namespace DefaultNamespace
 		/// </summary>
 		private string GetGeneralId(string buildingUid, string idSkin)
 		{
-			return null;
+			return buildingUid + "/" + idSkin;
 		}
 	}
 }

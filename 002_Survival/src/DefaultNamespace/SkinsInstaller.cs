@@ -14,7 +14,7 @@ namespace DefaultNamespace
             var reset = new PlayerPrefsResetter();
             reset.ResetPlayerPrefsIfIsNewVersion();
             
-            // All four bindings are singletons, so the selector, the manager and the saver share
+            // All the bindings are singletons, so the selector, the manager and the saver share
             // one SkinsData instance.
             Container.Bind<SkinsData>()
                 .FromInstance(_skins)
@@ -30,6 +30,10 @@ namespace DefaultNamespace
             
             Container.Bind<ISkinsSelector>()
                 .To<SkinsSelectManager>()
+                .AsSingle();
+
+            Container.Bind<ISkinBuy>()
+                .To<SkinsBuyManager>()
                 .AsSingle();
         }
     }
