@@ -24,15 +24,30 @@ namespace Statistics
 		private readonly StatisticsHappened _happened;
 		private readonly StatisticsSet _set;
 		private readonly Dictionary<string, int> _keyEvents;
+		private readonly Acme.Cloud.DataService.Interfaces.IDataService _dataService;
+
+		private const string LOCAL_KEY = "statistics.local";
+		private const string LOCAL_ENTRIES_KEY = "statistics.local.entries";
+		private const string GLOBAL_KEY = "statistics.global";
 
 		private bool _isLoaded;
 
+		/// <summary>
+		/// Takes back, once, what the last run kept.
+		/// </summary>
 		private void Start()
 		{
+			if (_isLoaded)
+				return;
+			_isLoaded = true;
+			_local.Load(_dataService, LOCAL_KEY);
+			_localEntries.Load(_dataService, LOCAL_ENTRIES_KEY);
+			_globalEntries.Load(_dataService, GLOBAL_KEY);
 		}
 		
 		public void Initialize()
 		{
+			Start();
 			_add.Listen(OnAdd);
 			_inc.Listen(OnInc);
 			_set.Listen(OnSet);
@@ -61,6 +76,8 @@ namespace Statistics
 			_localEntries.Set(key, _localEntries.Get(key) + entry);
 			_globalEntries.Set(key, _globalEntries.Get(key) + entry);
 			_change.Invoke(key, localValue);
+			SaveLocal();
+			SaveGlobal();
 			// The quests, dialogs and the diary hear what was counted.
 			_happened.Invoke(key, (int) value);
 		}
@@ -89,6 +106,8 @@ namespace Statistics
 			_localEntries.Set(key, _localEntries.Get(key) + entry);
 			_globalEntries.Set(key, _globalEntries.Get(key) + entry);
 			_change.Invoke(key, value);
+			SaveLocal();
+			SaveGlobal();
 		}
 
 		public double Get(string key)
@@ -140,10 +159,13 @@ namespace Statistics
 
 		public void SaveLocal()
 		{
+			_local.Save(_dataService, LOCAL_KEY);
+			_localEntries.Save(_dataService, LOCAL_ENTRIES_KEY);
 		}
 
 		public void SaveGlobal()
 		{
+			_globalEntries.Save(_dataService, GLOBAL_KEY);
 		}
 
 		/// <summary>

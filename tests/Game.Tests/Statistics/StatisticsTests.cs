@@ -16,6 +16,7 @@ namespace Game.Tests.Statistics
             container.Bind<StatisticsAdd>().AsSingle();
             container.Bind<StatisticsInc>().AsSingle();
             container.Bind<StatisticsSet>().AsSingle();
+            container.Bind<global::Acme.Cloud.DataService.Interfaces.IDataService>().To<global::Acme.Cloud.DataService.DataService>().AsSingle();
             var installer = new GameObject("Statistics").AddComponent<StatisticInstaller>();
             container.Inject(installer);
             installer.InstallBindings();
@@ -31,6 +32,24 @@ namespace Game.Tests.Statistics
             Assert.Equal(7, statistics.Get("level"));
             Assert.Equal(1, statistics.Get("ONE_TIME_level"));
             Object.Destroy(installer.gameObject);
+        }
+
+        // Eating from the HUD counts "Consume", kept in the data service: the statistics the next start makes
+        // over it have it.
+        [Fact]
+        public void StatisticsCountedInOneRunAreThereInTheNext()
+        {
+            var scene = Hud.HudControlsTests.SceneWithActionButtons();
+            const string things = "{\"_list\":[{\"_uid\":\"fish\",\"StackSize\":10,\"Use\":\"Consumable\",\"OnConsume\":{\"Hunger\":20}}]}";
+            JsonUtility.FromJsonOverwrite(things, Inventory.InventoryTests.Database());
+            JsonUtility.FromJsonOverwrite(things, scene.Resolve<Things.Models.Items>());
+            scene.Resolve<Survival.Drag.PlayerBackpacks.PlayerBackpacksManager>().GetBelt().Put("fish", 1);
+            scene.Resolve<Survival.Views.UIView.UIHudControlsPanel>().ButtonsArray[0].Press();
+
+            var next = scene.Instantiate<StatisticsManager>();
+            next.Initialize();
+            Assert.Equal(1, next.Get("Consume"));
+            Assert.Equal(1, next.GetGlobalEntry("Consume").Count);
         }
     }
 }

@@ -39,5 +39,22 @@ namespace Statistics.Models
 		}
 
 		public IEnumerable<string> Keys => _values.Keys;
+
+		/// <summary>
+		/// Keeps the values in the data service under the key.
+		/// </summary>
+		public void Save(Acme.Cloud.DataService.Interfaces.IDataService data, string key)
+		{
+			data.Save(key, _values);
+		}
+
+		/// <summary>
+		/// Takes back the values kept under the key.
+		/// </summary>
+		public void Load(Acme.Cloud.DataService.Interfaces.IDataService data, string key)
+		{
+			foreach (var pair in data.Load(key, new Dictionary<string, T>()))
+				_values[pair.Key] = pair.Value;
+		}
 	}
 }
