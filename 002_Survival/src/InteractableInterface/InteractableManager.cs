@@ -82,6 +82,19 @@ namespace InteractableInterface
             _enabled = isEnabled;
         }
 
+        /// <summary>
+        /// A tap on an interactable, as its Listen reports it: one the filter lets be pressed is
+        /// selected and tapped for those listening.
+        /// </summary>
+        public void Press(string componentUid, string path)
+        {
+            if (!_enabled(componentUid ?? "") && !_enabled(path ?? ""))
+                return;
+            var select = new Select { ComponentUid = componentUid, Path = path };
+            _select.SetValue(select);
+            _click.SetValue(select);
+        }
+
         private static readonly Dictionary<Controllers.InteractableType, Interactable> _byType = new Dictionary<Controllers.InteractableType, Interactable>();
 
         /// <summary>

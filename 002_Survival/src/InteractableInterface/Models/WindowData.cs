@@ -58,8 +58,7 @@ namespace InteractableInterface.Models
                         continue;
                     }
                     _components.Add(new ComponentData(component));
-                    // Listen on the standard component invokes onPress at once with its uid and
-                    // path.
+                    // The component reports each tap to onPress with its uid and path.
                     component.Listen(onPress);
                     
                 }

@@ -2,12 +2,13 @@ using System;
 using InteractableInterface.Interfaces;
 using InteractableInterface.Models;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using Zenject;
 
 namespace InteractableInterface.StandartView
 {
     [RequireComponent(typeof(RectTransform))]
-    public class InteractableComponent : MonoBehaviour, IInteractableComponent
+    public class InteractableComponent : MonoBehaviour, IInteractableComponent, IPointerClickHandler
     {
         [SerializeField] private string _uid;
         [SerializeField] private bool _isCustomizedHighlited;
@@ -19,6 +20,7 @@ namespace InteractableInterface.StandartView
         
         private Transform _parent;
         private bool _isDown;
+        private Action<string, string> _onPress;
 
         public string ComponentUid
         {
@@ -40,19 +42,25 @@ namespace InteractableInterface.StandartView
         public bool IsSelected { get; set; }
 
         /// <summary>
-        /// Caches the parent and whether it sits below its own origin, then reports uid and path
-        /// straight to the callback.
+        /// Caches the parent and whether it sits below its own origin; each tap then reports uid and
+        /// path to the callback.
         /// </summary>
         public void Listen(Action<string, string> onPress)
         {
             _parent = transform.parent;
             // Requires a parent transform; with none this throws.
             _isDown = _parent.localPosition.y < 0;
-            onPress?.Invoke(ComponentUid, Path);
+            _onPress = onPress;
         }
 
         public void Unlisten()
         {
+            _onPress = null;
+        }
+
+        public void OnPointerClick(PointerEventData eventData)
+        {
+            _onPress?.Invoke(ComponentUid, Path);
         }
         
         public void Select()

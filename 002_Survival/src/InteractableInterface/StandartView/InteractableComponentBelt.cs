@@ -21,9 +21,7 @@ namespace InteractableInterface.StandartView
 
 		private Transform _parent;
 
-		public string ComponentUid {
-			get;
-		}
+		public string ComponentUid => _uid;
 
 		public string Path { get; set; }
 
@@ -50,22 +48,28 @@ namespace InteractableInterface.StandartView
 		private Action<string> _onSelect;
 		public void Listen(Action<string, string> onPress)
 		{
+			_onPress = onPress;
 		}
 
 		public void Unlisten()
 		{
+			_onPress = null;
+			_onSelect = null;
 		}
 
 		public void Select()
 		{
+			IsSelected = _isSelect = true;
 		}
 
 		public void Deselect()
 		{
+			IsSelected = _isSelect = false;
 		}
 
 		public void SetComponentUid(string uid)
 		{
+			_uid = uid;
 		}
 
 		public void Listen(Action<string> onSelect)
@@ -79,9 +83,9 @@ namespace InteractableInterface.StandartView
 		{
 			// Logs True when no selection listener has been registered.
 			Debug.Log($"Click: {_onSelect == null}");
-			// Reports the serialized _uid, not ComponentUid; with no listener registered the click
-			// is dropped.
+			// With no listener registered the click is dropped.
 			_onSelect?.Invoke(_uid);
+			_onPress?.Invoke(_uid, Path);
 		}
 	}
 }

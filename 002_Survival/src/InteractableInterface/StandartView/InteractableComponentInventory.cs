@@ -47,10 +47,12 @@ namespace InteractableInterface.StandartView
 
 		public void Listen(Action<string, string> onPress)
 		{
+			_onPress = onPress;
 		}
 
 		public void Unlisten()
 		{
+			_onPress = null;
 		}
 
 		public void Select()
@@ -66,6 +68,7 @@ namespace InteractableInterface.StandartView
 
 		public void SetComponentUid(string uid)
 		{
+			ComponentUid = uid;
 		}
 
 		/// <summary>
@@ -73,6 +76,8 @@ namespace InteractableInterface.StandartView
 		/// </summary>
 		public void Set(string uid, Transform target)
 		{
+			ComponentUid = uid;
+			_target = target;
 		}
 
 		internal void OnStart()
@@ -81,6 +86,7 @@ namespace InteractableInterface.StandartView
 
 		public void OnClick()
 		{
+			_onPress?.Invoke(ComponentUid, Path);
 		}
 
 		public ComponentRenderType renderType;

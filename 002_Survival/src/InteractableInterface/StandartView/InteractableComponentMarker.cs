@@ -66,18 +66,22 @@ namespace InteractableInterface.StandartView
 
         public void Listen(Action<string, string> onPress)
         {
+            _onPress = onPress;
         }
 
         public void Unlisten()
         {
+            _onPress = null;
         }
 
         public void Select()
         {
+            IsSelected = IsSelect = true;
         }
 
         public void Deselect()
         {
+            IsSelected = IsSelect = false;
         }
 
         public void ChangeSize(bool small)
