@@ -97,8 +97,8 @@ namespace Start
         /// <summary>
         /// The objects a scene holds that its installers and views look up, blank as the scenes aren't here:
         /// GameScene's player (its movement view, the body the sticks move and the character, with its model
-        /// as first child), bound by its ZenjectBinding, and the map and background windows the survival
-        /// installer finds in the hierarchy. They wake after the context has injected them.
+        /// as first child), bound by its ZenjectBinding, with the enemies' target on him, and the map and
+        /// background windows the survival installer finds in the hierarchy. They wake after the context has injected them.
         /// </summary>
         static List<GameObject> SceneObjects(string scene)
         {
@@ -111,6 +111,8 @@ namespace Start
             binding.Components = new[] { "Survival.Views.Movement", "Acme.Joys.JoysPlayer", "DefaultNamespace.Player.Player" }
                 .Select(type => player.AddComponent(Game.GetType(type))).ToArray();
             foreach (var component in binding.Components) Placeholders.Fill(component);
+            // The target the enemies find and bite.
+            player.AddComponent(Game.GetType("Survival.Ai.Targets.TargetRealisations.PlayerEnemyTarget"));
             objects.Add(player);
             foreach (var type in new[] { "Installers.MapWindow", "Installers.BackgroundDrawer" })
                 objects.Add(new GameObject(type).AddComponent(Game.GetType(type)).gameObject);

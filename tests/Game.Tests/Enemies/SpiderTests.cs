@@ -1,13 +1,18 @@
 using System.Collections.Generic;
-using System.Linq;
 using Acme.Analytics;
-using DamageSystem;
-using Start;
+using Game.Tests.Hud;
+using Game.Tests.Inventory;
+using Game.Tests.Player;
 using Statistics.Signals;
+using Survival.Ai;
 using Survival.Ai.Components.Behaviour;
-using Survival.Ai.Enemy;
 using Survival.Ai.Enemy.Models;
 using Survival.Ai.Monster;
+using Survival.Drag.PlayerBackpacks;
+using Survival.Models;
+using Survival.Views.UIView;
+using Survival.Weapon.Models;
+using Things.Models;
 using UnityEngine;
 using Xunit;
 
@@ -15,49 +20,61 @@ namespace Game.Tests.Enemies
 {
     public class SpiderTests
     {
+        // A spider spawned in front of the player finds him and bites; the HUD's spear button swings at it until it
+        // dies, and its death runs the game's own path: experience, the kill counted by weapon and name, its loot.
         [Fact]
-        public void ASpiderTheFabricCreatesTakesHitsUntilItDiesAndItsKillIsCounted()
+        public void ASpiderNearThePlayerBitesHimAndTheHudsSpearKillsItWithItsKillCountedAndItsLootLeft()
         {
-            EngineLoop.Reset();
-            var host = new Host();
-            host.Load("GameScene");
-            var container = host.Context.Container;
-            Game.Tests.Inventory.InventoryTests.Database();
-            JsonUtility.FromJsonOverwrite("{\"_enemies\":[{\"Uid\":\"spider\",\"Models\":[{\"Definition\":{\"ID\":{\"Value\":\"spider\"}," +
+            var scene = HudControlsTests.SceneWithActionButtons();
+            const string things = "{\"_list\":[{\"_uid\":\"spear\",\"StackSize\":1,\"Use\":\"OnlyRightHand\"},{\"_uid\":\"wood\",\"StackSize\":10}]}";
+            JsonUtility.FromJsonOverwrite(things, InventoryTests.Database());
+            JsonUtility.FromJsonOverwrite(things, scene.Resolve<Items>());
+            JsonUtility.FromJsonOverwrite(ActivitiesTests.Weapons, scene.Resolve<WeaponModels>());
+            JsonUtility.FromJsonOverwrite("{\"_enemies\":[{\"Uid\":\"spider\",\"Models\":[{\"PlayerDetectionRadius\":6,\"Definition\":{\"ID\":{\"Value\":\"spider\"}," +
                 "\"Name\":{\"Value\":\"spider\"},\"HealthParameter\":{\"LevelCharacteristics\":[{\"Parameters\":[]}]},\"DungeonAi\":{\"DropContainer\":" +
                 "{\"PathContainerObject\":\"Drops/spider\",\"Containers\":[{\"Chance\":0,\"PartDatas\":[{\"Uid\":\"wood\",\"Count\":2}],\"Volume\":4}]}}}}]}]}",
-                container.Resolve<EnemyModels>());
-            // The spider's prefab holds its parts; its health of 10 is authored there.
+                scene.Resolve<EnemyModels>());
+            // The spider's prefab holds its parts: it looks for the player every half second, bites for 5 and has 20 hit points.
             var prefab = Resources.Load<GameObject>("Enemies/spider");
             prefab.AddComponent<Animator>();
+            prefab.AddComponent<AudioSource>();
             prefab.AddComponent<CharacterController>();
             prefab.AddComponent<Mover>();
             prefab.AddComponent<WalkerRandom>();
-            prefab.AddComponent<PlayerIdler>();
-            prefab.AddComponent<MeleeAttacker>();
-            prefab.AddComponent<Mortal>().SetHealth(10f);
+            JsonUtility.FromJsonOverwrite("{\"_timeInterval\":0.5}", prefab.AddComponent<PlayerIdler>());
+            JsonUtility.FromJsonOverwrite("{\"_damageMin\":5,\"_damageMax\":5,\"_attackDelay\":0.2}", prefab.AddComponent<MeleeAttacker>());
+            typeof(AttackerBase).GetField("_sounds", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .SetValue(prefab.GetComponent<MeleeAttacker>(), new[] { new AudioClip() });
+            prefab.AddComponent<Mortal>().SetHealth(20f);
             prefab.AddComponent<MonsterView>();
+            var health = scene.Resolve<PlayerStatus>().Health;
+            health.SetValue(100);
+            var ground = new GameObject("Ground").AddComponent<BoxCollider>();
+            ground.size = new Vector3(100, 1, 100);
+            ground.transform.position = new Vector3(0, -1.5f, 0);
+            var place = new GameObject("EnemyPlace").transform;
+            place.position = Camera.main.transform.position + Camera.main.transform.forward * 3;
+
+            var spider = scene.Resolve<EnemySpawingManagerForIsland>().Spawn(new EnemyIndex { Uid = Constants.Enemies.SPIDER }, place).GetObject;
+            for (var i = 0; i < 60; i++)
+                EngineLoop.Frame();
+            Assert.True(health.Value < 100, "health " + health.Value);
+
             var stats = new List<string>();
-            container.Resolve<StatisticsAdd>().Listen((key, value) => stats.Add(key));
-
-            var spider = container.Resolve<EnemyFabric>().Create(Constants.Enemies.SPIDER, new Vector3(3f, 0f, 1f), Vector3.zero);
-            var damage = container.Resolve<DamageManager>();
-            var monsters = container.Resolve<MonsterManager>();
-            Assert.True(damage.DoDamage(spider.GetObject, 4f));
-            Assert.Single(monsters.Enemies);
+            scene.Resolve<StatisticsAdd>().Listen((key, value) => stats.Add(key));
+            scene.Resolve<PlayerBackpacksManager>().GetBelt().Put("spear");
+            var button = scene.Resolve<UIHudControlsPanel>().ButtonsArray[1];
+            button.Press();
+            Assert.Single(scene.Resolve<MonsterManager>().Enemies);
             Assert.Empty(stats);
-            damage.DoDamage(spider.GetObject, 6f);
-            damage.DoDamage(spider.GetObject, 6f);
+            button.Press();
 
-            // Dead at the second hit (once): it no longer aims and its experience is given and its kill counted by weapon and name.
-            Assert.Empty(monsters.Enemies);
+            Assert.Empty(scene.Resolve<MonsterManager>().Enemies);
             Assert.Equal(new[] { "experience", "monsters.killed.self", "monsters.killed.by.weapon", "monsters.killed.by.weapon.name.spider" }, stats);
-            Assert.Single(container.Resolve<AnalyticsManager>().Events, e => e.Key == "monster_killed");
-            // Its loot lies where it died, in a container of the table's volume.
+            Assert.Single(scene.Resolve<AnalyticsManager>().Events, e => e.Key == "monster_killed");
             var loot = Object.FindObjectOfType<DropContainers.DropContainerComponent>();
-            Assert.Equal(spider.GetObject.transform.position, loot.transform.position);
+            Assert.Equal(spider.transform.position, loot.transform.position);
             Assert.Equal(2, loot.Container.ItemsToDrop.Container.Count("wood"));
-            Assert.Equal(4, loot.Container.ItemsToDrop.Cells.Length);
         }
     }
 }

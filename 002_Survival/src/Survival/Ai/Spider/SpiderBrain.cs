@@ -61,12 +61,15 @@ namespace Survival.Ai.Spider
         }
 
         /// <summary>
-        /// Setting a target has no effect for this controller.
+        /// The locator found a target: the attacker aims at it and attacks.
         /// </summary>
         public IEnemyTarget LocateTarget
         {
             set
             {
+                _attacker.SetTarget(value);
+                if (value != null)
+                    _attacker.Attack();
             }
         }
 

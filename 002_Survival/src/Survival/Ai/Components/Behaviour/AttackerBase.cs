@@ -47,6 +47,8 @@ namespace Survival.Ai.Components.Behaviour
         public void Initialize(IAlive alive, IAttackAnimation animation, EnemyModel model, float reaction, bool onIsland)
         {
             _alive = alive;
+            _alive.OnDeath += CanAttack;
+            _audioSource = GetComponent<AudioSource>();
             _random = new();
             _animation = animation;
             _reaction = reaction;
@@ -63,14 +65,20 @@ namespace Survival.Ai.Components.Behaviour
         }
 
         /// <summary>
-        /// Subscribes in OnEnable, so Initialize must have set _alive before the component is
-        /// enabled.
+        /// Initialize subscribes to the owner's death; a new enemy is enabled before it, so only a
+        /// later re-enable subscribes here again.
         /// </summary>
-        private void OnEnable() => 
-            _alive.OnDeath += CanAttack;
+        private void OnEnable()
+        {
+            if (_alive != null)
+                _alive.OnDeath += CanAttack;
+        }
 
-        private void OnDisable() => 
-            _alive.OnDeath -= CanAttack;
+        private void OnDisable()
+        {
+            if (_alive != null)
+                _alive.OnDeath -= CanAttack;
+        }
 
         /// <summary>
         /// Despite the name, this clears _inAttack when the owner dies, so a pending hit is

@@ -1,4 +1,5 @@
 using Survival.Ai.Components.Interfaces;
+using Survival.Ai.Targets.TargetRealisations;
 using UnityEngine;
 
 namespace Survival.Ai.Components.Behaviour
@@ -13,6 +14,7 @@ namespace Survival.Ai.Components.Behaviour
 
         private ILocatorController _locatorController;
         private Vector3 _target;
+        private float _radius;
 
         public bool Pause
         {
@@ -21,11 +23,12 @@ namespace Survival.Ai.Components.Behaviour
         }
 
         /// <summary>
-        /// The radius argument is not stored.
+        /// The player within radius is the controller's target.
         /// </summary>
         public void InitializeLocator(ILocatorController locatorController, float radius)
         {
             _locatorController = locatorController;
+            _radius = radius;
         }
 
         /// <summary>
@@ -47,12 +50,17 @@ namespace Survival.Ai.Components.Behaviour
         }
 
         /// <summary>
-        /// Turns the controller to the player whenever the player has moved since the last look.
+        /// Hands the controller the player's target while he is within the radius, and turns it to
+        /// the player whenever he has moved since the last look.
         /// </summary>
         private void Locate()
         {
             var player = GameObject.FindGameObjectWithTag("Player");
-            if (_locatorController == null || player == null || player.transform.position == _target)
+            if (_locatorController == null || player == null)
+                return;
+            if ((player.transform.position - transform.position).sqrMagnitude <= _radius * _radius)
+                _locatorController.LocateTarget = player.GetComponent<IEnemyTarget>();
+            if (player.transform.position == _target)
                 return;
             _target = player.transform.position;
             _locatorController.SetNewTarget(player.transform);
