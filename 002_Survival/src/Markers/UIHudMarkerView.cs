@@ -73,18 +73,14 @@ namespace Markers
 
         private void Start()
         {
-            // The component starts disabled, so LateUpdate does not run until OnCreate enables it.
-            enabled = false;
+            // The component starts disabled while it has no marker, so LateUpdate does not run
+            // until OnCreate enables it.
+            enabled = _markers.Count > 0;
         }
 
         public void OnCreate(Marker marker)
         {
-            // enabled is set only while the object is inactive in the hierarchy. An active but
-            // disabled view therefore stays disabled.
-            if (gameObject.activeInHierarchy == false)
-            {
-                enabled = true;
-            }
+            enabled = true;
 
             _needUpdateInterface = true;
 

@@ -183,7 +183,8 @@ namespace Game.Tests.Map
                     { Items = new List<ItemForAdd> { new ItemForAdd("wood", 3) } } },
                 Trash = new List<TrashForIsland> { new TrashForIsland("plank", 1, true, new Vector4(0.5f, 1, 1, 3)), new TrashForIsland("can", 1, false, new Vector4(1, 1, 1, 0)) } };
 
-            var island = MakeIsland(model, new List<Marker>(), ("_placesForEnemy", new[] { "Cave" }),
+            var markers = new List<Marker>();
+            var island = MakeIsland(model, markers, ("_placesForEnemy", new[] { "Cave" }),
                 ("_placesForDropContainers", new[] { "Beach" }), ("_placesForTrash", new[] { "Rocks", "Reef" }));
 
             var view = island.IslandView.transform;
@@ -192,6 +193,7 @@ namespace Game.Tests.Map
             var box = drops.Containers.Values.Single();
             Assert.Equal(view.Find("Beach").position, box.dropContainer.transform.position);
             Assert.Equal(3, box.ItemsToDrop.Container.Count("wood"));
+            Assert.Equal(view.Find("Beach").position, markers.Single(m => m.Uid.StartsWith("drop")).Position);
             var plank = view.Find("Reef").GetChild(0);
             Assert.Equal(new Vector3(0.5f, 1, 1), plank.localScale);
             Assert.Empty(view.Find("Rocks").Cast<Transform>());

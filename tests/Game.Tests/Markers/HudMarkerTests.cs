@@ -28,8 +28,6 @@ namespace Game.Tests.Markers
             UIMarkerPanel Panel() => view.GetComponentsInChildren<UIMarkerPanel>(true).SingleOrDefault(p => p.transform.localScale.x > 1);
 
             container.Resolve<ListenMarker>().Dispatch(marker);
-            pointer.SetOn(false);
-            pointer.SetOn(true);
             host.Run(62);
             Assert.Equal(Camera.main.WorldToScreenPoint(marker.Position), Panel().transform.position);
 

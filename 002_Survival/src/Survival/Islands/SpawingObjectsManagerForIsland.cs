@@ -292,7 +292,8 @@ namespace Survival.Islands
 
 		/// <summary>
 		/// The island's drop containers, each of the model its table gives, filled with its items, on a drop
-		/// place (its own spawn place first); then the one of useful things and those the island's scene holds.
+		/// place (its own spawn place first); then the one of useful things and those the island's scene holds,
+		/// each with its marker.
 		/// </summary>
 		private void CreateDropContainers()
 		{
@@ -311,6 +312,7 @@ namespace Survival.Islands
 					}
 			CreateUsefulContainer();
 			FindAndAddDropContainersFromIsland();
+			_markerInstaller.CreateMarkers(_objects, false);
 		}
 
 		/// <summary>
