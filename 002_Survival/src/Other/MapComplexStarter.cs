@@ -1,4 +1,5 @@
 using Acme.Gui.Controllers;
+using Survival.GlobalMap.MapView.MapComplex;
 using Survival.Views.PrimitiveView;
 using UnityEngine;
 using Zenject;
@@ -10,10 +11,11 @@ namespace Other
 		private readonly WindowsController _windows;
 
 		/// <summary>
-		/// Show has no body, so no window is shown.
+		/// Opens the global map's window.
 		/// </summary>
 		public void Show()
 		{
+			_windows.Open<MapComplexManager, MapManagerOpenData>(new MapManagerOpenData());
 		}
 	}
 }

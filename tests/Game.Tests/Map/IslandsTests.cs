@@ -63,7 +63,6 @@ namespace Game.Tests.Map
             var islands = Get<GameObject>(Get<MapIslandGenerator>(_container.Resolve<PathFinder>(), "_mapIslandGenerator"), "_islandPositions").transform;
             Add(islands, "0", Vector3.zero);
             Add(islands, "1", new Vector3(30, 0, 40));
-            _container.Resolve<EnergyData>().Speed = 5;
             _container.Resolve<PlayerPositionManager>().SetPosition(new Vector3(1, 0, 2));
             MapPoint? created = null;
             var done = false;
@@ -93,7 +92,6 @@ namespace Game.Tests.Map
             var islands = Get<GameObject>(Get<MapIslandGenerator>(_container.Resolve<PathFinder>(), "_mapIslandGenerator"), "_islandPositions").transform;
             Add(islands, "0", Vector3.zero);
             Add(islands, "2", new Vector3(30, 0, 40));
-            _container.Resolve<EnergyData>().Speed = 5;
             JsonUtility.FromJsonOverwrite("{\"_requirements\":[{\"Index\":{\"Archipelago\":0,\"Island\":2},\"Name\":\"Far\",\"IsSoon\":true}]}", _container.Resolve<IslandRequired>());
             var stats = new List<string>();
             _container.Resolve<global::Statistics.Signals.StatisticsAdd>().Listen((key, value) => stats.Add(key));

@@ -1,10 +1,17 @@
+using System.Reflection;
 using Acme.Gui.Controllers;
 using Acme.Gui.Signals;
+using Game.Tests.Hud;
+using Spreadsheets.Time;
 using Start;
+using Survival.GlobalMap.Data;
+using Survival.GlobalMap.MapView.Other;
+using Survival.GlobalMap.Pathway.Data;
 using Survival.GlobalMap.MapView.MapComplex;
 using Survival.GlobalMap.MapView.MapGenerator;
 using Survival.Islands.Data;
 using Survival.Islands.View.Windows.MapWindows;
+using Survival.Views.Panels;
 using Survival.Widgets.UI.Button;
 using Survival.Windows;
 using UnityEngine;
@@ -38,6 +45,53 @@ namespace Game.Tests.Map
 
             container.Resolve<OnBack>().Dispatch();
             Assert.False(map.gameObject.activeSelf);
+        }
+
+        // The status bar's map button opens the global map; an island on it clicked opens its window, whose Go sets
+        // off on the voyage, and the island is reached when the voyage's time is over.
+        [Fact]
+        public void TheStatusBarsMapButtonOpensTheMapWhereAnIslandClickedAndGoneToIsReached()
+        {
+            var container = HudControlsTests.SceneWithActionButtons();
+            // The map's islands, as the scene holds them: the player's at the origin and island 1, each with its button.
+            var map = Object.FindObjectOfType<MapIslandGenerator>(true);
+            foreach (var (number, position) in new[] { (0, Vector3.zero), (1, new Vector3(30, 0, 40)) })
+            {
+                Place(map, "_islandPositions", number.ToString()).position = position;
+                Place(map, "_islandsOnMap", number.ToString()).gameObject.AddComponent<UIMapButton>();
+            }
+            MapPoint? reached = null;
+            container.Resolve<PathDone>().Subscribe((owner, point) => reached = point);
+
+            container.Resolve<UIHudStatusBar>().GlobalMap.onClick.Invoke();
+            Assert.True(map.gameObject.activeSelf);
+
+            var island = Place(map, "_islandsOnMap", "1").GetComponent<UIMapButton>();
+            EngineLoop.Send(island, "OnMouseDown");
+            EngineLoop.Send(island, "OnMouseUp");
+            Assert.True(container.Resolve<SwimIslandWindows>().IsShown);
+            ((UISimpleButton)typeof(MapWindowBaseView).GetField("_goButton", BindingFlags.Instance | BindingFlags.NonPublic)
+                .GetValue(container.Resolve<MapWindowBaseView>())).OnButton();
+            EngineLoop.Frame();
+            Assert.Null(reached);
+
+            // The 50 units at the player's speed of 5 take 10 seconds.
+            var clock = container.Resolve<BaseTimeProvider>();
+            clock.ScrollToSeconds(clock.GetUtcSeconds() + 11);
+            EngineLoop.Frame();
+            Assert.Equal(new MapPoint(30, 40), reached);
+        }
+
+        private static Transform Place(MapIslandGenerator map, string field, string name)
+        {
+            var parent = ((GameObject)typeof(MapIslandGenerator).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(map)).transform;
+            var place = parent.Find(name);
+            if (place == null)
+            {
+                place = new GameObject(name).transform;
+                place.SetParent(parent);
+            }
+            return place;
         }
     }
 }

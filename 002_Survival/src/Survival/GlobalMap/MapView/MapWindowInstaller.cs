@@ -116,6 +116,8 @@ namespace Survival.GlobalMap.MapView {
             // The global map's window: its map panel opens the map and, on the player's island, the island's window.
             Container.Bind<MapPanelManager>().AsSingle();
             Container.BindInterfacesAndSelfTo<MapComplexManager>().AsSingle();
+            // What opens it (the status bar's map button).
+            Container.Bind<global::Other.MapComplexStarter>().AsSingle();
         }
 
         /// <summary>

@@ -7,7 +7,7 @@ namespace Survival.Windows.Panels
 {
     /// <summary>
     /// Drives the HUD status bar: cooking progress, the visibility of the main buttons, and the
-    /// shortcuts to the inventory, controls, sandbox and settings windows.
+    /// shortcuts to the inventory, controls, sandbox and settings windows and the global map.
     /// </summary>
     public class StatusManager : Zenject.IInitializable
     {
@@ -15,6 +15,7 @@ namespace Survival.Windows.Panels
         private readonly StatusSignals _status;
         private readonly OpenWindow _openWindow;
         private readonly ProcessesManager _processesManager;
+        private readonly Other.MapComplexStarter _map;
 
         /// <summary>
         /// The progress button is hidden when there are no process slots. The text reads like
@@ -70,6 +71,7 @@ namespace Survival.Windows.Panels
             _view.ControlsButton.onClick.AddListener(_openWindow.Controls);
             _view.SandboxButton.onClick.AddListener(_openWindow.Sandbox);
             _view.PreferencesButton.onClick.AddListener(_openWindow.Preferences);
+            _view.GlobalMap.onClick.AddListener(_map.Show);
             _processesManager.ListenRefresh(OnProcessesRefresh);
         }
 
@@ -85,6 +87,7 @@ namespace Survival.Windows.Panels
             _view.ControlsButton.onClick.RemoveListener(_openWindow.Controls);
             _view.SandboxButton.onClick.RemoveListener(_openWindow.Sandbox);
             _view.PreferencesButton.onClick.RemoveListener(_openWindow.Preferences);
+            _view.GlobalMap.onClick.RemoveListener(_map.Show);
             _processesManager.ListenRefresh(null);
         }
 

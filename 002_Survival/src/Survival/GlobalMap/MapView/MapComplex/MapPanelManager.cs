@@ -149,8 +149,11 @@ namespace Survival.GlobalMap.MapView.MapComplex
             PlayerSwimToIsland(true, Index.GetFromGO(_mapIslandGenerator.Generator.Islands[ _playerPositionManager.PlayerPosition].gameObject));
         }
 
+        /// <summary>
+        /// An island on the map was clicked: its window offers the voyage there.
+        /// </summary>
         private void OnEnemyClick(int point) {
-            
+            _mapSwimWindows.OpenWindow(PathOwner.Player, _mapIslandGenerator.GetIslandPoint(point), OnSwim);
         }
 
         private void OnAnchorClick(int index) {

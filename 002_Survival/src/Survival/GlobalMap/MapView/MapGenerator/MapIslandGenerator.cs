@@ -234,6 +234,15 @@ namespace Survival.GlobalMap.MapView.MapGenerator
             return place.GetValueOrDefault(MapPoint.DefaultPoint);
         }
 
+        /// <summary>
+        /// The map point of the island of that number (the island position of that index).
+        /// </summary>
+        public MapPoint GetIslandPoint(int number)
+        {
+            var position = _islandPositions.transform.GetChild(number).position;
+            return new MapPoint((int)position.x, (int)position.z) { Number = number };
+        }
+
         public Vector3 GetIslandPos()
         {
             var place = _buttonPlace.GetValueOrDefault(new MapPoint(name: "Start Place"));
