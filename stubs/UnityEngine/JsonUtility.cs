@@ -69,7 +69,7 @@ namespace UnityEngine
         }
 
         /// <summary>The game's data files: a Unity object in them ({} with its fields) is a new blank object made by <paramref name="blank"/>;
-        /// a GameObject's fields name the components it holds.</summary>
+        /// a GameObject's fields name the components it holds, and an object of an abstract component kind names its own.</summary>
         internal static void FromJsonOverwrite(string json, object objectToOverwrite, Func<Type, string, Object> blank)
         {
             var settings = new JsonSerializerSettings
@@ -93,6 +93,14 @@ namespace UnityEngine
             public override object ReadJson(JsonReader reader, Type objectType, object existingValue, JsonSerializer serializer)
             {
                 if (reader.TokenType == JsonToken.Null) return null;
+                if (objectType.IsAbstract && typeof(Component).IsAssignableFrom(objectType))
+                {
+                    // A prefab of an abstract kind names the component it is: {"Namespace.Component": {its fields}}.
+                    var named = Newtonsoft.Json.Linq.JObject.Load(reader).Properties().Single();
+                    var prefab = _blank(AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(named.Name)).First(t => t != null), reader.Path);
+                    serializer.Populate(named.Value.CreateReader(), prefab);
+                    return prefab;
+                }
                 var blank = _blank(objectType, reader.Path);
                 if (blank is GameObject go)
                     // A part of the prefab: {"Namespace.Component": {its fields}} puts that component on it.

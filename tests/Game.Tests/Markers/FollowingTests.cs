@@ -36,9 +36,6 @@ namespace Game.Tests.Markers
             _settings = _host.Context.Container.Resolve<ExtraSettings>();
             _settings.PriorityOnRaft = new List<CompassIconType>();
             _settings.LocationIconSettings = new List<SettingsForLocationIcon>();
-            var icons = _host.Context.Container.Resolve<IconViewsPrefabs>().IconViews;
-            icons.Add(Resources.Load<IconViewForLocation>("LocationIcon"));
-            icons.Add(Resources.Load<IconViewForSmallLocation>("SmallLocationIcon"));
         }
 
         private void AddPlace(Vector3 position)

@@ -22,6 +22,7 @@ namespace Compass.Icons.ObjectsSources
             var myFloor = GetMyFloor(dropInHouse);
             var compassObjectForDropInHouse = new CompassObjectForDropInHouse
             {
+                Type = DefaultNamespace.Compass.Icons.CompassIconType.DropInHouse,
                 // do not draw target if in my floor
                 Transform = myFloor.Count <= 0 ? GetNearDrop(dropInHouse) : null,
                 IsOnMyFloor = myFloor.Count > 0,
