@@ -36,17 +36,18 @@ namespace Game.Tests.Enemies
                 scene.Resolve<EnemyModels>());
             // The spider's prefab holds its parts: it looks for the player every half second, bites for 5 and has 20 hit points.
             var prefab = Resources.Load<GameObject>("Enemies/spider");
-            prefab.AddComponent<Animator>();
-            prefab.AddComponent<AudioSource>();
-            prefab.AddComponent<CharacterController>();
-            prefab.AddComponent<Mover>();
-            prefab.AddComponent<WalkerRandom>();
-            JsonUtility.FromJsonOverwrite("{\"_timeInterval\":0.5}", prefab.AddComponent<PlayerIdler>());
-            JsonUtility.FromJsonOverwrite("{\"_damageMin\":5,\"_damageMax\":5,\"_attackDelay\":0.2}", prefab.AddComponent<MeleeAttacker>());
+            T Part<T>() where T : Component => prefab.GetComponent<T>() != null ? prefab.GetComponent<T>() : prefab.AddComponent<T>();
+            Part<Animator>();
+            Part<AudioSource>();
+            Part<CharacterController>();
+            Part<Mover>();
+            Part<WalkerRandom>();
+            JsonUtility.FromJsonOverwrite("{\"_timeInterval\":0.5}", Part<PlayerIdler>());
+            JsonUtility.FromJsonOverwrite("{\"_damageMin\":5,\"_damageMax\":5,\"_attackDelay\":0.2}", Part<MeleeAttacker>());
             typeof(AttackerBase).GetField("_sounds", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                .SetValue(prefab.GetComponent<MeleeAttacker>(), new[] { new AudioClip() });
-            prefab.AddComponent<Mortal>().SetHealth(20f);
-            prefab.AddComponent<MonsterView>();
+                .SetValue(Part<MeleeAttacker>(), new[] { new AudioClip() });
+            Part<Mortal>().SetHealth(20f);
+            Part<MonsterView>();
             var health = scene.Resolve<PlayerStatus>().Health;
             health.SetValue(100);
             var ground = new GameObject("Ground").AddComponent<BoxCollider>();
