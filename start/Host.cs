@@ -98,7 +98,8 @@ namespace Start
         /// The objects a scene holds that its installers and views look up, blank as the scenes aren't here:
         /// GameScene's player (its movement view, the body the sticks move and the character, with its model
         /// as first child), bound by its ZenjectBinding, with the enemies' target on him, and the map and
-        /// background windows the survival installer finds in the hierarchy. They wake after the context has injected them.
+        /// background windows the survival installer finds in the hierarchy. They wake after the context has
+        /// injected them.
         /// </summary>
         static List<GameObject> SceneObjects(string scene)
         {
