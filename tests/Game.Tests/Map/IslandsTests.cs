@@ -63,7 +63,6 @@ namespace Game.Tests.Map
             var islands = Get<GameObject>(Get<MapIslandGenerator>(_container.Resolve<PathFinder>(), "_mapIslandGenerator"), "_islandPositions").transform;
             Add(islands, "0", Vector3.zero);
             Add(islands, "1", new Vector3(30, 0, 40));
-            _container.Resolve<EnergyData>().Speed = 5;
             _container.Resolve<PlayerPositionManager>().SetPosition(new Vector3(1, 0, 2));
             MapPoint? created = null;
             var done = false;
@@ -93,7 +92,6 @@ namespace Game.Tests.Map
             var islands = Get<GameObject>(Get<MapIslandGenerator>(_container.Resolve<PathFinder>(), "_mapIslandGenerator"), "_islandPositions").transform;
             Add(islands, "0", Vector3.zero);
             Add(islands, "2", new Vector3(30, 0, 40));
-            _container.Resolve<EnergyData>().Speed = 5;
             JsonUtility.FromJsonOverwrite("{\"_requirements\":[{\"Index\":{\"Archipelago\":0,\"Island\":2},\"Name\":\"Far\",\"IsSoon\":true}]}", _container.Resolve<IslandRequired>());
             var stats = new List<string>();
             _container.Resolve<global::Statistics.Signals.StatisticsAdd>().Listen((key, value) => stats.Add(key));
@@ -183,7 +181,8 @@ namespace Game.Tests.Map
                     { Items = new List<ItemForAdd> { new ItemForAdd("wood", 3) } } },
                 Trash = new List<TrashForIsland> { new TrashForIsland("plank", 1, true, new Vector4(0.5f, 1, 1, 3)), new TrashForIsland("can", 1, false, new Vector4(1, 1, 1, 0)) } };
 
-            var island = MakeIsland(model, new List<Marker>(), ("_placesForEnemy", new[] { "Cave" }),
+            var markers = new List<Marker>();
+            var island = MakeIsland(model, markers, ("_placesForEnemy", new[] { "Cave" }),
                 ("_placesForDropContainers", new[] { "Beach" }), ("_placesForTrash", new[] { "Rocks", "Reef" }));
 
             var view = island.IslandView.transform;
@@ -192,6 +191,7 @@ namespace Game.Tests.Map
             var box = drops.Containers.Values.Single(x => x.Uid.StartsWith("1"));
             Assert.Equal(view.Find("Beach").position, box.dropContainer.transform.position);
             Assert.Equal(3, box.ItemsToDrop.Container.Count("wood"));
+            Assert.Equal(view.Find("Beach").position, markers.Single(m => m.Uid.StartsWith("drop")).Position);
             var plank = view.Find("Reef").GetChild(0);
             Assert.Equal(new Vector3(0.5f, 1, 1), plank.localScale);
             Assert.Empty(view.Find("Rocks").Cast<Transform>());
