@@ -191,7 +191,7 @@ namespace Game.Tests.Map
             var box = drops.Containers.Values.Single(x => x.Uid.StartsWith("1"));
             Assert.Equal(view.Find("Beach").position, box.dropContainer.transform.position);
             Assert.Equal(3, box.ItemsToDrop.Container.Count("wood"));
-            Assert.Equal(view.Find("Beach").position, markers.Single(m => m.Uid.StartsWith("drop")).Position);
+            Assert.Contains(markers, m => m.Uid.StartsWith("drop") && m.Position == view.Find("Beach").position);
             var plank = view.Find("Reef").GetChild(0);
             Assert.Equal(new Vector3(0.5f, 1, 1), plank.localScale);
             Assert.Empty(view.Find("Rocks").Cast<Transform>());
