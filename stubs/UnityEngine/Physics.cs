@@ -183,7 +183,7 @@ namespace UnityEngine
         public bool enabled { get { return _enabled; } set { _enabled = value; } }
         /// <summary>The local box of the collider (center and size, before the transform's scale).</summary>
         internal virtual Bounds LocalBox { get { return new Bounds(Vector3.zero, Vector3.one); } }
-        public Bounds bounds
+        public virtual Bounds bounds
         {
             get
             {
@@ -231,22 +231,34 @@ namespace UnityEngine
         public float radius { get; set; } = 0.5f;
         public float height { get; set; } = 2f;
         public Vector3 velocity { get { return Vector3.zero; } }
-        public bool isGrounded
+        public bool isGrounded { get { return Ground(0.1f, out _); } }
+        internal override Bounds LocalBox { get { return new Bounds(center, new Vector3(radius * 2f, Math.Max(height, radius * 2f), radius * 2f)); } }
+
+        /// <summary>The capsule stays upright however the body turns, as Unity's does.</summary>
+        public override Bounds bounds
         {
             get
             {
-                var b = bounds;
-                return Physics.Raycast(new Vector3(b.center.x, b.min.y + 0.01f, b.center.z), Vector3.down, 0.1f);
+                var scale = transform.lossyScale;
+                return new Bounds(transform.position + Vector3.Scale(center, scale),
+                    Vector3.Scale(LocalBox.size, new Vector3(Math.Abs(scale.x), Math.Abs(scale.y), Math.Abs(scale.z))));
             }
         }
-        internal override Bounds LocalBox { get { return new Bounds(center, new Vector3(radius * 2f, Math.Max(height, radius * 2f), radius * 2f)); } }
 
-        /// <summary>Moves by motion; a move down stops on the top of the collider below.</summary>
-        public void Move(Vector3 motion)
+        /// <summary>How far the top of the collider under the capsule's middle stands above its bottom (below it: negative), when it is within reach below the bottom.</summary>
+        bool Ground(float reach, out float above)
         {
             var b = bounds;
-            if (motion.y < 0f && Physics.Raycast(new Vector3(b.center.x, b.min.y + 0.01f, b.center.z), Vector3.down, out var hit, 0.01f - motion.y))
-                motion.y = 0.01f - hit.distance;
+            var hit = Physics.Raycast(b.center, Vector3.down, out var h, b.extents.y + reach);
+            above = h.point.y - b.min.y;
+            return hit;
+        }
+
+        /// <summary>Moves by motion; a move down stops on the top of the collider below, and a capsule sunk into it stands up on it.</summary>
+        public void Move(Vector3 motion)
+        {
+            if (motion.y < 0f && Ground(-motion.y, out var above))
+                motion.y = above;
             transform.position += motion;
         }
     }

@@ -22,12 +22,12 @@ namespace Acme.Joys
         public bool LookLimited { get; set; }
 
         /// <summary>
-        /// Forward and right are the sticks' axes (-1..1), taken along the body's own facing; a
-        /// half-pushed stick gives half the speed.
+        /// Forward and right are the sticks' axes (-1..1), taken along the body's own facing on the
+        /// ground (a body leaning up or down still walks level); a half-pushed stick gives half the speed.
         /// </summary>
         public void SetDirection(float forward, float right, float speed)
         {
-            var direction = transform.forward * forward + transform.right * right;
+            var direction = Vector3.ProjectOnPlane(transform.forward, Vector3.up).normalized * forward + transform.right * right;
             var push = Mathf.Clamp01(direction.magnitude);
             _direction = push > 0f ? direction.normalized : Vector3.zero;
             CurrentSpeed = push * speed;
