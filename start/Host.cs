@@ -72,6 +72,19 @@ namespace Start
         public readonly List<string> Loaded = new List<string>();
         public SceneContext Context { get; private set; }
 
+        /// <summary>
+        /// A start whose PlayerPrefs and cloud save keep their data in the folder given, loading what the
+        /// last start there kept; with none they keep it in memory only.
+        /// </summary>
+        public Host(string dataFolder = null)
+        {
+            PlayerPrefs.Folder = dataFolder;
+            Acme.Cloud.Client.CloudStorageClient.Folder = dataFolder;
+        }
+
+        /// <summary>Leaves as Unity does: OnApplicationPause(true), OnApplicationQuit, then the data is written.</summary>
+        public void Quit() => EngineLoop.Quit();
+
         public void Load(string scene)
         {
             if (Loaded.Count == 0) Build(Project, ProjectContext.Instance.gameObject);
@@ -97,8 +110,9 @@ namespace Start
         /// <summary>
         /// The objects a scene holds that its installers and views look up, blank as the scenes aren't here:
         /// GameScene's player (its movement view, the body the sticks move and the character, with its model
-        /// as first child), bound by its ZenjectBinding, and the map and background windows the survival
-        /// installer finds in the hierarchy. They wake after the context has injected them.
+        /// as first child, and the target enemies aim at), bound by its ZenjectBinding, the music player with
+        /// its two channels, bound so too, the sky, and the map and background windows the survival installer
+        /// finds in the hierarchy. They wake after the context has injected them.
         /// </summary>
         static List<GameObject> SceneObjects(string scene)
         {
@@ -111,7 +125,20 @@ namespace Start
             binding.Components = new[] { "Survival.Views.Movement", "Acme.Joys.JoysPlayer", "DefaultNamespace.Player.Player" }
                 .Select(type => player.AddComponent(Game.GetType(type))).ToArray();
             foreach (var component in binding.Components) Placeholders.Fill(component);
+            player.AddComponent(Game.GetType("Survival.Ai.Targets.TargetRealisations.PlayerEnemyTarget"));
             objects.Add(player);
+            var music = new GameObject("MusicPlayer");
+            music.SetActive(false);
+            var musicPlayer = music.AddComponent(Game.GetType("Other.MusicPlayer"));
+            Placeholders.Fill(musicPlayer);
+            musicPlayer.GetType().GetField("_musicChannels", BindingFlags.Instance | BindingFlags.NonPublic)
+                .SetValue(musicPlayer, new[] { music.AddComponent<AudioSource>(), music.AddComponent<AudioSource>() });
+            music.AddComponent<ZenjectBinding>().Components = new[] { musicPlayer };
+            objects.Add(music);
+            var sky = new GameObject("SkyMasterManager");
+            sky.SetActive(false);
+            Placeholders.Fill(sky.AddComponent(Game.GetType("Nordarex.SKYMASTER.SkyMasterManager")));
+            objects.Add(sky);
             foreach (var type in new[] { "Installers.MapWindow", "Installers.BackgroundDrawer" })
                 objects.Add(new GameObject(type).AddComponent(Game.GetType(type)).gameObject);
             return objects;

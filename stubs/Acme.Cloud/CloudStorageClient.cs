@@ -1,5 +1,5 @@
 // Stand-in for the maker's cloud save client (the server side of Acme.Cloud). No server is
-// reached: what would be uploaded is kept in a file on this machine and read back from it.
+// reached: what would be uploaded is kept in a file on this machine (in the start's data folder) and read back from it.
 using System.Collections.Generic;
 using System.IO;
 using System.Text.Json;
@@ -11,11 +11,14 @@ namespace Acme.Cloud.Client
         private readonly string _path;
 
         /// <summary>
-        /// With no path the data stays in memory only.
+        /// The folder the start keeps the data in; a client given no path keeps it there (CloudStorage.json),
+        /// or in memory only while this is null.
         /// </summary>
+        public static string Folder { get; set; }
+
         public CloudStorageClient(string path = null)
         {
-            _path = path;
+            _path = path ?? (Folder == null ? null : Path.Combine(Folder, "CloudStorage.json"));
         }
 
         private Dictionary<string, string> _memory = new Dictionary<string, string>();
@@ -30,8 +33,10 @@ namespace Acme.Cloud.Client
         public void Upload(IReadOnlyDictionary<string, string> values)
         {
             _memory = new Dictionary<string, string>(values);
-            if (_path != null)
-                File.WriteAllText(_path, JsonSerializer.Serialize(_memory));
+            if (_path == null)
+                return;
+            Directory.CreateDirectory(Path.GetDirectoryName(_path));
+            File.WriteAllText(_path, JsonSerializer.Serialize(_memory));
         }
     }
 }

@@ -18,6 +18,11 @@ namespace UnityEngine
         public static bool IsQuitRequested { get; private set; }
 
         public static void Quit() { IsQuitRequested = true; Debug.Log("Application.Quit"); }
+
+        /// <summary>Raised as the player leaves, after OnApplicationQuit (EngineLoop.Quit).</summary>
+        public static event Action quitting;
+
+        internal static void Quitting() { quitting?.Invoke(); }
     }
 
     public partial class Transform

@@ -1,6 +1,6 @@
 // Stand-in for Unity's player loop (Unity engine): keeps the scene's objects, sends the MonoBehaviour
 // messages (Awake, OnEnable, Start, Update, LateUpdate, FixedUpdate, OnDisable, OnDestroy), steps
-// coroutines and timed calls, and advances Time one frame per Frame(). The start calls Frame().
+// coroutines and timed calls, and advances Time one frame per Frame(). The start calls Frame(), and Quit() as it leaves.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -37,20 +37,24 @@ namespace UnityEngine
                 Object.Destroy(go);
         }
 
-        public static void Send(object target, string message)
+        public static void Send(object target, string message) { Send(target, message, null); }
+
+        /// <summary>The message with one argument (OnApplicationPause(bool)), or none when arg is null.</summary>
+        public static void Send(object target, string message, object arg)
         {
             if (target == null) return;
-            var key = (target.GetType(), message);
+            var types = arg == null ? Type.EmptyTypes : new[] { arg.GetType() };
+            var key = (target.GetType(), arg == null ? message : message + "(" + types[0].Name + ")");
             if (!Methods.TryGetValue(key, out var m))
             {
                 for (var t = target.GetType(); t != null && m == null; t = t.BaseType)
-                    m = t.GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
+                    m = t.GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, types, null);
                 Methods[key] = m;
             }
             if (m == null) return;
             try
             {
-                var result = m.Invoke(target, null);
+                var result = m.Invoke(target, arg == null ? null : new[] { arg });
                 if (result is System.Collections.IEnumerator e && target is MonoBehaviour mb) mb.StartCoroutine(e);
             }
             catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
@@ -115,6 +119,19 @@ namespace UnityEngine
             }
             foreach (var m in live) if (m.isActiveAndEnabled) Send(m, "LateUpdate");
             LateUpdated?.Invoke();
+        }
+
+        /// <summary>
+        /// Leaving, as Unity's player does: OnApplicationPause(true), then OnApplicationQuit, to every active
+        /// behaviour; then Application.quitting, and PlayerPrefs are written.
+        /// </summary>
+        public static void Quit()
+        {
+            var live = SceneObjects().SelectMany(g => g.Components.OfType<MonoBehaviour>()).Where(m => m.Awoken && m.isActiveAndEnabled).ToList();
+            foreach (var m in live) Send(m, "OnApplicationPause", true);
+            foreach (var m in live) if (!m.Destroyed) Send(m, "OnApplicationQuit");
+            Application.Quitting();
+            PlayerPrefs.Save();
         }
 
         static List<MonoBehaviour> Live()

@@ -1,6 +1,6 @@
 // Stand-in for Unity's Time, Debug, Application, PlayerPrefs, Caching and ScriptableObject (Unity
 // engine). Time advances by a fixed step per frame; Debug writes to standard output; PlayerPrefs keeps
-// values in memory.
+// values in memory, or in a file of the folder the start sets.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -104,10 +104,50 @@ namespace UnityEngine
     public static partial class PlayerPrefs
     {
         static readonly Dictionary<string, object> Values = new Dictionary<string, object>();
+        static string _folder;
+
+        /// <summary>
+        /// The folder the values are kept in (PlayerPrefs.json), read as it is set and written by Save; null
+        /// keeps them in memory only.
+        /// </summary>
+        public static string Folder
+        {
+            get { return _folder; }
+            set
+            {
+                _folder = value;
+                if (value == null || !System.IO.File.Exists(File)) return;
+                Values.Clear();
+                var kept = System.Text.Json.JsonSerializer.Deserialize<Kept>(System.IO.File.ReadAllText(File));
+                foreach (var pair in kept.Ints) Values[pair.Key] = pair.Value;
+                foreach (var pair in kept.Floats) Values[pair.Key] = pair.Value;
+                foreach (var pair in kept.Strings) Values[pair.Key] = pair.Value;
+            }
+        }
+
+        static string File { get { return System.IO.Path.Combine(_folder, "PlayerPrefs.json"); } }
+
+        class Kept
+        {
+            public Dictionary<string, int> Ints { get; set; } = new Dictionary<string, int>();
+            public Dictionary<string, float> Floats { get; set; } = new Dictionary<string, float>();
+            public Dictionary<string, string> Strings { get; set; } = new Dictionary<string, string>();
+        }
+
         public static bool HasKey(string key) { return Values.ContainsKey(key); }
         public static void DeleteKey(string key) { Values.Remove(key); }
         public static void DeleteAll() { Values.Clear(); }
-        public static void Save() { }
+        public static void Save()
+        {
+            if (_folder == null) return;
+            var kept = new Kept();
+            foreach (var pair in Values)
+                if (pair.Value is int i) kept.Ints[pair.Key] = i;
+                else if (pair.Value is float f) kept.Floats[pair.Key] = f;
+                else kept.Strings[pair.Key] = (string)pair.Value;
+            System.IO.Directory.CreateDirectory(_folder);
+            System.IO.File.WriteAllText(File, System.Text.Json.JsonSerializer.Serialize(kept));
+        }
         public static void SetInt(string key, int value) { Values[key] = value; }
         public static void SetFloat(string key, float value) { Values[key] = value; }
         public static void SetString(string key, string value) { Values[key] = value ?? ""; }

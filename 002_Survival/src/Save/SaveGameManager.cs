@@ -80,6 +80,16 @@ namespace Save
         /// </summary>
         private const string SAVE_KEY_SANDBOX = "save.sandbox.building";
 
+        /// <summary>
+        /// The lost constructor's subscriptions: the game saves as it pauses and as the application quits.
+        /// </summary>
+        [Inject]
+        private void Subscribe()
+        {
+            _pause.Listen(OnPause);
+            Installers.SurvivalInstaller.OnQuit += SurvivalInstallerOnOnQuit;
+        }
+
         private void OnPause(bool paus)
         {
             // Saves only when the game is going into pause and a player exists, because

@@ -10,7 +10,10 @@ namespace Save
 
     public static class ContainersSaveKeys
     {
-        public const string CONTAINERS = "containers";
+        /// <summary>
+        /// The player's record (PlayerManager.SAVE_KEY), which the player's containers are loaded from as the world starts.
+        /// </summary>
+        public const string CONTAINERS = "player";
     }
 
     /// <summary>

@@ -8,7 +8,6 @@ using AssetBundleLoader.AssetLoader;
 using AssetBundleLoader.DownloadManager;
 using AssetBundleLoader.ProgressView.Windows;
 using Ionic.Zip;
-using LoadLevelManager.Signals;
 using Other;
 using Start;
 using Survival.Views.UIView;
@@ -81,7 +80,7 @@ namespace Game.Tests.Downloads
                 panel = container.Resolve<ProgressPanelView>();
                 progress = container.Resolve<ProgressPanelManager>();
                 Assert.True(progress.IsShown);
-                container.Resolve<OnInterfaceInitialized>().Fire();
+                for (var i = 0; i < 3; i++) EngineLoop.Frame();
                 Assert.True(container.Resolve<NoInternetManager>().IsShown);
                 var ok = typeof(UIPopupWindow1Button).GetField("_ok", BindingFlags.Instance | BindingFlags.NonPublic);
                 ((UISimpleButton)ok.GetValue(container.Resolve<NoInternetView>())).OnClick();

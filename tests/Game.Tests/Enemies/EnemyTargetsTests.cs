@@ -24,7 +24,9 @@ namespace Game.Tests.Enemies
             EngineLoop.Frame();
 
             Assert.Same(target, targets.GetTargetInArea(new Vector3(11f, 0f, 10f), 2f));
-            Assert.Null(targets.GetTargetInArea(Vector3.zero, 2f));
+            // The player the scene holds is a target where it stands.
+            Assert.IsType<PlayerEnemyTarget>(targets.GetTargetInArea(Vector3.zero, 2f));
+            Assert.Null(targets.GetTargetInArea(new Vector3(-10f, 0f, -10f), 2f));
 
             target.DoDamage(1, "Shark");
             EngineLoop.Frame();

@@ -2,7 +2,6 @@ using System.Linq;
 using DefaultNamespace.Noise;
 using Start;
 using Survival.Ai.Monster;
-using Survival.Ai.Targets.TargetRealisations;
 using UnityEngine;
 using Xunit;
 
@@ -11,15 +10,14 @@ namespace Game.Tests.Enemies
     public class MonsterTests
     {
         [Fact]
-        public void AtPeakAnxietyAGeyserRisesOnTheSandByTheTopTarget()
+        public void AtPeakAnxietyAGeyserRisesOnTheSandByThePlayer()
         {
             EngineLoop.Reset();
             var host = new Host();
             host.Load("GameScene");
             var container = host.Context.Container;
-            var bait = new GameObject("Bait");
-            bait.transform.position = new Vector3(10f, 0f, 10f);
-            container.Inject(bait.AddComponent<BaitEnemyTarget>());
+            // The player, the target the scene holds, stands there.
+            GameObject.FindGameObjectWithTag("Player").transform.position = new Vector3(10f, 0f, 10f);
             EngineLoop.Frame();
             // The scene's summoner is ticked here: the game scene's other tickables need the player,
             // which the survival installers (still out) bind.
@@ -36,7 +34,7 @@ namespace Game.Tests.Enemies
             summoner.Tick();
             summoner.Tick();
 
-            // One geyser for the one peak, on the sand within its radius of the bait.
+            // One geyser for the one peak, on the sand within its radius of the player.
             var geyser = Geysers().Single();
             Assert.Equal(0.5f, geyser.transform.position.y, 3);
             Assert.True(Vector3.Distance(geyser.transform.position, new Vector3(10f, 0.5f, 10f)) <= 1.5f);

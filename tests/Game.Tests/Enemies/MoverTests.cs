@@ -11,7 +11,7 @@ namespace Game.Tests.Enemies
     public class MoverTests
     {
         [Fact]
-        public void ASpidersMoverWalksItOverTheGroundToThePlayerAndStopsBesideIt()
+        public void ASpidersMoverStandsItOnTheGroundAndWalksItToThePlayerAndStopsBesideIt()
         {
             EngineLoop.Reset();
             var host = new Host();
@@ -24,7 +24,8 @@ namespace Game.Tests.Enemies
             // The spider's parts as its prefab holds them; its brain joins them as its manager does.
             var spider = new GameObject("Spider");
             spider.SetActive(false);
-            spider.transform.position = new Vector3(0f, 3f, 0f);
+            // Set down on the ground's top, as the fabric sets its creatures at a ground point: its capsule sunk into the ground.
+            spider.transform.position = new Vector3(0f, 0.5f, 0f);
             var animator = spider.AddComponent<Animator>();
             spider.AddComponent<CharacterController>();
             var mover = container.InstantiateComponent<Mover>(spider);
@@ -46,7 +47,7 @@ namespace Game.Tests.Enemies
             for (var i = 0; i < 300; i++)
                 EngineLoop.Frame();
 
-            // It fell onto the ground (its foot on the top at 0.5) and walked there, not to the height of the player.
+            // It stood up on the ground (its foot on the top at 0.5) and walked there, not to the height of the player.
             Assert.Equal(1.5f, spider.transform.position.y, 2);
             Assert.Equal(8f, spider.transform.position.x, 2);
             Assert.False(animator.GetBool("crawl"));

@@ -27,6 +27,10 @@ namespace Game.Tests.Map
             EngineLoop.Reset();
             _host.Load("GameScene");
             _container = _host.Context.Container;
+            // The world comes up offline: the player backs out of the download's no-internet popup first.
+            for (var i = 0; i < 2; i++)
+                EngineLoop.Frame();
+            _container.Resolve<OnBack>().Invoke();
         }
 
         private static void Click(object view, string button)

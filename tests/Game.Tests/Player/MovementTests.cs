@@ -38,5 +38,28 @@ namespace Game.Tests.Player
             Assert.Equal(stopped, player.position);
             Assert.NotNull(container.Resolve<MovementController>());
         }
+
+        // The body left leaning as the view sways in the air ((65°, 270°), facing along -x and down) walks level along
+        // its facing, its capsule upright and standing on the ground, not down through it.
+        [Fact]
+        public void ALeaningBodyWalksLevelOverTheGround()
+        {
+            EngineLoop.Reset();
+            var host = new Host();
+            host.Load("GameScene");
+            var player = host.Context.Container.Resolve<Movement>().transform;
+            var ground = new GameObject("Ground").AddComponent<BoxCollider>();
+            ground.size = new Vector3(1000, 1, 1000);
+            ground.transform.position = new Vector3(0, 0.22f, 0);
+            player.eulerAngles = new Vector3(65f, 270f, 0f);
+
+            Input.SetAxis("Vertical", 1f);
+            try { for (var i = 0; i < 30; i++) EngineLoop.Frame(); }
+            finally { Input.SetAxis("Vertical", 0f); }
+
+            Assert.True(player.position.x < -1f, "moved to " + player.position);
+            Assert.Equal(0f, player.position.y, 3);
+            Assert.True(player.GetComponent<CharacterController>().isGrounded);
+        }
     }
 }

@@ -13,12 +13,9 @@ namespace Game.Tests.Player
 {
     public class PickupTests
     {
-        // A stone pile in front of the player is picked up by the HUD's action button (the body's Pickup): its stones go to
-        // the player's things and it leaves the scene; with every cell full the player is told he can't pick it up and it stays.
-        [Fact]
-        public void TheActionButtonPicksUpWhatLiesInReachIntoThePlayersThingsUnlessTheyAreFull()
+        /// <summary>A pile of 3 stones in the reach of the HUD's action button (its stones known to the world's items and pickables).</summary>
+        internal static GameObject StonePileInReach(Zenject.DiContainer scene)
         {
-            var scene = Hud.HudControlsTests.SceneWithActionButtons();
             JsonUtility.FromJsonOverwrite(JsonUtility.ToJson(InventoryTests.Database()), scene.Resolve<Items>());
             JsonUtility.FromJsonOverwrite("{\"_pickables\":[{\"_name\":\"stone\",\"_items\":[{\"Name\":\"stone\",\"Min\":3,\"Max\":4}]}]}",
                 scene.Resolve<Pickables>());
@@ -26,18 +23,23 @@ namespace Game.Tests.Player
             scene.Resolve<Pickup.Settings>().RayCastLayer = ~0;
             Camera.main.transform.position = new Vector3(1000f, 1010f, 1000f); // above the world's random objects
             Camera.main.transform.eulerAngles = new Vector3(90f, 0f, 0f);
-            GameObject Pile()
-            {
-                var pile = new GameObject("Pile");
-                pile.transform.position = new Vector3(1000f, 1000f, 1000f);
-                pile.AddComponent<BoxCollider>().size = new Vector3(2f, 2f, 2f);
-                pile.AddComponent<PickableComponent>().ResourceLink = "stone";
-                return pile;
-            }
+            var pile = new GameObject("Pile");
+            pile.transform.position = new Vector3(1000f, 1000f, 1000f);
+            pile.AddComponent<BoxCollider>().size = new Vector3(2f, 2f, 2f);
+            pile.AddComponent<PickableComponent>().ResourceLink = "stone";
+            return pile;
+        }
+
+        // A stone pile in front of the player is picked up by the HUD's action button (the body's Pickup): its stones go to
+        // the player's things and it leaves the scene; with every cell full the player is told he can't pick it up and it stays.
+        [Fact]
+        public void TheActionButtonPicksUpWhatLiesInReachIntoThePlayersThingsUnlessTheyAreFull()
+        {
+            var scene = Hud.HudControlsTests.SceneWithActionButtons();
             var things = scene.Resolve<PlayerBackpacksManager>().PlayerContainer;
             var view = scene.Resolve<UIHudControlsPanel>();
 
-            var pile = Pile();
+            var pile = StonePileInReach(scene);
             EngineLoop.Frame();
             view.ButtonsArray[0].Press();
             EngineLoop.Frame();
@@ -47,7 +49,7 @@ namespace Game.Tests.Player
             while (things.IsEnoughSpace("stone", 1))
                 things.Put("stone", 1);
             var full = things.Count("stone");
-            pile = Pile();
+            pile = StonePileInReach(scene);
             EngineLoop.Frame();
             view.ButtonsArray[0].Press();
             EngineLoop.Frame();

@@ -1,9 +1,17 @@
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using Acme.Gui.Controllers;
 using DefaultNamespace.MainScreen;
+using Cyvifen.Managers;
+using Game.Tests.Player;
 using GoogleMobileAds.Api;
+using MainScreen.Calc;
 using Start;
+using Survival.Controllers;
+using Survival.Drag.PlayerBackpacks;
+using Survival.Views.UIView;
+using Survival.Windows;
 using Survival.Widgets.UI.Button;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -19,29 +27,73 @@ namespace Game.Tests.Start
             EngineLoop.Reset();
         }
 
-        private static Host FromTheFirstScene()
+        private static Host FromTheFirstScene(string data = null)
         {
-            var host = new Host();
+            var host = new Host(data);
             host.Load(Host.FirstScene);
             host.Run(1);
             return host;
         }
 
+        /// <summary>The main screen's Play pressed: the game world loads.</summary>
+        private static void Play(Host host)
+        {
+            var view = ProjectContext.Instance.Container.Resolve<MainScreenWindow>();
+            var play = (UISimpleButton)typeof(MainScreenWindow).GetField("_playButton", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
+            play.OnPointerClick(new PointerEventData(EventSystem.current));
+            host.Run(1);
+        }
+
         [Fact]
-        public void TheMainScreenOpensAndItsPlayButtonLoadsTheGameWorld()
+        public void TheMainScreenOpensAndItsPlayButtonLoadsTheGameWorldWhereItCloses()
         {
             var logged = Debug.Lines.Count;
             var host = FromTheFirstScene();
             var windows = ProjectContext.Instance.Container.Resolve<WindowsController>();
             Assert.True(windows.HasOpen<MainScreenWindowManager>());
 
-            var view = ProjectContext.Instance.Container.Resolve<MainScreenWindow>();
-            var play = (UISimpleButton)typeof(MainScreenWindow).GetField("_playButton", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
-            play.OnPointerClick(new PointerEventData(EventSystem.current));
-            host.Run(1);
+            Play(host);
 
             Assert.Equal(new[] { Host.FirstScene, "Scene", "GameScene" }, host.Loaded);
             Assert.Empty(Debug.Lines.Skip(logged).Where(l => l.StartsWith("Exception")));
+            // The world shows the HUD alone: the main screen and the map's windows have closed.
+            Assert.Equal(typeof(HudPanelManager), windows.Current.GetType());
+            Assert.False(windows.HasOpen<MainScreenWindowManager>() || windows.HasOpen<CalcTotal>() || windows.HasOpen<FloatObjectManager>());
+        }
+
+        // A run where the player picked up stones and walked leaves as Unity does; the next start on the same data
+        // folder finds them in the player's save, the record the world loads the player's things from.
+        [Fact]
+        public void WhatThePlayerTookIsSavedAsTheGameQuitsAndTheNextStartOnTheSameFolderLoadsIt()
+        {
+            var data = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            try
+            {
+                var host = FromTheFirstScene(data);
+                Play(host);
+                var scene = host.Context.Container;
+                PickupTests.StonePileInReach(scene);
+                host.Run(1);
+                scene.Resolve<UIHudControlsPanel>().ButtonsArray[0].Press();
+                var ground = new GameObject("Ground").AddComponent<BoxCollider>();
+                ground.size = new Vector3(1000, 1, 1000);
+                ground.transform.position = new Vector3(0, 0.22f, 0);
+                Input.SetAxis("Vertical", 1f);
+                try { host.Run(30); }
+                finally { Input.SetAxis("Vertical", 0f); }
+                Assert.Equal(3, scene.Resolve<PlayerBackpacksManager>().PlayerContainer.Count("stone"));
+                host.Quit();
+
+                EngineLoop.Reset();
+                var next = FromTheFirstScene(data);
+                Play(next);
+                var saved = next.Context.Container.Resolve<PlayerManager>().LoadData().Containers.Single(c => c.U == "backpack");
+                Assert.Equal(("stone", 3), (saved.C[0].U, saved.C[0].Q));
+            }
+            finally
+            {
+                Directory.Delete(data, true);
+            }
         }
 
         [Fact]

@@ -38,9 +38,8 @@ namespace DefaultNamespace.IndependentEnemies
             Container.BindInterfacesAndSelfTo<EnemySpawingManager>().AsSingle();
             Container.BindInterfacesAndSelfTo<EnemySpawingManagerForIsland>().AsSingle();
             Container.Bind<CheckAggressiveEnemyNear>().AsSingle();
-            // The raft shark's manager tells the raft's analytics and turns the scene's music.
+            // The raft shark's manager tells the raft's analytics and turns the scene's music (the scene's music player, bound by its ZenjectBinding).
             Container.Bind<Adrvertise.AnalyticsRaft>().AsSingle();
-            Container.Bind<MusicPlayer>().FromResource("Music/MusicPlayer").AsSingle();
             // The HUD's notice of the nearest enemy.
             Container.Bind<EnemyNotificationSystem.Static.UIStaticENSPanel>().FromComponentInNewPrefab(
                 Resources.Load<EnemyNotificationSystem.Static.UIStaticENSPanel>("Prefabs/UI/Panels/StaticENS")).AsSingle();

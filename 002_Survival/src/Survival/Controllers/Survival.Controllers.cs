@@ -77,14 +77,17 @@ public class PlayerManager
 	}
 
 	/// <summary>
-	/// The saved player, or a new one; the containers are built from it.
+	/// The saved player, or a new one (saved at once, as the new game's window does); the containers are built from it.
 	/// </summary>
 	public void Load()
 	{
 		_player = LoadData();
 		IsNewPlayer = _player == null;
 		if (IsNewPlayer)
+		{
 			_player = Create();
+			SaveData();
+		}
 		_container.Load(_player);
 	}
 
@@ -437,7 +440,12 @@ public class GameStarter : IInitializable
 	// Methods
 
 	/// <summary>
-	/// The game opens on the HUD with its panels.
+	/// The game opens on the HUD with its panels; the windows of the scene left (the main screen and its
+	/// parts) close.
 	/// </summary>
-	public void Initialize() => _windowsController.Open<Survival.Windows.HudPanelManager>();
+	public void Initialize()
+	{
+		_windowsController.ClearAll();
+		_windowsController.Open<Survival.Windows.HudPanelManager>();
+	}
 }

@@ -51,5 +51,14 @@ namespace Survival.Windows
     }
 
     private readonly HudPanelView _view;
+
+    /// <summary>
+    /// The HUD built tells the game its interface is up (the world's download waits on it).
+    /// </summary>
+    [Zenject.Inject]
+    private void Construct(LoadLevelManager.Signals.OnInterfaceInitialized interfaceInitialized)
+    {
+      _view.Initialized += interfaceInitialized.Fire;
+    }
   }
 }

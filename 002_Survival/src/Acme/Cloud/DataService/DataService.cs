@@ -7,7 +7,7 @@ namespace Acme.Cloud.DataService
 {
     /// <summary>
     /// The player's data: values kept by key as text (objects as JSON), loaded from the cloud
-    /// storage client at start and written back to it on Save.
+    /// storage client at start and written back to it on Save and as the application quits.
     /// </summary>
     public class DataService : IDataService
     {
@@ -25,6 +25,8 @@ namespace Acme.Cloud.DataService
         {
             _cloud = cloud;
             _values = new Dictionary<string, string>(_cloud.Download());
+            // What the game kept is written as the application quits, so the next start loads it.
+            UnityEngine.Application.quitting += Save;
         }
 
         public HardDrive HardDrive { get; } = new HardDrive();
