@@ -10,7 +10,7 @@ namespace Game.Tests.Enemies
     public class MonsterTests
     {
         [Fact]
-        public void AtPeakAnxietyAGeyserRisesOnTheSandByTheTopTarget()
+        public void AtPeakAnxietyAGeyserRisesOnTheSandByThePlayer()
         {
             EngineLoop.Reset();
             var host = new Host();
