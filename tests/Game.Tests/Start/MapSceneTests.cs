@@ -72,6 +72,8 @@ namespace Game.Tests.Start
                 var host = FromTheFirstScene(data);
                 Play(host);
                 var scene = host.Context.Container;
+                var bag = scene.Resolve<PlayerBackpacksManager>().PlayerContainer;
+                var stones = bag.Count("stone");
                 PickupTests.StonePileInReach(scene);
                 host.Run(1);
                 scene.Resolve<UIHudControlsPanel>().ButtonsArray[0].Press();
@@ -81,14 +83,13 @@ namespace Game.Tests.Start
                 Input.SetAxis("Vertical", 1f);
                 try { host.Run(30); }
                 finally { Input.SetAxis("Vertical", 0f); }
-                Assert.Equal(3, scene.Resolve<PlayerBackpacksManager>().PlayerContainer.Count("stone"));
+                Assert.Equal(stones + 3, bag.Count("stone"));
                 host.Quit();
 
                 EngineLoop.Reset();
                 var next = FromTheFirstScene(data);
                 Play(next);
-                var saved = next.Context.Container.Resolve<PlayerManager>().LoadData().Containers.Single(c => c.U == "backpack");
-                Assert.Equal(("stone", 3), (saved.C[0].U, saved.C[0].Q));
+                Assert.Equal(stones + 3, next.Context.Container.Resolve<PlayerBackpacksManager>().PlayerContainer.Count("stone"));
             }
             finally
             {
