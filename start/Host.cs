@@ -85,10 +85,12 @@ namespace Start
             SceneManager.Loaded(scene, Scenes.Keys.ToList().IndexOf(scene) - 1);
         }
 
-        /// <summary>The scene's main camera, as every scene holds one: tagged MainCamera, with the listener and the game's sound player.</summary>
+        /// <summary>The scene's main camera, as every scene holds one: tagged MainCamera, with the listener and the game's sound player,
+        /// under its rig (the screen's shading image, which the tutorial's take-off dims).</summary>
         static void Camera()
         {
             var camera = new GameObject("Main Camera") { tag = "MainCamera" };
+            camera.transform.SetParent(new GameObject("Camera Rig", typeof(UnityEngine.UI.Image)).transform);
             camera.AddComponent<Camera>();
             camera.AddComponent<AudioListener>();
             camera.AddComponent<Other.AudioPlayer>();

@@ -61,6 +61,8 @@ namespace Statistics
 			_localEntries.Set(key, _localEntries.Get(key) + entry);
 			_globalEntries.Set(key, _globalEntries.Get(key) + entry);
 			_change.Invoke(key, localValue);
+			// The quests, dialogs and the diary hear what was counted.
+			_happened.Invoke(key, (int) value);
 		}
 
 		private void OnSet(string key, double value)

@@ -36,26 +36,6 @@ namespace Game.Tests.Quests
         private int Wood() => _container.Resolve<PlayerBackpacksManager>().GetLargeBackpack().Count("wood");
 
         [Fact]
-        public void AQuestIsTakenAdvancedByItsConditionAndItsPrizeGiven()
-        {
-            _manager.TryToStartQuest("hunter");
-            _happened.Invoke("kill_shark", 1);
-            _happened.Invoke("kill_bird", 1);
-            Assert.Null(_completed);
-            _happened.Invoke("kill_shark", 1);
-
-            Assert.Equal("hunter", _completed.Uid);
-            Assert.True(_completed.IsCompleted);
-
-            _manager.QuestTakeReward("hunter");
-
-            Assert.Equal(5, Wood());
-            var quest = _container.Resolve<IModernQuestSaver>().Get("hunter");
-            Assert.Equal(ModernQuestState.NOT_STARTED, quest.InstanceQuestData.ModernQuestState);
-            Assert.Equal(0, quest.Value);
-        }
-
-        [Fact]
         public void AQuestNotTakenIsNotAdvancedAndADoubledPrizeGivesTwice()
         {
             _happened.Invoke("kill_shark", 2);

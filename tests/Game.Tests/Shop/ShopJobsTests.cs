@@ -79,6 +79,28 @@ namespace Game.Tests.Shop
             Assert.Empty(view.Cells.All);
         }
 
+        // The bank as the backpack's extension opens it when dublons run short (the inventory view doesn't hand that
+        // extension its buy button yet): the shop's first rubric shows its goods, and a good's cell pressed buys nothing
+        // while the store answers unpaid, its things once paid.
+        [Fact]
+        public void TheBankShowsTheShopsGoodsAndACellBuysOnlyWhenTheStoreAnswersPaid()
+        {
+            var scene = Scene();
+            var wood = scene.Resolve<Survival.Drag.PlayerBackpacks.PlayerBackpacksManager>().GetLargeBackpack();
+            var kept = wood.Count("wood");
+            scene.Resolve<Survival.Widgets.DragInventoryManagerExtendable.Transitions>().Bank.Open(DublonItem.Backpack);
+
+            var cells = scene.Resolve<AdvancedShopPanelView>().Cells.All.ToList();
+            Assert.Equal(new[] { "wood_pack", "dublons_pack" }, cells.Select(c => c.Uid));
+            Assert.All(cells, c => Assert.True(c.gameObject.activeInHierarchy));
+            cells[0].OnPointerClick(null);
+            Assert.Equal(kept, wood.Count("wood"));
+
+            scene.Resolve<StoreClient>().SetPaid("wood_pack");
+            cells[0].OnPointerClick(null);
+            Assert.Equal(kept + 20, wood.Count("wood"));
+        }
+
         [Fact]
         public void ALootBoxBoughtForDublonsGoesToTheMailAndOpensFromItIntoItsThings()
         {
@@ -92,9 +114,6 @@ namespace Game.Tests.Shop
                 Items = new List<LootBoxModel.LootBoxItemEntry> { new LootBoxModel.LootBoxItemEntry { Name = "wood", Count = 3, Chance = 100 } }
             });
             boxes.Buys.Add(new LootboxBuyData { Uid = "lootbox_small", Head = "Small", Count = 1, Cost = "1.99", Icon = "", DublonCost = 20 });
-            // The buy window's three box buttons, as its prefab holds them.
-            typeof(LootboxBuyWindow).GetField("_buttons", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                .SetValue(scene.Resolve<LootboxBuyWindow>(), new[] { 0, 1, 2 }.Select(i => Resources.Load<DefaultNamespace.Survival.GameOver.WatchBuy.WatchBuyButton>("LootboxBuyButton" + i)).ToArray());
             var mail = scene.Resolve<MailManager>();
             var buyer = scene.Resolve<AdvancedShopLootBoxesBuyer>();
             var player = scene.Resolve<PlayerManager>().GetPlayerJson();

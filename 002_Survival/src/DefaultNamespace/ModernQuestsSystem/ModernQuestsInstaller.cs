@@ -51,6 +51,8 @@ namespace DefaultNamespace.ModernQuestsSystem {
         }
 
         private void InstallTutorial() {
+            // The tutorial's steps start and end with their quests, heard before the manager starts any.
+            Container.BindInterfacesTo<ModernTutorialManager>().AsSingle();
         }
 
         private void InstallPrizeSequence() {

@@ -114,6 +114,9 @@ public class BankManager : AbstractWindowManager, IRootWindow, IOpen<string>
 		Signal(_view.Click.Text(() => _value, LabelColor));
 		Signal(_view.Click.ClearButton.OnClick(Close));
 		_replaceSignalsReset.Listen(Close);
+		// The shop's goods show in the bank while it is open.
+		_view.AttachShop(_shop);
+		_shop.Listen();
 	}
 
 	public override void Unlisten()
@@ -129,6 +132,8 @@ public class BankManager : AbstractWindowManager, IRootWindow, IOpen<string>
 		Unsignal(_view.Click.Text(() => _value, LabelColor));
 		Unsignal(_view.Click.ClearButton.OnClick());
 		_replaceSignalsReset.Unlisten(Close);
+		_shop.Unlisten();
+		_view.DetachPanel(_shop);
 	}
 
 	private void Close()

@@ -30,6 +30,7 @@ namespace DefaultNamespace.AdvancedShop.AdvanceShopPanel
 
 		public override void Listen()
 		{
+			Show(_currentRubric);
 		}
 
 		public void Show(string startRubric)

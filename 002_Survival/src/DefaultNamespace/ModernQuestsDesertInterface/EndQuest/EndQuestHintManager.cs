@@ -12,6 +12,7 @@ namespace DefaultNamespace.ModernQuestsDesertInterface.EndQuest {
     private readonly Items _items;
     private readonly ExperienceManager _experienceManager;
     private readonly Acme.Gui.Controllers.WindowsController _windows;
+    private readonly ModernQuestsSystem.IModernQuestManager _quests;
     private FullInfoQuest _currentQuest;
 
     /// <summary>
@@ -38,6 +39,7 @@ namespace DefaultNamespace.ModernQuestsDesertInterface.EndQuest {
     }
 
     private void OnGetReward() {
+      _quests.QuestTakeReward(_currentQuest.Uid);
       _view.Hide();
     }
 

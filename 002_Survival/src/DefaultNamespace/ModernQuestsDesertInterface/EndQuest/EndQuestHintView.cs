@@ -42,7 +42,7 @@ namespace DefaultNamespace.ModernQuestsDesertInterface.EndQuest {
     public void Listen(Action onGetReward) {
       _buttonGetReward.Listen(onGetReward);
       // Registered after the caller's handler, so the hint hides on any reward tap.
-      _buttonGetReward.Listen(Hide);
+      _buttonGetReward.AddClick(Hide);
     }
 
     private void Update() {

@@ -35,6 +35,7 @@ namespace Survival.Views.UIView
         /// </summary>
         public void AttachShop(IPanel panel)
         {
+            panel.Attach(_shop);
         }
 
         public void AttachOffers(IPanel panel)
@@ -51,6 +52,7 @@ namespace Survival.Views.UIView
         /// </summary>
         public void DetachPanel(IPanel panel)
         {
+            panel.Detach();
         }
 
         [SerializeField]

@@ -145,6 +145,8 @@ namespace Survival.Windows.Panels
       PlayerLevel = Player.Level;
       _analytics.TrackEvent("level_up", "level", Player.Level);
       _levelUpManager.LevelUp(Player.Level);
+      // The new level starts: the quests waiting on it hear it.
+      _statisticsAdd.Add("start_level");
     }
 
     public void Initialize()

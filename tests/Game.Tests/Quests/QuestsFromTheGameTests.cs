@@ -1,0 +1,73 @@
+using System.Reflection;
+using DefaultNamespace.ModernQuestsDesertInterface.EndQuest;
+using DefaultNamespace.ModernQuestsSystem;
+using DefaultNamespace.ModernQuestsSystem.Data;
+using Game.Tests.Hud;
+using NewBuild.GameDesignerData;
+using Survival.Controllers;
+using Survival.Drag.PlayerBackpacks;
+using Survival.Islands.View;
+using Survival.Models;
+using Survival.Signals;
+using Survival.Views.UIView;
+using Survival.Widgets.UI.Button;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using Xunit;
+
+namespace Game.Tests.Quests
+{
+    public class QuestsFromTheGameTests
+    {
+        // The shipped quests from the start: the meal quest ends as the player eats from the HUD, and the hint's button
+        // takes its prize; its experience raises the player's level, which starts the bonfire quest waiting on the level's
+        // start; the Build activity's hammer completes it and the hint's button puts its fish in the backpack.
+        [Fact]
+        public void AQuestWaitingOnTheLevelStartsAsTheLevelRisesAdvancesAndItsPrizeIsTakenFromTheHint()
+        {
+            PlayerPrefs.DeleteAll();
+            var scene = HudControlsTests.SceneWithActionButtons();
+            var quests = scene.Resolve<IModernQuestSaver>();
+            var bag = scene.Resolve<PlayerBackpacksManager>();
+            var hint = scene.Resolve<EndQuestHintView>();
+            var take = (UISimpleButton)typeof(EndQuestHintView).GetField("_buttonGetReward", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(hint);
+            var hud = scene.Resolve<UIHudControlsPanel>();
+            scene.Resolve<PlayerManager>().GetPlayerJson().CurrentExpirience = 50;
+            scene.Resolve<PlayerStatus>().Hunger.SetValue(0);
+            bag.GetBelt().Put("fish", 2);
+
+            hud.ButtonsArray[0].Press();
+            Assert.True(quests.Get("first_meal").IsCompleted);
+            Assert.Equal(ModernQuestState.NOT_STARTED, quests.Get("first_bonfire").InstanceQuestData.ModernQuestState);
+            take.OnClick();
+            Assert.Equal(5, bag.GetLargeBackpack().Count("wood"));
+            Assert.Equal(2, scene.Resolve<PlayerManager>().Level);
+            Assert.True(quests.Get("first_bonfire").IsActive);
+
+            Camera.main.transform.position = new Vector3(10f, 20f, 10f);
+            Camera.main.transform.eulerAngles = new Vector3(90f, 0f, 0f);
+            new GameObject("Ground").AddComponent<BoxCollider>().size = new Vector3(100f, 0f, 100f);
+            scene.Resolve<FindConstructionPlace>().Action(scene.Resolve<Construct.Model.Constructions>().Find("bonfire"), null, null);
+            EngineLoop.Frame();
+            hud.ButtonsArray[0].Press();
+            Assert.True(quests.Get("first_bonfire").IsCompleted);
+            Assert.True(hint.gameObject.activeSelf);
+            take.OnClick();
+            Assert.Equal(4, bag.GetLargeBackpack().Count("fish"));
+            DefaultNamespace.Data.NewCache.AllNewBuilds.Clear();
+        }
+
+        // A new game's tutorial quest starts at once, and with it the take-off step its quest names: the screen's shading
+        // goes on the camera's rig and the interface's keyboard navigation is off until the player takes off.
+        [Fact]
+        public void TheTutorialsQuestStartsItsStepAsTheGameStarts()
+        {
+            PlayerPrefs.DeleteAll();
+            var scene = HudControlsTests.SceneWithActionButtons();
+
+            Assert.True(scene.Resolve<IModernQuestSaver>().Get("неизвестный").IsActive);
+            Assert.NotNull(Camera.main.transform.parent.GetComponent<Shading>());
+            Assert.False(EventSystem.current.sendNavigationEvents);
+        }
+    }
+}
