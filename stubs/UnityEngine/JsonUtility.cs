@@ -105,12 +105,16 @@ namespace UnityEngine
             public override object ReadJson(JsonReader reader, Type objectType, object existingValue, JsonSerializer serializer)
             {
                 if (reader.TokenType == JsonToken.Null) return null;
-                var blank = _blank(objectType, reader.Path);
+                // A field of an abstract component type is a part of the prefab holding the component its data names.
+                var blank = _blank(objectType, reader.Path) ?? (typeof(Component).IsAssignableFrom(objectType) ? _blank(typeof(GameObject), reader.Path) : null);
                 if (blank is GameObject go)
+                {
                     // A part of the prefab: {"Namespace.Component": {its fields}} puts that component on it.
                     foreach (var part in Newtonsoft.Json.Linq.JObject.Load(reader).Properties())
                         serializer.Populate(part.Value.CreateReader(), go.AddComponent(AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(part.Name)).First(t => t != null)));
-                else serializer.Populate(reader, blank);
+                    return objectType == typeof(GameObject) ? go : go.GetComponent(objectType);
+                }
+                serializer.Populate(reader, blank);
                 return blank;
             }
         }

@@ -89,8 +89,11 @@ namespace Containers.Controllers {
                         other.SetFree(other.Item == item[0] ? item2 : item1)
                     );
                 } else {
+                    // Everything fits in the first stack; the second cell is emptied.
                     item2 = 0;
-                    item1 = 0;
+                    item1 = combined;
+                    myCell.Clean();
+                    other.Clear();
                 }
 
                 if (item1 > 0) {

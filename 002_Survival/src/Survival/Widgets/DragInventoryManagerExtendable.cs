@@ -75,6 +75,7 @@ namespace Survival.Widgets {
 
 		public void Attach(Transform parent) {
 			_view.Attach(parent);
+			_dragItem.Attach(parent);
 		}
 
 		private void OnUnloadLevel() {
@@ -132,6 +133,7 @@ namespace Survival.Widgets {
 			// Every handler appended here must be removed in Unlisten, or repeated Listen calls
 			// would invoke it several times.
 			_view.Listen(OnInventoryClick, OnInventoryDrag, OnBuy, NextWithRefresh, _dragItem);
+			_view.SetBackpack(_inventory, null);
 
 			_onConsume.Append(OnConsume);
 			_inventoryNext.Append(Refresh);
@@ -284,8 +286,7 @@ namespace Survival.Widgets {
 		}
 
 		/// <summary>
-		/// Click and drag both only activate the backpack at that index; the storage argument is
-		/// ignored.
+		/// Click and drag both activate the backpack at that index.
 		/// </summary>
 		private void OnInventoryClick(int index, IStorage storage) {
 			_playerBackpacksManager.Activate(index);
@@ -293,6 +294,8 @@ namespace Survival.Widgets {
 		
 		private void OnInventoryDrag(int index, IStorage storage) {
 			_playerBackpacksManager.Activate(index);
+			// A thing dropped on the cell: it changes places with what the cell holds, or stacks onto the same thing.
+			if (_dragItem.Item != null) storage.Container.SwapOrCombine(index, _dragItem.Item, _dragItem.From);
 		}
 
 		public void Refresh() {

@@ -79,7 +79,7 @@ namespace Survival.Widgets
                     for (int i = 0; i < remainder; i++)
                     {
                         if (!_cellsInChilds)
-                            Create();
+                            Get();
                         else
                         {
                             // With child cells, all count children are taken at once and the loop
@@ -94,7 +94,7 @@ namespace Survival.Widgets
                     int remainder = length - count;
                     for (int i = remainder; i >  0; i--)
                     {
-                        var cell = Cells[i - 1];
+                        var cell = Cells[count + i - 1];
                         // Drops the cell's existing link from the scene's DragItemController
                         // before the cell is parked.
                         if(cell.ExistingCell)
@@ -190,6 +190,9 @@ namespace Survival.Widgets
                 var cells = _storage.Cells;
                 var cell = Cells[i];
                 cell.Set(i, _storage);
+                // A cell shown listens again: a release leaves it still until it does.
+                if (OnClick != null || OnUp != null)
+                    cell.Listen(OnClick, OnUp, DragItem);
             }
         }
 
@@ -259,7 +262,7 @@ namespace Survival.Widgets
         }
 
         /// <summary>
-        /// Shows dragCount cells of the container (none when it is null), listening as set.
+        /// Shows dragCount cells of the container (none when it is null), listening as set (see Refresh).
         /// </summary>
         public void InitializeContainer(IStorage containerInfo, int dragCount, UIDragType dragType)
         {
@@ -272,8 +275,6 @@ namespace Survival.Widgets
 
             Initialize(containerInfo, Mathf.Min(dragCount, containerInfo.Length));
             Refresh();
-            if (OnClick != null || OnUp != null)
-                Listen(OnClick, OnUp, DragItem);
         }
 
         /// <summary>

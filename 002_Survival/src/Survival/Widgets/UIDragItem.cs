@@ -66,9 +66,12 @@ namespace Survival.Widgets {
 		public Transform Go => _icon.transform;
 
 		/// <summary>
-		/// Shows the icon for a drag that starts on the cell; the caller gives it the cell's sprite.
+		/// Shows the icon for a drag that starts on the cell of the source (kept as what is dragged); the caller gives it the cell's sprite.
 		/// </summary>
 		public Image On(Component cell, UnityEngine.EventSystems.PointerEventData eventData, Containers.IStorage source) {
+			From = source.Container;
+			Item = (cell as Survival.Windows.Panels.NewStations.Burner.AbstractDragCell)?.Cell;
+			Index = System.Array.IndexOf(From.Cells, Item);
 			Go.position = eventData.position;
 			Show();
 			return _icon;

@@ -439,12 +439,12 @@ namespace Survival.Drag.PlayerBackpacks
 		public bool InProcess { get; private set; }
 
 		/// <summary>
-		/// The backpack of that place in the settings becomes the player's selected one.
+		/// The backpack of that place in the settings becomes the player's selected one (the selected one stays).
 		/// </summary>
 		public void Activate(int index)
 		{
 			var storages = _backpackSettings.storage;
-			if (index < 0 || index >= storages.Length || !_pBackPacks.TryGetValue(storages[index].Uid, out var backpack))
+			if (index < 0 || index >= storages.Length || storages[index].Uid == _selected || !_pBackPacks.TryGetValue(storages[index].Uid, out var backpack))
 				return;
 			SelectedBackpack = backpack;
 			_selected = storages[index].Uid;

@@ -54,7 +54,7 @@ namespace Survival.Windows.Panels.NewStations.Burner
         /// <summary>
         /// The existing cell this one was copied from, if any.
         /// </summary>
-        public Survival.Widgets.UI.Cells_Controllers.UIDragItemCell ExistingCell;
+        public Survival.Widgets.UI.Cells_Controllers.UIDragItemCell ExistingCell { get; set; }
 
         /// <summary>
         /// Where the display parks its unused cells.
@@ -208,7 +208,12 @@ namespace Survival.Windows.Panels.NewStations.Burner
             // Hides the drag visual before the end callback is told which object is under the
             // pointer.
             _dragItem.Off();
-            _onEndDrag?.Invoke(eventData.pointerCurrentRaycast.gameObject);
+            var target = eventData.pointerCurrentRaycast.gameObject;
+            _onEndDrag?.Invoke(target);
+            // Dropped on another cell: that cell's drag handler hears it (the drag item holds what was dragged).
+            var cell = target != null ? target.GetComponentInParent<AbstractDragCell>() : null;
+            if (cell != null && cell != this)
+                cell._onDrag?.Invoke(cell._index, cell._storage);
         }
 
         public void Select()
