@@ -1,13 +1,11 @@
-using System.Linq;
 using System.Reflection;
 using Acme.Gui.Controllers;
 using Acme.Gui.Signals;
+using Game.Tests.Hud;
 using InteractionObjects;
-using InteractionObjects.Model;
 using Survival.Drag.PlayerBackpacks;
 using Survival.Views.UIPanels;
 using Survival.Windows;
-using Things.Models;
 using UnityEngine;
 using Xunit;
 using Zenject;
@@ -16,15 +14,12 @@ namespace Game.Tests.Inventory
 {
     public class InteractionTests
     {
-        // The world with a trader's point of that rule and things; the player comes to it.
-        private static DiContainer PlayerAtPoint(int rule, string things)
+        // The world with the shipped hut standing in it (as a scene holds its points); the player comes to it.
+        private static DiContainer PlayerAtTheHut()
         {
-            var container = AddItemsTests.World();
-            JsonUtility.FromJsonOverwrite(JsonUtility.ToJson(InventoryTests.Database()), container.Resolve<Items>());
-            JsonUtility.FromJsonOverwrite("{\"_objects\":[{\"Uid\":\"trader\",\"Events\":[{\"Rule\":" + rule + ",\"Have\":\"" + things + "\"}]}]}",
-                container.Resolve<InteractionObjectsModel>());
-            var point = new GameObject("Trader").AddComponent<InteractionObjectComponent>();
-            point.Uid = "trader";
+            var container = HudControlsTests.SceneWithActionButtons();
+            var point = new GameObject("Hut").AddComponent<InteractionObjectComponent>();
+            point.Uid = "hut";
             container.Inject(point);
             EngineLoop.Frame();
 
@@ -34,17 +29,19 @@ namespace Game.Tests.Inventory
             return container;
         }
 
-        // A trader's point gives two wood: the backpack window opens on its giving panel, taking all
-        // puts the wood in the backpack, and the window's back closes it (saving the containers).
+        // The hut gives two wood and a stone: the backpack window opens on its giving panel, whose take button puts
+        // them in the backpack once (pressed again, it gives nothing more), and the window's back closes it (saving the containers).
         [Fact]
-        public void APointThatGivesOpensTheGivingPanelWhoseTakeAllPutsItsItemsInTheBackpackAndItsBackClosesIt()
+        public void APointThatGivesOpensTheGivingPanelWhoseTakeButtonGivesItsItemsOnceAndItsBackClosesIt()
         {
-            var container = PlayerAtPoint(2, "wood;2");
+            var container = PlayerAtTheHut();
             Assert.True(container.Resolve<WindowsController>().HasOpen<BackpackManager>());
 
-            container.Resolve<UIDropContainerPanel>().OnGiveAll.Invoke();
-            var backpack = container.Resolve<PlayerBackpacksManager>().GetLargeBackpack().Cells;
-            Assert.Equal(2, backpack.Where(c => c.Thing?.Uid.Value == "wood").Sum(c => c.Quantity));
+            var take = container.Resolve<UIDropContainerPanel>().TakeAll;
+            take.onClick.Invoke();
+            take.onClick.Invoke();
+            var backpack = container.Resolve<PlayerBackpacksManager>().PlayerContainer;
+            Assert.Equal((2, 1), (backpack.Count("wood"), backpack.Count("stone")));
 
             // Only a back naming the backpack window closes it.
             var back = container.Resolve<OnBackWindow>();

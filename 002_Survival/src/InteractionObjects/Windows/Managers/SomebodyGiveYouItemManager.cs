@@ -126,8 +126,7 @@ namespace InteractionObjects.Windows.Managers
 		
 		private void OnGiveAll()
 		{
-			// CheckItem ignores its argument and dispatches every item in _items, so one call may
-			// already add items to the backpack.
+			// Each item is given once; what was given is no longer offered.
 			var response = _items.All(CheckItem);
             if (!response)
             {
@@ -155,13 +154,14 @@ namespace InteractionObjects.Windows.Managers
             }
             else
             {
+                _items.Clear();
                 CloseWindow();
             }
 		}
 		
 		private bool CheckItem(KeyValuePair<string, int> item)
         {
-            var backpack = _addItemGroup.Dispatch(_items);
+            var backpack = _addItemGroup.Dispatch(new Dictionary<string, int> { { item.Key, item.Value } });
             return backpack.Count > 0;
         }
 
