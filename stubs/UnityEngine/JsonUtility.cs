@@ -100,6 +100,7 @@ namespace UnityEngine
             public BlankObjects(Func<Type, string, Object> blank) { _blank = blank; }
             public override bool CanConvert(Type objectType) { return typeof(Object).IsAssignableFrom(objectType); }
             public override bool CanWrite { get { return false; } }
+            static Type Type(string name) => AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(name)).FirstOrDefault(t => t != null);
             public override void WriteJson(JsonWriter writer, object value, JsonSerializer serializer) { throw new NotSupportedException(); }
 
             public override object ReadJson(JsonReader reader, Type objectType, object existingValue, JsonSerializer serializer)
@@ -107,15 +108,17 @@ namespace UnityEngine
                 if (reader.TokenType == JsonToken.Null) return null;
                 // A field of an abstract component type is a part of the prefab holding the component its data names.
                 var blank = _blank(objectType, reader.Path) ?? (typeof(Component).IsAssignableFrom(objectType) ? _blank(typeof(GameObject), reader.Path) : null);
-                if (blank is GameObject go)
+                var data = Newtonsoft.Json.Linq.JObject.Load(reader);
+                // A part of the prefab: {"Namespace.Component": {its fields}} puts that component on it (a component's part too).
+                var go = blank as GameObject ?? (data.Properties().Any() && data.Properties().All(p => Type(p.Name) != null) ? (blank as Component)?.gameObject : null);
+                if (go == null)
                 {
-                    // A part of the prefab: {"Namespace.Component": {its fields}} puts that component on it.
-                    foreach (var part in Newtonsoft.Json.Linq.JObject.Load(reader).Properties())
-                        serializer.Populate(part.Value.CreateReader(), go.AddComponent(AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(part.Name)).First(t => t != null)));
-                    return objectType == typeof(GameObject) ? go : go.GetComponent(objectType);
+                    serializer.Populate(data.CreateReader(), blank);
+                    return blank;
                 }
-                serializer.Populate(reader, blank);
-                return blank;
+                foreach (var part in data.Properties())
+                    serializer.Populate(part.Value.CreateReader(), go.GetComponent(Type(part.Name)) ?? go.AddComponent(Type(part.Name)));
+                return objectType == typeof(GameObject) ? go : go.GetComponent(objectType);
             }
         }
     }

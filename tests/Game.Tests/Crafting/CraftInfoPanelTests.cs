@@ -1,18 +1,13 @@
-using System.Collections.Generic;
-using System.Reflection;
-using Acme.Gui.Signals;
-using Containers.Controllers;
-using Game.Tests.Inventory;
-using Start;
-using Statistics.Signals;
+using System.Linq;
+using Game.Tests.Hud;
 using Survival.Drag.PlayerBackpacks;
-using Survival.Signals;
 using Survival.Views.Panels;
+using Survival.Views.UIView;
+using Survival.Widgets;
 using Survival.Widgets.Craft;
 using Survival.Widgets.UI.Button;
-using Survival.Windows;
-using Things.Models;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
@@ -20,57 +15,32 @@ namespace Game.Tests.Crafting
 {
     public class CraftInfoPanelTests
     {
-        // The crafting window shows the recipe picked in its info panel; its craft button starts the
-        // craft only while the materials hold its ingredients and a unique result isn't on the belt; the craft
-        // makes its result.
+        // The HUD's crafting button opens the craft window on the shipped recipes: the axe's slot tapped shows it in the
+        // info panel, whose craft button makes an axe from the bag's wood and stone, twice (the panel waits for the end of
+        // the first); a third is refused, a stone short.
         [Fact]
-        public void TheInfoPanelShowsThePickedRecipeAndCraftsItOnlyWithItsIngredients()
+        public void ARecipePickedInTheCraftWindowIsCraftedWhileTheBagHoldsItsIngredients()
         {
-            EngineLoop.Reset();
-            var host = new Host();
-            host.Load("GameScene");
-            Inventory.AddItemsTests.EmptyBag(host.Context.Container);
-            var container = host.Context.Container;
-            JsonUtility.FromJsonOverwrite(JsonUtility.ToJson(InventoryTests.Database()), container.Resolve<Items>());
-            var raft = new Recipe { Uid = "raft", Result = new Ingredient { Thing = "stone", Amount = 1 },
-                Ingredients = new[] { new Ingredient { Thing = "wood", Amount = 2 } } };
-            container.Resolve<Items>().Recipes.Add(raft);
-            var backpacks = container.Resolve<PlayerBackpacksManager>();
-            var materials = backpacks.PlayerContainer; // the backpack is shown: materials are counted there
-            Assert.True(materials.Put("wood", 2));
-            new OpenSignal<CraftingStudiedManager, CraftingStudiedManager.CraftOpenValue>(container).Open(new CraftingStudiedManager.CraftOpenValue());
-            container.Resolve<RecipeSelect>().Invoke(raft);
-            var view = container.Resolve<UICraftInfoPanel>();
-            T Field<T>(string name) => (T)typeof(UICraftInfoPanel).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
-            Assert.False(string.IsNullOrEmpty(Field<Text>("_description").text));
-            var craft = Field<UICraftButton>("_craftButton");
+            var scene = HudControlsTests.SceneWithActionButtons();
+            var bag = scene.Resolve<PlayerBackpacksManager>().PlayerContainer;
+            bag.Put("wood", 7);
+            bag.Put("stone", 5);
+            var logged = Debug.Lines.Count;
+            HpAlertTests.Field<UISimpleButton>(scene.Resolve<UIHudControlsPanel>(), "_craftingButton").OnClick();
 
-            var started = new List<string>();
-            container.Resolve<StatisticsInc>().Listen(started.Add);
+            scene.Resolve<UIRecipesPanel>().GetComponentsInChildren<UIRecipeSlot>()
+                .Single(slot => HpAlertTests.Field<Text>(slot, "_name").text == "axe_name").OnPointerClick(new PointerEventData(EventSystem.current));
+            var info = scene.Resolve<UICraftInfoPanel>();
+            Assert.Equal("axe", HpAlertTests.Field<Text>(info, "_description").text);
+            var craft = HpAlertTests.Field<UICraftButton>(info, "_craftButton");
+            for (var i = 0; i < 3; i++)
+            {
+                craft.OnClick();
+                EngineLoop.Frame();
+            }
 
-            // One wood short, the craft is refused.
-            materials.Remove("wood", 1);
-            craft.OnClick();
-            Assert.Empty(started);
-
-            materials.Put("wood", 1);
-            container.Resolve<RecipeSelect>().Invoke(raft);
-            craft.OnClick();
-            Assert.Equal(new[] { nameof(StatisticsType.CraftingSpinCount) }, started);
-            // The crafting queue takes the wood and, the recipe's time gone, gives the stone.
-            EngineLoop.Frame();
-            Assert.Equal((0, 1), (materials.Count("wood"), materials.Count("stone")));
-
-            // A unique result already on the belt is not made again: the panel tells why.
-            raft.Result.Item = container.Resolve<Items>().Get("stone");
-            raft.Result.Item.Single = true;
-            Assert.True(backpacks.GetBelt().Put("stone", 1));
-            materials.Put("wood", 2);
-            container.Resolve<RecipeSelect>().Invoke(raft);
-            Field<UISimpleButton>("_inventoryButton").OnClick();
-            craft.OnClick();
-            Assert.Single(started);
-            Assert.False(string.IsNullOrEmpty(Field<Text>("_created").text));
+            Assert.Equal((2, 1, 1), (bag.Count("axe"), bag.Count("wood"), bag.Count("stone")));
+            Assert.DoesNotContain(Debug.Lines.Skip(logged), line => line.StartsWith("Exception"));
         }
     }
 }

@@ -73,7 +73,8 @@ namespace Survival.Windows
                 .WhenInjectedInto<Things.CraftingQueue>();
             container.BindInterfacesAndSelfTo<Things.CraftingQueue>().AsSingle();
             container.Bind<CraftInfoManager>().AsSingle();
-            container.Bind<ICrafting>().FromMethod(c => c.MemberName == "_recipes" ? c.Container.Resolve<AdvancedShopCraftPanelManager>()
+            // Its recipe list (a slot tapped selects the recipe the info panel shows) and info panel.
+            container.Bind<ICrafting>().FromMethod(c => c.MemberName == "_recipes" ? c.Container.Resolve<RecipesManager>()
                 : (ICrafting)c.Container.Resolve<CraftInfoManager>()).WhenInjectedInto<CraftingStudiedManager>();
             // The studied recipe's crafting screen (its manager is DescriptionPrefabInstaller's): a building crafted there starts the search of its place.
             container.Bind<UICraftStudiedInfoPanel>().FromComponentInNewPrefab(Resources.Load<UICraftStudiedInfoPanel>("Prefabs/UI/Panels/CraftStudiedInfo")).AsSingle();

@@ -14,7 +14,7 @@ using Zenject;
 
 namespace Survival.Windows.Panels
 {
-	public class RecipesManager : ICrafting, IPanel
+	public partial class RecipesManager : ICrafting, IPanel
 	{
 		public string Uid
 		{
