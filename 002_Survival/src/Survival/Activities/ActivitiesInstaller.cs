@@ -30,6 +30,9 @@ namespace Survival.Activities
             // Picking up what lies in front of the player, another activity of the body's slot.
             Container.Bind<Pickup>().AsSingle();
             Container.Bind<Interfaces.IActivity>().FromMethod(c => c.Container.Resolve<Pickup>());
+            // Opening the station in reach, another.
+            Container.Bind<Station>().AsSingle();
+            Container.Bind<Interfaces.IActivity>().FromMethod(c => c.Container.Resolve<Station>());
             Container.Bind<Weapon>().AsSingle();
             Container.Bind<Axe>().AsSingle();
             Container.Bind<Hook>().AsSingle();

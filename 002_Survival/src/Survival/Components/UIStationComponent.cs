@@ -41,5 +41,11 @@ namespace Survival.Components {
 		public Models.StationInstance GetStationInstance() => _instance;
 
 		public void SetStationInstance(Models.StationInstance instance) => _instance = instance;
+
+		/// <summary>
+		/// A station standing in the scene is kept by the stations as the scene injects it.
+		/// </summary>
+		[Zenject.Inject]
+		private void Register(Controllers.StationManager stations) => stations.Add(this, Vector3.zero);
 	}
 }

@@ -222,7 +222,8 @@ namespace Survival.Views.Panels
 					// description key.
 					string Format() => key;
 				
-					drag.Listen(Format, component, _dragItem, () => onClick(cell, storage), () => onDrag(cell, storage));
+					// A click tells the cell's place in the storage (a storage joined of others keeps their cells' own indexes).
+					drag.Listen(Format, component, _dragItem, () => onClick(index, storage), () => onDrag(index, storage));
 					
 					cells[i] = drag;
 					interactable[i] = component;
