@@ -96,7 +96,7 @@ namespace Game.Tests.Quests
             scene.Resolve<StatisticsHappened>().Invoke("find_wreck", 1);
             for (var i = 0; i < 60; i++)
                 EngineLoop.Frame();
-            Assert.IsType<StorieWindowManager>(windows.Current);
+            Assert.True(windows.HasOpen<StorieWindowManager>());
             Assert.Equal("wreck_1", text.text);
 
             Field<UISimpleButton>(view, "_next").OnPointerUp(null);
