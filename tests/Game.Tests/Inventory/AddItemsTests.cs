@@ -15,7 +15,7 @@ namespace Game.Tests.Inventory
 {
     public class AddItemsTests
     {
-        /// <summary>The world scene with a new player (a 15-cell backpack and a 3-cell belt, emptied) loaded.</summary>
+        /// <summary>The world scene with a new player (a 15-cell backpack, a 3-cell belt and the equipment, emptied) loaded.</summary>
         internal static DiContainer World()
         {
             EngineLoop.Reset();
@@ -49,8 +49,8 @@ namespace Game.Tests.Inventory
             Assert.Equal(new[] { 20, 5, 3 }, cells.Take(3).Select(c => c.Quantity));
             Assert.Equal("stone", cells[2].Thing.Uid.Value);
 
-            // 18 cells of the backpack and belt: 15 more wood cells and one more stone fill them.
-            group = new ItemsForAdd { Items = { wood, ThingsFactory.CreateItem("stone") }, Quantity = { 315, 10 } };
+            // 22 cells of the backpack, belt and equipment: 19 more wood cells and the stones' cell fill them.
+            group = new ItemsForAdd { Items = { wood, ThingsFactory.CreateItem("stone") }, Quantity = { 395, 10 } };
             add.Invoke(group);
             Assert.False(group.IsFinish);
             Assert.Equal("stone", group.Items.Single().Uid.Value);
@@ -62,14 +62,16 @@ namespace Game.Tests.Inventory
         public void TakingAllFromADropContainerMovesWhatFitsIntoTheBackpackAndLeavesTheRest()
         {
             var container = World();
+            // Four cells of the backpack hold stones already.
+            var backpack = container.Resolve<PlayerBackpacksManager>().GetLargeBackpack();
+            backpack.Put("stone", 40);
             var drops = container.Resolve<DropContainerManager>();
             drops.CurrentContainer = new Container { Uid = "chest" };
             drops.CurrentContainer.FillStorage(new List<ItemForAdd> { new ItemForAdd("stone", 25), new ItemForAdd("wood", 340) });
 
             var rest = drops.TakeAll();
 
-            var backpack = container.Resolve<PlayerBackpacksManager>().GetLargeBackpack();
-            Assert.Equal(25, backpack.Count("stone"));
+            Assert.Equal(65, backpack.Count("stone"));
             Assert.Equal(300, backpack.Count("wood"));
             Assert.False(rest.IsFinish);
             Assert.Equal(40, drops.CurrentContainer.ItemsToDrop.Container.Count("wood"));

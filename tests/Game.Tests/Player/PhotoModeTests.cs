@@ -2,9 +2,7 @@ using System.IO;
 using System.Reflection;
 using Acme.Gui.Controllers;
 using Acme.Gui.Signals;
-using Game.Tests.Inventory;
 using Survival.PhotoMode;
-using Survival.PhotoMode.Camera;
 using Survival.PhotoMode.Helper;
 using Survival.PhotoMode.View;
 using Survival.Widgets.UI.Button;
@@ -20,26 +18,16 @@ namespace Game.Tests.Player
 
         static UISimpleButton Button<T>(T view, string name) => Field<T, UISimpleButton>(view, name);
 
+        // The HUD's photo button opens photo mode on the scene's photo camera; its shot opens the photo, whose save
+        // writes it and tells the player.
         [Fact]
         public void ThePhotoModesShotOpensThePhotoWhoseSaveWritesItAndTellsThePlayer()
         {
-            var container = AddItemsTests.World();
+            var container = Hud.HudControlsTests.SceneWithActionButtons();
             var windows = container.Resolve<WindowsController>();
-            // The scene's photo camera, turning around its center.
-            var camera = new GameObject("PhotoCamera");
-            camera.SetActive(false);
-            camera.AddComponent<Camera>();
-            new GameObject("Center").transform.SetParent(camera.transform);
-            var manager = camera.AddComponent<CameraManager>();
-            Placeholders.Fill(manager);
-            container.Inject(manager);
-            camera.SetActive(true);
-            // The photo mode's view: its look touchpad and move stick.
             var view = container.Resolve<UIPhotoModeView>();
-            Field<UIPhotoModeView, GameObject>(view, "_look").AddComponent<Survival.Widgets.UI.Controll.UITouchpad>();
-            Field<UIPhotoModeView, GameObject>(view, "_move").AddComponent<global::Acme.Joys.UIStick>();
 
-            new OpenSignal<PhotoModeManager>(container).Fire();
+            Button(container.Resolve<Survival.Views.UIView.UIHudControlsPanel>(), "_photoButton").OnPointerClick(null);
             Assert.IsType<PhotoModeManager>(windows.Current);
 
             Button(view, "_action").OnPointerClick(null);

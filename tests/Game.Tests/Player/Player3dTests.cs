@@ -1,5 +1,4 @@
 using System.Reflection;
-using Game.Tests.Inventory;
 using Survival.Drag.PlayerBackpacks;
 using Survival.Player3d;
 using Things.Enums;
@@ -14,10 +13,10 @@ namespace Game.Tests.Player
         [Fact]
         public void ThePlayersModelWearsTheClothTheEquipmentHoldsAndTurnsWithTheTouchpad()
         {
-            var container = AddItemsTests.World();
-            JsonUtility.FromJsonOverwrite("{\"_list\":[{\"_uid\":\"shirt\",\"StackSize\":1,\"Kind\":\"Clothes\"}]}", InventoryTests.Database());
+            // A new player's equipment has a cell for each part of the body the model wears.
+            var container = Hud.HudControlsTests.SceneWithActionButtons();
             var equipment = container.Resolve<PlayerBackpacksManager>().Equipment;
-            equipment.Open(4);
+            Assert.Equal(4, equipment.Cells.Length);
 
             // The model: its animator and camera, its body (and arm, where the glove goes) and a
             // shirt's marker, hidden.

@@ -110,7 +110,8 @@ public class PlayerManager
 	public PlayerJson GetPlayerJson() { return _player; }
 
 	/// <summary>
-	/// A new player: the backpack (15 cells) and the belt (3) holding the starting items, and the start recipes.
+	/// A new player: the backpack (15 cells) and the belt (3) holding the starting items, the equipment (a cell for each
+	/// ClothType the model wears), and the start recipes.
 	/// </summary>
 	public PlayerJson Create()
 	{
@@ -120,7 +121,8 @@ public class PlayerManager
 			Containers = new List<StorageJson>
 			{
 				new StorageJson { U = "backpack", C = StartCells(_startIngridients.Backpack, 15) },
-				new StorageJson { U = "belt", C = StartCells(_startIngridients.Belt, 3) }
+				new StorageJson { U = "belt", C = StartCells(_startIngridients.Belt, 3) },
+				new StorageJson { U = "equipment", C = StartCells(null, Enum.GetValues(typeof(Survival.Player3d.ClothType)).Length) }
 			},
 			Container = new CellJson { U = "backpack", Backpack = "backpack" },
 			RecipeUids = new List<string>(),
@@ -323,11 +325,22 @@ public class DeathController
 		items.Position = _movement.transform.position;
 		items.Rotation = _movement.transform.rotation;
 		_dropFromPlayer.Drop(items);
+		DeathAnimation();
 	}
 
-	private void DeathAnimation() { }
+	/// <summary>
+	/// The player falls where he stands: he moves no more, then is killed.
+	/// </summary>
+	private void DeathAnimation()
+	{
+		_movementController.Death();
+		OnKill();
+	}
 
-	private void OnKill() { }
+	/// <summary>
+	/// The respawn window opens.
+	/// </summary>
+	private void OnKill() => _windows.Open<Survival.Windows.RespawnWindowManager>();
 
 	private void EnableDeathAnimation() { }
 

@@ -22,11 +22,21 @@ namespace Survival.GameOver
     /// </summary>
     [SerializeField] private RespawnPanelView[] _respawnPanels;
 
-    public override void Show(Action listen) { }
+    public override void Show(Action listen) => base.Show(listen);
 
-    public override void Hide(Action onComplete) { }
+    public override void Hide(Action onComplete) => base.Hide(onComplete);
 
-    public void Listen(Action<int> onButtons) { }
+    /// <summary>
+    /// A button pressed tells its index.
+    /// </summary>
+    public void Listen(Action<int> onButtons)
+    {
+      for (var i = 0; i < _respawnButtons.Length; i++)
+      {
+        var index = i;
+        _respawnButtons[i].Listen(() => onButtons(index));
+      }
+    }
 
     public void SwapPanelsPosition(int index, int index2) { }
 
@@ -36,7 +46,12 @@ namespace Survival.GameOver
     /// </summary>
     public void SetPanel(int index, int food, int water, string hp, string clearInventory, string clearChest) { }
 
-    public override void Unlisten() { }
+    public override void Unlisten()
+    {
+      foreach (var button in _respawnButtons)
+        button.Unlisten();
+      base.Unlisten();
+    }
 
     public void BlockedButton(ButtonWithCost.CostType type) { }
 

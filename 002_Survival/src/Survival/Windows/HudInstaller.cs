@@ -52,6 +52,8 @@ namespace Survival.Windows
             container.BindWindow<PauseManager, UIPauseView>("Prefabs/UI/Windows/Pause");
             container.Bind<PauseManager.Transitions>().AsSingle();
             container.BindWindow<ExitFromGameManager, UIExitFromGameView>("Prefabs/UI/Windows/ExitFromGame");
+            // The window the player's death opens: its free button starts a new run.
+            container.BindWindow<RespawnWindowManager, GameOver.RespawnWindowView>("Prefabs/UI/Windows/Respawn");
             container.BindWindow<SandboxWindowManager, SandboxWindow>("Prefabs/UI/Windows/Sandbox");
             container.BindWindow<UpdatesAnnounceManager, UIUpdatesAnnounceView>("Prefabs/UI/Windows/UpdatesAnnounce");
             container.BindWindow<ThirstHungerAlertManager, UIThirstHungerAlertView>("Popups/ThirstHungerAlert");

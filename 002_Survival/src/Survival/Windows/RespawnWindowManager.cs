@@ -14,7 +14,8 @@ namespace Survival.Windows {
     /// <summary>
     /// Runs the respawn window: starting a new run or resuming after a paid respawn.
     /// </summary>
-    public class RespawnWindowManager {
+    public class RespawnWindowManager : Acme.Gui.Abstractions.AbstractWindowManager {
+        private readonly GameOver.RespawnWindowView _view;
         private readonly PlayerManager _playerManager;
         private readonly Loading _loading;
         private readonly AnalyticsManager _analytics;
@@ -26,6 +27,16 @@ namespace Survival.Windows {
         /// </summary>
         private int _deathCount;
         private bool _isSwapped;
+
+        public override void Listen() => _view.Listen(OnButton);
+
+        /// <summary>
+        /// The first (free) button starts a new run; a paid respawn comes back through OnPaid once paid.
+        /// </summary>
+        private void OnButton(int index) {
+            if (index == 0)
+                OnNewGame();
+        }
 
         /// <summary>
         /// Entry point for a new game: a fresh player is saved and the world loads.
