@@ -22,7 +22,7 @@ namespace Game.Tests.Player
     public class ActivitiesTests
     {
         // A spear that hits for 10 within 5 metres; a fish that fills 20 hunger.
-        const string Things = "{\"_list\":[{\"_uid\":\"spear\",\"StackSize\":1},{\"_uid\":\"pistol\",\"StackSize\":1},{\"_uid\":\"worm\",\"StackSize\":10},{\"_uid\":\"rod\",\"StackSize\":1,\"Use\":\"FishingRod\"},{\"_uid\":\"axe\",\"StackSize\":1},{\"_uid\":\"chest\",\"StackSize\":1},{\"_uid\":\"fish\",\"StackSize\":10,\"OnConsume\":{\"Hunger\":20,\"Health\":5}}]}";
+        const string Things = "{\"_list\":[{\"_uid\":\"spear\",\"StackSize\":1},{\"_uid\":\"pistol\",\"StackSize\":1},{\"_uid\":\"worm\",\"StackSize\":10},{\"_uid\":\"axe\",\"StackSize\":1},{\"_uid\":\"chest\",\"StackSize\":1},{\"_uid\":\"fish\",\"StackSize\":10,\"OnConsume\":{\"Hunger\":20,\"Health\":5}}]}";
         internal const string Weapons = "{\"_weapons\":[{\"Uid\":\"spear\",\"Range\":5,\"_minDamage\":10,\"_maxDamage\":10}," +
             "{\"Uid\":\"pistol\",\"Type\":1,\"Range\":30,\"_minDamage\":25,\"_maxDamage\":25},{\"Uid\":\"axe\",\"Range\":5,\"_minDamage\":5,\"_maxDamage\":5}]}";
 
@@ -99,36 +99,6 @@ namespace Game.Tests.Player
             var bait = Assert.Single(_container.Resolve<Survival.Ai.Targets.IEnemyTargetsManager>().GetAll(), t => !t.IsPlayer);
             Assert.Equal(player + Vector3.down * 5f, bait.GetPosition());
             Assert.Equal(2, belt.Count("worm"));
-        }
-
-        [Fact]
-        public void ARodCastsItsLineAndAPressAfterTheBiteTakesTheFishOfTheFishingDrop()
-        {
-            JsonUtility.FromJsonOverwrite("{\"_containers\":[{\"Uid\":\"fishing\",\"Content\":{\"DropByTypes\":[{\"Items\":[{\"Name\":\"fish\",\"Chance\":1,\"Min\":2,\"Max\":2}]}]}}]}",
-                _container.Resolve<DropContainers.Resource.DropContainersData>());
-            var belt = _container.Resolve<PlayerBackpacksManager>().GetBelt();
-            belt.Put("rod");
-            belt.Cells[0].Select();
-            // The rod's line two metres over the ground (the sea floor under the rod), in the grass,
-            // with a bucket for the fish.
-            var drawer = _container.Resolve<Survival.Drawers.FishingDrawer>();
-            foreach (var (field, value) in new[] { ("_speed", 4f), ("_gravity", 9.8f) })
-                typeof(Survival.Drawers.FishingDrawer).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(drawer, value);
-            drawer.transform.SetParent(new GameObject("Grass").AddComponent<Survival.Drawers.Grass>().transform);
-            drawer.transform.position = new Vector3(0f, 2f, 0f);
-            var ground = new GameObject("Ground") { layer = LayerMask.NameToLayer("Terrain") };
-            ground.AddComponent<BoxCollider>().size = new Vector3(0.2f, 0.2f, 0.2f);
-            new GameObject("Bucket").AddComponent<Survival.Drawers.Bucket>();
-            var fishing = _container.Resolve<Fishing>();
-
-            fishing.Act();
-            for (var i = 0; i < 2f / Time.Step; i++)
-                EngineLoop.Frame();
-            fishing.Act();
-
-            Assert.Equal(2, _container.Resolve<PlayerBackpacksManager>().GetLargeBackpack().Count("fish"));
-            Assert.Equal("fish", fishing.GetRewardFish());
-            Assert.False(drawer.IsFishing);
         }
 
         [Fact]

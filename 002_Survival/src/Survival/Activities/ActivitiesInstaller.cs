@@ -36,11 +36,12 @@ namespace Survival.Activities
             Container.Bind<Bow>().AsSingle();
             Container.Bind<Pistol>().AsSingle();
             Container.Bind<Bait>().AsSingle();
-            // Fishing: the rod's line and the bobber's panel.
+            // Fishing: the rod's line and the bobber's panel; the rod's activity, on the HUD's buttons.
             Container.Bind<FishingDrawer>().FromResourceCache("FishingDrawer").AsSingle();
             Container.Bind<UIFishingBobber>().FromResourceCache("UIFishingBobber").AsSingle();
             Container.Bind<Windows.Panels.HudFishingBobber>().AsSingle();
             Container.Bind<Fishing>().AsSingle();
+            Container.Bind<Interfaces.IActivity>().FromMethod(c => c.Container.Resolve<Fishing>());
             // Photo mode (its windows are the PhotoModeInstaller's): the scene's photo camera and the
             // file its photos are saved to.
             Container.Bind<PhotoMode.Camera.CameraManager>().FromComponentInHierarchy().AsSingle();

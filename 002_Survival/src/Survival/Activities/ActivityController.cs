@@ -113,8 +113,8 @@ namespace Survival.Activities
           continue;
         }
 
-        // Slot indices: 0 is left hand, consumables and two-handed use; 1 is right hand; 2 is head
-        // or equipment; 3 is body. This must match the indices in Get.
+        // Slot indices: 0 is left hand, consumables and two-handed use; 1 is right hand (and the
+        // rod); 2 is head or equipment; 3 is body. This must match the indices in Get.
         var index = item.Info.Use switch
         {
           ThingUse.OnlyLeftHand => 0,
@@ -129,6 +129,7 @@ namespace Survival.Activities
           ThingUse.RightHandOrLeftHandOrEquipment => 2,
           ThingUse.OnlyHead => 2,
           ThingUse.OnlyBody => 3,
+          ThingUse.FishingRod => 1,
           _ => throw new ArgumentOutOfRangeException()
         };
 
@@ -295,6 +296,7 @@ namespace Survival.Activities
         ThingUse.OnlyBody => _activities[3],
         ThingUse.TwoHands => _activities[0],
         ThingUse.LeftHandOrTwoHands => _activities[0],
+        ThingUse.FishingRod => _activities.OfType<Fishing>().FirstOrDefault(),
         _ => null
       };
     }

@@ -54,11 +54,11 @@ namespace Survival.Activities
 		public override void Disable() => FastStop();
 
 		/// <summary>
-		/// With a rod in hand, out of the water and off an island, a press casts the line or, once
-		/// cast, takes what bit.
+		/// With a rod in hand (the cell acted on, or the one selected on the belt), out of the water and
+		/// off an island, a press casts the line or, once cast, takes what bit.
 		/// </summary>
 		public override void Act(Cell cell = null) {
-			if (!IsWeapon() || _isSwim || _defence)
+			if (cell?.Thing?.Use != ThingUse.FishingRod && !IsWeapon() || _isSwim || _defence)
 				return;
 
 			if (_isPlayerOnIsland) {
