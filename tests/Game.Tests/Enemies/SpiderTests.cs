@@ -10,31 +10,27 @@ using Survival.Ai.Enemy.Models;
 using Survival.Ai.Monster;
 using Survival.Drag.PlayerBackpacks;
 using Survival.Models;
+using Survival.Player3d;
+using Survival.Signals;
 using Survival.Views.UIView;
 using Survival.Weapon.Models;
 using Things.Models;
 using UnityEngine;
 using Xunit;
+using Zenject;
 
 namespace Game.Tests.Enemies
 {
     public class SpiderTests
     {
-        // A spider spawned in front of the player finds him and bites; the HUD's spear button swings at it until it
-        // dies, and its death runs the game's own path: experience, the kill counted by weapon and name, its loot.
-        [Fact]
-        public void ASpiderNearThePlayerBitesHimAndTheHudsSpearKillsItWithItsKillCountedAndItsLootLeft()
+        /// <summary>A spider spawned three metres in front of the player, on the ground.</summary>
+        internal static GameObject Spider(DiContainer scene)
         {
-            var scene = HudControlsTests.SceneWithActionButtons();
-            const string things = "{\"_list\":[{\"_uid\":\"spear\",\"StackSize\":1,\"Use\":\"OnlyRightHand\"},{\"_uid\":\"wood\",\"StackSize\":10}]}";
-            JsonUtility.FromJsonOverwrite(things, InventoryTests.Database());
-            JsonUtility.FromJsonOverwrite(things, scene.Resolve<Items>());
-            JsonUtility.FromJsonOverwrite(ActivitiesTests.Weapons, scene.Resolve<WeaponModels>());
             JsonUtility.FromJsonOverwrite("{\"_enemies\":[{\"Uid\":\"spider\",\"Models\":[{\"PlayerDetectionRadius\":6,\"Definition\":{\"ID\":{\"Value\":\"spider\"}," +
                 "\"Name\":{\"Value\":\"spider\"},\"HealthParameter\":{\"LevelCharacteristics\":[{\"Parameters\":[]}]},\"DungeonAi\":{\"DropContainer\":" +
                 "{\"PathContainerObject\":\"Drops/spider\",\"Containers\":[{\"Chance\":0,\"PartDatas\":[{\"Uid\":\"wood\",\"Count\":2}],\"Volume\":4}]}}}}]}]}",
                 scene.Resolve<EnemyModels>());
-            // The spider's prefab holds its parts: it looks for the player every half second, bites for 5 and has 20 hit points.
+            // The spider's prefab holds its parts: it looks for the player every half second, bites every 0.2 s and has 20 hit points.
             var prefab = Resources.Load<GameObject>("Enemies/spider");
             T Part<T>() where T : Component => prefab.GetComponent<T>() != null ? prefab.GetComponent<T>() : prefab.AddComponent<T>();
             Part<Animator>();
@@ -48,15 +44,28 @@ namespace Game.Tests.Enemies
                 .SetValue(Part<MeleeAttacker>(), new[] { new AudioClip() });
             Part<Mortal>().SetHealth(20f);
             Part<MonsterView>();
-            var health = scene.Resolve<PlayerStatus>().Health;
-            health.SetValue(100);
             var ground = new GameObject("Ground").AddComponent<BoxCollider>();
             ground.size = new Vector3(100, 1, 100);
             ground.transform.position = new Vector3(0, -1.5f, 0);
             var place = new GameObject("EnemyPlace").transform;
             place.position = Camera.main.transform.position + Camera.main.transform.forward * 3;
 
-            var spider = scene.Resolve<EnemySpawingManagerForIsland>().Spawn(new EnemyIndex { Uid = Constants.Enemies.SPIDER }, place).GetObject;
+            return scene.Resolve<EnemySpawingManagerForIsland>().Spawn(new EnemyIndex { Uid = Constants.Enemies.SPIDER }, place).GetObject;
+        }
+
+        // A spider spawned in front of the player finds him and bites; the HUD's spear button swings at it until it
+        // dies, and its death runs the game's own path: experience, the kill counted by weapon and name, its loot.
+        [Fact]
+        public void ASpiderNearThePlayerBitesHimAndTheHudsSpearKillsItWithItsKillCountedAndItsLootLeft()
+        {
+            var scene = HudControlsTests.SceneWithActionButtons();
+            const string things = "{\"_list\":[{\"_uid\":\"spear\",\"StackSize\":1,\"Use\":\"OnlyRightHand\"},{\"_uid\":\"wood\",\"StackSize\":10}]}";
+            JsonUtility.FromJsonOverwrite(things, InventoryTests.Database());
+            JsonUtility.FromJsonOverwrite(things, scene.Resolve<Items>());
+            JsonUtility.FromJsonOverwrite(ActivitiesTests.Weapons, scene.Resolve<WeaponModels>());
+            var health = scene.Resolve<PlayerStatus>().Health;
+            health.SetValue(100);
+            var spider = Spider(scene);
             for (var i = 0; i < 60; i++)
                 EngineLoop.Frame();
             Assert.True(health.Value < 100, "health " + health.Value);
@@ -76,6 +85,27 @@ namespace Game.Tests.Enemies
             var loot = Object.FindObjectOfType<DropContainers.DropContainerComponent>();
             Assert.Equal(spider.transform.position, loot.transform.position);
             Assert.Equal(2, loot.Container.ItemsToDrop.Container.Count("wood"));
+        }
+
+        // A spider's bite is a hit the player's armour takes: bare, the whole base hit (20); in a shirt (armour 10), the
+        // armour band's half.
+        [Fact]
+        public void ASpidersBiteTakesLessHealthFromAPlayerInArmour()
+        {
+            var scene = HudControlsTests.SceneWithActionButtons();
+            var bites = new List<int>();
+            scene.Resolve<Damage>().Listen(hit => bites.Add(hit.Damage));
+            Spider(scene);
+            for (var i = 0; i < 120 && bites.Count == 0; i++)
+                EngineLoop.Frame();
+
+            scene.Resolve<PlayerBackpacksManager>().Equipment.Cells[(int)ClothType.Chest].Put(Items.Instance.Get("shirt"));
+            var bare = bites.Count;
+            for (var i = 0; i < 120 && bites.Count == bare; i++)
+                EngineLoop.Frame();
+
+            Assert.Equal(new[] { 20, 10 }, new[] { bites[0], bites[^1] });
+            Assert.Equal(70, scene.Resolve<PlayerStatus>().Health.Value);
         }
     }
 }

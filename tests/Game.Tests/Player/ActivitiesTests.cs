@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Reflection;
 using DamageSystem;
 using DefaultNamespace;
 using DefaultNamespace.Data;

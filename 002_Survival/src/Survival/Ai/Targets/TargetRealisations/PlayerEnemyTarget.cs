@@ -18,13 +18,14 @@ namespace Survival.Ai.Targets.TargetRealisations
 		public override int Priority => 10;
 
 		/// <summary>
-		/// Each call raises both signals once with the damage, the second at the current position.
+		/// Each call raises both signals once, the second with the damage at the current position; the
+		/// first is a hit the player's armour takes (its share of a base hit, whatever the damage).
 		/// </summary>
 		public override void DoDamage(int damage, string enemyName)
 		{
 			var position = transform.position;
 
-			_damage.Fire(true, enemyName, damage);
+			_damage.Fire(false, enemyName, damage);
 			_damageWithPosition.Fire(enemyName, damage, position);
 		}
 	}
