@@ -111,8 +111,8 @@ namespace Start
         /// The objects a scene holds that its installers and views look up, blank as the scenes aren't here:
         /// GameScene's player (its movement view, the body the sticks move and the character, with its model
         /// as first child, and the target enemies aim at), bound by its ZenjectBinding, the music player with
-        /// its two channels, bound so too, the sky, the photo camera, and the map and background windows the
-        /// survival installer finds in the hierarchy. They wake after the context has injected them.
+        /// its two channels, bound so too, the sky, the decorations' root, the photo camera, and the map and
+        /// background windows the survival installer finds in the hierarchy. They wake after the context has injected them.
         /// </summary>
         static List<GameObject> SceneObjects(string scene)
         {
@@ -139,6 +139,8 @@ namespace Start
             sky.SetActive(false);
             Placeholders.Fill(sky.AddComponent(Game.GetType("Nordarex.SKYMASTER.SkyMasterManager")));
             objects.Add(sky);
+            // The root of the world's decorations, which enemies are made under.
+            new GameObject("Decorations").AddComponent(Game.GetType("Survival.LocateRoot"));
             // The photo camera, turning around its center.
             var photo = new GameObject("PhotoCamera");
             photo.SetActive(false);

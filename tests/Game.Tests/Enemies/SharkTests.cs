@@ -49,5 +49,32 @@ namespace Game.Tests.Enemies
             shark.DoDamage(5f);
             Assert.Single(killed);
         }
+
+        // A while after the world starts, the sea's first shark comes to the world's origin, where the player starts, and bites.
+        [Fact]
+        public void TheFirstSharkComesAtThePlayerAWhileAfterTheWorldStarts()
+        {
+            var scene = Hud.HudControlsTests.SceneWithActionButtons();
+            // The shark's prefab holds its bite, its damageable view and what the player takes it by.
+            var prefab = Resources.Load<GameObject>(Constants.Enemies.PREFAB + Constants.Enemies.ARCTIC_SHRAK);
+            prefab.AddComponent<Animator>();
+            prefab.AddComponent<UniversalAttack>();
+            prefab.AddComponent<StructureSharkInteractionView>();
+            prefab.AddComponent<Interactable>();
+            var done = new List<string>();
+            scene.Resolve<EnemyActionDone>().Listen(done.Add);
+            var fabric = scene.Resolve<EnemyFabric>();
+            for (var i = 0; i < 6f / Time.Step; i++)
+                EngineLoop.Frame();
+            Assert.Empty(fabric.GetManagers());
+
+            for (var i = 0; i < 2f / Time.Step; i++)
+                EngineLoop.Frame();
+
+            var shark = Assert.IsType<ManagerEnemyShark>(Assert.Single(fabric.GetManagers().Values));
+            Assert.Equal(scene.Resolve<Survival.Views.Movement>().transform.position, shark.GetObject.transform.position);
+            shark.GetObject.SendMessage("EndAnimation");
+            Assert.Equal(new[] { shark.GetTruncateUid }, done);
+        }
     }
 }

@@ -28,7 +28,13 @@ namespace Survival.Ai {
 		private float _timeFindShark;
 		private bool _needCreateZombieTutorialRaft;
 
-		public void Initialize() { Listen(); }
+		/// <summary>
+		/// The sea's first shark is found a while after the level starts, as a killed one comes back.
+		/// </summary>
+		public void Initialize() {
+			Listen();
+			_timeFindShark = TIME_TO_RESURRECT_SHARK;
+		}
 
 		private void Listen() {
 			_pauseInGame.Listen(OnPauseInGame);
