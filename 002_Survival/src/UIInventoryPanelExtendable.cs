@@ -21,9 +21,9 @@ public class UIInventoryPanelExtendable : AbstractPanel
     [SerializeField]
     protected UIDragContainerDisplay _inventory;
     [SerializeField]
-    private UISimpleButton _buyCells;
+    protected UISimpleButton _buyCells;
     [SerializeField]
-    private UISimpleButton _buyVideo;
+    protected UISimpleButton _buyVideo;
     [SerializeField]
     private UnityEngine.UI.Text _cost;
     [SerializeField]

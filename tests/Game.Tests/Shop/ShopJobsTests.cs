@@ -79,16 +79,20 @@ namespace Game.Tests.Shop
             Assert.Empty(view.Cells.All);
         }
 
-        // The bank as the backpack's extension opens it when dublons run short (the inventory view doesn't hand that
-        // extension its buy button yet): the shop's first rubric shows its goods, and a good's cell pressed buys nothing
-        // while the store answers unpaid, its things once paid.
+        // The backpack window's buy button offers the next size for its dublons: with too few, the popup that opens
+        // sends the player, as it closes, to the bank, which shows the shop's first rubric; a good's cell pressed buys
+        // nothing while the store answers unpaid, its things once paid.
         [Fact]
-        public void TheBankShowsTheShopsGoodsAndACellBuysOnlyWhenTheStoreAnswersPaid()
+        public void TheBankOpenedByTheBackpacksBuyButtonShowsTheShopsGoodsAndACellBuysOnlyWhenTheStoreAnswersPaid()
         {
-            var scene = Scene();
+            var scene = Hud.HudControlsTests.SceneWithActionButtons();
             var wood = scene.Resolve<Survival.Drag.PlayerBackpacks.PlayerBackpacksManager>().GetLargeBackpack();
             var kept = wood.Count("wood");
-            scene.Resolve<Survival.Widgets.DragInventoryManagerExtendable.Transitions>().Bank.Open(DublonItem.Backpack);
+            Hud.HpAlertTests.Field<UISimpleButton>(scene.Resolve<Survival.Views.UIView.UIHudControlsPanel>(), "_backpackButton").OnClick();
+            var backpack = scene.Resolve<Survival.Drag.PlayerBackpacks.UIInventoryPanelWithPlayerBackpacks>();
+            ((UISimpleButton)typeof(UIInventoryPanelExtendable).GetField("_buyCells", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(backpack)).OnClick();
+            Hud.HpAlertTests.Field<UISimpleButton>(scene.Resolve<Survival.Views.UIView.UINotEnoughSpacePopup>(), "_closeButton").OnClick();
+            Assert.IsType<Survival.Windows.BankManager>(scene.Resolve<global::Acme.Gui.Controllers.WindowsController>().Current);
 
             var cells = scene.Resolve<AdvancedShopPanelView>().Cells.All.ToList();
             Assert.Equal(new[] { "wood_pack", "dublons_pack" }, cells.Select(c => c.Uid));

@@ -134,6 +134,7 @@ namespace Survival.Widgets {
 			// would invoke it several times.
 			_view.Listen(OnInventoryClick, OnInventoryDrag, OnBuy, NextWithRefresh, _dragItem);
 			_view.SetBackpack(_inventory, null);
+			Refresh();
 
 			_onConsume.Append(OnConsume);
 			_inventoryNext.Append(Refresh);

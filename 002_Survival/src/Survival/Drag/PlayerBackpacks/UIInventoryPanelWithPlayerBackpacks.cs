@@ -137,6 +137,8 @@ namespace Survival.Drag.PlayerBackpacks
 
 			ListenBackpack();
 			ListenExtend();
+			_buyCells.Listen(_onBuyOver);
+			_buyVideo.Listen(_onBuyButtonVideo);
 		}
 
 		private void ListenBackpack()
