@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using Acme.Analytics;
 using Game.Tests.Hud;
-using Game.Tests.Inventory;
-using Game.Tests.Player;
 using Statistics.Signals;
 using Survival.Ai;
 using Survival.Ai.Components.Behaviour;
@@ -13,7 +11,6 @@ using Survival.Models;
 using Survival.Player3d;
 using Survival.Signals;
 using Survival.Views.UIView;
-using Survival.Weapon.Models;
 using Things.Models;
 using UnityEngine;
 using Xunit;
@@ -59,10 +56,6 @@ namespace Game.Tests.Enemies
         public void ASpiderNearThePlayerBitesHimAndTheHudsSpearKillsItWithItsKillCountedAndItsLootLeft()
         {
             var scene = HudControlsTests.SceneWithActionButtons();
-            const string things = "{\"_list\":[{\"_uid\":\"spear\",\"StackSize\":1,\"Use\":\"OnlyRightHand\"},{\"_uid\":\"wood\",\"StackSize\":10}]}";
-            JsonUtility.FromJsonOverwrite(things, InventoryTests.Database());
-            JsonUtility.FromJsonOverwrite(things, scene.Resolve<Items>());
-            JsonUtility.FromJsonOverwrite(ActivitiesTests.Weapons, scene.Resolve<WeaponModels>());
             var health = scene.Resolve<PlayerStatus>().Health;
             health.SetValue(100);
             var spider = Spider(scene);

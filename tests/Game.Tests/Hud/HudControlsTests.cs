@@ -1,6 +1,5 @@
 using System;
 using Acme.Gui.Controllers;
-using Game.Tests.Inventory;
 using Game.Tests.Player;
 using Start;
 using Survival.Ai.EnemyShark;
@@ -11,7 +10,6 @@ using Survival.Views.UIView;
 using Survival.Weapon.Models;
 using Survival.Widgets.UI.Button;
 using Survival.Windows;
-using Things.Models;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using Xunit;
@@ -39,10 +37,7 @@ namespace Game.Tests.Hud
         public void AHudButtonPressedRunsItsSlotsActivityOnTheBeltsItem()
         {
             var scene = SceneWithActionButtons();
-            const string things = "{\"_list\":[{\"_uid\":\"fish\",\"StackSize\":10,\"Use\":\"Consumable\",\"OnConsume\":{\"Hunger\":20}}," +
-                "{\"_uid\":\"spear\",\"StackSize\":1,\"Use\":\"OnlyRightHand\"}]}";
-            JsonUtility.FromJsonOverwrite(things, InventoryTests.Database());
-            JsonUtility.FromJsonOverwrite(things, scene.Resolve<Items>());
+            // A spear that hits for exactly 10 (the shipped one hits for 10 to 15).
             JsonUtility.FromJsonOverwrite(ActivitiesTests.Weapons, scene.Resolve<WeaponModels>());
             var belt = scene.Resolve<PlayerBackpacksManager>().GetBelt();
             var hunger = scene.Resolve<PlayerStatus>().Hunger;

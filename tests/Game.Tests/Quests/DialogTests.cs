@@ -112,9 +112,6 @@ namespace Game.Tests.Quests
         public void ATwoPhraseDialogStartedByACountedStatisticShowsItsPhrasesInTurn()
         {
             var container = Hud.HudControlsTests.SceneWithActionButtons();
-            const string things = "{\"_list\":[{\"_uid\":\"fish\",\"StackSize\":10,\"Use\":\"Consumable\",\"OnConsume\":{\"Hunger\":20}}]}";
-            JsonUtility.FromJsonOverwrite(things, Inventory.InventoryTests.Database());
-            JsonUtility.FromJsonOverwrite(things, container.Resolve<Things.Models.Items>());
             var dialogs = (List<ModernDialogValue>)typeof(ModernDialogData).GetField("_data", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(container.Resolve<ModernDialogData>());
             dialogs.Add(new ModernDialogValue { StartKey = "Consume", Phrases = new List<ModernDialogPhrase>
                 { new ModernDialogPhrase { Character = "captain", Text = "tasty" }, new ModernDialogPhrase { Character = "captain", Text = "more" } } });

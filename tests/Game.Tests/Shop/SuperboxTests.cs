@@ -6,7 +6,6 @@ using Survival.Drag.PlayerBackpacks;
 using Survival.Signals;
 using Survival.Views;
 using Survival.Windows;
-using Things.Models;
 using UnityEngine;
 using Xunit;
 using Advertising.Enums;
@@ -35,8 +34,6 @@ namespace Game.Tests.Shop
             host.Load("GameScene");
             Inventory.AddItemsTests.EmptyBag(host.Context.Container);
             var scene = host.Context.Container;
-            foreach (var items in new[] { scene.Resolve<Items>(), Items.Instance })
-                JsonUtility.FromJsonOverwrite("{\"_list\":[{\"_uid\":\"Key\"},{\"_uid\":\"wood\",\"StackSize\":20}]}", Keep(items));
             var data = Keep(scene.Resolve<DropContainersData>());
             JsonUtility.FromJsonOverwrite("{\"_containers\":[{\"Uid\":\"SuperBox\",\"Content\":{\"DropByTypes\":[{\"Items\":[{\"Name\":\"wood\",\"Chance\":1,\"Min\":3,\"Max\":3}]}]}}]}", data);
             var superbox = scene.Resolve<SuperboxManager>();

@@ -40,9 +40,6 @@ namespace Game.Tests.Statistics
         public void StatisticsCountedInOneRunAreThereInTheNext()
         {
             var scene = Hud.HudControlsTests.SceneWithActionButtons();
-            const string things = "{\"_list\":[{\"_uid\":\"fish\",\"StackSize\":10,\"Use\":\"Consumable\",\"OnConsume\":{\"Hunger\":20}}]}";
-            JsonUtility.FromJsonOverwrite(things, Inventory.InventoryTests.Database());
-            JsonUtility.FromJsonOverwrite(things, scene.Resolve<Things.Models.Items>());
             scene.Resolve<Survival.Drag.PlayerBackpacks.PlayerBackpacksManager>().GetBelt().Put("fish", 1);
             scene.Resolve<Survival.Views.UIView.UIHudControlsPanel>().ButtonsArray[0].Press();
 
