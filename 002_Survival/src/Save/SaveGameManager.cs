@@ -81,11 +81,13 @@ namespace Save
         private const string SAVE_KEY_SANDBOX = "save.sandbox.building";
 
         /// <summary>
-        /// The lost constructor's subscriptions: the game saves as it pauses and as the application quits.
+        /// The lost constructor's subscriptions: the game saves as it pauses and as the application quits; the
+        /// play time it saves is the shared one.
         /// </summary>
         [Inject]
-        private void Subscribe()
+        private void Subscribe(Observer.ObserverManager observers)
         {
+            _totalPlayerTime = observers.GetObserver<float>(TimeObserver.TotalPlayerTime);
             _pause.Listen(OnPause);
             Installers.SurvivalInstaller.OnQuit += SurvivalInstallerOnOnQuit;
         }

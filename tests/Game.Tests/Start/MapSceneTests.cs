@@ -61,7 +61,8 @@ namespace Game.Tests.Start
             Assert.False(windows.HasOpen<MainScreenWindowManager>() || windows.HasOpen<CalcTotal>() || windows.HasOpen<FloatObjectManager>());
         }
 
-        // A run where the player picked up stones and walked leaves as Unity does; the next start on the same data
+        // A run where the player picked up stones and walked leaves as Unity does (its save, the later half too, throws
+        // nothing); the next start on the same data
         // folder finds them in the player's save, the record the world loads the player's things from.
         [Fact]
         public void WhatThePlayerTookIsSavedAsTheGameQuitsAndTheNextStartOnTheSameFolderLoadsIt()
@@ -84,7 +85,11 @@ namespace Game.Tests.Start
                 try { host.Run(30); }
                 finally { Input.SetAxis("Vertical", 0f); }
                 Assert.Equal(stones + 3, bag.Count("stone"));
+                var logged = Debug.Lines.Count;
                 host.Quit();
+                // The save's later half (play time, status, statistics) runs 0.1 s after the quit's save.
+                host.Run(5);
+                Assert.Empty(Debug.Lines.Skip(logged).Where(l => l.StartsWith("Exception")));
 
                 EngineLoop.Reset();
                 var next = FromTheFirstScene(data);
