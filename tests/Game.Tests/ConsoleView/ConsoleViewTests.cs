@@ -50,8 +50,6 @@ namespace Game.Tests.ConsoleView
         public void PickingUpItemsShowsTheirNameAndCountOnTheHudsConsole()
         {
             var scene = Hud.HudControlsTests.SceneWithActionButtons();
-            JsonUtility.FromJsonOverwrite("{\"_list\":[{\"_uid\":\"stone\",\"StackSize\":10,\"Icon\":\"stoneicon\",\"BackgroundIcon\":\"bg\"}]}",
-                scene.Resolve<Items>());
             JsonUtility.FromJsonOverwrite("{\"_pickables\":[{\"_name\":\"stone\",\"_items\":[{\"Name\":\"stone\",\"Min\":3,\"Max\":3}]}]}",
                 scene.Resolve<Pickables>());
             scene.Resolve<Pickup.Settings>().Distance = 20f;
