@@ -114,7 +114,7 @@ namespace Start
         /// GameScene's player (its movement view, the body the sticks move and the character, with its model
         /// as first child, and the target enemies aim at), bound by its ZenjectBinding, the music player with
         /// its two channels, bound so too, the sky, the decorations' root, the photo camera, and the map and
-        /// background windows the survival installer finds in the hierarchy. They wake after the context has injected them.
+        /// background windows the survival installer finds in the hierarchy, and the item card. They wake after the context has injected them.
         /// </summary>
         static List<GameObject> SceneObjects(string scene)
         {
@@ -150,6 +150,9 @@ namespace Start
             new GameObject("Center").transform.SetParent(photo.transform);
             Placeholders.Fill(photo.AddComponent(Game.GetType("Survival.PhotoMode.Camera.CameraManager")));
             objects.Add(photo);
+            // The HUD's item card (the description prefab's copy), hidden until a belt cell's tap shows it.
+            ((Component)UnityEngine.Object.Instantiate(Resources.Load("Prefabs/Description/ItemDescription",
+                Game.GetType("InteractableDescription.Views.ItemDescriptionView")))).gameObject.SetActive(false);
             foreach (var type in new[] { "Installers.MapWindow", "Installers.BackgroundDrawer" })
                 objects.Add(new GameObject(type).AddComponent(Game.GetType(type)).gameObject);
             return objects;

@@ -30,7 +30,7 @@ namespace InteractableDescription {
 
         /// <summary>
         /// Showing enables every description of the clicked type, disables all others, then calls
-        /// Show on the one found by GetDescriptionByType.
+        /// Show on the one found by GetDescriptionByType, handing it to the manager of the object's type.
         /// </summary>
         private void OnClick(BaseObjectDescription obj) {
             void ShowObj() {
@@ -43,6 +43,7 @@ namespace InteractableDescription {
                         lista.Value.ForEach(x => x.gameObject.SetActive(false));
                 }
                 prefab.Show(obj.Parent());
+                _managers.Find(x => x.Type == obj.Type).Show(obj, prefab);
             }
             Debug.Log($"Click description (type: {obj.Type}) ");
             // No active manager opens the description directly.

@@ -19,6 +19,7 @@ namespace InteractableDescription.Managers
 		/// </summary>
 		private Views.ItemDescriptionView _view;
 		private RectTransform _target;
+		private string _uid;
 		
 		#region override
 		
@@ -39,19 +40,20 @@ namespace InteractableDescription.Managers
 		}
 
 		/// <summary>
-		/// Shows the card of the thing picked in the containers under the object clicked.
+		/// Shows the card of the thing the object clicked names, under the object.
 		/// </summary>
 		public override void Show(Test.BaseObjectDescription obj, Views.BaseDescription description)
 		{
 			_view = description as Views.ItemDescriptionView;
 			_target = obj.Parent();
+			_uid = obj.Name;
 			IsActive = true;
 			Refresh();
         }
 
         private void Refresh()
         {
-			var item = _selectionManager.selected.item;
+			var item = Things.Models.Items.Instance.Find(_uid);
 			if (_view == null || item == null)
 				return;
 			_view.Init(Views.ItemDescriptionType.Item, item.ItemUid, item.Icon, _target);

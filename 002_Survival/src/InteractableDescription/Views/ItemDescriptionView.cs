@@ -40,7 +40,7 @@ namespace InteractableDescription.Views
         
         private BaseDescription _currentActive;
 
-        public override DescriptionType Type { get; }
+        public override DescriptionType Type => DescriptionType.Item;
         
         protected override void LateStart()
         {

@@ -1,9 +1,11 @@
 using System;
 using System.Collections.Generic;
 using Acme.Gui.Abstractions;
+using InteractableDescription.Views;
 using Things.Models;
 using UnityEngine;
 using UnityEngine.UI;
+using Zenject;
 
 namespace Survival.Views.Panels
 {
@@ -15,6 +17,8 @@ namespace Survival.Views.Panels
         [SerializeField] private Cell _cell;
 
         private readonly List<Cell> _cells = new List<Cell>();
+
+        [Inject] private DiContainer _container;
 
         /// <summary>
         /// Told the index of a cell clicked.
@@ -28,7 +32,7 @@ namespace Survival.Views.Panels
         {
             while (_cells.Count <= index)
             {
-                var cell = Instantiate(_cell, transform);
+                var cell = _container.InstantiatePrefabForComponent<Cell>(_cell, transform);
                 int i = _cells.Count;
                 cell.Button.onClick.AddListener(() => OnClick?.Invoke(i));
                 _cells.Add(cell);
@@ -53,6 +57,7 @@ namespace Survival.Views.Panels
             [SerializeField] private Image _icon;
             [SerializeField] private GameObject _default;
             [SerializeField] private GameObject _boost;
+            [SerializeField] private ObjectDescription _description;
 
             public Button Button;
 
@@ -63,6 +68,7 @@ namespace Survival.Views.Panels
             public void Clear()
             {
                 Item = null;
+                _description.SetName(null);
                 _icon.sprite = null;
                 _icon.enabled = false;
             }
@@ -73,7 +79,14 @@ namespace Survival.Views.Panels
                 _icon.enabled = true;
             }
 
-            public void SetItem(Item item) => Item = item;
+            /// <summary>
+            /// Holds the item; a tap on the cell's description shows the item's card.
+            /// </summary>
+            public void SetItem(Item item)
+            {
+                Item = item;
+                _description.SetName(item.ItemUid);
+            }
 
             public void Select(string style)
             {
