@@ -91,7 +91,8 @@ namespace UnityEngine
                 ReferenceLoopHandling = ReferenceLoopHandling.Ignore,
                 Converters = { new BlankObjects(blank) }
             };
-            JsonConvert.PopulateObject(json, objectToOverwrite, settings);
+            if (objectToOverwrite is GameObject go) BlankObjects.Parts(Newtonsoft.Json.Linq.JObject.Parse(json), go, JsonSerializer.Create(settings));
+            else JsonConvert.PopulateObject(json, objectToOverwrite, settings);
         }
 
         class BlankObjects : JsonConverter
@@ -116,9 +117,15 @@ namespace UnityEngine
                     serializer.Populate(data.CreateReader(), blank);
                     return blank;
                 }
+                Parts(data, go, serializer);
+                return objectType == typeof(GameObject) ? go : go.GetComponent(objectType);
+            }
+
+            /// <summary>{"Namespace.Component": {its fields}}: each component on the object, filled.</summary>
+            internal static void Parts(Newtonsoft.Json.Linq.JObject data, GameObject go, JsonSerializer serializer)
+            {
                 foreach (var part in data.Properties())
                     serializer.Populate(part.Value.CreateReader(), go.GetComponent(Type(part.Name)) ?? go.AddComponent(Type(part.Name)));
-                return objectType == typeof(GameObject) ? go : go.GetComponent(objectType);
             }
         }
     }

@@ -2,7 +2,8 @@
 // here: Load gives a blank placeholder of the asked type, whose serialized reference fields
 // (Placeholders.Fill) get new blank objects of their types, so views run; numbers stay 0, lists empty.
 // A ScriptableObject or a prefab's component whose data the game ships (data/<Type>.json beside the build) is
-// filled from it; there a list of blank objects ([{}, {}]) gives a view the controls its prefab holds.
+// filled from it; there a list of blank objects ([{}, {}]) gives a view the controls its prefab holds. A prefab
+// loaded by its path takes data/Resources/<path>.json, which names the components its object holds.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -23,6 +24,7 @@ namespace UnityEngine
             if (Placeholders.Ships(type)) return Placeholders.Asset(type, name);
             if (Loaded.TryGetValue((path, type), out var asset)) return asset;
             asset = Placeholders.Asset(type == typeof(Object) ? typeof(GameObject) : type, name);
+            if (asset is GameObject || asset is Component) Placeholders.Prefab(asset, path);
             Loaded[(path, type)] = asset;
             return asset;
         }
@@ -104,6 +106,16 @@ namespace UnityEngine
             if (System.IO.File.Exists(data))
                 JsonUtility.FromJsonOverwrite(System.IO.File.ReadAllText(data), target, (type, name) => Blank(type, (target as Component)?.gameObject, name));
             return target;
+        }
+
+        /// <summary>The game's own data for a prefab at this path, where it ships one (data/Resources/&lt;path&gt;.json):
+        /// {"Namespace.Component": {its fields}} puts each component on the prefab's object.</summary>
+        internal static void Prefab(Object asset, string path)
+        {
+            var go = (asset as Component)?.gameObject ?? (GameObject)asset;
+            var data = System.IO.Path.Combine(AppContext.BaseDirectory, "data", "Resources", path + ".json");
+            if (System.IO.File.Exists(data))
+                JsonUtility.FromJsonOverwrite(System.IO.File.ReadAllText(data), go, (type, name) => Blank(type, go, name));
         }
 
         /// <summary>Fills the serialized fields of a component or asset that are still null with blank objects.</summary>

@@ -22,12 +22,6 @@ namespace Game.Tests.Enemies
             JsonUtility.FromJsonOverwrite("{\"_enemies\":[{\"Uid\":\"arctic_shark\",\"Models\":[{\"MaxHP\":20,\"MaxDamage\":5," +
                 "\"Containers\":[{\"Uid\":\"wood\",\"Count\":3}]}]}]}", container.Resolve<EnemyModels>());
             new GameObject(Constants.DECORATIONS_ROOT).AddComponent<LocateRoot>();
-            // The shark's prefab holds its bite, its damageable view and what the player takes it by.
-            var prefab = Resources.Load<GameObject>(Constants.Enemies.PREFAB + Constants.Enemies.ARCTIC_SHRAK);
-            prefab.AddComponent<Animator>();
-            prefab.AddComponent<UniversalAttack>();
-            prefab.AddComponent<StructureSharkInteractionView>();
-            prefab.AddComponent<Interactable>();
             var done = new List<string>();
             container.Resolve<EnemyActionDone>().Listen(done.Add);
             var killed = new List<string>();
@@ -55,12 +49,6 @@ namespace Game.Tests.Enemies
         public void TheFirstSharkComesAtThePlayerAWhileAfterTheWorldStarts()
         {
             var scene = Hud.HudControlsTests.SceneWithActionButtons();
-            // The shark's prefab holds its bite, its damageable view and what the player takes it by.
-            var prefab = Resources.Load<GameObject>(Constants.Enemies.PREFAB + Constants.Enemies.ARCTIC_SHRAK);
-            prefab.AddComponent<Animator>();
-            prefab.AddComponent<UniversalAttack>();
-            prefab.AddComponent<StructureSharkInteractionView>();
-            prefab.AddComponent<Interactable>();
             var done = new List<string>();
             scene.Resolve<EnemyActionDone>().Listen(done.Add);
             var fabric = scene.Resolve<EnemyFabric>();

@@ -23,24 +23,6 @@ namespace Game.Tests.Enemies
         /// <summary>A spider spawned three metres in front of the player, on the ground.</summary>
         internal static GameObject Spider(DiContainer scene)
         {
-            JsonUtility.FromJsonOverwrite("{\"_enemies\":[{\"Uid\":\"spider\",\"Models\":[{\"PlayerDetectionRadius\":6,\"Definition\":{\"ID\":{\"Value\":\"spider\"}," +
-                "\"Name\":{\"Value\":\"spider\"},\"HealthParameter\":{\"LevelCharacteristics\":[{\"Parameters\":[]}]},\"DungeonAi\":{\"DropContainer\":" +
-                "{\"PathContainerObject\":\"Drops/spider\",\"Containers\":[{\"Chance\":0,\"PartDatas\":[{\"Uid\":\"wood\",\"Count\":2}],\"Volume\":4}]}}}}]}]}",
-                scene.Resolve<EnemyModels>());
-            // The spider's prefab holds its parts: it looks for the player every half second, bites every 0.2 s and has 20 hit points.
-            var prefab = Resources.Load<GameObject>("Enemies/spider");
-            T Part<T>() where T : Component => prefab.GetComponent<T>() != null ? prefab.GetComponent<T>() : prefab.AddComponent<T>();
-            Part<Animator>();
-            Part<AudioSource>();
-            Part<CharacterController>();
-            Part<Mover>();
-            Part<WalkerRandom>();
-            JsonUtility.FromJsonOverwrite("{\"_timeInterval\":0.5}", Part<PlayerIdler>());
-            JsonUtility.FromJsonOverwrite("{\"_damageMin\":5,\"_damageMax\":5,\"_attackDelay\":0.2}", Part<MeleeAttacker>());
-            typeof(AttackerBase).GetField("_sounds", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                .SetValue(Part<MeleeAttacker>(), new[] { new AudioClip() });
-            Part<Mortal>().SetHealth(20f);
-            Part<MonsterView>();
             var ground = new GameObject("Ground").AddComponent<BoxCollider>();
             ground.size = new Vector3(100, 1, 100);
             ground.transform.position = new Vector3(0, -1.5f, 0);

@@ -165,15 +165,6 @@ namespace Game.Tests.Map
         [Fact]
         public void AnIslandStartedSpawnsItsEnemiesContainersWithTheirItemsAndTrashOnTheirPlacesAndAnEmptiedContainerGoes()
         {
-            JsonUtility.FromJsonOverwrite("{\"_enemies\":[{\"Uid\":\"spider\",\"Models\":[{\"Definition\":{\"ID\":{\"Value\":\"spider\"}," +
-                "\"HealthParameter\":{\"LevelCharacteristics\":[{\"Parameters\":[]}]}}}]}]}", _container.Resolve<EnemyModels>());
-            Game.Tests.Inventory.InventoryTests.Database();
-            // The spider's prefab holds its view and health.
-            var spider = Resources.Load<GameObject>("Enemies/spider");
-            foreach (var part in new[] { typeof(Animator), typeof(CharacterController), typeof(Survival.Ai.Components.Behaviour.Mover), typeof(Survival.Ai.Components.Behaviour.WalkerRandom),
-                         typeof(Survival.Ai.Components.Behaviour.PlayerIdler), typeof(Survival.Ai.Components.Behaviour.MeleeAttacker), typeof(Survival.Ai.Monster.MonsterView) })
-                spider.AddComponent(part);
-            spider.AddComponent<Survival.Ai.Components.Behaviour.Mortal>().SetHealth(10f);
             var chest = new GameObject("Chest").AddComponent<DropContainers.DropContainerComponent>();
             _container.Resolve<IslandsEnvironmentObjects>().DropContainers.Containers.Add(new IslandDropContainers.IslandContainer { Uid = "1", ContainerPrefabs = { chest } });
             var model = new IslandModel { Enemies = new List<EnemyIndex> { new EnemyIndex { Uid = "spider" } },
