@@ -111,8 +111,8 @@ namespace Start
         /// The objects a scene holds that its installers and views look up, blank as the scenes aren't here:
         /// GameScene's player (its movement view, the body the sticks move and the character, with its model
         /// as first child, and the target enemies aim at), bound by its ZenjectBinding, the music player with
-        /// its two channels, bound so too, the sky, and the map and background windows the survival installer
-        /// finds in the hierarchy. They wake after the context has injected them.
+        /// its two channels, bound so too, the sky, the ground the location is laid on, and the map and background
+        /// windows the survival installer finds in the hierarchy. They wake after the context has injected them.
         /// </summary>
         static List<GameObject> SceneObjects(string scene)
         {
@@ -139,6 +139,8 @@ namespace Start
             sky.SetActive(false);
             Placeholders.Fill(sky.AddComponent(Game.GetType("Nordarex.SKYMASTER.SkyMasterManager")));
             objects.Add(sky);
+            // The ground the location's scenery is laid on (its first child).
+            new GameObject("Plane").transform.SetParent(new GameObject("Ground").transform);
             foreach (var type in new[] { "Installers.MapWindow", "Installers.BackgroundDrawer" })
                 objects.Add(new GameObject(type).AddComponent(Game.GetType(type)).gameObject);
             return objects;

@@ -21,8 +21,10 @@ namespace UnityEngine
         /// <summary>Every frame's Update and LateUpdate also reach these (the contexts' tick hooks).</summary>
         public static event Action Updated, LateUpdated;
 
-        internal static void Register(GameObject go) { Objects.Add(go); }
-        internal static void Unregister(GameObject go) { Objects.Remove(go); Kept.Remove(go); }
+        internal static void Register(GameObject go) { Objects.Add(go); Version++; }
+        internal static void Unregister(GameObject go) { Objects.Remove(go); Kept.Remove(go); Version++; }
+        /// <summary>Changes as objects or components come and go (what the physics' collider list is kept by).</summary>
+        internal static int Version;
         internal static void KeepOnLoad(Object target)
         {
             var go = target as GameObject ?? (target as Component)?.gameObject;
@@ -62,6 +64,7 @@ namespace UnityEngine
 
         internal static void Added(Component c)
         {
+            Version++;
             if (c is MonoBehaviour m && !c.gameObject.IsAsset && c.gameObject.activeInHierarchy) Wake(m);
         }
         internal static void Activate(GameObject go)
@@ -80,6 +83,7 @@ namespace UnityEngine
         }
         internal static void Removed(Component c)
         {
+            Version++;
             if (c is MonoBehaviour m && m.Awoken)
             {
                 if (m.isActiveAndEnabled) Send(m, "OnDisable");

@@ -20,6 +20,9 @@ namespace UnityEngine
                      && t != typeof(Behaviour) && t != typeof(MonoBehaviour) && t != typeof(ScriptableObject); t = t.BaseType)
                     fields.InsertRange(0, t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
                         .Where(f => !f.IsDefined(typeof(NonSerializedAttribute)) && !f.IsInitOnly && (f.IsPublic || f.IsDefined(typeof(SerializeField), true))));
+                // The engine's own components keep their settings (a collider's size) as Unity serializes them.
+                if (typeof(Collider).IsAssignableFrom(objectType))
+                    fields.AddRange(objectType.GetProperties(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly).Where(p => p.CanWrite));
                 return fields;
             }
 
@@ -114,13 +117,41 @@ namespace UnityEngine
                     return prefab;
                 }
                 var blank = _blank(objectType, reader.Path);
-                if (blank is GameObject go)
-                    // A part of the prefab: {"Namespace.Component": {its fields}} puts that component on it.
-                    foreach (var part in Newtonsoft.Json.Linq.JObject.Load(reader).Properties())
-                        serializer.Populate(part.Value.CreateReader(), go.AddComponent(AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(part.Name)).First(t => t != null)));
+                if (blank is GameObject go) Parts(Newtonsoft.Json.Linq.JObject.Load(reader), go, serializer);
                 else serializer.Populate(reader, blank);
                 return blank;
             }
+
+            /// <summary>A part of the prefab: {"Namespace.Component": {its fields}} puts that component on it; {"Name": {...}} a child of that name;
+            /// "layer": "Name" its layer.</summary>
+            internal static void Parts(Newtonsoft.Json.Linq.JObject parts, GameObject go, JsonSerializer serializer)
+            {
+                foreach (var part in parts.Properties())
+                {
+                    var type = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(part.Name)).FirstOrDefault(t => t != null);
+                    if (type != null) serializer.Populate(part.Value.CreateReader(), go.AddComponent(type));
+                    else if (part.Name == "layer") go.layer = LayerMask.NameToLayer((string)part.Value);
+                    else
+                    {
+                        var child = new GameObject(part.Name) { IsAsset = go.IsAsset };
+                        child.transform.SetParent(go.transform, false);
+                        Parts((Newtonsoft.Json.Linq.JObject)part.Value, child, serializer);
+                    }
+                }
+            }
+        }
+
+        /// <summary>A shipped prefab's data: the components it holds and its children (see <see cref="BlankObjects"/>).</summary>
+        internal static void FillGameObject(string json, GameObject go, Func<Type, string, Object> blank)
+        {
+            var serializer = JsonSerializer.Create(new JsonSerializerSettings
+            {
+                ContractResolver = Settings.ContractResolver,
+                ObjectCreationHandling = ObjectCreationHandling.Replace,
+                ReferenceLoopHandling = ReferenceLoopHandling.Ignore,
+                Converters = { new BlankObjects(blank) }
+            });
+            BlankObjects.Parts(Newtonsoft.Json.Linq.JObject.Parse(json), go, serializer);
         }
     }
 }

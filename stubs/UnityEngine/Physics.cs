@@ -67,9 +67,15 @@ namespace UnityEngine
         public const int DefaultRaycastLayers = ~(1 << 2);
         public const int AllLayers = ~0;
 
+        static Collider[] _colliders;
+        static int _version = -1;
+
         static IEnumerable<Collider> Colliders(int layerMask)
         {
-            return Object.FindObjectsOfType<Collider>().Where(c => c.enabled && (layerMask & (1 << c.gameObject.layer)) != 0);
+            // The scene's colliders are looked up again only once objects or components have come or gone.
+            if (_version != EngineLoop.Version) { _colliders = Object.FindObjectsOfType<Collider>(true); _version = EngineLoop.Version; }
+            return _colliders.Where(c => !c.Destroyed && !c.gameObject.IsAsset && c.gameObject.activeInHierarchy && c.enabled
+                && (layerMask & (1 << c.gameObject.layer)) != 0);
         }
 
         /// <summary>Every collider the ray meets within maxDistance, nearest first; a ray starting inside a collider does not meet it.</summary>

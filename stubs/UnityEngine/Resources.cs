@@ -22,13 +22,29 @@ namespace UnityEngine
             var name = path.Substring(path.LastIndexOf('/') + 1);
             if (Placeholders.Ships(type)) return Placeholders.Asset(type, name);
             if (Loaded.TryGetValue((path, type), out var asset)) return asset;
-            asset = Placeholders.Asset(type == typeof(Object) ? typeof(GameObject) : type, name);
+            var shipped = Placeholders.ShippedPath(path) + ".json";
+            asset = type == typeof(TextAsset) && System.IO.File.Exists(shipped) ? new TextAsset(System.IO.File.ReadAllText(shipped)) { name = name }
+                : Placeholders.Asset(type == typeof(Object) ? typeof(GameObject) : type, name);
             Loaded[(path, type)] = asset;
             return asset;
         }
-        public static T[] LoadAll<T>(string path) where T : Object { return new T[0]; }
-        public static Object[] LoadAll(string path) { return new Object[0]; }
-        public static Object[] LoadAll(string path, Type type) { return new Object[0]; }
+        public static T[] LoadAll<T>(string path) where T : Object { return LoadAll(path, typeof(T)).Cast<T>().ToArray(); }
+        public static Object[] LoadAll(string path) { return LoadAll(path, typeof(GameObject)); }
+        /// <summary>The prefabs the game ships in that folder (data/Resources/&lt;path&gt;/&lt;name&gt;.json, each naming the components
+        /// and children it holds), the same objects on every load; none where it ships none.</summary>
+        public static Object[] LoadAll(string path, Type type)
+        {
+            var folder = Placeholders.ShippedPath(path);
+            if (!System.IO.Directory.Exists(folder)) return new Object[0];
+            return System.IO.Directory.GetFiles(folder, "*.json").OrderBy(f => f).Select(file =>
+            {
+                var name = System.IO.Path.GetFileNameWithoutExtension(file);
+                if (!Loaded.TryGetValue((path + "/" + name, typeof(GameObject)), out var prefab))
+                    Loaded[(path + "/" + name, typeof(GameObject))] = prefab = Placeholders.Prefab(name, System.IO.File.ReadAllText(file));
+                var go = (GameObject)prefab;
+                return type == typeof(GameObject) || type == typeof(Object) ? prefab : go.GetComponent(type);
+            }).Where(o => o != null).ToArray();
+        }
         public static void UnloadAsset(Object assetToUnload) { }
         public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation(); }
     }
@@ -93,6 +109,17 @@ namespace UnityEngine
         }
 
         static string DataFile(Type type) => System.IO.Path.Combine(AppContext.BaseDirectory, "data", type.Name + ".json");
+
+        /// <summary>Where the game ships what Resources holds at that path (data/Resources/&lt;path&gt;).</summary>
+        internal static string ShippedPath(string path) => System.IO.Path.Combine(AppContext.BaseDirectory, "data", "Resources", path);
+
+        /// <summary>A prefab the game ships: a GameObject whose data names the components it holds and its children.</summary>
+        internal static GameObject Prefab(string name, string json)
+        {
+            var go = new GameObject(name) { IsAsset = true };
+            JsonUtility.FillGameObject(json, go, (type, field) => Blank(type, go, field));
+            return go;
+        }
 
         /// <summary>Whether the game ships the data of this asset type.</summary>
         internal static bool Ships(Type type) => typeof(ScriptableObject).IsAssignableFrom(type) && System.IO.File.Exists(DataFile(type));
@@ -194,7 +221,8 @@ namespace UnityEngine
         {
             for (var t = type; t != null && t != typeof(Component) && t != typeof(object); t = t.BaseType)
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if (!(t == typeof(MonoBehaviour) || t == typeof(Behaviour)))
+                    // A readonly field is never serialized: the copy keeps its own (a new dictionary, not the prefab's).
+                    if (!(t == typeof(MonoBehaviour) || t == typeof(Behaviour)) && !f.IsInitOnly)
                         f.SetValue(to, Remap(f.GetValue(from), map));
             if (from is Behaviour b) ((Behaviour)to).enabledField = b.enabled;
         }

@@ -53,7 +53,9 @@ namespace Zenject
             {
                 if (f.GetValue(obj) != null) continue;
                 var value = Take(args, f.FieldType)
-                    ?? container.ResolveOrCreate(new InjectContext { Container = container, MemberType = f.FieldType, MemberName = f.Name, ObjectType = type });
+                    ?? container.ResolveOrCreate(new InjectContext { Container = container, MemberType = f.FieldType, MemberName = f.Name, ObjectType = type })
+                    // An array the lost constructor made (a buffer for the physics' queries) starts empty.
+                    ?? (f.FieldType.IsArray ? Array.CreateInstance(f.FieldType.GetElementType(), 0) : null);
                 if (value != null) f.SetValue(obj, value);
             }
             foreach (var m in plan.Methods)

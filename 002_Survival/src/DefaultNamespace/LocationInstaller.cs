@@ -47,9 +47,7 @@ namespace DefaultNamespace {
             InstallEnvironment();
             InstallGardenbeds();
             InstallEnemies();
-            // The generation needs the scene's ground ("Ground" with a child) and the location data, which
-            // the scenes hold, so the generator is bound without starting (BindInterfacesAndSelfTo with them).
-            Container.Bind<LocationGenerator>().AsSingle();
+            Container.BindInterfacesAndSelfTo<LocationGenerator>().AsSingle();
         }
 
         /// <summary>

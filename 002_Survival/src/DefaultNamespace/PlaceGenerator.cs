@@ -19,6 +19,7 @@ namespace DefaultNamespace
 		    private readonly IDropGenerator _dropGeneratorForPlaces;
 		    private readonly PlaceCreated _placeCreated;
 		    private readonly LocationSettings _settings;
+		    private readonly Zenject.DiContainer _container;
 
 		    private Transform _view;
 		    private readonly List<GameObject> _objects = new List<GameObject>();
@@ -35,6 +36,7 @@ namespace DefaultNamespace
 			      Save();
 			      // Raised only after Save, so listeners see a map that is already stored.
 			      _objects.ForEach(_placeCreated.Invoke);
+			      EndGenerationInvoke();
 		    }
 
 		    /// <summary>
@@ -66,7 +68,7 @@ namespace DefaultNamespace
 
 		    private GameObject GeneratePlace(int x)
 		    {
-			      var place  = _placeManager.GetVillageForLength(x);
+			      var place  = _placeManager.GetPrefab(x);
 			      return place == null ? null : place.gameObject;
 		    }
 
@@ -190,6 +192,11 @@ namespace DefaultNamespace
 		    private void GenerateDropOnPlace(GameObject go, int unique)
 		    {
 			      _dropGeneratorForPlaces.Generate(go, GetUnique(unique));
+			      // A location with houses gives them their drop through its own generator.
+			      var locationDrop = go.GetComponent<LocationDrop.LocationDropGenerator>();
+			      if (locationDrop == null) return;
+			      _container.Inject(locationDrop);
+			      locationDrop.Generate(go, GetUnique(unique));
 		    }
 
 		    private void DestroyDropOnPlace(GameObject go)

@@ -19,7 +19,7 @@ namespace Game.Tests.Map
             host.Load("GameScene");
             Random.InitState(3);
             var container = host.Context.Container;
-            JsonUtility.FromJsonOverwrite("{\"_data\":[{\"LocationUid\":\"40\",\"MaxInGroup\":8}]}", container.Resolve<DropGeneratorData>());
+            JsonUtility.FromJsonOverwrite("{\"_data\":[{\"LocationUid\":\"place\",\"MaxInGroup\":8}]}", container.Resolve<DropGeneratorData>());
             JsonUtility.FromJsonOverwrite("{\"_containers\":[{\"Uid\":\"crate\",\"Content\":{\"DropByTypes\":[]}}," +
                 "{\"Uid\":\"sign\",\"IsOnlyAction\":true}]}", container.Resolve<DropContainersData>());
             new GameObject("ground").AddComponent<BoxCollider>().size = new Vector3(100f, 1f, 100f);

@@ -28,9 +28,7 @@ namespace Game.Tests.Map
             Set(data, "_story", new List<NewStoryLocationValue> { new NewStoryLocationValue { Uid = "Wreck", RepeatCount = 2,
                 StartCondition = "boat", EndCondition = "sail" } });
             var places = container.Resolve<IPlaceManager>();
-            // The statistics signals are bound in no context yet: the manager's own instance is fired.
-            var statistics = (StatisticsHappened)typeof(NewPlaceManager)
-                .GetField("_statisticsHappened", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(places);
+            var statistics = container.Resolve<StatisticsHappened>();
 
             Assert.Equal("Beach", places.GetNextPlace());
             statistics.Invoke("boat", 1);

@@ -18,20 +18,22 @@ namespace Data.Location
         
         public void Generate(GameObject go, string unique)
         {
+            // The drop data is the location's (its LocationUid, the place's name); a place without any lays no drop.
+            var info = _data.Get(go.name);
+            if (info == null) return;
+
             if (_saver.TryGetData(unique, out var components))
             {
-                GenerateAfterLoad(unique, components);
+                GenerateAfterLoad(unique, info, components);
                 return;
             }
 
-            var info = _data.GetData()[unique];
-            
             Generate(unique, info, _dropContainersData.GetData(), new List<DropGeneratorComponent>(go.GetComponentsInChildren<DropGeneratorComponent>()));
         }
 
-        private void GenerateAfterLoad(string unique, List<DropGeneratorComponent> components)
+        private void GenerateAfterLoad(string unique, global::Data.Location.Data.DropGeneratorValue info, List<DropGeneratorComponent> components)
         {
-            Generate(unique, _data.GetData()[unique], _dropContainersData.GetData(), components);
+            Generate(unique, info, _dropContainersData.GetData(), components);
         }
 
         private void Generate(string unique, global::Data.Location.Data.DropGeneratorValue info, List<DropContainerModel> drops, List<DropGeneratorComponent> components)

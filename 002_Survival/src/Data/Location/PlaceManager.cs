@@ -9,6 +9,7 @@ namespace Data.Location
     public class PlaceManager : IInitializable
     {
         private readonly LocationSettings _settings;
+        private readonly DefaultNamespace.Places.IPlaceManager _places;
         private static readonly List<string> _namePlaces = new () { "Boat", "Village", "Boat", "30", $"{LocationType.START}" };
 
         private Dictionary<string, Data.PlacesLoader> _placesData;
@@ -42,6 +43,17 @@ namespace Data.Location
             return pos;
         }
     
+        /// <summary>
+        /// The prefab of the next place the player meets (the places' choice: a planned story
+        /// place, a repeat or a permitted one), from the places sheet's row of that uid; null when
+        /// none is permitted.
+        /// </summary>
+        public GameObject GetPrefab(int x)
+        {
+            var uid = _places.GetNextPlace();
+            return uid == null || !_placesData.ContainsKey(uid) ? null : _placesData[uid].GetPlace(uid);
+        }
+
         public GameObject GetVillageForLength(int x)
         {
             return GetRandomVillage();

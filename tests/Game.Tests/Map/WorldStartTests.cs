@@ -1,0 +1,86 @@
+using System.Linq;
+using DefaultNamespace;
+using DefaultNamespace.ModernQuestsSystem.Signals;
+using Game.Tests.Hud;
+using Location.Places.Houses;
+using Statistics.Signals;
+using UnityEngine;
+using Xunit;
+using Zenject;
+
+namespace Game.Tests.Map
+{
+    public class WorldStartTests
+    {
+        /// <summary>
+        /// The world from the start once the tutorial is done: the desert tutorial's end tells it (issue 30); no line of
+        /// the first commit sends TutorialDone yet, so the test does.
+        /// </summary>
+        private static DiContainer WorldAfterTutorial()
+        {
+            var scene = HudControlsTests.SceneWithActionButtons();
+            scene.Resolve<TutorialDone>().Invoke(true);
+            return scene;
+        }
+
+        // The shipped places: seven along the path, the villages with their chest and grave houses, each house given
+        // its kind of drop by its village.
+        [Fact]
+        public void TheWorldLaysItsPlacesAndAVillagesHousesGetTheirDrop()
+        {
+            var scene = WorldAfterTutorial();
+
+            var places = scene.Resolve<PlaceChecker>().GetAll();
+            Assert.Equal(new[] { 15f, 40f, 70f, 100f, 130f, 160f, 190f }, places.Select(p => p.Center.z));
+            var village = places[0].Transform;
+            Assert.Equal("village", village.name);
+            var houses = village.GetComponentsInChildren<HouseComponent>();
+            Assert.Equal(new[] { "chest_house", "grave_house" }, houses.Select(h => h.Name));
+            Assert.Equal(new[] { "wood", "wood" }, houses[0].Drop["15_village"]);
+            Assert.Equal(new[] { "stone" }, houses[1].Drop["15_village"]);
+        }
+
+        // A story place waits on its start condition, a statistic: counted (as the game counts one) before the places
+        // are made, the first place made is that story place; else the places are all the ordinary village.
+        [Theory]
+        [InlineData(true, "wreck")]
+        [InlineData(false, "village")]
+        public void AStatisticCountedOpensTheStoryPlaceThatWaitsOnIt(bool counted, string first)
+        {
+            var scene = HudControlsTests.SceneWithActionButtons();
+            if (counted)
+                scene.Resolve<StatisticsAdd>().Add("wreck_seen");
+            scene.Resolve<TutorialDone>().Invoke(true);
+
+            var places = scene.Resolve<PlaceChecker>().GetAll().Select(p => p.Name).ToList();
+            Assert.Equal(first, places[0]);
+            Assert.Equal(new string[6].Select(_ => "village"), places.Skip(1));
+        }
+
+        // Once the places are made a garden bed is laid beside the path: its bushes come up a few each frame until
+        // the bed is whole.
+        [Fact]
+        public void AGardenbedIsLaidBesideThePathAndGrowsFrameByFrame()
+        {
+            WorldAfterTutorial();
+            int Bushes() => Object.FindObjectsOfType<Transform>().Count(t => t.name.StartsWith("bush"));
+            var grown = new System.Collections.Generic.List<int>();
+
+            for (var i = 0; i < 3; i++)
+            {
+                EngineLoop.Frame();
+                grown.Add(Bushes());
+            }
+
+            Assert.True(0 < grown[0] && grown[0] < grown[1] && grown[1] < grown[2], string.Join(",", grown));
+            Assert.All(Object.FindObjectsOfType<Transform>().Where(t => t.name.StartsWith("bush")),
+                t => Assert.True(Mathf.Abs(t.position.z) > 20f, t.position.ToString()));
+            for (var i = 0; i < 100; i++)
+                EngineLoop.Frame();
+            var whole = Bushes();
+            EngineLoop.Frame();
+            Assert.True(whole > grown[2]);
+            Assert.Equal(whole, Bushes());
+        }
+    }
+}
