@@ -83,5 +83,23 @@ namespace Game.Tests.Markers
             _host.Run(1);
             Assert.Equal(2, ShownIcons().Length);
         }
+
+        // The places the world lays at its start (once the tutorial is done: issue 30's end tells it, the test does
+        // here) show on the compass: those straight ahead of the player cross, so one icon shows, in the middle;
+        // from the side they lie to the player's left.
+        [Fact]
+        public void ThePlacesTheWorldLaysAtItsStartShowOnTheCompass()
+        {
+            _host.Context.Container.Resolve<DefaultNamespace.ModernQuestsSystem.Signals.TutorialDone>().Invoke(true);
+            _host.Run(1);
+            var icon = Assert.Single(ShownIcons());
+            Assert.Equal(0f, icon.GetComponent<RectTransform>().anchoredPosition.x, 2);
+
+            _player.transform.position = new Vector3(100, 0, 0);
+            _host.Run(1);
+            var side = ShownIcons();
+            Assert.NotEmpty(side);
+            Assert.All(side, shown => Assert.True(shown.GetComponent<RectTransform>().anchoredPosition.x < 0));
+        }
     }
 }
