@@ -92,6 +92,8 @@ namespace Installers
             bus.DeclareSignal<BuyItemSignal>();
             bus.Bind<MapSignals.ZoomIn>().AsSingle();
             bus.Bind<MapSignals.ZoomOut>().AsSingle();
+            // The world raycaster sends it and the map's marker manager focuses the location it names.
+            bus.Bind<MapSignals.LookAt>().AsSingle();
         }
 
         private void InstallPurchasePopup()
