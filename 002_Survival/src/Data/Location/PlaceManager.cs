@@ -51,7 +51,7 @@ namespace Data.Location
         public GameObject GetPrefab(int x)
         {
             var uid = _places.GetNextPlace();
-            return uid == null || !_placesData.ContainsKey(uid) ? null : _placesData[uid].GetPlace(uid);
+            return uid == null ? null : _placesData[uid].GetPlace(uid);
         }
 
         public GameObject GetVillageForLength(int x)
