@@ -113,8 +113,9 @@ namespace Start
         /// The objects a scene holds that its installers and views look up, blank as the scenes aren't here:
         /// GameScene's player (its movement view, the body the sticks move and the character, with its model
         /// as first child, and the target enemies aim at), bound by its ZenjectBinding, the music player with
-        /// its two channels, bound so too, the sky, the decorations' root, the photo camera, and the map and
-        /// background windows the survival installer finds in the hierarchy, and the item card. They wake after the context has injected them.
+        /// its two channels, bound so too, the sky, the decorations' root, the photo camera, the ground the location
+        /// is laid on, the map and background windows the survival installer finds in the hierarchy, and the item
+        /// card. They wake after the context has injected them.
         /// </summary>
         static List<GameObject> SceneObjects(string scene)
         {
@@ -153,6 +154,8 @@ namespace Start
             // The HUD's item card (the description prefab's copy), hidden until a belt cell's tap shows it.
             ((Component)UnityEngine.Object.Instantiate(Resources.Load("Prefabs/Description/ItemDescription",
                 Game.GetType("InteractableDescription.Views.ItemDescriptionView")))).gameObject.SetActive(false);
+            // The ground the location's scenery is laid on (its first child).
+            new GameObject("Plane").transform.SetParent(new GameObject("Ground").transform);
             foreach (var type in new[] { "Installers.MapWindow", "Installers.BackgroundDrawer" })
                 objects.Add(new GameObject(type).AddComponent(Game.GetType(type)).gameObject);
             return objects;

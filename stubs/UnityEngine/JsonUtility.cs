@@ -20,6 +20,9 @@ namespace UnityEngine
                      && t != typeof(Behaviour) && t != typeof(MonoBehaviour) && t != typeof(ScriptableObject); t = t.BaseType)
                     fields.InsertRange(0, t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
                         .Where(f => !f.IsDefined(typeof(NonSerializedAttribute)) && !f.IsInitOnly && (f.IsPublic || f.IsDefined(typeof(SerializeField), true))));
+                // The engine's own components keep their settings (a collider's size) as Unity serializes them.
+                if (typeof(Collider).IsAssignableFrom(objectType))
+                    fields.AddRange(objectType.GetProperties(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly).Where(p => p.CanWrite));
                 return fields;
             }
 
@@ -91,8 +94,7 @@ namespace UnityEngine
                 ReferenceLoopHandling = ReferenceLoopHandling.Ignore,
                 Converters = { new BlankObjects(blank) }
             };
-            if (objectToOverwrite is GameObject go) BlankObjects.Parts(Newtonsoft.Json.Linq.JObject.Parse(json), go, JsonSerializer.Create(settings));
-            else JsonConvert.PopulateObject(json, objectToOverwrite, settings);
+            JsonConvert.PopulateObject(json, objectToOverwrite, settings);
         }
 
         class BlankObjects : JsonConverter
@@ -121,12 +123,36 @@ namespace UnityEngine
                 return objectType == typeof(GameObject) ? go : go.GetComponent(objectType);
             }
 
-            /// <summary>{"Namespace.Component": {its fields}}: each component on the object, filled.</summary>
-            internal static void Parts(Newtonsoft.Json.Linq.JObject data, GameObject go, JsonSerializer serializer)
+            /// <summary>A part of the prefab: {"Namespace.Component": {its fields}} puts that component on it; {"Name": {...}} a child of that name;
+            /// "layer": "Name" its layer.</summary>
+            internal static void Parts(Newtonsoft.Json.Linq.JObject parts, GameObject go, JsonSerializer serializer)
             {
-                foreach (var part in data.Properties())
-                    serializer.Populate(part.Value.CreateReader(), go.GetComponent(Type(part.Name)) ?? go.AddComponent(Type(part.Name)));
+                foreach (var part in parts.Properties())
+                {
+                    var type = Type(part.Name);
+                    if (type != null) serializer.Populate(part.Value.CreateReader(), go.GetComponent(type) ?? go.AddComponent(type));
+                    else if (part.Name == "layer") go.layer = LayerMask.NameToLayer((string)part.Value);
+                    else
+                    {
+                        var child = new GameObject(part.Name) { IsAsset = go.IsAsset };
+                        child.transform.SetParent(go.transform, false);
+                        Parts((Newtonsoft.Json.Linq.JObject)part.Value, child, serializer);
+                    }
+                }
             }
+        }
+
+        /// <summary>A shipped prefab's data: the components it holds and its children (see <see cref="BlankObjects"/>).</summary>
+        internal static void FillGameObject(string json, GameObject go, Func<Type, string, Object> blank)
+        {
+            var serializer = JsonSerializer.Create(new JsonSerializerSettings
+            {
+                ContractResolver = Settings.ContractResolver,
+                ObjectCreationHandling = ObjectCreationHandling.Replace,
+                ReferenceLoopHandling = ReferenceLoopHandling.Ignore,
+                Converters = { new BlankObjects(blank) }
+            });
+            BlankObjects.Parts(Newtonsoft.Json.Linq.JObject.Parse(json), go, serializer);
         }
     }
 }
