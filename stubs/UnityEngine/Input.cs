@@ -1,7 +1,7 @@
 // Stand-in for Unity's Screen, Input and Cursor (Unity engine): a fixed 1920x1080 screen, and input that answers as
 // a device nobody touches: no touches, keys or mouse buttons down, the pointer at the corner; an axis is 0
-// unless a test pushes its stick (SetAxis), a mouse button is up unless a test holds it (SetMouseButton: down
-// and up answer in the frame that follows), the pointer where a test puts it. The cursor keeps its lock state and visibility.
+// unless a test pushes its stick (SetAxis), a mouse button or a key is up unless a test holds it (SetMouseButton,
+// SetKey: down and up answer in the frame that follows), the pointer where a test puts it. The cursor keeps its lock state and visibility.
 namespace UnityEngine
 {
     public enum ScreenOrientation { Portrait = 1, PortraitUpsideDown = 2, LandscapeLeft = 3, LandscapeRight = 4, AutoRotation = 5 }
@@ -27,7 +27,9 @@ namespace UnityEngine
         static readonly System.Collections.Generic.Dictionary<string, float> Axes = new System.Collections.Generic.Dictionary<string, float>();
         public static float GetAxis(string axisName) { return Axes.TryGetValue(axisName, out var value) ? value : 0f; }
         public static void SetAxis(string axisName, float value) { Axes[axisName] = value; }
-        public static bool GetKeyDown(KeyCode key) { return false; }
+        static readonly System.Collections.Generic.Dictionary<KeyCode, (bool Held, int Frame)> Keys = new System.Collections.Generic.Dictionary<KeyCode, (bool, int)>();
+        public static void SetKey(KeyCode key, bool held) { Keys[key] = (held, Time.frameCount + 1); }
+        public static bool GetKeyDown(KeyCode key) { return Keys.TryGetValue(key, out var k) && k.Held && k.Frame == Time.frameCount; }
         static readonly System.Collections.Generic.Dictionary<int, (bool Held, int Frame)> Buttons = new System.Collections.Generic.Dictionary<int, (bool, int)>();
         public static void SetMouseButton(int button, bool held) { Buttons[button] = (held, Time.frameCount + 1); }
         public static bool GetMouseButton(int button) { return Buttons.TryGetValue(button, out var b) && b.Held; }

@@ -13,14 +13,23 @@ namespace Game.Tests.Map
     public class WorldStartTests
     {
         /// <summary>
-        /// The world from the start once the tutorial is done: the desert tutorial's end tells it (issue 30); no line of
-        /// the first commit sends TutorialDone yet, so the test does.
+        /// The world from the start once the tutorial is done: the player takes off (the take-off step's key), which ends
+        /// the tutorial's quest, the last of the tutorial.
         /// </summary>
         private static DiContainer WorldAfterTutorial()
         {
             var scene = HudControlsTests.SceneWithActionButtons();
-            scene.Resolve<TutorialDone>().Invoke(true);
+            TakeOff(scene);
             return scene;
+        }
+
+        internal static void TakeOff(DiContainer scene)
+        {
+            Input.SetKey(KeyCode.E, true);
+            EngineLoop.Frame();
+            Input.SetKey(KeyCode.E, false);
+            EngineLoop.Frame();
+            Assert.True(scene.Resolve<TutorialDone>().Value);
         }
 
         // The shipped places: seven along the path, the villages with their chest and grave houses, each house given
@@ -50,7 +59,7 @@ namespace Game.Tests.Map
             var scene = HudControlsTests.SceneWithActionButtons();
             if (counted)
                 scene.Resolve<StatisticsAdd>().Add("wreck_seen");
-            scene.Resolve<TutorialDone>().Invoke(true);
+            TakeOff(scene);
 
             var places = scene.Resolve<PlaceChecker>().GetAll().Select(p => p.Name).ToList();
             Assert.Equal(first, places[0]);

@@ -84,13 +84,14 @@ namespace Game.Tests.Markers
             Assert.Equal(2, ShownIcons().Length);
         }
 
-        // The places the world lays at its start (once the tutorial is done: issue 30's end tells it, the test does
-        // here) show on the compass: those straight ahead of the player cross, so one icon shows, in the middle;
+        // The places the world lays at its start (once the tutorial is done: the player takes off) show on the compass: those straight ahead of the player cross, so one icon shows, in the middle;
         // from the side they lie to the player's left.
         [Fact]
         public void ThePlacesTheWorldLaysAtItsStartShowOnTheCompass()
         {
-            _host.Context.Container.Resolve<DefaultNamespace.ModernQuestsSystem.Signals.TutorialDone>().Invoke(true);
+            // Away on the raft the places' icons go before a house's drop, which crosses them too.
+            _settings.PriorityOnRaft.Add(CompassIconType.SmallLocation);
+            Map.WorldStartTests.TakeOff(_host.Context.Container);
             _host.Run(1);
             var icon = Assert.Single(ShownIcons());
             Assert.Equal(0f, icon.GetComponent<RectTransform>().anchoredPosition.x, 2);
