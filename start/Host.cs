@@ -99,11 +99,13 @@ namespace Start
         }
 
         /// <summary>The scene's main camera, as every scene holds one: tagged MainCamera, with the listener and the game's sound player,
-        /// under its rig (the screen's shading image, which the tutorial's take-off dims).</summary>
+        /// under its rig (the screen's shading image, which the tutorial's take-off dims, bound by its ZenjectBinding).</summary>
         static void Camera()
         {
             var camera = new GameObject("Main Camera") { tag = "MainCamera" };
-            camera.transform.SetParent(new GameObject("Camera Rig", typeof(UnityEngine.UI.Image)).transform);
+            var rig = new GameObject("Camera Rig", typeof(UnityEngine.UI.Image));
+            rig.AddComponent<ZenjectBinding>().Components = new[] { rig.AddComponent(Game.GetType("Survival.Islands.View.Shading")) };
+            camera.transform.SetParent(rig.transform);
             camera.AddComponent<Camera>();
             camera.AddComponent<AudioListener>();
             camera.AddComponent<Other.AudioPlayer>();

@@ -1,11 +1,8 @@
 using System.Collections.Generic;
 using System.Reflection;
-using Survival.Activities;
 using Survival.Components;
-using Survival.Models;
 using Survival.Views;
 using Survival.Views.UIView;
-using Things.Models;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -50,16 +47,7 @@ namespace Game.Tests.ConsoleView
         public void PickingUpItemsShowsTheirNameAndCountOnTheHudsConsole()
         {
             var scene = Hud.HudControlsTests.SceneWithActionButtons();
-            JsonUtility.FromJsonOverwrite("{\"_pickables\":[{\"_name\":\"stone\",\"_items\":[{\"Name\":\"stone\",\"Min\":3,\"Max\":3}]}]}",
-                scene.Resolve<Pickables>());
-            scene.Resolve<Pickup.Settings>().Distance = 20f;
-            scene.Resolve<Pickup.Settings>().RayCastLayer = ~0;
-            Camera.main.transform.position = new Vector3(1000f, 1010f, 1000f);
-            Camera.main.transform.eulerAngles = new Vector3(90f, 0f, 0f);
-            var pile = new GameObject("Pile");
-            pile.transform.position = new Vector3(1000f, 1000f, 1000f);
-            pile.AddComponent<BoxCollider>().size = new Vector3(2f, 2f, 2f);
-            pile.AddComponent<PickableComponent>().ResourceLink = "stone";
+            Player.PickupTests.StonePileInReach(scene);
             var elements = (List<UIConsoleElementComponent>)Get(scene.Resolve<UIConsoleView>(), "_elements");
             EngineLoop.Frame();
 

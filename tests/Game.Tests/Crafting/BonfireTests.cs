@@ -25,7 +25,6 @@ namespace Game.Tests.Crafting
         public void TheBonfireCooksItsRecipeFromTheFuelAndResourcesTaken(bool full, int wood)
         {
             var container = AddItemsTests.World();
-            JsonUtility.FromJsonOverwrite(JsonUtility.ToJson(InventoryTests.Database()), container.Resolve<Items>());
             var station = new Station
             {
                 Uid = "bonfire", Kind = "bonfire", Upgrades = new StationUpgrade[0], Entries = new LongEntry[0],

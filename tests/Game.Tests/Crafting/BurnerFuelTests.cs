@@ -30,7 +30,6 @@ namespace Game.Tests.Crafting
             host.Load("GameScene");
             Inventory.AddItemsTests.EmptyBag(host.Context.Container);
             var container = host.Context.Container;
-            JsonUtility.FromJsonOverwrite(JsonUtility.ToJson(InventoryTests.Database()), container.Resolve<Items>());
             JsonUtility.FromJsonOverwrite("{\"_uid\":\"wood\"}", container.Resolve<FuelSettings>());
             var stations = container.Resolve<Stations>();
             stations.List = new List<Station> { new Station

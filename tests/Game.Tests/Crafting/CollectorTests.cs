@@ -22,7 +22,6 @@ namespace Game.Tests.Crafting
         public void TheCollectorsSixthCollectTapTakesItsOutput()
         {
             var container = AddItemsTests.World();
-            JsonUtility.FromJsonOverwrite(JsonUtility.ToJson(InventoryTests.Database()), container.Resolve<Items>());
             var station = new Station
             {
                 Uid = "collector", Kind = "BountyCollectorStation", Upgrades = new StationUpgrade[0], Recipes = new StationRecipe[0],

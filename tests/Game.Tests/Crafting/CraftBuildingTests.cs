@@ -30,7 +30,6 @@ namespace Game.Tests.Crafting
         public void AStudiedBuildingCraftedStartsItsPlaceSearchAndAnItemThatDoesntFitTakesNothing()
         {
             var scene = AddItemsTests.World();
-            JsonUtility.FromJsonOverwrite(JsonUtility.ToJson(InventoryTests.Database()), scene.Resolve<Items>());
             JsonUtility.FromJsonOverwrite("{\"_list\":[{\"Uid\":\"chest\"}]}", scene.Resolve<Constructions>());
             scene.Resolve<NewConstructions>().Constructions.Add(new NewConstructionsValue
                 { Uid = "chest", Type = NewConstructionTypes.Ordinary, Size = new Vector3(5f, 5f, 5f), nodeSize = 15f });

@@ -31,7 +31,6 @@ namespace Game.Tests.Crafting
             host.Load("GameScene");
             Inventory.AddItemsTests.EmptyBag(host.Context.Container);
             var container = host.Context.Container;
-            JsonUtility.FromJsonOverwrite(JsonUtility.ToJson(InventoryTests.Database()), container.Resolve<Items>());
             var station = new Station
             {
                 Uid = "workshop", Kind = "manufacture", Upgrades = new StationUpgrade[0],

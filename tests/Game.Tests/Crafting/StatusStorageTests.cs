@@ -34,7 +34,6 @@ namespace Game.Tests.Crafting
             host.Load("GameScene");
             Inventory.AddItemsTests.EmptyBag(host.Context.Container);
             var container = host.Context.Container;
-            JsonUtility.FromJsonOverwrite(JsonUtility.ToJson(InventoryTests.Database()), container.Resolve<Items>());
             container.Resolve<Stations>().List = new List<Station> { new Station
             {
                 Uid = "canopy", Kind = "statusstorage", Recipes = new StationRecipe[0],

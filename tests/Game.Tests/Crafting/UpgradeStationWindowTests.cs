@@ -23,7 +23,6 @@ namespace Game.Tests.Crafting
         public void TheUpgradeWindowShowsWhatAStationsNextLevelTakesAndGives()
         {
             var container = AddItemsTests.World();
-            JsonUtility.FromJsonOverwrite(JsonUtility.ToJson(InventoryTests.Database()), container.Resolve<Items>());
             StationUpgrade Level(int level) => new StationUpgrade
             {
                 Level = level, Time = 60 * level, Ingredients = new[] { new Ingredient { Thing = "wood", Amount = level } },

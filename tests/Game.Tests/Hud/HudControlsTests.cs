@@ -23,6 +23,7 @@ namespace Game.Tests.Hud
         internal static DiContainer SceneWithActionButtons()
         {
             EngineLoop.Reset();
+            PlayerPrefs.DeleteAll();
             var host = new Host();
             host.Load(Host.FirstScene);
             host.Run(1);

@@ -1,5 +1,4 @@
 using Acme.Windows;
-using Game.Tests.Inventory;
 using Survival.Activities;
 using Survival.Components;
 using Survival.Drag.PlayerBackpacks;
@@ -13,10 +12,9 @@ namespace Game.Tests.Player
 {
     public class PickupTests
     {
-        /// <summary>A pile of 3 stones in the reach of the HUD's action button (its stones known to the world's items and pickables).</summary>
+        /// <summary>A pile of 3 or 4 stones in the reach of the HUD's action button (its stones known to the world's pickables).</summary>
         internal static GameObject StonePileInReach(Zenject.DiContainer scene)
         {
-            JsonUtility.FromJsonOverwrite(JsonUtility.ToJson(InventoryTests.Database()), scene.Resolve<Items>());
             JsonUtility.FromJsonOverwrite("{\"_pickables\":[{\"_name\":\"stone\",\"_items\":[{\"Name\":\"stone\",\"Min\":3,\"Max\":4}]}]}",
                 scene.Resolve<Pickables>());
             scene.Resolve<Pickup.Settings>().Distance = 20f;

@@ -56,7 +56,6 @@ namespace Game.Tests.Push
         public void AStationAtWorkIsPushedThroughTheDeviceWhenTheGameQuits()
         {
             var container = AddItemsTests.World();
-            JsonUtility.FromJsonOverwrite(JsonUtility.ToJson(InventoryTests.Database()), container.Resolve<Items>());
             var station = new Station
             {
                 Uid = "workshop", Kind = "manufacture", Upgrades = new StationUpgrade[0],

@@ -58,16 +58,21 @@ namespace Game.Tests.Quests
         }
 
         // A new game's tutorial quest starts at once, and with it the take-off step its quest names: the screen's shading
-        // goes on the camera's rig and the interface's keyboard navigation is off until the player takes off.
+        // goes on the camera's rig and the interface's keyboard navigation is off until the player takes off, which
+        // clears the shading.
         [Fact]
         public void TheTutorialsQuestStartsItsStepAsTheGameStarts()
         {
-            PlayerPrefs.DeleteAll();
             var scene = HudControlsTests.SceneWithActionButtons();
 
             Assert.True(scene.Resolve<IModernQuestSaver>().Get("неизвестный").IsActive);
-            Assert.NotNull(Camera.main.transform.parent.GetComponent<Shading>());
+            var shading = Camera.main.transform.parent.GetComponent<Shading>();
+            Assert.NotNull(shading);
             Assert.False(EventSystem.current.sendNavigationEvents);
+
+            Map.WorldStartTests.TakeOff(scene);
+            Assert.True(EventSystem.current.sendNavigationEvents);
+            Assert.Equal(0f, shading.GetComponent<UnityEngine.UI.Image>().color.a);
         }
     }
 }

@@ -21,7 +21,6 @@ namespace Game.Tests.Windows
             host.Load("GameScene");
             Inventory.AddItemsTests.EmptyBag(host.Context.Container);
             var scene = host.Context.Container;
-            JsonUtility.FromJsonOverwrite(JsonUtility.ToJson(InventoryTests.Database()), scene.Resolve<Items>());
             var windows = scene.Resolve<WindowsController>();
             var view = scene.Resolve<UIConstructionUpgradePopup>();
             var player = scene.Resolve<PlayerBackpacksManager>().PlayerContainer;

@@ -18,7 +18,6 @@ namespace Game.Tests.Windows
         public void TheHolidayWindowShowsItsCostsAndSellsTheHookForTheCurrencyButNotTheSkinThePlayerCannotPayFor()
         {
             var scene = AddItemsTests.World();
-            JsonUtility.FromJsonOverwrite(JsonUtility.ToJson(InventoryTests.Database()), scene.Resolve<Items>());
             JsonUtility.FromJsonOverwrite("{\"UidItem\":\"wood\",\"CostButton2\":5,\"CostButton3\":8}", scene.Resolve<NewYearSettings>());
             var player = scene.Resolve<PlayerBackpacksManager>().PlayerContainer;
             player.Put("wood", 10);

@@ -12,6 +12,7 @@ namespace Game.Tests.World
         [Fact]
         public void AGeyserDriftsOverTheGroundAndEndsWhenItsLifetimeRunsOut()
         {
+            EngineLoop.Reset();
             var host = new GameObject("Geyser");
             host.SetActive(false);
             host.transform.position = new Vector3(5f, 1f, 5f);

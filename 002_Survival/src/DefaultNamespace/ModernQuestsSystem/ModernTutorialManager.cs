@@ -11,7 +11,7 @@ namespace DefaultNamespace.ModernQuestsSystem {
     /// a saved game loads) and ends as that quest completes; the tutorial is done once every tutorial
     /// quest is complete.
     /// </summary>
-    public class ModernTutorialManager : IInitializable, IDisposable {
+    public class ModernTutorialManager : IDisposable {
         [Inject] private List<ITutorialExe> _steps;
         [Inject] private ModernQuestStart _questStart;
         [Inject] private ModernQuestComplete _questComplete;
@@ -19,7 +19,11 @@ namespace DefaultNamespace.ModernQuestsSystem {
         [Inject] private TutorialDone _tutorialDone;
         private readonly HashSet<ITutorialExe> _started = new HashSet<ITutorialExe>();
 
-        public void Initialize() {
+        /// <summary>
+        /// Listens as it is made, before the quest manager starts or loads any quest.
+        /// </summary>
+        [Inject]
+        private void Listen() {
             _questStart.Listen(OnQuestStart);
             _questComplete.Listen(OnQuestComplete);
             _questsChange.Listen(OnQuestsChange);
