@@ -175,8 +175,8 @@ namespace Start
                 if (type == null) { Debug.LogWarning("Installer not in the build: " + typeName); continue; }
                 if (typeof(ScriptableObjectInstaller).IsAssignableFrom(type))
                 {
-                    var installer = (ScriptableObjectInstaller)ScriptableObject.CreateInstance(type);
-                    Placeholders.Fill(installer);
+                    // Its settings are the game's data where it ships them (data/<Type>.json).
+                    var installer = (ScriptableObjectInstaller)Placeholders.Asset(type, type.Name);
                     context.ScriptableObjectInstallers.Add(installer);
                 }
                 else

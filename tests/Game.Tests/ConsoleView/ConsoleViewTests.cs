@@ -47,7 +47,7 @@ namespace Game.Tests.ConsoleView
         public void PickingUpItemsShowsTheirNameAndCountOnTheHudsConsole()
         {
             var scene = Hud.HudControlsTests.SceneWithActionButtons();
-            Player.PickupTests.StonePileInReach(scene);
+            Player.PickupTests.StonePileInReach();
             var elements = (List<UIConsoleElementComponent>)Get(scene.Resolve<UIConsoleView>(), "_elements");
             EngineLoop.Frame();
 

@@ -2,7 +2,6 @@ using System.Linq;
 using System.Reflection;
 using Game.Tests.Hud;
 using Spreadsheets.Time;
-using Survival.Activities;
 using Survival.Components;
 using Survival.Drag.PlayerBackpacks;
 using Survival.Views.Panels;
@@ -26,9 +25,7 @@ namespace Game.Tests.Crafting
         public void ACampfireInReachIsOpenedFedWithFishAndWoodAndItsCookedFishTaken()
         {
             var scene = HudControlsTests.SceneWithActionButtons();
-            scene.Resolve<Station.Settings>().Distance = 20f;
-            scene.Resolve<Station.Settings>().RayCastLayer = ~0;
-            Camera.main.transform.position = new Vector3(1000f, 1010f, 1000f); // above the world's random objects
+            Camera.main.transform.position = new Vector3(1000f, 1002f, 1000f); // above the world's random objects
             Camera.main.transform.eulerAngles = new Vector3(90f, 0f, 0f);
             var campfire = new GameObject("Campfire");
             campfire.transform.position = new Vector3(1000f, 1000f, 1000f);

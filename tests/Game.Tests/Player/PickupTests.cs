@@ -1,8 +1,6 @@
 using Acme.Windows;
-using Survival.Activities;
 using Survival.Components;
 using Survival.Drag.PlayerBackpacks;
-using Survival.Models;
 using Survival.Views.UIView;
 using Things.Models;
 using UnityEngine;
@@ -12,14 +10,10 @@ namespace Game.Tests.Player
 {
     public class PickupTests
     {
-        /// <summary>A pile of 3 or 4 stones in the reach of the HUD's action button (its stones known to the world's pickables).</summary>
-        internal static GameObject StonePileInReach(Zenject.DiContainer scene)
+        /// <summary>A pile of stones (the world's pickable stone gives 3 or 4) under the camera, in the reach of the HUD's action button.</summary>
+        internal static GameObject StonePileInReach()
         {
-            JsonUtility.FromJsonOverwrite("{\"_pickables\":[{\"_name\":\"stone\",\"_items\":[{\"Name\":\"stone\",\"Min\":3,\"Max\":4}]}]}",
-                scene.Resolve<Pickables>());
-            scene.Resolve<Pickup.Settings>().Distance = 20f;
-            scene.Resolve<Pickup.Settings>().RayCastLayer = ~0;
-            Camera.main.transform.position = new Vector3(1000f, 1010f, 1000f); // above the world's random objects
+            Camera.main.transform.position = new Vector3(1000f, 1002f, 1000f); // above the world's random objects
             Camera.main.transform.eulerAngles = new Vector3(90f, 0f, 0f);
             var pile = new GameObject("Pile");
             pile.transform.position = new Vector3(1000f, 1000f, 1000f);
@@ -37,7 +31,7 @@ namespace Game.Tests.Player
             var things = scene.Resolve<PlayerBackpacksManager>().PlayerContainer;
             var view = scene.Resolve<UIHudControlsPanel>();
 
-            var pile = StonePileInReach(scene);
+            var pile = StonePileInReach();
             EngineLoop.Frame();
             view.ButtonsArray[0].Press();
             EngineLoop.Frame();
@@ -47,7 +41,7 @@ namespace Game.Tests.Player
             while (things.IsEnoughSpace("stone", 1))
                 things.Put("stone", 1);
             var full = things.Count("stone");
-            pile = StonePileInReach(scene);
+            pile = StonePileInReach();
             EngineLoop.Frame();
             view.ButtonsArray[0].Press();
             EngineLoop.Frame();

@@ -75,7 +75,7 @@ namespace Game.Tests.Start
                 var scene = host.Context.Container;
                 var bag = scene.Resolve<PlayerBackpacksManager>().PlayerContainer;
                 var stones = bag.Count("stone");
-                PickupTests.StonePileInReach(scene);
+                PickupTests.StonePileInReach();
                 host.Run(1);
                 scene.Resolve<UIHudControlsPanel>().ButtonsArray[0].Press();
                 var ground = new GameObject("Ground").AddComponent<BoxCollider>();
