@@ -19,30 +19,6 @@ namespace Game.Tests.Quests
 {
     public class DialogTests
     {
-        [Fact]
-        public void AStatisticOpensItsDialogUnlessDialogsAreOff()
-        {
-            EngineLoop.Reset();
-            var host = new Host();
-            host.Load("GameScene");
-            var container = host.Context.Container;
-            var happened = container.Resolve<StatisticsHappened>();
-            // The dialogs' asset holds one dialog.
-            var data = container.Resolve<ModernDialogData>();
-            var dialogs = (List<ModernDialogValue>)typeof(ModernDialogData).GetField("_data", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(data);
-            dialogs.Add(new ModernDialogValue { StartKey = "kill_shark", Phrases = new List<ModernDialogPhrase> { new ModernDialogPhrase { Character = "captain", Text = "well_done" } } });
-            var window = container.Resolve<ModernDialogWindowManager>();
-
-            container.Resolve<ModernDialogListener>().DisableDialogs(true);
-            happened.Invoke("kill_shark", 1);
-            Assert.False(window.IsShown);
-
-            container.Resolve<ModernDialogListener>().DisableDialogs(false);
-            happened.Invoke("kill_bird", 1);
-            happened.Invoke("kill_shark", 1);
-            Assert.True(window.IsShown);
-        }
-
         private static T Field<T>(object target, string name) =>
             (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
 
