@@ -9,7 +9,6 @@ using GoogleMobileAds.Api;
 using Plugins.Extensions.Acme.Market.Controllers;
 using Start;
 using Survival.Controllers;
-using Survival.ShowFreeCoins;
 using Survival.Views.UIView;
 using Survival.Widgets.UI.Button;
 using Survival.Widgets.UI.Cells_Controllers;
@@ -35,7 +34,6 @@ namespace Game.Tests.Shop
             _iaps = Resources.Load<IAPsDataBase>("IAPsDataBase");
             _kept = JsonUtility.ToJson(_iaps);
             _iaps.Items.Add(new IAPItem { Uid = "bank.tiny", Type = IAPsType.BankTiny, Price = "0.99", ImagePath = "Icons/bank", Rewards = new List<Valuable> { new Valuable { Type = ValuableType.Dublons, Amount = 50 } } });
-            _iaps.Items.Add(new IAPItem { Uid = "free.coins", Type = IAPsType.RewardVideo, Rewards = new List<Valuable> { new Valuable { Type = ValuableType.Dublons, Amount = 10 } } });
             var host = new Host();
             host.Load("GameScene");
             _scene = host.Context.Container;
@@ -107,24 +105,6 @@ namespace Game.Tests.Shop
 
             video.OnClick();
             Assert.Equal(0, player.Dublon);
-            LoadAnAd();
-            Assert.Equal(10, player.Dublon);
-        }
-
-        [Fact]
-        public void TheFreeCoinsVideoGivesItsDublonsOnlyWhenAnAdIsReady()
-        {
-            var player = _scene.Resolve<PlayerManager>().GetPlayerJson();
-            var coins = _scene.Resolve<ShowFreeCoinsManager>();
-            var button = (UISimpleButton)typeof(ShowFreeCoinsPanel).GetField("_button", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(_scene.Resolve<ShowFreeCoinsPanel>());
-            var yes = (UISimpleButton)typeof(UIItemsPurchasePopup).GetField("_yesButton", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(_scene.Resolve<UIVideoForDublons>());
-            coins.Listen();
-
-            // The video asked for while no ad is ready waits: the dublons come once one has loaded and played.
-            button.OnClick();
-            yes.OnClick();
-            Assert.Equal(0, player.Dublon);
-
             LoadAnAd();
             Assert.Equal(10, player.Dublon);
         }

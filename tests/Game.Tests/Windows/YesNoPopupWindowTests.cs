@@ -47,25 +47,26 @@ namespace Game.Tests.Windows
             Assert.Equal(2, yes);
         }
 
-        // The HUD's restore-health button asks first; yes with no video ready tells so, and the question
-        // closes under that notice.
+        // Once hunger has fallen (a few seconds), the HUD's restore-hunger button asks first; yes with no video ready
+        // tells so over the closed question, and the notice's take gives the shipped consolation thing.
         [Fact]
-        public void YesOnTheRestoreHealthQuestionWithNoVideoReadyClosesTheQuestionUnderTheNotice()
+        public void YesOnTheRestoreHungerQuestionWithNoVideoReadyOpensTheNoticeWhoseTakeGivesItsThing()
         {
-            EngineLoop.Reset();
-            var host = new Host();
-            host.Load("GameScene");
-            var scene = host.Context.Container;
+            var scene = Quests.QuestsFromTheGameTests.NewGame();
             var windows = scene.Resolve<WindowsController>();
-            scene.Resolve<PlayerStatus>().Health.SetValue(50);
-            EngineLoop.Frame();
-
-            scene.Resolve<UIHudStatusBar>().Restore(RestoringType.Health).OnPointerClick(null);
+            var bag = scene.Resolve<Survival.Drag.PlayerBackpacks.PlayerBackpacksManager>().PlayerContainer;
+            for (var i = 0; i < 200; i++)
+                EngineLoop.Frame();
+            Taps.Tap(scene.Resolve<UIHudStatusBar>().Restore(RestoringType.Hunger));
             Assert.IsType<YesNoPopupManager>(windows.Current);
 
-            scene.Resolve<YesNoPopup>().BtnYes.onClick.Invoke();
+            Taps.Tap(scene.Resolve<YesNoPopup>().BtnYes);
             Assert.IsType<VideoUnavailablePopup>(windows.Current);
             Assert.False(windows.HasOpen<YesNoPopupManager>());
+
+            Taps.Tap(Hud.HpAlertTests.Field<Survival.Widgets.UI.Button.UISimpleButton>(scene.Resolve<UIVideoUnavailablePopup>(), "_takeButton"));
+            Assert.Equal(1, bag.Count("cooked_fish"));
+            Assert.False(windows.HasOpen<VideoUnavailablePopup>());
         }
     }
 }
