@@ -33,7 +33,10 @@ namespace Acme.Gui.Controllers
 
         public AbstractWindowManager Current => _opened.LastOrDefault();
 
-        public bool IsAnyWindowOpened => _opened.Count > 0;
+        /// <summary>
+        /// Whether a window is open over the game (the HUD, the game's own screen, is none).
+        /// </summary>
+        public bool IsAnyWindowOpened => _opened.Any(x => !(x is Survival.Windows.HudPanelManager));
 
         public T Get<T>() where T : AbstractWindowManager
         {
