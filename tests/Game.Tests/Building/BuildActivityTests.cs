@@ -30,7 +30,7 @@ namespace Game.Tests.Building
             {
                 find.Action(new Construction { Uid = "chest" }, null, null);
                 EngineLoop.Frame();
-                view.ButtonsArray[0].Press();
+                Taps.Tap(view.ButtonsArray[0]);
                 EngineLoop.Frame();
 
                 var placed = Assert.Single(build.GetAllBuildings());
@@ -39,8 +39,8 @@ namespace Game.Tests.Building
 
                 find.Action(new Construction { Uid = "chest" }, null, null);
                 EngineLoop.Frame();
-                view.ButtonsArray[0].Press();
-                view.ButtonsArray[3].Press();
+                Taps.Tap(view.ButtonsArray[0]);
+                Taps.Tap(view.ButtonsArray[3]);
                 Assert.Single(build.GetAllBuildings());
             }
             finally

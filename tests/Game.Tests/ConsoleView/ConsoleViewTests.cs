@@ -42,7 +42,8 @@ namespace Game.Tests.ConsoleView
             return (view, elements);
         }
 
-        // A stone pile picked up by the HUD's action button: the HUD's console tells each stone that came in.
+        // A stone pile picked up by the HUD's action button: the HUD's console tells each stone that came in, in the
+        // console's colour.
         [Fact]
         public void PickingUpItemsShowsTheirNameAndCountOnTheHudsConsole()
         {
@@ -51,11 +52,11 @@ namespace Game.Tests.ConsoleView
             var elements = (List<UIConsoleElementComponent>)Get(scene.Resolve<UIConsoleView>(), "_elements");
             EngineLoop.Frame();
 
-            scene.Resolve<UIHudControlsPanel>().ButtonsArray[0].Press();
+            Taps.Tap(scene.Resolve<UIHudControlsPanel>().ButtonsArray[0]);
             EngineLoop.Frame();
             EngineLoop.Frame();
 
-            Assert.Contains(elements, e => e.gameObject.activeSelf && ((Text)Get(e, "_label")).text.EndsWith("stone: <color=#FF0000>1"));
+            Assert.Contains(elements, e => e.gameObject.activeSelf && ((Text)Get(e, "_label")).text == "<color=#ffa800>stone: <color=#FF0000>1");
         }
 
         [Fact]

@@ -37,7 +37,7 @@ namespace Game.Tests.Crafting
             scene.Resolve<PlayerBackpacksManager>().GetBelt().Put("fish", 3); // as a new player's fish lie on the belt
             EngineLoop.Frame();
 
-            scene.Resolve<UIHudControlsPanel>().ButtonsArray[3].Press();
+            Taps.Tap(scene.Resolve<UIHudControlsPanel>().ButtonsArray[3]);
             var view = scene.Resolve<UIFabricPanel>();
             T Field<T>(string name) => (T)typeof(UIStationAbstractPanel).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
             var cells = Field<UIDragContainerDisplay>("_gridInput").Container.Cast<Transform>().Select(x => x.GetComponent<UIDragItemCell>()).Where(x => x != null).ToList();

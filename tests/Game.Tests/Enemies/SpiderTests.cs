@@ -49,10 +49,10 @@ namespace Game.Tests.Enemies
             scene.Resolve<StatisticsAdd>().Listen((key, value) => stats.Add(key));
             scene.Resolve<PlayerBackpacksManager>().GetBelt().Put("spear");
             var button = scene.Resolve<UIHudControlsPanel>().ButtonsArray[1];
-            button.Press();
+            Taps.Tap(button);
             Assert.Single(scene.Resolve<MonsterManager>().Enemies);
             Assert.Empty(stats);
-            button.Press();
+            Taps.Tap(button);
 
             Assert.Empty(scene.Resolve<MonsterManager>().Enemies);
             Assert.Equal(new[] { "experience", "monsters.killed.self", "monsters.killed.by.weapon", "monsters.killed.by.weapon.name.spider" }, stats);

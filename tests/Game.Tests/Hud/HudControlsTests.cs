@@ -2,12 +2,11 @@ using System;
 using Acme.Gui.Controllers;
 using Game.Tests.Player;
 using Start;
-using Survival.Ai.EnemyShark;
+using Survival.Ai.Components.Behaviour;
 using Survival.Drag.PlayerBackpacks;
 using Survival.Models;
 using Survival.Views;
 using Survival.Views.UIView;
-using Survival.Weapon.Models;
 using Survival.Widgets.UI.Button;
 using Survival.Windows;
 using UnityEngine;
@@ -32,29 +31,36 @@ namespace Game.Tests.Hud
             return host.Context.Container;
         }
 
-        // Food on the belt takes the HUD's first slot (the left hand's): its button pressed eats it. A spear takes the
-        // right hand's: its button swings it at the shark in front of the player, who takes its damage.
+        // The belt's spear and fish lay their activities on the HUD's slots (food the left hand's, a weapon the right
+        // hand's) and its four buttons show. Tapped, the fish's button eats one of its cell's fish, the spear's swings at
+        // the spider in front, and a slot with no activity does nothing.
         [Fact]
-        public void AHudButtonPressedRunsItsSlotsActivityOnTheBeltsItem()
+        public void AHudButtonTappedRunsItsSlotsActivityOnItsCell()
         {
             var scene = SceneWithActionButtons();
-            // A spear that hits for exactly 10 (the shipped one hits for 10 to 15).
-            JsonUtility.FromJsonOverwrite(ActivitiesTests.Weapons, scene.Resolve<WeaponModels>());
             var belt = scene.Resolve<PlayerBackpacksManager>().GetBelt();
             var hunger = scene.Resolve<PlayerStatus>().Hunger;
             hunger.SetValue(0);
             var view = scene.Resolve<UIHudControlsPanel>();
-
-            belt.Put("fish", 2);
-            view.ButtonsArray[0].Press();
-            Assert.Equal(20, hunger.Value);
-            Assert.Equal(1, belt.Count("fish"));
-
             belt.Put("spear");
-            var shark = ActivitiesTests.Shark(scene, 3).GetComponent<SharkManager>();
-            view.ButtonsArray[1].Press();
-            Assert.Equal(90f, HpAlertTests.Field<float>(shark, "_health"));
+            belt.Put("fish", 3);
+            Assert.All(view.ButtonsArray, button => Assert.True(button.gameObject.activeInHierarchy));
+
+            Taps.Tap(view.ButtonsArray[0]);
             Assert.Equal(20, hunger.Value);
+            Assert.Equal(2, belt.Count("fish"));
+
+            var spider = Enemies.SpiderTests.Spider(scene).GetComponentInChildren<Mortal>();
+            var health = spider.Health;
+            Taps.Tap(view.ButtonsArray[1]);
+            Assert.True(spider.Health < health, "spider's health " + spider.Health);
+
+            health = spider.Health;
+            Taps.Tap(view.ButtonsArray[2]);
+            Assert.Equal(health, spider.Health);
+            Assert.Equal(20, hunger.Value);
+            Assert.Equal(2, belt.Count("fish"));
+            Assert.Equal(1, belt.Count("spear"));
         }
 
         // The backpack button opens the backpack window on the player's inventory panel; the crafting and settings
@@ -68,11 +74,37 @@ namespace Game.Tests.Hud
             var scene = SceneWithActionButtons();
             var view = scene.Resolve<UIHudControlsPanel>();
 
-            HpAlertTests.Field<UISimpleButton>(view, button).OnClick();
+            Taps.Tap(HpAlertTests.Field<UISimpleButton>(view, button));
 
             Assert.IsType(window, scene.Resolve<WindowsController>().Current);
             if (window == typeof(BackpackManager))
                 Assert.True(scene.Resolve<UIInventoryPanelWithPlayerBackpacks>().gameObject.activeInHierarchy);
+        }
+
+        // The HUD's buttons outlive the windows they open: the backpack closed by its own button opens again from the
+        // HUD, and photo mode left by its home button gives the photo button back.
+        [Fact]
+        public void TheHudsButtonsComeBackAsTheirWindowsClose()
+        {
+            var scene = SceneWithActionButtons();
+            var view = scene.Resolve<UIHudControlsPanel>();
+            var windows = scene.Resolve<WindowsController>();
+            var backpack = HpAlertTests.Field<UISimpleButton>(view, "_backpackButton");
+
+            Taps.Tap(backpack);
+            Taps.Tap(HpAlertTests.Field<UISimpleButton>(scene.Resolve<UIBackpackView>(), "_close"));
+            Assert.False(windows.HasOpen<BackpackManager>());
+            Taps.Tap(backpack);
+            Assert.IsType<BackpackManager>(windows.Current);
+            Taps.Tap(HpAlertTests.Field<UISimpleButton>(scene.Resolve<UIBackpackView>(), "_close"));
+
+            var photo = HpAlertTests.Field<UISimpleButton>(view, "_photoButton");
+            Taps.Tap(photo);
+            Assert.IsType<Survival.PhotoMode.PhotoModeManager>(windows.Current);
+            Assert.False(photo.gameObject.activeSelf);
+            Taps.Tap(HpAlertTests.Field<UISimpleButton>(scene.Resolve<Survival.PhotoMode.UIPhotoModeView>(), "_home"));
+            Assert.False(windows.HasOpen<Survival.PhotoMode.PhotoModeManager>());
+            Assert.True(photo.gameObject.activeInHierarchy);
         }
 
         // The move stick dragged up walks the player forward; let go, he stops.

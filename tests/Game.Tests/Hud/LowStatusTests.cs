@@ -1,13 +1,12 @@
 using Acme.Gui.Controllers;
 using Acme.Gui.Signals;
 using DefaultNamespace;
+using System.Linq;
 using System.Reflection;
-using Start;
+using Survival.Drag.PlayerBackpacks;
 using Survival.Models;
-using Survival.Signals;
 using Survival.Views.UIView;
 using Survival.Windows;
-using Things.Models;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -16,28 +15,27 @@ namespace Game.Tests.Hud
 {
     public class LowStatusTests
     {
-        // On the game's screen a low thirst raises a red alert; drinking while thirsty marks it, and as the
-        // game resumes from a pause the thirst and hunger alert opens, showing the thirst.
+        // From the start, with no window opened before, a thirst under its low mark raises a red alert on the HUD's
+        // alert line; drinking while thirsty (the belt's water tapped) marks it, and as the game resumes from a pause
+        // the thirst and hunger alert opens, showing the thirst.
         [Fact]
         public void ALowStatusRaisesAnAlertAndOpensItsWindowAsTheGameResumes()
         {
-            EngineLoop.Reset();
-            var host = new Host();
-            host.Load("GameScene");
-            var scene = host.Context.Container;
-            scene.Resolve<PlayerStatus>().Thirst.SetValue(10);
+            var scene = HudControlsTests.SceneWithActionButtons();
+            scene.Resolve<PlayerStatus>().Thirst.SetValue(2);
 
-            scene.Resolve<ScreenStateChange>().Invoke(ScreenState.Game);
             EngineLoop.Frame();
             Assert.Equal(PlayerStatus.THIRST, scene.Resolve<AlertsShow>().Uid);
+            Assert.Contains(Object.FindObjectsOfType<UIAlert>(), alert => alert.gameObject.activeSelf && alert.Text == PlayerStatus.THIRST);
 
-            scene.Resolve<Consume>().Invoke(new Item { OnConsume = new OnConsume { Thirst = 5 } });
+            scene.Resolve<PlayerBackpacksManager>().GetBelt().Put("water");
+            Taps.Tap(scene.Resolve<UIHudControlsPanel>().ButtonsArray[0]);
             var pause = scene.Resolve<Pause>();
             pause.Fire(true);
             pause.Fire(false);
             Assert.True(scene.Resolve<WindowsController>().HasOpen<ThirstHungerAlertManager>());
             var text = typeof(UIThirstHungerAlertView).GetField("_thirstText", BindingFlags.Instance | BindingFlags.NonPublic);
-            Assert.Equal("10", ((Text)text.GetValue(scene.Resolve<UIThirstHungerAlertView>())).text);
+            Assert.Equal("22", ((Text)text.GetValue(scene.Resolve<UIThirstHungerAlertView>())).text);
         }
     }
 }

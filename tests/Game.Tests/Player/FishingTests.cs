@@ -26,11 +26,11 @@ namespace Game.Tests.Player
             new GameObject("Bucket").AddComponent<Bucket>();
             var button = scene.Resolve<UIHudControlsPanel>().ButtonsArray[1];
 
-            button.Press();
+            Taps.Tap(button);
             Assert.True(drawer.IsFishing);
             for (var i = 0; i < 2f / Time.Step; i++)
                 EngineLoop.Frame();
-            button.Press();
+            Taps.Tap(button);
 
             Assert.Equal(1, things.GetLargeBackpack().Count("fish"));
             Assert.False(drawer.IsFishing);

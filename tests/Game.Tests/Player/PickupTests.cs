@@ -33,7 +33,7 @@ namespace Game.Tests.Player
 
             var pile = StonePileInReach();
             EngineLoop.Frame();
-            view.ButtonsArray[0].Press();
+            Taps.Tap(view.ButtonsArray[0]);
             EngineLoop.Frame();
             Assert.Equal(3, things.Count("stone"));
             Assert.True(pile == null);
@@ -43,7 +43,7 @@ namespace Game.Tests.Player
             var full = things.Count("stone");
             pile = StonePileInReach();
             EngineLoop.Frame();
-            view.ButtonsArray[0].Press();
+            Taps.Tap(view.ButtonsArray[0]);
             EngineLoop.Frame();
             Assert.Equal(full, things.Count("stone"));
             Assert.True(pile != null);

@@ -125,7 +125,7 @@ namespace Game.Tests.Quests
             try
             {
                 container.Resolve<Survival.Drag.PlayerBackpacks.PlayerBackpacksManager>().GetBelt().Put("fish", 1);
-                container.Resolve<Survival.Views.UIView.UIHudControlsPanel>().ButtonsArray[0].Press();
+                Taps.Tap(container.Resolve<Survival.Views.UIView.UIHudControlsPanel>().ButtonsArray[0]);
                 Assert.Equal(("tasty", true, false), (text.text, next.gameObject.activeSelf, close.gameObject.activeSelf));
 
                 next.OnClick();

@@ -36,7 +36,7 @@ namespace Game.Tests.Quests
             scene.Resolve<PlayerStatus>().Hunger.SetValue(0);
             bag.GetBelt().Put("fish", 2);
 
-            hud.ButtonsArray[0].Press();
+            Taps.Tap(hud.ButtonsArray[0]);
             Assert.True(quests.Get("first_meal").IsCompleted);
             Assert.Equal(ModernQuestState.NOT_STARTED, quests.Get("first_bonfire").InstanceQuestData.ModernQuestState);
             take.OnClick();
@@ -49,7 +49,7 @@ namespace Game.Tests.Quests
             new GameObject("Ground").AddComponent<BoxCollider>().size = new Vector3(100f, 0f, 100f);
             scene.Resolve<FindConstructionPlace>().Action(scene.Resolve<Construct.Model.Constructions>().Find("bonfire"), null, null);
             EngineLoop.Frame();
-            hud.ButtonsArray[0].Press();
+            Taps.Tap(hud.ButtonsArray[0]);
             Assert.True(quests.Get("first_bonfire").IsCompleted);
             Assert.True(hint.gameObject.activeSelf);
             take.OnClick();

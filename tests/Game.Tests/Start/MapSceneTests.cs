@@ -77,7 +77,7 @@ namespace Game.Tests.Start
                 var stones = bag.Count("stone");
                 PickupTests.StonePileInReach();
                 host.Run(1);
-                scene.Resolve<UIHudControlsPanel>().ButtonsArray[0].Press();
+                Taps.Tap(scene.Resolve<UIHudControlsPanel>().ButtonsArray[0]);
                 var ground = new GameObject("Ground").AddComponent<BoxCollider>();
                 ground.size = new Vector3(1000, 1, 1000);
                 ground.transform.position = new Vector3(0, 0.22f, 0);

@@ -41,7 +41,7 @@ namespace Game.Tests.Statistics
         {
             var scene = Hud.HudControlsTests.SceneWithActionButtons();
             scene.Resolve<Survival.Drag.PlayerBackpacks.PlayerBackpacksManager>().GetBelt().Put("fish", 1);
-            scene.Resolve<Survival.Views.UIView.UIHudControlsPanel>().ButtonsArray[0].Press();
+            Taps.Tap(scene.Resolve<Survival.Views.UIView.UIHudControlsPanel>().ButtonsArray[0]);
 
             var next = scene.Instantiate<StatisticsManager>();
             next.Initialize();

@@ -45,11 +45,11 @@ namespace Survival.Activities
         }
 
         /// <summary>
-        /// As the HUD's slot activity: it takes food, eats the belt's first and is done at once.
+        /// As the HUD's slot activity: it takes food, eats the tapped cell's and is done at once.
         /// </summary>
         public bool CanUse(Things.Models.Item item) => item.OnConsume != null;
 
-        public void Act(Cell cell) => Act();
+        public void Act(Cell cell) => _consumator.Use(cell);
 
         public bool IsUse() => false;
 

@@ -40,6 +40,15 @@ public class Consumator
 	}
 
 	/// <summary>
+	/// Eats the food the cell holds (a cell with no food eats nothing).
+	/// </summary>
+	public void Use(Cell cell)
+	{
+		if (cell?.Thing != null)
+			Apply(cell.Thing);
+	}
+
+	/// <summary>
 	/// One of the item is taken from the container; its health and thirst go to the player's
 	/// status (up to each maximum) and the consume is told (PlayerStatusManager raises its hunger).
 	/// </summary>

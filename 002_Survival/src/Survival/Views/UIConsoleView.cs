@@ -63,6 +63,11 @@ namespace Survival.Views
 			_lable = $"<color=#{lable}>";
 		}
 
+		/// <summary>
+		/// The console's title, worded by its manager; the colour its lines start with stays SetLable's.
+		/// </summary>
+		public Observer.Models.Observable<string> Label { get; } = new Observer.Models.Observable<string>(false);
+
 		public void Show(string icon, string message, int count, string background)
 		{
 			_list.Add(new Element

@@ -36,7 +36,7 @@ public class ConsoleManager : IHud, IPanel, IStepable
 
 	private void SetLable()
 	{
-		_view.SetLable(_localization.Content("factory") ?? "");
+		_view.Label.Value = _localization.Content("factory") ?? "";
 	}
 
 	/// <summary>

@@ -22,20 +22,20 @@ namespace Survival.Windows
         /// <summary>
         /// The main menu while the game opens.
         /// </summary>
-        MainMenuOnStart,
+        MainMenuOnStart = Start + 1,
         /// <summary>
-        /// The HUD while the player plays (health and statuses shown).
+        /// The HUD while the player plays (health and statuses shown): the world with no window over it.
         /// </summary>
-        Health,
+        Health = None,
         /// <summary>
         /// The game world with no window over it, as the HUD shows it.
         /// </summary>
         Game = Health,
         Island = Health,
         /// <summary>
-        /// The home screen: the world with its bottom bar.
+        /// The home screen: the world with its bottom bar, no window over it.
         /// </summary>
-        Home,
+        Home = None,
         /// <summary>
         /// The game world again, as a window over it closes.
         /// </summary>

@@ -60,26 +60,33 @@ namespace Survival.Windows.Panels
         }
 
         /// <summary>
-        /// Each button shows its slot's activity: its icon, whether it is in use and its durability.
+        /// The four buttons show while no window is open, each with its slot's activity: its icon (none gives the
+        /// button's own) and its durability; an empty slot's button does nothing.
         /// </summary>
         private void UpdateActionButtons()
         {
             var icons = _activityController.GetActiveIcons();
-            var uses = _activityController.GetUses();
             for (var i = 0; i < icons.Length && i < _view.ButtonsArray.Length; i++)
-                _view.SetAction(i, icons[i], icons[i] != null || uses[i], _activityController.GetDurability(i));
+                _view.SetAction(i, icons[i], _opened == ScreenState.None, _activityController.GetDurability(i));
         }
 
+        private int _held = -1;
+
         /// <summary>
-        /// A slot's button held down lights it; let go, it runs the slot's activity.
+        /// A slot's button held down lights it; let go, it runs the slot's activity once (a release of a button
+        /// not held, as the click that ends a tap, does nothing).
         /// </summary>
         private void PressDown(int slot)
         {
+            _held = slot;
             _view.ActivateActionButton(slot);
         }
 
         private void PressUp(int slot)
         {
+            if (_held != slot)
+                return;
+            _held = -1;
             _activityController.PressButton(slot);
             UpdateActionButtons();
         }

@@ -318,7 +318,8 @@ namespace Survival.Windows.Panels
         {
             if (_state == ScreenState.None && _isUseActivity == false)
             {
-                _transitions.Photo.Open();
+                // The photo button hid as it was tapped; it comes back as photo mode closes on the bare HUD.
+                _transitions.Photo.Request(null, () => _view.VisiblePhotoButton(_state == ScreenState.None));
             }
         }
 

@@ -4,7 +4,7 @@ using UnityEngine.UI;
 
 namespace Survival.Widgets.UI.Button
 {
-    public class UIControlButton : UIActionButton
+    public class UIControlButton : UIActionButton, UnityEngine.EventSystems.IPointerDownHandler
     {
         [SerializeField]
         private Image _image;
@@ -86,13 +86,28 @@ namespace Survival.Widgets.UI.Button
         public event System.Action<UnityEngine.EventSystems.PointerEventData> TriggerPointerUp = _ => { };
 
         /// <summary>
-        /// A tap: the pointer goes down on the button and up again.
+        /// The pointer going down and up on the button tells the HUD (before the base binds an interactable).
+        /// </summary>
+        public new void OnPointerDown(UnityEngine.EventSystems.PointerEventData eventData)
+        {
+            TriggerPointerDown(eventData);
+            base.OnPointerDown(eventData);
+        }
+
+        public override void OnPointerUp(UnityEngine.EventSystems.PointerEventData eventData)
+        {
+            base.OnPointerUp(eventData);
+            TriggerPointerUp(eventData);
+        }
+
+        /// <summary>
+        /// A press from code (the HUD's PressButton signal): the pointer goes down on the button and up again.
         /// </summary>
         public void Press()
         {
             var data = new UnityEngine.EventSystems.PointerEventData(UnityEngine.EventSystems.EventSystem.current);
-            TriggerPointerDown(data);
-            TriggerPointerUp(data);
+            OnPointerDown(data);
+            OnPointerUp(data);
         }
 
         /// <summary>
