@@ -42,6 +42,12 @@ namespace Survival.Windows
         {
             base.Listen();
             _view.Toast.Subscribe(_view.Listen);
+            // The close button goes back from this window, asking for a rating as it closes.
+            _view.Listen(() =>
+            {
+                Close();
+                _onBack.Dispatch(Name);
+            });
             // Attaching before Check lets Check deliver the current tab to EnableShopPanel
             // straight away, so the panels open on the right tab.
             _tabSwitchNow.Attach(EnableShopPanel);

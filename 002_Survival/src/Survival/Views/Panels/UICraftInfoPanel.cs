@@ -223,7 +223,10 @@ namespace Survival.Views.Panels
 		/// </summary>
 		public Transform Parent { set => transform.SetParent(value, false); }
 
-		public void CloseWindow() => _container.Resolve<Acme.Gui.Controllers.WindowsController>().ClearAll();
+		/// <summary>
+		/// Closes what the panel's caller closes with it (its onClose), no other window.
+		/// </summary>
+		public void CloseWindow() => onClose?.Invoke();
 
 		/// <summary>
 		/// What the craft button starts, and the icon of what it makes.

@@ -212,6 +212,7 @@ namespace Survival.Windows.Panels
             // The lock covers only the case where this recipe cannot be made; the craft button
             // state comes separately from RefreshButton.
             _panel.ShowButtonLock(!CanCreate(recipe));
+            RefreshButton();
         }
     }
 }
