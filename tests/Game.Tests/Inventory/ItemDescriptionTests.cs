@@ -1,12 +1,10 @@
 using System.Linq;
-using Game.Tests.Hud;
-using InteractableDescription.Managers;
 using InteractableDescription.Views;
+using Game.Tests.Hud;
 using Start;
 using Survival.Drag.PlayerBackpacks;
 using Survival.Views.Panels;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
@@ -14,36 +12,35 @@ namespace Game.Tests.Inventory
 {
     public class ItemDescriptionTests
     {
-        // The shipped fish on the HUD's belt, its cell tapped, shows the scene's item card with the food's card: its
-        // name and what it fills; tapped again, the card's manager is switched off.
+        // The shipped fish on the HUD's belt, its cell's description tapped, shows the scene's item card with the
+        // food's card: its name and what it fills; tapped again, the card hides. The spear's tapped shows its item card.
         [Fact]
-        public void ABeltCellTappedShowsItsThingsCard()
+        public void ABeltCellTappedShowsItsThingsCardAndTappedAgainHidesIt()
         {
             EngineLoop.Reset();
             var host = new Host();
             host.Load("GameScene");
             var scene = host.Context.Container;
             var belt = scene.Resolve<PlayerBackpacksManager>().GetBelt();
-            var cell = scene.Resolve<UIHudBeltPanel>().GetCell(belt.GetFirstIndex("fish"));
-            var description = HpAlertTests.Field<ObjectDescription>(cell, "_description");
+            ObjectDescription Description(string item) =>
+                HpAlertTests.Field<ObjectDescription>(scene.Resolve<UIHudBeltPanel>().GetCell(belt.GetFirstIndex(item)), "_description");
+            var view = Object.FindObjectsOfType<ItemDescriptionView>(true).Single();
 
-            void Tap()
-            {
-                ExecuteEvents.Execute(description.gameObject, new PointerEventData(EventSystem.current), ExecuteEvents.pointerDownHandler);
-                cell.Button.onClick.Invoke();
-            }
+            Taps.Tap(Description("fish"));
+            var food = HpAlertTests.Field<FoodDescription>(view, "_foodDescription");
+            Assert.True(food.gameObject.activeInHierarchy);
+            Assert.Equal("fish", HpAlertTests.Field<Text>(food, "_title").text);
+            Assert.Equal(new[] { "energy +20" }, food.Effects.Select(e => e.Text));
 
-            Tap();
+            Taps.Tap(Description("fish"));
+            for (var i = 0; i < 30; i++)
+                EngineLoop.Frame();
+            Assert.False(view.gameObject.activeInHierarchy);
 
-            var view = Object.FindObjectsOfType<ItemDescriptionView>().Single();
-            var card = HpAlertTests.Field<FoodDescription>(view, "_foodDescription");
+            Taps.Tap(Description("spear"));
+            var card = HpAlertTests.Field<ItemDescription>(view, "_itemDescription");
             Assert.True(card.gameObject.activeInHierarchy);
-            Assert.Equal("fish", HpAlertTests.Field<Text>(card, "_title").text);
-            Assert.Equal(new[] { "energy +20" }, card.Effects.Select(e => e.Text));
-            var manager = scene.Resolve<ItemDescriptionManager>();
-            Assert.True(manager.IsActive);
-            Tap();
-            Assert.False(manager.IsActive);
+            Assert.Equal("spear", HpAlertTests.Field<Text>(card, "_title").text);
         }
     }
 }

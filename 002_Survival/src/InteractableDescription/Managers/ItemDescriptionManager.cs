@@ -51,6 +51,15 @@ namespace InteractableDescription.Managers
 			Refresh();
         }
 
+		/// <summary>
+		/// A second tap of the same kind: the manager is off and its card hides.
+		/// </summary>
+		public override void SelfClear()
+		{
+			base.SelfClear();
+			_view?.Hide();
+		}
+
         private void Refresh()
         {
 			var item = Things.Models.Items.Instance.Find(_uid);
