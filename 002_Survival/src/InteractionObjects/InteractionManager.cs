@@ -269,7 +269,8 @@ namespace InteractionObjects
 
 		private void OnSignal(InteractionSignalModel signal)
 		{
-			var component = InteractionObjectsModel.Components.OfType<InteractionObjectComponent>().FirstOrDefault(x => x.Uid == signal.Uid) ??
+			// A point of a world left behind (destroyed) stays in the list; the living one is taken.
+			var component = InteractionObjectsModel.Components.OfType<InteractionObjectComponent>().FirstOrDefault(x => x != null && x.Uid == signal.Uid) ??
 				UnityEngine.Object.FindObjectsOfType<InteractionObjectComponent>(true).FirstOrDefault(x => x.Uid == signal.Uid);
 			if (component != null)
 				OnSignalFromComponent(component, signal.Action);

@@ -1,10 +1,12 @@
 using System.Reflection;
 using Acme.Gui.Controllers;
-using Acme.Gui.Signals;
 using Game.Tests.Hud;
 using InteractionObjects;
 using Survival.Drag.PlayerBackpacks;
+using Survival.Views;
 using Survival.Views.UIPanels;
+using Survival.Views.UIView;
+using Survival.Widgets.UI.Button;
 using Survival.Windows;
 using UnityEngine;
 using Xunit;
@@ -15,9 +17,11 @@ namespace Game.Tests.Inventory
     public class InteractionTests
     {
         // The world with the shipped hut standing in it (as a scene holds its points); the player comes to it.
-        private static DiContainer PlayerAtTheHut()
+        private static DiContainer PlayerAtTheHut(int wood = 0)
         {
             var container = HudControlsTests.SceneWithActionButtons();
+            if (wood > 0)
+                container.Resolve<PlayerBackpacksManager>().PlayerContainer.Put("wood", wood);
             var point = new GameObject("Hut").AddComponent<InteractionObjectComponent>();
             point.Uid = "hut";
             container.Inject(point);
@@ -30,25 +34,44 @@ namespace Game.Tests.Inventory
         }
 
         // The hut gives two wood and a stone: the backpack window opens on its giving panel, whose take button puts
-        // them in the backpack once (pressed again, it gives nothing more), and the window's back closes it (saving the containers).
+        // them in the backpack once (tapped again, it gives nothing more), and the window's close button closes it.
         [Fact]
-        public void APointThatGivesOpensTheGivingPanelWhoseTakeButtonGivesItsItemsOnceAndItsBackClosesIt()
+        public void APointThatGivesOpensTheGivingPanelWhoseTakeButtonGivesItsItemsOnceAndTheWindowsCloseClosesIt()
         {
             var container = PlayerAtTheHut();
-            Assert.True(container.Resolve<WindowsController>().HasOpen<BackpackManager>());
+            var windows = container.Resolve<WindowsController>();
+            Assert.True(windows.HasOpen<BackpackManager>());
 
             var take = container.Resolve<UIDropContainerPanel>().TakeAll;
-            take.onClick.Invoke();
-            take.onClick.Invoke();
+            Taps.Tap(take);
+            Taps.Tap(take);
             var backpack = container.Resolve<PlayerBackpacksManager>().PlayerContainer;
             Assert.Equal((2, 1), (backpack.Count("wood"), backpack.Count("stone")));
 
-            // Only a back naming the backpack window closes it.
-            var back = container.Resolve<OnBackWindow>();
-            back.Fire("Map");
-            Assert.True(container.Resolve<WindowsController>().HasOpen<BackpackManager>());
-            back.Fire(nameof(BackpackManager));
-            Assert.False(container.Resolve<WindowsController>().HasOpen<BackpackManager>());
+            Taps.Tap(HpAlertTests.Field<UISimpleButton>(container.Resolve<UIBackpackView>(), "_close"));
+            Assert.False(windows.HasOpen<BackpackManager>());
+        }
+
+        // Into a bag with room for one wood the take gives that wood and asks to take less; answered no, the panel
+        // keeps the rest, a wood and the stone, which its take gives once room is made, closing the window.
+        [Fact]
+        public void ATakeIntoAFullBagGivesWhatFitsAndThePointKeepsTheRest()
+        {
+            // The bag's 22 cells full of wood but one.
+            var container = PlayerAtTheHut(22 * 20 - 1);
+            var windows = container.Resolve<WindowsController>();
+            var bag = container.Resolve<PlayerBackpacksManager>().PlayerContainer;
+            var take = container.Resolve<UIDropContainerPanel>().TakeAll;
+
+            Taps.Tap(take);
+            Assert.Equal((440, 0), (bag.Count("wood"), bag.Count("stone")));
+            Assert.IsType<YesNoPopupManager>(windows.Current);
+
+            Taps.Tap(container.Resolve<YesNoPopup>().BtnNo);
+            bag.Remove("wood", 40);
+            Taps.Tap(take);
+            Assert.Equal((401, 1), (bag.Count("wood"), bag.Count("stone")));
+            Assert.False(windows.HasOpen<BackpackManager>());
         }
     }
 }

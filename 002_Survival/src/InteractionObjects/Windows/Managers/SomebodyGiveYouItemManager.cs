@@ -44,6 +44,8 @@ namespace InteractionObjects.Windows.Managers
 			// Item ids and counts come from the current interaction's "option" prop.
 			_items = _interactionManager.GetProps("option");
             _storage = CreateStorage(_items);
+			// The panel stands in the window's place, where its container is laid out.
+			_view.Attach(parent);
 			
 			var container = parent.gameObject.AddComponent<UIContainerRectEntity>();
 			container.StaticSize = false;
@@ -162,6 +164,9 @@ namespace InteractionObjects.Windows.Managers
 		private bool CheckItem(KeyValuePair<string, int> item)
         {
             var backpack = _addItemGroup.Dispatch(new Dictionary<string, int> { { item.Key, item.Value } });
+            // What went in is no longer offered: the panel's cells keep the rest.
+            if (backpack.Count > 0)
+                _storage.Find(backpack.Items[0].Uid)?.Remove(backpack.Quantity[0]);
             return backpack.Count > 0;
         }
 
