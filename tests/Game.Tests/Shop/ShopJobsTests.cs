@@ -79,8 +79,16 @@ namespace Game.Tests.Shop
             Assert.Empty(view.Cells.All);
         }
 
+        // The backpack window opened by the HUD's backpack button: its buy button (the next size for its dublons).
+        private static UISimpleButton BackpackBuyButton(DiContainer scene)
+        {
+            Taps.Tap(Hud.HpAlertTests.Field<UISimpleButton>(scene.Resolve<Survival.Views.UIView.UIHudControlsPanel>(), "_backpackButton"));
+            var backpack = scene.Resolve<Survival.Drag.PlayerBackpacks.UIInventoryPanelWithPlayerBackpacks>();
+            return (UISimpleButton)typeof(UIInventoryPanelExtendable).GetField("_buyCells", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(backpack);
+        }
+
         // The backpack window's buy button offers the next size for its dublons: with too few, the popup that opens
-        // sends the player, as it closes, to the bank, which shows the shop's first rubric; a good's cell pressed buys
+        // sends the player, as it closes, to the bank, which shows the shop's first rubric; a good's cell tapped buys
         // nothing while the store answers unpaid, its things once paid.
         [Fact]
         public void TheBankOpenedByTheBackpacksBuyButtonShowsTheShopsGoodsAndACellBuysOnlyWhenTheStoreAnswersPaid()
@@ -88,21 +96,36 @@ namespace Game.Tests.Shop
             var scene = Hud.HudControlsTests.SceneWithActionButtons();
             var wood = scene.Resolve<Survival.Drag.PlayerBackpacks.PlayerBackpacksManager>().GetLargeBackpack();
             var kept = wood.Count("wood");
-            Hud.HpAlertTests.Field<UISimpleButton>(scene.Resolve<Survival.Views.UIView.UIHudControlsPanel>(), "_backpackButton").OnClick();
-            var backpack = scene.Resolve<Survival.Drag.PlayerBackpacks.UIInventoryPanelWithPlayerBackpacks>();
-            ((UISimpleButton)typeof(UIInventoryPanelExtendable).GetField("_buyCells", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(backpack)).OnClick();
-            Hud.HpAlertTests.Field<UISimpleButton>(scene.Resolve<Survival.Views.UIView.UINotEnoughSpacePopup>(), "_closeButton").OnClick();
+            Taps.Tap(BackpackBuyButton(scene));
+            Taps.Tap(Hud.HpAlertTests.Field<UISimpleButton>(scene.Resolve<Survival.Views.UIView.UINotEnoughSpacePopup>(), "_closeButton"));
             Assert.IsType<Survival.Windows.BankManager>(scene.Resolve<global::Acme.Gui.Controllers.WindowsController>().Current);
 
             var cells = scene.Resolve<AdvancedShopPanelView>().Cells.All.ToList();
             Assert.Equal(new[] { "wood_pack", "dublons_pack" }, cells.Select(c => c.Uid));
-            Assert.All(cells, c => Assert.True(c.gameObject.activeInHierarchy));
-            cells[0].OnPointerClick(null);
+            Taps.Tap(cells[0]);
             Assert.Equal(kept, wood.Count("wood"));
 
             scene.Resolve<StoreClient>().SetPaid("wood_pack");
-            cells[0].OnPointerClick(null);
+            Taps.Tap(cells[0]);
             Assert.Equal(kept + 20, wood.Count("wood"));
+        }
+
+        // With 80 dublons the buy button takes the next size's 50 and the bag (and the window's grid) gains the 8 cells
+        // the shipped first backpack's next size (24) has over its 16.
+        [Fact]
+        public void TheBackpacksBuyButtonWithEnoughDublonsAddsTheNextSizesCellsAndTakesItsPrice()
+        {
+            var scene = Hud.HudControlsTests.SceneWithActionButtons();
+            var player = scene.Resolve<PlayerManager>().GetPlayerJson();
+            player.Dublon = 80;
+            var bag = scene.Resolve<Survival.Drag.PlayerBackpacks.PlayerBackpacksManager>().PlayerContainer;
+            var cells = bag.Length;
+            var buy = BackpackBuyButton(scene);
+            var grid = Hud.HpAlertTests.Field<Survival.Widgets.UIDragContainerDisplay>(scene.Resolve<Survival.Drag.PlayerBackpacks.UIInventoryPanelWithPlayerBackpacks>(), "_inventory");
+            Assert.Equal(cells, grid.GetContainerSize());
+
+            Taps.Tap(buy);
+            Assert.Equal((30, cells + 8, cells + 8), (player.Dublon, bag.Length, grid.GetContainerSize()));
         }
 
         [Fact]

@@ -247,8 +247,8 @@ namespace Survival.Widgets {
 		}
 
 		/// <summary>
-		/// Both fallback actions are built before the balance check, and the current dublon item is
-		/// set to Backpack even when the purchase goes ahead directly.
+		/// Both actions are built before the balance check, and the current dublon item is set to
+		/// Backpack; with enough dublons the first (pay, then extend) runs at once.
 		/// </summary>
 		private void OnEnoughDublons(Action onNext) {
 			var stack = new Action[2];
@@ -260,7 +260,7 @@ namespace Survival.Widgets {
 			stack[1] = () => _transitions.Bank.Open(DublonItem.Backpack);
 			
 			if (_playerManager.GetPlayerJson().Dublon >= _nextCost) {
-				onNext();
+				stack[0]();
 			} else {
 				var transition = _transitions.NotEnoughSpace;
 				transition.Open(stack);
@@ -272,7 +272,12 @@ namespace Survival.Widgets {
 		/// containers factory.
 		/// </summary>
 		private void Next() {
-			_inventory.Resize(_nextSize);
+			// The player's bag takes the cells the next size adds to the size counted so far (the first
+			// size until one is bought); the inventory keeps the size it reached.
+			var size = Math.Max(_inventory.Length, _settings.GetFirstSize(_inventory.Uid));
+			_inventory.Container.ReCount(_inventory.Container.Length + _nextSize - size);
+			_inventory.Open(_nextSize - _inventory.Length);
+			_view.SetBackpack(_inventory, null);
 			RefreshNext();
 			
 			_containersFactory.RegisterContainer(_inventory.Uid, _inventory.Container);
