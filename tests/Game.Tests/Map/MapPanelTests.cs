@@ -1,9 +1,7 @@
 using System.Reflection;
 using Acme.Gui.Controllers;
-using Acme.Gui.Signals;
 using Game.Tests.Hud;
 using Spreadsheets.Time;
-using Start;
 using Survival.GlobalMap.Data;
 using Survival.GlobalMap.MapView.Other;
 using Survival.GlobalMap.Pathway.Data;
@@ -12,6 +10,7 @@ using Survival.GlobalMap.MapView.MapGenerator;
 using Survival.Islands.Data;
 using Survival.Islands.View.Windows.MapWindows;
 using Survival.Views.Panels;
+using Survival.Views.UIView;
 using Survival.Widgets.UI.Button;
 using Survival.Windows;
 using UnityEngine;
@@ -21,13 +20,12 @@ namespace Game.Tests.Map
 {
     public class MapPanelTests
     {
+        // The status bar's map button shows the map instead of the island window; the map's settings open the pause,
+        // whose close goes back: the pause and the map close, the HUD staying; the map button shows the map again.
         [Fact]
-        public void TheMapWindowShowsTheMapInsteadOfTheIslandWindowItsSettingsOpenThePauseAndBackClosesIt()
+        public void TheMapsSettingsOpenThePauseWhoseCloseGoesBackFromTheMapTheHudStaying()
         {
-            EngineLoop.Reset();
-            var host = new Host();
-            host.Load("GameScene");
-            var container = host.Context.Container;
+            var container = HudControlsTests.SceneWithActionButtons();
             var windows = container.Resolve<WindowsController>();
             var map = Object.FindObjectOfType<MapIslandGenerator>(true);
             map.Show(false);
@@ -35,16 +33,20 @@ namespace Game.Tests.Map
             swim.Open(new MapSwimOpenData { Index = new Index(2) });
             Assert.True(swim.IsOpen);
 
-            windows.Open<MapComplexManager, MapManagerOpenData>(new MapManagerOpenData());
+            var button = container.Resolve<UIHudStatusBar>().GlobalMap;
+            Taps.Tap(button);
             Assert.True(map.gameObject.activeSelf);
             Assert.False(swim.IsOpen);
 
-            Object.FindObjectOfType<MapPanelView>(true).GetComponentInChildren<UISimpleButton>(true).OnClick();
-            Assert.True(windows.HasOpen<PauseManager>());
-            windows.Close<PauseManager>();
-
-            container.Resolve<OnBack>().Dispatch();
+            Taps.Tap(Object.FindObjectOfType<MapPanelView>(true).GetComponentInChildren<UISimpleButton>(true));
+            Assert.IsType<PauseManager>(windows.Current);
+            Taps.Tap(container.Resolve<UIPauseView>().CloseButton);
             Assert.False(map.gameObject.activeSelf);
+            Assert.IsType<HudPanelManager>(windows.Current);
+            Assert.True(container.Resolve<HudPanelManager>().IsShown);
+
+            Taps.Tap(button);
+            Assert.True(map.gameObject.activeSelf);
         }
 
         // The status bar's map button opens the global map; an island on it clicked opens its window, whose Go sets
