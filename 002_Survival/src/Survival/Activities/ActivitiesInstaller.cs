@@ -33,6 +33,9 @@ namespace Survival.Activities
             // Opening the station in reach, another.
             Container.Bind<Station>().AsSingle();
             Container.Bind<Interfaces.IActivity>().FromMethod(c => c.Container.Resolve<Station>());
+            // Picking up the drop container in reach, another.
+            Container.Bind<PickupContainer>().AsSingle();
+            Container.Bind<Interfaces.IActivity>().FromMethod(c => c.Container.Resolve<PickupContainer>());
             Container.Bind<Weapon>().AsSingle();
             Container.Bind<Axe>().AsSingle();
             Container.Bind<Hook>().AsSingle();

@@ -13,8 +13,7 @@ using UnityEngine;
 namespace Survival.Activities
 {
     /// <summary>
-    /// Activity for opening drop containers; as shown Check and IsUse always return false and Act,
-    /// Step and Disable do nothing.
+    /// Activity for opening drop containers: Check finds one in reach, Act tells that it was picked up.
     /// </summary>
     public class PickupContainer : IActivityNonThing, IActivity
     {
@@ -66,11 +65,13 @@ namespace Survival.Activities
         }
 
         /// <summary>
-        /// Always false, so this activity never reports a container in reach.
+        /// True while a drop container stands within reach in front of the player.
         /// </summary>
         public bool Check()
         {
-            return false;
+            _current = _caster.Cast<DropContainerComponent>(_settings.Distance, _settings.RayCastLayer);
+            _isCheck = _current != null;
+            return _isCheck;
         }
 
         /// <summary>
@@ -78,15 +79,21 @@ namespace Survival.Activities
         /// </summary>
         public void Act([Optional] Cell cell)
         {
+            if (_current == null)
+                return;
+            _lastCurrent = _current;
+            _onPickupDropContainer.Fire();
         }
 
         public bool IsUse()
         {
-            return false;
+            return _isCheck;
         }
 
         public void Disable()
         {
+            _current = null;
+            _isCheck = false;
         }
 
         public void Step()
