@@ -330,12 +330,12 @@ namespace Installers
 
 		/// <summary>
 		/// The survival world's core: the player's save, containers and status, their movement, pickups,
-		/// characteristics and effects, the game's start and death, and the stepper that steps them.
+		/// characteristics and effects, the game's start and death, the world's clock and the stepper that steps them.
 		/// </summary>
 		private void Create3dPlayer()
 		{
 			Container.BindInterfacesAndSelfTo<PlayerManager>().AsSingle().NonLazy();
-			Container.Bind<SaveGameManager>().AsSingle();
+			Container.BindInterfacesAndSelfTo<SaveGameManager>().AsSingle();
 			Container.Bind<PlayerStatus>().AsSingle();
 			Container.BindInterfacesAndSelfTo<MovementController>().AsSingle().NonLazy();
 			Container.Bind<PickablesManager>().AsSingle();
@@ -347,6 +347,10 @@ namespace Installers
 			Container.BindInterfacesAndSelfTo<HealthRegeneratorManager>().AsSingle();
 			Container.BindInterfacesAndSelfTo<GameStarter>().AsSingle();
 			Container.Bind<DeathController>().AsSingle().NonLazy();
+			// The world's clock, stepped as the others: its observables are the shared time in the world and play time.
+			Container.Bind<Observer.Models.Observable<float>>().FromMethod(c => c.Container.Resolve<Observer.ObserverManager>()
+				.GetObservable<float>(c.MemberName == "_observableCurrentTime" ? TimeObserver.TimeInWorld : TimeObserver.TotalPlayerTime)).WhenInjectedInto<WorldTimeManager>();
+			Container.BindInterfacesAndSelfTo<WorldTimeManager>().AsSingle();
 			Container.BindInterfacesTo<Spreadsheets.Stepables.Stepper>().AsSingle();
 		}
 

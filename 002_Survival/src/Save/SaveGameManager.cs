@@ -82,12 +82,13 @@ namespace Save
 
         /// <summary>
         /// The lost constructor's subscriptions: the game saves as it pauses and as the application quits; the
-        /// play time it saves is the shared one.
+        /// play time it saves is the shared one, kept in the player's record as it ticks.
         /// </summary>
         [Inject]
         private void Subscribe(Observer.ObserverManager observers)
         {
             _totalPlayerTime = observers.GetObserver<float>(TimeObserver.TotalPlayerTime);
+            _playerJson = _playerManager.GetPlayerJson();
             _pause.Listen(OnPause);
             Installers.SurvivalInstaller.OnQuit += SurvivalInstallerOnOnQuit;
         }
@@ -262,6 +263,8 @@ namespace Save
             // state.
             var builds = _containers.Controller.GetMapBuildInformations();
             _containers.Controller.GetMapInformations(builds);
+            // The player's record is written from the live player (dublons, experience) before the containers go into it.
+            _playerManager.SaveData();
             _containers.Saver.SaveFull();
             SavePlayerPosition();
         }

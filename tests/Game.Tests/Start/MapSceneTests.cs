@@ -1,16 +1,19 @@
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using Acme.Billing.Client;
 using Acme.Gui.Controllers;
+using DefaultNamespace.AdvancedShop.AdvanceShopPanel;
 using DefaultNamespace.MainScreen;
 using Cyvifen.Managers;
-using Game.Tests.Player;
+using Game.Tests.Hud;
 using GoogleMobileAds.Api;
 using MainScreen.Calc;
 using Start;
 using Survival.Controllers;
 using Survival.Drag.PlayerBackpacks;
 using Survival.Views.UIView;
+using Survival.Widgets;
 using Survival.Windows;
 using Survival.Widgets.UI.Button;
 using UnityEngine;
@@ -40,7 +43,7 @@ namespace Game.Tests.Start
         {
             var view = ProjectContext.Instance.Container.Resolve<MainScreenWindow>();
             var play = (UISimpleButton)typeof(MainScreenWindow).GetField("_playButton", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
-            play.OnPointerClick(new PointerEventData(EventSystem.current));
+            Taps.Tap(play);
             host.Run(1);
         }
 
@@ -61,11 +64,11 @@ namespace Game.Tests.Start
             Assert.False(windows.HasOpen<MainScreenWindowManager>() || windows.HasOpen<CalcTotal>() || windows.HasOpen<FloatObjectManager>());
         }
 
-        // A run where the player picked up stones and walked leaves as Unity does (its save, the later half too, throws
-        // nothing); the next start on the same data
-        // folder finds them in the player's save, the record the world loads the player's things from.
+        // A run leaves as Unity does (its save's later half throws nothing); two more starts on the same data folder find
+        // the player's things as they were, each storage saving its own cells (the belt's spear and 3 fish, the backpack's
+        // wood, which its window shows alone), the 100 dublons bought at the bank, the experience and the time played.
         [Fact]
-        public void WhatThePlayerTookIsSavedAsTheGameQuitsAndTheNextStartOnTheSameFolderLoadsIt()
+        public void WhatThePlayerHasIsSavedAsTheGameQuitsAndComesBackTheSameAtTheNextStarts()
         {
             var data = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
             try
@@ -73,28 +76,39 @@ namespace Game.Tests.Start
                 var host = FromTheFirstScene(data);
                 Play(host);
                 var scene = host.Context.Container;
-                var bag = scene.Resolve<PlayerBackpacksManager>().PlayerContainer;
-                var stones = bag.Count("stone");
-                PickupTests.StonePileInReach();
-                host.Run(1);
-                scene.Resolve<UIHudControlsPanel>().ButtonsArray[0].Press();
-                var ground = new GameObject("Ground").AddComponent<BoxCollider>();
-                ground.size = new Vector3(1000, 1, 1000);
-                ground.transform.position = new Vector3(0, 0.22f, 0);
-                Input.SetAxis("Vertical", 1f);
-                try { host.Run(30); }
-                finally { Input.SetAxis("Vertical", 0f); }
-                Assert.Equal(stones + 3, bag.Count("stone"));
-                var logged = Debug.Lines.Count;
-                host.Quit();
-                // The save's later half (play time, status, statistics) runs 0.1 s after the quit's save.
-                host.Run(5);
-                Assert.Empty(Debug.Lines.Skip(logged).Where(l => l.StartsWith("Exception")));
+                var player = scene.Resolve<PlayerManager>().GetPlayerJson();
+                player.CurrentExpirience = 50;
+                // A thing waiting in the player's record to be put in its place.
+                player.Items.Add(new Things.Models.Item { Uid = "axe", Kind = Things.Enums.ThingClass.Tools });
+                Taps.Tap(HpAlertTests.Field<UISimpleButton>(scene.Resolve<UIHudControlsPanel>(), "_backpackButton"));
+                var window = scene.Resolve<UIInventoryPanelWithPlayerBackpacks>();
+                var shown = HpAlertTests.Field<UIDragContainerDisplay>(window, "_inventory").Cells.Where(c => c.gameObject.activeSelf);
+                Assert.Equal(new[] { "wood 10", "stone 5" }, shown.Select(c => c.Cell.IsEmpty() ? "" : c.Cell.Thing.Uid.Value + " " + c.Cell.Quantity));
+                // Too few dublons for the next backpack: the popup's close leads to the bank, whose pack the store sells once paid.
+                Taps.Tap((UISimpleButton)typeof(UIInventoryPanelExtendable).GetField("_buyCells", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(window));
+                Taps.Tap(HpAlertTests.Field<UISimpleButton>(scene.Resolve<UINotEnoughSpacePopup>(), "_closeButton"));
+                scene.Resolve<StoreClient>().SetPaid("dublons_pack");
+                Taps.Tap(scene.Resolve<AdvancedShopPanelView>().Cells.All.Single(c => c.Uid == "dublons_pack"));
+                Assert.Equal(100, player.Dublon);
 
-                EngineLoop.Reset();
-                var next = FromTheFirstScene(data);
-                Play(next);
-                Assert.Equal(stones + 3, next.Context.Container.Resolve<PlayerBackpacksManager>().PlayerContainer.Count("stone"));
+                for (var start = 0; start < 2; start++)
+                {
+                    host.Run(40);
+                    var logged = Debug.Lines.Count;
+                    host.Quit();
+                    // The save's later half (play time, status, statistics) runs 0.1 s after the quit's save.
+                    host.Run(5);
+                    Assert.Empty(Debug.Lines.Skip(logged).Where(l => l.StartsWith("Exception")));
+
+                    EngineLoop.Reset();
+                    host = FromTheFirstScene(data);
+                    Play(host);
+                    var bag = host.Context.Container.Resolve<PlayerBackpacksManager>();
+                    Assert.Equal((1, 3, 10, 1), (bag.GetBelt().Count("spear"), bag.GetBelt().Count("fish"), bag.Bag.Count("wood"), bag.PlayerContainer.Count("spear")));
+                    player = host.Context.Container.Resolve<PlayerManager>().GetPlayerJson();
+                    Assert.Equal((100, 50f, "axe"), (player.Dublon, player.CurrentExpirience, player.Items.Single().Uid.Value));
+                    Assert.True(player.Seconds > 0);
+                }
             }
             finally
             {

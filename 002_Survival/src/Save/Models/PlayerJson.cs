@@ -160,7 +160,7 @@ namespace Save.Models {
 		/// </summary>
 		public ProcessesJson Processes = new ProcessesJson();
 
-		[NonSerialized] public readonly CellContainersJson CellContainers = new CellContainersJson();
+		[NonSerialized, System.Text.Json.Serialization.JsonIgnore] public readonly CellContainersJson CellContainers = new CellContainersJson();
 
 		[NonSerialized] private readonly Dictionary<Type, object> _instances = new Dictionary<Type, object>();
 

@@ -31,8 +31,8 @@ namespace Things.Installers
             Container.Bind<DropContainerManager>().AsSingle();
             Container.BindWindow<BackpackManager, UIBackpackView>("Prefabs/UI/Windows/Backpack");
             Container.Bind<UIInventoryPanelWithPlayerBackpacks>().FromComponentInNewPrefab(Resources.Load<UIInventoryPanelWithPlayerBackpacks>("Prefabs/UI/Panels/Inventory")).AsSingle();
-            // The backpack window's inventory: the selected backpack's storage over the container holding the player's things.
-            Container.Bind<IStorage>().FromMethod(ctx => new Containers.Models.Storage { Uid = ctx.Container.Resolve<PlayerBackpacksManager>().SelectedBackpack.Uid, Container = ctx.Container.Resolve<PlayerBackpacksManager>().PlayerContainer }).WhenInjectedInto<DragInventoryManagerExtendable>();
+            // The backpack window's inventory: the selected backpack's storage over the backpack's own cells.
+            Container.Bind<IStorage>().FromMethod(ctx => new Containers.Models.Storage { Uid = ctx.Container.Resolve<PlayerBackpacksManager>().SelectedBackpack.Uid, Container = ctx.Container.Resolve<PlayerBackpacksManager>().Bag }).WhenInjectedInto<DragInventoryManagerExtendable>();
             Container.Bind<DragInventoryManagerExtendable.Transitions>().AsSingle();
             Container.BindInterfacesAndSelfTo<DragInventoryManagerExtendable>().AsSingle();
             Container.BindInterfacesAndSelfTo<ActionWithItemsManager>().AsSingle();

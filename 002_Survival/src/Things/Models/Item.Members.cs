@@ -168,7 +168,7 @@ namespace Things.Models
         /// and an item of a kind with its durability and counts.
         /// </summary>
         [System.NonSerialized] private Product _product;
-        public Product Product { get => _product ??= new Product(this); set => _product = value; }
+        [System.Text.Json.Serialization.JsonIgnore] public Product Product { get => _product ??= new Product(this); set => _product = value; }
         public string StationName;
 
         public Item Clone()

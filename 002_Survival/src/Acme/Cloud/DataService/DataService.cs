@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Text.Json;
+using System.Text.Json.Serialization.Metadata;
 using Acme.Cloud.Client;
 using Acme.Cloud.DataService.Interfaces;
 
@@ -11,7 +12,19 @@ namespace Acme.Cloud.DataService
     /// </summary>
     public class DataService : IDataService
     {
-        private static readonly JsonSerializerOptions Json = new JsonSerializerOptions { IncludeFields = true, IgnoreReadOnlyProperties = true };
+        private static readonly JsonSerializerOptions Json = new JsonSerializerOptions { IncludeFields = true, IgnoreReadOnlyProperties = true,
+            TypeInfoResolver = new DefaultJsonTypeInfoResolver { Modifiers = { SkipReadOnly } } };
+
+        /// <summary>
+        /// A read-only property of a collection (an item's segments, itself) stays out too: the serializer writes those
+        /// in spite of IgnoreReadOnlyProperties.
+        /// </summary>
+        private static void SkipReadOnly(JsonTypeInfo type)
+        {
+            foreach (var property in type.Properties)
+                if (property.Set == null && property.AttributeProvider is System.Reflection.PropertyInfo)
+                    property.ShouldSerialize = (_, _) => false;
+        }
 
         private readonly CloudStorageClient _cloud;
 

@@ -70,8 +70,10 @@ namespace Survival.Drag.PlayerBackpacks
 				});
 			}
 
-			// This is the same instance as _backpack, so Combine also changes _backpack itself.
-			_combinedContainer = _backpack;
+			// A container of its own, named as the backpack, over the backpack's, the belt's and the equipment's cells: each
+			// storage keeps (and saves) its own.
+			_combinedContainer = new StackContainer { Uid = _backpack.Uid };
+			_combinedContainer.Combine(_backpack);
 			_combinedContainer.Combine(_belt);
 			_combinedContainer.Combine(_equipment);
 
