@@ -277,6 +277,7 @@ namespace Survival.Widgets {
 			var size = Math.Max(_inventory.Length, _settings.GetFirstSize(_inventory.Uid));
 			_inventory.Container.ReCount(_inventory.Container.Length + _nextSize - size);
 			_inventory.Open(_nextSize - _inventory.Length);
+			_playerBackpacksManager.CombineContainers();
 			_view.SetBackpack(_inventory, null);
 			RefreshNext();
 			
