@@ -90,9 +90,11 @@ namespace Start
             if (Loaded.Count == 0) Build(Project, ProjectContext.Instance.gameObject);
             EngineLoop.UnloadScene();
             if (!Scenes.ContainsKey(scene)) Debug.LogWarning("No scene named " + scene);
-            Camera();
-            var sleeping = SceneObjects(scene);
+            var rig = Camera();
+            var sleeping = SceneObjects(scene, rig);
             Context = Build(scene, null);
+            // The player's camera box is the camera's rig, on him as he wakes (the camera is seen while the context starts).
+            if (scene == "GameScene") rig.SetParent(sleeping[0].transform, false);
             foreach (var go in sleeping) go.SetActive(true);
             Loaded.Add(scene);
             SceneManager.Loaded(scene, Scenes.Keys.ToList().IndexOf(scene) - 1);
@@ -100,7 +102,7 @@ namespace Start
 
         /// <summary>The scene's main camera, as every scene holds one: tagged MainCamera, with the listener and the game's sound player,
         /// under its rig (the screen's shading image, which the tutorial's take-off dims, bound by its ZenjectBinding).</summary>
-        static void Camera()
+        static Transform Camera()
         {
             var camera = new GameObject("Main Camera") { tag = "MainCamera" };
             var rig = new GameObject("Camera Rig", typeof(UnityEngine.UI.Image));
@@ -109,6 +111,7 @@ namespace Start
             camera.AddComponent<Camera>();
             camera.AddComponent<AudioListener>();
             camera.AddComponent<Other.AudioPlayer>();
+            return rig.transform;
         }
 
         /// <summary>
@@ -119,16 +122,23 @@ namespace Start
         /// is laid on, the map and background windows the survival installer finds in the hierarchy, and the item
         /// card. They wake after the context has injected them.
         /// </summary>
-        static List<GameObject> SceneObjects(string scene)
+        static List<GameObject> SceneObjects(string scene, Transform rig)
         {
             var objects = new List<GameObject>();
             if (scene != "GameScene") return objects;
+            // He stands on the sand the world lays at its start (its top at -1): the foot of his capsule, 0.775 over him
+            // (Movement's: 1.45 high about 1.5 up), a controller's skin (0.08) over it.
             var player = new GameObject("Player") { tag = "Player" };
+            player.transform.position = new Vector3(0f, -1.695f, 0f);
             player.SetActive(false);
             new GameObject("Model").AddComponent<Animator>().transform.SetParent(player.transform);
             var binding = player.AddComponent<ZenjectBinding>();
             binding.Components = new[] { "Survival.Views.Movement", "Acme.Joys.JoysPlayer", "DefaultNamespace.Player.Player" }
                 .Select(type => player.AddComponent(Game.GetType(type))).ToArray();
+            // The camera's rig is his camera box, at his head; the main camera in it looks down at the ground before him.
+            rig.localPosition = new Vector3(0f, 2f, 0f);
+            rig.GetChild(0).localEulerAngles = new Vector3(10f, 0f, 0f);
+            binding.Components[0].GetType().GetField("_cameraBox", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(binding.Components[0], rig);
             foreach (var component in binding.Components) Placeholders.Fill(component);
             player.AddComponent(Game.GetType("Survival.Ai.Targets.TargetRealisations.PlayerEnemyTarget"));
             objects.Add(player);

@@ -33,12 +33,13 @@ public partial class EnvironmentMobilePosition : EnvironmentMobile.IGetPosition
 	}
 
 	/// <summary>
-	/// A point at the player's height, at a random spot within the spawn range around the player.
+	/// A point at the height of the player's feet (the foot of his capsule, on the ground he stands on), at a random
+	/// spot within the spawn range around the player.
 	/// </summary>
 	public Vector3 GetPosition()
 	{
 		var offset = Random.insideUnitCircle * _data.SpawnRange;
-		return GetCurrentPosition() + new Vector3(offset.x, 0f, offset.y);
+		return GetCurrentPosition() + new Vector3(offset.x, _movement.Controller.bounds.min.y - GetCurrentPosition().y, offset.y);
 	}
 
 	public Vector3 GetOffsetPosition()

@@ -12,21 +12,21 @@ namespace UnityEngine
     [Serializable]
     public struct LayerMask
     {
+        // The project's layer table: Unity's own, then the game's layers whose numbers its code names (Ground is 7).
         static readonly List<string> Names = new List<string>
         {
-            "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI"
+            "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "Ground"
         };
         public int value;
         public static implicit operator int(LayerMask mask) { return mask.value; }
         public static implicit operator LayerMask(int value) { return new LayerMask { value = value }; }
 
-        /// <summary>The layer of a name; a name not seen before takes the next free layer from 8 on.</summary>
+        /// <summary>The layer of a name; a name not in the table takes the next free layer from 8 on.</summary>
         public static int NameToLayer(string layerName)
         {
             if (string.IsNullOrEmpty(layerName)) return -1;
             var i = Names.IndexOf(layerName);
             if (i >= 0) return i;
-            while (Names.Count < 8) Names.Add("");
             if (Names.Count >= 32) return -1;
             Names.Add(layerName);
             return Names.Count - 1;
@@ -260,11 +260,15 @@ namespace UnityEngine
             return hit;
         }
 
-        /// <summary>Moves by motion; a move down stops on the top of the collider below, and a capsule sunk into it stands up on it.</summary>
+        /// <summary>The gap Unity's controller keeps between its capsule and what it stands on.</summary>
+        public float skinWidth { get; set; } = 0.08f;
+
+        /// <summary>Moves by motion; a move down stops a skin's width over the top of the collider below, and a capsule sunk
+        /// into it stands up on it.</summary>
         public void Move(Vector3 motion)
         {
-            if (motion.y < 0f && Ground(-motion.y, out var above))
-                motion.y = above;
+            if (motion.y < 0f && Ground(skinWidth - motion.y, out var above))
+                motion.y = above + skinWidth;
             transform.position += motion;
         }
     }

@@ -29,9 +29,9 @@ namespace Game.Tests.Enemies
             line.transform.SetParent(back.transform);
             ((List<FillLine>)typeof(ModernHealthBarView).GetField("_lines", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view)).Add(line);
 
-            // A crab ten metres ahead of the camera, in the middle of the screen.
+            // A crab five metres ahead of the camera, in the middle of the screen.
             var crab = new GameObject("Crab");
-            crab.transform.position = new Vector3(0f, 0f, 10f);
+            crab.transform.position = Camera.main.transform.position + Camera.main.transform.forward * 5f;
             crab.AddComponent<BoxCollider>();
             var mortal = container.InstantiateComponent<Mortal>(crab);
             mortal.Model = new EnemyModel { Uid = "crab", NameKey = "Enemy.Crab", MaxHP = 100f };
@@ -40,13 +40,13 @@ namespace Game.Tests.Enemies
 
             Assert.True(view.IsShown);
             Assert.True(line.IsShowed(1f));
-            Assert.Equal(Camera.main.WorldToScreenPoint(new Vector3(0f, 0.5f, 10f)), view.transform.position);
+            Assert.Equal(Camera.main.WorldToScreenPoint(crab.transform.position + new Vector3(0f, 0.5f, 0f)), view.transform.position);
 
             mortal.Damage(40f);
             EngineLoop.Frame();
             Assert.True(line.IsShowed(0.6f));
 
-            crab.transform.position = new Vector3(5f, 0f, 10f);
+            crab.transform.position += new Vector3(5f, 0f, 0f);
             EngineLoop.Frame();
             Assert.False(view.IsShown);
         }

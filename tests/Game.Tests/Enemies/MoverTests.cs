@@ -47,8 +47,8 @@ namespace Game.Tests.Enemies
             for (var i = 0; i < 300; i++)
                 EngineLoop.Frame();
 
-            // It stood up on the ground (its foot on the top at 0.5) and walked there, not to the height of the player.
-            Assert.Equal(1.5f, spider.transform.position.y, 2);
+            // It stood up on the ground (its foot a controller's skin over the top at 0.5) and walked there, not to the height of the player.
+            Assert.Equal(1.58f, spider.transform.position.y, 2);
             Assert.Equal(8f, spider.transform.position.x, 2);
             Assert.False(animator.GetBool("crawl"));
             Assert.Equal(0, animator.GetInteger("state"));

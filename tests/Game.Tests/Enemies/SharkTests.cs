@@ -60,7 +60,7 @@ namespace Game.Tests.Enemies
                 EngineLoop.Frame();
 
             var shark = Assert.IsType<ManagerEnemyShark>(Assert.Single(fabric.GetManagers().Values));
-            Assert.Equal(scene.Resolve<Survival.Views.Movement>().transform.position, shark.GetObject.transform.position);
+            Assert.Equal(Vector3.zero, shark.GetObject.transform.position);
             shark.GetObject.SendMessage("EndAnimation");
             Assert.Equal(new[] { shark.GetTruncateUid }, done);
         }

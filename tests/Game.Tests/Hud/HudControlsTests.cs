@@ -75,23 +75,26 @@ namespace Game.Tests.Hud
                 Assert.True(scene.Resolve<UIInventoryPanelWithPlayerBackpacks>().gameObject.activeInHierarchy);
         }
 
-        // The move stick dragged up walks the player forward; let go, he stops.
+        // The player stands on the start's sand; the move stick dragged up walks him forward (+z, the way he faces as the
+        // world starts), over the sand, the main camera at his head; let go, he stops.
         [Fact]
         public void DraggingTheMoveStickWalksThePlayerAndLettingGoStopsHim()
         {
             var scene = SceneWithActionButtons();
             var stick = HpAlertTests.Field<GameObject>(scene.Resolve<UIHudControlsPanel>(), "_joystickMove");
             var player = scene.Resolve<Movement>().transform;
-            var ground = new GameObject("Ground").AddComponent<BoxCollider>();
-            ground.size = new Vector3(1000f, 1f, 1000f);
-            ground.transform.position = new Vector3(0f, 0.22f, 0f);
+            Frames(10);
             var start = player.position;
+            Assert.True(player.GetComponent<CharacterController>().isGrounded);
 
             ExecuteEvents.Execute(stick, new PointerEventData(EventSystem.current) { position = new Vector2(100f, 100f) }, ExecuteEvents.pointerDownHandler);
             ExecuteEvents.Execute(stick, new PointerEventData(EventSystem.current) { position = new Vector2(100f, 200f) }, ExecuteEvents.dragHandler);
             Frames(30);
-            Assert.True(player.position.z - start.z > 0.1f, "moved " + (player.position - start));
+            Assert.True(player.position.z - start.z > 1f, "moved " + (player.position - start));
             Assert.Equal(start.x, player.position.x, 3);
+            Assert.Equal(start.y, player.position.y, 3);
+            Assert.True(player.GetComponent<CharacterController>().isGrounded);
+            Assert.Equal(player.position + Vector3.up * 2f, Camera.main.transform.position);
 
             ExecuteEvents.Execute(stick, new PointerEventData(EventSystem.current), ExecuteEvents.pointerUpHandler);
             Frames(2);

@@ -77,7 +77,8 @@ namespace Game.Tests.Player
             var noises = new List<DefaultNamespace.Noise.Data.NoiseType>();
             _container.Resolve<DefaultNamespace.Noise.NoiseHappened>().Listen(noises.Add);
 
-            var shark = Shark(20);
+            // Past the spear's reach, where the view meets no sand yet.
+            var shark = Shark(6);
             _container.Resolve<Pistol>().Act(belt.Cells[0]);
 
             Assert.Equal(new[] { (shark, 25f) }, _dealt);

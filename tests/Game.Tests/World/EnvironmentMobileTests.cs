@@ -1,6 +1,5 @@
-using System.Linq;
 using EnvironmentMobile;
-using Start;
+using Survival.Views;
 using UnityEngine;
 using Xunit;
 
@@ -8,18 +7,15 @@ namespace Game.Tests.World
 {
     public class EnvironmentMobileTests
     {
+        // As time goes by, driftwood comes on the start's sand (its top at -1) around the player (the data's batches:
+        // three tries within 30 m of him, from 5 to 10 s on).
         [Fact]
-        public void TheMovingEnvironmentIsMadeOnTheGroundAroundThePlayerAsTimeGoesBy()
+        public void DriftwoodComesOnTheSandAroundThePlayerAsTimeGoesBy()
         {
-            EngineLoop.Reset();
-            new Host().Load("GameScene");
-            var ground = new GameObject("Ground") { layer = 7 };
-            ground.transform.position = new Vector3(0f, -0.5f, 0f);
-            ground.AddComponent<BoxCollider>().size = new Vector3(100f, 1f, 100f);
-            var player = Object.FindObjectOfType<Survival.Views.Movement>().transform.position;
+            var scene = Hud.HudControlsTests.SceneWithActionButtons();
+            var player = scene.Resolve<Movement>().transform.position;
 
-            // The data's first batch comes within 10 seconds: three tries on the ground within 30 of the player.
-            for (var i = 0; i < 11 / Time.Step; i++)
+            for (var i = 0; i < 12 / Time.Step; i++)
                 EngineLoop.Frame();
 
             var made = Object.FindObjectsOfType<EnvironmentMobileChanger>();
@@ -27,8 +23,8 @@ namespace Game.Tests.World
             Assert.All(made, x =>
             {
                 Assert.Equal("driftwood", x.name);
-                Assert.Equal(0f, x.transform.position.y, 3);
-                Assert.InRange(Vector3.Distance(player, x.transform.position), 0f, 30f);
+                Assert.Equal(-1f, x.transform.position.y, 3);
+                Assert.InRange(Vector3.Distance(new Vector3(player.x, -1f, player.z), x.transform.position), 0f, 30f);
                 Assert.Equal(0, x.GetComponent<DestructionObject>().State);
             });
         }

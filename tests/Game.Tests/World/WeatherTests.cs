@@ -26,18 +26,20 @@ namespace Game.Tests.World
             manager.skyMat = new Material((Shader)null);
             sky.SetActive(true);
 
-            player.position = new Vector3(5f, 0f, 5f);
+            // Over the sand, where he stands.
+            var y = player.position.y;
+            player.position = new Vector3(5f, y, 5f);
             EngineLoop.Frame();
             Assert.True(manager.Rain_Mild.activeSelf);
-            Assert.Equal(new Vector3(5f, 10f, 5f), manager.Rain_Mild.transform.position);
+            Assert.Equal(new Vector3(5f, y + 10f, 5f), manager.Rain_Mild.transform.position);
             Assert.Equal(player.position, manager.SunSystem.transform.position);
             // The preset's scattering reaches the sky's material, seen from the camera.
             Assert.Equal(0.0025f * 25f, manager.skyMat.GetFloat("_fKrESun"), 5);
             Assert.Equal(2f, manager.skyMat.GetFloat("_fExposure"));
 
-            player.position = new Vector3(-20f, 0f, 0f);
+            player.position = new Vector3(-5f, y, 0f);
             EngineLoop.Frame();
-            Assert.Equal(new Vector3(-20f, 10f, 0f), manager.Rain_Mild.transform.position);
+            Assert.Equal(new Vector3(-5f, y + 10f, 0f), manager.Rain_Mild.transform.position);
         }
     }
 }

@@ -191,6 +191,8 @@ namespace Survival.Controllers
         
         private void MoveToTarget(float speed)
         {
+            _velocity.y = _view.Controller.isGrounded ? 0f : _velocity.y - _settings.Gravity * Time.deltaTime;
+            _view.Controller.Move(_velocity * Time.deltaTime);
             _view.CollisionChecker.CheckAndSetPosition(_view.transform.position + _velocity);
 
             float deltaX = Input.GetAxis("Horizontal");
