@@ -1,7 +1,11 @@
-// Stand-in for Unity's Animator and AnimatorStateInfo (Unity engine).
+// Stand-in for Unity's Animator, AnimatorStateInfo, AnimationClip and AnimationEvent (Unity engine).
 // Nothing is animated: an Animator keeps its parameters (bools, floats, triggers) and the state last
-// played; the current state reads as a one-second clip started when it was entered.
+// played; the current state reads as a one-second clip started when it was entered. The clips its
+// controller plays are the prefab's data, each named by the trigger or state that plays it: as one plays
+// (at the animator's speed), its events are sent by name to the object's behaviours at their time.
+using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -16,10 +20,53 @@ namespace UnityEngine
         public bool IsName(string name) { return Animator.StringToHash(name) == NameHash; }
     }
 
+    /// <summary>A clip of an animator's controller: its length and the events it sends as it plays.</summary>
+    [Serializable]
+    public class AnimationClip
+    {
+        public string name;
+        public float length = 1f;
+        public AnimationEvent[] events = new AnimationEvent[0];
+    }
+
+    /// <summary>A clip's event: the function it calls on the object's behaviours, at its time in the clip.</summary>
+    [Serializable]
+    public class AnimationEvent
+    {
+        public string functionName;
+        public float time;
+    }
+
     public class Animator : Behaviour
     {
         readonly Dictionary<int, object> _parameters = new Dictionary<int, object>();
         AnimatorStateInfo _state = new AnimatorStateInfo { NameHash = StringToHash("Entry") };
+        [SerializeField] AnimationClip[] _clips = new AnimationClip[0];
+        AnimationClip _playing;
+        float _clipTime;
+
+        /// <summary>The clip of that trigger or state plays from its start (one at a time), its events sent as their time comes.</summary>
+        void PlayClip(int hash)
+        {
+            var clip = _clips.FirstOrDefault(c => StringToHash(c.name) == hash);
+            if (clip == null) return;
+            if (_playing == null) EngineLoop.Updated += StepClip;
+            _playing = clip;
+            _clipTime = 0f;
+        }
+
+        void StepClip()
+        {
+            if (Destroyed || gameObject == null || _playing == null) { EngineLoop.Updated -= StepClip; return; }
+            if (!isActiveAndEnabled) return;
+            var clip = _playing;
+            var from = _clipTime;
+            _clipTime += Time.deltaTime * speed;
+            if (_clipTime == from) return;
+            foreach (var e in clip.events.Where(e => (from == 0f ? e.time >= 0f : e.time > from) && e.time <= _clipTime))
+                gameObject.SendMessage(e.functionName);
+            if (_playing == clip && _clipTime >= clip.length) { _playing = null; EngineLoop.Updated -= StepClip; }
+        }
 
         public float speed { get; set; } = 1f;
         public bool keepAnimatorControllerStateOnDisable { get; set; }
@@ -49,7 +96,7 @@ namespace UnityEngine
         public int GetInteger(int id) { return Get<int>(id); }
         /// <summary>A trigger stays set until reset (there are no transitions to use it up).</summary>
         public void SetTrigger(string name) { SetTrigger(StringToHash(name)); }
-        public void SetTrigger(int id) { _parameters[id] = true; }
+        public void SetTrigger(int id) { _parameters[id] = true; PlayClip(id); }
         public void ResetTrigger(string name) { ResetTrigger(StringToHash(name)); }
         public void ResetTrigger(int id) { _parameters[id] = false; }
 
@@ -61,6 +108,7 @@ namespace UnityEngine
         public void Play(int stateNameHash, int layer, float normalizedTime)
         {
             _state = new AnimatorStateInfo { NameHash = stateNameHash, Entered = Time.time - normalizedTime * _state.length };
+            PlayClip(stateNameHash);
         }
         public void CrossFade(string stateName, float normalizedTransitionDuration) { Play(stateName); }
 

@@ -28,9 +28,10 @@ namespace Game.Tests.Enemies
             container.Resolve<StatisticEvent>().Listen((key, value) => killed.Add(key));
 
             var shark = container.Resolve<EnemyFabric>().Create(Constants.Enemies.ARCTIC_SHRAK, new Vector3(5f, 0f, 5f), Vector3.zero);
-            // It bites at once; the bite's animation ends (its event) and the action is done.
+            // It bites at once; the bite's clip sends its end (its event, a second in) and the action is done.
             Assert.IsType<ManagerEnemyShark>(shark);
-            shark.GetObject.SendMessage("EndAnimation");
+            for (var i = 0; i < 1.5f / Time.Step; i++)
+                EngineLoop.Frame();
             Assert.Equal(new[] { shark.GetTruncateUid }, done);
 
             shark.DoDamage(8f);
@@ -44,25 +45,27 @@ namespace Game.Tests.Enemies
             Assert.Single(killed);
         }
 
-        // A while after the world starts, the sea's first shark comes to the world's origin, where the player starts, and bites.
+        // A while (7 s) after the world starts, the sea's first shark comes to the world's origin, where the player starts,
+        // and bites: its bite's clip ends a second on, and the player's health falls by the hit (a base 20, no armour worn).
         [Fact]
-        public void TheFirstSharkComesAtThePlayerAWhileAfterTheWorldStarts()
+        public void TheFirstSharkComesAtThePlayerAWhileAfterTheWorldStartsAndItsBiteLowersHisHealth()
         {
             var scene = Hud.HudControlsTests.SceneWithActionButtons();
-            var done = new List<string>();
-            scene.Resolve<EnemyActionDone>().Listen(done.Add);
+            var health = scene.Resolve<Survival.Models.PlayerStatus>().Health;
             var fabric = scene.Resolve<EnemyFabric>();
             for (var i = 0; i < 6f / Time.Step; i++)
                 EngineLoop.Frame();
             Assert.Empty(fabric.GetManagers());
 
-            for (var i = 0; i < 2f / Time.Step; i++)
+            for (var i = 0; i < 1.5f / Time.Step; i++)
                 EngineLoop.Frame();
-
             var shark = Assert.IsType<ManagerEnemyShark>(Assert.Single(fabric.GetManagers().Values));
             Assert.Equal(Vector3.zero, shark.GetObject.transform.position);
-            shark.GetObject.SendMessage("EndAnimation");
-            Assert.Equal(new[] { shark.GetTruncateUid }, done);
+            Assert.Equal(100, health.Value);
+
+            for (var i = 0; i < 1f / Time.Step; i++)
+                EngineLoop.Frame();
+            Assert.Equal(80, health.Value);
         }
     }
 }

@@ -59,11 +59,11 @@ namespace Game.Tests.Hud
             Assert.InRange(status.Thirst.Value, 1, status.Hunger.Value - 1);
             Assert.Equal(status.Hunger.Normalized(), view.GetStatus(RestoringType.Hunger), 3);
             Assert.Equal(status.Thirst.Normalized(), view.GetStatus(RestoringType.Thirst), 3);
-            Assert.Equal(100, status.Health.Value);
+            var health = status.Health.Value;
 
             status.Thirst.SetValue(0);
             Run(3f);
-            Assert.InRange(status.Health.Value, 1, 99);
+            Assert.InRange(status.Health.Value, 1, health - 1);
         }
 
         // The player's health regains a little with time.

@@ -200,7 +200,7 @@ namespace DefaultNamespace.Survival.Ai.Enemy
         /// <summary>
         /// The end of the action's animation: the action is done.
         /// </summary>
-        protected void attackTarget()
+        protected virtual void attackTarget()
         {
             _isStartAction = false;
             _actionDone.Fire(GetTruncateUid);

@@ -99,6 +99,15 @@ namespace DefaultNamespace.Survival.Ai.EnemyShark
         }
 
 
+        /// <summary>
+        /// The bite lands: its target (the player) takes the model's damage; then the action is done.
+        /// </summary>
+        protected override void attackTarget()
+        {
+            _target?.GetComponent<global::Survival.Ai.Targets.TargetRealisations.AbstractEnemyTarget>()?.DoDamage(_model.Damage, _model.EnemyName);
+            base.attackTarget();
+        }
+
         //старт таймера атаки
         void StartTimerNextAttack(int delayForNextAttack)
         {
