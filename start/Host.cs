@@ -166,6 +166,17 @@ namespace Start
             // The HUD's item card (the description prefab's copy), hidden until a belt cell's tap shows it.
             ((Component)UnityEngine.Object.Instantiate(Resources.Load("Prefabs/Description/ItemDescription",
                 Game.GetType("InteractableDescription.Views.ItemDescriptionView")))).gameObject.SetActive(false);
+            // The sea behind the sand: the water's grass, holding the rod's line (FishingDrawer), cast from two metres over
+            // the sea floor (on the Terrain layer) under it, and the bucket a fish caught jumps into.
+            var grass = new GameObject("Grass").AddComponent(Game.GetType("Survival.Drawers.Grass")).transform;
+            grass.position = new Vector3(0f, -1f, -5f);
+            var line = (Component)UnityEngine.Object.Instantiate(Resources.Load("FishingDrawer", Game.GetType("Survival.Drawers.FishingDrawer")), grass);
+            line.transform.localPosition = Vector3.up * 2f;
+            Placeholders.Fill(line);
+            var floor = new GameObject("SeaFloor") { layer = LayerMask.NameToLayer("Terrain") };
+            floor.transform.SetParent(grass, false);
+            floor.AddComponent<BoxCollider>().size = new Vector3(0.2f, 0.2f, 0.2f);
+            new GameObject("Bucket").AddComponent(Game.GetType("Survival.Drawers.Bucket")).transform.position = grass.position;
             // The ground the location's scenery is laid on (its first child).
             new GameObject("Plane").transform.SetParent(new GameObject("Ground").transform);
             foreach (var type in new[] { "Installers.MapWindow", "Installers.BackgroundDrawer" })

@@ -39,8 +39,8 @@ namespace Survival.Activities
             Container.Bind<Bow>().AsSingle();
             Container.Bind<Pistol>().AsSingle();
             Container.Bind<Bait>().AsSingle();
-            // Fishing: the rod's line and the bobber's panel; the rod's activity, on the HUD's buttons.
-            Container.Bind<FishingDrawer>().FromResourceCache("FishingDrawer").AsSingle();
+            // Fishing: the rod's line (the scene's, in the sea's grass) and the bobber's panel; the rod's activity, on the HUD's buttons.
+            Container.Bind<FishingDrawer>().FromComponentInHierarchy().AsSingle();
             Container.Bind<UIFishingBobber>().FromResourceCache("UIFishingBobber").AsSingle();
             Container.Bind<Windows.Panels.HudFishingBobber>().AsSingle();
             Container.Bind<Fishing>().AsSingle();
