@@ -126,10 +126,10 @@ namespace Start
         {
             var objects = new List<GameObject>();
             if (scene != "GameScene") return objects;
-            // He stands on the sand the world lays at its start (its top at -1): the foot of his capsule, 0.775 over him
-            // (Movement's: 1.45 high about 1.5 up), a controller's skin (0.08) over it.
+            // He stands on the sand the world lays at its start (its top at 0, the ground buildings stand on): the foot of his
+            // capsule, 0.775 over him (Movement's: 1.45 high about 1.5 up), a controller's skin (0.08) over it.
             var player = new GameObject("Player") { tag = "Player" };
-            player.transform.position = new Vector3(0f, -1.695f, 0f);
+            player.transform.position = new Vector3(0f, -0.695f, 0f);
             player.SetActive(false);
             new GameObject("Model").AddComponent<Animator>().transform.SetParent(player.transform);
             var binding = player.AddComponent<ZenjectBinding>();

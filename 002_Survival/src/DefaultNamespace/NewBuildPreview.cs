@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using DefaultNamespace.Data;
 using DefaultNamespace.Preview;
 using DefaultNamespace.Preview.Finders;
@@ -120,7 +121,10 @@ namespace DefaultNamespace
 			if (_preview == null || camera == null)
 				return;
 			var ray = camera.ScreenPointToRay(new Vector3(Screen.width / 2f, Screen.height / 2f));
-			if (!Physics.Raycast(ray.origin, ray.direction, out var hit, _settings.MaxDistanceForBuild))
+			// The preview's own colliders are looked through.
+			var hit = Physics.RaycastAll(ray.origin, ray.direction, _settings.MaxDistanceForBuild)
+				.Where(x => !x.transform.IsChildOf(_preview.transform)).OrderBy(x => x.distance).FirstOrDefault();
+			if (hit.collider == null)
 				return;
 			_trigger.CursorOffset = hit.point;
 			_preview.transform.position = _helper.ToGrid(hit.point + Vector3.up * _altCorrection, _construction);

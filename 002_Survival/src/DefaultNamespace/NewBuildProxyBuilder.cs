@@ -911,6 +911,12 @@ namespace DefaultNamespace
             if (!_buildPreview.IsPreviewRight()) return;
             _build.Build(_buildPreview.GetPreview());
             construction.IsBuilded = true;
+            // The building's thing it is built from is used up.
+            if (construction.Cell != null)
+            {
+                construction.Cell.Remove();
+                construction.Cell.container?.Fire();
+            }
         }
 
         /// <summary>

@@ -1,50 +1,84 @@
-using Construct.Model;
+using System.Linq;
 using DefaultNamespace;
 using DefaultNamespace.Data;
-using NewBuild.GameDesignerData;
-using Survival.Signals;
+using Survival.Drag.PlayerBackpacks;
+using Survival.Views.Panels;
 using Survival.Views.UIView;
+using Survival.Widgets;
+using Survival.Widgets.Craft;
+using Survival.Widgets.UI.Button;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
+using Field = Game.Tests.Hud.HpAlertTests;
 
 namespace Game.Tests.Building
 {
     public class BuildActivityTests
     {
-        // A chest's place search (as a crafted building starts it) previews it where the view looks; on a free spot the HUD's action button is the Build
-        // activity's (the hammer's) and builds it there, ending the activity; a second chest there is refused by its own button.
+        // A bonfire crafted in the craft window and put on the belt (no control moves a thing there: the backpack window
+        // shows the backpack's cells only): its belt cell tapped starts the search of its place, previewed where the view
+        // meets the sand; the HUD's body button (the Build activity's) builds it where the preview stands, using it up; a second
+        // one previewed on its spot is refused; replace mode (the HUD's replace button) takes a click on it and selects it,
+        // and the button tapped again leaves the mode.
         [Fact]
-        public void TheBuildActivityBuildsAPreviewedConstructionOnAFreeSpotOnly()
+        public void ACraftedBonfireOnTheBeltIsBuiltWhereItsPreviewStandsAndReplaceModesClickSelectsIt()
         {
             var scene = Hud.HudControlsTests.SceneWithActionButtons();
-            scene.Resolve<NewBuildSettings>().MaxDistanceForBuild = 100;
-            scene.Resolve<NewConstructions>().Constructions.Add(new NewConstructionsValue
-                { Uid = "chest", Type = NewConstructionTypes.Ordinary, Size = new Vector3(5f, 5f, 5f), nodeSize = 15f });
-            Camera.main.transform.position = new Vector3(10f, 20f, 10f);
-            Camera.main.transform.eulerAngles = new Vector3(90f, 0f, 0f);
-            new GameObject("Ground").AddComponent<BoxCollider>().size = new Vector3(100f, 0f, 100f);
-            var find = scene.Resolve<FindConstructionPlace>();
+            var backpacks = scene.Resolve<PlayerBackpacksManager>();
+            backpacks.PlayerContainer.Put("wood", 5);
+            backpacks.PlayerContainer.Put("stone", 3);
+            var hud = scene.Resolve<UIHudControlsPanel>();
             var build = scene.Resolve<INewBuild>();
-            var view = scene.Resolve<UIHudControlsPanel>();
             try
             {
-                find.Action(new Construction { Uid = "chest" }, null, null);
+                Taps.Tap(Field.Field<UISimpleButton>(hud, "_craftingButton"));
+                Taps.Tap(scene.Resolve<UIRecipesPanel>().GetComponentsInChildren<UIRecipeSlot>()
+                    .Single(slot => Field.Field<Text>(slot, "_name").text == "bonfire_name"));
+                Taps.Tap(Field.Field<UICraftButton>(scene.Resolve<UICraftInfoPanel>(), "_craftButton"));
                 EngineLoop.Frame();
-                Taps.Tap(view.ButtonsArray[0]);
+                Assert.True(backpacks.PlayerContainer.Remove("bonfire", 1));
+                var belt = backpacks.GetBelt();
+                belt.Put(1, "bonfire", 1);
+                EngineLoop.Frame();
+                Assert.Empty(build.GetAllBuildings());
+
+                var cell = scene.Resolve<UIHudBeltPanel>().GetCell(1);
+                Taps.Tap(cell.Button);
+                EngineLoop.Frame();
+                var preview = scene.Resolve<INewBuildPreview>().Preview.position;
+                Assert.Equal(0f, preview.y);
+                Taps.Tap(hud.ButtonsArray[3]);
                 EngineLoop.Frame();
 
-                var placed = Assert.Single(build.GetAllBuildings());
-                Assert.Equal(new Vector3(17.5f, 0f, 17.5f), placed.Object.transform.position);
+                var bonfire = Assert.Single(build.GetAllBuildings()).Object;
+                Assert.Equal("bonfire", NewCache.AllNewBuilds[bonfire].Uid);
+                Assert.Equal(preview, bonfire.transform.position);
                 Assert.True(scene.Resolve<NewBuildProxyBuilder>()._constructionView == null);
+                Assert.Equal(0, belt.Count("bonfire"));
 
-                find.Action(new Construction { Uid = "chest" }, null, null);
+                belt.Put(1, "bonfire", 1);
+                Taps.Tap(cell.Button);
                 EngineLoop.Frame();
-                Taps.Tap(view.ButtonsArray[0]);
-                Taps.Tap(view.ButtonsArray[3]);
+                Taps.Tap(hud.ButtonsArray[3]);
+                EngineLoop.Frame();
                 Assert.Single(build.GetAllBuildings());
+                Assert.Equal(1, belt.Count("bonfire"));
+
+                var replace = Field.Field<UISimpleButton>(hud, "_replaceButton");
+                Taps.Tap(replace);
+                Input.mousePosition = Camera.main.WorldToScreenPoint(bonfire.transform.position + Vector3.up * 0.5f);
+                Input.SetMouseButton(0, true);
+                EngineLoop.Frame();
+                Input.SetMouseButton(0, false);
+                EngineLoop.Frame();
+                Assert.Same(bonfire, scene.Resolve<INewBuildReplacer>().Selected());
+                Taps.Tap(replace);
+                Assert.False(Construct.Replace.Signals.ReplaceSignals.IsReplace);
             }
             finally
             {
+                Input.SetMouseButton(0, false);
                 NewCache.AllNewBuilds.Clear();
             }
         }

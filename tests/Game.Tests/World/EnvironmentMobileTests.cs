@@ -7,7 +7,7 @@ namespace Game.Tests.World
 {
     public class EnvironmentMobileTests
     {
-        // As time goes by, driftwood comes on the start's sand (its top at -1) around the player (the data's batches:
+        // As time goes by, driftwood comes on the start's sand (its top at 0) around the player (the data's batches:
         // three tries within 30 m of him, from 5 to 10 s on).
         [Fact]
         public void DriftwoodComesOnTheSandAroundThePlayerAsTimeGoesBy()
@@ -23,8 +23,8 @@ namespace Game.Tests.World
             Assert.All(made, x =>
             {
                 Assert.Equal("driftwood", x.name);
-                Assert.Equal(-1f, x.transform.position.y, 3);
-                Assert.InRange(Vector3.Distance(new Vector3(player.x, -1f, player.z), x.transform.position), 0f, 30f);
+                Assert.Equal(0f, x.transform.position.y, 3);
+                Assert.InRange(Vector3.Distance(new Vector3(player.x, 0f, player.z), x.transform.position), 0f, 30f);
                 Assert.Equal(0, x.GetComponent<DestructionObject>().State);
             });
         }

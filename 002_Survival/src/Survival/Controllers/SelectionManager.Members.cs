@@ -119,7 +119,17 @@ namespace Survival.Controllers
         /// </summary>
         public void SetSelection(Things.Models.Item item) => selected.item = item;
 
-        public void ResetSelection(object item) => selected.item = null;
+        public void ResetSelection(object item)
+        {
+            selected.item = null;
+            // A building's thing on the belt starts the search of a place for its construction (none runs yet), which the
+            // Build activity answers.
+            if (item is DefaultNamespace.Preview.ConstructionAbstractItem building && _findConstructionPlace.Construction == null)
+                _findConstructionPlace.Action(_constructions.Find(building.Uid), _backpacks.GetBelt().Cells.FirstOrDefault(c => c.Thing == building), null);
+        }
+
+        private readonly Survival.Signals.FindConstructionPlace _findConstructionPlace;
+        private readonly Construct.Model.Constructions _constructions;
 
         /// <summary>
         /// The open panel's hold on the selection: its refresh and filters; locked while it holds it.

@@ -14,7 +14,11 @@ namespace Things.Models
 
         public ThingType Type => Uid;
 
-        internal Item Copy() => (Item)MemberwiseClone();
+        /// <summary>
+        /// A copy of the item; a building's thing (used to Build) is copied as a ConstructionAbstractItem.
+        /// </summary>
+        internal Item Copy() => Use == Things.Enums.ThingUse.Build && !(this is DefaultNamespace.Preview.ConstructionAbstractItem)
+            ? DefaultNamespace.Preview.ConstructionAbstractItem.Of(this) : (Item)MemberwiseClone();
 
         /// <summary>
         /// The thing's name: its uid, which the "Thing." localization keys use.
