@@ -116,11 +116,12 @@ namespace Start
 
         /// <summary>
         /// The objects a scene holds that its installers and views look up, blank as the scenes aren't here:
-        /// GameScene's player (its movement view, the body the sticks move and the character, with its model
-        /// as first child, and the target enemies aim at), bound by its ZenjectBinding, the music player with
-        /// its two channels, bound so too, the sky, the decorations' root, the photo camera, the ground the location
-        /// is laid on, the map and background windows the survival installer finds in the hierarchy, and the item
-        /// card. They wake after the context has injected them.
+        /// GameScene's player standing on the start's sand (its movement view, with the camera's rig as its camera
+        /// box, the body the sticks move and the character, with its model as first child, and the target enemies aim
+        /// at), bound by its ZenjectBinding, the music player with its two channels, bound so too, the sky, the
+        /// decorations' root, the photo camera, the sea the rod is cast into, the ground the location is laid on, the
+        /// map and background windows the survival installer finds in the hierarchy, and the item card. They wake
+        /// after the context has injected them.
         /// </summary>
         static List<GameObject> SceneObjects(string scene, Transform rig)
         {
