@@ -14,7 +14,11 @@ namespace Things.Models
 
         public ThingType Type => Uid;
 
-        internal Item Copy() => (Item)MemberwiseClone();
+        /// <summary>
+        /// A copy of the item; a building's thing (used to Build) is copied as a ConstructionAbstractItem.
+        /// </summary>
+        internal Item Copy() => Use == Things.Enums.ThingUse.Build && !(this is DefaultNamespace.Preview.ConstructionAbstractItem)
+            ? DefaultNamespace.Preview.ConstructionAbstractItem.Of(this) : (Item)MemberwiseClone();
 
         /// <summary>
         /// The thing's name: its uid, which the "Thing." localization keys use.
@@ -168,7 +172,7 @@ namespace Things.Models
         /// and an item of a kind with its durability and counts.
         /// </summary>
         [System.NonSerialized] private Product _product;
-        public Product Product { get => _product ??= new Product(this); set => _product = value; }
+        [System.Text.Json.Serialization.JsonIgnore] public Product Product { get => _product ??= new Product(this); set => _product = value; }
         public string StationName;
 
         public Item Clone()

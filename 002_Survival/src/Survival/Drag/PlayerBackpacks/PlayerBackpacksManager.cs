@@ -70,10 +70,10 @@ namespace Survival.Drag.PlayerBackpacks
 				});
 			}
 
-			// This is the same instance as _backpack, so Combine also changes _backpack itself.
-			_combinedContainer = _backpack;
-			_combinedContainer.Combine(_belt);
-			_combinedContainer.Combine(_equipment);
+			// A container of its own, named as the backpack, over the backpack's, the belt's and the equipment's cells: each
+			// storage keeps (and saves) its own.
+			_combinedContainer = new StackContainer { Uid = _backpack.Uid };
+			CombineContainers();
 
 			Extend = new Storage
 			{
@@ -87,6 +87,17 @@ namespace Survival.Drag.PlayerBackpacks
 			// id.
 			if(!string.IsNullOrEmpty(_oldSelected) && _oldSelected.Contains(_backpackSettings.storage[2].Uid))
 				CreateExtend();
+		}
+
+		/// <summary>
+		/// The player's things take the backpack's, the belt's and the equipment's cells as they are now (the backpack grows).
+		/// </summary>
+		public void CombineContainers()
+		{
+			_combinedContainer.ReCount(0);
+			_combinedContainer.Combine(_backpack);
+			_combinedContainer.Combine(_belt);
+			_combinedContainer.Combine(_equipment);
 		}
 
 		public void CreateExtend()
