@@ -103,7 +103,7 @@ namespace UnityEngine
             Timers.RemoveAll(t => t.Owner == owner && (method == null || t.Method == method));
         }
 
-        /// <summary>One frame: Start for new behaviours, FixedUpdate, Update, coroutines, timed calls, LateUpdate.</summary>
+        /// <summary>One frame: Start for new behaviours, FixedUpdate, the physics' trigger messages, Update, coroutines, timed calls, LateUpdate.</summary>
         public static void Frame()
         {
             Time.Advance();
@@ -112,6 +112,7 @@ namespace UnityEngine
             foreach (var m in starting) if (!m.Destroyed && !m.Started && m.isActiveAndEnabled) { m.Started = true; Send(m, "Start"); }
             var live = Live();
             foreach (var m in live) if (m.isActiveAndEnabled) Send(m, "FixedUpdate");
+            Physics.Step();
             foreach (var m in live) if (m.isActiveAndEnabled) Send(m, "Update");
             Updated?.Invoke();
             foreach (var m in live) foreach (var c in m.Coroutines.ToList()) if (m.isActiveAndEnabled) c.Step();

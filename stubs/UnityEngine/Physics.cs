@@ -1,6 +1,7 @@
 // Stand-in for Unity's physics (Unity engine): LayerMask, Ray, RaycastHit, Physics, Physics2D, the colliders,
 // CharacterController, Rigidbody and Collision. Nothing is simulated: queries answer from the enabled colliders
-// of the scene's active objects, each taken as a box (its world bounds from transform, center and size/radius).
+// of the scene's active objects, each taken as a box (its world bounds from transform, center and size/radius);
+// a trigger takes part in no query, and each frame's step tells a body coming into it or leaving it.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -75,7 +76,29 @@ namespace UnityEngine
             // The scene's colliders are looked up again only once objects or components have come or gone.
             if (_version != EngineLoop.Version) { _colliders = Object.FindObjectsOfType<Collider>(true); _version = EngineLoop.Version; }
             return _colliders.Where(c => !c.Destroyed && !c.gameObject.IsAsset && c.gameObject.activeInHierarchy && c.enabled
-                && (layerMask & (1 << c.gameObject.layer)) != 0);
+                && (layerMask & (1 << c.gameObject.layer)) != 0 && !c.isTrigger);
+        }
+
+        static HashSet<(Collider, Collider)> _touching = new HashSet<(Collider, Collider)>();
+
+        /// <summary>The physics step's trigger messages: a body (a character controller, or a collider with a Rigidbody) whose box
+        /// comes into a trigger's, or leaves it, sends OnTriggerEnter or OnTriggerExit to the behaviours of both objects.</summary>
+        internal static void Step()
+        {
+            if (_version != EngineLoop.Version) Colliders(AllLayers);
+            var live = _colliders.Where(c => !c.Destroyed && !c.gameObject.IsAsset && c.gameObject.activeInHierarchy && c.enabled).ToList();
+            var bodies = live.Where(c => !c.isTrigger && (c is CharacterController || c.GetComponent<Rigidbody>() != null)).ToList();
+            var now = new HashSet<(Collider, Collider)>(from t in live where t.isTrigger from b in bodies
+                where b.gameObject != t.gameObject && t.bounds.Intersects(b.bounds) select (t, b));
+            foreach (var pair in now.Where(p => !_touching.Contains(p))) Tell(pair, "OnTriggerEnter");
+            foreach (var pair in _touching.Where(p => !now.Contains(p) && !p.Item1.Destroyed && !p.Item2.Destroyed)) Tell(pair, "OnTriggerExit");
+            _touching = now;
+        }
+
+        static void Tell((Collider trigger, Collider body) pair, string message)
+        {
+            foreach (var m in pair.trigger.GetComponents<MonoBehaviour>()) EngineLoop.Send(m, message, pair.body);
+            foreach (var m in pair.body.GetComponents<MonoBehaviour>()) EngineLoop.Send(m, message, pair.trigger);
         }
 
         /// <summary>Every collider the ray meets within maxDistance, nearest first; a ray starting inside a collider does not meet it.</summary>
@@ -185,6 +208,8 @@ namespace UnityEngine
 
     public partial class Collider : Component
     {
+        /// <summary>A trigger's box stops nothing: bodies pass into it, and it tells them (see Physics.Step).</summary>
+        public bool isTrigger;
         bool _enabled = true;
         public bool enabled { get { return _enabled; } set { _enabled = value; } }
         /// <summary>The local box of the collider (center and size, before the transform's scale).</summary>

@@ -3,7 +3,6 @@ using DefaultNamespace;
 using DefaultNamespace.ModernQuestsSystem.Signals;
 using Game.Tests.Hud;
 using Location.Places.Houses;
-using Statistics.Signals;
 using UnityEngine;
 using Xunit;
 using Zenject;
@@ -47,23 +46,6 @@ namespace Game.Tests.Map
             Assert.Equal(new[] { "chest_house", "grave_house" }, houses.Select(h => h.Name));
             Assert.Equal(new[] { "wood", "wood" }, houses[0].Drop["15_village"]);
             Assert.Equal(new[] { "stone" }, houses[1].Drop["15_village"]);
-        }
-
-        // A story place waits on its start condition, a statistic: counted (as the game counts one) before the places
-        // are made, the first place made is that story place; else the places are all the ordinary village.
-        [Theory]
-        [InlineData(true, "wreck")]
-        [InlineData(false, "village")]
-        public void AStatisticCountedOpensTheStoryPlaceThatWaitsOnIt(bool counted, string first)
-        {
-            var scene = HudControlsTests.SceneWithActionButtons();
-            if (counted)
-                scene.Resolve<StatisticsAdd>().Add("wreck_seen");
-            TakeOff(scene);
-
-            var places = scene.Resolve<PlaceChecker>().GetAll().Select(p => p.Name).ToList();
-            Assert.Equal(first, places[0]);
-            Assert.Equal(new string[6].Select(_ => "village"), places.Skip(1));
         }
 
         // Once the places are made a garden bed is laid beside the path: its bushes come up a few a frame (the layout is

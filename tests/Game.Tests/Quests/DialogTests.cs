@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 using System.Reflection;
 using Acme.Gui.Controllers;
-using DefaultNamespace.Places.NewPlaces.Data;
 using Dialogs.Views;
-using DefaultNamespace.ModernDialogs;
 using DefaultNamespace.ModernDialogs.Data;
 using DefaultNamespace.ModernDialogs.Interface.Window;
 using Start;
@@ -12,6 +10,7 @@ using Stories.Managers;
 using Stories.Views;
 using Survival.Widgets.UI.Button;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
@@ -52,33 +51,33 @@ namespace Game.Tests.Quests
             Assert.False(panel.gameObject.activeSelf);
         }
 
-        // A story location's start condition starts its story, told a moment on: next shows its next step,
-        // and the last step's continue closes it.
+        // The world after the take-off: the story of the wreck waits on what the first village's area counts as the player
+        // comes into it. Standing still, no story opens; the move stick walks him to the village, and as he reaches it the
+        // story opens; its last step's continue closes it.
         [Fact]
-        public void AStoryStartedIsToldAndItsLastContinueClosesIt()
+        public void TheWrecksStoryOpensAsThePlayerWalksIntoTheFirstVillage()
         {
-            EngineLoop.Reset();
-            var host = new Host();
-            host.Load("GameScene");
-            var scene = host.Context.Container;
-            // A story location with its start condition, and its story of two steps (the game ships neither yet).
-            JsonUtility.FromJsonOverwrite("{\"_story\":[{\"Uid\":\"wreck\",\"StartCondition\":\"find_wreck\"}]}", scene.Resolve<NewLocationData>());
-            JsonUtility.FromJsonOverwrite("{\"_stories\":[{\"_uid\":\"wreck\",\"_steps\":[{\"_uid\":\"wreck_1\"},{\"_uid\":\"wreck_2\"}]}]}",
-                scene.Resolve<global::Stories.ScriptableObjects.Stories>());
+            var scene = QuestsFromTheGameTests.NewGame();
+            Map.WorldStartTests.TakeOff(scene);
             var windows = scene.Resolve<WindowsController>();
             var view = Field<StorieWindowView>(scene.Resolve<StorieWindowManager>(), "_view");
-            var text = Field<Text>(view, "_text");
-
-            scene.Resolve<StatisticsHappened>().Invoke("find_wreck", 1);
+            var player = scene.Resolve<Survival.Views.Movement>().transform;
             for (var i = 0; i < 60; i++)
                 EngineLoop.Frame();
+            Assert.False(windows.HasOpen<StorieWindowManager>());
+
+            var stick = Hud.HpAlertTests.Field<GameObject>(scene.Resolve<Survival.Views.UIView.UIHudControlsPanel>(), "_joystickMove");
+            ExecuteEvents.Execute(stick, new PointerEventData(EventSystem.current) { position = new Vector2(100f, 100f) }, ExecuteEvents.pointerDownHandler);
+            ExecuteEvents.Execute(stick, new PointerEventData(EventSystem.current) { position = new Vector2(100f, 200f) }, ExecuteEvents.dragHandler);
+            for (var i = 0; i < 300 && !windows.HasOpen<StorieWindowManager>(); i++)
+                EngineLoop.Frame();
+            ExecuteEvents.Execute(stick, new PointerEventData(EventSystem.current), ExecuteEvents.pointerUpHandler);
+
             Assert.True(windows.HasOpen<StorieWindowManager>());
-            Assert.Equal("wreck_1", text.text);
-
-            Field<UISimpleButton>(view, "_next").OnPointerUp(null);
-            Assert.Equal("wreck_2", text.text);
-
-            Field<UISimpleButton>(view, "_continue").OnPointerUp(null);
+            // He is at the first village's near edge (its area runs from z 5 to 25).
+            Assert.InRange(player.position.z, 4.5f, 5.5f);
+            Assert.Equal("wreck_1", Field<Text>(view, "_text").text);
+            Taps.Tap(Field<UISimpleButton>(view, "_continue"));
             Assert.False(windows.HasOpen<StorieWindowManager>());
         }
 
