@@ -23,6 +23,10 @@ namespace UnityEngine
                 // The engine's own components keep their settings (a collider's size) as Unity serializes them.
                 if (typeof(Collider).IsAssignableFrom(objectType))
                     fields.AddRange(objectType.GetProperties(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly).Where(p => p.CanWrite));
+                // A transform keeps its local place, turn and scale; a UI element its layout too.
+                else if (typeof(Transform).IsAssignableFrom(objectType))
+                    fields.AddRange(objectType.GetProperties(BindingFlags.Instance | BindingFlags.Public).Where(p => new[] {
+                        "localPosition", "localRotation", "localScale", "anchoredPosition", "sizeDelta", "anchorMin", "anchorMax", "pivot" }.Contains(p.Name)));
                 return fields;
             }
 

@@ -68,9 +68,10 @@ namespace DefaultNamespace.Compass.Panel
                 if (icon == null)
                     continue;
 
-                icon.IsUse = true;
                 icon.View.gameObject.SetActive(true);
                 icon.View.Show(obj);
+                // A view that switched itself off as it showed (nothing to point at) stays free.
+                icon.IsUse = icon.View.gameObject.activeSelf;
                 icon.View.SetPosition(GetPositionFromAngle(obj));
             }
         }
