@@ -15,7 +15,6 @@ using Survival.Components;
 using Survival.Controllers;
 using Survival.GlobalMap;
 using Survival.GlobalMap.Data;
-using Survival.GlobalMap.MapView.MapGenerator;
 using Survival.GlobalMap.Pathway;
 using Survival.GlobalMap.Pathway.Data;
 using Survival.Helpers;
@@ -59,10 +58,7 @@ namespace Game.Tests.Map
         [Fact]
         public void SwimmingToAnIslandOpensItsWindowAndGoTravelsTheMapsPathFromThePlayersIsland()
         {
-            // Two islands on the map the path finder stands on; the player is at the first.
-            var islands = Get<GameObject>(Get<MapIslandGenerator>(_container.Resolve<PathFinder>(), "_mapIslandGenerator"), "_islandPositions").transform;
-            Add(islands, "0", Vector3.zero);
-            Add(islands, "1", new Vector3(30, 0, 40));
+            // The map's two shipped islands, at the origin and at (30, 40); the player is at the first.
             _container.Resolve<PlayerPositionManager>().SetPosition(new Vector3(1, 0, 2));
             MapPoint? created = null;
             var done = false;
@@ -89,15 +85,12 @@ namespace Game.Tests.Map
         [Fact]
         public void TheIslandWindowShowsTheIslandsDataCountsItsOfferAndGoSailsOutToIt()
         {
-            var islands = Get<GameObject>(Get<MapIslandGenerator>(_container.Resolve<PathFinder>(), "_mapIslandGenerator"), "_islandPositions").transform;
-            Add(islands, "0", Vector3.zero);
-            Add(islands, "2", new Vector3(30, 0, 40));
-            JsonUtility.FromJsonOverwrite("{\"_requirements\":[{\"Index\":{\"Archipelago\":0,\"Island\":2},\"Name\":\"Far\",\"IsSoon\":true}]}", _container.Resolve<IslandRequired>());
+            JsonUtility.FromJsonOverwrite("{\"_requirements\":[{\"Index\":{\"Archipelago\":0,\"Island\":1},\"Name\":\"Far\",\"IsSoon\":true}]}", _container.Resolve<IslandRequired>());
             var stats = new List<string>();
             _container.Resolve<global::Statistics.Signals.StatisticsAdd>().Listen((key, value) => stats.Add(key));
             var view = _container.Resolve<SwimIslandView>();
 
-            _container.Resolve<MapSwimWindows>().OpenWindow(PathOwner.Player, new MapPoint(29, 41) { Number = 2 }, s => { });
+            _container.Resolve<MapSwimWindows>().OpenWindow(PathOwner.Player, new MapPoint(29, 41) { Number = 1 }, s => { });
 
             // Not open and coming soon: its name and the soon text; the offer of its district is the player's first.
             Assert.Equal("Far", Get<UnityEngine.UI.Text>(view, "_islandName").text);
@@ -105,7 +98,7 @@ namespace Game.Tests.Map
             Assert.Equal(1, DefaultNamespace.Player.Player.I.Offer.Data.Single().Number);
             Assert.Contains(global::Statistics.TutorialAction.GoToIslandWithEnemy, stats);
             Get<UISimpleButton>(view, "_goButton", typeof(MapWindowBaseView)).OnButton();
-            Assert.Equal(new Index(0, 2), SailOut.Island.Island);
+            Assert.Equal(new Index(0, 1), SailOut.Island.Island);
         }
 
         /// <summary>

@@ -47,31 +47,27 @@ namespace Game.Tests.Map
             Assert.False(map.gameObject.activeSelf);
         }
 
-        // The status bar's map button opens the global map; an island on it clicked opens its window, whose Go sets
-        // off on the voyage, and the island is reached when the voyage's time is over.
+        // The status bar's map button opens the global map, which offers the shipped islands; the other island clicked
+        // opens its window, whose Go sets off on the voyage, and the island is reached when the voyage's time is over.
         [Fact]
         public void TheStatusBarsMapButtonOpensTheMapWhereAnIslandClickedAndGoneToIsReached()
         {
             var container = HudControlsTests.SceneWithActionButtons();
-            // The map's islands, as the scene holds them: the player's at the origin and island 1, each with its button.
             var map = Object.FindObjectOfType<MapIslandGenerator>(true);
-            foreach (var (number, position) in new[] { (0, Vector3.zero), (1, new Vector3(30, 0, 40)) })
-            {
-                Place(map, "_islandPositions", number.ToString()).position = position;
-                Place(map, "_islandsOnMap", number.ToString()).gameObject.AddComponent<UIMapButton>();
-            }
             MapPoint? reached = null;
             container.Resolve<PathDone>().Subscribe((owner, point) => reached = point);
 
-            container.Resolve<UIHudStatusBar>().GlobalMap.onClick.Invoke();
+            Taps.Tap(container.Resolve<UIHudStatusBar>().GlobalMap);
             Assert.True(map.gameObject.activeSelf);
 
+            // The player's island is the first; the other is clicked as Unity tells a click on an object.
             var island = Place(map, "_islandsOnMap", "1").GetComponent<UIMapButton>();
+            Assert.True(island.gameObject.activeInHierarchy);
             EngineLoop.Send(island, "OnMouseDown");
             EngineLoop.Send(island, "OnMouseUp");
             Assert.True(container.Resolve<SwimIslandWindows>().IsShown);
-            ((UISimpleButton)typeof(MapWindowBaseView).GetField("_goButton", BindingFlags.Instance | BindingFlags.NonPublic)
-                .GetValue(container.Resolve<MapWindowBaseView>())).OnButton();
+            Taps.Tap((UISimpleButton)typeof(MapWindowBaseView).GetField("_goButton", BindingFlags.Instance | BindingFlags.NonPublic)
+                .GetValue(container.Resolve<MapWindowBaseView>()));
             EngineLoop.Frame();
             Assert.Null(reached);
 
@@ -82,16 +78,7 @@ namespace Game.Tests.Map
             Assert.Equal(new MapPoint(30, 40), reached);
         }
 
-        private static Transform Place(MapIslandGenerator map, string field, string name)
-        {
-            var parent = ((GameObject)typeof(MapIslandGenerator).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(map)).transform;
-            var place = parent.Find(name);
-            if (place == null)
-            {
-                place = new GameObject(name).transform;
-                place.SetParent(parent);
-            }
-            return place;
-        }
+        private static Transform Place(MapIslandGenerator map, string field, string name) =>
+            ((GameObject)typeof(MapIslandGenerator).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(map)).transform.Find(name);
     }
 }
