@@ -74,12 +74,14 @@ namespace Start
 
         /// <summary>
         /// A start whose PlayerPrefs and cloud save keep their data in the folder given, loading what the
-        /// last start there kept; with none they keep it in memory only.
+        /// last start there kept; with none they keep it in memory only. The content server is the stand-in's
+        /// folder beside the build (stubs/ContentServer).
         /// </summary>
         public Host(string dataFolder = null)
         {
             PlayerPrefs.Folder = dataFolder;
             Acme.Cloud.Client.CloudStorageClient.Folder = dataFolder;
+            AssetBundleLoader.ServerAddresses.GoToServer = new Uri(System.IO.Path.Combine(AppContext.BaseDirectory, "ContentServer") + "/").AbsoluteUri;
         }
 
         /// <summary>Leaves as Unity does: OnApplicationPause(true), OnApplicationQuit, then the data is written.</summary>

@@ -29,83 +29,69 @@ namespace Game.Tests.Downloads
             public string AssetBundles_PathToExtract => Path.Combine(Root, "extract");
         }
 
-        // A content server of this machine: the bundle list and the archive it names.
-        private static Folders Server(string list)
+        // A content server of this machine without a bundle list: only the archive.
+        private static Folders ServerWithoutList()
         {
             var folders = new Folders { Root = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName()) };
             var platform = Path.Combine(folders.Root, "server", "AssetBundles", "Android");
             Directory.CreateDirectory(platform);
             using (var zip = new ZipFile())
             {
-                zip.AddEntry("Android", "manifest");
                 zip.AddEntry("Forest/forest.unity3d", "bundle");
                 zip.Save(Path.Combine(platform, "AssetBundles.zip"));
             }
-            if (list != null)
-                File.WriteAllText(Path.Combine(platform, "Data.json"), list);
-            ServerAddresses.GoToServer = new Uri(Path.Combine(folders.Root, "server") + "/").AbsoluteUri;
-            IDirectoryService.Instance = folders;
             return folders;
         }
 
-        // The game scene's download manager, its states heard, run for some frames after start.
-        private static List<GlobalDownloadState> Download(Action<DiContainer> start, out IDownloadManager manager)
+        // The world reached from the start: as its HUD comes up, the download starts; offline (the device's state),
+        // the no-internet popup opens first, and its button tapped starts the download from the content server the
+        // start points at (the stand-in's folder): the bundle list, then the archive, unpacked, its config bundle loaded.
+        [Fact]
+        public void TheWorldsDownloadFetchesTheServersArchiveAndLoadsItsBundleToTheEnd()
+        {
+            var scene = Hud.HudControlsTests.SceneWithActionButtons();
+            var manager = scene.Resolve<IDownloadManager>();
+            var states = new List<GlobalDownloadState>();
+            manager.Listen(states.Add);
+            EngineLoop.Frame();
+
+            var popup = scene.Resolve<NoInternetView>();
+            Assert.True(scene.Resolve<NoInternetManager>().IsShown);
+            Taps.Tap((UISimpleButton)typeof(UIPopupWindow1Button).GetField("_ok", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(popup));
+            for (var i = 0; i < 300 && manager.Info.State != GlobalDownloadState.AllDone && manager.Info.State != GlobalDownloadState.Info; i++)
+                EngineLoop.Frame();
+
+            Assert.Equal(GlobalDownloadState.AllDone, manager.Info.State);
+            Assert.Equal(new[] { GlobalDownloadState.ReceivingInfo, GlobalDownloadState.ComputingLocalFiles, GlobalDownloadState.Downloading },
+                states.GetRange(0, 3));
+            Assert.True(File.Exists(AssetBundleLoader.Constants.PathToExtractFull("config.unity3d")));
+            Assert.NotNull(BundlesManager.Bundles["config"]);
+        }
+
+        // The game scene's download manager, its states heard, run for some frames after start, from the server given.
+        private static List<GlobalDownloadState> Download(Folders server, Action<DiContainer> start, out IDownloadManager manager)
         {
             EngineLoop.Reset();
             var host = new Host();
             host.Load("GameScene");
+            ServerAddresses.GoToServer = new Uri(Path.Combine(server.Root, "server") + "/").AbsoluteUri;
+            IDirectoryService.Instance = server;
             manager = host.Context.Container.Resolve<IDownloadManager>();
             var states = new List<GlobalDownloadState>();
             manager.Listen(states.Add);
             start(host.Context.Container);
             for (var i = 0; i < 300 && manager.Info.State != GlobalDownloadState.AllDone && manager.Info.State != GlobalDownloadState.Info; i++)
                 EngineLoop.Frame();
+            IDirectoryService.Instance = new DirectoryService();
             return states;
-        }
-
-        [Fact]
-        public void TheBundleListAndItsArchiveComeFromTheServerAndTheArchiveIsUnpacked()
-        {
-            var folders = Server("{\"JsonList\":[{\"Name\":\"AssetBundles.zip\",\"Version\":1,\"Size\":100}]}");
-
-            ProgressPanelView panel = null;
-            ProgressPanelManager progress = null;
-            var states = Download(container =>
-            {
-                // The HUD's download button opens the progress window; the HUD comes up and the
-                // proxy starts the download; offline, the no-internet popup opens, and its button
-                // starts the download again.
-                container.Resolve<DownloadProgressUIManager>().Listen();
-                container.Resolve<DownloadProgressUIView>().OnOpenWindowDemand.Invoke();
-                panel = container.Resolve<ProgressPanelView>();
-                progress = container.Resolve<ProgressPanelManager>();
-                Assert.True(progress.IsShown);
-                for (var i = 0; i < 3; i++) EngineLoop.Frame();
-                Assert.True(container.Resolve<NoInternetManager>().IsShown);
-                var ok = typeof(UIPopupWindow1Button).GetField("_ok", BindingFlags.Instance | BindingFlags.NonPublic);
-                ((UISimpleButton)ok.GetValue(container.Resolve<NoInternetView>())).OnClick();
-            }, out var manager);
-
-            Assert.Equal(GlobalDownloadState.AllDone, manager.Info.State);
-            Assert.Equal(new[] { GlobalDownloadState.ReceivingInfo, GlobalDownloadState.ComputingLocalFiles, GlobalDownloadState.Downloading },
-                states.GetRange(0, 3));
-            Assert.True(File.Exists(Path.Combine(folders.AssetBundles_PathToDownload, "AssetBundles.zip")));
-            Assert.Equal("bundle", File.ReadAllText(Path.Combine(folders.AssetBundles_PathToExtract, "Forest", "forest.unity3d")));
-            Assert.NotNull(BundlesManager.Bundles["forest"]);
-            // The window refreshes on every 31st tick.
-            for (var i = 0; i < 31; i++)
-                progress.Tick();
-            var line = (ProgressPanelLine)typeof(ProgressPanelView).GetField("_line", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(panel);
-            Assert.Equal("100%", ((UnityEngine.UI.Text)typeof(ProgressPanelLine).GetField("_percentage", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(line)).text);
-            Directory.Delete(folders.Root, true);
         }
 
         [Fact]
         public void WithoutABundleListOnTheServerTheDownloadEndsInAnInfoError()
         {
-            var folders = Server(null);
+            var folders = ServerWithoutList();
 
-            var states = Download(container => container.Resolve<IDownloadManager>().Download(true), out var manager);
+            var states = Download(folders, container => container.Resolve<IDownloadManager>().Download(true), out var manager);
 
             Assert.Equal(GlobalDownloadState.Info, manager.Info.State);
             Assert.Equal(new[] { GlobalDownloadState.ReceivingInfo, GlobalDownloadState.Info }, states);

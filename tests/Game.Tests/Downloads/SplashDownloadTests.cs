@@ -25,14 +25,13 @@ namespace Game.Tests.Downloads
             var bundle = Path.Combine(BundleData.DestLocalData, "forest");
             Directory.CreateDirectory(BundleData.DestLocalData);
             File.Delete(bundle);
-            var address = ServerAddresses.GoToServer;
-            ServerAddresses.GoToServer = new Uri(server + "/").AbsoluteUri;
             Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
             DevelopmentData.Start = true;
             try
             {
                 EngineLoop.Reset();
                 var host = new Host();
+                ServerAddresses.GoToServer = new Uri(server + "/").AbsoluteUri;
                 host.Load(Host.FirstScene);
                 var events = host.Context.Container.Resolve<MarketController>().Analytics.Events;
                 for (var i = 0; i < 30 * 10 && !events.Contains("splash.load.done"); i++)
@@ -44,7 +43,6 @@ namespace Game.Tests.Downloads
             {
                 Application.internetReachability = NetworkReachability.NotReachable;
                 DevelopmentData.Start = false;
-                ServerAddresses.GoToServer = address;
                 Directory.Delete(server, true);
                 File.Delete(bundle);
             }
