@@ -92,9 +92,11 @@ namespace Start
             if (Loaded.Count == 0) Build(Project, ProjectContext.Instance.gameObject);
             EngineLoop.UnloadScene();
             if (!Scenes.ContainsKey(scene)) Debug.LogWarning("No scene named " + scene);
-            Camera();
-            var sleeping = SceneObjects(scene);
+            var rig = Camera();
+            var sleeping = SceneObjects(scene, rig);
             Context = Build(scene, null);
+            // The player's camera box is the camera's rig, on him as he wakes (the camera is seen while the context starts).
+            if (scene == "GameScene") rig.SetParent(sleeping[0].transform, false);
             foreach (var go in sleeping) go.SetActive(true);
             Loaded.Add(scene);
             SceneManager.Loaded(scene, Scenes.Keys.ToList().IndexOf(scene) - 1);
@@ -102,7 +104,7 @@ namespace Start
 
         /// <summary>The scene's main camera, as every scene holds one: tagged MainCamera, with the listener and the game's sound player,
         /// under its rig (the screen's shading image, which the tutorial's take-off dims, bound by its ZenjectBinding).</summary>
-        static void Camera()
+        static Transform Camera()
         {
             var camera = new GameObject("Main Camera") { tag = "MainCamera" };
             var rig = new GameObject("Camera Rig", typeof(UnityEngine.UI.Image));
@@ -111,26 +113,35 @@ namespace Start
             camera.AddComponent<Camera>();
             camera.AddComponent<AudioListener>();
             camera.AddComponent<Other.AudioPlayer>();
+            return rig.transform;
         }
 
         /// <summary>
         /// The objects a scene holds that its installers and views look up, blank as the scenes aren't here:
-        /// GameScene's player (its movement view, the body the sticks move and the character, with its model
-        /// as first child, and the target enemies aim at), bound by its ZenjectBinding, the music player with
-        /// its two channels, bound so too, the sky, the decorations' root, the photo camera, the ground the location
-        /// is laid on, the map and background windows the survival installer finds in the hierarchy, and the item
-        /// card. They wake after the context has injected them.
+        /// GameScene's player standing on the start's sand (its movement view, with the camera's rig as its camera
+        /// box, the body the sticks move and the character, with its model as first child, and the target enemies aim
+        /// at), bound by its ZenjectBinding, the music player with its two channels, bound so too, the sky, the
+        /// decorations' root, the photo camera, the sea the rod is cast into, the ground the location is laid on, the
+        /// map and background windows the survival installer finds in the hierarchy, and the item card. They wake
+        /// after the context has injected them.
         /// </summary>
-        static List<GameObject> SceneObjects(string scene)
+        static List<GameObject> SceneObjects(string scene, Transform rig)
         {
             var objects = new List<GameObject>();
             if (scene != "GameScene") return objects;
+            // He stands on the sand the world lays at its start (its top at 0, the ground buildings stand on): the foot of his
+            // capsule, 0.775 over him (Movement's: 1.45 high about 1.5 up), a controller's skin (0.08) over it.
             var player = new GameObject("Player") { tag = "Player" };
+            player.transform.position = new Vector3(0f, -0.695f, 0f);
             player.SetActive(false);
             new GameObject("Model").AddComponent<Animator>().transform.SetParent(player.transform);
             var binding = player.AddComponent<ZenjectBinding>();
             binding.Components = new[] { "Survival.Views.Movement", "Acme.Joys.JoysPlayer", "DefaultNamespace.Player.Player" }
                 .Select(type => player.AddComponent(Game.GetType(type))).ToArray();
+            // The camera's rig is his camera box, at his head; the main camera in it looks down at the ground before him.
+            rig.localPosition = new Vector3(0f, 2f, 0f);
+            rig.GetChild(0).localEulerAngles = new Vector3(10f, 0f, 0f);
+            binding.Components[0].GetType().GetField("_cameraBox", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(binding.Components[0], rig);
             foreach (var component in binding.Components) Placeholders.Fill(component);
             player.AddComponent(Game.GetType("Survival.Ai.Targets.TargetRealisations.PlayerEnemyTarget"));
             objects.Add(player);
@@ -158,6 +169,17 @@ namespace Start
             // The HUD's item card (the description prefab's copy), hidden until a belt cell's tap shows it.
             ((Component)UnityEngine.Object.Instantiate(Resources.Load("Prefabs/Description/ItemDescription",
                 Game.GetType("InteractableDescription.Views.ItemDescriptionView")))).gameObject.SetActive(false);
+            // The sea behind the sand: the water's grass, holding the rod's line (FishingDrawer), cast from two metres over
+            // the sea floor (on the Terrain layer) under it, and the bucket a fish caught jumps into.
+            var grass = new GameObject("Grass").AddComponent(Game.GetType("Survival.Drawers.Grass")).transform;
+            grass.position = new Vector3(0f, -1f, -5f);
+            var line = (Component)UnityEngine.Object.Instantiate(Resources.Load("FishingDrawer", Game.GetType("Survival.Drawers.FishingDrawer")), grass);
+            line.transform.localPosition = Vector3.up * 2f;
+            Placeholders.Fill(line);
+            var floor = new GameObject("SeaFloor") { layer = LayerMask.NameToLayer("Terrain") };
+            floor.transform.SetParent(grass, false);
+            floor.AddComponent<BoxCollider>().size = new Vector3(0.2f, 0.2f, 0.2f);
+            new GameObject("Bucket").AddComponent(Game.GetType("Survival.Drawers.Bucket")).transform.position = grass.position;
             // The ground the location's scenery is laid on (its first child).
             new GameObject("Plane").transform.SetParent(new GameObject("Ground").transform);
             foreach (var type in new[] { "Installers.MapWindow", "Installers.BackgroundDrawer" })

@@ -118,14 +118,14 @@ namespace Game.Tests.Shop
             var scene = Hud.HudControlsTests.SceneWithActionButtons();
             var player = scene.Resolve<PlayerManager>().GetPlayerJson();
             player.Dublon = 80;
-            var bag = scene.Resolve<Survival.Drag.PlayerBackpacks.PlayerBackpacksManager>().PlayerContainer;
-            var cells = bag.Length;
+            var backpacks = scene.Resolve<Survival.Drag.PlayerBackpacks.PlayerBackpacksManager>();
+            var (cells, things) = (backpacks.Bag.Length, backpacks.PlayerContainer.Length);
             var buy = BackpackBuyButton(scene);
             var grid = Hud.HpAlertTests.Field<Survival.Widgets.UIDragContainerDisplay>(scene.Resolve<Survival.Drag.PlayerBackpacks.UIInventoryPanelWithPlayerBackpacks>(), "_inventory");
             Assert.Equal(cells, grid.GetContainerSize());
 
             Taps.Tap(buy);
-            Assert.Equal((30, cells + 8, cells + 8), (player.Dublon, bag.Length, grid.GetContainerSize()));
+            Assert.Equal((30, cells + 8, cells + 8, things + 8), (player.Dublon, backpacks.Bag.Length, grid.GetContainerSize(), backpacks.PlayerContainer.Length));
         }
 
         [Fact]
