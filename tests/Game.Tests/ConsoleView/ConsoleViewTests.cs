@@ -42,15 +42,14 @@ namespace Game.Tests.ConsoleView
             return (view, elements);
         }
 
-        // A stone pile picked up by the HUD's action button: the HUD's console tells each stone that came in, in the
-        // console's colour.
+        // The stone pile the world holds, walked to and picked up by the HUD's action button: the HUD's console tells
+        // each stone that came in, in the console's colour.
         [Fact]
         public void PickingUpItemsShowsTheirNameAndCountOnTheHudsConsole()
         {
             var scene = Hud.HudControlsTests.SceneWithActionButtons();
-            Player.PickupTests.StonePileInReach();
             var elements = (List<UIConsoleElementComponent>)Get(scene.Resolve<UIConsoleView>(), "_elements");
-            EngineLoop.Frame();
+            Player.PickupTests.WalkToTheStonePile(scene);
 
             Taps.Tap(scene.Resolve<UIHudControlsPanel>().ButtonsArray[0]);
             EngineLoop.Frame();

@@ -28,10 +28,6 @@ namespace Game.Tests.Markers
         public void ThePlacesTheWorldLaysAtItsStartShowOnTheCompassAndFollowAsThePlayerWalks()
         {
             var scene = Hud.HudControlsTests.SceneWithActionButtons();
-            // The player on the ground (a player in the air sways his view).
-            var ground = new GameObject("Ground").AddComponent<BoxCollider>();
-            ground.size = new Vector3(1000, 1, 1000);
-            ground.transform.position = new Vector3(0, 0.22f, 0);
             Map.WorldStartTests.TakeOff(scene);
             EngineLoop.Frame();
             var icon = Assert.Single(ShownIcons(scene));
