@@ -50,6 +50,9 @@ namespace Game.Tests.Shop
             finally
             {
                 Directory.Delete(data, true);
+                // The notice's button started the world's download, which the game keeps as running for the rest of its
+                // process (a static); the next test's start is a new process.
+                typeof(AssetBundleLoader.ProxyDownloadManager).GetField("_isDownloading", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
             }
         }
     }
