@@ -81,11 +81,11 @@ namespace Game.Tests.Ads
 
             LoadAnAd();
             new OpenSignal<DoubleRewardManager, Container>(_container).Fire(container);
-            video.OnClick();
+            Taps.Tap(video);
             Assert.Equal(3, backpack.Sum(c => c.Quantity));
 
             // No ad is ready now: the video waits and nothing more is given.
-            video.OnClick();
+            Taps.Tap(video);
             Assert.Equal(3, backpack.Sum(c => c.Quantity));
         }
     }

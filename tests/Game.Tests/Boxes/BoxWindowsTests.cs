@@ -119,7 +119,7 @@ namespace Game.Tests.Boxes
             var hud = _scene.Resolve<UIHudControlsPanel>();
 
             // No video is ready: it waits and nothing is given.
-            view.AdvertisementButton.OnClick();
+            Taps.Tap(view.AdvertisementButton);
             Assert.Equal((0, 0), (hud.Fuel, removed));
 
             LoadAnAd(AdvertiseType.Video);
@@ -167,7 +167,7 @@ namespace Game.Tests.Boxes
 
             // Level 5 costs 100 dublons; yes spends them and the upgrade is done at once.
             new OpenSignal<UpgradeForDublonsManager, int>(_scene).Fire(5);
-            ((UISimpleButton)typeof(YesNoPopup).GetField("_yesButton", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(_scene.Resolve<YesNoPopup>())).OnClick();
+            Taps.Tap((UISimpleButton)typeof(YesNoPopup).GetField("_yesButton", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(_scene.Resolve<YesNoPopup>()));
             Assert.Equal((0, 6L), (player.Dublon, stations.Opened.LongEntries.First(x => x.Key == "Level").Value));
         }
     }

@@ -48,7 +48,7 @@ namespace Game.Tests.Crafting
             var time = scene.Resolve<BaseTimeProvider>();
             time.ScrollToSeconds(time.CurrentTimeUnixSec + 30);
             EngineLoop.Frame();
-            Field<UISimpleButton>("_takeAll").OnClick();
+            Taps.Tap(Field<UISimpleButton>("_takeAll"));
 
             Assert.Equal((2, 0, 0), (bag.Count("cooked_fish"), bag.Count("fish"), bag.Count("wood")));
         }

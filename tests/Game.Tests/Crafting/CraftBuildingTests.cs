@@ -51,8 +51,8 @@ namespace Game.Tests.Crafting
                 materials.Put("wood", 2);
                 scene.Resolve<RecipeSelect>().Invoke(Recipe("chest", RecipeClass.Build));
                 Assert.False(craft.gameObject.activeSelf);
-                study.OnClick();
-                craft.OnClick();
+                Taps.Tap(study);
+                Taps.Tap(craft);
                 EngineLoop.Frame();
                 Assert.Equal(0, materials.Count("wood"));
                 Assert.Equal("chest", scene.Resolve<NewBuildProxyBuilder>()._constructionView.Model.Uid);
@@ -61,16 +61,16 @@ namespace Game.Tests.Crafting
                 materials.Put("wood", 20);
                 // Studied for a minute, a video watched ends the study.
                 scene.Resolve<RecipeSelect>().Invoke(Recipe("stone", RecipeClass.Items, 60));
-                study.OnClick();
+                Taps.Tap(study);
                 Assert.True(studying.gameObject.activeSelf);
-                ((UISimpleButton)Field(studying, "_speedUpForVideo")).OnClick();
+                Taps.Tap((UISimpleButton)Field(studying, "_speedUpForVideo"));
                 Assert.False(craft.gameObject.activeSelf);
                 TestAds.Fill = true;
                 scene.Resolve<AdvertiseShow>().Preload(AdvertiseType.Video);
                 Assert.True(craft.gameObject.activeSelf);
                 // Every cell full, a stone crafted has no room: the wood stays.
                 EngineLoop.Frame();
-                craft.OnClick();
+                Taps.Tap(craft);
                 Assert.Equal((20, 150), (materials.Count("wood"), materials.Count("stone")));
             }
             finally

@@ -99,7 +99,7 @@ namespace Game.Tests.Crafting
             Assert.Equal(1, _instance.StorageInput.Cells[0].Quantity);
             Assert.Equal(2, _instance.StorageOutput.Cells[0].Quantity);
 
-            Field<UISimpleButton>("_takeAll").OnClick();
+            Taps.Tap(Field<UISimpleButton>("_takeAll"));
             Assert.Equal(3, Held("stone"));
             Assert.True(_instance.StorageOutput.Cells[0].IsEmpty());
         }
@@ -108,7 +108,7 @@ namespace Game.Tests.Crafting
         public void TheSpeedUpsVideoGivesTheTimeLeftOnlyOnceItHasPlayed()
         {
             Click("wood");
-            Field<UISimpleButton>("_speedUp").OnClick();
+            Taps.Tap(Field<UISimpleButton>("_speedUp"));
             Assert.True(_instance.StorageOutput.Cells[0].IsEmpty());
 
             try

@@ -61,7 +61,7 @@ namespace Game.Tests.Crafting
 
             Assert.Equal(left, player.Cells.Where(c => c.Contains("wood")).Sum(c => c.Quantity));
             Assert.Equal(stones, instance.StorageOutput.Cells.Where(c => c.Contains("stone")).Sum(c => c.Quantity));
-            view.Take.OnClick();
+            Taps.Tap(view.Take);
             Assert.Equal(stones, player.Cells.Where(c => c.Contains("stone")).Sum(c => c.Quantity));
             Assert.True(instance.StorageOutput.Cells.All(c => c.IsEmpty()));
         }

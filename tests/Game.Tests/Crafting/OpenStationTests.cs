@@ -64,7 +64,7 @@ namespace Game.Tests.Crafting
             new OpenSignal<GoToStatusStoragePopupManager, string>(_container).Open("fabric");
             Assert.False(string.IsNullOrEmpty(_container.Resolve<UIGoToStatusStoragePopup>().Description.text));
 
-            _container.Resolve<UIGoToStatusStoragePopup>().OkButton.OnClick();
+            Taps.Tap(_container.Resolve<UIGoToStatusStoragePopup>().OkButton);
             Assert.False(_windows.HasOpen<GoToStatusStoragePopupManager>());
             Assert.True(_windows.HasOpen<BackpackManager>());
         }

@@ -50,11 +50,11 @@ namespace Game.Tests.Crafting
 
             var player = container.Resolve<PlayerManager>().GetPlayerJson();
             container.Resolve<DublonSignals>().GiveDublons(UI.MoneyType.Donat, 15 - player.Dublon);
-            slot.GetComponent<UISimpleButton>().OnClick();
-            view.DriveRecipeSlots[0].BuyButton.OnClick();
+            Taps.Tap(slot.GetComponent<UISimpleButton>());
+            Taps.Tap(view.DriveRecipeSlots[0].BuyButton);
             Assert.Equal(5, player.Dublon);
 
-            view.DriveRecipeSlots[0].BuyButton.OnClick();
+            Taps.Tap(view.DriveRecipeSlots[0].BuyButton);
             Assert.Equal(5, player.Dublon);
         }
 

@@ -61,7 +61,7 @@ namespace Game.Tests.Crafting
         [Fact]
         public void TheUpgradePanelRunsAStationsUpgradeToItsNextLevel()
         {
-            _block.Upgrade.OnClick();
+            Taps.Tap(_block.Upgrade);
             _container.Resolve<YesNoPopup>().BtnYes.onClick.Invoke();
             EngineLoop.Frame();
             Assert.Equal(0, _instance.LongEntries.First(x => x.Key == "TimeToUpgrade").Value);

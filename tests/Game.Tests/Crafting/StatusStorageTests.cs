@@ -50,7 +50,7 @@ namespace Game.Tests.Crafting
             container.Resolve<OpenStation>().Invoke("statusstorage");
             var view = container.Resolve<UIStatusStoragePanel>();
             Assert.Same(container.Resolve<Survival.Views.UIBackpackView>().Main, view.transform.parent);
-            ((UISimpleButton)typeof(UIStatusStoragePanel).GetField("_upgrade", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view)).OnClick();
+            Taps.Tap((UISimpleButton)typeof(UIStatusStoragePanel).GetField("_upgrade", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view));
 
             Assert.Equal(level, stations.FindInstance(component.Uid).Level);
             Assert.Equal(left, backpack.Count("wood"));

@@ -33,7 +33,7 @@ namespace Game.Tests.Hud
             Assert.Equal("7", Field<Text>(view, "_hpText").text);
             Assert.True(scene.Resolve<PauseSettings>().IsPaused);
 
-            Field<UISimpleButton>(view, "_canopy").OnClick();
+            Taps.Tap(Field<UISimpleButton>(view, "_canopy"));
             Assert.False(windows.HasOpen<HpAlertManager>());
             Assert.False(scene.Resolve<PauseSettings>().IsPaused);
             Assert.True(windows.HasOpen<BackpackManager>());

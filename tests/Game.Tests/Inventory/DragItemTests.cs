@@ -50,7 +50,7 @@ namespace Game.Tests.Inventory
             bag.Put(0, "wood", 10);
             bag.Put(1, "stone", 5);
             bag.Put(2, "wood", 5);
-            HpAlertTests.Field<UISimpleButton>(scene.Resolve<UIHudControlsPanel>(), "_backpackButton").OnClick();
+            Taps.Tap(HpAlertTests.Field<UISimpleButton>(scene.Resolve<UIHudControlsPanel>(), "_backpackButton"));
             var cells = HpAlertTests.Field<UIDragContainerDisplay>(scene.Resolve<UIInventoryPanelWithPlayerBackpacks>(), "_inventory").Cells;
             string Shown(int i) => cells[i].Cell.IsEmpty() ? "" : cells[i].Cell.Thing.Uid.Value + " " + cells[i].Cell.Quantity;
 

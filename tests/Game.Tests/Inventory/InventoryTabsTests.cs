@@ -21,12 +21,12 @@ namespace Game.Tests.Inventory
 
             player.Dublon = 60;
             tabs.BuyThirdInventory();
-            buy.OnClick();
+            Taps.Tap(buy);
             Assert.Equal((60, 1), (player.Dublon, added.CurrentLevel()));
 
             player.Dublon = 130;
             tabs.BuyThirdInventory();
-            buy.OnClick();
+            Taps.Tap(buy);
             Assert.Equal((30, 2), (player.Dublon, added.CurrentLevel()));
             Assert.Equal(new[] { tabs.InventoryTwoUid, tabs.InventoryThreeUid }, added.AddInventoryUids);
         }

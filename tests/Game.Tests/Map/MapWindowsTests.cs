@@ -35,7 +35,7 @@ namespace Game.Tests.Map
 
         private static void Click(object view, string button)
         {
-            ((UISimpleButton)view.GetType().GetField(button, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view)).OnClick();
+            Taps.Tap((UISimpleButton)view.GetType().GetField(button, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view));
             for (var i = 0; i < 5; i++)
                 EngineLoop.Frame();
         }

@@ -103,12 +103,12 @@ namespace Game.Tests.Quests
                 Taps.Tap(container.Resolve<Survival.Views.UIView.UIHudControlsPanel>().ButtonsArray[0]);
                 Assert.Equal(("tasty", true, false), (text.text, next.gameObject.activeSelf, close.gameObject.activeSelf));
 
-                next.OnClick();
+                Taps.Tap(next);
                 EngineLoop.Frame();
                 Assert.Equal(("more", false, true), (text.text, next.gameObject.activeSelf, close.gameObject.activeSelf));
                 Assert.True(window.IsShown);
 
-                close.OnClick();
+                Taps.Tap(close);
                 EngineLoop.Frame();
                 Assert.False(window.IsShown);
                 Assert.Equal(0, backs);

@@ -33,7 +33,7 @@ namespace Game.Tests.Quests
             Assert.Equal(2, rows.Count);
 
             // The done quest is shown first; its take button drops it from the quests in progress.
-            ((UISimpleButton)typeof(UIQuestSubPanel).GetField("_takeReward", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(rows[0])).OnClick();
+            Taps.Tap((UISimpleButton)typeof(UIQuestSubPanel).GetField("_takeReward", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(rows[0]));
 
             var saved = JsonConvert.DeserializeObject<QuestsJson>(data.Load<string>("QuestsInProgress"));
             Assert.Equal(new[] { "camp" }, saved.Quests.Select(q => q.Uid));

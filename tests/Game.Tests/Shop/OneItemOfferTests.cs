@@ -31,7 +31,7 @@ namespace Game.Tests.Shop
                 scene.Resolve<WindowsController>().Open<OneItemOfferManager, OneItemOfferManager.OneItemOfferValue>(new OneItemOfferManager.OneItemOfferValue { Item = "offer.wood" });
                 Assert.Equal("$0.99", view.GetComponentsInChildren<Text>(true).Single(t => t.name == "_buyButtonText").text);
 
-                view.GetComponentsInChildren<UISimpleButton>(true).Single(b => b.name == "_buyButton").OnClick();
+                Taps.Tap(view.GetComponentsInChildren<UISimpleButton>(true).Single(b => b.name == "_buyButton"));
                 Assert.False(offer.IsShown);
             }
             finally

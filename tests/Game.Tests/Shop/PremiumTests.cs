@@ -25,8 +25,8 @@ namespace Game.Tests.Shop
             var alert = container.Resolve<AlertAttentionPopupManager>();
 
             new OpenSignal<PrivacyUpdateManager>(container).Fire();
-            ((UISimpleButton)typeof(UIPrivacyUpdateView).GetField("_accept", BindingFlags.Instance | BindingFlags.NonPublic)
-                .GetValue(container.Resolve<UIPrivacyUpdateView>())).OnClick();
+            Taps.Tap((UISimpleButton)typeof(UIPrivacyUpdateView).GetField("_accept", BindingFlags.Instance | BindingFlags.NonPublic)
+                .GetValue(container.Resolve<UIPrivacyUpdateView>()));
             EngineLoop.Frame();
             Assert.True(premium.IsShown);
 

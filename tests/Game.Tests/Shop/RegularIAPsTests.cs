@@ -103,7 +103,7 @@ namespace Game.Tests.Shop
             manager.Listen();
             var video = (UISimpleButton)typeof(UIVideoCell).GetField("_showButton", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view.VideoCell);
 
-            video.OnClick();
+            Taps.Tap(video);
             Assert.Equal(0, player.Dublon);
             LoadAnAd();
             Assert.Equal(10, player.Dublon);

@@ -156,7 +156,7 @@ namespace Game.Tests.Shop
             Assert.True(buyer.TakeLootBox(message, 0, false, null));
             Assert.Equal(0, mail.GetLootboxCount("lootbox_small"));
             var open = System.Array.Find(scene.Resolve<LootboxWindow>().GetComponentsInChildren<UISimpleButton>(true), b => b.name == "_openButton");
-            open.OnClick();
+            Taps.Tap(open);
             Assert.Contains(mail.GetMessages(), m => m.Item == "wood" && m.Quantity == 3);
         }
 

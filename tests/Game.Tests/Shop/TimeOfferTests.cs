@@ -27,15 +27,15 @@ namespace Game.Tests.Shop
             var scene = host.Context.Container;
             JsonUtility.FromJsonOverwrite("{\"_data\":[{\"ShopUid\":\"offer.time\",\"WindowName\":\"TimeOfferWindow\"}]}", scene.Resolve<TimeOffersGraphics>());
 
-            scene.Resolve<TimeOfferIconPanel>().GetComponentsInChildren<TimeOfferButton>(true).Single(b => b.Uid == "offer.time").OnClick();
+            Taps.Tap(scene.Resolve<TimeOfferIconPanel>().GetComponentsInChildren<TimeOfferButton>(true).Single(b => b.Uid == "offer.time"));
             var window = (TimeOfferWindow)GameWindowManager.Instance.Opened.Last();
             Assert.True(window.IsShown);
             Assert.Equal("offer.time", window.Offer.ShopUid);
 
-            window.GetComponentsInChildren<UISimpleButton>(true).Single(b => b.name == "_buyButton").OnClick();
+            Taps.Tap(window.GetComponentsInChildren<UISimpleButton>(true).Single(b => b.name == "_buyButton"));
             Assert.True(window.IsShown);
 
-            window.GetComponentsInChildren<UISimpleButton>(true).Single(b => b.name == "_closeButton").OnClick();
+            Taps.Tap(window.GetComponentsInChildren<UISimpleButton>(true).Single(b => b.name == "_closeButton"));
             Assert.False(window.IsShown);
         }
     }

@@ -25,11 +25,11 @@ namespace Game.Tests.Windows
             Assert.IsType<BuildStatusStoragePopupManager>(windows.Current);
             Assert.False(string.IsNullOrEmpty(view.Description.text));
 
-            view.CloseButton.OnClick();
+            Taps.Tap(view.CloseButton);
             Assert.False(windows.HasOpen<BuildStatusStoragePopupManager>());
 
             open.Open("chest");
-            view.OkButton.OnClick();
+            Taps.Tap(view.OkButton);
             Assert.False(windows.HasOpen<BuildStatusStoragePopupManager>());
             Assert.IsType<CraftingStudiedManager>(windows.Current);
         }

@@ -26,7 +26,7 @@ namespace Game.Tests.Windows
             new OpenSignal<ChangeNamePopupManager>(scene).Fire();
             Assert.True(popup.IsShown);
             view.Input.text = "Robinson";
-            ((UISimpleButton)typeof(ChangeNamePopup).GetField("_accept", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(view)).OnClick();
+            Taps.Tap((UISimpleButton)typeof(ChangeNamePopup).GetField("_accept", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(view));
 
             Assert.Equal("Robinson", scene.Resolve<PlayerManager>().GetPlayerJson().Name);
             Assert.Equal("Robinson", scene.Resolve<UIHudStatusBar>().PlayerName);

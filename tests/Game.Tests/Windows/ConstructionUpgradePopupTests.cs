@@ -36,14 +36,14 @@ namespace Game.Tests.Windows
             Assert.True(view.OkButton.DisableSound);
 
             // One wood short: OK does nothing and the popup stays.
-            view.OkButton.OnClick();
+            Taps.Tap(view.OkButton);
             Assert.Equal(0, upgraded);
             Assert.IsType<ConstructionUpgradePopupManager>(windows.Current);
 
             // The second wood comes in while the popup is open: OK is ready and upgrades.
             player.Put("wood", 1);
             Assert.False(view.OkButton.DisableSound);
-            view.OkButton.OnClick();
+            Taps.Tap(view.OkButton);
             Assert.Equal(1, upgraded);
             Assert.False(windows.HasOpen<ConstructionUpgradePopupManager>());
         }

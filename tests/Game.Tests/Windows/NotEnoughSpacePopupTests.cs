@@ -27,8 +27,8 @@ namespace Game.Tests.Windows
         }
 
         private void Press(string button) =>
-            ((UISimpleButton)typeof(UINotEnoughSpacePopup).GetField(button, BindingFlags.Instance | BindingFlags.NonPublic)
-                .GetValue(_scene.Resolve<UINotEnoughSpacePopup>())).OnClick();
+            Taps.Tap((UISimpleButton)typeof(UINotEnoughSpacePopup).GetField(button, BindingFlags.Instance | BindingFlags.NonPublic)
+                .GetValue(_scene.Resolve<UINotEnoughSpacePopup>()));
 
         private void Open(params Action[] actions) =>
             new OpenSignal<NotEnoughSpacePopupManager, Action[]>(_scene).Open(actions);

@@ -36,7 +36,7 @@ namespace Game.Tests.Windows
             Assert.True(Button(view, "_dublonsButton").gameObject.activeSelf);
             Assert.False(Button(view, "_freeButton").gameObject.activeSelf);
 
-            Button(view, "_dublonsButton").OnClick();
+            Taps.Tap(Button(view, "_dublonsButton"));
 
             Assert.Equal(1, paid);
             Assert.False(windows.IsAnyWindowOpened);
