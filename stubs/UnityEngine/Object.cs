@@ -64,19 +64,19 @@ namespace UnityEngine
         }
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
         {
-            var copy = Instantiate(original, parent, true);
-            var t = TransformOf(copy);
-            if (t != null) { t.position = position; t.rotation = rotation; }
-            return copy;
+            // As Unity does, the copy stands at its place under its parent before it wakes.
+            return (T)Instantiate(original, t => { t.SetParent(parent, true); t.position = position; t.rotation = rotation; });
         }
         public static Object Instantiate(Object original, Transform parent) { return Instantiate<Object>(original, parent); }
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Instantiate<Object>(original, position, rotation); }
 
-        public static Object Instantiate(Object original)
+        public static Object Instantiate(Object original) { return Instantiate(original, (Action<Transform>)null); }
+
+        static Object Instantiate(Object original, Action<Transform> place)
         {
             if (ReferenceEquals(original, null)) throw new ArgumentException("The Object you want to instantiate is null.");
-            if (original is GameObject go) return Cloner.Clone(go);
-            if (original is Component c) return Cloner.Clone(c.gameObject).GetComponent(c.GetType());
+            if (original is GameObject go) return Cloner.Clone(go, place);
+            if (original is Component c) return Cloner.Clone(c.gameObject, place).GetComponent(c.GetType());
             var copy = (Object)original.MemberwiseClone();
             copy.Destroyed = false;
             copy.name = original.name + "(Clone)";

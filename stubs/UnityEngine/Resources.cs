@@ -189,12 +189,13 @@ namespace UnityEngine
     /// and references inside the tree pointed at the copies.</summary>
     static class Cloner
     {
-        public static GameObject Clone(GameObject original)
+        public static GameObject Clone(GameObject original, Action<Transform> place = null)
         {
             var map = new Dictionary<Object, Object>();
             var copy = Copy(original, null, map, original.name + "(Clone)");
             foreach (var pair in map.ToList())
                 if (pair.Key is Component c && !(c is Transform)) CopyFields(c, pair.Value, c.GetType(), map);
+            place?.Invoke(copy.transform);
             if (copy.activeInHierarchy) EngineLoop.Activate(copy);
             return copy;
         }

@@ -1,7 +1,7 @@
-using System.Reflection;
+using System.Linq;
 using Acme.Gui.Controllers;
 using Game.Tests.Hud;
-using InteractionObjects;
+using Markers;
 using Survival.Drag.PlayerBackpacks;
 using Survival.Views;
 using Survival.Views.UIPanels;
@@ -9,6 +9,7 @@ using Survival.Views.UIView;
 using Survival.Widgets.UI.Button;
 using Survival.Windows;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using Xunit;
 using Zenject;
 
@@ -16,38 +17,55 @@ namespace Game.Tests.Inventory
 {
     public class InteractionTests
     {
-        // The world with the shipped hut standing in it (as a scene holds its points); the player comes to it.
-        private static DiContainer PlayerAtTheHut(int wood = 0)
+        // The world from the start, the bag holding the wood given; the player takes off, the world lays its villages.
+        private static DiContainer WorldAfterTakeOff(int wood = 0)
         {
-            var container = HudControlsTests.SceneWithActionButtons();
+            var scene = HudControlsTests.SceneWithActionButtons();
             if (wood > 0)
-                container.Resolve<PlayerBackpacksManager>().PlayerContainer.Put("wood", wood);
-            var point = new GameObject("Hut").AddComponent<InteractionObjectComponent>();
-            point.Uid = "hut";
-            container.Inject(point);
-            EngineLoop.Frame();
-
-            var player = new GameObject("Player") { tag = "Player" }.AddComponent<BoxCollider>();
-            typeof(InteractionObjectComponent).GetMethod("OnTriggerEnter", BindingFlags.Instance | BindingFlags.NonPublic)
-                .Invoke(point, new object[] { player });
-            return container;
+                scene.Resolve<PlayerBackpacksManager>().PlayerContainer.Put("wood", wood);
+            Map.WorldStartTests.TakeOff(scene);
+            return scene;
         }
 
-        // The hut gives two wood and a stone: the backpack window opens on its giving panel, whose take button puts
-        // them in the backpack once (tapped again, it gives nothing more), and the window's close button closes it.
-        [Fact]
-        public void APointThatGivesOpensTheGivingPanelWhoseTakeButtonGivesItsItemsOnceAndTheWindowsCloseClosesIt()
+        // The move stick pushed up walks the player up the path, past the first village's stone pile, until he comes
+        // into its hut (13 metres on): the backpack window opens.
+        private static void WalkToTheHut(DiContainer scene)
         {
-            var container = PlayerAtTheHut();
-            var windows = container.Resolve<WindowsController>();
+            var windows = scene.Resolve<WindowsController>();
+            var stick = scene.Resolve<UIHudControlsPanel>().MoveTouchpad.gameObject;
+            ExecuteEvents.Execute(stick, new PointerEventData(EventSystem.current) { position = new Vector2(100f, 100f) }, ExecuteEvents.pointerDownHandler);
+            ExecuteEvents.Execute(stick, new PointerEventData(EventSystem.current) { position = new Vector2(100f, 200f) }, ExecuteEvents.dragHandler);
+            for (var i = 0; i < 200 && !windows.HasOpen<BackpackManager>(); i++)
+                EngineLoop.Frame();
+            ExecuteEvents.Execute(stick, new PointerEventData(EventSystem.current), ExecuteEvents.pointerUpHandler);
             Assert.True(windows.HasOpen<BackpackManager>());
+        }
 
+        // The HUD's marker panel drawn (a panel is drawn at 1.5 times its size), or null.
+        private static UIMarkerPanel Marker(DiContainer scene) =>
+            scene.Resolve<UIHudMarkerView>().GetComponentsInChildren<UIMarkerPanel>(true).SingleOrDefault(p => p.transform.localScale.x > 1);
+
+        // The first village's hut (2 metres before its middle, on the sand) gives two wood and a stone. After the take-off
+        // the marker its data names shows on the HUD over it; walked into, the backpack window opens on its giving panel,
+        // whose take button puts them in the backpack once (tapped again, it gives nothing more); the window's close
+        // button closes it.
+        [Fact]
+        public void AHutWalkedIntoOpensTheGivingPanelWhoseTakeButtonGivesItsItemsOnceAndTheWindowsCloseClosesIt()
+        {
+            var container = WorldAfterTakeOff();
+            for (var i = 0; i < 62; i++)
+                EngineLoop.Frame();
+            Assert.Equal(Camera.main.WorldToScreenPoint(new Vector3(0, 2, 13)), Marker(container).transform.position);
+
+            WalkToTheHut(container);
+            Assert.InRange(container.Resolve<Movement>().transform.position.z, 10.5f, 11.5f);
             var take = container.Resolve<UIDropContainerPanel>().TakeAll;
             Taps.Tap(take);
             Taps.Tap(take);
             var backpack = container.Resolve<PlayerBackpacksManager>().PlayerContainer;
             Assert.Equal((2, 1), (backpack.Count("wood"), backpack.Count("stone")));
 
+            var windows = container.Resolve<WindowsController>();
             Taps.Tap(HpAlertTests.Field<UISimpleButton>(container.Resolve<UIBackpackView>(), "_close"));
             Assert.False(windows.HasOpen<BackpackManager>());
         }
@@ -58,7 +76,8 @@ namespace Game.Tests.Inventory
         public void ATakeIntoAFullBagGivesWhatFitsAndThePointKeepsTheRest()
         {
             // The bag's 22 cells full of wood but one.
-            var container = PlayerAtTheHut(22 * 20 - 1);
+            var container = WorldAfterTakeOff(22 * 20 - 1);
+            WalkToTheHut(container);
             var windows = container.Resolve<WindowsController>();
             var bag = container.Resolve<PlayerBackpacksManager>().PlayerContainer;
             var take = container.Resolve<UIDropContainerPanel>().TakeAll;
