@@ -299,11 +299,12 @@ namespace UnityEngine
         public Keyframe(float time, float value, float inTangent, float outTangent) { this.time = time; this.value = value; this.inTangent = inTangent; this.outTangent = outTangent; }
     }
 
-    /// <summary>Curves evaluate by straight lines between their keys, clamped at both ends.</summary>
+    /// <summary>Curves evaluate by straight lines between their keys, clamped at both ends; data holds the keys as Unity
+    /// serializes them (m_Curve: [{"time", "value"}...]).</summary>
     [Serializable]
     public partial class AnimationCurve
     {
-        readonly List<Keyframe> _keys = new List<Keyframe>();
+        [SerializeField, Newtonsoft.Json.JsonProperty("m_Curve")] List<Keyframe> _keys = new List<Keyframe>();
         public AnimationCurve(params Keyframe[] keys) { _keys.AddRange(keys.OrderBy(k => k.time)); }
         public AnimationCurve() { }
         public Keyframe[] keys { get { return _keys.ToArray(); } set { _keys.Clear(); _keys.AddRange(value.OrderBy(k => k.time)); } }
