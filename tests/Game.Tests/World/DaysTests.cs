@@ -1,5 +1,8 @@
+using System.Collections.Generic;
 using Acme.Cloud.DataService.Interfaces;
 using DefaultNamespace.Survival.Days;
+using Observer;
+using Other.Enums;
 using Start;
 using UnityEngine;
 using UnityEngine.UI;
@@ -24,10 +27,11 @@ namespace Game.Tests.World
             Assert.StartsWith("1 ", text.text);
             Assert.Equal(15f, sun.eulerAngles.x, 1);
 
-            // The world clock turns a day a minute too (the shipped WorldTime's speed): half a minute on, the sun's state is mid-day.
+            // The world clock turns a day a minute too (the shipped WorldTime's speed): half a minute on, the sun's state is mid-day
+            // (by day the hour over 24 plus the shipped sunrise's, 6 o'clock's: 0.75 at noon).
             for (var i = 0; i < 30 / Time.Step; i++)
                 EngineLoop.Frame();
-            Assert.InRange(clock.State, 0.45f, 0.55f);
+            Assert.InRange(clock.State, 0.7f, 0.8f);
             for (var i = 0; i < 31 / Time.Step; i++)
                 EngineLoop.Frame();
 
@@ -35,6 +39,31 @@ namespace Game.Tests.World
             Assert.Equal(2, container.Resolve<IDataService>().Get(DaysManager.SAVE_KEY, 0));
             Assert.InRange(sun.eulerAngles.x, 30f, 31f);
             Assert.Equal(20f, sun.eulerAngles.y, 1);
+        }
+
+        // From the start (the take-off done) the world's days turn day and night, as the night lights hear it (the day
+        // state's observer): a new world's midnight goes to day at sunrise, night at the next midnight, day again; the
+        // sun's light is brighter at midday than at night.
+        [Fact]
+        public void FromTheStartTheWorldsDaysGoFromDayToNightAndBackAndTheSunShinesBrighterAtMiddayThanAtNight()
+        {
+            var scene = Hud.HudControlsTests.SceneWithActionButtons();
+            Map.WorldStartTests.TakeOff(scene);
+            var light = Hud.HpAlertTests.Field<Light>(scene.Resolve<Other.Sun>(), "_light");
+            var heard = new List<DayState>();
+            scene.Resolve<ObserverManager>().GetObserver<DayState>(nameof(DayState)).Update += heard.Add;
+
+            for (var i = 0; i < 30 / Time.Step; i++)
+                EngineLoop.Frame();
+            var midday = light.intensity;
+            for (var i = 0; i < 37 / Time.Step; i++)
+                EngineLoop.Frame();
+            var night = light.intensity;
+            for (var i = 0; i < 10 / Time.Step; i++)
+                EngineLoop.Frame();
+
+            Assert.Equal(new[] { DayState.Day, DayState.Night, DayState.Day }, heard);
+            Assert.True(midday > night, $"midday {midday}, night {night}");
         }
     }
 }
