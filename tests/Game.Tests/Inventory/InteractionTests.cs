@@ -31,14 +31,20 @@ namespace Game.Tests.Inventory
         // into its hut (13 metres on): the backpack window opens.
         private static void WalkToTheHut(DiContainer scene)
         {
+            Walk(scene, 100f, 200);
+            Assert.True(scene.Resolve<WindowsController>().HasOpen<BackpackManager>());
+        }
+
+        // The move stick pushed up (or down, back) for that many frames at most, until the backpack window opens.
+        private static void Walk(DiContainer scene, float push, int frames)
+        {
             var windows = scene.Resolve<WindowsController>();
             var stick = scene.Resolve<UIHudControlsPanel>().MoveTouchpad.gameObject;
             ExecuteEvents.Execute(stick, new PointerEventData(EventSystem.current) { position = new Vector2(100f, 100f) }, ExecuteEvents.pointerDownHandler);
-            ExecuteEvents.Execute(stick, new PointerEventData(EventSystem.current) { position = new Vector2(100f, 200f) }, ExecuteEvents.dragHandler);
-            for (var i = 0; i < 200 && !windows.HasOpen<BackpackManager>(); i++)
+            ExecuteEvents.Execute(stick, new PointerEventData(EventSystem.current) { position = new Vector2(100f, 100f + push) }, ExecuteEvents.dragHandler);
+            for (var i = 0; i < frames && !windows.HasOpen<BackpackManager>(); i++)
                 EngineLoop.Frame();
             ExecuteEvents.Execute(stick, new PointerEventData(EventSystem.current), ExecuteEvents.pointerUpHandler);
-            Assert.True(windows.HasOpen<BackpackManager>());
         }
 
         // The HUD's marker panel drawn (a panel is drawn at 1.5 times its size), or null.
@@ -68,6 +74,38 @@ namespace Game.Tests.Inventory
             var windows = container.Resolve<WindowsController>();
             Taps.Tap(HpAlertTests.Field<UISimpleButton>(container.Resolve<UIBackpackView>(), "_close"));
             Assert.False(windows.HasOpen<BackpackManager>());
+        }
+
+        // After the craft window was opened and closed (a back fired), the hut entered three times (its window closed and
+        // the player walked out between): its take tapped once gives once and goes back from the backpack window alone;
+        // the HUD's backpack button opens it again, its close closes it, and the crafting button opens the craft window.
+        [Fact]
+        public void AHutEnteredThreeTimesGivesOnceAndLeavesTheWindowsCloseAndTheHudWorking()
+        {
+            var container = WorldAfterTakeOff();
+            var windows = container.Resolve<WindowsController>();
+            var close = HpAlertTests.Field<UISimpleButton>(container.Resolve<UIBackpackView>(), "_close");
+            var hud = container.Resolve<UIHudControlsPanel>();
+            var crafting = HpAlertTests.Field<UISimpleButton>(hud, "_craftingButton");
+            Taps.Tap(crafting);
+            Taps.Tap(HpAlertTests.Field<UISimpleButton>(container.Resolve<UICraftingView>(), "_close"));
+            WalkToTheHut(container);
+            for (var i = 0; i < 2; i++)
+            {
+                Taps.Tap(close);
+                Walk(container, -100f, 20);
+                WalkToTheHut(container);
+            }
+            Taps.Tap(container.Resolve<UIDropContainerPanel>().TakeAll);
+            var backpack = container.Resolve<PlayerBackpacksManager>().PlayerContainer;
+            Assert.Equal((2, 1), (backpack.Count("wood"), backpack.Count("stone")));
+            Assert.False(windows.HasOpen<BackpackManager>());
+
+            Taps.Tap(HpAlertTests.Field<UISimpleButton>(hud, "_backpackButton"));
+            Taps.Tap(close);
+            Assert.False(windows.HasOpen<BackpackManager>());
+            Taps.Tap(crafting);
+            Assert.IsType<CraftingStudiedManager>(windows.Current);
         }
 
         // Into a bag with room for one wood the take gives that wood and asks to take less; answered no, the panel

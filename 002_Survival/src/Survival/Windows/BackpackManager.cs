@@ -119,6 +119,9 @@ namespace Survival.Windows
 			_isListen = false;
 			
 			_view.Unlisten();
+			// The open panel closes with the window (as Open closes the window before the next panel).
+			_active.Unlisten();
+			_active.Detach();
 			
 			_onBackWindow.Unsubscribe(OnBack);
 			SendOpenStatistics();
