@@ -26,7 +26,7 @@ namespace Zenject
                     var go = new GameObject("ProjectContext");
                     DontDestroyOnLoad(go);
                     _instance = go.AddComponent<ProjectContext>();
-                    _instance.Container = new DiContainer();
+                    _instance.Container = new DiContainer { DefaultParent = go.transform };
                     SignalBusInstaller.Install(_instance.Container);
                 }
                 return _instance;

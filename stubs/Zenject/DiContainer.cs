@@ -22,6 +22,10 @@ namespace Zenject
         static readonly HashSet<Type> Creating = new HashSet<Type>();
         static int _depth;
 
+        /// <summary>Where the objects it makes go when no parent is given (the project context's, so they are kept across
+        /// scenes, as Zenject's ProjectContext sets it); null: the scene's root.</summary>
+        public Transform DefaultParent { get; set; }
+
         public DiContainer() : this(null) { }
         public DiContainer(DiContainer parent)
         {
@@ -248,7 +252,7 @@ namespace Zenject
         {
             var go = new GameObject(type.Name);
             go.SetActive(false);
-            go.transform.SetParent(Group(group), false);
+            go.transform.SetParent(Group(group) ?? DefaultParent, false);
             var component = go.AddComponent(type);
             Inject(component, args);
             go.SetActive(true);
@@ -277,13 +281,13 @@ namespace Zenject
             return component;
         }
 
-        static GameObject CopyInactive(Object prefab, Transform parent, out bool active)
+        GameObject CopyInactive(Object prefab, Transform parent, out bool active)
         {
             var source = prefab as GameObject ?? (prefab as Component)?.gameObject;
             if (source == null) throw new ZenjectException("Prefab to instantiate is null or not a GameObject: '" + prefab + "'");
             active = source.activeSelf;
             if (source.IsAsset) source.SetActiveQuietly(false); else source.SetActive(false);
-            try { return Object.Instantiate(source, parent, false); }
+            try { return Object.Instantiate(source, parent ?? DefaultParent, false); }
             finally { if (source.IsAsset) source.SetActiveQuietly(active); else source.SetActive(active); }
         }
 
