@@ -299,6 +299,11 @@ namespace Acme.Gui.Abstractions
         protected Signals.WindowSignals _signals => new Signals.WindowSignals(_signalsContainer);
 
         /// <summary>
+        /// The container that made the window (a scene's for the windows the scene binds).
+        /// </summary>
+        internal DiContainer Container => _signalsContainer;
+
+        /// <summary>
         /// The name the window goes by in its statistics.
         /// </summary>
         protected string _windowName;

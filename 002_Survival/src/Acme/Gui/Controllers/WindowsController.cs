@@ -26,6 +26,24 @@ namespace Acme.Gui.Controllers
 
         public WindowBackground AnimBackground { get; } = new WindowBackground();
 
+        public WindowsController()
+        {
+            UnityEngine.SceneManagement.SceneManager.sceneUnloaded += _ => ForgetTheWindowsOfScenesGone();
+        }
+
+        /// <summary>
+        /// A scene that goes takes its windows with it: the ones its container made are forgotten, the open ones closed.
+        /// </summary>
+        private void ForgetTheWindowsOfScenesGone()
+        {
+            var containers = UnityEngine.Object.FindObjectsOfType<SceneContext>().Select(x => x.Container).Append(_container).ToList();
+            foreach (var window in _windows.Where(x => !containers.Contains(x.Value.Container)).ToList())
+            {
+                _windows.Remove(window.Key);
+                Remove(window.Value);
+            }
+        }
+
         /// <summary>
         /// Fired with each window that closes.
         /// </summary>
