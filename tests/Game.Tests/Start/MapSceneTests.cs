@@ -64,6 +64,33 @@ namespace Game.Tests.Start
             Assert.False(windows.HasOpen<MainScreenWindowManager>() || windows.HasOpen<CalcTotal>() || windows.HasOpen<FloatObjectManager>());
         }
 
+        // The HUD's settings open the pause; its main menu, Yes: the interstitial's wait over (1 s, no ad), the world leaves
+        // for the map scene's main screen, whose Play reaches the world again.
+        [Fact]
+        public void ThePausesMainMenuYesLeavesTheWorldForTheMainScreenWhosePlayComesBack()
+        {
+            var logged = Debug.Lines.Count;
+            var host = FromTheFirstScene();
+            Play(host);
+            var scene = host.Context.Container;
+            Taps.Tap(HpAlertTests.Field<UISimpleButton>(scene.Resolve<UIHudControlsPanel>(), "_settingsButton"));
+            Taps.Tap(scene.Resolve<UIPauseView>().MainMenuButton);
+            Taps.Tap(scene.Resolve<YesNoPopup>().BtnYes);
+            host.Run(40);
+
+            var windows = ProjectContext.Instance.Container.Resolve<WindowsController>();
+            Assert.Equal(new[] { Host.FirstScene, "Scene", "GameScene", "Scene" }, host.Loaded);
+            Assert.True(windows.HasOpen<MainScreenWindowManager>());
+            Assert.False(windows.HasOpen<PauseManager>() || windows.HasOpen<HudPanelManager>());
+            Play(host);
+            Assert.Equal("GameScene", host.Loaded.Last());
+            scene = host.Context.Container;
+            Taps.Tap(HpAlertTests.Field<UISimpleButton>(scene.Resolve<UIHudControlsPanel>(), "_settingsButton"));
+            Assert.IsType<PauseManager>(windows.Current);
+            Assert.True(scene.Resolve<UIPauseView>().gameObject.activeInHierarchy);
+            Assert.Empty(Debug.Lines.Skip(logged).Where(l => l.StartsWith("Exception")));
+        }
+
         // A run leaves as Unity does (its save's later half throws nothing); two more starts on the same data folder find
         // the player's things as they were, each storage saving its own cells (the belt's spear and 3 fish, the backpack's
         // wood, which its window shows alone), the 100 dublons bought at the bank, the experience and the time played.

@@ -173,6 +173,7 @@ namespace Survival.Windows
 				_advertiseManager.OnSplashEnd += () =>
 				{
 					Unlisten();
+					_loading.LoadScene("Scene");
 				};
 
 				if (!Application.isEditor)
