@@ -116,6 +116,43 @@ namespace Game.Tests.Start
             }
         }
 
+        // A player who opened his backpack and died quits: the quit's save respawns him, and the backpack window's unload
+        // stores the selected backpack as nothing (a new game never chose one). The next start on the folder reads it back
+        // as nothing: its world holds the player's belt and things (a new player's: the respawn cleared his), and no
+        // exception is logged.
+        [Fact]
+        public void TheSelectedBackpackStoredAsNothingReadsBackAsNothingAtTheNextStart()
+        {
+            var data = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            try
+            {
+                PlayerPrefs.DeleteAll();
+                var host = FromTheFirstScene(data);
+                Play(host);
+                var scene = host.Context.Container;
+                Taps.Tap(HpAlertTests.Field<UISimpleButton>(scene.Resolve<UIHudControlsPanel>(), "_backpackButton"));
+                scene.Resolve<Survival.Models.PlayerStatus>().Health.SetValue(0);
+                host.Run(1);
+                host.Quit();
+                host.Run(5);
+                Assert.True(PlayerPrefs.HasKey("selected.player.backpack"));
+
+                EngineLoop.Reset();
+                var logged = Debug.Lines.Count;
+                host = FromTheFirstScene(data);
+                Play(host);
+                var bag = host.Context.Container.Resolve<PlayerBackpacksManager>();
+                var belt = host.Context.Container.Resolve<Survival.Views.Panels.UIHudBeltPanel>();
+                Assert.Equal(("spear", "fish", 10), (belt.GetCell(bag.GetBelt().GetFirstIndex("spear")).Item.Name,
+                    belt.GetCell(bag.GetBelt().GetFirstIndex("fish")).Item.Name, bag.Bag.Count("wood")));
+                Assert.Empty(Debug.Lines.Skip(logged).Where(l => l.StartsWith("Exception")));
+            }
+            finally
+            {
+                Directory.Delete(data, true);
+            }
+        }
+
         // A new player's game, after Play: the shipped starting things lie in the backpack and show on the HUD's
         // belt, and the quest that needs nothing to start is in progress.
         [Fact]

@@ -19,7 +19,8 @@ namespace Acme.Cloud.DataService
             if (!PlayerPrefs.HasKey(key))
                 return default;
             var text = PlayerPrefs.GetString(key);
-            if (typeof(T) == typeof(string))
+            // A null kept (JSON's null) reads back as null.
+            if (typeof(T) == typeof(string) && text != "null")
                 return (T)(object)text;
             return JsonSerializer.Deserialize<T>(text, Json);
         }
