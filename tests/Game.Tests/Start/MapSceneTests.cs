@@ -144,10 +144,10 @@ namespace Game.Tests.Start
             }
         }
 
-        // A player who took off and opened his backpack walks off the sand and falls; he quits: the quit's save respawns him, and the
-        // backpack window's unload stores the selected backpack as nothing (a new game never chose one). The next start on
-        // the folder reads it back as nothing: its world holds the player's belt and things (a new player's: the respawn
-        // cleared his), and no exception is logged.
+        // A player who took off walks off the sand and falls; he opens his backpack and quits: the quit's save respawns
+        // him, and the backpack window's unload stores the selected backpack as nothing (a new game never chose one). The
+        // next start on the folder reads it back as nothing: its world holds the player's belt and things (a new player's:
+        // the respawn cleared his), and no exception is logged.
         [Fact]
         public void TheSelectedBackpackStoredAsNothingReadsBackAsNothingAtTheNextStart()
         {
@@ -160,13 +160,12 @@ namespace Game.Tests.Start
                 var scene = host.Context.Container;
                 Map.WorldStartTests.TakeOff(scene);
                 var hud = scene.Resolve<UIHudControlsPanel>();
-                Taps.Tap(HpAlertTests.Field<UISimpleButton>(hud, "_backpackButton"));
-                Taps.Tap(HpAlertTests.Field<UISimpleButton>(scene.Resolve<UIBackpackView>(), "_close"));
                 var stick = HpAlertTests.Field<GameObject>(hud, "_joystickMove");
                 ExecuteEvents.Execute(stick, new PointerEventData(EventSystem.current) { position = new Vector2(100f, 100f) }, ExecuteEvents.pointerDownHandler);
                 ExecuteEvents.Execute(stick, new PointerEventData(EventSystem.current) { position = new Vector2(0f, 100f) }, ExecuteEvents.dragHandler);
                 host.Run(180);
                 Assert.True(scene.Resolve<Movement>().transform.position.y < -40f, scene.Resolve<Movement>().transform.position.ToString());
+                Taps.Tap(HpAlertTests.Field<UISimpleButton>(hud, "_backpackButton"));
                 host.Quit();
                 host.Run(5);
                 Assert.True(PlayerPrefs.HasKey("selected.player.backpack"));
