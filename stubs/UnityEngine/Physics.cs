@@ -285,15 +285,15 @@ namespace UnityEngine
             return hit;
         }
 
-        /// <summary>The gap Unity's controller keeps between its capsule and what it stands on.</summary>
-        public float skinWidth { get; set; } = 0.08f;
+        /// <summary>The gap Unity's controller keeps between its capsule and what it stands on (its skin width).</summary>
+        const float SkinWidth = 0.08f;
 
         /// <summary>Moves by motion; a move down stops a skin's width over the top of the collider below, and a capsule sunk
         /// into it stands up on it.</summary>
         public void Move(Vector3 motion)
         {
-            if (motion.y < 0f && Ground(skinWidth - motion.y, out var above))
-                motion.y = above + skinWidth;
+            if (motion.y < 0f && Ground(SkinWidth - motion.y, out var above))
+                motion.y = above + SkinWidth;
             transform.position += motion;
         }
     }

@@ -13,7 +13,7 @@ namespace Game.Tests.World
     public class DaysTests
     {
         [Fact]
-        public void TheSunTurnsAndTheWorldClockGoesAsTheWorldStepsAndAMinuteOfPlayCountsADayOnTheHud()
+        public void TheSunTurnsAndTheWorldClockGoesAsTheWorldStepsAndAMinuteOfPlayCountsADayOnTheHudAndNightComesAndGoes()
         {
             EngineLoop.Reset();
             var host = new Host();
@@ -22,6 +22,9 @@ namespace Game.Tests.World
             var sun = container.Resolve<Other.Sun>().transform;
             var clock = sun.GetComponent<Other.Sun>();
             var text = Object.FindObjectOfType<DaysView>().GetComponentInChildren<Text>();
+            var light = Hud.HpAlertTests.Field<Light>(clock, "_light");
+            var heard = new List<DayState>();
+            container.Resolve<ObserverManager>().GetObserver<DayState>(nameof(DayState)).Update += heard.Add;
 
             // The HUD has attached the panel: the first day shows and the sun stands a day's 15 degrees on.
             Assert.StartsWith("1 ", text.text);
@@ -32,37 +35,21 @@ namespace Game.Tests.World
             for (var i = 0; i < 30 / Time.Step; i++)
                 EngineLoop.Frame();
             Assert.InRange(clock.State, 0.7f, 0.8f);
+            var midday = light.intensity;
             for (var i = 0; i < 31 / Time.Step; i++)
                 EngineLoop.Frame();
+            var night = light.intensity;
 
             Assert.StartsWith("2 ", text.text);
             Assert.Equal(2, container.Resolve<IDataService>().Get(DaysManager.SAVE_KEY, 0));
             Assert.InRange(sun.eulerAngles.x, 30f, 31f);
             Assert.Equal(20f, sun.eulerAngles.y, 1);
-        }
 
-        // From the start (the take-off done) the world's days turn day and night, as the night lights hear it (the day
-        // state's observer): a new world's midnight goes to day at sunrise, night at the next midnight, day again; the
-        // sun's light is brighter at midday than at night.
-        [Fact]
-        public void FromTheStartTheWorldsDaysGoFromDayToNightAndBackAndTheSunShinesBrighterAtMiddayThanAtNight()
-        {
-            var scene = Hud.HudControlsTests.SceneWithActionButtons();
-            Map.WorldStartTests.TakeOff(scene);
-            var light = Hud.HpAlertTests.Field<Light>(scene.Resolve<Other.Sun>(), "_light");
-            var heard = new List<DayState>();
-            scene.Resolve<ObserverManager>().GetObserver<DayState>(nameof(DayState)).Update += heard.Add;
-
-            for (var i = 0; i < 30 / Time.Step; i++)
+            // The day state, as the night lights hear it: a new world's midnight, Day at the shipped sunrise (6 o'clock, a
+            // quarter of a minute on), Night at the next midnight, Day again; the sun's light is brighter at midday than at night.
+            for (var i = 0; i < 16 / Time.Step; i++)
                 EngineLoop.Frame();
-            var midday = light.intensity;
-            for (var i = 0; i < 37 / Time.Step; i++)
-                EngineLoop.Frame();
-            var night = light.intensity;
-            for (var i = 0; i < 10 / Time.Step; i++)
-                EngineLoop.Frame();
-
-            Assert.Equal(new[] { DayState.Day, DayState.Night, DayState.Day }, heard);
+            Assert.Equal(new[] { DayState.Night, DayState.Day, DayState.Night, DayState.Day }, heard);
             Assert.True(midday > night, $"midday {midday}, night {night}");
         }
     }
