@@ -37,7 +37,7 @@ namespace Save
     /// Saves and restores the player's position, buildings, items and statistics, and ticks to keep
     /// the play-time field in _playerJson current.
     /// </summary>
-    public class SaveGameManager : ITickable
+    public class SaveGameManager : ITickable, IDisposable
     {
         /// <summary>
         /// Static, so the value is shared across scenes and instances.
@@ -103,9 +103,13 @@ namespace Save
             }
         }
 
-        private void Dispose()
+        /// <summary>
+        /// The level is gone (its scene's context disposes it): the unload state ends and the quit saves it no more.
+        /// </summary>
+        public void Dispose()
         {
             _unLoadLevel.Dispose();
+            Installers.SurvivalInstaller.OnQuit -= SurvivalInstallerOnOnQuit;
         }
 
         private void SurvivalInstallerOnOnQuit()
