@@ -287,6 +287,7 @@ namespace BrisaFen.Editor.Prefabs
             }
 
             var parent = transform.parent;
+            var hasGuid = transform.TryGetComponent(out Guid guid);
             
             while (parent != null)
             {
@@ -297,12 +298,12 @@ namespace BrisaFen.Editor.Prefabs
                 
                 foreach (Transform child in parent)
                 {
-                    if (child == transform)
+                    if (child == transform || hasGuid == false)
                         continue;
 
-                    // prefab is null here, because TryGetComponent just failed on parent, so
-                    // reading AssetGuid throws.
-                    prefab = FindPrefabWithGuidRecursive(child, prefab.AssetGuid);
+                    // Sibling subtrees are searched for a prefab whose asset identifier matches
+                    // this object's Guid value.
+                    prefab = FindPrefabWithGuidRecursive(child, guid.Value);
 
                     if (prefab != null)
                     {
