@@ -145,7 +145,7 @@ namespace BrisaFen.Editor.Prefabs
                 TryGetComponent(out _cachedObjectGuid);
             }
 
-            _cachedObjectGuid.Cache();
+            if (_cachedObjectGuid != null) _cachedObjectGuid.Cache();
         }
 
         public override string ToString()
