@@ -213,7 +213,10 @@ namespace BrisaFen.Editor.Prefabs
             {
                 foreach (var overrideObject in _overrideObjects)
                 {
-                    // Every converted entry needs a live Target, or this throws.
+                    // Entries without a live Target are skipped.
+                    if (overrideObject.Target == null)
+                        continue;
+
                     objectOverride = new ObjectOverride(PathTo(overrideObject.Target.transform));
 
                     foreach (var component in overrideObject.Components)
@@ -228,6 +231,8 @@ namespace BrisaFen.Editor.Prefabs
 
                     _objects.Add(objectOverride);
                 }
+
+                _overrideObjects.Clear();
 
                 // After conversion the requested target may already be among the converted
                 // entries. In that case a duplicate is not created.
@@ -408,7 +413,8 @@ namespace BrisaFen.Editor.Prefabs
         {
             if (guidPath != null && guidPath.Length > 0)
             {
-                var guidTarget = transform;
+                // Paths are stored from just below the hierarchy's root, so they resolve from it.
+                var guidTarget = transform.root;
 
                 // A missing step makes the next lookup get a null parent. FindChildAtIndex returns
                 // null for that, so the walk ends in null instead of throwing.
@@ -423,13 +429,13 @@ namespace BrisaFen.Editor.Prefabs
             string left; int index;
             ExtractIndex(path, out left, out index);
 
-            // An empty path stands for this object itself.
+            // An empty path stands for the hierarchy's root itself.
             if (left == "")
-                return gameObject;
+                return transform.root.gameObject;
 
             var split = left.Split('/');
 
-            var target = transform;
+            var target = transform.root;
 
             // The index taken from the path is not used here. Each step takes the first child with
             // that name.
