@@ -43,6 +43,8 @@ namespace Acme.Joys
             // output stays in -1..1.
             _min = new Vector3(-_radius, -_radius);
             _max = new Vector3(_radius, _radius);
+            if (_stick)
+                _offset = _stick.position;
         }
 		
 		public void Listen(Action<float> X, Action<float> Y)
@@ -155,7 +157,7 @@ namespace Acme.Joys
             HideTouchpad();
 
             if (_stick)
-                _stick.position = Vector3.zero;
+                _stick.position = _offset;
             
             _axisX?.Invoke(0);
             _axisY?.Invoke(0);
