@@ -68,7 +68,10 @@ namespace Acme.Utils
             if (timer == null) return -1f;
             // Elapsed seconds are now minus start minus paused time, all in milliseconds: now
             // 10000, start 2000, paused 3000 gives 5.
-            var t = (float) (GetSecondsNow() - timer.StartTime - timer.PauseTime) / 1000f;
+            // While paused PauseTime already holds the elapsed milliseconds.
+            var t = IsPause
+                ? timer.PauseTime / 1000f
+                : (float) (GetSecondsNow() - timer.StartTime - timer.PauseTime) / 1000f;
             if (t >= timer.Seconds / 1000f)
             {
                 EndTimer(id);
@@ -87,7 +90,10 @@ namespace Acme.Utils
         /// </summary>
         public float GetRemainingTime(int id)
         {
-            return (float)GetTimer(id).Seconds / 1000f - GetTime(id);
+            var timer = GetTimer(id);
+            var seconds = (float)timer.Seconds / 1000f;
+            var time = GetTime(id);
+            return GetTimer(id) != timer ? 0f : seconds - time;
         }
         
         public int GetRemainingTimeInInteger(int id)
