@@ -55,8 +55,9 @@ namespace AssetBundleLoader.AssetLoader
 		private IEnumerator ExtractAll(string[] bundlePaths)
 		{
 			this.TotalLoad = bundlePaths.Length;
-			// _currentLoaded is not reset here, so a second batch starts from the previous count
-			// and reaches TotalLoad early, held there by the clamp.
+			this._currentLoaded = 0;
+			// _currentLoaded is reset here, so each batch counts from zero
+			// and reaches TotalLoad only after its last bundle.
 			this.CurrentState = default(AssetLoadState);
 			for (int i = 0; i < this.TotalLoad; i++)
 			{
