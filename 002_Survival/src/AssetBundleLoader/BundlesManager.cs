@@ -20,7 +20,7 @@ namespace AssetBundleLoader
         {
             foreach (var bundle in Bundles.Values)
             {
-                bundle.Unload(false);
+                if (bundle != null) bundle.Unload(false);
             }
 
             Bundles.Clear();
