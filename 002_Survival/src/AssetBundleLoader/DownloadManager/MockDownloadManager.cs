@@ -41,9 +41,9 @@ namespace AssetBundleLoader.DownloadManager
 				this.RefreshProgress();
 				yield return new WaitForSeconds(0.01f);
 			}
-			// The listener last hears InWork; Done is set after the final refresh and is never
-			// reported through the callback.
+			// Done is set after the loop and reported to the listener through a final refresh.
 			this.Info.State = GlobalDownloadState.Done;
+			this.RefreshProgress();
 			yield break;
 		}
 
