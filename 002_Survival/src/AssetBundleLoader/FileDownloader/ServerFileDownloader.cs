@@ -127,7 +127,7 @@ namespace AssetBundleLoader.FileDownloader
             else
             {
                 foreach (var _fb in MainInstaller.Resolve<IBaseManagersContainer>().FunnelBuilders)
-                    urlPath = _fb.Value.CurrentFunnelBuilder.GetImageUrl()?.Split(',');
+                    urlPath = _fb.Value.CurrentFunnelBuilder.GetImageUrl()?.Split(',') ?? new string[0];
 
                 int counter = 0;
                 int totalCount = 0;
