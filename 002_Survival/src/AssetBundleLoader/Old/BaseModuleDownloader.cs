@@ -207,6 +207,12 @@ namespace AssetBundleLoader.Old
                 if (www.isHttpError || www.isNetworkError)
                 {
                     Debug.LogError(www.error);
+                    if (_onError != null)
+                    {
+                        _onError();
+                    }
+
+                    yield break;
                 }
 
                 bundles[i] = DownloadHandlerAssetBundle.GetContent(www);
@@ -275,7 +281,7 @@ namespace AssetBundleLoader.Old
                 url: Downloading.GetUrl(fileName),
                 filePathTo: System.IO.Path.GetFullPath(Constants.GetCachedAssetBundlePath() + fileName),
                 onSuccess: () => Debug.Log("IXUW Success"),
-                onError: x => Debug.Log("IMAI Failed: " + x),
+                onError: x => { Debug.Log("IMAI Failed: " + x); if (onError != null) { onError(); } },
                 checkCanceled: () => false);
         }
 
