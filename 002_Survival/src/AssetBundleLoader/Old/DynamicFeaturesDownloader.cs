@@ -225,9 +225,11 @@ namespace AssetBundleLoader.Old
 
 		private void OnDownload(Action onDownload)
 		{
-			// Uses += so every call adds another handler; repeated LoadModules calls fire the
-			// completion callback more than once.
-			_onDownloadComplete += () =>
+			// Replaces any earlier handler, so repeated LoadModules calls fire the completion
+			// callback only once; a call without one (LoadModules()) keeps the one given before.
+			if (onDownload == null)
+				return;
+			_onDownloadComplete = () =>
 			{
 				if (onDownload != null)
 				{
@@ -238,7 +240,9 @@ namespace AssetBundleLoader.Old
 
 		private void OnError(Action onError)
 		{
-			_onError += () =>
+			if (onError == null)
+				return;
+			_onError = () =>
 			{
 				if (onError != null)
 				{
@@ -284,8 +288,7 @@ namespace AssetBundleLoader.Old
 		}
                 
 		/// <summary>
-		/// When isCached is false and no error is set, this starts another copy of the same
-		/// coroutine through OnFeaturesDownloadInvoke before carrying on.
+		/// When isCached is false and an error is already set, this ends at once.
 		/// </summary>
 		private IEnumerator OnDownloadAssetBundles(bool isCached, Action onDone)
 		{
@@ -298,10 +301,9 @@ namespace AssetBundleLoader.Old
 			{
 				if (_isError)
 				{
+					StopLogs();
 					yield break;
 				}
-
-				OnFeaturesDownloadInvoke();
 			}
 
 			// Waits until the app has focus, because the module install has to happen while the
@@ -328,6 +330,7 @@ namespace AssetBundleLoader.Old
 			Debug.Log("DYNAMIC LOAD DONE");
 
 			NextLaunchDownload = false;
+			StopLogs();
             
             onDone.Invoke();
 		}

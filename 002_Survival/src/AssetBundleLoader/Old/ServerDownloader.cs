@@ -71,19 +71,13 @@ namespace AssetBundleLoader.Old
 
 		public override void LoadModules(Action onDownload, Action<int, int> onRefresh, Action onError, Action onCancel)
 		{
-			// Handlers are added on every call and never removed, so calling this again makes each
-			// callback fire several more times.
-			_onDownloadComplete += () =>
-			{
-				if (onDownload != null)
-					onDownload();
-			};
+			// Given handlers replace the earlier ones, so calling this again fires each callback
+			// once; a call without them (LoadModules()) keeps the ones given before.
+			if (onDownload != null)
+				_onDownloadComplete = onDownload;
 			OnRefresh(onRefresh);
-			_onError += () =>
-			{
-				if (onError != null)
-					onError();
-			};
+			if (onError != null)
+				_onError = onError;
 
 			if (string.IsNullOrEmpty(Instance.Load(SERVER_URL_SAVE)))
 			{
