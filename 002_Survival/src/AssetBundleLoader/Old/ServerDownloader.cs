@@ -113,7 +113,10 @@ namespace AssetBundleLoader.Old
 
 	    public override void LoadCachedModules(Action onDownload, Action<int, int> onRefresh)
 	    {
+		    if (onDownload != null)
+			    _onDownloadComplete = onDownload;
 		    OnRefresh(onRefresh);
+		    _isError = false;
 		    
 		    StartCoroutine(DownloadCached());
 	    }
@@ -131,7 +134,10 @@ namespace AssetBundleLoader.Old
             while (!manifestName.Equals(string.Empty))
             {
                 if (!Application.isFocused)
-                    StopCoroutine(OnDownloadAssetBundles());
+                {
+                    _isError = true;
+                    yield break;
+                }
 
                 currentBundleSize = 0;
 
@@ -190,6 +196,7 @@ namespace AssetBundleLoader.Old
 		                if (assetBundle == null)
 		                {
 			                NextLaunchDownload = true;
+			                _isError = true;
 			                OnError();
 			                return;
 		                }
@@ -199,6 +206,7 @@ namespace AssetBundleLoader.Old
 		                if (assetBundleManifest == null)
 		                {
 			                NextLaunchDownload = true;
+			                _isError = true;
 			                OnError();
 			                return;
 		                }
@@ -217,6 +225,7 @@ namespace AssetBundleLoader.Old
 	                }
 	                else
 	                {
+		                _isError = true;
 		                OnError();
 	                }
                 });
@@ -350,12 +359,15 @@ namespace AssetBundleLoader.Old
 		}
 		
 		/// <summary>
-		/// Completion is reported after the loop whatever happened, even when a download callback
-		/// raised an error.
+		/// Completion is reported after the loop unless a download callback raised an error or
+		/// the loop was abandoned.
 		/// </summary>
 		private IEnumerator OnDownloadAssetBundles()
 		{
 			yield return StartDownloadAssetBundles();
+
+			if (_isError)
+				yield break;
 
 			UnityEngine.Debug.Log("DONE");
 			
