@@ -168,7 +168,7 @@ namespace Construct.Model
             if (air.HasFlag(Air.South))
                 for (var x = X; x <= X + 1; x++)
                     result.Add(GroundChild(x, Y - 1, Z - 1));
-            else if (air.HasFlag(Air.North)) result.Add(GroundChild(X + 1, Y - 1, Z + 1));
+            else if (air.HasFlag(Air.North)) result.Add(GroundChild(X, Y - 1, Z + 1));
             if (air.HasFlag(Air.NorthWest)) result.Add(GroundChild(X - 1, Y - 1, Z + 1));
             if (air.HasFlag(Air.NorthEast)) result.Add(GroundChild(X + 1, Y - 1, Z + 1));
             if (air.HasFlag(Air.SouthWest)) result.Add(GroundChild(X - 1, Y - 1, Z - 1));
