@@ -98,7 +98,11 @@ namespace Construct.Replace
                 _view.enabled = false;
             }
             else
+            {
+                OnChoose();
+
                 _view.enabled = true;
+            }
 
             _view.ShowGetForReplace(_isSelectObjectForReplace);
         }
