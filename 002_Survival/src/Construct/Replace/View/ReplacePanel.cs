@@ -122,6 +122,7 @@ namespace Construct.Replace.View
         {
             if (show)
             {
+                CancelInvoke(nameof(HideAll));
                 _getButtonAnimator.SetBool("IsShow", true);
                 _cancel.Show();
                 _rotate.Hide();
