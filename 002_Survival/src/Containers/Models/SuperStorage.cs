@@ -78,9 +78,8 @@ namespace Containers.Models {
                 for (int i = 0; i < length; i++) {
                     cells[i].Uid = _containers[n].Uid;
                     cells[i].Index = i;
-                    // Activates the first length minus count slots, so with 5 slots and 2 filled,
-                    // slots 0 to 2 are active even though the filled cells now sit at 0 and 1.
-                    cells[i].IsActivated = i < avilable;
+                    // Activates every slot in the resized group, filled and empty alike.
+                    cells[i].IsActivated = i < count + avilable;
                 }
                 newCells = newCells.Concat(cells).ToArray();
                 // Each group is replaced by a new Storage, so references to the old group objects
