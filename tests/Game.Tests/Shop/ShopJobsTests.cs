@@ -79,6 +79,38 @@ namespace Game.Tests.Shop
             Assert.Empty(view.Cells.All);
         }
 
+        // A video cell shows while a video is ready to watch, and not while none is.
+        [Fact]
+        public void TheShopPanelShowsAVideoCellOnlyWhileAVideoIsReady()
+        {
+            var scene = Scene();
+            Keep(scene.Resolve<AdvancedShopData>()).ShopRubrics.Add(new AdvancedShopRubricValue
+            {
+                Uid = "videos", Icon = "",
+                Cells = new List<AdvancedShopCellValue>
+                {
+                    new AdvancedShopCellValue { PurchaseUid = "Video_wood", Uid = "Video_wood", Type = AdvancedShopCellType.VideoCell, AdditionalData = new AdditionalCellData { Items = new List<ItemForAdd>() } }
+                }
+            });
+            var panel = scene.Resolve<AdvancedShopPanelManager>();
+            var view = scene.Resolve<AdvancedShopPanelView>();
+
+            panel.Show("videos");
+            Assert.Empty(view.Cells.All);
+
+            try
+            {
+                GoogleMobileAds.Api.TestAds.Fill = true;
+                scene.Resolve<AdvertiseShow>().Preload(Advertising.Enums.AdvertiseType.Video);
+                panel.Show("videos");
+            }
+            finally
+            {
+                GoogleMobileAds.Api.TestAds.Fill = false;
+            }
+            Assert.Single(view.Cells.All);
+        }
+
         // The backpack window opened by the HUD's backpack button: its buy button (the next size for its dublons).
         private static UISimpleButton BackpackBuyButton(DiContainer scene)
         {

@@ -76,10 +76,10 @@ namespace DefaultNamespace.AdvancedShop.AdvanceShopPanel
 			.ToList();
 
 		/// <summary>
-		/// Hides one-time cells already bought, and video cells while a free video ad is available.
+		/// Hides one-time cells already bought, and video cells while no free video ad is available.
 		/// </summary>
 		private bool IsNotNeedCellCreate(AdvancedShopCellValue cell) => (cell.IsBoughtOneTime && _manager.IsBought(cell.Uid)) ||
-																						(cell.TypeCell == AdvancedShopCellType.VideoCell && AdsManager.VideoAdIsFree());
+																						(cell.TypeCell == AdvancedShopCellType.VideoCell && !AdsManager.VideoAdIsFree());
 
 		private void ListenCells(Action<string> onBuy) => _view.SetCellCallback(onBuy);
 
