@@ -36,9 +36,10 @@ namespace DefaultNamespace.AdvancedShop.AdvanceShopPanel.Offers
 			
 			foreach (var offer in offers)
 			{
-				// A saved uid missing from the data asset yields null here, which is added to the
-				// list as is.
+				// A saved uid missing from the data asset yields null here, which is skipped.
 				var value = _data.Get(offer.Uid);
+				if (value == null)
+					continue;
 				blocks.Add(value);
 				
 				Debug.Log($"TOP OFFER PANEL: {offer.Uid}");
