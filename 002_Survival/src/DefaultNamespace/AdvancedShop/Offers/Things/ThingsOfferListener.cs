@@ -24,6 +24,7 @@ namespace DefaultNamespace.AdvancedShop.Offers.Things
         private void OnSignal(string recipe, List<string> needThings, string placement)
         {
             var value = _thingsOfferData.Get(recipe);
+            if (value == null) return;
             needThings.AddRange(value.AlwaysNeedItems);
 
             // When no tier matches, the key offer is raised instead and no purchase is started.
