@@ -153,7 +153,7 @@ namespace DefaultNamespace
         {
             _analyticsRaft.SendVideoWaitingResult(_addAnalyticsData, _placeShowVideo, 1);
             SetPauseForIOS(false);
-            OnPause(false);
+            OnPause(true);
         }
 
         private void OnComplete(Result result) =>
@@ -222,9 +222,9 @@ namespace DefaultNamespace
         public void Preload(AdvertiseType advType, Action<Result> onPreload = null)
         {
             if (advType == AdvertiseType.Interstitial)
-                _advertise.LoadInterstitialAsync(OnPreload);
+                _advertise.LoadInterstitialAsync(onPreload ?? OnPreload);
             else if (advType == AdvertiseType.Video)
-                _advertise.LoadVideoAsync(OnPreload);
+                _advertise.LoadVideoAsync(onPreload ?? OnPreload);
         }
 
         public static bool NoInternet()
