@@ -171,7 +171,7 @@ namespace DefaultNamespace
                 }
                 else
                 {
-                    if (temp.Type != AlertTypes.PriorityAlert)
+                    if (temp != null && temp.Type != AlertTypes.PriorityAlert)
                     {
                         Show(temp);
                     }
