@@ -51,10 +51,10 @@ namespace DefaultNamespace.Bots {
                     if (marker.clothType != type) continue;
                     var needObj = GetObj(uid);
                     foreach (Transform ch in marker.root) {
-                        // Shows only the child that is the prefab itself, compared by reference,
-                        // and hides every sibling; if no prefab is found, all children under the
+                        // Shows only the child whose name matches the prefab's name, and hides
+                        // every sibling; if no prefab is found, all children under the
                         // marker go dark.
-                        ch.gameObject.SetActive(ReferenceEquals(needObj, ch.gameObject));
+                        ch.gameObject.SetActive(needObj != null && ch.gameObject.name == needObj.name);
                     }
                 }
             }
