@@ -37,7 +37,7 @@ namespace DefaultNamespace
 
 			unchecked
 			{
-				Check((index & 2) == index, (index & 1) == index);	
+				Check(false, true);	
 			}
 		}
 
