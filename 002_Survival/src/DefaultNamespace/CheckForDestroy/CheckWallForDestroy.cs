@@ -67,9 +67,8 @@ namespace DefaultNamespace.CheckForDestroy
       // Max throws on an empty sequence, so the building needs at least one renderer.
       var sizeTopWall = renderers.Max((x) => x.bounds.max.y);
 
-      // The renderer bounds are in world space, so this adds the world top height to the pivot and
-      // gives a point above the top when the pivot is not at zero.
-      Vector3 posTopWall = building.transform.position + Vector3.up * sizeTopWall;
+      // The renderer bounds are in world space, so the world top height is used as the point's height.
+      Vector3 posTopWall = new Vector3(building.transform.position.x, sizeTopWall, building.transform.position.z);
 
       var list = NewCache.AllNewBuilds.Values.ToList();
       var listForDecor = list.FindAll((x) =>
@@ -119,8 +118,8 @@ namespace DefaultNamespace.CheckForDestroy
 
       bool CheckTopStairs()
       {
-        // This probe sits at the same height and shift as CheckTopRoof, which returns true for any
-        // collider there first, so it matters only for colliders that CheckTopRoof does not reach.
+        // This probe sits at the same height and shift as CheckTopRoof, which does not count
+        // staircases there, so a staircase found here is refused.
         Collider[] collidersAboveStairs = Physics.OverlapBox(value.Position + _settings.Grid * _checkSize.y * Vector3.up + _settings.Grid * _settings.PosShift,
           sizeBuilding / 2f,
           Quaternion.identity, _settings.ExpectLayersCollide);
@@ -156,7 +155,8 @@ namespace DefaultNamespace.CheckForDestroy
           sizeBuilding / 2f,
           Quaternion.identity, _settings.ExpectLayersCollide);
 
-        return colliders1.Length > 0;
+        return colliders1.Length > 0 &&
+               !_newBuildData.ToBuildingValue(colliders1).Exists((x) => x.Type == (int)NewConstructionTypes.Stairs);
       }
 
       //Если есть Потолок
