@@ -16,7 +16,7 @@ namespace DefaultNamespace.CheckForDestroy
     private NewBuildSettings _buildSettings;
 
     private sbyte[,] _map;
-    private sbyte _row, _col;
+    private sbyte _row, _col, _minX, _minZ;
     private NewBuildValue _value;
     private NewConstructionsValue _construction;
 
@@ -38,9 +38,12 @@ namespace DefaultNamespace.CheckForDestroy
       {
         if (n.Type != (int)NewConstructionTypes.Foundation) continue;
 
-        // Neighbour positions are used directly as map indices, so they must lie inside the row
-        // and column range. A cell marked -1 is occupied by floor or foundation.
-        if (_map[(int)n.Position.x, (int)n.Position.z] != -1) return true;
+        // Neighbour positions are shifted by the map origin; positions outside the row and
+        // column range are skipped. A cell marked -1 is occupied by floor or foundation.
+        var x = (int)n.Position.x - _minX;
+        var z = (int)n.Position.z - _minZ;
+        if (x < 0 || x >= _row || z < 0 || z >= _col) continue;
+        if (_map[x, z] == -1) return true;
       }
 
       return false;
@@ -81,7 +84,11 @@ namespace DefaultNamespace.CheckForDestroy
       {
         var tile = tiles[i];
 
-        _map[tile.X, tile.Y] = value;
+        var x = tile.X - _minX;
+        var z = tile.Y - _minZ;
+        if (x < 0 || x >= _row || z < 0 || z >= _col) continue;
+
+        _map[x, z] = value;
       }
     }
 
@@ -143,6 +150,8 @@ namespace DefaultNamespace.CheckForDestroy
 
       var upList = listBorders.FindAll((x) => x.Value.Position.z > right[right.Count / 2].Value.Position.z).ToList();
       var downList = listBorders.FindAll((x) => x.Value.Position.z < left[left.Count / 2].Value.Position.z).ToList();
+      if (upList.Count == 0) upList = right;
+      if (downList.Count == 0) downList = left;
 
       var group1 = upList.GroupBy((x) => x.Value.Position.x).OrderBy((x) => x.Key).ToArray();
       var group2 = downList.GroupBy((x) => x.Value.Position.x).OrderBy((x) => x.Key).ToArray();
@@ -164,6 +173,8 @@ namespace DefaultNamespace.CheckForDestroy
 
       _row = (sbyte)(Mathf.Abs(x1 - x2) + 1);
       _col = (sbyte)(Mathf.Abs(z1 - z2) + 1);
+      _minX = (sbyte)Mathf.Min(x1, x2);
+      _minZ = (sbyte)Mathf.Min(z1, z2);
 
       _map = new sbyte[_row, _col];
       _map.Init(0);
