@@ -133,9 +133,8 @@ namespace DefaultNamespace.Construct.BeautifulBuild
 		private void OnEndDrag()
 		{
 			var target = GetTargetInLeftRight();
-			// The last index counts active children only, so inactive children placed before the
-			// end can shift the pick.
-			var content = target < 0 ? GetObject(0) : GetObject(ScoreObjects() - 1);
+			// The last index is clamped by GetObject and walks back to the last active child.
+			var content = target < 0 ? GetObject(0) : GetObject(_objectsParent.childCount - 1);
 
 			if (content is null) return;
 
@@ -253,12 +252,12 @@ namespace DefaultNamespace.Construct.BeautifulBuild
 				_scrollRect.content.localPosition
 				+ target.localPosition
 				;
-			// Content moves by the child's offset from the viewport, e.g. viewport y 0 and child
-			// at y -300 put content at -300.
+			// Content moves opposite to the child's offset from the viewport, e.g. viewport y 0 and child
+			// at y -300 put content at 300.
 			Vector2 newContentPosition =
 				new Vector2(
-					0 - (viewportLocalPosition.x - childLocalPosition.x),
-					0 - (viewportLocalPosition.y - childLocalPosition.y)
+					_scrollRect.content.localPosition.x - (childLocalPosition.x - viewportLocalPosition.x),
+					_scrollRect.content.localPosition.y - (childLocalPosition.y - viewportLocalPosition.y)
 				);
 
 			_scrollRect.content.localPosition = newContentPosition;
