@@ -95,6 +95,11 @@ namespace DefaultNamespace
 
         public void CreateRecords(List<DiaryValue> diaryValues)
         {
+            // The records of the theme shown before go, so they don't pile up.
+            foreach (var old in _records)
+                Destroy(old.gameObject);
+            _records.Clear();
+
             for (var i = 0; i < diaryValues.Count; i++)
             {
                 var record = Instantiate(_recordPrefab, _recordsPlace);
@@ -125,7 +130,7 @@ namespace DefaultNamespace
             {
                 var height = Mathf.RoundToInt(record.GetComponent<RectTransform>().rect.height);
 
-                if (all + height > pageHeight)
+                if (all > 0 && all + height > pageHeight)
                 {
                     index++;
                     _pagesStart.Add(pageStart);

@@ -32,6 +32,10 @@ namespace Game.Tests.Quests
 
             Assert.Single(Object.FindObjectsOfType<DiaryRecordView>().Where(x => x.Uid == "JournalR2" && x.gameObject.activeInHierarchy));
             Assert.True(saver.IsRead("JournalR2"));
+            // Opened again, the panel shows the record once (the records shown before go).
+            new global::Acme.Gui.Signals.OpenSignal<Survival.Windows.QuestsManager, DefaultNamespace.ModernQuestsDesertInterface.OpenJournalPanelValue>(container)
+                .Fire(new DefaultNamespace.ModernQuestsDesertInterface.OpenJournalPanelValue());
+            Assert.Single(Object.FindObjectsOfType<DiaryRecordView>().Where(x => x.Uid == "JournalR2" && x.gameObject.activeInHierarchy));
             Assert.Empty(container.Resolve<ThemesWithNewRecords>().Data);
 
             // The desert journal's panel lists the data's themes; a theme opened shows its records, marked read.
