@@ -779,13 +779,15 @@ namespace DefaultNamespace.Environment
         public void Save() => _saver.Save(_objects);
         
         /// <summary>
-        /// Instantiates an object for each stored value. Entries whose prefab name is not in
-        /// _prefabs stay without an object.
+        /// Instantiates an object for each stored value that has none yet. Entries whose prefab
+        /// name is not in _prefabs stay without an object.
         /// </summary>
         private void GenerateAfterLoad()
         {
             foreach (var value in _objects)
             {
+                if (value.Object != null)
+                    continue;
                 for (int i = 0; i < _prefabs.Count; i++)
                 {
                     if (_prefabs[i] == value.PrefabName)
