@@ -1,4 +1,5 @@
 using System;
+using System.Text.RegularExpressions;
 using DefaultNamespace.Places.NewPlaces.Data;
 using UnityEngine;
 using Zenject;
@@ -35,9 +36,9 @@ namespace DefaultNamespace.Helpers
 
         private string LoadJson(string name)
         {
-            // The resource name is the given name plus "Json". Commas go back to dots for
-            // invariant parsing. A missing asset throws on .text.
-            return Resources.Load<TextAsset>("GenerateJson/" + name + "Json").text.Replace(",", ".");
+            // The resource name is the given name plus "Json". Commas between digits go back to
+            // dots for invariant parsing; the commas between fields stay. A missing asset throws on .text.
+            return Regex.Replace(Resources.Load<TextAsset>("GenerateJson/" + name + "Json").text, @"(\d),(\d)", "$1.$2");
         }
     }
 }
