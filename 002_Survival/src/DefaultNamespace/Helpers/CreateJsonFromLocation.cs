@@ -37,19 +37,12 @@ namespace DefaultNamespace.Helpers
                 // transform with no children throws in GetChild(0).
                 if(IsNotPrefab(meshFilter.transform)) continue;
                 var transform = meshFilter.transform;
-                list.list.Add(new TransformJson
-                {
-                    Pr = meshFilter.sharedMesh.name,
-                    X = "" +transform.position.x,
-                    Y = "" +transform.position.y,
-                    Z = "" +transform.position.z,
-                    Rx = "" +transform.eulerAngles.x,
-                    Ry = "" +transform.eulerAngles.y,
-                    Rz = "" +transform.eulerAngles.z,
-                    Sx = "" +transform.localScale.x,
-                    Sy = "" +transform.localScale.y,
-                    Sz = "" +transform.localScale.z
-                });
+                // The setters write the numbers in the invariant culture that the getters read.
+                var json = new TransformJson { Pr = meshFilter.sharedMesh.name };
+                json.SetPosition(transform.position);
+                json.SetAngle(transform.eulerAngles);
+                json.SetScale(transform.localScale);
+                list.list.Add(json);
             }
 
             SetShift(list);

@@ -22,28 +22,28 @@ namespace DefaultNamespace.Helpers
         public string Sz;
 
         /// <summary>
-        /// Setters format numbers with the current culture while getters parse them as invariant,
-        /// so a round trip depends on a dot decimal separator.
+        /// Setters format numbers with the invariant culture and getters parse them as invariant,
+        /// so a round trip does not depend on the device decimal separator.
         /// </summary>
         public void SetPosition(Vector3 position)
         {
-            X = "" + position.x;
-            Y = "" + position.y;
-            Z = "" + position.z;
+            X = position.x.ToString(CultureInfo.InvariantCulture);
+            Y = position.y.ToString(CultureInfo.InvariantCulture);
+            Z = position.z.ToString(CultureInfo.InvariantCulture);
         }
 
         public void SetAngle(Vector3 position)
         {
-            Rx = "" + position.x;
-            Ry = "" + position.y;
-            Rz = "" + position.z;
+            Rx = position.x.ToString(CultureInfo.InvariantCulture);
+            Ry = position.y.ToString(CultureInfo.InvariantCulture);
+            Rz = position.z.ToString(CultureInfo.InvariantCulture);
         }
 
         public void SetScale(Vector3 position)
         {
-            Sx = "" + position.x;
-            Sy = "" + position.y;
-            Sz = "" + position.z;
+            Sx = position.x.ToString(CultureInfo.InvariantCulture);
+            Sy = position.y.ToString(CultureInfo.InvariantCulture);
+            Sz = position.z.ToString(CultureInfo.InvariantCulture);
         }
 
         /// <summary>
