@@ -11,8 +11,12 @@ namespace DefaultNamespace.IndependentEnemies.StandardComponents
         public abstract void ShowDeath();
         public abstract void ShowAttack();
         /// <summary>
-        /// Returns the private field as it stands; nothing in this class assigns it.
+        /// Returns the Animator on this object or its children, looked up on first use.
         /// </summary>
-        protected Animator GetAnimator() { return _animator; }
+        protected Animator GetAnimator()
+        {
+            if (_animator == null) _animator = GetComponentInChildren<Animator>();
+            return _animator;
+        }
     }
 }
