@@ -91,6 +91,7 @@ namespace DefaultNamespace.IndependentEnemies.StandardComponents
 
         private void OnPlayerDamage(GameObject go, float damage)
         {
+            if (go != gameObject) return;
             _animator.ShowHit();
         }
 
@@ -108,6 +109,7 @@ namespace DefaultNamespace.IndependentEnemies.StandardComponents
         private void OnDestroy()
         {
             JoystickDirection.Instance.OnJoystickChanged -= AttackTarget;
+            _playerDoes.OnDamageEnemyEvent -= OnPlayerDamage;
         }
 
         public void Init(GameObject go) => Init();
