@@ -34,8 +34,8 @@ namespace DefaultNamespace
             var rig = prefabSpawned.AddComponent<Rigidbody>();
             rig.useGravity = false;
             go.SetActive(false);
-            // The rock is removed at once, so it is gone before the next physics step.
-            DestroyImmediate(go);
+            // The rock is deactivated at once and destroyed at the end of the frame.
+            Destroy(go);
             Destroy(prefabSpawned, 10.0f);
         }
 
