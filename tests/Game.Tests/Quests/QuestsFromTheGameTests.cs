@@ -69,6 +69,8 @@ namespace Game.Tests.Quests
             for (var i = 0; i < 30; i++)
                 EngineLoop.Frame();
             var wood = bag.Count("wood");
+            // The hint shown animates into view.
+            Assert.True(Field<Animator>(scene.Resolve<EndQuestHintView>(), "_animator").GetBool("Visible"));
             Taps.Tap(Field<UISimpleButton>(scene.Resolve<EndQuestHintView>(), "_buttonGetReward"));
             Assert.Equal(wood + 5, bag.Count("wood"));
             Assert.Equal(0.5f, scene.Resolve<Survival.Views.Panels.UIHudStatusBar>().Experience);

@@ -46,8 +46,7 @@ namespace DefaultNamespace.ModernQuestsDesertInterface.EndQuest {
     }
 
     private void Update() {
-      if (!_isVisible)
-        _animator.SetBool("Visible", false);
+      _animator.SetBool("Visible", _isVisible);
       if (gameObject.activeSelf && Time.realtimeSinceStartup >= _endTime) {
         gameObject.SetActive(false);
       }
