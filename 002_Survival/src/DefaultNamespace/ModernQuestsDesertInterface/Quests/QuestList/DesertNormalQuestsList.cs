@@ -19,15 +19,15 @@ namespace DefaultNamespace.ModernQuestsDesertInterface.Quests.QuestList {
     }
 
     /// <summary>
-    /// Rows are requested for the normal quests plus one for main, but main is drawn into the
-    /// separate _main row, so with a main quest one pooled row stays shown without new data.
+    /// Rows are requested for the normal quests only, since main is drawn into the
+    /// separate _main row.
     /// </summary>
     private void SetQuests(List<FullInfoQuest> quests, FullInfoQuest main) {
       var result = new List<FullInfoQuest>(quests);
       if (main != null)
         result.Add(main);
       _quests.Clear();
-      _quests.AddRange(_creator.Get(result.Count));
+      _quests.AddRange(_creator.Get(quests.Count));
 
       // Assumes the first quests.Count rows line up with quests by index.
       for (int i = 0; i < quests.Count; i++)
