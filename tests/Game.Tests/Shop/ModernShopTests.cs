@@ -58,8 +58,8 @@ namespace Game.Tests.Shop
                 scene.Resolve<StoreClient>().SetPaid("shop.planks");
                 shop.Buy("shop.planks", () => bought++);
                 Assert.Equal(2, bought);
-                // The mail stacks a new message of the same thing with those before it: 5 + 3.
-                Assert.Equal(new[] { 5, 8 }, mail.GetMessages().Select(m => m.Quantity));
+                // The mail stacks a new message of the same thing with those before it: 5 + 3, in one message.
+                Assert.Equal(new[] { 8 }, mail.GetMessages().Select(m => m.Quantity));
             }
             finally
             {

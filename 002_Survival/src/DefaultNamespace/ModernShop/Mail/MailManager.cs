@@ -20,6 +20,7 @@ namespace DefaultNamespace.ModernShop.Mail
 
         public void PutLootbox(string uid, int count)
         {
+            Load();
             MailMessage m = _data.Messages.FirstOrDefault(x => GetLootboxHeader(x.Item) == uid);
             
             if (m != null)
@@ -53,6 +54,7 @@ namespace DefaultNamespace.ModernShop.Mail
 
         public void RemoveLootBox(string uid)
         {
+            Load();
             string header = GetLootboxHeader(uid);
             List<MailMessage> list = _data.Messages.FindAll(m => GetLootboxHeader(m.Item) == header);
 
@@ -75,7 +77,10 @@ namespace DefaultNamespace.ModernShop.Mail
             List<MailMessage> stackMessages = GetStackMessages(message);
 
             foreach (MailMessage m in stackMessages)
+            {
                 message.Quantity += m.Quantity;
+                _data.Messages.Remove(m);
+            }
             
             _data.Messages.Add(message);
 
@@ -108,12 +113,14 @@ namespace DefaultNamespace.ModernShop.Mail
         
         public void RemoveFromMessage(int index, ItemForAdd item)
         {
+            Load();
             MailMessage m = _data.Messages.Find(message => message.Index == index);
 
             if (m != null)
             {
                 m.Quantity -= item.Count;
                 EventsInventory.Remove(item);
+                Save();
             }
         }
 
