@@ -92,6 +92,7 @@ namespace DefaultNamespace.ModernShop
         }
 
         public void CreateBanners(List<ModernShopBannerType> banners, Action<ModernShopBannerType> onClick){
+            DestroyBanners();
             for (int i = banners.Count; i > 0; i--){
                 var br = Instantiate(_modernShopBanner.First(x => x.Type == banners[i-1]),
                     _scrollRect.content);
