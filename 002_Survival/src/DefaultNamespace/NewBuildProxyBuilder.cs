@@ -213,9 +213,8 @@ namespace DefaultNamespace
             // The player's x and z are kept, but the height comes from the construction data.
             pos.y = _constructions.Data.Y;
             var pol = player.transform.rotation;
-            // rotation.y is the quaternion component, not an angle in degrees, so the per-side
-            // offsets below work on that raw value.
-            var rot = pol.y;
+            // The yaw is taken in degrees, and the per-side offsets below work on that value.
+            var rot = pol.eulerAngles.y;
             var curRot = 0f;
             var fixedRot = rot;
             switch (data.Builder)
@@ -292,9 +291,9 @@ namespace DefaultNamespace
             {
                 curRot = Mathf.Abs(curRot) + 2;
             }
-            // GetGroundFloor matches only 0, 90, 180 and 270, and any other value gets an empty
-            // list, in which case curLine[0] throws.
-            var rotInt = (int)curRot;
+            // GetGroundFloor matches only 0, 90, 180 and 270, so the rotation is rounded to the
+            // nearest of these.
+            var rotInt = ((int)Mathf.Round(curRot / 90f) % 4) * 90;
             var curLine = GetGroundFloor(rotInt);
             var dis = 1000f;
             var selected = curLine[0];
@@ -307,10 +306,11 @@ namespace DefaultNamespace
                 // 1000 can be picked.
                 var len2 = Mathf.Abs(item.Position.Position.x - playerPos.x) + Mathf.Abs(item.Position.Position.z - playerPos.z);
                 if (!(len2 < dis)) continue;
-                // Each new closest item is moved to the list end while the loop runs forward, so
-                // items after it can be visited again.
+                // Each new closest item is moved to the list end while the loop runs forward; the
+                // index steps back so the item shifted into its slot is still checked.
                 curLine.Remove(item);
                 curLine.Add(item);
+                --i;
                 selected = item;
                 dis = len2;
             }
@@ -527,11 +527,11 @@ namespace DefaultNamespace
                     {
                         RemoveItemIfNeeded(item);
                         // Stepping i and len back keeps the forward loop aligned after a removal.
-                        // Both checks can run for one item, so it can be stepped back twice.
+                        // Only one of the checks removes a given item, so it is stepped back once.
                         --i;
                         --len;
                     }
-                    if (item.Position.PositionWidth * item.Position.PositionHeight < 60)
+                    else if (item.Position.PositionWidth * item.Position.PositionHeight < 60)
                     { 
                         RemoveItemIfNeeded(item);
                         --i;
@@ -547,9 +547,9 @@ namespace DefaultNamespace
                 {
                     return;
                 }
-                // The tall branch also takes its centre from x, while it compares candidates by z.
-                var yMin = newPos.x - y;
-                var yMax = newPos.x + y;
+                // The tall branch takes its centre from z, matching how it compares candidates.
+                var yMin = newPos.z - y;
+                var yMax = newPos.z + y;
                 void RemoveItemIfNeeded(NewBuildFullValue item)
                 {
                     curLine.Remove(item);
@@ -564,7 +564,7 @@ namespace DefaultNamespace
                         --i;
                         --len;
                     }
-                    if (item.Position.Width * item.Position.Height < 60)
+                    else if (item.Position.Width * item.Position.Height < 60)
                     {
                         RemoveItemIfNeeded(item);
                         --i;
@@ -644,10 +644,9 @@ namespace DefaultNamespace
             }
 
             var constructionMode = _settings.ConstructionModeUid;
-            if (isOrd)
+            if (isOrd && curLine.Count > 0)
             {
-                // Ordinary builds also reload the first remaining line entry; this throws if the
-                // line is empty.
+                // Ordinary builds also reload the first remaining line entry, when there is one.
                 dataCol.Add(curLine[0]);
             }
             foreach (var item in dataCol)          
