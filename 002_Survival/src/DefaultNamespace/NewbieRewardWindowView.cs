@@ -51,6 +51,8 @@ namespace DefaultNamespace
         {
             _main.SetActive(!isShow);
             _loading.SetActive(isShow);
+            if (isShow)
+                _noInet.SetActive(false);
         }
 
         public void ShowNoInet()
