@@ -42,7 +42,7 @@ namespace DefaultNamespace.Preview
             (direction.x == -1 && indexer.x <= -i)
           )
         {
-          direction = new Vector2Int(direction.y, direction.x);
+          direction = new Vector2Int(direction.y, -direction.x);
           if (direction.x == -1 || direction.y == -1)
             i++;
         }
