@@ -33,13 +33,13 @@ namespace Game.Tests.Building
             var size = new Vector3(3f, 0.2f, 3f);
 
             var spot = helper.ToGrid(new Vector3(4.2f, 0f, 7.9f), new NewConstructionsValue());
-            Assert.Equal(new Vector3(6f, 0f, 15f), spot);
+            Assert.Equal(new Vector3(3f, 0f, 6f), spot);
 
             var high = spot + Vector3.up * 3f;
             Assert.False(helper.CheckPlace(high, size));
 
             var wall = new GameObject("Wall") { layer = LayerMask.NameToLayer("Wall") };
-            wall.transform.position = new Vector3(6f, 1.5f, 15f);
+            wall.transform.position = new Vector3(3f, 1.5f, 6f);
             wall.AddComponent<BoxCollider>().size = new Vector3(3f, 3f, 0.3f);
             try
             {

@@ -104,9 +104,9 @@ namespace DefaultNamespace.Preview
       var sum = new Vector3(grid, 0, grid);
 
       var local = hit;
-      // The offset is (grid-1)/2 in x and z. With grid 3 and hit x 4.2, it is 4.2, and
-      // floor((8.4)/3) = 2, giving 6. The y offset is -y/2, so y maps to floor(y/(2*grid))*grid.
-      var x = (Vector3.Scale(local, sum) - local) * 0.5f;
+      // The offset is (grid-1)/2 in x and z. With grid 3 and hit x 4.2, it is 1, and
+      // floor((5.2)/3) = 1, giving 3. The y offset is 0, so y maps to floor(y/grid)*grid.
+      var x = (sum - new Vector3(1f, 0f, 1f)) * 0.5f;
       var v3 = Vector3Int.FloorToInt(Vector3.Scale(local + x, new Vector3(1f / grid, 1f / grid, 1f / grid)));
       var vector3 = (Vector3) v3 * grid;
 
