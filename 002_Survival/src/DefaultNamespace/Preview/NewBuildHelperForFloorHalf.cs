@@ -26,17 +26,16 @@ namespace DefaultNamespace.Preview
         
         /// <summary>
         /// Each base check returns true when placement is blocked, so any hit rejects. The last
-        /// line adds heights and reports success.
+        /// line adds heights, tests them against the footprint and reports success.
         /// </summary>
         public override bool CheckPlace(Vector3 position, Vector3 size)
         {
+            Angles.Clear();
             if (CheckOnLowFloor(position, size))
                 return false;
             if (CheckOnHighFloor(position, size))
                 return false;
-            if (CheckOnGroundFloor(position, size))
-                return false;
-            return AddFirstHalf(position, size) && AddSecondHalf(position);
+            return AddFirstHalf(position, size) && AddSecondHalf(position) && !CheckOnGroundFloor(position, size);
         }
 
         /// <summary>
@@ -52,8 +51,8 @@ namespace DefaultNamespace.Preview
             for (int i = 0; i < Angles.Count; i++)
             {
                 var x = Angles[i];
-                // The candidate height is added to the cursor height.
-                position.y = startAngle + x;
+                // The candidate height is absolute and replaces the cursor height.
+                position.y = x;
                 bool IsEmptyForList(Vector3 positionInList) =>
                     _data.IsEmptyWithScale(positionInList + position, size);
 
