@@ -33,7 +33,7 @@ namespace DefaultNamespace.Preview
             const float gridX = 3.75F;
             var gridSize = construction.nodeSize;
             
-            return new Vector3(hit.x / gridSize, hit.y / grid, hit.z / gridSize) 
+            return new Vector3(Mathf.Round(hit.x / gridSize), Mathf.Round(hit.y / grid), Mathf.Round(hit.z / gridSize)) 
                 * grid 
                 + new Vector3(gridX, 0, gridX);
         }
@@ -124,19 +124,26 @@ namespace DefaultNamespace.Preview
                     if (!check)
                         continue;
                     // Each overlap restarts the climb from the floor's own height.
-                    position.y = floor[0].Position.y;
+                    var climb = position;
+                    climb.y = floor[0].Position.y;
                     HideResetObjects(floor);
                     for (int i = 0; i <= 7; i++)
                     {
-                        position.y += 0.5625F;
-                        var empty = _data.IsEmpty(position);
+                        climb.y += 0.5625F;
+                        var empty = _data.IsEmpty(climb);
                         if (!empty)
                             break;
                         foreach (var building1 in floor)
                         {
-                            var checker = building1.AABB1.Check(position, size);
+                            var checker = building1.AABB1.Check(climb, size);
                             if (checker)
                             {
+                                if (buildings.Count != 0)
+                                {
+                                    DataCollectionLadder.Instance.AddFloor(floor.First().AABB1.Position.y + 0.5625F, buildings);
+                                    foreach (var buildingV in buildings)
+                                        floor.Remove(buildingV);
+                                }
                                 return;
                             }
                         }
