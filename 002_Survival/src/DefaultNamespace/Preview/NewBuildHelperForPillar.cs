@@ -30,7 +30,9 @@ namespace DefaultNamespace.Preview
             var offset = 0.25F * scale;
             
             InitForFloor(offset);
+            var floorPoints = _points;
             InitForHalfFloor(offset);
+            _points = floorPoints;
         }
         
         /// <summary>
