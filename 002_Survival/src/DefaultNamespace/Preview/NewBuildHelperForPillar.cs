@@ -183,7 +183,7 @@ namespace DefaultNamespace.Preview
                 const float gridPillar = 3.75F;
                 var gridSizeP = construction.nodeSize;
             
-                return new Vector3(hit.x / gridSizeP, hit.y, hit.z / gridSizeP) * gridPillar;
+                return new Vector3(Mathf.Round(hit.x / gridSizeP) * gridPillar, hit.y, Mathf.Round(hit.z / gridSizeP) * gridPillar);
             }
             
             var points = _points.ToList();

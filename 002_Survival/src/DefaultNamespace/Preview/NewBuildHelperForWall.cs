@@ -103,6 +103,7 @@ namespace DefaultNamespace.Preview
                 else
                     cutPos = _normalPoints[3];
                 
+                _points.Clear();
                 _points.Add(_rotatedPoints[0]);
                 _points.Add(_rotatedPoints[1]);
                 
@@ -239,7 +240,7 @@ namespace DefaultNamespace.Preview
                 const float gridWall = 3.75F; 
                 var gridSizeW = construction.nodeSize;
             
-                return new Vector3(hit.x / gridSizeW, hit.y, hit.z / gridSizeW) * gridWall;
+                return new Vector3(Mathf.Round(hit.x / gridSizeW) * gridWall, hit.y, Mathf.Round(hit.z / gridSizeW) * gridWall);
             }
             
             var normalPointSelected = _normalPoints[0];
