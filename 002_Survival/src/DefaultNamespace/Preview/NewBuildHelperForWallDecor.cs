@@ -113,10 +113,10 @@ namespace DefaultNamespace.Preview
             var points = _points.FindAll(_ => Mathf.Approximately(eulerAngles.y, _.Angle));
             switch (points.Count)
             {
-                // With no match points[0] throws; this case needs at least one point to work.
+                // With no match the filter matches nothing.
                 case 0:
                     _data.SetAABBRenderer(_ => 
-                        points[0].Position.Equal(_.Position + new Vector3(0, 0.01F)));
+                        points.Count > 0 && points[0].Position.Equal(_.Position + new Vector3(0, 0.01F)));
                     break;
                 case 1:
                 {
@@ -239,7 +239,7 @@ namespace DefaultNamespace.Preview
 
         /// <summary>
         /// Half grid keeps the current transform position. Otherwise yaw 0 is excluded, and a
-        /// single match returns the lowered position.
+        /// single match or none returns the lowered position.
         /// </summary>
         public override Vector3 ToGrid(Vector3 hit, NewConstructionsValue construction)
         {
@@ -256,7 +256,7 @@ namespace DefaultNamespace.Preview
                 Mathf.Approximately(_.Angle, eulerAngles.y)
                   && !Mathf.Approximately(_.Angle, 0));
 
-            if (currentPoints.Count == 1)
+            if (currentPoints.Count <= 1)
             {
                 return position;
             }
@@ -297,7 +297,7 @@ namespace DefaultNamespace.Preview
                 return selectedPoint;
                 
             var count = 0;
-            while (_data.IsEmpty(pos))
+            while (!_data.IsEmpty(pos))
             {
                 pos += new Vector3(0, 15F, 0);
                 if (count++ >= 15)
