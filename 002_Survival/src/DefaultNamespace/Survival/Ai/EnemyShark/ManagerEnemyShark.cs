@@ -62,6 +62,7 @@ namespace DefaultNamespace.Survival.Ai.EnemyShark
 
         private bool _isPause;
         private bool _needAttack;
+        private bool _isEnemyStarted;
         private IObserverLite<PositionType> _playerPosition;
 
         private int _timerNextMusic;
@@ -74,18 +75,18 @@ namespace DefaultNamespace.Survival.Ai.EnemyShark
             // only on death.
             base.DoDamage(damage);
 
-            // The _isDie check keeps OnDie from running a second time when more hits land at zero
-            // or below.
-            if (_currentHp <= 0)
-                if (_isDie == false)
-                    OnDie();
-
             // Health at or below zero, negative included, plays the death animation. Otherwise the
             // bite ends.
             if (_currentHp <= 0)
                 _attack.StartAnimation(((int) StructureSharkInteractionView.Animator.SHARK_DIE));
             else
                 _attack.StartAnimation(((int) StructureSharkInteractionView.Animator.END_BITE));
+
+            // The _isDie check keeps OnDie from running a second time when more hits land at zero
+            // or below.
+            if (_currentHp <= 0)
+                if (_isDie == false)
+                    OnDie();
 
 
             _sharkAttacked.Invoke();
@@ -166,27 +167,36 @@ namespace DefaultNamespace.Survival.Ai.EnemyShark
         //от начала работы со слушателями, до момента генерации логики.
         public override void StartEnemy()
         {
-            // Max and current health come from the model before base.StartEnemy enables the
-            // behaviour tree.
-            _fixedHP = _model.Hp;
-            _currentHp = _fixedHP;
+            // On the first start, max and current health come from the model before
+            // base.StartEnemy enables the behaviour tree.
+            bool firstStart = _isEnemyStarted == false;
+            _isEnemyStarted = true;
+            if (firstStart)
+            {
+                _fixedHP = _model.Hp;
+                _currentHp = _fixedHP;
+            }
             base.StartEnemy();
 
-            _actionDone.Listen(newPoint =>
-            {
-                // Arriving at POSITION attacks after 1 second. Any other point draws a random
-                // 240..419 second delay.
-                if (newPoint.Equals(PositionType.POSITION))
-                    StartTimerNextAttack(1);
-                else
-                    StartTimerNextAttack(GetRandomAttackTime());
-            });
+            if (firstStart)
+                _actionDone.Listen(OnActionPoint);
 
 
             // Publishes current and max health, for example 100 of 100 at start.
             _observerManager.RaftHealth.Invoke(_currentHp, _fixedHP);
             _musicPlayer.SetActiveMusicType(false);
-            _endGameTimer.EndSessionTimer.Listen(OnEndGameTimer);
+            if (firstStart)
+                _endGameTimer.EndSessionTimer.Listen(OnEndGameTimer);
+        }
+
+        private void OnActionPoint(string newPoint)
+        {
+            // Arriving at POSITION attacks after 1 second. Any other point draws a random
+            // 240..419 second delay.
+            if (newPoint.Equals(PositionType.POSITION))
+                StartTimerNextAttack(1);
+            else
+                StartTimerNextAttack(GetRandomAttackTime());
         }
 
         //информация о том что новый игрок
@@ -211,13 +221,7 @@ namespace DefaultNamespace.Survival.Ai.EnemyShark
         protected override void OnDie()
         {
             _isDie = true;
-            _actionDone.Unlisten(newPoint =>
-            {
-                if (newPoint.Equals(PositionType.POSITION))
-                    StartTimerNextAttack(1);
-                else
-                    StartTimerNextAttack(GetRandomAttackTime());
-            });
+            _actionDone.Unlisten(OnActionPoint);
             _statisticEvent.Invoke(_statistics.Shark(), 1);
             _move.Stop();
             // StartRestoreHP is the end callback of the death animation, so the loot becomes
