@@ -21,6 +21,8 @@ namespace DefaultNamespace.Survival.FreeBuilder.Preview
         private MeshRenderer[] _renderer;
         private Transform _transform;
         private GameObject _mesh;
+        private MeshRenderer[] _meshRenderers;
+        private Material _meshMaterial;
         private bool _isActive = false;
         private float _active = 0;
         private Vector3 _posForGizmo;
@@ -41,6 +43,9 @@ namespace DefaultNamespace.Survival.FreeBuilder.Preview
             _isActive = false;
             foreach (var meshRenderer in _renderer)
                 meshRenderer.enabled = false;
+            if (_mesh != null && _meshRenderers != null)
+                foreach (var meshRenderer in _meshRenderers)
+                    meshRenderer.enabled = false;
         }
 
         public void Right(Construction construction, Vector3 position, Quaternion rotation)
@@ -55,9 +60,10 @@ namespace DefaultNamespace.Survival.FreeBuilder.Preview
 
         private void Show(Material material, GameObject prefab, Vector3 position, Quaternion rotation)
         {
+            var wasHidden = !_isActive;
             _isActive = true;
-            // The prefab name is the identity: the ghost is rebuilt only when the prefab changes,
-            // so switching between allowed and blocked on the same prefab keeps the old material.
+            // The prefab name is the identity: the ghost is rebuilt only when the prefab changes;
+            // switching between allowed and blocked on the same prefab only swaps the material.
             if (_mesh != null && _mesh.name != prefab.name || _mesh == null)
             {
                 if(_mesh != null)
@@ -71,6 +77,7 @@ namespace DefaultNamespace.Survival.FreeBuilder.Preview
                 _mesh.name = prefab.name;
                 _builderPreviewCollider = _mesh.GetComponent<BuilderPreviewCollider>();
                 var renderers = _mesh.GetComponentsInChildren<MeshRenderer>(true);
+                _meshRenderers = renderers;
                 foreach (var meshRenderer in renderers)
                 {
                     // Every material slot gets the same material so the whole mesh reads as one
@@ -83,9 +90,18 @@ namespace DefaultNamespace.Survival.FreeBuilder.Preview
 
                     meshRenderer.materials = materials;
                     // Clears tags so the ghost is not picked up by tag-based lookups.
-                    meshRenderer.tag = string.Empty;
+                    meshRenderer.tag = "Untagged";
                 }
+                _meshMaterial = material;
             }
+            else if (_meshMaterial != material)
+            {
+                Tint(material);
+            }
+
+            if (wasHidden && _meshRenderers != null)
+                foreach (var meshRenderer in _meshRenderers)
+                    meshRenderer.enabled = true;
             
             foreach (var meshRenderer in _renderer)
                 meshRenderer.enabled = material != MaterialForSelect;
@@ -106,6 +122,21 @@ namespace DefaultNamespace.Survival.FreeBuilder.Preview
 
         
         public bool IsEmpty() => !_isActive;
+
+        private void Tint(Material material)
+        {
+            _meshMaterial = material;
+            foreach (var meshRenderer in _meshRenderers)
+            {
+                var materials = new Material[meshRenderer.materials.Length];
+                for (var i = 0; i < materials.Length; i++)
+                {
+                    materials[i] = material;
+                }
+
+                meshRenderer.materials = materials;
+            }
+        }
 
     }
 }
