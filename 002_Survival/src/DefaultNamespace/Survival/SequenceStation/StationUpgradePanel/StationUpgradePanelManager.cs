@@ -219,9 +219,9 @@ namespace DefaultNamespace.Survival.SequenceStation.StationUpgradePanel
             }
             else
             {
-                // Remaining over total, clamped to 0..1: 30 of 120 seconds gives 0.25. The bar
-                // tracks time left, not time done.
-                _view.SetProgress(((float)remainingTime / totalTime).Clamp01());
+                // Elapsed over total, clamped to 0..1: 30 of 120 seconds left gives 0.75. The bar
+                // tracks time done, not time left.
+                _view.SetProgress((1f - (float)remainingTime / totalTime).Clamp01());
                 _view.SetRemainingTime(
                     TimerTextUtil.SecondsToFancyString(remainingTime));
             }
