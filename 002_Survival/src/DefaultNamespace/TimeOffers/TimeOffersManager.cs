@@ -188,6 +188,7 @@ namespace DefaultNamespace.TimeOffers
             // One_Time offers.
             _data.LastSpawnTime = _timeProvider.GetConvertedTimestampMilliseconds();
 
+            _activeOffers.Offers.Remove(offer);
             DeleteOffers(offer.Type);
         }
 
