@@ -79,8 +79,8 @@ namespace Dialogs.Managers
         {
             _onBack.RemoveListener(Close);
             
-            // After the swipe-out finishes, ShowPhrase runs again.
-            _onCompleteSwipeOutAction = ShowPhrase;
+            // After the swipe-out finishes, nothing further runs.
+            _onCompleteSwipeOutAction = () => { };
             base.SetDelay(TimeDelay);
             _view.SwipeAndHide();
         }
