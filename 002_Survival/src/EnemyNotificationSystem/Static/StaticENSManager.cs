@@ -66,6 +66,9 @@ namespace EnemyNotificationSystem.Static
             _onDestroy.Listen(OnDestroy);
             _player ??= _movement.transform;
             
+            // Enemies destroyed while not listening are dropped, since their destroy signals were missed.
+            _enemyList.RemoveAll(e => e == null || (e is UnityEngine.Object o && o == null) || e.GetObject == null);
+
             // Enemies already sensed before listening started are added, since their create
             // signals were missed.
             RefreshList();
