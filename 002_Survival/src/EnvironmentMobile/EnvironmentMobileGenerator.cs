@@ -102,10 +102,11 @@ namespace EnvironmentMobile
             UpdateTimer();
 
             // _currentIndex is the non-ignored entry with the smallest timer, set by
-            // GetIndexMinTime. All timers advance together, so they are never reset here.
+            // GetIndexMinTime. All timers advance together and are reset after each batch.
             if (_timers[_currentIndex] >= _nextTime)
             {
                 Generate();
+                SetTimers();
             }
         }
         
@@ -167,9 +168,11 @@ namespace EnvironmentMobile
         {
             GameObject gameObject;
             
-            // Binds a new EnvironmentMobileChanger on the pooled object as a singleton. The object
-            // is popped from the pool, so it may already have been bound in an earlier batch.
-            _di.BindInterfacesTo<EnvironmentMobileChanger>().FromNewComponentOn(gameObject = prefab.gameObject).AsSingle();
+            // Adds an injected EnvironmentMobileChanger to the pooled object unless it already has
+            // one from an earlier batch.
+            gameObject = prefab.gameObject;
+            if (gameObject.GetComponent<EnvironmentMobileChanger>() == null)
+                _di.InstantiateComponent<EnvironmentMobileChanger>(gameObject);
 
             SetProperties(gameObject);
             
