@@ -41,6 +41,8 @@ namespace Extentons.Advertising.AdSDK.AdMobProviders
         {
             if(_bannerView == null || position == BannerPosition.CENTER)
                 Init();
+            else
+                _bannerView.Show();
             
             _bannerView.SetPosition(GetPosition(position));
             
@@ -55,6 +57,7 @@ namespace Extentons.Advertising.AdSDK.AdMobProviders
         public void Destroy()
         {
             _bannerView?.Destroy();
+            _bannerView = null;
         }
 
         public int GetBannerHeight()
