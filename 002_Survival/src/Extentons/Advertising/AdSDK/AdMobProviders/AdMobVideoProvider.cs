@@ -108,7 +108,7 @@ namespace Extentons.Advertising.AdSDK.AdMobProviders
         {
             _currentState = AdState.LOADED;
 
-            _onShowResult?.Invoke(Result.SUCCESS);
+            ShowResult(false);
         }
 
         private void HandleUserEarnedReward(object sender, Reward args)
@@ -129,6 +129,8 @@ namespace Extentons.Advertising.AdSDK.AdMobProviders
             {
                 _onShowResult?.Invoke(Result.FAILURE);
             }
+
+            _onShowResult = null;
         }
 
         #endregion
