@@ -46,7 +46,7 @@ public partial class IndependentEnemyAttack : MonoBehaviour, IEnemyAttacker
 
     private bool IsAnyThingBetweenPositions(Vector3 pos1, Vector3 pos2)
     {
-        var hit = Physics2D.Linecast(pos1, pos2, (~((1 << gameObject.layer) & LayerMask.NameToLayer("Friends"))));
+        var hit = Physics2D.Linecast(pos1, pos2, (~((1 << gameObject.layer) | LayerMask.GetMask("Friends"))));
         // A collider named "skeleton" in the way does not count as blocking.
         return hit && hit.collider.name != "skeleton";
     }
