@@ -359,13 +359,13 @@ namespace Installers
 		}
 
 		/// <summary>
-		/// On quit every saved preference is deleted, so nothing stored in PlayerPrefs survives a
+		/// On quit saved preferences are written out, so what is stored in PlayerPrefs survives a
 		/// restart.
 		/// </summary>
 		private void OnApplicationQuit()
 		{
 			Caching.ClearCache();
-			PlayerPrefs.DeleteAll();
+			PlayerPrefs.Save();
 			// Tweens are cleared before OnQuit fires, so subscribers should not rely on running
 			// tweens.
 			DOTween.ClearCachedTweens();

@@ -144,6 +144,30 @@ namespace Game.Tests.Start
             }
         }
 
+        // What the player's prefs hold (a player past the tutorial) outlives a quit of the world: the next start reads it.
+        [Fact]
+        public void ThePlayersPrefsAreKeptAsTheWorldQuitsAndReadAtTheNextStart()
+        {
+            var data = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            try
+            {
+                PlayerPrefs.DeleteAll();
+                var host = FromTheFirstScene(data);
+                Play(host);
+                PlayerPrefs.SetInt("Tutorial", 1);
+                host.Quit();
+                host.Run(5);
+
+                EngineLoop.Reset();
+                FromTheFirstScene(data);
+                Assert.Equal(1, PlayerPrefs.GetInt("Tutorial"));
+            }
+            finally
+            {
+                Directory.Delete(data, true);
+            }
+        }
+
         // A player who took off walks off the sand and falls; he opens his backpack and quits: the quit's save respawns
         // him, and the backpack window's unload stores the selected backpack as nothing (a new game never chose one). The
         // next start on the folder reads it back as nothing: its world holds the player's belt and things (a new player's:
