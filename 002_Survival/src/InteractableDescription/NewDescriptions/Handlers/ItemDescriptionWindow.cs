@@ -136,10 +136,9 @@ namespace InteractableDescription.NewDescriptions.Handlers
                 _effectsGroup.gameObject.SetActive(false);
             }
             
-            // Runs when two frames in a row have the same deltaTime, which switches back to the
-            // filled layout and shows the effects group, even after the empty branch ran in that
-            // frame.
-            if (_delta == Time.deltaTime)
+            // Runs when the window has effects, which switches to the filled layout and shows the
+            // effects group.
+            if (!_isEmpty)
             {
                 ResizeFilled();
                 _effectsGroup.gameObject.SetActive(true);
