@@ -178,9 +178,9 @@ namespace InteractableDescription.Test
             }
             else
             {
-                // Otherwise it starts from the max vector and tests the opposite sides using
+                // Otherwise it starts from the target centre and tests the opposite sides using
                 // _vectMin.
-                _currentPosition = _vectMax;
+                _currentPosition = _centerVect;
                 
                 _dotUDFull = Vector3.Dot(_currentPosition - _vector3Up, _vectMin);
                 _dotRLFull = Vector3.Dot(_currentPosition - _vector3Left, _vectMin);
