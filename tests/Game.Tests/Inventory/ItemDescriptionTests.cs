@@ -41,6 +41,13 @@ namespace Game.Tests.Inventory
             var card = HpAlertTests.Field<ItemDescription>(view, "_itemDescription");
             Assert.True(card.gameObject.activeInHierarchy);
             Assert.Equal("spear", HpAlertTests.Field<Text>(card, "_title").text);
+
+            // A card tapped open again while it hides stays open: the hiding's end doesn't switch it off.
+            Taps.Tap(Description("spear"));
+            Taps.Tap(Description("fish"));
+            for (var i = 0; i < 30; i++)
+                EngineLoop.Frame();
+            Assert.True(view.gameObject.activeInHierarchy);
         }
     }
 }

@@ -254,6 +254,7 @@ namespace InteractableDescription.Views
         protected override void Active()
         {
             this.Rect.DOKill();
+            this.Cg.DOKill();
             this.Rect.localScale = new Vector3(1f, 1f, 1f);
             
             this.Cg.alpha = 0;
