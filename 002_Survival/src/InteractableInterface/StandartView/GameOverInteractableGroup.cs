@@ -14,7 +14,7 @@ namespace InteractableInterface.StandartView
 
         private int _currentStep;
         private Action _onTutorialDone;
-        private List<IEnumerator> _enumerators;
+        private List<IEnumerator> _enumerators = new List<IEnumerator>();
 
         /// <summary>
         /// The list is created before DoShow, since StartRoutine adds to it.
