@@ -41,6 +41,8 @@ namespace InteractableInterface.StandartView
 
         private Action<string, string> _onPress;
 
+        private bool _shrunkOnEnable;
+
         public string ComponentUid => _uid;
 
         public string Path { get; set; }
@@ -144,6 +146,16 @@ namespace InteractableInterface.StandartView
             {
                 // Markers not always selected shrink to half scale on every enable.
                 ChangeSize(true);
+                _shrunkOnEnable = true;
+            }
+        }
+
+        private void OnDisable()
+        {
+            if (_shrunkOnEnable)
+            {
+                ChangeSize(false);
+                _shrunkOnEnable = false;
             }
         }
     }
