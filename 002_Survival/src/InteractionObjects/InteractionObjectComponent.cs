@@ -41,6 +41,7 @@ namespace InteractionObjects
         private InteractionSignal _interactionSignal;
         private InteractionEnable _interactionEnable;
         private bool _isListen = false;
+        private bool _isSubscribed = false;
 
         /// <summary>
         /// Zenject calls this during injection, before Start, so the Born signal goes out before
@@ -57,14 +58,12 @@ namespace InteractionObjects
 
         private void Start()
         {
-            // With _enableOnStart off, the object is never registered in the model and never
-            // listens, so OnEnableComponent cannot turn it on.
-            if (_enableOnStart)
-            {
-                _isListen = true;
-                _interactionEnable.Signal.AddListener(OnEnableComponent);
-                InteractionObjectsModel.AddComponent(this);
-            }
+            // With _enableOnStart off, the object is registered and subscribed but does not
+            // listen until OnEnableComponent turns it on.
+            _isListen = _enableOnStart;
+            _isSubscribed = true;
+            _interactionEnable.Signal.AddListener(OnEnableComponent);
+            InteractionObjectsModel.AddComponent(this);
         }
     
         /// <summary>
@@ -154,9 +153,9 @@ namespace InteractionObjects
 
         private void OnDestroy()
         {
-            // _isListen is set only together with AddListener, so RemoveListener runs only when a
+            // _isSubscribed is set only together with AddListener, so RemoveListener runs only when a
             // listener was added.
-            if (_isListen)
+            if (_isSubscribed)
             {
                 _interactionEnable.Signal.RemoveListener(OnEnableComponent);
             }
