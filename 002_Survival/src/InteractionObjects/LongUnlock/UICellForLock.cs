@@ -104,12 +104,13 @@ namespace InteractionObjects.LongUnlock
                 return;
 
             _cell = cell;
+            _active = true;
                 
             var unlockCount = cell.CountNeedItemId();
 
-            // The count text is enabled only when nothing more is needed, but the object is
-            // activated either way so it can be re-enabled later.
-            _count.enabled = unlockCount <= 0;
+            // The count text is enabled for both the use label and the held count, and the object
+            // is activated so it can be re-enabled later.
+            _count.enabled = true;
             _count.gameObject.SetActive(true);
             _count.text = GetCountText(cell);
             SetAvailable();
@@ -201,7 +202,7 @@ namespace InteractionObjects.LongUnlock
 
         public void OnBeginDrag(PointerEventData eventData)
         {
-            // Drag events are ignored until Active has run, which only SetBackground triggers.
+            // Drag events are ignored until Set or SetBackground has marked the cell active.
             if (!_active)
                 return;
 
