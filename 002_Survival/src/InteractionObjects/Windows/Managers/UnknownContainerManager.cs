@@ -155,6 +155,7 @@ namespace InteractionObjects.Windows.Managers
 			var response = _require.All(CheckItem);
 			if (response)
 			{
+				_addItemGroup.Dispatch(_offer);
 				CloseWindow();
 			}
 		}
@@ -164,13 +165,12 @@ namespace InteractionObjects.Windows.Managers
 		}
 		
 		/// <summary>
-		/// Ignores its argument and dispatches the whole offer list, so each call may add the
-		/// offered items to the backpack.
+		/// Reports whether the backpack holds the required count of the item.
 		/// </summary>
 		private bool CheckItem(KeyValuePair<string, int> item)
         {
-            var backpack = _addItemGroup.Dispatch(_offer);
-            return backpack.Count > 0;
+            var thing = _itemsDb.GetOrNull(item.Key);
+            return thing != null && _backpack.GetCount().TryGetValue(thing.GetId(), out var count) && count >= item.Value;
         }
 
 		private void CloseWithTake()
