@@ -21,10 +21,9 @@ namespace Location.Places.Houses
 
         public Vector3 GetCenter()
         {
-            var pPos = transform.parent.position;
             var pos = transform.position;
 
-            var result = new Vector3(pos.x + pPos.x, pos.y + pPos.y, pos.z + pPos.z);
+            var result = new Vector3(pos.x, pos.y, pos.z);
             return result;
         }
 
