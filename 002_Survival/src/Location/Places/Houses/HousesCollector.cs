@@ -32,9 +32,15 @@ namespace Location.Places.Houses
                 Scale = new Vector3(size, size, size),
             };
 
-            foreach (var vector3 in pData.GetCorners())
+            foreach (var houses in _placesWithHouses.Values)
             {
-                if (IsPointInArea(position, pData.Scale, vector3)) return true;
+                foreach (var house in houses)
+                {
+                    foreach (var vector3 in pData.GetCorners())
+                    {
+                        if (IsPointInArea(house.GetCenter(), house.GetSize(), vector3)) return true;
+                    }
+                }
             }
 
             return false;
