@@ -38,6 +38,7 @@ namespace Markers
         public void SetIcon(string icon)
         {
             _sprite.sprite = Acme.Extensions.ObjectExtensions.LoadSprite(icon);
+            _oldGrowSprite = _sprite.sprite;
             _sprite.SetNativeSize();
         }
         
@@ -130,7 +131,10 @@ namespace Markers
             }
             else
             {
-                _sprite.sprite = _oldGrowSprite;
+                if (_oldGrowSprite != null)
+                {
+                    _sprite.sprite = _oldGrowSprite;
+                }
                 _slider.gameObject.SetActive(true);
                 _timer.gameObject.SetActive(true);
                 _slider.value = normalTime;
