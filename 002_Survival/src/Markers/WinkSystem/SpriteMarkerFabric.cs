@@ -108,7 +108,7 @@ namespace Markers.WinkSystem
             icon.Listen(onClick);
             // The dot sits 0.35 units above the root, in world coordinates, because Create uses
             // world positioning by default.
-            CreatePureDot(data.Root.gameObject, new Vector3(0, 0.35f, 0), out var point);
+            CreatePureDot(data.Root.gameObject, data.Root.position + new Vector3(0, 0.35f, 0), out var point);
             icon.SetTarget(point.gameObject, point.transform);
             dot = point;
             dot.SetDot(withPure);
