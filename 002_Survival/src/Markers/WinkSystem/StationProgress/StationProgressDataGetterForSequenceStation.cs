@@ -26,8 +26,8 @@ namespace Markers.WinkSystem.StationProgress
             // An idle first cell starts at 0, with a max of 1000.
             dataMas[0] = new LongEntry()
             {
-                current = cells[0].current == 0 ? 0 : cells[0].StartProduce,
-                max = cells[0].current == 0 ? 1000 : durations[0]
+                current = cells[0] == null || cells[0].current == 0 ? 0 : cells[0].StartProduce,
+                max = cells[0] == null || cells[0].current == 0 ? 1000 : durations[0]
             };
 
 
@@ -35,7 +35,7 @@ namespace Markers.WinkSystem.StationProgress
             {
                 // Busy cells keep their own start; idle ones queue right after the previous entry
                 // ends.
-                if (cells[i].current != 0)
+                if (cells[i] != null && cells[i].current != 0)
                 {
                     dataMas[i] = new LongEntry() { max = durations[i], current = cells[i].StartProduce };
                     continue;
