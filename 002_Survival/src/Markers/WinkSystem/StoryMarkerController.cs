@@ -60,10 +60,12 @@ namespace Markers.WinkSystem
             // The template is reset and activated before cloning so the clone starts in that
             // state; the clone is switched off again at the end.
             marker.ChangeSprite(false);
+            var wasActive = marker.gameObject.activeSelf;
             marker.gameObject.SetActive(true);
             var cache = marker;
             // Every call adds one more entry, so markers sharing a key pile up in the list.
             marker = UnityEngine.Object.Instantiate(marker, _rootView);
+            cache.gameObject.SetActive(wasActive);
             _markers.Add(marker);
             if (_markerSaves.Contains(cache))
             {
