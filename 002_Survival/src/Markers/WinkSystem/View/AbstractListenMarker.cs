@@ -50,8 +50,8 @@ namespace Markers.WinkSystem.View
             var lookAngle = (Mathf.Atan(-directionLook.y / Vector3.ProjectOnPlane(directionLook, new Vector3(0, 1, 0)).magnitude) * Mathf.Rad2Deg);
 
             // Tilt fades in with distance: 0 near the minimum, full once 55% of the way to the
-            // maximum. The minimum is squared a second time here.
-            magnitude = Mathf.InverseLerp(_minSqrDistance * _minSqrDistance - 2, _maxSqrDistance, magnitude);
+            // maximum. The minimum is already squared here.
+            magnitude = Mathf.InverseLerp(_minSqrDistance - 2, _maxSqrDistance, magnitude);
             magnitude = Mathf.InverseLerp(0f, 0.55f, magnitude);
             lookAngle *= magnitude;
             _headTransform.SetLocalEulerAngles2(lookAngle, 0, 0);
