@@ -91,9 +91,8 @@ namespace Markers.WinkSystem.View
             y *= -1.0f;
 
             float angleInRadians = angleDegBetweenCameraDirectionAndTargetDirection * Mathf.Deg2Rad;
-            // The radian value is multiplied by 180 without dividing by π, so the clamp to ±90 is
-            // reached at about 0.5 rad.
-            float angleInRadiansTreated = angleInRadians * 180;
+            // The radian value is converted back to degrees before the clamp to ±90.
+            float angleInRadiansTreated = angleInRadians * 180 / Mathf.PI;
             var angleInRadiansClamped = Mathf.Clamp(angleInRadiansTreated, -90.0f, 90.0f);
 
             _back.localRotation = Quaternion.Euler(0.0f, 0.0f, angleInRadiansClamped);
