@@ -75,11 +75,13 @@ namespace Markers.WinkSystem.View
             // A negative second count hides the timer by scaling it to zero.
             if (second < 0)
             {
-                _time.rectTransform.localScale = Vector3.zero;
+                if (_time != null)
+                    _time.rectTransform.localScale = Vector3.zero;
                 return;
             }
 
-            _time.rectTransform.localScale = Vector3.one;
+            if (_time != null)
+                _time.rectTransform.localScale = Vector3.one;
 
 
             if (_time != null)
