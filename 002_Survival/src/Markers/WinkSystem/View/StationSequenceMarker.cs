@@ -71,7 +71,7 @@ namespace Markers.WinkSystem.View
                     removeds.Add(ResourceNamesService.COMMON_FIELD);
             }
 
-            for(int i = 0; i < removeds.Count; i++)
+            for(int i = 0; i < removeds.Count && i < _fields.Length; i++)
             {
                 // Stops at the first inactive field, leaving later entries unshown.
                 if (_fields[i].gameObject.activeSelf == false)
