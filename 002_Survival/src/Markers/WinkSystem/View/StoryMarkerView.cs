@@ -112,13 +112,13 @@ namespace Markers.WinkSystem.View
             }
 
             // The deactivate callback runs only when the on/off state changes, after the animation
-            // time in milliseconds.
+            // time.
             if(beforeState != on)
             {
                 // The return value is in milliseconds only when the state changed; otherwise it is
                 // in seconds, for example 400 against 0.4.
                 animationDuration  = animationDuration * 1000;
-                LeanTween.delayedCall((int)animationDuration, () =>
+                LeanTween.delayedCall(animationDuration / 1000f, () =>
                 {
                     // Skips the callback once this view is destroyed, or when the callback's Unity
                     // target is gone.
