@@ -20,6 +20,7 @@ namespace Markers.WinkSystem
         public static float MIN;
         
         private readonly WinkPref _winkPref;
+        private bool _skinPass;
         
         public Winker Create(GameObject parent, float maxDistance = 15)
         {
@@ -70,7 +71,7 @@ namespace Markers.WinkSystem
                  fabric.SetSubscribe(value.Select(x => x.GetComponent<Renderer>()));
              }
 
-             if (skin.Length != 0)
+             if (skin.Length != 0 && !_skinPass)
              {
                  AddToSkinMeshRenderer(skin, parent.transform, maxDistance);
              }
@@ -118,7 +119,16 @@ namespace Markers.WinkSystem
         private Winker AddToSkinMeshRenderer(SkinnedMeshRenderer[] skinMeshes, Transform parent, float maxDistance)
         {
             // Builds a second, separate Winker on the grandparent; the caller discards it.
-            var winker = Create(parent.parent.gameObject, maxDistance: maxDistance);
+            _skinPass = true;
+            Winker winker;
+            try
+            {
+                winker = Create(parent.parent.gameObject, maxDistance: maxDistance);
+            }
+            finally
+            {
+                _skinPass = false;
+            }
             var renderers = parent.GetComponentsInChildren<Renderer>().Where(x => x is not SkinnedMeshRenderer);
             foreach (var skinMeshRenderer in skinMeshes)
             {
