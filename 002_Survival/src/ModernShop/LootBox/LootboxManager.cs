@@ -158,7 +158,8 @@ namespace ModernShop.LootBox
 
         private int GetRandom(RandomIgnore ignore)
         {
-            _data.Randomize = new Random();
+            if (_data.Randomize == null)
+                _data.Randomize = new Random();
             var total = GetTotalChance(ignore);
             return TryGetItem(_data.Randomize.Next(total), ignore);
         }
