@@ -37,6 +37,7 @@ namespace UnityEngine
         public static void DisableKeyword(string keyword) { Keywords.Remove(keyword); }
         public static void SetGlobalColor(string name, Color value) { Globals[name] = value; }
         public static void SetGlobalFloat(string name, float value) { Globals[name] = value; }
+        public static void SetGlobalVector(string name, Vector4 value) { Globals[name] = value; }
     }
 
     public partial class Material

@@ -172,10 +172,10 @@ public class AtmosphericScatteringSkyMaster : MonoBehaviour {
     }
 
     void EnsureHookedLightSource(Light light) {
-        const LightEvent hookedEvents = LightEvent.BeforeShadowMapPass | LightEvent.AfterShadowMap | LightEvent.BeforeScreenspaceMask;
+        LightEvent[] hookedEvents = { LightEvent.BeforeShadowMapPass, LightEvent.AfterShadowMap, LightEvent.BeforeScreenspaceMask };
 
-        var cmdBuffers = light.GetCommandBuffers(hookedEvents);
-        foreach (var existingCmd in cmdBuffers) {
+        foreach (var hookedEvent in hookedEvents)
+        foreach (var existingCmd in light.GetCommandBuffers(hookedEvent)) {
             if (existingCmd == m_occlusionCmdAfterShadows || existingCmd == m_occlusionCmdBeforeScreen) {
                 light.RemoveCommandBuffer(LightEvent.BeforeShadowMapPass, existingCmd);
                 light.RemoveCommandBuffer(LightEvent.AfterShadowMap, existingCmd);
@@ -392,7 +392,7 @@ public class AtmosphericScatteringSkyMaster : MonoBehaviour {
                 m_occlusionMaterial.EnableKeyword("OCCLUSION_HQ");
                 Shader.EnableKeyword("OCCLUSION_FULL_SKY");
             }
-            Shader.SetGlobalColor("_ASScatteringSkyMaster_FogSettings", new Vector4(occlusionBias, occlusionBiasIndirect, occlusionBiasClouds, worldScaleExponent));
+            Shader.SetGlobalVector("_ASScatteringSkyMaster_FogSettings", new Vector4(occlusionBias, occlusionBiasIndirect, occlusionBiasClouds, worldScaleExponent));
 
             m_occlusionMaterial.SetVector("_ASScatteringSkyMaster_CoeffsRayleighMie", new Vector4(occlusionBiasSkyRayleigh, occlusionBiasSkyMie, 0, 0));
             m_occlusionMaterial.SetFloat("_ASScatteringSkyMaster_MaxDepth", occlusionDepthThreshold);
