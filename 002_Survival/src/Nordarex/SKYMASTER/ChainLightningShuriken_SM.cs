@@ -114,9 +114,8 @@ public class ChainLightningShuriken_SM : MonoBehaviour {
 		
 		for(int kk = 0; kk < target1.Length; kk++ ){
 
-      	 // The range grows with the index: slot 0 needs a distance below 0, so it never triggers
-      	 // here.
-      	 if((Vector3.Distance(target1[kk].transform.position , transform.position) < Affect_dist*kk) && (!is_parent) ){	
+      	 // The range grows with the index; slot 0 uses the same range as slot 1.
+      	 if((Vector3.Distance(target1[kk].transform.position , transform.position) < Affect_dist*Mathf.Max(kk, 1)) && (!is_parent) ){	
 			
 			if(target1 != null){
 				
@@ -218,8 +217,8 @@ public class ChainLightningShuriken_SM : MonoBehaviour {
 				}
 			}
 			
-		 	// Writes back only the first particle from the buffer.
-		 	Emitter.SetParticles(particles, 1);
+		 	// Writes back all live particles from the buffer.
+		 	Emitter.SetParticles(particles, Emitter.GetParticles(particles));
 		 }
 		
 		Time_count +=Time.deltaTime/100;
