@@ -23,13 +23,14 @@ namespace Observer
                 _typesObservable.Add(typeof(T), values);
             }
 
-            if (values.TryGetValue(obj.Uid, out var _))
+            if (values.TryGetValue(obj.Uid, out var stored))
             {
                 // Dispose calls the removal callback only once that callback has been set through
                 // Listen; a new, unregistered instance has none, so the stored entry stays in
                 // place.
-                obj.Dispose();
-                obj = (Observable<T>) values[obj.Uid];
+                if (ReferenceEquals(stored, obj) == false)
+                    obj.Dispose();
+                obj = (Observable<T>) stored;
             }
             else
             {
