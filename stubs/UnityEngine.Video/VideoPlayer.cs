@@ -4,6 +4,8 @@ namespace UnityEngine.Video
 {
     public class VideoPlayer : Behaviour
     {
+        public delegate void EventHandler(VideoPlayer source);
+        public event EventHandler loopPointReached;
         public bool isPlaying { get; private set; }
         public void Play() { isPlaying = true; }
         public void Pause() { isPlaying = false; }

@@ -28,6 +28,7 @@ namespace Other
 		{
 			_skipButton.AddClick(EndShow);
 			_videoPlayer = GetComponent<VideoPlayer>();
+			_videoPlayer.loopPointReached += _ => EndShow();
 		}
 		
 		public void ShowVideo(Action onEnd = null)
