@@ -6,7 +6,7 @@ using UnityEngine;
 namespace Prefabs.Ui.UI_New.Quests
 {
     /// <summary>
-    /// Shows quest rewards, but every reward type writes to slot 0.
+    /// Shows quest rewards, each reward type in its own slot.
     /// </summary>
     public class UIRewardsSubPanel : MonoBehaviour
     {
@@ -14,27 +14,31 @@ namespace Prefabs.Ui.UI_New.Quests
 
         public void Set(List<QuestsNewManager.Reward> rewards)
         {
-            // All types share slot 0, so with several rewards only the last one in the list stays
-            // visible. Unhandled types are skipped.
+            // Each handled reward fills the next slot in list order.
+            // Unhandled types are skipped.
+            var slot = 0;
             foreach (var reward in rewards)
             {
+                if (slot >= _rewards.Length)
+                    break;
                 switch (reward.Type)
                 {
                     case Survival.Models.Server.Quests.QuestValueRewardType.Dublons:
-                        _rewards[0].Set("Content/Resourсe/UI/UIIcons/Shop/1cegemt", reward.Value.ToString());
+                        _rewards[slot].Set("Content/Resourсe/UI/UIIcons/Shop/1cegemt", reward.Value.ToString());
                         break;
                     case Survival.Models.Server.Quests.QuestValueRewardType.Tickets:
-                        _rewards[0].Set("Content/Resourсe/UI/UIIcons/Shop/1cgoldt", reward.Value.ToString());
+                        _rewards[slot].Set("Content/Resourсe/UI/UIIcons/Shop/1cgoldt", reward.Value.ToString());
                         break;
                     case Survival.Models.Server.Quests.QuestValueRewardType.Experience:
-                        _rewards[0].Set("Content/Resourсe/UI/UIIcons/Shop/1cExt", reward.Value.ToString());
+                        _rewards[slot].Set("Content/Resourсe/UI/UIIcons/Shop/1cExt", reward.Value.ToString());
                         break;
                     case Survival.Models.Server.Quests.QuestValueRewardType.Rubles:
-                        _rewards[0].Set("Content/Resourсe/UI/UIIcons/Shop/1cbuckst", reward.Value.ToString());
+                        _rewards[slot].Set("Content/Resourсe/UI/UIIcons/Shop/1cbuckst", reward.Value.ToString());
                         break;
                     default:
                         continue;
                 }
+                slot++;
             }
         }
     }
