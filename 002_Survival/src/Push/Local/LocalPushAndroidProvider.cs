@@ -85,7 +85,7 @@ namespace Push.Local
                     }
 
                     activity++;
-                    afterInfo = ids + activity.ToString();
+                    afterInfo = ids + (activity + 1).ToString();
                 }
             }
 
@@ -98,7 +98,7 @@ namespace Push.Local
             // only one stays recorded.
             var temp = SharedAware.Aware.GetInt(ids + "Increment" + id, -1);
 
-            if (temp != -1)
+            if (temp != -1 && temp != id.ToInt())
             {
                 CancelPush(temp);
             }
@@ -106,7 +106,8 @@ namespace Push.Local
             SharedAware.Aware.SetInt(ids + "Increment" + id, id.ToInt());
             if (acti != activity && acti != 0)
             {
-                CancelPush(acti);
+                _bridge.CallStatic<string>("LocalPush_CancelPush", acti, id.ToInt());
+                SharedAware.Aware.SetBool(ids + acti, false);
             }
         }
 
