@@ -36,9 +36,9 @@ namespace Push.Local
             var currentTime = _timeProvider.GetCurrentTime();
             var info = CalendarHelpers.GetInfoToTime(_timeProvider.GetTicks(currentTime));
 
-            // When the current minute is 59 the time rounds to the next full hour; hour 23 would
-            // then give 24, which DateTime rejects.
-            var pushDate = info.Minute == 59 ? new DateTime(currentTime.Year, currentTime.Month, currentTime.Day, hour + 1, 0, 0) : new DateTime(currentTime.Year, currentTime.Month, currentTime.Day, hour, info.Minute, info.Second);
+            // When the current minute is 59 the time rounds to the next full hour; hour 23 then
+            // rolls over to midnight of the next day.
+            var pushDate = info.Minute == 59 ? new DateTime(currentTime.Year, currentTime.Month, currentTime.Day, hour, 0, 0).AddHours(1) : new DateTime(currentTime.Year, currentTime.Month, currentTime.Day, hour, info.Minute, info.Second);
 
             var alert = new IPushProvider.Push(id, pushDate, title, message);
 
