@@ -32,8 +32,8 @@ namespace RateUs
         void BindInterfaceWindow<T>(T prefab) where T : Object
         {
             // The prefab is instantiated through the container, so its injected fields are filled
-            // in; AsSingle keeps one instance for each bound type.
-            Container.BindInterfacesAndSelfTo<T>().FromMethod(x => x.Container.InstantiatePrefabForComponent<T>(prefab)).AsSingle();
+            // in; AsCached keeps one instance for each binding.
+            Container.BindInterfacesAndSelfTo<T>().FromMethod(x => x.Container.InstantiatePrefabForComponent<T>(prefab)).AsCached();
 
         }
     }
