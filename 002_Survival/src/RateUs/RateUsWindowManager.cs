@@ -29,6 +29,8 @@ namespace RateUs
             _pauseSettings.SetTimePause(true);
         }
 
+        public override void Unlisten() => _onBack.Remove(Close);
+
         void SendMail() => _windows.Open<SendMailManager>();
 
         void Rate()

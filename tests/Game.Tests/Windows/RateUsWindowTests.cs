@@ -52,6 +52,11 @@ namespace Game.Tests.Windows
             Assert.Equal(1, rated);
             Assert.False(windows.IsAnyWindowOpened);
             Assert.Equal("reject", container.Resolve<AnalyticsManager>().Events[^1].Value["action"]);
+
+            // Closed, the window no longer hears back: a later back logs no other reject.
+            var events = container.Resolve<AnalyticsManager>().Events.Count;
+            container.Resolve<OnBack>().Dispatch();
+            Assert.Equal(events, container.Resolve<AnalyticsManager>().Events.Count);
         }
 
         // The player's level reaching five asks him to rate the game in the rate-us window, once.
