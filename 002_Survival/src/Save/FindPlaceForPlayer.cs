@@ -28,32 +28,33 @@ namespace Save
         {
             // Integer Range excludes the upper bound, so X and Z fall in -1000..999; the height is
             // fixed at 40.
-            var randomX = Random.Range(-1000, 1000);
-            var randomZ = Random.Range(-1000, 1000);
-            var newFree = new Vector3(randomX, 40, randomZ);
-
-            var isRayCast = RayCast(newFree);
-            var isBlock = RayCast(newFree, "Block");
-
-            if (isRayCast == false && isBlock == false &&
-                IsFoundationUnderPlayer(newFree))
+            // Tries again until a spot passes every check, with no limit; if no spot ever
+            // qualifies, the search never ends.
+            while (true)
             {
-                return newFree;
-            }
+                var randomX = Random.Range(-1000, 1000);
+                var randomZ = Random.Range(-1000, 1000);
+                var newFree = new Vector3(randomX, 40, randomZ);
 
-            // Calls itself until a spot passes every check, with no limit; if no spot ever
-            // qualifies, the stack overflows.
-            return GetNewPlace();
+                var isRayCast = RayCast(newFree);
+                var isBlock = RayCast(newFree, "Block");
+
+                if (isRayCast == false && isBlock == false &&
+                    IsFoundationUnderPlayer(newFree))
+                {
+                    return newFree;
+                }
+            }
         }
 
         private bool RayCast(Vector3 playerPosition)
         {
-            // The cast through Vector2 sets z to 0 and puts the offset on x and y, so the four
-            // probes sit in the XY plane around the point.
-            Vector3 p1 = playerPosition.ToVector3().ToVector2() + new Vector2(1, 1);
-            Vector3 p2 = playerPosition.ToVector3().ToVector2() + new Vector2(-1, -1);
-            Vector3 p3 = playerPosition.ToVector3().ToVector2() + new Vector2(-1, 1);
-            Vector3 p4 = playerPosition.ToVector3().ToVector2() + new Vector2(1, -1);
+            // The offset is put on x and z, so the four probes sit in the horizontal plane
+            // around the point.
+            Vector3 p1 = playerPosition.ToVector3() + new Vector3(1, 0, 1);
+            Vector3 p2 = playerPosition.ToVector3() + new Vector3(-1, 0, -1);
+            Vector3 p3 = playerPosition.ToVector3() + new Vector3(-1, 0, 1);
+            Vector3 p4 = playerPosition.ToVector3() + new Vector3(1, 0, -1);
             // Casts 3 units upward from each corner; the results only matter when one hits an
             // object on the "Player" layer.
             var p2Ray = Physics.RaycastAll(p2, Vector3.up, 3);
@@ -77,10 +78,10 @@ namespace Save
 
         private bool RayCast(Vector3 playerPosition, string layer)
         {
-            Vector3 p4 = playerPosition.ToVector3().ToVector2() + new Vector2(1, -1);
-            Vector3 p3 = playerPosition.ToVector3().ToVector2() + new Vector2(-1, 1);
-            Vector3 p2 = playerPosition.ToVector3().ToVector2() + new Vector2(-1, -1);
-            Vector3 p1 = playerPosition.ToVector3().ToVector2() + new Vector2(1, 1);
+            Vector3 p4 = playerPosition.ToVector3() + new Vector3(1, 0, -1);
+            Vector3 p3 = playerPosition.ToVector3() + new Vector3(-1, 0, 1);
+            Vector3 p2 = playerPosition.ToVector3() + new Vector3(-1, 0, -1);
+            Vector3 p1 = playerPosition.ToVector3() + new Vector3(1, 0, 1);
             // Looks 150 units down from each corner, counting only hits on the named layer.
             var p2Ray = Physics.RaycastAll(p2, Vector3.down, 150, LayerMask.GetMask(layer));
             var p1Ray = Physics.RaycastAll(p1, Vector3.down, 150, LayerMask.GetMask(layer));

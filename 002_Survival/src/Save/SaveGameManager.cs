@@ -166,10 +166,10 @@ namespace Save
             var x = buildHelper.CenterPosition.x;
             var z = buildHelper.CenterPosition.z;
             var playerPos = position.AddHeight(1).ToVector2();
-            Vector3 pos1 = playerPos + new Vector2(1, 1);
-            Vector3 pos2 = playerPos + new Vector2(-1, -1);
-            Vector3 pos3 = playerPos + new Vector2(-1, 1);
-            Vector3 pos4 = playerPos + new Vector2(1, -1);
+            Vector3 pos1 = position.AddHeight(1) + new Vector3(1, 0, 1);
+            Vector3 pos2 = position.AddHeight(1) + new Vector3(-1, 0, -1);
+            Vector3 pos3 = position.AddHeight(1) + new Vector3(-1, 0, 1);
+            Vector3 pos4 = position.AddHeight(1) + new Vector3(1, 0, -1);
 
             var pos2Ray = Physics.RaycastAll(pos2, Vector3.up, 5).ToList();
             var pos1Ray = Physics.RaycastAll(pos1, Vector3.up, 5).ToList();
