@@ -74,6 +74,7 @@ namespace Save
         private Action _stepDone;
         private IObserverLite<float> _worldTime;
         private IObserverLite<float> _totalPlayerTime;
+        private bool _quitting;
         /// <summary>
         /// This flag is set once the sandbox has been built; after that, a sandbox load skips the
         /// full container restore.
@@ -114,6 +115,7 @@ namespace Save
 
         private void SurvivalInstallerOnOnQuit()
         {
+            _quitting = true;
             Save();
         }
 
@@ -233,11 +235,11 @@ namespace Save
                 }
 
                 // From the second item onward, an item replaces the current best when its
-                // CheckTransform is nearer than its own CleanSpace.
-                var closets = playerPos.Distance(value);
-                var distance = playerPos.Distance(value2);
+                // CheckTransform is nearer than the current best's CheckTransform.
+                var closets = playerPos.Distance(closest.CheckTransform.position.ToVector3XZ(playerPos.y));
+                var distance = playerPos.Distance(value);
 
-                if (closets < distance)
+                if (distance < closets)
                 {
                     closest = item;
                 }
@@ -281,9 +283,12 @@ namespace Save
             var position = _playerManager.Player.transform.position;
 
             // A dead player or one outside y -40..40 triggers Respawn, which clears the save keys;
-            // the writes below still run afterwards.
+            // nothing further is written then.
             if (_playerStatus.Dead || position.y < -40 || position.y > 40)
+            {
                 Respawn();
+                return;
+            }
 
             var serialized = JsonUtility.ToJson(_statusesSettings, true);
             _dataService.SaveString("statuses", serialized);
@@ -294,22 +299,31 @@ namespace Save
             _dataService.SaveObject(ItemsAsset.LocalStorageKeys.START_INGRIDIENTS, serializedPlayer);
 
             _statisticsManager.SaveDublonsCountOnApll = true;
-            // Delayed 0.1 s, so time, status and statistics are written after the other saves, and
-            // may be written after a quit has begun.
-            Invoker.Instance.Once(0.1f, _ =>
+            // Delayed 0.1 s during play, so time, status and statistics are written after the other
+            // saves; on quit they are written at once.
+            if (_quitting)
             {
-                _statisticsManager.TimeInGame.Inc((int) _totalPlayerTime.Value);
+                WriteTimeAndStatuses();
+                return;
+            }
 
-                _playerStatus.AllGameTimeInSeconds = (int) _totalPlayerTime.Value;
+            Invoker.Instance.Once(0.1f, _ => WriteTimeAndStatuses());
+        }
 
-                serialized = JsonUtility.ToJson(_playerStatus);
-                _dataService.SaveObject("playerStatus", serialized);
+        private void WriteTimeAndStatuses()
+        {
+            _statisticsManager.TimeInGame.Inc((int) _totalPlayerTime.Value - (int) _previous);
+            _previous = _totalPlayerTime.Value;
 
-                var stats = _statisticsManager.ToSaveJson();
-                _dataService.SaveString("statistic", stats);
-                
-                _playerManager.SaveReplenishRestoreTime();
-            });
+            _playerStatus.AllGameTimeInSeconds = (int) _totalPlayerTime.Value;
+
+            var serialized = JsonUtility.ToJson(_playerStatus);
+            _dataService.SaveObject("playerStatus", serialized);
+
+            var stats = _statisticsManager.ToSaveJson();
+            _dataService.SaveString("statistic", stats);
+
+            _playerManager.SaveReplenishRestoreTime();
         }
 
         public void Load()
@@ -343,7 +357,8 @@ namespace Save
             }
 
             _statisticsManager.SaveDublonsCountOnApll = true;
-            _statisticsManager.TimeInGame.Inc((int) _totalPlayerTime.Value);
+            // The loaded play time is counted already; the saves add only what is played after.
+            _previous = _totalPlayerTime.Value;
         }
 
         private void LoadStatuses()

@@ -124,7 +124,7 @@ namespace Game.Tests.Start
                     host.Run(40);
                     var logged = Debug.Lines.Count;
                     host.Quit();
-                    // The save's later half (play time, status, statistics) runs 0.1 s after the quit's save.
+                    // The quit writes the save's later half (play time, status, statistics) at once.
                     host.Run(5);
                     Assert.Empty(Debug.Lines.Skip(logged).Where(l => l.StartsWith("Exception")));
 
@@ -166,6 +166,22 @@ namespace Game.Tests.Start
             {
                 Directory.Delete(data, true);
             }
+        }
+
+        // The quit's save counts the time played at once, and once: the pause's save before it adds nothing more.
+        [Fact]
+        public void AQuitCountsTheTimePlayedOnce()
+        {
+            var host = FromTheFirstScene();
+            Play(host);
+            host.Run(90);
+            var scene = host.Context.Container;
+            var statistics = scene.Resolve<global::Statistics.StatisticsManager>();
+            host.Quit();
+            var seconds = scene.Resolve<PlayerManager>().GetPlayerJson().Seconds;
+            Assert.InRange(statistics.Get("TimeInGame"), 1, seconds + 1);
+            host.Run(5);
+            Assert.InRange(statistics.Get("TimeInGame"), 1, seconds + 1);
         }
 
         // A player who took off walks off the sand and falls; he opens his backpack and quits: the quit's save respawns
