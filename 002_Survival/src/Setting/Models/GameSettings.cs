@@ -39,6 +39,7 @@ namespace Setting.Models
         private readonly ILocalizationLanguage _localization;
         private readonly GraphicsSetting _graphicsSetting;
         private InnerSettings _settings;
+        private GameObject _fpsCounter;
 
         public float Volume1
         {
@@ -258,11 +259,14 @@ namespace Setting.Models
 
         private void SetFps()
         {
-            // A fresh counter is instantiated on every toggle and earlier copies are left in
-            // place; only the new one gets the current state.
-            var go = Resources.Load<GameObject>("FpsCounter");
-            var needFps = UnityEngine.Object.Instantiate(go);
-            needFps.SetActive(_settings.FpsOn);
+            // The counter is instantiated once and reused on later toggles; it gets the current
+            // state.
+            if (_fpsCounter == null)
+            {
+                var go = Resources.Load<GameObject>("FpsCounter");
+                _fpsCounter = UnityEngine.Object.Instantiate(go);
+            }
+            _fpsCounter.SetActive(_settings.FpsOn);
         }
 
         public void HandleVibration()
