@@ -15,7 +15,7 @@ namespace Statistics.Models
 			return new StatisticEntry
 			{
 				Total = a.Total + b.Total,
-				Average = (a.Average + b.Average)/2f,
+				Average = a.Count + b.Count != 0 ? (a.Average * a.Count + b.Average * b.Count) / (a.Count + b.Count) : 0,
 				Count = a.Count + b.Count,
 				Last = b.Last != 0 ? b.Last : a.Last
 			};
