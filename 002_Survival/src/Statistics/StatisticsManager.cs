@@ -152,7 +152,7 @@ namespace Statistics
 				Average = (arr1.Average + arr2.Average)/2,
 				Last = arr1.Last,
 				Count = arr1.Count,
-				Total = arr1.Total + arr2.Total
+				Total = arr2.Total
 			};
 			return bes;
 		}
