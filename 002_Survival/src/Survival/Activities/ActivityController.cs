@@ -180,8 +180,8 @@ namespace Survival.Activities
       if (bodyItem != null)
         return bodyItem;
 
-      // Throws when _currentActiveButton is -1, that is while the controller is disabled.
-      if (_activeActivities[_currentActiveButton] is IActivityNonThing nonThing)
+      // No slot is selected when _currentActiveButton is -1, that is while the controller is disabled.
+      if (_currentActiveButton != -1 && _activeActivities[_currentActiveButton] is IActivityNonThing nonThing)
       {
         return nonThing;
       }
