@@ -116,7 +116,7 @@ namespace Survival.Activities
 
             // An ID above 1000 gives a plant drop and one below 1000 gives an animal drop; an ID
             // of exactly 1000 creates nothing.
-            GameObject prefab = _data.GardenbedObjects.Find(item => item.Category == dropCategory).ID switch
+            GameObject prefab = _data.GardenbedObjects.Find(item => item.Category == dropCategory)?.ID switch
             {
                 var v when v > 1000 => _gardenbedDrop.CreateDeedToPlantGardenbedDrop(position),
                 var v when v < 1000 => _gardenbedDrop.CreateAnimalGardenbedDrop(position),
