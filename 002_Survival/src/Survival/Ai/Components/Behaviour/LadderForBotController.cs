@@ -26,7 +26,7 @@ namespace Survival.Ai.Components.Behaviour {
             // Capped at 30 so the equality check below stays true once reached.
             if (_pauseTicks < 30) _pauseTicks++;
             foreach (var ladder in _ladders) {
-                if (ladder != null && _pauseTicks == 30) {
+                if (ladder != null && (_movement.UseLadder || _pauseTicks == 30)) {
                     ladder._isPlayer = _movement.UseLadder;
                 }
             }
