@@ -19,6 +19,7 @@ namespace Survival.Ai.Components
 			this._start = base.transform.position;
 			this._distance = maxDistance;
 			this._parent = parent;
+			this._direction = parent.transform.right;
 			this._end = false;
 		}
 
@@ -41,9 +42,8 @@ namespace Survival.Ai.Components
 					if (!end2)
 					{
 						Vector3 position = base.transform.position;
-						// Movement follows the shooter's current right vector each frame, not a
-						// direction fixed at the moment of firing.
-						Vector3 right = this._parent.transform.right;
+						// Movement follows the shooter's right vector taken at the moment of firing.
+						Vector3 right = this._direction;
 						Vector3 b = right * (this._speed * Time.deltaTime);
 						base.transform.position = position + b;
 					}
@@ -79,15 +79,14 @@ namespace Survival.Ai.Components
 			bool current = WaterTracker.Current;
 			if (current)
 			{
-				// Here position was taken from the same transform, so this difference is always
-				// zero and the raycast block is not reached.
-				bool flag = (position - transform2.position).sqrMagnitude >= 1E-06f;
+				// Compares the shooter's position with the bullet's position.
+				bool flag = (position - position2).sqrMagnitude >= 1E-06f;
 				if (flag)
 				{
 					RaycastHit raycastHit;
 					// XOR is true when exactly one of the two downward rays hits layer 20 (mask
 					// 1048576) within 300 units.
-					bool flag2 = Physics.Raycast(this._parent.transform.position, Vector3.down, out raycastHit, 300f, 1048576) ^ Physics.Raycast(transform2.position, Vector3.down, out raycastHit, 300f, 1048576);
+					bool flag2 = Physics.Raycast(this._parent.transform.position, Vector3.down, out raycastHit, 300f, 1048576) ^ Physics.Raycast(position2, Vector3.down, out raycastHit, 300f, 1048576);
 					if (flag2)
 					{
 						result = true;
@@ -201,5 +200,7 @@ namespace Survival.Ai.Components
 
 		[FieldOffset(Offset = "0x6D")]
 		private bool _end;
+
+		private Vector3 _direction;
 	}
 }
