@@ -221,7 +221,10 @@ namespace Survival.Ai.EnemyShark
 
 		private void RaftDestroy()
 		{
-			_cameraAnimator.enabled = false;
+			if (_cameraAnimator != null)
+			{
+				_cameraAnimator.enabled = false;
+			}
 			_vibrateTime += Time.deltaTime;
 			// Vibration grows linearly: with VibrationStep 2, one second after the countdown ends
 			// the speed is 2.
