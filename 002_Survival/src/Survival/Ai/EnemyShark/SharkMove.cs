@@ -61,7 +61,7 @@ namespace Survival.Ai.EnemyShark
                 }
 
                 var node = _path[_currentNode];
-                if (isGoal())
+                if (Vector3.Distance(gameObject.transform.position, new Vector3(node.x, gameObject.transform.position.y, node.z)) < 2)
                 {
                     _currentNode++;
                     _onMoved?.Invoke(name, _currentNode);
@@ -113,7 +113,7 @@ namespace Survival.Ai.EnemyShark
                     return;
                 }
 
-                if (Vector3.Distance(_nextPoint, _target.Value) < 40f)
+                if (_target != null && Vector3.Distance(_nextPoint, _target.Value) < 40f)
                 {
                     if (Physics.Raycast(_target.Value + new Vector3(0, 0.01f, 0), Vector3.down, 0.02f, _layerForAttack))
                     {
@@ -211,6 +211,9 @@ namespace Survival.Ai.EnemyShark
 
                 var sharkMove = gameObject.AddComponent<SharkMove>();
                 sharkMove.enabled = false;
+                sharkMove._player = _player;
+                sharkMove._layerForAttack = _layerForAttack;
+                sharkMove._normalDeep = _normalDeep;
                 sharkMove._uid = _uid;
                 sharkMove._animator = _animator;
                 sharkMove._animator.ResetTrigger(SharkConstants.MOVE_TO_ATTACK);
@@ -254,6 +257,9 @@ namespace Survival.Ai.EnemyShark
             {
                 var sharkMove = gameObject.AddComponent<SharkMove>();
                 sharkMove.enabled = false;
+                sharkMove._player = _player;
+                sharkMove._layerForAttack = _layerForAttack;
+                sharkMove._normalDeep = _normalDeep;
                 sharkMove._uid = _uid;
                 sharkMove._animator = _animator;
                 sharkMove._animator.SetTrigger(SharkConstants.RESET);
@@ -296,6 +302,9 @@ namespace Survival.Ai.EnemyShark
 
                 var sharkMove = gameObject.AddComponent<SharkMove>();
                 sharkMove.enabled = false;
+                sharkMove._player = _player;
+                sharkMove._layerForAttack = _layerForAttack;
+                sharkMove._normalDeep = _normalDeep;
                 sharkMove._uid = _uid;
                 sharkMove._animator = _animator;
                 sharkMove._animator.ResetTrigger(SharkConstants.MOVE_TO_ATTACK);
@@ -479,6 +488,9 @@ namespace Survival.Ai.EnemyShark
                     gameObject.SetActive(true);
                     var sharkMove2 = gameObject.AddComponent<SharkMove>();
                     sharkMove2.enabled = false;
+                    sharkMove2._player = _player;
+                    sharkMove2._layerForAttack = _layerForAttack;
+                    sharkMove2._normalDeep = _normalDeep;
                     sharkMove2._animator = _animator;
                     sharkMove2._uid = _uid;
                     sharkMove2._speed = _speed;
