@@ -106,6 +106,7 @@ namespace Survival.Ai.Monster
       _distanceToTarget = Vector3.Distance(transform.position, _currentTarget.transform.position);
       if (_distanceToTarget <= _minDistance)
       {
+        _timeWaitingForPlayer = 0;
         return TaskStatus.Success;
       }
 
@@ -122,6 +123,7 @@ namespace Survival.Ai.Monster
         _timeWaitingForPlayer += Time.deltaTime;
         if (_timeWaitingForPlayer >= 4f || !PlayerOnSand)
         {
+          _timeWaitingForPlayer = 0;
           return TaskStatus.Success;
         }
         else
@@ -134,6 +136,7 @@ namespace Survival.Ai.Monster
         _timeWaitingForPlayer += Time.deltaTime;
         if (_timeWaitingForPlayer >= 8f)
         {
+          _timeWaitingForPlayer = 0;
           _currentTarget = null;
           return TaskStatus.Failure;
         }
