@@ -65,6 +65,7 @@ namespace Survival.Ai.Monster
         
         private bool _isFly;
         private bool _isPause;
+        private bool _isPauseSettings;
         
         private Queue<Vector3> _lastPositions;
         
@@ -132,14 +133,14 @@ namespace Survival.Ai.Monster
 
         private bool IsOnPause()
         {
-            // Either source of pause is enough; _isPause is shared by the pause event and the fly
-            // up/landing events, so whichever fires last wins.
-            return _pauseSettings.IsPause || _isPause;
+            // Any source of pause is enough; the pause event and the fly up/landing events each
+            // keep their own flag.
+            return _pauseSettings.IsPause || _isPauseSettings || _isPause;
         }
 
         private void OnPauseSettings(bool pause)
         {
-            _isPause = pause;
+            _isPauseSettings = pause;
         }
         
         private void OnLanding()
@@ -289,10 +290,12 @@ namespace Survival.Ai.Monster
             {
                 // Underground the motion also drops by one unit per unit of horizontal speed,
                 // carrying the body downward while travelling.
+                var flatOffset = new Vector3(_targetPoint.x - transform.position.x, 0, _targetPoint.z - transform.position.z);
+                _directionWalk = flatOffset.normalized;
                 _motion = new Vector3(_directionWalk.x, -1, _directionWalk.z) * eqMove;
-                // Within 0.3 units the monster is snapped onto the goal and surfaces, skipping
-                // this frame's motion and the position sample.
-                if (eqDist < 0.3f)
+                // Within 0.3 units horizontally the monster is snapped onto the goal and surfaces,
+                // skipping this frame's motion and the position sample.
+                if (flatOffset.magnitude < 0.3f)
                 {
                     _pointWalk = _targetPoint;
                     transform.position = _pointWalk;
