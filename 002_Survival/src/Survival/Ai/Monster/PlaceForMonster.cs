@@ -74,8 +74,8 @@ namespace Survival.Ai.Monster
 
             if (find.Equals(default(RaycastHit))) return Vector3.zero;
             
-            // The hit point is offset by the terrain transform's position.
-            position = find.transform.position + new Vector3 (find.point.x, find.point.y, find.point.z);
+            // The hit point is already in world space.
+            position = new Vector3 (find.point.x, find.point.y, find.point.z);
             
             return position;
         }
