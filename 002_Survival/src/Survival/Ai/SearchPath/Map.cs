@@ -26,6 +26,8 @@ namespace Survival.Ai.SearchPath
         public Vector2Int? End
         {
             get => _end;
+
+            set { _end = value; }
         }
 
         /// <summary>
