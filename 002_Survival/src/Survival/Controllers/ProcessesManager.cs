@@ -306,7 +306,7 @@ namespace Survival.Controllers
 			{
 				_analyticsRaft.SendEvent("RVShow", new Dictionary<string, object> {{"Placement", $"buy_process_{rvIndex-1}"}});
 			}
-			if (_index >= Count)
+			if (_index < Count)
 			{
 				_data.Max = _index + 1;
 				Save();
@@ -487,6 +487,10 @@ namespace Survival.Controllers
 					if (!_isUseActivity)
 					{
 						index += 50;
+					}
+					if (index + offset >= output.Length)
+					{
+						continue;
 					}
 					output[index + offset] = (int) station.Durations[^1].Value;
 				}
