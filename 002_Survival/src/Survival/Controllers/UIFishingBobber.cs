@@ -168,9 +168,9 @@ namespace Survival.Controllers {
 			// The index is built from both timestamps in milliseconds; for example times of 10.0
 			// and 10.0 give 20000.
 			var index = (int) (_actionTime * 1000 + _time * 1000);
-			// Once a bite is active this returns early, so the method only ever switches from idle
-			// to bite.
-			if(_action || index < _seed && _actionTime > _time) {
+			// While a bite is active this returns early until its deadline passes, which ends the
+			// bite.
+			if(_action && _actionTime > Time.time || !_action && index < _seed && _actionTime > _time) {
 				return;
 			}
 
