@@ -113,12 +113,14 @@ namespace Survival.Drawers
         }
 
         /// <summary>
-        /// Requires a held item: DisableCurrentObject clears _current, and the next line then reads
-        /// it as null.
+        /// Requires a held item: DisableCurrentObject hides it, and it is then restored as current
+        /// and shown again.
         /// </summary>
         public void MissHook()
         {
+            var current = _current;
             DisableCurrentObject();
+            _current = current;
             _current.gameObject.SetActive(true);
             
             ShowGloves(true);
