@@ -62,7 +62,7 @@ namespace Survival.Drawers
 						// Bounces off the surface at a speed derived from the hit distance, then
 						// damps it to 31 percent.
 						_velocity = Vector3.Reflect(_velocity, hit.normal) * (hit.distance / Time.fixedDeltaTime);
-						_position = _hit.point;
+						_position = hit.point;
 						_velocity *= 0.31f;
 						_peckCount--;
 
