@@ -124,6 +124,7 @@ namespace Survival.Drawers
                             // Eases the caught item from .027 behind ItemPoint to its origin;
                             // Distinct keeps repeated identical steps from calling
                             // SetNoTransparent again.
+                            var attachedName = _objectName;
                             Observable.Timer(1, 1)
                                 .Select(_ => 1f - (Vector3.Distance(t.localPosition, Vector3.zero) * 10))
                                 .TakeWhile(_ => t.localPosition != Vector3.zero)
@@ -131,7 +132,7 @@ namespace Survival.Drawers
                                 .Distinct()
                                 .Subscribe(x =>
                                 {
-                                    _armsDrawer.SetNoTransparent(_objectName);
+                                    _armsDrawer.SetNoTransparent(attachedName);
                                     t.localPosition = 0 * Vector3.right;
                                 });
                         }
@@ -166,9 +167,9 @@ namespace Survival.Drawers
             if (Physics.Raycast(_previous, transform.position - _previous, out _hit,
                 Vector3.Distance(transform.position, _previous), _maskHit))
             {
-                // Zeroed velocity pins the hook at the hit point, but later frames still add
-                // gravity and push, so it keeps moving after the hit.
+                // Zeroed velocity and leaving Drop pin the hook at the hit point.
                 _velocity = Vector3.zero;
+                _state = HookState.None;
                 transform.position = _hit.point;
                 transform.LookAt(_hit.point + _hit.normal);
                 transform.eulerAngles += new Vector3(0, 0, 90);
@@ -236,6 +237,8 @@ namespace Survival.Drawers
         public string[] Take()
         {
             var obj = _armsDrawer.CurrentObjectSelected;
+            if (obj == null)
+                return new string[0];
             var view = _armsDrawer.GetView(obj.name);
 
             // Stored before the empty check so Update sees the empty name and skips the attach
