@@ -58,10 +58,8 @@ namespace Survival.GlobalMap.MapView.Other {
             _createdPaths.ForEach(DestroyImmediate);
             _createdPaths.Clear();
 
-            // Takes the count before clearing, so AddRange starts at the old count; when the new
-            // list is no longer than it, no route is made, e.g. 10 old points and 2 new ones makes
-            // none.
-            var first = _points.Count;
+            // AddRange starts at the first point of the new list.
+            var first = 0;
 
             _points.Clear();
             _points.Add(_start.position);
@@ -74,7 +72,7 @@ namespace Survival.GlobalMap.MapView.Other {
             _createdPaths.ForEach(DestroyImmediate);
             _createdPaths.Clear();
 
-            var first = _points.Count;
+            var first = 0;
 
             _points.Clear();
 
@@ -89,7 +87,7 @@ namespace Survival.GlobalMap.MapView.Other {
             _createdPaths.ForEach(DestroyImmediate);
             _createdPaths.Clear();
 
-            var first = _points.Count;
+            var first = 0;
 
             _points.Clear();
             _points.Add(_start.position);
@@ -133,6 +131,7 @@ namespace Survival.GlobalMap.MapView.Other {
 
             // The name always begins with "3.2 - " and ends with the route's point count.
             var obj = new GameObject(3 + "." + 2 + " - " + path.vectorPath.Count);
+            _createdPaths.Add(obj);
 
             obj.transform.SetParent(_paths);
 
