@@ -76,6 +76,8 @@ namespace Game.Tests.Map
             // The route runs from island to island: halfway is the middle of the 50 units between them,
             // which take 10 seconds at the player's speed; the journey has only begun.
             Assert.Equal(new Vector3(15, 0, 20), _container.Resolve<PathCalculator>().GetPoint(PathOwner.Player, 0.5));
+            // At the start it lies on the player's island (the route's first segment has no length).
+            Assert.Equal(Vector3.zero, _container.Resolve<PathCalculator>().GetPoint(PathOwner.Player, 0));
             var path = _container.Resolve<IDataService>().Get<PathDataForSave>("PathController_SAVE_PATH_0").Get().Single();
             Assert.Equal(10, path.FinishTime - path.StartTime);
             Assert.Equal(new MapPoint(29, 41), path.End);

@@ -91,9 +91,9 @@ namespace Survival.GlobalMap.Pathway
                 var beginning = _paths[i].Points[index];
                 var delta = _paths[i].Points[index + 1] - beginning;
                 // Fraction of the way through the chosen segment; a zero-length segment here
-                // divides by zero, and the duplicated end points from PathFinder make such
+                // counts as its start, and the duplicated end points from PathFinder make such
                 // segments.
-                var newMagnitude = (float)(length / _paths[i].Lengths[index]);
+                var newMagnitude = _paths[i].Lengths[index] > 0f ? (float)(length / _paths[i].Lengths[index]) : 0f;
                 point = beginning + delta * newMagnitude;
             }
 
