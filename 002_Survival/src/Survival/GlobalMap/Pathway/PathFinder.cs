@@ -25,13 +25,16 @@ namespace Survival.GlobalMap.Pathway
             var path = Find(startIslandPosition, endIslandPosition);
 
             // The first two points are set to the exact island position, so the route begins where
-            // the island is rather than on the nearest graph node; this assumes at least two
-            // points.
-            path.vectorPath[0] = path.vectorPath[1] = startIslandPosition;
+            // the island is rather than on the nearest graph node; this is done only when there
+            // are at least two points.
+            if (path.vectorPath.Count >= 2)
+            {
+                path.vectorPath[0] = path.vectorPath[1] = startIslandPosition;
 
-            // The last two points are set to the end island in the same way, leaving zero-length
-            // segments at both ends.
-            path.vectorPath[path.vectorPath.Count - 1] = path.vectorPath[path.vectorPath.Count - 2] = endIslandPosition;
+                // The last two points are set to the end island in the same way, leaving zero-length
+                // segments at both ends.
+                path.vectorPath[path.vectorPath.Count - 1] = path.vectorPath[path.vectorPath.Count - 2] = endIslandPosition;
+            }
 
             return path.vectorPath;
         }
