@@ -75,7 +75,12 @@ namespace Survival.Helpers.DelayCounter
             // the end and never stops.
             _value = _value >= _endValue ? _endValue : _value;
 
-            if (_value == _endValue) _isCountNow = false;
+            if (_value == _endValue)
+            {
+                _isCountNow = false;
+                SetCounter(_value);
+                return;
+            }
 
             _checkDelay += Time.deltaTime;
 
