@@ -59,9 +59,9 @@ namespace Survival.Helpers
             {
                 var point = RandomPoints.InCircle(centr, radius);
 
-                // The distance is measured in 2D on x and y, not on the ground plane x and z, so
-                // ignoreRadius is judged against the wrong axes.
-                if (Vector2.Distance(point, centr) <= ignoreRadius) continue;
+                // The distance is measured in 2D on the ground plane x and z, so height does not
+                // count toward ignoreRadius.
+                if (Vector2.Distance(new Vector2(point.x, point.z), new Vector2(centr.x, centr.z)) <= ignoreRadius) continue;
 
                 var raycastResult = Get(point.x, point.z, maxHeight, layerMask);
                 if (raycastResult == null) continue;
@@ -86,7 +86,7 @@ namespace Survival.Helpers
             {
                 var point = RandomPoints.InCircle(centr, radius);
 
-                if (Vector2.Distance(point, centr) <= ignoreRadius) continue;
+                if (Vector2.Distance(new Vector2(point.x, point.z), new Vector2(centr.x, centr.z)) <= ignoreRadius) continue;
 
                 var raycastResult = Get(point.x, point.z, maxHeight, layer);
                 if (raycastResult == null) continue;
