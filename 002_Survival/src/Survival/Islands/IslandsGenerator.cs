@@ -73,7 +73,7 @@ namespace Survival.Islands
 
         public void DestroyAllIslands()
         {
-            DestroyIslands(IslandManagers);
+            DestroyIslands(IslandManagers.ToList());
         }
 
         public void CreateAbsentIslands(int islandId)
@@ -140,9 +140,9 @@ namespace Survival.Islands
                 _islandManagers.Add(model);
             }
 
-            // Runs even when no manager exists. StartIsland(Index) then dereferences a null
-            // result.
-            StartIsland(island);
+            // Runs only when a manager was rebuilt, so StartIsland(Index) finds a result.
+            if (manager != null)
+                StartIsland(island);
         }
 
         private void CheckSwimToIsland()
