@@ -485,9 +485,9 @@ namespace Survival.Islands.ResOnIsland
                 {
                     var obj = _resObjectsOnIslandExisting[i];
 
-                    if (!Collider.Equals(obj.transform, typeof(Collider)))
+                    if (obj.GetComponent<Collider>() == null)
                     {
-                        if (Object.Equals(obj.gameObject, typeof(SelectableObject)))
+                        if (obj.GetComponent<SelectableObject>() != null)
                         {
                             if (Object.Equals(obj.layer, LayerMask.NameToLayer("Itemable")))
                             {
@@ -915,7 +915,7 @@ namespace Survival.Islands.ResOnIsland
             {
                 var obj = objects[i];
 
-                if (Object.Equals(obj.transform, typeof(CapsuleCollider)))
+                if (obj.GetComponent<CapsuleCollider>() != null)
                 {
                     if (GoSearch(obj.transform, typeof(CameraMarkersListener), typeof(RightClickMarkersListener),
                             typeof(LeftClickMarkersListener)))
@@ -1926,7 +1926,7 @@ namespace Survival.Islands.ResOnIsland
             if (FindExistingMarker(obj))
             {
                 var index = System.Array.FindIndex(_resObjectsOnIslandExisting, _ => _ == obj);
-                var type = _resources[index].Type;
+                var type = _existingResources[index].Type;
 
                 var d = GetDistanceForAutoMove(type);
 
@@ -1969,7 +1969,7 @@ namespace Survival.Islands.ResOnIsland
             {
                 var index = System.Array.FindIndex(_resObjectsOnIslandExisting, _ => _ == obj);
 
-                DisableObject(index);
+                _resObjectsOnIslandExisting[index].GetComponent<Marker>().Unlisten();
                 _autoMove.SetHome();
 
                 return;
