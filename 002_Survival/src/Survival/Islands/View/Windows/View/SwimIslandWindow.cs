@@ -79,11 +79,12 @@ namespace Survival.Islands.View.Windows.View
                     _pauseTime = 10;
             }
             _timeSwim -= Time.deltaTime;
-            // Under one second left counts as arrival; in normal mode this resets the timer to 10
-            // rather than closing.
+            // Under one second left counts as arrival and finishes the trip.
             if (_timeSwim < 1)
             {
+                _timeSwim = 0;
                 OnFree();
+                return;
             }
             SetTimer((int)_timeSwim);
 
@@ -159,7 +160,7 @@ namespace Survival.Islands.View.Windows.View
         /// </summary>
         private void OnFree()
         {
-            if (_isFastMovedOnIsland == false)
+            if (_isFastMovedOnIsland == false && _timeSwim > 0)
             {
                 _timeSwim = 10;
                 return;
@@ -173,7 +174,7 @@ namespace Survival.Islands.View.Windows.View
             _analyticsRaft.SendStart(_timeSwim);
             _analyticsRaft.OnBeforeStart(_timeSwim);
 
-            // Stopping freezes Update; Close then runs only if the time has already reached zero.
+            // Stopping freezes Update and lets Close finish at once.
             _stop = true;
             Close();
         }
@@ -226,11 +227,11 @@ namespace Survival.Islands.View.Windows.View
         }
 
         /// <summary>
-        /// Hides and notifies only when no sailing time is left.
+        /// Hides and notifies only when no sailing time is left or the trip was finished early.
         /// </summary>
         private void Close()
         {
-            if(_timeSwim > 0)
+            if(_timeSwim > 0 && !_stop)
                 return;
             _body.SetActive(false);
             _onClose?.Invoke();
