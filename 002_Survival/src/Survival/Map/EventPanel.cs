@@ -46,6 +46,7 @@ namespace Survival.Map
         private EventData _currentEvent;
         private Coroutine _tickRoutine;
         private bool _isSetEvent;
+        private bool _canTravel;
         
         /// <summary>
         /// Hashed once so the Animator calls below skip string lookups on every tick.
@@ -79,6 +80,7 @@ namespace Survival.Map
         {
             _isSetEvent = true;
             
+            _canTravel = canTravel;
             _action.SetInteractable(canTravel);
             
             _currentEvent = e;
@@ -270,8 +272,8 @@ namespace Survival.Map
 
                 _speedUpText.SetText($"{_localization.GetTranslate("uot_speedup")} -{_currentEvent.DublonPrice}");
                 
-                // Travel is re-enabled here whatever canTravel value SetEvent received.
-                _action.SetInteractable(true);
+                // Travel is restored here to the canTravel value SetEvent received.
+                _action.SetInteractable(_canTravel);
                 
                 _closed.SetActive(false);
                 _text.SetText($"{Extensions.ParseTimeMinutes(_currentEvent.Timer)}");
