@@ -29,7 +29,7 @@ namespace Survival.Models
             // On first use before installation, load the "Settings" asset from Resources to fill
             // the static keys.
             if (_keysStatic == null)
-                Resources.Load<SettingsPrefs>("Settings").InstallBindings();
+                _keysStatic = Resources.Load<SettingsPrefs>("Settings")._keys;
 
             // First throws InvalidOperationException when no entry has this Pref.
             return _keysStatic.First(k => k.Pref == prefClass).Key;
