@@ -34,6 +34,7 @@ namespace Survival.PhotoMode.Camera
             _camera = GetComponent<UnityEngine.Camera>();
             if(!_center) {
                 _center = transform.GetChild(0);
+                _center.SetParent(null, true);
             }
         }
 
