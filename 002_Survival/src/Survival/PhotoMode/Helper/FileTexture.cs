@@ -128,9 +128,8 @@ namespace Survival.PhotoMode.Helper
 
             if (!String.IsNullOrEmpty(path))
             {
-                // A backslash separator is appended literally, so the path is joined with it on
-                // every platform.
-                filename = path + @"\" + filename;
+                // The path is joined with the directory separator of the current platform.
+                filename = Path.Combine(path, filename);
             }
 
             filename += extension;
