@@ -29,13 +29,14 @@ namespace Survival.Scales.DataBase
 
         private void CreateCopy()
         {
-            // Before the copy exists this removes dotted uids such as "x.on" from the serialized
-            // list itself.
-            _realEffects.RemoveAll(e => e.Uid.Split('.').Length != 1);
+            // Dotted uids such as "x.on" are left out of the copy; the serialized list is kept
+            // whole.
+            var source = new List<EffectData>(_realEffects);
+            source.RemoveAll(e => e.Uid.Split('.').Length != 1);
 
             _copyEffects = new List<EffectData>();
 
-            _realEffects.ForEach(e =>
+            source.ForEach(e =>
             {
                 // Entries with a Value of zero are left out of the copy.
                 if (e.Value != 0)
