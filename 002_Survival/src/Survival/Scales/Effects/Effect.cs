@@ -78,7 +78,8 @@ namespace Survival.Scales.Effects
                 _onEffect(_caracteristicUid, _changesData);
 
             InitTween();
-            _loopTime--;
+            if (_loopTime != 0)
+                _loopTime--;
         }
 
         private void InitTween()
