@@ -88,7 +88,8 @@ namespace Survival.Scales.Effects
                 _onEffect(_caracteristicUid, _changesData);
 
             InitTween();
-            _loopTime--;
+            if (_loopTime != 0)
+                _loopTime--;
         }
 
         /// <summary>
