@@ -60,7 +60,7 @@ namespace Survival.Scales.HealthRegenerator
             {
                 Debug.Log("DONE!");
                 _timer = 0;
-                currentHealth -= 4;
+                currentHealth += 4;
                 // The new goal is capped at max health; with health 50 and max 40 it becomes 40.
                 _goal = currentHealth < _characteristicsManager.Get(CharacteristicType.Hp).Max
                     ? currentHealth
