@@ -154,7 +154,7 @@ namespace Survival.Scales.Helpers
                 var sign = Math.Sign(need[characteristic]);
                 var workEffect = need[characteristic] * sign;
 
-                var sign2 = Math.Sign(need[characteristic]);
+                var sign2 = Math.Sign(need[item.TargetCharacteristicToReceived]);
                 var workOtherEffect = need[item.TargetCharacteristicToReceived] * sign2;
 
                 if (item.Effect > workEffect)
