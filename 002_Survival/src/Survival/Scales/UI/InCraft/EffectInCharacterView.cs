@@ -55,12 +55,16 @@ namespace Survival.Scales.UI.InCraft
             // Damage is found only in the weapon rows of data. With two weapons in hand, only the
             // first match is summed.
             var damageSum = Sum(data, views.Find(x => Const.Const.DAMAGE.Equals(x.Icon)) ?? new WindowView(Const.Const.DAMAGE, 0, false));
+            var damageRow = damageSum.GetModifier() != 0 ? data.Find(x => Const.Const.DAMAGE.Equals(x.Icon)) : null;
             if(damageSum.GetModifier() != 0)
+            {
+                RemoveAll(windowViews, damageSum);
                 windowViews.Add(damageSum);
+            }
             
             // Base armour is left out here because the summed row above already covers it. When
             // that sum is 0, no armour row appears at all.
-            windowViews.AddRange(data.Where(w => !Const.Const.ARMOR.Equals(w.Icon)));
+            windowViews.AddRange(data.Where(w => !Const.Const.ARMOR.Equals(w.Icon) && !ReferenceEquals(w, damageRow)));
                     
             return windowViews;
         }
