@@ -108,6 +108,8 @@ namespace Survival.Scales.UI.InCraft
         private WindowView GetDamage(string itemUid)
         {
             var weapon = _weaponsData.GetWeapon(itemUid);
+            if (weapon.IsEqual(WeaponModel.None))
+                weapon = _weaponsData.Fist;
             var dps = GetDPS(weapon);
             return new WindowView(Const.Const.DAMAGE, dps, false);
         }
