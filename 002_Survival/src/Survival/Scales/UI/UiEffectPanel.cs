@@ -44,14 +44,13 @@ namespace Survival.Scales.UI
 
         public UiEffect AddEffect(string uid, string icon, float fill, DiContainer di, string hintKey, Action<HintStatusDataBase> onHintClick,  Action onButtonClick)
         {
-           // A new instance is created on every call, even when an effect with this uid already
-           // exists. In that case the existing one is re-initialised instead.
-           var  effect = di.InstantiatePrefabForComponent<UiEffect>(_effectPrefab, _group);
+           // A new instance is created only when no effect with this uid exists yet. Otherwise
+           // the existing one is re-initialised instead.
            var temp = _effects.Find(e=>e.Uid == uid);
            // This uses Unity's object bool check, so destroyed entries also count as missing.
            if (!temp)
            {
-                temp = effect;
+                temp = di.InstantiatePrefabForComponent<UiEffect>(_effectPrefab, _group);
                 _effects.Add(temp);
            }
 
