@@ -40,6 +40,10 @@ namespace Game.Tests.World
 
             Assert.Equal(6, inventory.Count("wood"));
             Assert.True(empty.activeSelf);
+
+            // A spot run out gives nothing more.
+            resources.Take(spot, ThingUse.Axe);
+            Assert.Equal(6, inventory.Count("wood"));
         }
     }
 }

@@ -44,13 +44,15 @@ namespace Survival.Ux
             if (item == null)
                 return;
             
+            if (item.Counter <= 0)
+                return;
+            
             item.Counter--;
             
             var resources = _db.Find(item.Instance.Resource);
             _container.Put(resources.Item, use == ThingUse.Long ? resources.Amount / 2 : resources.Amount);
             
-            // The counter is not clamped, so later takes keep pushing resources and call Empty
-            // again.
+            // Once the counter reaches zero the spot is marked empty and later takes push nothing.
             if(item.Counter <= 0)
                 item.Instance.Empty();
         }
