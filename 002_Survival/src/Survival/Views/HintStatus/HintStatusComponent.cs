@@ -112,11 +112,12 @@ namespace Survival.Views.HintStatus
       pointerData.position = Input.mousePosition;
       var raycastResults = new List<UnityEngine.EventSystems.RaycastResult>();
       UnityEngine.EventSystems.EventSystem.current.RaycastAll(pointerData, raycastResults);
+      _slot = null;
       foreach (var item in raycastResults)
       {
         if (item.gameObject.GetComponent<UIUpgradableResultSlot>())
         {
-          // _slot is kept across clicks, so once found it wins on later clicks even if nothing is
+          // _slot holds only the slot hit on this click; it stays null when nothing is
           // hit.
           _slot = item.gameObject.GetComponent<UIUpgradableResultSlot>();
           break;
