@@ -74,7 +74,7 @@ namespace Survival.Views.HintStatus
         return;
       }
 
-      iView.Show(viewType, header, text, point, direction);
+      iView.Show(viewType, header, text, point, direction, onClose: onClose, noCloseByPress: noCloseByPress);
     }
 
     public void ShowHintButton(HintStatusData data)

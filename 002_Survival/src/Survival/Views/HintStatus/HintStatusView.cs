@@ -158,7 +158,7 @@ namespace Survival.Views.HintStatus
                 }
         }
 
-        public void Show(HintViewType viewType, string header, string text, Vector2 point, HintDirection direction, Action onClose = null)
+        public void Show(HintViewType viewType, string header, string text, Vector2 point, HintDirection direction, Action onClose = null, bool noCloseByPress = false)
         {
             Show(new HintStatusData
             {
@@ -167,7 +167,8 @@ namespace Survival.Views.HintStatus
                 Point = point,
                 Direction = direction,
                 WithHeader = !string.IsNullOrEmpty(header),
-                OnClose = onClose
+                OnClose = onClose,
+                IsNoCloseByPress = noCloseByPress
             });
         }
 

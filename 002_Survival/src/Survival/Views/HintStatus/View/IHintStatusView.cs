@@ -23,8 +23,9 @@ namespace Survival.Views.HintStatus.View
         public event System.Action OnClose;
 
         /// <summary>
-        /// Shows the texts at the point, pointing in the direction; onClose runs when it closes.
+        /// Shows the texts at the point, pointing in the direction; onClose runs when it closes, and with
+        /// noCloseByPress a press does not close it.
         /// </summary>
-        public void Show(Types.HintViewType viewType, string header, string text, Vector2 point, Types.HintDirection direction, System.Action onClose = null);
+        public void Show(Types.HintViewType viewType, string header, string text, Vector2 point, Types.HintDirection direction, System.Action onClose = null, bool noCloseByPress = false);
     }
 }
