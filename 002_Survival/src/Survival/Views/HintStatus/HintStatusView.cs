@@ -153,7 +153,7 @@ namespace Survival.Views.HintStatus
                     // gives 1.
                     anchorPos.x = anchorPos.x > obj.localScale.x ? obj.localScale.x : anchorPos.x;
                     anchorPos.y = anchorPos.y > obj.localScale.y ? obj.localScale.y : anchorPos.y;
-                    obj.anchoredPosition = anchorPos;
+                    obj.anchoredPosition = _data.Point;
                     Debug.Log(obj.anchoredPosition);
                 }
         }
