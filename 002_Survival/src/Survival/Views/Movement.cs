@@ -236,7 +236,7 @@ namespace Survival.Views
                 // first child.
                 var point = _touchLadder
                     ? target.transform.position
-                    : target.transform.TransformPoint(target.transform.position);
+                    : target.transform.position;
 
                 var t = transform;
 
@@ -246,9 +246,9 @@ namespace Survival.Views
                     point = points.GetChild(points.childCount - 1).position;
                 }
 
-                // Vector3.Angle here compares forward with a world position, not a direction;
+                // Vector3.Angle here compares forward with the direction to the point;
                 // under 35 degrees the ladder counts as touched.
-                var cameraAngle = Vector3.Angle(t.forward, point);
+                var cameraAngle = Vector3.Angle(t.forward, point - t.position);
                 transform.position = Vector3.MoveTowards(transform.position, point, 1.5f * Time.deltaTime);
 
                 if (cameraAngle < 35)
@@ -291,7 +291,7 @@ namespace Survival.Views
             {
                 if (_isOutRaftNow)
                 {
-                    _child.localPosition = new Vector3(hit2.point.x, hit2.point.y, hit2.point.z);
+                    _child.localPosition = transform.InverseTransformPoint(hit2.point);
                 }
 
                 // Hitting an object named DeathTrigger resets the child and cancels the raft state
