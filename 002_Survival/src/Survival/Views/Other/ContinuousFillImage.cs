@@ -57,7 +57,7 @@ namespace Survival.Views.Other
     {
       if (this.enabled == true)
       {
-        if (_image.fillAmount >= 1)
+        if (_image.fillAmount >= 1 && this._newValue >= 1)
         {
           // Clearing the callback after invoking makes it fire at most once per SetCallback.
           _onEnd?.Invoke();
@@ -69,7 +69,7 @@ namespace Survival.Views.Other
           var timeValue = Time.unscaledTime - this._startTime;
           // A zero duration (target equals current fill) jumps straight to the target instead of
           // dividing by zero.
-          var state = this._fillTime > 0 ? timeValue / this._fillTime : 1f;
+          var state = this._fillTime > 0 ? Mathf.Min(timeValue / this._fillTime, 1f) : 1f;
 
           var newValue = this._startValue + (this._newValue - this._startValue) * state;
           newValue = Mathf.Clamp(newValue, 0f, 1f); ;
