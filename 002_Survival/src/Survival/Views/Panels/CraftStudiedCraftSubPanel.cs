@@ -68,22 +68,22 @@ namespace Survival.Views.Panels
             
             _alreadyHave.gameObject.SetActive(alreadyHave);
             
-            // Starts true for free crafts. Otherwise it becomes true once any single ingredient is
+            // Starts true for free crafts. Otherwise it becomes true only when every ingredient is
             // present in the required count.
             bool buttonEnabled = freeCraft;
+            bool hasAllIngredients = true;
             for (var i = 0; i < recipe.Ingredients.Length; i++)
             {
                 _slots[i].Show(recipe.Ingredients[i].Thing.Name, recipe.Ingredients[i].Count, container.Count(recipe.Ingredients[i].Thing));
 
-                if (!buttonEnabled && container.IsContainsCount(recipe.Ingredients[i].Thing, recipe.Ingredients[i].Count))
+                if (!container.IsContainsCount(recipe.Ingredients[i].Thing, recipe.Ingredients[i].Count))
                 {
-                    buttonEnabled = true;
+                    hasAllIngredients = false;
                 }
             }
             
-            // The computed value is overwritten here, so the enabled button is always the one
-            // shown.
-            buttonEnabled = true;
+            // The enabled button is shown for free crafts or when all ingredients are present.
+            buttonEnabled = buttonEnabled || hasAllIngredients;
 
             _buttonCraftEnabled.gameObject.SetActive(buttonEnabled);
             _buttonCraftDisbaled.gameObject.SetActive(!buttonEnabled);
