@@ -61,8 +61,6 @@ namespace Survival.Views.Panels
 				var interactable = InteractableInterface.InteractableManager.GetInteractable(InteractableType.ItemDescription);
 				resource.Listen((value) =>
 				{
-					if(value.x != 0f)
-						resource.Listen(null);
 
                     if (_descriptions.ContainsKey(resource))
                     {
