@@ -71,19 +71,13 @@ namespace AssetBundleLoader.Old
 
 		public override void LoadModules(Action onDownload, Action<int, int> onRefresh, Action onError, Action onCancel)
 		{
-			// Handlers are added on every call and never removed, so calling this again makes each
-			// callback fire several more times.
-			_onDownloadComplete += () =>
-			{
-				if (onDownload != null)
-					onDownload();
-			};
+			// Given handlers replace the earlier ones, so calling this again fires each callback
+			// once; a call without them (LoadModules()) keeps the ones given before.
+			if (onDownload != null)
+				_onDownloadComplete = onDownload;
 			OnRefresh(onRefresh);
-			_onError += () =>
-			{
-				if (onError != null)
-					onError();
-			};
+			if (onError != null)
+				_onError = onError;
 
 			if (string.IsNullOrEmpty(Instance.Load(SERVER_URL_SAVE)))
 			{
@@ -119,7 +113,10 @@ namespace AssetBundleLoader.Old
 
 	    public override void LoadCachedModules(Action onDownload, Action<int, int> onRefresh)
 	    {
+		    if (onDownload != null)
+			    _onDownloadComplete = onDownload;
 		    OnRefresh(onRefresh);
+		    _isError = false;
 		    
 		    StartCoroutine(DownloadCached());
 	    }
@@ -137,7 +134,10 @@ namespace AssetBundleLoader.Old
             while (!manifestName.Equals(string.Empty))
             {
                 if (!Application.isFocused)
-                    StopCoroutine(OnDownloadAssetBundles());
+                {
+                    _isError = true;
+                    yield break;
+                }
 
                 currentBundleSize = 0;
 
@@ -196,6 +196,7 @@ namespace AssetBundleLoader.Old
 		                if (assetBundle == null)
 		                {
 			                NextLaunchDownload = true;
+			                _isError = true;
 			                OnError();
 			                return;
 		                }
@@ -205,6 +206,7 @@ namespace AssetBundleLoader.Old
 		                if (assetBundleManifest == null)
 		                {
 			                NextLaunchDownload = true;
+			                _isError = true;
 			                OnError();
 			                return;
 		                }
@@ -223,6 +225,7 @@ namespace AssetBundleLoader.Old
 	                }
 	                else
 	                {
+		                _isError = true;
 		                OnError();
 	                }
                 });
@@ -356,12 +359,15 @@ namespace AssetBundleLoader.Old
 		}
 		
 		/// <summary>
-		/// Completion is reported after the loop whatever happened, even when a download callback
-		/// raised an error.
+		/// Completion is reported after the loop unless a download callback raised an error or
+		/// the loop was abandoned.
 		/// </summary>
 		private IEnumerator OnDownloadAssetBundles()
 		{
 			yield return StartDownloadAssetBundles();
+
+			if (_isError)
+				yield break;
 
 			UnityEngine.Debug.Log("DONE");
 			

@@ -153,12 +153,12 @@ namespace Survival.Views.HintStatus
                     // gives 1.
                     anchorPos.x = anchorPos.x > obj.localScale.x ? obj.localScale.x : anchorPos.x;
                     anchorPos.y = anchorPos.y > obj.localScale.y ? obj.localScale.y : anchorPos.y;
-                    obj.anchoredPosition = anchorPos;
+                    obj.anchoredPosition = _data.Point;
                     Debug.Log(obj.anchoredPosition);
                 }
         }
 
-        public void Show(HintViewType viewType, string header, string text, Vector2 point, HintDirection direction, Action onClose = null)
+        public void Show(HintViewType viewType, string header, string text, Vector2 point, HintDirection direction, Action onClose = null, bool noCloseByPress = false)
         {
             Show(new HintStatusData
             {
@@ -167,7 +167,8 @@ namespace Survival.Views.HintStatus
                 Point = point,
                 Direction = direction,
                 WithHeader = !string.IsNullOrEmpty(header),
-                OnClose = onClose
+                OnClose = onClose,
+                IsNoCloseByPress = noCloseByPress
             });
         }
 
