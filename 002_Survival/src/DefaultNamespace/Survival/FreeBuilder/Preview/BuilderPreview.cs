@@ -80,19 +80,10 @@ namespace DefaultNamespace.Survival.FreeBuilder.Preview
                 _meshRenderers = renderers;
                 foreach (var meshRenderer in renderers)
                 {
-                    // Every material slot gets the same material so the whole mesh reads as one
-                    // colour.
-                    var materials = new Material[meshRenderer.materials.Length];
-                    for (var i = 0; i < materials.Length; i++)
-                    {
-                        materials[i] = material;
-                    }
-
-                    meshRenderer.materials = materials;
                     // Clears tags so the ghost is not picked up by tag-based lookups.
                     meshRenderer.tag = "Untagged";
                 }
-                _meshMaterial = material;
+                Tint(material);
             }
             else if (_meshMaterial != material)
             {
@@ -128,6 +119,8 @@ namespace DefaultNamespace.Survival.FreeBuilder.Preview
             _meshMaterial = material;
             foreach (var meshRenderer in _meshRenderers)
             {
+                // Every material slot gets the same material so the whole mesh reads as one
+                // colour.
                 var materials = new Material[meshRenderer.materials.Length];
                 for (var i = 0; i < materials.Length; i++)
                 {
