@@ -234,9 +234,7 @@ namespace Survival.Views
 
                 // Once the ladder is touched, the target becomes the last child of the ladder's
                 // first child.
-                var point = _touchLadder
-                    ? target.transform.position
-                    : target.transform.position;
+                var point = target.transform.position;
 
                 var t = transform;
 
