@@ -154,13 +154,14 @@ namespace Survival.Views.Panels
         /// </summary>
         public void FocusElement(int index)
         {
-            if (index < _recipes.Count)
+            if (index >= 0 && index < _recipes.Count)
             {
                 if (_previous < _recipes.Count)
                     _recipes[_previous].Blink(false);
 
                 _recipes[index].Flash();
                 _recipes[index].Blink(true);
+                _previous = index;
             }
             
             if (_focusRoutine != null)
