@@ -97,6 +97,10 @@ namespace Survival.Views.Panels
                         project.Set(_localization.Localize($"{recipe.Key}_name"), instance[recipe.Key], (int)f.Value, null, null);
                         _recipes.Add(project);
                     }
+                    else
+                    {
+                        _container.QueueForDeletion(project.gameObject);
+                    }
                 }
             }
 
