@@ -111,6 +111,8 @@ namespace Survival.Views.Panels
 
 				foreach (var cell in array)
 				{
+					if (cell == null)
+						continue;
 					cell.Unlisten();
 				}
 			}
@@ -246,11 +248,12 @@ namespace Survival.Views.Panels
 			{
 				UIDragItemCell[] cells = container.Cells;
 
-				// Unlike Refresh, this does not check for null entries, which ContainerListen
-				// leaves past Count.
+				// Null entries, which ContainerListen leaves past Count, are skipped.
 				if (cells != null)
 					foreach (var cell in cells)
 					{
+						if (cell == null)
+							continue;
 						cell.Unlisten();
 						_di.QueueForDeletion(cell.gameObject);
 					}
