@@ -56,9 +56,11 @@ namespace Survival.Views
 				return;
 			}
 			this._openButton.interactable = false;
-			// _timerText has no SerializeField and is never assigned here, so it stays null unless
-			// something else sets it.
-			this._timerText.text = timer;
+			// _timerText is assigned in the inspector; when it is not, the timer text is skipped.
+			if (this._timerText != null)
+			{
+				this._timerText.text = timer;
+			}
 			this._openButton.gameObject.SetActive(false);
 			this._timerButton.gameObject.SetActive(true);
 			this._goButton.gameObject.SetActive(false);
@@ -128,6 +130,7 @@ namespace Survival.Views
 		[SerializeField]
 		private Image _icon;
 
+		[SerializeField]
 		private Text _timerText;
 
 		[Inject]
