@@ -105,8 +105,8 @@ namespace Survival.Views.TextMessage
 			_domain = null;
 			_values = null;
             // Stops a running fade-out so it cannot fight the fade-in.
-            if(_visible)
-                _hide.Kill(false);
+            if(!_visible)
+                _hide.Pause();
             _visible = true;
             // Replays the fade-in only when it is not already running, so repeated calls do not
             // restart it.
@@ -124,7 +124,7 @@ namespace Survival.Views.TextMessage
 			_visible = false;
             // Stops the fade-in so the fade-out decides the final alpha.
             if(_show.IsActive())
-                _show.Kill(false);
+                _show.Pause();
             if(!_hide.IsActive() || !_hide.IsPlaying())
                 _hide.Play();
 
