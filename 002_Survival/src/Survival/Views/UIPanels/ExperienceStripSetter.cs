@@ -98,6 +98,7 @@ namespace Survival.Views.UIPanels
                     Save.Models.Cheaters.DirectionLevel = "CRT";
                     Global.Get<ILevelController>().IncrimentLevel();
                     Set(0);
+                    _currentExp = 0;
                 }
             }
         }
