@@ -97,9 +97,8 @@ namespace Survival.Views.UIPanels
 			var recipesList = new List<Recipe>(recipes);
 			recipesList.Sort((a, b) => a.Order.CompareTo(b.Order));
 
-			// Slots are added or removed by how far the recipe count is from 23; with 25 recipes
-			// two slots are added, with 20 three are removed from the end.
-			int coutSlots = 23 - recipesList.Count;
+			// Slots are added or removed from the end until their count matches the recipe count.
+			int coutSlots = _recipeSlots.Count - recipesList.Count;
 			if(coutSlots <= 0){
 				int cacheCoutSlots = Mathf.Abs(coutSlots);
 				for(int i = 0; i < cacheCoutSlots; i++){
@@ -186,11 +185,11 @@ namespace Survival.Views.UIPanels
 			var unboxed		= _recipeSlots == null || _recipeSlots.Count == 0 ? null : _recipeSlots[index];
 			unboxed        ?.SwitchButtonState(true);
 
-			_scroll.SetScrollPosition((unboxed as Component).GetComponent<RectTransform>());
+			if (unboxed != null) _scroll.SetScrollPosition((unboxed as Component).GetComponent<RectTransform>());
 			
 			// The previous selection is cleared only when a different slot is chosen; _previous
 			// starts at 0.
-			if(_previous != index) _recipeSlots[_previous].SwitchButtonState(false);
+			if(_previous != index && _previous < _recipeSlots.Count) _recipeSlots[_previous].SwitchButtonState(false);
 			
 			_previous = index;
 		}
