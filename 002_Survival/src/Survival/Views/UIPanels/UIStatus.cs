@@ -174,7 +174,7 @@ namespace Survival.Views.UIPanels
 			}
 			else
 			{
-				this._image.gameObject.GetComponent<Image>().material = (this._image._fillMaterial = null);
+				this._image.gameObject.GetComponent<Image>().material = null;
 			}
 		}
 	}
