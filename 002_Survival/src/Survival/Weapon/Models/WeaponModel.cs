@@ -32,8 +32,8 @@ namespace Survival.Weapon.Models
             model.Range     = this.Range;
             model.Rare      = this.Rare;
             model.Durability= this.Durability;
-            model.MinDamage = this.MinDamage;
-            model.MaxDamage = this.MaxDamage;
+            model._minDamage = this._minDamage;
+            model._maxDamage = this._maxDamage;
             model.TimeForAttack = this.TimeForAttack;
             model.ToolType = this.ToolType;
             
