@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using Survival.Widgets.UI.Button;
 using UnityEngine;
 using UnityEngine.UI;
@@ -97,6 +98,16 @@ namespace Survival.Widgets.Craft
             _actionDone = OnAnimationDone;
 
             Playing = true;
+
+            _anim.Play(0, 0, 0f);
+            StartCoroutine(WaitAnimationDone());
+        }
+
+        private IEnumerator WaitAnimationDone()
+        {
+            yield return null;
+            yield return new WaitForSeconds(_anim.GetCurrentAnimatorStateInfo(0).length);
+            _actionDone?.Invoke();
         }
 
         /// <summary>
@@ -109,6 +120,7 @@ namespace Survival.Widgets.Craft
                 _onCraftStart?.Invoke();
 
             _actionDone = null;
+            Playing = false;
         }
 
         public void Init(Action onClick) => Listen(onClick);
