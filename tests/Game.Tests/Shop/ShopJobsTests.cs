@@ -160,6 +160,26 @@ namespace Game.Tests.Shop
             Assert.Equal((30, cells + 8, cells + 8, things + 8), (player.Dublon, backpacks.Bag.Length, grid.GetContainerSize(), backpacks.PlayerContainer.Length));
         }
 
+        // The backpack window's second buy button (its view's `_buyVideo`, handed the extension's NextWithRefresh) buys the
+        // next size as the first does: with too few dublons the bag keeps its cells, with 80 it takes the 50 and adds the 8.
+        [Fact]
+        public void TheBackpacksSecondBuyButtonAddsTheNextSizesCellsOnlyForItsPrice()
+        {
+            var scene = Hud.HudControlsTests.SceneWithActionButtons();
+            var player = scene.Resolve<PlayerManager>().GetPlayerJson();
+            var backpacks = scene.Resolve<Survival.Drag.PlayerBackpacks.PlayerBackpacksManager>();
+            var cells = backpacks.Bag.Length;
+            BackpackBuyButton(scene);
+            var second = (UISimpleButton)typeof(UIInventoryPanelExtendable).GetField("_buyVideo", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(scene.Resolve<Survival.Drag.PlayerBackpacks.UIInventoryPanelWithPlayerBackpacks>());
+
+            player.Dublon = 40;
+            Taps.Tap(second);
+            Assert.Equal((40, cells), (player.Dublon, backpacks.Bag.Length));
+            player.Dublon = 80;
+            Taps.Tap(second);
+            Assert.Equal((30, cells + 8), (player.Dublon, backpacks.Bag.Length));
+        }
+
         [Fact]
         public void ALootBoxBoughtForDublonsGoesToTheMailAndOpensFromItIntoItsThings()
         {

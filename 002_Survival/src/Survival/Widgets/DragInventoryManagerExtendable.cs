@@ -285,6 +285,7 @@ namespace Survival.Widgets {
 		}
 
 		private void NextWithRefresh() {
+			OnBuy();
 			Refresh();
 		}
 
