@@ -19,6 +19,8 @@ namespace Survival.Widgets
 		/// </summary>
 		public void OnEnable()
 		{
+			transform.DOKill();
+
 			Vector3 startPosition = new Vector3(0, 0, _zStart);
 			startPosition += Random.insideUnitSphere * _length;
 
