@@ -18,6 +18,8 @@ namespace Survival.Widgets
 
 		public void OnEnable()
 		{
+			transform.DOKill();
+
 			// The scale is reset on each enable so the yoyo always starts at the base size.
 			transform.localScale = new Vector3(_scale, _scale, _scale);
 
