@@ -2,8 +2,11 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using Acme.Gui.Controllers;
+using Advertising.Enums;
 using Containers.Models;
+using DefaultNamespace;
 using Game.Tests.Inventory;
+using GoogleMobileAds.Api;
 using Start;
 using Survival.Components;
 using Survival.Controllers;
@@ -55,6 +58,43 @@ namespace Game.Tests.Crafting
             Assert.Equal(level, stations.FindInstance(component.Uid).Level);
             Assert.Equal(left, backpack.Count("wood"));
             Assert.Equal(level == 0, container.Resolve<WindowsController>().HasOpen<AlertPopupManager>());
+        }
+
+        // The status storage's cure button, its countdown over (none was started), tapped: the health video
+        // plays once an ad is ready, and the health regeneration is on.
+        [Fact]
+        public void TheStatusStoragesCureButtonOnceUnlockedPlaysTheHealthVideo()
+        {
+            EngineLoop.Reset();
+            var host = new Host();
+            host.Load("GameScene");
+            var container = host.Context.Container;
+            container.Resolve<Stations>().List = new List<Station> { new Station
+            {
+                Uid = "canopy", Kind = "statusstorage", Recipes = new StationRecipe[0], Upgrades = new StationUpgrade[0],
+                Entries = new[] { new LongEntry(0) { Key = "Level" } }
+            } };
+            var component = new GameObject("Canopy").AddComponent<UIStationComponent>();
+            JsonUtility.FromJsonOverwrite("{\"_station\":\"statusstorage\"}", component);
+            container.Resolve<StationManager>().Add(component, Vector3.zero);
+            var regeneration = container.Resolve<HealthRegenerationSettings>();
+            regeneration.IsActive = false;
+
+            container.Resolve<OpenStation>().Invoke("statusstorage");
+            EngineLoop.Frame();
+            var view = container.Resolve<UIStatusStoragePanel>();
+            Taps.Tap((UISimpleButton)typeof(UIStatusStoragePanel).GetField("_cureButtonForPaidVersion", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view));
+            try
+            {
+                TestAds.Fill = true;
+                container.Resolve<AdvertiseShow>().Preload(AdvertiseType.Video);
+            }
+            finally
+            {
+                TestAds.Fill = false;
+            }
+
+            Assert.True(regeneration.IsActive);
         }
     }
 }

@@ -4,8 +4,8 @@ using UnityEngine.UI;
 namespace Survival.Widgets.UI.Button
 {
     /// <summary>
-    /// Button locked behind a countdown of _timer seconds. It unlocks and listens once, and after
-    /// that stays unlocked.
+    /// Button locked behind a countdown of _timer seconds. It unlocks once, a tap then running the
+    /// listener its panel set, and after that stays unlocked.
     /// </summary>
     public class ButtonWithWaitTimer : UISimpleButton
     {
@@ -22,7 +22,7 @@ namespace Survival.Widgets.UI.Button
         protected override void Click()
         {
             // _pauseUpdate equal to 1 means the countdown has finished.
-            if (_pauseUpdate == 1)
+            if (_pauseUpdate != 1)
                 return;
 
             base.Click();
@@ -58,7 +58,6 @@ namespace Survival.Widgets.UI.Button
                 // Unlock runs once, and _pauseUpdate = 1 keeps it from repeating every frame.
                 if (_pauseUpdate != 1)
                 {
-                    Listen(Click);
                     SetType(-1);
 
                     _enabledState.SetActive(true);
@@ -71,8 +70,8 @@ namespace Survival.Widgets.UI.Button
 
         private void Show()
         {
-            // Show sets the flag first, so the Update it calls makes no state change.
-            _pauseUpdate = 1;
+            // Show ends the countdown first, so the Update it calls runs the unlock if it has not run yet.
+            _timerCounter = 0;
             Update();
         }
 
