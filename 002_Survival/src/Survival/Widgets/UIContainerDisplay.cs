@@ -49,11 +49,11 @@ namespace Survival.Widgets
                 else
                 {
                     int remainder = length - count;
-                    // Deactivates the cells at list positions remainder-1 down to 0, the first
-                    // ones in the list rather than the last.
+                    // Deactivates the cells at list positions length-1 down to count, the last
+                    // active ones in the list.
                     for (int i = remainder; i >  0; i--)
                     {
-                        var cell = _cells[i - 1];
+                        var cell = _cells[count + i - 1];
                         cell.gameObject.SetActive(false);
                         cell.transform.SetParent(_container);
                     }
