@@ -68,6 +68,7 @@ namespace Survival.Widgets
             // Turns off the max-level group that SetMaxLevel may have left on, so one panel can be
             // reused across objects.
             _maxLevel.transform.parent.gameObject.SetActive(false);
+            _prevLevel.transform.parent.gameObject.SetActive(true);
             _nextLevel.transform.parent.gameObject.SetActive(!string.IsNullOrEmpty(next));
         }
 
