@@ -53,7 +53,10 @@ namespace Survival.Widgets
             }
             else if (index == 1)
             {
-                _zoneRight.Act(value);
+                if (isRight)
+                    _zoneRight.Act(value);
+                else
+                    _zoneLeft.Act(value);
             }
             else if (index == 2)
             {
