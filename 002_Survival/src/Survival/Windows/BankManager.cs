@@ -73,7 +73,7 @@ public class BankManager : AbstractWindowManager, IRootWindow, IOpen<string>
 						break;
 					}
 					bool isShowBonus2 = x.IsShowBonus;
-					if (!isShowBonus2)
+					if (isShowBonus2)
 					{
 						x.Show();
 					}
