@@ -41,10 +41,11 @@ namespace Survival.Windows
         public override void Listen()
         {
             base.Listen();
-            // Matches on the exact runtime type, so subclasses of AbstractUpgradableShopCraftPanel
-            // are not found here. When none is found the uid is null.
+            _onBack.Subscribe(Close);
+            // Matches any subclass of AbstractUpgradableShopCraftPanel.
+            // When none is found the uid is null.
             var recipesPanel =
-                _panels.FirstOrDefault(x => x.GetType() == typeof(AbstractUpgradableShopCraftPanel));
+                _panels.FirstOrDefault(x => x is AbstractUpgradableShopCraftPanel);
             // _recipes is opened twice in each branch: here and again below with the same
             // arguments.
             if(_recept == null)
