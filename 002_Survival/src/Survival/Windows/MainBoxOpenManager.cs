@@ -141,6 +141,7 @@ namespace Survival.Windows
             }
 
             const int standardCount = 1;
+            _view.ButtonVideo.onClick.RemoveListener(OnVideo);
             _view.ButtonVideo.onClick.AddListener(OnVideo);
  
             _view.ButtonBack.onClick.RemoveAllListeners();
