@@ -236,7 +236,7 @@ namespace Survival.Windows.Panels
 
         /// <summary>
         /// Works per full row, like the initial fill. For each slot it looks up a blocked cell at
-        /// the current Cells.Count index.
+        /// the index that follows the unblocked cells.
         /// </summary>
         private void UnBlockedTo(int nextSize)
         {
@@ -252,7 +252,7 @@ namespace Survival.Windows.Panels
                     j < _storage.Width;
                     j++)
                 {
-                    var currentIndex = _storage.Cells.Count;
+                    var currentIndex = GetUnblocked(_storage);
                     // Looks up by Index, not list position, so a match depends on indices staying
                     // contiguous.
                     var blockedCell = allCells.FirstOrDefault(x => x.Index == currentIndex);
