@@ -195,9 +195,10 @@ namespace Survival.Windows.Panels
         private bool CheckForUniqueTools()
         {
             // Looks only at ingredients marked NotConsumed, the tools, and checks whether the belt
-            // holds any of their hashes.
+            // holds any of their hashes; a recipe that needs no tool passes.
             var ingredients = new ContainerFilterModel(new List<string> { Ingredient.Options.NotConsumed });
-            var noInstrument = _belt.HaveItemWithHash(_selected.Ingredients.Where(x => ingredients.CheckParams(x)).Select(x => x.Hash));
+            var tools = _selected.Ingredients.Where(x => ingredients.CheckParams(x)).Select(x => x.Hash).ToList();
+            var noInstrument = tools.Count > 0 && !_belt.HaveItemWithHash(tools);
             if (!noInstrument) return true;
 
             _panel.ShowForbiddenNotification($"{_localization.GetTextById(NotificationsTexts.NOT_ENOUGH_ITEM)}");
