@@ -72,7 +72,7 @@ namespace Survival.Windows.Panels
             if(remove)
             {
                 remove = !Character.Instance.Bag.HaveItemWithHash(storage.Id);
-                if (!remove)
+                if (remove)
                     inner = storage.Id;
             }
             if(!remove)
