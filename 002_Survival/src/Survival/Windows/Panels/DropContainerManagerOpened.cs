@@ -57,7 +57,7 @@ namespace Survival.Windows.Panels
         private Container _current;
         private GameObject _currentGameObject;
         /// <summary>
-        /// Guards Refresh so the view is set up once; nothing shown resets it to false.
+        /// Guards Refresh so the view is set up once per opening; Unlisten resets it to false.
         /// </summary>
         private bool _isWindowOpened;
 
@@ -133,6 +133,7 @@ namespace Survival.Windows.Panels
             _view.Content.OnClick.Unregister(OnInventoryClick);
             _items.Storages[Constant.Inventory.Bag].OnClick.Unregister(OnInventoryClick);
             _items.Storages[Constant.Inventory.Bag].OnDragDrop.Unregister(OnInventoryDrag);
+            _isWindowOpened = false;
         }
 
         #endregion
@@ -165,7 +166,7 @@ namespace Survival.Windows.Panels
             // rejects.
             if (storage.Cells.Length <= index || storage.PutFilter != null && !storage.PutFilter(storage[index], index, null))
                 return;
-            // A cell failing Filter by count may still be dragged if the selection accepts it at
+            // A cell failing Filter may still be dragged if the selection accepts it at
             // its index.
             if (!Filter(storage[index], index, storage.Container))
             {
@@ -180,9 +181,9 @@ namespace Survival.Windows.Panels
         private bool Filter(Containers.Models.Cell cell, int index, CellContainer container)
         {
 
-            // Filter passes the cell count where PutFilter passes the index; a result equal to
+            // Filter passes the cell index like PutFilter; a result equal to
             // Constant.Undefined means rejected.
-            return _selection.PutFilter(new SelectionManager.PutFilterData(cell.Item, -1, cell.Count)) != Constant.Undefined;
+            return _selection.PutFilter(new SelectionManager.PutFilterData(cell.Item, -1, index)) != Constant.Undefined;
         }
 
         private bool PutFilter(SelectionManager.PutFilterData data)
