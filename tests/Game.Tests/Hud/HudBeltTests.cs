@@ -12,8 +12,9 @@ namespace Game.Tests.Hud
 {
     public class HudBeltTests
     {
-        // An item put in the belt shows in its HUD cell and a click selects it; a thing that acts as it is
-        // picked up (a home) is not held: its click leaves the cell unlit and the selection empty.
+        // An item put in the belt shows in its HUD cell and a click selects it, a click on another cell moving the
+        // light to it; a thing that acts as it is picked up (a home) is not held: its click leaves the cell unlit
+        // and the selection empty.
         [Fact]
         public void ABeltItemShowsInItsHudCellAndAClickSelectsItButNotAForbiddenOne()
         {
@@ -23,7 +24,7 @@ namespace Game.Tests.Hud
             Inventory.AddItemsTests.EmptyBag(host.Context.Container);
             var scene = host.Context.Container;
             var items = InventoryTests.Database();
-            JsonUtility.FromJsonOverwrite("{\"_list\":[{\"_uid\":\"wood\",\"StackSize\":20},{\"_uid\":\"home\",\"Special\":1}]}", items);
+            JsonUtility.FromJsonOverwrite("{\"_list\":[{\"_uid\":\"wood\",\"StackSize\":20},{\"_uid\":\"stone\",\"StackSize\":20},{\"_uid\":\"home\",\"Special\":1}]}", items);
             JsonUtility.FromJsonOverwrite(JsonUtility.ToJson(items), scene.Resolve<Items>());
             var view = scene.Resolve<UIHudBeltPanel>();
             var belt = scene.Resolve<PlayerBackpacksManager>().GetBelt();
@@ -36,6 +37,12 @@ namespace Game.Tests.Hud
             cell.Button.onClick.Invoke();
             Assert.Equal("default", cell.Style);
             Assert.Equal("wood", selection.selected.item.Name);
+            Assert.True(belt.Put("stone"));
+            var stone = view.GetCell(belt.GetFirstIndex("stone"));
+            stone.Button.onClick.Invoke();
+            Assert.Equal("default", stone.Style);
+            Assert.Null(cell.Style);
+            Assert.Equal("stone", selection.selected.item.Name);
 
             Assert.True(belt.Put("home"));
             var home = view.GetCell(belt.GetFirstIndex("home"));

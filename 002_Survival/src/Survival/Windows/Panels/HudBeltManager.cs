@@ -121,10 +121,7 @@ namespace Survival.Windows.Panels
         {
             var item = _belt.Items[index];
             
-            if(index == _itemSelected)
-            {
-                _view.DeselectCell(index);
-            }
+            _view.DeselectCell(_itemSelected);
             
             //Если предмет лежит в запрете или не может быть взят
             if (
