@@ -8,6 +8,8 @@ namespace Survival.Windows.Panels.NewStations
     {
         [SerializeField] private Text[] _bonuses; 
 
+        private string[] _templates;
+
         public void Reset() {
             Clear();
         }
@@ -23,16 +25,24 @@ namespace Survival.Windows.Panels.NewStations
         }
 
         private void SetBonus(int index, Bonus bonus) {
-            // The current text is used as the format template, so once filled it has no
-            // placeholders left and later calls leave it unchanged.
-            _bonuses[index].text = String.Format(_bonuses[index].text, bonus.Name, bonus.Count);
+            // The original text of each slot is kept as the format template, so later calls
+            // fill it again.
+            _bonuses[index].text = String.Format(Template(index), bonus.Name, bonus.Count);
+        }
+
+        private string Template(int index) {
+            if (_templates == null) {
+                _templates = new string[_bonuses.Length];
+                for (var i = 0; i < _bonuses.Length; i++)
+                    _templates[i] = _bonuses[i].text;
+            }
+            return _templates[index];
         }
 
         private void Clear() {
-            // Blanks both placeholders in each slot; like SetBonus, this works only while the
-            // template still holds them.
-            foreach (var item in _bonuses)
-                item.text = String.Format(item.text, "", "");
+            // Blanks both placeholders in each slot, using the kept template like SetBonus.
+            for (var i = 0; i < _bonuses.Length; i++)
+                _bonuses[i].text = String.Format(Template(i), "", "");
         }
     }
 }
