@@ -88,9 +88,8 @@ namespace Survival.Windows.Panels.NewStations.Burner
             var fuelUid = _fuelSettings.Uid;
             if (_selectionManager.Remove(selectedItem.Uid, maxFeels, x => x.Uid == fuelUid))
             {
-                // Loaded time is duration per item times units moved times the selected item's
-                // quantity; e.g. 10 * 2 * 3 = 60.
-                var added = settings.DurationPerItem * maxFeels * selectedItem.Quantity;
+                // Loaded time is duration per item times units moved; e.g. 10 * 2 = 20.
+                var added = settings.DurationPerItem * maxFeels;
                 return (long)added;
             }
 
