@@ -170,9 +170,8 @@ namespace Survival.Windows.Panels
 		{
 			WidgetAudio._indeshniho = true;
 			// Elapsed seconds since the first stored quest started, as StartTime holds UTC ticks;
-			// e.g. a start 90 s before now gives 90.0. This throws if _quests is set but its list
-			// is empty, and an exception here is not caught.
-			double comulatedTime = (double)((this._quests != null) ? RemoteTimeWrapper.CurrentUtcTime.Subtract(new DateTime((long)this._quests.Quests[0].StartTime, DateTimeKind.Utc)).TotalSeconds : 0);
+			// e.g. a start 90 s before now gives 90.0. With no stored quest the elapsed time is 0.
+			double comulatedTime = (double)((this._quests != null && this._quests.Quests.Count > 0) ? RemoteTimeWrapper.CurrentUtcTime.Subtract(new DateTime((long)this._quests.Quests[0].StartTime, DateTimeKind.Utc)).TotalSeconds : 0);
 			bool flag = TimeController.TimingAding(comulatedTime);
 			if (flag)
 			{
