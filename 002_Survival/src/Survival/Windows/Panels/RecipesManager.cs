@@ -153,10 +153,10 @@ namespace Survival.Windows.Panels
 				bool flag = num == -1;
 				if (!flag)
 				{
-					this._index = num;
-					// Listen resets _index to 0 after rebuilding the list, so the index set just
-					// before it does not remain.
+					// Listen resets _index to 0 after rebuilding the list, so the recipe is
+					// selected only after it.
 					this.Listen();
+					this.OnSlot(num);
 				}
 			}
 			catch (Exception ex)
