@@ -28,16 +28,22 @@ namespace Survival.Windows.Panels
 
 		private bool _isListen;
 
+		private GameObject _panel;
+
 		public string Uid { get; }
 
 		public void Attach(Transform parent)
 		{
-			UnityEngine.Object.Instantiate(Resources.Load<GameObject>("gui2/Views/UIView/4. Recipes/UIRecipesUpgradablePanelGroup"), parent);
+			_panel = UnityEngine.Object.Instantiate(Resources.Load<GameObject>("gui2/Views/UIView/4. Recipes/UIRecipesUpgradablePanelGroup"), parent);
 		}
 
 		public void Detach()
 		{
-			UnityEngine.Object.Destroy(_view.gameObject);
+			if (_panel != null)
+			{
+				UnityEngine.Object.Destroy(_panel);
+				_panel = null;
+			}
 		}
 
 		public void Listen()
