@@ -109,6 +109,7 @@ namespace Survival.Windows.Panels
 			_view.SetPopupManagerParent(uIGroupMain.MarketPopupManager.transform);
 			_recipes.Clear();
 			_recipes.AddRange(_marketController.Recipes);
+			_iaps.Clear();
 			_iaps.AddRange(_goods.GetIAPs());
 			_view.SetType(IAPsType.RewardVideo);
 			_view.SetRecipes(_recipes, _iaps);
@@ -207,7 +208,7 @@ namespace Survival.Windows.Panels
 				break;
 			default:
 				_dublonSignals.GiveDublons(UI.MoneyType.Donat, _recipes.Find(x => x.Type == IAPsType.RewardVideo).GetReward(1));
-				_timer = _timeProvider.UtcNow().ToNormalTime() + 120;
+				_videoTimerFinish = (int)(_timeProvider.UtcNow().ToNormalTime() + 120);
 				num = 3f;
 				break;
 			}
