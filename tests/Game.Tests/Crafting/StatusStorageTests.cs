@@ -2,9 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using Acme.Gui.Controllers;
-using Advertising.Enums;
 using Containers.Models;
-using DefaultNamespace;
 using Game.Tests.Inventory;
 using GoogleMobileAds.Api;
 using Start;
@@ -24,13 +22,55 @@ namespace Game.Tests.Crafting
 {
     public class StatusStorageTests
     {
-        // A status storage (its next level takes two wood) is opened: its panel shows in the backpack
+        // A status storage (its next level, 1, takes two wood) is opened: its panel shows in the backpack
         // window. Its upgrade clicked with the wood in the backpack takes the wood and levels it up; without
-        // it, the alert of the resources lacking opens and the level stays.
+        // it, the alert of the resources lacking opens and the level stays; at its top level it takes nothing,
+        // the level stays and no alert opens.
         [Theory]
-        [InlineData(2, 1, 0)]
-        [InlineData(1, 0, 1)]
-        public void AStatusStorageUpgradesWithTheThingsItTakes(int wood, int level, int left)
+        [InlineData(0, 2, 1, 0)]
+        [InlineData(0, 1, 0, 1)]
+        [InlineData(1, 2, 1, 2)]
+        public void AStatusStorageUpgradesWithTheThingsItTakes(int start, int wood, int level, int left)
+        {
+            var (container, reached, view) = Opened(start, wood);
+            Assert.Same(container.Resolve<Survival.Views.UIBackpackView>().Main, view.transform.parent);
+            Taps.Tap(Field<UISimpleButton>(view, "_upgrade"));
+
+            Assert.Equal(level, reached());
+            Assert.Equal(left, container.Resolve<PlayerBackpacksManager>().GetLargeBackpack().Count("wood"));
+            Assert.Equal(level == 0, container.Resolve<WindowsController>().HasOpen<AlertPopupManager>());
+        }
+
+        // The status storage's health video, from its cure button (its countdown over: none was started) and
+        // from its video button, watched: the regeneration it gives is on, and stays on as it is watched again.
+        [Fact]
+        public void AStatusStoragesHealthVideoTurnsTheRegenerationOnAndKeepsItOn()
+        {
+            var (container, _, view) = Opened(0, 0);
+            var regeneration = container.Resolve<HealthRegenerationSettings>();
+            regeneration.IsActive = false;
+            EngineLoop.Frame();
+            try
+            {
+                TestAds.Fill = true;
+                Taps.Tap(Field<UISimpleButton>(view, "_cureButtonForPaidVersion"));
+                Assert.True(regeneration.IsActive);
+                Taps.Tap(Field<UISimpleButton>(view, "_statusVideo"));
+                Assert.True(regeneration.IsActive);
+            }
+            finally
+            {
+                TestAds.Fill = false;
+                regeneration.IsActive = false;
+            }
+        }
+
+        private static T Field<T>(UIStatusStoragePanel view, string name) =>
+            (T)typeof(UIStatusStoragePanel).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
+
+        // A status storage (its next level, 1, takes two wood) at the level given, opened with the wood given in the
+        // backpack; its level is read through the function returned.
+        private static (Zenject.DiContainer, System.Func<int>, UIStatusStoragePanel) Opened(int level, int wood)
         {
             EngineLoop.Reset();
             var host = new Host();
@@ -41,60 +81,16 @@ namespace Game.Tests.Crafting
             {
                 Uid = "canopy", Kind = "statusstorage", Recipes = new StationRecipe[0],
                 Upgrades = new[] { new StationUpgrade { Level = 1, Ingredients = new[] { new Ingredient { Thing = "wood", Amount = 2 } } } },
-                Entries = new[] { new LongEntry(0) { Key = "Level" } }
+                Entries = new[] { new LongEntry(level) { Key = "Level" } }
             } };
             var component = new GameObject("Canopy").AddComponent<UIStationComponent>();
             JsonUtility.FromJsonOverwrite("{\"_station\":\"statusstorage\"}", component);
             var stations = container.Resolve<StationManager>();
             stations.Add(component, Vector3.zero);
-            var backpack = container.Resolve<PlayerBackpacksManager>().GetLargeBackpack();
-            backpack.Put("wood", wood);
+            container.Resolve<PlayerBackpacksManager>().GetLargeBackpack().Put("wood", wood);
 
             container.Resolve<OpenStation>().Invoke("statusstorage");
-            var view = container.Resolve<UIStatusStoragePanel>();
-            Assert.Same(container.Resolve<Survival.Views.UIBackpackView>().Main, view.transform.parent);
-            Taps.Tap((UISimpleButton)typeof(UIStatusStoragePanel).GetField("_upgrade", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view));
-
-            Assert.Equal(level, stations.FindInstance(component.Uid).Level);
-            Assert.Equal(left, backpack.Count("wood"));
-            Assert.Equal(level == 0, container.Resolve<WindowsController>().HasOpen<AlertPopupManager>());
-        }
-
-        // The status storage's cure button, its countdown over (none was started), tapped: the health video
-        // plays once an ad is ready, and the health regeneration is on.
-        [Fact]
-        public void TheStatusStoragesCureButtonOnceUnlockedPlaysTheHealthVideo()
-        {
-            EngineLoop.Reset();
-            var host = new Host();
-            host.Load("GameScene");
-            var container = host.Context.Container;
-            container.Resolve<Stations>().List = new List<Station> { new Station
-            {
-                Uid = "canopy", Kind = "statusstorage", Recipes = new StationRecipe[0], Upgrades = new StationUpgrade[0],
-                Entries = new[] { new LongEntry(0) { Key = "Level" } }
-            } };
-            var component = new GameObject("Canopy").AddComponent<UIStationComponent>();
-            JsonUtility.FromJsonOverwrite("{\"_station\":\"statusstorage\"}", component);
-            container.Resolve<StationManager>().Add(component, Vector3.zero);
-            var regeneration = container.Resolve<HealthRegenerationSettings>();
-            regeneration.IsActive = false;
-
-            container.Resolve<OpenStation>().Invoke("statusstorage");
-            EngineLoop.Frame();
-            var view = container.Resolve<UIStatusStoragePanel>();
-            Taps.Tap((UISimpleButton)typeof(UIStatusStoragePanel).GetField("_cureButtonForPaidVersion", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view));
-            try
-            {
-                TestAds.Fill = true;
-                container.Resolve<AdvertiseShow>().Preload(AdvertiseType.Video);
-            }
-            finally
-            {
-                TestAds.Fill = false;
-            }
-
-            Assert.True(regeneration.IsActive);
+            return (container, () => stations.FindInstance(component.Uid).Level, container.Resolve<UIStatusStoragePanel>());
         }
     }
 }

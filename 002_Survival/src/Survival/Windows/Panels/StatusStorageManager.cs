@@ -86,9 +86,8 @@ namespace Survival.Windows.Panels
                 return;
             }
             _advertise.Off(OnVideoHealthCompleted);
-            // A successful advert flips regeneration rather than enabling it, so watching twice
-            // turns it back off; the button state mirrors the new value.
-            _healthRegenerationSettings.IsActive = !_healthRegenerationSettings.IsActive;
+            // A successful advert enables regeneration; the button state mirrors the new value.
+            _healthRegenerationSettings.IsActive = true;
             _advertise.SetButtonActive(_healthRegenerationSettings.IsActive);
         }
 
@@ -106,6 +105,11 @@ namespace Survival.Windows.Panels
 
         private void OnUpgrade()
         {
+            // At the top level no upgrade exists for the next level: there is nothing to upgrade to.
+            if (!_instance.Station.Upgrades.Any(x => x.Level == _currentLevel + 1))
+            {
+                return;
+            }
             if (IsEnoughIngredients())
             {
                 OnEnough();
@@ -132,8 +136,7 @@ namespace Survival.Windows.Panels
 
         private bool IsEnoughIngredients()
         {
-            // Requirements come from the upgrade for the next level; First throws if no upgrade
-            // for that level exists, such as at the top level.
+            // Requirements come from the upgrade for the next level, which OnUpgrade has found.
             var steps = _instance.Station.Upgrades.First(x => x.Level == _currentLevel + 1).Steps;
             // Every step must be covered; an empty step list counts as enough.
             return steps.All(step => _container.IsEnough(x => x.Uid == step.Uid, step.Count));
