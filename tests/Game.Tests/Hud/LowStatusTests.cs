@@ -17,7 +17,8 @@ namespace Game.Tests.Hud
     {
         // From the start, with no window opened before, a thirst under its low mark raises a red alert on the HUD's
         // alert line; drinking while thirsty (the belt's water tapped) marks it, and as the game resumes from a pause
-        // the thirst and hunger alert opens, showing the thirst.
+        // the thirst and hunger alert opens, showing the thirst, and pauses the game; its close button closes it and
+        // the game resumes.
         [Fact]
         public void ALowStatusRaisesAnAlertAndOpensItsWindowAsTheGameResumes()
         {
@@ -33,9 +34,15 @@ namespace Game.Tests.Hud
             var pause = scene.Resolve<Pause>();
             pause.Fire(true);
             pause.Fire(false);
-            Assert.True(scene.Resolve<WindowsController>().HasOpen<ThirstHungerAlertManager>());
+            var windows = scene.Resolve<WindowsController>();
+            Assert.True(windows.HasOpen<ThirstHungerAlertManager>());
             var text = typeof(UIThirstHungerAlertView).GetField("_thirstText", BindingFlags.Instance | BindingFlags.NonPublic);
             Assert.Equal("22", ((Text)text.GetValue(scene.Resolve<UIThirstHungerAlertView>())).text);
+            Assert.True(scene.Resolve<PauseSettings>().IsPaused);
+
+            Taps.Tap(HpAlertTests.Field<Survival.Widgets.UI.Button.UISimpleButton>(scene.Resolve<UIThirstHungerAlertView>(), "_close"));
+            Assert.False(windows.HasOpen<ThirstHungerAlertManager>());
+            Assert.False(scene.Resolve<PauseSettings>().IsPaused);
         }
     }
 }

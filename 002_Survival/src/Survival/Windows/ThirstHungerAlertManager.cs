@@ -33,17 +33,20 @@ namespace Survival.Windows{
         private void OnClose() {
             Hide(delegate {
                 _onBack.RemoveListenerAll();
+                _pauseSettings.IsPaused = false;
             });
         }
         
         private void OnNet() {
             Hide(delegate {
+                _pauseSettings.IsPaused = false;
                 OpenStation(ThingTypes.NetMine);
             });
         }
         
         private void OnRain() {
             Hide(delegate {
+                _pauseSettings.IsPaused = false;
                 OpenStation(ThingTypes.CollectorRainWater);
             });
         }
