@@ -119,6 +119,12 @@ public class UIInventoryPanelExtendable : AbstractPanel
     public void Refresh(int cost, IStorage storage)
     {
         _cost.text = cost.ToString();
+        if (_interactableList != null)
+        {
+            foreach (var comp in _interactableList)
+                comp.Dispose();
+            _interactableList.Clear();
+        }
         SetInventory(storage);
     }
 
