@@ -265,9 +265,10 @@ namespace Survival.Views.UIView
 				_discordButton.transform.localScale = new Vector3(0.8f, 0.8f, 0.8f);
 				_facebookButton.transform.SetParent(transform.GetChild(0).GetChild(0).GetChild(0).GetChild(0));
 				_facebookButton.transform.localScale = new Vector3(0.8f, 0.8f, 0.8f);
-				if (_instagramButton.transform.parent == parent) _instagramButton.transform.SetParent(transform.GetChild(0).GetChild(0).GetChild(0).GetChild(0));
-				transform.GetChild(0).GetChild(0).GetChild(0).GetChild(0).GetComponent<RectTransform>().localPosition = new Vector3(-15, 0, 0);
-				transform.GetChild(0).GetChild(0).GetChild(0).GetChild(0).GetComponent<HorizontalLayoutGroup>().childAlignment = TextAnchor.MiddleLeft;
+				var row = _facebookButton.transform.parent;
+				if (_instagramButton.transform.parent == parent) _instagramButton.transform.SetParent(row);
+				row.GetComponent<RectTransform>().localPosition = new Vector3(-15, 0, 0);
+				row.GetComponent<HorizontalLayoutGroup>().childAlignment = TextAnchor.MiddleLeft;
 				_vkButton.gameObject.SetActive(true);
 				// Destroys the button's current parent, which after the checks above is the row
 				// that was tested.
