@@ -112,11 +112,11 @@ namespace Game.Tests.Shop
         }
 
         // The backpack window opened by the HUD's backpack button: its buy button (the next size for its dublons).
-        private static UISimpleButton BackpackBuyButton(DiContainer scene)
+        private static UISimpleButton BackpackBuyButton(DiContainer scene, string button = "_buyCells")
         {
             Taps.Tap(Hud.HpAlertTests.Field<UISimpleButton>(scene.Resolve<Survival.Views.UIView.UIHudControlsPanel>(), "_backpackButton"));
             var backpack = scene.Resolve<Survival.Drag.PlayerBackpacks.UIInventoryPanelWithPlayerBackpacks>();
-            return (UISimpleButton)typeof(UIInventoryPanelExtendable).GetField("_buyCells", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(backpack);
+            return (UISimpleButton)typeof(UIInventoryPanelExtendable).GetField(button, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(backpack);
         }
 
         // The backpack window's buy button offers the next size for its dublons: with too few, the popup that opens
@@ -142,42 +142,25 @@ namespace Game.Tests.Shop
             Assert.Equal(kept + 20, wood.Count("wood"));
         }
 
-        // With 80 dublons the buy button takes the next size's 50 and the bag (and the window's grid) gains the 8 cells
-        // the shipped first backpack's next size (24) has over its 16.
-        [Fact]
-        public void TheBackpacksBuyButtonWithEnoughDublonsAddsTheNextSizesCellsAndTakesItsPrice()
+        // With 80 dublons either buy button (the second, its view's `_buyVideo`, is handed the extension's NextWithRefresh)
+        // takes the next size's 50 and the bag (and the window's grid) gains the 8 cells the shipped first backpack's next
+        // size (24) has over its 16.
+        [Theory]
+        [InlineData("_buyCells")]
+        [InlineData("_buyVideo")]
+        public void TheBackpacksBuyButtonWithEnoughDublonsAddsTheNextSizesCellsAndTakesItsPrice(string button)
         {
             var scene = Hud.HudControlsTests.SceneWithActionButtons();
             var player = scene.Resolve<PlayerManager>().GetPlayerJson();
             player.Dublon = 80;
             var backpacks = scene.Resolve<Survival.Drag.PlayerBackpacks.PlayerBackpacksManager>();
             var (cells, things) = (backpacks.Bag.Length, backpacks.PlayerContainer.Length);
-            var buy = BackpackBuyButton(scene);
+            var buy = BackpackBuyButton(scene, button);
             var grid = Hud.HpAlertTests.Field<Survival.Widgets.UIDragContainerDisplay>(scene.Resolve<Survival.Drag.PlayerBackpacks.UIInventoryPanelWithPlayerBackpacks>(), "_inventory");
             Assert.Equal(cells, grid.GetContainerSize());
 
             Taps.Tap(buy);
             Assert.Equal((30, cells + 8, cells + 8, things + 8), (player.Dublon, backpacks.Bag.Length, grid.GetContainerSize(), backpacks.PlayerContainer.Length));
-        }
-
-        // The backpack window's second buy button (its view's `_buyVideo`, handed the extension's NextWithRefresh) buys the
-        // next size as the first does: with too few dublons the bag keeps its cells, with 80 it takes the 50 and adds the 8.
-        [Fact]
-        public void TheBackpacksSecondBuyButtonAddsTheNextSizesCellsOnlyForItsPrice()
-        {
-            var scene = Hud.HudControlsTests.SceneWithActionButtons();
-            var player = scene.Resolve<PlayerManager>().GetPlayerJson();
-            var backpacks = scene.Resolve<Survival.Drag.PlayerBackpacks.PlayerBackpacksManager>();
-            var cells = backpacks.Bag.Length;
-            BackpackBuyButton(scene);
-            var second = (UISimpleButton)typeof(UIInventoryPanelExtendable).GetField("_buyVideo", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(scene.Resolve<Survival.Drag.PlayerBackpacks.UIInventoryPanelWithPlayerBackpacks>());
-
-            player.Dublon = 40;
-            Taps.Tap(second);
-            Assert.Equal((40, cells), (player.Dublon, backpacks.Bag.Length));
-            player.Dublon = 80;
-            Taps.Tap(second);
-            Assert.Equal((30, cells + 8), (player.Dublon, backpacks.Bag.Length));
         }
 
         [Fact]
