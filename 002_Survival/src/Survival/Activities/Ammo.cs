@@ -9,7 +9,7 @@ namespace Survival.Activities
     /// <summary>
     /// Scene-side projectile whose hit is reported through the injected LongrangeHit signal.
     /// </summary>
-    public class Ammo : MonoBehaviour
+    public partial class Ammo : MonoBehaviour
     {
         Vector3 _hitPoint;
         Collider _collider;

@@ -18,7 +18,7 @@ namespace Survival.Map
     /// must run before the panel is enabled, since OnEnable reads _currentEvent only when
     /// _isSetEvent is true.
     /// </summary>
-    public class EventPanel : AbstractPanel
+    public partial class EventPanel : AbstractPanel
     {
         [Inject] private Items _itemsDB;
         

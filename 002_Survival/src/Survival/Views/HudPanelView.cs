@@ -5,7 +5,7 @@ using Acme.Gui.Interfaces;
 
 namespace Survival.Views
 {
-    public class HudPanelView : AbstractPanelWindowPrefab
+    public partial class HudPanelView : AbstractPanelWindowPrefab
     {
         private Action _onInitialized;
 

@@ -13,7 +13,7 @@ using Zenject;
 namespace Survival.Views
 {
     [RequireComponent(typeof(CharacterController))]
-    public class Movement : MonoBehaviour
+    public partial class Movement : MonoBehaviour
     {
         public float GroundDistance { get; private set; }
 

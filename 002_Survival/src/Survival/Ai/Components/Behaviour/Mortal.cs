@@ -17,7 +17,7 @@ namespace Survival.Ai.Components.Behaviour
     /// Health component for a creature: takes damage, plays the death animation, shows a kill alert
     /// and queues the object for removal.
     /// </summary>
-    public class Mortal : DamageView, IMortal, IDamage, IDestroy, IEnemyModel, IEnemyHealth
+    public partial class Mortal : DamageView, IMortal, IDamage, IDestroy, IEnemyModel, IEnemyHealth
     {
         [Inject] private AlertsShow _alertsShow;
         [Inject] private readonly AnxietyDrop _anxietyDrop;

@@ -6,7 +6,7 @@ namespace Survival.Ai.Components.Behaviour
   /// <summary>
   /// Adds no members; all behaviour comes from DamageView, exposed through IMortal.
   /// </summary>
-  public class Mortal : DamageSystem.DamageView, IMortal
+  public partial class Mortal : DamageSystem.DamageView, IMortal
   {
   }
 }

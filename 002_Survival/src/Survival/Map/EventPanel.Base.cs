@@ -8,7 +8,7 @@ namespace Survival.Map
   /// <summary>
   /// Gets all its behaviour from AbstractPanel; declares nothing of its own.
   /// </summary>
-  public class EventPanel : AbstractPanel
+  public partial class EventPanel : AbstractPanel
   {
   }
 }

@@ -6,7 +6,7 @@ namespace Survival.Views
   /// Every GameObject already has a Transform, so this requirement is always met.
   /// </summary>
   [RequireComponent(typeof(Transform))]
-  public class Movement : MonoBehaviour
+  public partial class Movement : MonoBehaviour
   {
   }
 }

@@ -5,7 +5,7 @@ namespace Survival.Activities
   /// <summary>
   /// Declares no fields or methods; it acts only as a marker component.
   /// </summary>
-  public class Ammo : MonoBehaviour
+  public partial class Ammo : MonoBehaviour
   {
   }
 }

@@ -6,7 +6,7 @@ namespace Survival.Views
   /// <summary>
   /// Gets all its behaviour from AbstractPanelWindowPrefab.
   /// </summary>
-  public class HudPanelView : AbstractPanelWindowPrefab
+  public partial class HudPanelView : AbstractPanelWindowPrefab
   {
   }
 }
