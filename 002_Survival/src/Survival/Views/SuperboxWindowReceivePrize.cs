@@ -63,10 +63,10 @@ namespace Survival.Views
 				rectTransform.anchoredPosition = new Vector2(this.CELL_SIZE * (1f + i), 0f);
 			}
 			this._beginDistance = 0f;
-			int num = this.FindNearlyLast(stopItem, stopAmount);
+			int stopIndex = this.FindNearlyLast(stopItem, stopAmount);
 			// Example: with 10 cells, CELL_SIZE 100 and the target at index 3, the spin covers
 			// 1300 units.
-			this._distance = this.CELL_SIZE * (num + this._cells.Count);
+			this._distance = this.CELL_SIZE * (stopIndex + this._cells.Count);
 			this._isRotate = true;
 			this._onEnd = onEnd;
 			this.MaskEnabled(true);
@@ -98,15 +98,15 @@ namespace Survival.Views
 			}
 			// Each step is capped at the distance left, so the spin stops exactly at the target
 			// and never goes past it.
-			float num = Mathf.Min(this._speed * Time.deltaTime, this._distance);
-			this._distance -= num;
-			this._beginDistance += num;
+			float step = Mathf.Min(this._speed * Time.deltaTime, this._distance);
+			this._distance -= step;
+			this._beginDistance += step;
 			float width = this.CELL_SIZE * this._cells.Count;
 			for (int i = 0; i < this._cells.Count; i++)
 			{
 				RectTransform rectTransform = this._cells[i].transform as RectTransform;
 				Vector2 position = rectTransform.anchoredPosition;
-				position.x -= num;
+				position.x -= step;
 				// A cell that reaches x ≤ 0 moves right by the strip width (cells × CELL_SIZE),
 				// which keeps the strip looping.
 				if (position.x <= 0f)
@@ -128,16 +128,16 @@ namespace Survival.Views
 
 		private int GetMinXCell()
 		{
-			float num = 1000f;
+			float minX = 1000f;
 			int index = 0;
 			for (int i = 0; i < this._cells.Count; i++)
 			{
 				RectTransform rectTransform = this._cells[i].transform as RectTransform;
-				Vector3[] array = new Vector3[4];
-				rectTransform.GetWorldCorners(array);
-				if (array[1].x < num)
+				Vector3[] corners = new Vector3[4];
+				rectTransform.GetWorldCorners(corners);
+				if (corners[1].x < minX)
 				{
-					num = array[1].x;
+					minX = corners[1].x;
 					index = i;
 				}
 			}
