@@ -8,7 +8,7 @@ using Xunit;
 namespace Game.Tests.Library
 {
     /// <summary>
-    /// The library's jobs L1-L4 through its public calls. Console's filter and indent are global, so
+    /// The library's jobs through its public calls. Console's filter and indent are global, so
     /// every test starts them afresh and the class shares the "Console" collection.
     /// </summary>
     [Collection("Console")]
@@ -22,7 +22,7 @@ namespace Game.Tests.Library
         }
 
         [Fact]
-        public void L1_Console_writes_every_kind_through_Debug_with_the_indent()
+        public void Console_writes_every_kind_through_Debug_with_the_indent()
         {
             using var log = new LogSince();
             Console.Indent = 2;
@@ -39,7 +39,7 @@ namespace Game.Tests.Library
         }
 
         [Fact]
-        public void L2_Trace_reports_a_null_argument_by_index_and_name_and_passes_set_ones()
+        public void Trace_reports_a_null_argument_by_index_and_name_and_passes_set_ones()
         {
             using var log = new LogSince();
             Trace.AssertArgumentNotNull("a", "first", new object(), "second", 3, "third");
@@ -56,7 +56,7 @@ namespace Game.Tests.Library
         }
 
         [Fact]
-        public void L3_PrefabOverrides_adds_finds_and_removes_component_and_property_overrides()
+        public void PrefabOverrides_adds_finds_and_removes_component_and_property_overrides()
         {
             var root = new GameObject("Root");
             var door = new GameObject("Door");
@@ -76,7 +76,7 @@ namespace Game.Tests.Library
         }
 
         [Fact]
-        public void L4_Prefab_finds_its_asset_gives_an_instance_its_own_guid_and_keeps_references()
+        public void Prefab_finds_its_asset_gives_an_instance_its_own_guid_and_keeps_references()
         {
             var asset = new GameObject("CrateAsset");
             Prefab.GetAssetForPrefab = guid => guid == "crate" ? asset : null;

@@ -24,21 +24,21 @@ namespace Game.Tests.Library
             var door = new GameObject("Door");
             door.transform.SetParent(root.transform);
 
-            Console.Indent = 2;                                        // L1: logging
+            Console.Indent = 2;                                        // logging
             Console.Log("Root\nDoor");                                 // "  Root\n  Door"
             Console.Indent = 0;
 
-            Trace.AssertArgumentNotNull<GameObject>(null, "door");     // L2: argument checks
+            Trace.AssertArgumentNotNull<GameObject>(null, "door");     // argument checks
             // "PriorityFilter Low"
             // "Error: ArgumentException: \nIndex : -1\nType : UnityEngine.GameObject"
             // "Error: ArgumentNullException: \nName: door"
 
-            var overrides = root.AddComponent<PrefabOverrides>();      // L3: prefab overrides
+            var overrides = root.AddComponent<PrefabOverrides>();      // prefab overrides
             overrides.AddComponentOverride(door.transform);
             var property = overrides.AddPropertyOverride(door.transform, "m_LocalPosition");
             Console.Log(overrides.Objects[0].Target + ": " + property.PropertyPath); // "Door: m_LocalPosition"
 
-            Console.Log(new PrefabAsset().ToJson());                   // L4: prefab records: "{"references": {}}"
+            Console.Log(new PrefabAsset().ToJson());                   // prefab records: "{"references": {}}"
             // README example ends here.
 
             Assert.Equal(new[]
