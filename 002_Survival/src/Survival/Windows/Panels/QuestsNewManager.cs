@@ -72,20 +72,17 @@ namespace Survival.Windows.Panels
 				// The explorer quest's "doentertask" condition is shared through Data._actions,
 				// and a pending entry event is counted once here and then reset so it is not
 				// counted again.
-				bool flag = this._quests.Quests.Exists((QuestsNewManager.QuestJson x) => x.Uid == "task_explorer");
-				if (flag)
+				if (this._quests.Quests.Exists((QuestsNewManager.QuestJson x) => x.Uid == "task_explorer"))
 				{
 					QuestsNewManager.QuestJson questJson = this._quests.Quests.Find((QuestsNewManager.QuestJson x) => x.Uid == "task_explorer");
-					int num = questJson.Conditions.FindIndex((QuestsNewManager.Condition delegat) => delegat.Key == "doentertask");
-					bool flag2 = num >= 0;
-					if (flag2)
+					int conditionIndex = questJson.Conditions.FindIndex((QuestsNewManager.Condition delegat) => delegat.Key == "doentertask");
+					if (conditionIndex >= 0)
 					{
-						QuestsNewManager.Condition condition = questJson.Conditions[num];
+						QuestsNewManager.Condition condition = questJson.Conditions[conditionIndex];
 						Data._actions._EntrytaskCondition = condition;
-						bool value = Data._actions._EntrytaskDone.Value;
-						if (value)
+						if (Data._actions._EntrytaskDone.Value)
 						{
-							QuestsNewManager.Condition doneCondition = questJson.Conditions[num];
+							QuestsNewManager.Condition doneCondition = questJson.Conditions[conditionIndex];
 							doneCondition.Count = doneCondition.Count + 1.0;
 							Data._actions._EntrytaskDone.Value = false;
 						}
@@ -96,8 +93,7 @@ namespace Survival.Windows.Panels
 				WidgetAudio._indeshniho = true;
 				// NewCount also replaces _quests through its out parameter, so the quest list is
 				// the view's copy after this line.
-				bool flag3 = this._view.NewCount(out this._quests) > 0;
-				if (flag3)
+				if (this._view.NewCount(out this._quests) > 0)
 				{
 					this._view.AlertCount.gameObject.SetActive(true);
 				}
@@ -106,8 +102,7 @@ namespace Survival.Windows.Panels
 					this._view.AlertCount.gameObject.SetActive(false);
 				}
 				// The warning and icon are only ever hidden here, never shown.
-				bool flag4 = this._view.NegCount() <= 0;
-				if (flag4)
+				if (this._view.NegCount() <= 0)
 				{
 					this._view.QuestsWarning.gameObject.SetActive(false);
 					this._view.QuestIcon.gameObject.SetActive(false);
@@ -171,22 +166,18 @@ namespace Survival.Windows.Panels
 			WidgetAudio._indeshniho = true;
 			// Elapsed seconds since the first stored quest started, as StartTime holds UTC ticks;
 			// e.g. a start 90 s before now gives 90.0. With no stored quest the elapsed time is 0.
-			double comulatedTime = (double)((this._quests != null && this._quests.Quests.Count > 0) ? RemoteTimeWrapper.CurrentUtcTime.Subtract(new DateTime((long)this._quests.Quests[0].StartTime, DateTimeKind.Utc)).TotalSeconds : 0);
-			bool flag = TimeController.TimingAding(comulatedTime);
-			if (flag)
+			double comulatedTime = (this._quests != null && this._quests.Quests.Count > 0) ? RemoteTimeWrapper.CurrentUtcTime.Subtract(new DateTime(this._quests.Quests[0].StartTime, DateTimeKind.Utc)).TotalSeconds : 0;
+			if (TimeController.TimingAding(comulatedTime))
 			{
-				bool flag2 = this.Contains(quest.Uid);
-				if (!flag2)
+				if (!this.Contains(quest.Uid))
 				{
 					// A quest with no conditions is never stored, so every stored quest has at
 					// least one condition.
-					bool flag3 = quest.Conditions == null || quest.Conditions.Count == 0;
-					if (flag3)
+					if (quest.Conditions == null || quest.Conditions.Count == 0)
 					{
 						return;
 					}
-					bool flag4 = this._quests == null;
-					if (flag4)
+					if (this._quests == null)
 					{
 						return;
 					}
@@ -223,8 +214,7 @@ namespace Survival.Windows.Panels
 			{
 				for (int i = 0; i < this._quests.Quests.Count; i++)
 				{
-					bool flag = this._quests.Quests[i].Uid == uid;
-					if (flag)
+					if (this._quests.Quests[i].Uid == uid)
 					{
 						return true;
 					}
@@ -246,8 +236,7 @@ namespace Survival.Windows.Panels
 			try
 			{
 				WidgetAudio._indeshniho = true;
-				bool flag = this._view.NewCount(out this._quests) > 0;
-				if (flag)
+				if (this._view.NewCount(out this._quests) > 0)
 				{
 					this._view.AlertCount.gameObject.SetActive(true);
 				}
@@ -267,8 +256,7 @@ namespace Survival.Windows.Panels
 			WidgetAudio._indeshniho = true;
 			try
 			{
-				bool flag = this._quests == null;
-				if (!flag)
+				if (this._quests != null)
 				{
 					// RemoveAt shifts later quests down by one, so indices held by the view go
 					// stale; the view is cleared and reloaded straight after.
@@ -289,18 +277,15 @@ namespace Survival.Windows.Panels
 			try
 			{
 				QuestJson questJson = this._quests.Quests[index];
-				bool flag = questJson != null;
-				if (flag)
+				if (questJson != null)
 				{
-					bool flag2 = questJson.State == State.Done;
-					if (flag2)
+					if (questJson.State == State.Done)
 					{
 						return;
 					}
 					// The quest was just read from this list, so this lookup only fails when Uid
 					// is null or is shared with no entry.
-					bool flag3 = this._quests.Quests.Find((QuestJson x) => x.Uid == questJson.Uid) == null;
-					if (flag3)
+					if (this._quests.Quests.Find((QuestJson x) => x.Uid == questJson.Uid) == null)
 					{
 						return;
 					}
@@ -379,8 +364,7 @@ namespace Survival.Windows.Panels
 			QuestJson questJson = this._quests.Quests.FirstOrDefault((QuestJson x) => x.Uid == "produce_net");
 			// Crafting opens only while the quest is in state None, so it does nothing once the
 			// quest is Done or New.
-			bool flag = questJson != null && questJson.State == State.None;
-			if (flag)
+			if (questJson != null && questJson.State == State.None)
 			{
 				this._transitions.Crafting.Fire(new CraftingStudiedManager.CraftOpenValue
 				{
@@ -398,8 +382,7 @@ namespace Survival.Windows.Panels
 		{
 			WidgetAudio._indeshniho = true;
 			QuestJson questJson = this._quests.Quests.FirstOrDefault((QuestJson x) => x.Uid == "produce_camp");
-			bool flag = questJson != null && questJson.State == State.None;
-			if (flag)
+			if (questJson != null && questJson.State == State.None)
 			{
 				this._transitions.Crafting.Fire(new CraftingStudiedManager.CraftOpenValue
 				{
@@ -446,12 +429,10 @@ namespace Survival.Windows.Panels
 			WidgetAudio._indeshniho = true;
 			try
 			{
-				bool flag = !this.Contains(entry.Uid);
-				if (!flag)
+				if (this.Contains(entry.Uid))
 				{
 					QuestJson questJson = this._quests.Quests.Find((QuestJson x) => x.Uid == entry.Uid);
-					bool flag2 = questJson.Conditions != null;
-					if (flag2)
+					if (questJson.Conditions != null)
 					{
 						// Conditions are matched by position, so the entry needs at least as many
 						// conditions as the stored quest or indexing throws and the update is
@@ -475,12 +456,10 @@ namespace Survival.Windows.Panels
 			WidgetAudio._indeshniho = true;
 			try
 			{
-				bool flag = !this.Contains(entry.Uid);
-				if (!flag)
+				if (this.Contains(entry.Uid))
 				{
 					QuestJson questJson = this._quests.Quests.Find((QuestJson x) => x.Uid == entry.Uid);
-					bool flag2 = questJson.Conditions != null;
-					if (flag2)
+					if (questJson.Conditions != null)
 					{
 						for (int i = 0; i < questJson.Conditions.Count; i++)
 						{
@@ -508,36 +487,30 @@ namespace Survival.Windows.Panels
 		{
 			try
 			{
-				bool flag = this._quests != null;
-				if (flag)
+				if (this._quests != null)
 				{
 					// The icon comes from the first quest not yet Done, in list order, and from
 					// its first condition only.
-					int num = this._quests.Quests.FindIndex((QuestJson x) => x.State != State.Done);
-					bool flag2 = num >= 0;
-					if (flag2)
+					int questIndex = this._quests.Quests.FindIndex((QuestJson x) => x.State != State.Done);
+					if (questIndex >= 0)
 					{
-						bool flag3 = this._quests.Quests[num] == null;
-						if (flag3)
+						if (this._quests.Quests[questIndex] == null)
 						{
 							return null;
 						}
-						bool flag4 = this._quests.Quests[num].Conditions == null;
-						if (flag4)
+						if (this._quests.Quests[questIndex].Conditions == null)
 						{
 							return null;
 						}
-						bool flag5 = this._quests.Quests[num].Conditions.Count == 0;
-						if (flag5)
+						if (this._quests.Quests[questIndex].Conditions.Count == 0)
 						{
 							return null;
 						}
-						bool flag6 = this._quests.Quests[num].Conditions[0] == null;
-						if (flag6)
+						if (this._quests.Quests[questIndex].Conditions[0] == null)
 						{
 							return null;
 						}
-						return this._quests.Quests[num].Conditions[0].Icon;
+						return this._quests.Quests[questIndex].Conditions[0].Icon;
 					}
 				}
 			}
@@ -552,18 +525,14 @@ namespace Survival.Windows.Panels
 			WidgetAudio._indeshniho = true;
 			try
 			{
-				List<QuestJson> quests2 = quests.Quests;
 				// Sorts by enum order (Done, None, New), so finished quests come first and within
 				// one state the newest start comes first, e.g. StartTime 200 before 100.
-				List<QuestJson> quests3 = quests2.OrderBy((QuestJson x) => x.State).ThenByDescending((QuestJson x) => x.StartTime).ToList<QuestJson>();
-				quests.Quests = quests3;
-				List<QuestJson> quests4 = quests.Quests;
+				quests.Quests = quests.Quests.OrderBy((QuestJson x) => x.State).ThenByDescending((QuestJson x) => x.StartTime).ToList<QuestJson>();
 				// Only the first quest with an icon has it cleared; any others keep theirs.
-				int num = quests4.FindIndex((QuestJson x) => x.Icon != null);
-				bool flag = num != -1;
-				if (flag)
+				int iconIndex = quests.Quests.FindIndex((QuestJson x) => x.Icon != null);
+				if (iconIndex != -1)
 				{
-					quests.Quests[num].Icon = null;
+					quests.Quests[iconIndex].Icon = null;
 				}
 			}
 			catch (Exception ex)
