@@ -64,16 +64,14 @@ namespace Survival.Windows.Panels
 
 		public void Step()
 		{
-			bool isPaused = this.IsPaused;
-			if (isPaused)
+			if (this.IsPaused)
 			{
 				// While paused, alerts are off; OnPause decides what opens.
 				this._isShow = false;
 			}
 			else
 			{
-				bool isUpdate = this._isUseActivity.Value;
-				if (isUpdate)
+				if (this._isUseActivity.Value)
 				{
 					// An active activity forces swimming off and hides alerts.
 					this._statusPlayer.IsSwiming = false;
@@ -85,8 +83,7 @@ namespace Survival.Windows.Panels
 					// Alerts are checked only on the player screen and when not swimming.
 					// Otherwise each status still goes through both alert managers and _isShow is
 					// cleared.
-					bool flag = !this._isSwim && this._screenState.Value == ScreenState.Game;
-					if (flag)
+					if (!this._isSwim && this._screenState.Value == ScreenState.Game)
 					{
 						// Runs twice: the first pass only refreshes _isShow, and the second
 						// records alert events.
@@ -94,16 +91,16 @@ namespace Survival.Windows.Panels
 						{
 							this.CheckStatus(this._statusPlayer[param.EventParam.Status]);
 						}
-						foreach (LowStatusManager.Param param2 in this._params)
+						foreach (LowStatusManager.Param param in this._params)
 						{
-							this.CheckStatusForEvents(this._statusPlayer[param2.EventParam.Status]);
+							this.CheckStatusForEvents(this._statusPlayer[param.EventParam.Status]);
 						}
 					}
 					else
 					{
-						foreach (LowStatusManager.Param param3 in this._params)
+						foreach (LowStatusManager.Param param in this._params)
 						{
-							this.CheckStatusFor0(this._statusPlayer[param3.EventParam.Status]);
+							this.CheckStatusFor0(this._statusPlayer[param.EventParam.Status]);
 						}
 						this._isShow = false;
 					}
@@ -177,9 +174,7 @@ namespace Survival.Windows.Panels
 			{
 				// The consumed item's Increasers value for the type must be positive to trigger a
 				// recheck of that status.
-				float num = item.OnConsume[eventMessageParam.Status];
-				bool flag = num > 0f;
-				if (flag)
+				if (item.OnConsume[eventMessageParam.Status] > 0f)
 				{
 					// Maps the message Uid to its _params slot. This relies on SetParams keeping
 					// the same order as EventParams.
@@ -188,14 +183,12 @@ namespace Survival.Windows.Panels
 				}
 			}
 			var forType = this._eventParams.ForType;
-			foreach (EventParams.EventMessageParam eventMessageParam2 in forType.Params)
+			foreach (EventParams.EventMessageParam eventMessageParam in forType.Params)
 			{
-				float num2 = item.OnConsume[eventMessageParam2.Status];
-				bool flag2 = num2 > 0f;
-				if (flag2)
+				if (item.OnConsume[eventMessageParam.Status] > 0f)
 				{
-					int index2 = this._eventParams.IndexOf(eventMessageParam2.MessageKey);
-					this._params[index2].IsHappen = this.CheckStatus(this._statusPlayer[eventMessageParam2.Status]);
+					int index = this._eventParams.IndexOf(eventMessageParam.MessageKey);
+					this._params[index].IsHappen = this.CheckStatus(this._statusPlayer[eventMessageParam.Status]);
 				}
 			}
 		}
@@ -209,19 +202,17 @@ namespace Survival.Windows.Panels
 
 		private void CheckStatusForEvents(IStatus status)
 		{
-			bool flag = this.CheckStatus(status);
+			bool isLow = this.CheckStatus(status);
 			// Edge-triggered: one alert event fires when a status turns low, and it re-arms only
 			// after a check comes back clear. The flag is shared by all statuses.
-			bool flag2 = flag && !this._isAlreadyOpenAlert;
-			if (flag2)
+			if (isLow && !this._isAlreadyOpenAlert)
 			{
 				this._isAlreadyOpenAlert = true;
 				this._alertsShow.Add(status.Uid);
 			}
 			else
 			{
-				bool flag3 = this._isAlreadyOpenAlert && !flag;
-				if (flag3)
+				if (this._isAlreadyOpenAlert && !isLow)
 				{
 					this._isAlreadyOpenAlert = false;
 				}
@@ -236,24 +227,24 @@ namespace Survival.Windows.Panels
 
 		private bool CheckParamsWithSet(string methodname)
 		{
-			bool flag = default(bool);
+			bool anyHappened = default(bool);
 			for (int i = 0; i < this._params.Length; i++)
 			{
 				// Gives true if any param has happened. For example, flags false, true, false give
 				// true. The methodname argument is not used.
-				flag = (flag || this._params[i].IsHappen);
+				anyHappened = (anyHappened || this._params[i].IsHappen);
 			}
-			return this._isShow = flag;
+			return this._isShow = anyHappened;
 		}
 
 		private bool CheckParams(string methodname)
 		{
-			bool flag = default(bool);
+			bool anyHappened = default(bool);
 			for (int i = 0; i < this._params.Length; i++)
 			{
-				flag = (flag || this._params[i].IsHappen);
+				anyHappened = (anyHappened || this._params[i].IsHappen);
 			}
-			return this._isShow = flag;
+			return this._isShow = anyHappened;
 		}
 
 		public void Initialize()
@@ -268,66 +259,64 @@ namespace Survival.Windows.Panels
 
 		private void SetParams()
 		{
-			List<LowStatusManager.Param> list = new List<LowStatusManager.Param>();
+			List<LowStatusManager.Param> newParams = new List<LowStatusManager.Param>();
 			var timeAlert = this._eventParams.TimeAlert;
 			var paramList = timeAlert.Params;
 			foreach (EventParams.EventMessageParam eventMessageParam in paramList)
 			{
 				string type = eventMessageParam.Status;
-				string type2 = type;
 				// Only "hp", "water" and "food" messages become params, in list order: TimeAlert
 				// entries first, then Type entries. A null type is skipped.
-				if (type2 != null)
+				if (type != null)
 				{
-					if (!(type2 == "hp"))
+					if (!(type == "hp"))
 					{
-						if (!(type2 == "water"))
+						if (!(type == "water"))
 						{
-							if (type2 == "food")
+							if (type == "food")
 							{
-								list.Add(new LowStatusManager.Param(eventMessageParam.MessageKey, eventMessageParam));
+								newParams.Add(new LowStatusManager.Param(eventMessageParam.MessageKey, eventMessageParam));
 							}
 						}
 						else
 						{
-							list.Add(new LowStatusManager.Param(eventMessageParam.MessageKey, eventMessageParam));
+							newParams.Add(new LowStatusManager.Param(eventMessageParam.MessageKey, eventMessageParam));
 						}
 					}
 					else
 					{
-						list.Add(new LowStatusManager.Param(eventMessageParam.MessageKey, eventMessageParam));
+						newParams.Add(new LowStatusManager.Param(eventMessageParam.MessageKey, eventMessageParam));
 					}
 				}
 			}
 			var typeAlert = this._eventParams.Type;
-			var paramList2 = typeAlert.Params;
-			foreach (EventParams.EventMessageParam eventMessageParam2 in paramList2)
+			var typeParamList = typeAlert.Params;
+			foreach (EventParams.EventMessageParam eventMessageParam in typeParamList)
 			{
-				string type = eventMessageParam2.Status;
-				string type3 = type;
-				if (type3 != null)
+				string type = eventMessageParam.Status;
+				if (type != null)
 				{
-					if (!(type3 == "hp"))
+					if (!(type == "hp"))
 					{
-						if (!(type3 == "water"))
+						if (!(type == "water"))
 						{
-							if (type3 == "food")
+							if (type == "food")
 							{
-								list.Add(new LowStatusManager.Param(eventMessageParam2.MessageKey, eventMessageParam2));
+								newParams.Add(new LowStatusManager.Param(eventMessageParam.MessageKey, eventMessageParam));
 							}
 						}
 						else
 						{
-							list.Add(new LowStatusManager.Param(eventMessageParam2.MessageKey, eventMessageParam2));
+							newParams.Add(new LowStatusManager.Param(eventMessageParam.MessageKey, eventMessageParam));
 						}
 					}
 					else
 					{
-						list.Add(new LowStatusManager.Param(eventMessageParam2.MessageKey, eventMessageParam2));
+						newParams.Add(new LowStatusManager.Param(eventMessageParam.MessageKey, eventMessageParam));
 					}
 				}
 			}
-			this._params = list.ToArray();
+			this._params = newParams.ToArray();
 		}
 
 		public class Transitions
