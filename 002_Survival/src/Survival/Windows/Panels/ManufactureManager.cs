@@ -63,8 +63,7 @@ namespace Survival.Windows.Panels
             {
                 // Any reachability other than NotReachable counts as online. This does not prove a
                 // server can be reached.
-                var b = Application.internetReachability == NetworkReachability.NotReachable;
-                return !b;
+                return Application.internetReachability != NetworkReachability.NotReachable;
             }
         }
 
@@ -160,10 +159,9 @@ namespace Survival.Windows.Panels
             }
 
             var storageType = _selection.FindStorage(_instance);
-            var flag = storageType != null;
             // Without a storage holding matching items there is nothing to select, so the call
             // stops here.
-            if (!flag)
+            if (storageType == null)
             {
                 return;
             }
@@ -267,14 +265,11 @@ namespace Survival.Windows.Panels
         private void OnCollect()
         {
             var building = _instance.Description.Building;
-            bool flag = building.AdIcon != null;
-            if (flag)
+            if (building.AdIcon != null)
             {
-                ManufacturingTimeEnum coocTimer = building.CoocTimer;
                 // The collect statistic is only sent for buildings with an ad icon whose cook
                 // timer is above the first tier.
-                bool flag2 = coocTimer > ManufacturingTimeEnum.FirstTimer;
-                if (flag2)
+                if (building.CoocTimer > ManufacturingTimeEnum.FirstTimer)
                 {
                     this._statisticsInc.ClickItem(StatisticsInc.ItemMenuEnum.CollectResult, Constants.Mefs.Map(building.CoocTimer), _analytics.AnalyticsEvents.ResultCollect, new SimpleParameter(SelectionManager.ParameterName, _instance.Description.Building.Key));
                 }
@@ -317,11 +312,11 @@ namespace Survival.Windows.Panels
         {
             // Same cooking rule as in Listen. The nullable pair lets a missing Uid end up as a
             // null ProcessJson.
-            KeyValuePair<string, ProcessJson>? keyValuePair = this._player.Processes._result
+            KeyValuePair<string, ProcessJson>? processEntry = this._player.Processes._result
                 .FirstOrDefault((KeyValuePair<string, ProcessJson> d) => d.Key == this._instance.Uid);
-            ProcessJson processJson = (keyValuePair != null) ? keyValuePair.GetValueOrDefault().Value : null;
-            int num = (this._instance.Description.Chain != null) ? this._instance.ProcessIndex : 0;
-            return processJson != null && num == this._instance.Processes.Count - 1 && processJson.Timer > 0.0f;
+            ProcessJson processJson = (processEntry != null) ? processEntry.GetValueOrDefault().Value : null;
+            int processIndex = (this._instance.Description.Chain != null) ? this._instance.ProcessIndex : 0;
+            return processJson != null && processIndex == this._instance.Processes.Count - 1 && processJson.Timer > 0.0f;
         }
 
         private void Refresh()
@@ -353,11 +348,9 @@ namespace Survival.Windows.Panels
             {
                 this._lastTime = realtimeSinceStartup;
             }
-            float t = realtimeSinceStartup - this._lastTime;
             // Progress is redrawn at most four times a second instead of every frame. Unscaled
             // real time keeps this going while game time is paused.
-            bool flag = t >= 0.25f;
-            if (flag)
+            if (realtimeSinceStartup - this._lastTime >= 0.25f)
             {
                 this.UpdateProcess(null);
                 this._lastTime = realtimeSinceStartup;
