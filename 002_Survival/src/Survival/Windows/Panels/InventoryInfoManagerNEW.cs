@@ -94,8 +94,7 @@ namespace Survival.Windows.Panels
 			bool result = true;
 			// The belt check applies only while the panel is listening; otherwise every cell
 			// passes.
-			bool flag = this._isListen && container.Uid == "inventory_info_panel.belt";
-			if (flag)
+			if (this._isListen && container.Uid == "inventory_info_panel.belt")
 			{
 				// An empty belt slot is rejected unless the FREE_HAND body part is present in the
 				// player's equipment.
@@ -125,15 +124,14 @@ namespace Survival.Windows.Panels
 
 		private bool PutFilter(SelectionManager.PutFilterData data)
 		{
-			bool flag = data.Storage.Uid == "inventory_info_panel.backpack";
-			bool flag2 = data.Storage.Uid == "player.backpack";
-			bool flag3 = data.Storage.Uid == "inventory_info_panel.belt";
-			bool flag4 = data.Storage.Uid == "belt" && !this._belt.Cells[0].IsActivated;
+			bool isInfoBackpack = data.Storage.Uid == "inventory_info_panel.backpack";
+			bool isPlayerBackpack = data.Storage.Uid == "player.backpack";
+			bool isInfoBelt = data.Storage.Uid == "inventory_info_panel.belt";
+			bool isLockedBelt = data.Storage.Uid == "belt" && !this._belt.Cells[0].IsActivated;
 			// An item whose StoragePriority is above the selected backpack's priority is refused
 			// for the backpack storages and for a locked "belt".
-			bool flag5 = (flag || flag2 || flag4) && data.DragCell.Item.StoragePriority > this._view.SelectionManager.CurrentStoragePriority;
 			bool result;
-			if (flag5)
+			if ((isInfoBackpack || isPlayerBackpack || isLockedBelt) && data.DragCell.Item.StoragePriority > this._view.SelectionManager.CurrentStoragePriority)
 			{
 				this._hintStatusManager.SetVisible(HintStatusType.RIGHT_MIDDLE, this._hintStatusManager.Create("can_not_put_in_this_backpack"));
 				result = false;
@@ -142,8 +140,7 @@ namespace Survival.Windows.Panels
 			{
 				// A locked "belt" (UnlockedIndex[0] false) refuses anything that passed the
 				// priority check.
-				bool flag6 = flag4;
-				if (flag6)
+				if (isLockedBelt)
 				{
 					this._hintStatusManager.SetVisible(HintStatusType.RIGHT_MIDDLE, this._hintStatusManager.Create("cant_be_on_belt"));
 					result = false;
@@ -152,8 +149,7 @@ namespace Survival.Windows.Panels
 				{
 					// With the bucket icon active, a belt target of equal priority that is not at
 					// full capacity refuses the drop.
-					bool flag7 = this._selectionManager.CurrentIcon == IconUids.BUCKET_USE && flag3 && data.ToCell.Item.StoragePriority == data.DragCell.Item.StoragePriority && data.ToCell.Quantity != data.ToCell.StackSize;
-					result = !flag7;
+					result = !(this._selectionManager.CurrentIcon == IconUids.BUCKET_USE && isInfoBelt && data.ToCell.Item.StoragePriority == data.DragCell.Item.StoragePriority && data.ToCell.Quantity != data.ToCell.StackSize);
 				}
 			}
 			return result;
@@ -236,25 +232,23 @@ namespace Survival.Windows.Panels
 
 		public bool DistributionItemsInRightPlaces()
 		{
-			bool flag = true;
+			bool result = true;
 			// Runs from the end of the list, since placing an item may take it out of Things.
 			for (int i = this._player.Items.Count - 1; i >= 0; i--)
 			{
 				Item item = this._player.Items[i];
-				bool flag2 = !this.DistributionItem(item);
-				if (flag2)
+				if (!this.DistributionItem(item))
 				{
 					// Only an armor container, clothes, a backpack or a tool that cannot be placed
 					// stops the loop and makes the result false; other types are skipped.
-					bool flag3 = item.Kind == ThingTypes.ARMOR_CONTAINER || item.Kind == ThingTypes.CLOTHES || item.Kind == ThingTypes.BACKPACK || item.Kind == ThingTypes.TOOLS;
-					if (flag3)
+					if (item.Kind == ThingTypes.ARMOR_CONTAINER || item.Kind == ThingTypes.CLOTHES || item.Kind == ThingTypes.BACKPACK || item.Kind == ThingTypes.TOOLS)
 					{
-						flag = false;
+						result = false;
 						break;
 					}
 				}
 			}
-			return flag;
+			return result;
 		}
 
 		public bool DistributionItem(Item item)
@@ -268,8 +262,7 @@ namespace Survival.Windows.Panels
 			bool result = false;
 			foreach (Cell cell in this._backpack.Cells)
 			{
-				bool flag = cell.IsEmpty();
-				if (flag)
+				if (cell.IsEmpty())
 				{
 					cell.Put(item);
 					result = true;
@@ -278,15 +271,13 @@ namespace Survival.Windows.Panels
 			}
 			// Falls back to the belt only when the backpack had no empty cell and the belt storage
 			// is not empty.
-			bool flag2 = !result && !this._belt.All(c => c.IsEmpty());
-			if (flag2)
+			if (!result && !this._belt.All(c => c.IsEmpty()))
 			{
-				foreach (Cell cell2 in this._belt.Cells)
+				foreach (Cell beltCell in this._belt.Cells)
 				{
-					bool flag3 = cell2.IsEmpty();
-					if (flag3)
+					if (beltCell.IsEmpty())
 					{
-						cell2.Put(item);
+						beltCell.Put(item);
 						result = true;
 						break;
 					}
@@ -297,27 +288,24 @@ namespace Survival.Windows.Panels
 
 		private bool TryPutCloth(Item item)
 		{
-			string bodyByUid = this._status.GetBodyByUid(item.Uid);
-			string text = bodyByUid;
-			bool result;
+			string bodyPart = this._status.GetBodyByUid(item.Uid);
 			// Only the seven clothing body parts listed go on to the belt; any other body part
 			// returns false.
-			if (text != IconUids.BELT)
+			if (bodyPart != IconUids.BELT)
 			{
-				if (text != IconUids.BOOTS)
+				if (bodyPart != IconUids.BOOTS)
 				{
-					if (text != IconUids.GLOVES)
+					if (bodyPart != IconUids.GLOVES)
 					{
-						if (text != IconUids.HAT)
+						if (bodyPart != IconUids.HAT)
 						{
-							if (text != IconUids.HOOD)
+							if (bodyPart != IconUids.HOOD)
 							{
-								if (text != IconUids.PANTS)
+								if (bodyPart != IconUids.PANTS)
 								{
-									if (text != IconUids.SHIRT)
+									if (bodyPart != IconUids.SHIRT)
 									{
-										result = false;
-										return result;
+										return false;
 									}
 								}
 							}
@@ -334,8 +322,7 @@ namespace Survival.Windows.Panels
 			{
 				// A cell counts only if it is empty and either sits in the "belt" storage or has
 				// its index unlocked in UnlockedIndex.
-				bool flag = cell.IsEmpty() && (cell.Uid == "belt" || cell.IsActivated);
-				if (flag)
+				if (cell.IsEmpty() && (cell.Uid == "belt" || cell.IsActivated))
 				{
 					cell.Put(item);
 					return true;
@@ -348,12 +335,11 @@ namespace Survival.Windows.Panels
 		{
 			// The storage label picks the route: "belt" uses the belt rule, "backpack" uses
 			// TryPutBackpack, and any other label returns false.
-			string storageLabelById = item.Placement;
-			string text = storageLabelById;
+			string placement = item.Placement;
 			bool result;
-			if (text != "belt")
+			if (placement != "belt")
 			{
-				if (text != "backpack")
+				if (placement != "backpack")
 				{
 					return false;
 				}
@@ -363,8 +349,7 @@ namespace Survival.Windows.Panels
 			{
 				foreach (Cell cell in this._belt.Cells)
 				{
-					bool flag = cell.IsEmpty() && (cell.Uid == "belt" || cell.IsActivated);
-					if (flag)
+					if (cell.IsEmpty() && (cell.Uid == "belt" || cell.IsActivated))
 					{
 						cell.Put(item);
 						return true;
@@ -380,14 +365,12 @@ namespace Survival.Windows.Panels
 			this.RefreshPlayerBackpack();
 			// Quest and extra belt unlocks are used once: each opens its slot and then clears the
 			// flag. This runs before RefreshBelt rebuilds the belt view.
-			bool flag = this._player.UnlockQuestBelt;
-			if (flag)
+			if (this._player.UnlockQuestBelt)
 			{
 				this._beltManager.UnlockBelt();
 				this._player.UnlockQuestBelt = false;
 			}
-			bool flag2 = this._player.UnlockAddBelt;
-			if (flag2)
+			if (this._player.UnlockAddBelt)
 			{
 				this._beltManager.OpenNewSlot();
 				this._player.UnlockAddBelt = false;
@@ -409,8 +392,7 @@ namespace Survival.Windows.Panels
 		{
 			this._player3DManager.OnBackpackEquip();
 			IPlayer3d currentPlayer = this._player3DManager.CurrentPlayer;
-			bool flag = currentPlayer != null;
-			if (flag)
+			if (currentPlayer != null)
 			{
 				this._view.UpdatePlayerView(currentPlayer.Backpack);
 				this._view.SetPlayer(currentPlayer.Backpack);
@@ -421,13 +403,12 @@ namespace Survival.Windows.Panels
 		{
 			foreach (Item item in this._equipment.Objects)
 			{
-				Item item2 = item;
-				bool empty = item2 == null;
-				if (!empty)
+				Item equippedItem = item;
+				if (equippedItem != null)
 				{
 					// The second argument is true when the item's current storage is not the
 					// backpack.
-					this._player3DManager.UpdateBody(item2.Icon, this._equipment.Uid != this._backpack.Uid);
+					this._player3DManager.UpdateBody(equippedItem.Icon, this._equipment.Uid != this._backpack.Uid);
 				}
 			}
 		}
