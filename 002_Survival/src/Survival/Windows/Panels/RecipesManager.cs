@@ -39,8 +39,7 @@ namespace Survival.Windows.Panels
 			try
 			{
 				SpreadsheetItems spreadsheetItems = this._observerManager.DataBySpreadsheetName<SpreadsheetItems>("Items");
-				bool flag = spreadsheetItems == null;
-				if (flag)
+				if (spreadsheetItems == null)
 				{
 					Debug.LogError("SpreadsheetItems is missing.");
 				}
@@ -49,33 +48,30 @@ namespace Survival.Windows.Panels
 					// The recipe list is rebuilt from scratch on each call, so listening again
 					// never duplicates entries.
 					this._recipes.Clear();
-					bool flag2 = spreadsheetItems.Items != null && spreadsheetItems.Items.Any<SpreadsheetItem>();
-					if (flag2)
+					if (spreadsheetItems.Items != null && spreadsheetItems.Items.Any<SpreadsheetItem>())
 					{
 						for (int i = 0; i < spreadsheetItems.Items.Length; i++)
 						{
 							SpreadsheetItem spreadsheetItem = spreadsheetItems.Items[i];
-							bool flag3 = spreadsheetItem.Prefab == null;
-							if (!flag3)
+							if (spreadsheetItem.Prefab != null)
 							{
 								// Each prefab is instantiated only to read its components and is
 								// destroyed in the same pass; it throws if the prefab has no
 								// ArchetypeController child.
-								GameObject gameObject = global::UnityEngine.Object.Instantiate<GameObject>(spreadsheetItem.Prefab);
-								IFactoryArchetype archetype = gameObject.GetComponentInChildren<ArchetypeController>().Archetype;
-								IEnumerable<IFactoryIngredients> factoryIngredients = gameObject.GetComponents<IFactoryIngredients>();
+								GameObject instance = global::UnityEngine.Object.Instantiate<GameObject>(spreadsheetItem.Prefab);
+								IFactoryArchetype archetype = instance.GetComponentInChildren<ArchetypeController>().Archetype;
+								IEnumerable<IFactoryIngredients> factoryIngredients = instance.GetComponents<IFactoryIngredients>();
 								foreach (IFactoryIngredients ingredients in factoryIngredients)
 								{
 									// Only visible ingredient sets with no stashes become recipes,
 									// and one prefab can give several.
-									bool flag4 = ingredients.CountStashes == 0 && ingredients.IsVisible;
-									if (flag4)
+									if (ingredients.CountStashes == 0 && ingredients.IsVisible)
 									{
 										ProviderReference ingrediets = ingredients.Ingrediets;
 										this._recipes.Add(new Things.Models.Recipe(archetype.Item, ingrediets, ingredients));
 									}
 								}
-								global::UnityEngine.Object.Destroy(gameObject);
+								global::UnityEngine.Object.Destroy(instance);
 							}
 						}
 						// Sorting by archetype key fixes slot order, so a slot index maps to the
@@ -103,9 +99,9 @@ namespace Survival.Windows.Panels
 		public void Unlisten()
 		{
 			this._view.Unlisten(this._isCrafting);
-			foreach (IUICraftingController iuicraftingController in this._view.Slots)
+			foreach (IUICraftingController slot in this._view.Slots)
 			{
-				iuicraftingController.Unlisten();
+				slot.Unlisten();
 			}
 			this._view.Delete();
 		}
@@ -115,23 +111,22 @@ namespace Survival.Windows.Panels
 			try
 			{
 				// Selecting the current slot again does nothing.
-				bool flag = index == this._index;
-				if (!flag)
+				if (index != this._index)
 				{
 					for (int i = 0; i < this._view.Slots.Length; i++)
 					{
 						this._view.Slots[i].Unlisten();
 					}
-					Things.Models.Recipe item = this._recipes[index];
+					Things.Models.Recipe recipe = this._recipes[index];
 					IFactoryController factory = new FactoryController(new Things.Models.Recipe[]
 					{
-						item
+						recipe
 					});
 					// Slot 0 shows the selected recipe alone and slot 1 shows the full list, so at
 					// least two slots are needed.
 					this._view.Slots[0].Fill(factory);
-					IFactoryController factory2 = new FactoryController(this._recipes.ToArray());
-					this._view.Slots[1].Fill(factory2);
+					IFactoryController allRecipesFactory = new FactoryController(this._recipes.ToArray());
+					this._view.Slots[1].Fill(allRecipesFactory);
 					this._index = index;
 				}
 			}
@@ -146,17 +141,15 @@ namespace Survival.Windows.Panels
 			WidgetAudio._indeshniho = true;
 			try
 			{
-				List<Things.Models.Recipe> recipes = this._recipes;
 				// Matching is done on the archetype Uid's string form; an unknown value leaves the
 				// selection unchanged.
-				int num = recipes.FindIndex((Things.Models.Recipe f) => f.Archetype.Uid.ToString() == value);
-				bool flag = num == -1;
-				if (!flag)
+				int index = this._recipes.FindIndex((Things.Models.Recipe f) => f.Archetype.Uid.ToString() == value);
+				if (index != -1)
 				{
 					// Listen resets _index to 0 after rebuilding the list, so the recipe is
 					// selected only after it.
 					this.Listen();
-					this.OnSlot(num);
+					this.OnSlot(index);
 				}
 			}
 			catch (Exception ex)
