@@ -25,27 +25,23 @@ namespace Survival.Ai.Components
 
 		private void Move()
 		{
-			bool pause = this.Pause;
-			if (!pause)
+			if (!this.Pause)
 			{
-				bool end = this._end;
-				if (!end)
+				if (!this._end)
 				{
 					// The range test runs only once the bullet is at least 15 units from its start
 					// (15 squared is 225), so short flights never call PathOver.
-					bool flag = this.SqrPath() >= 225;
-					if (flag)
+					if (this.SqrPath() >= 225)
 					{
 						this._end = this.PathOver();
 					}
-					bool end2 = this._end;
-					if (!end2)
+					if (!this._end)
 					{
 						Vector3 position = base.transform.position;
 						// Movement follows the shooter's right vector taken at the moment of firing.
 						Vector3 right = this._direction;
-						Vector3 b = right * (this._speed * Time.deltaTime);
-						base.transform.position = position + b;
+						Vector3 step = right * (this._speed * Time.deltaTime);
+						base.transform.position = position + step;
 					}
 				}
 			}
@@ -62,32 +58,28 @@ namespace Survival.Ai.Components
 			this._inEmptiness = false;
 			this._end = false;
 
-			Transform transform = this._parent.transform;
-			Transform transform2 = transform;
-			Vector3 position = transform2.position;
-			Vector3 position2 = base.transform.position;
-			Vector3 a = position - position2;
-			Vector3 forward = transform2.forward;
+			Transform parentTransform = this._parent.transform;
+			Vector3 parentPosition = parentTransform.position;
+			Vector3 bulletPosition = base.transform.position;
+			Vector3 offset = parentPosition - bulletPosition;
+			Vector3 forward = parentTransform.forward;
 			// The offset from bullet to shooter is kept only along the shooter's forward and right
 			// axes; with orthonormal axes this drops the up component, so height difference does
 			// not count toward range.
-			Vector3 b = Vector3.Project(a, forward);
-			Vector3 right = transform2.right;
-			Vector3 b2 = Vector3.Project(a, right);
-			Vector3 a2 = b + b2;
-			bool result = a2.magnitude >= this._distance;
-			bool current = WaterTracker.Current;
-			if (current)
+			Vector3 forwardPart = Vector3.Project(offset, forward);
+			Vector3 right = parentTransform.right;
+			Vector3 rightPart = Vector3.Project(offset, right);
+			Vector3 flatOffset = forwardPart + rightPart;
+			bool result = flatOffset.magnitude >= this._distance;
+			if (WaterTracker.Current)
 			{
 				// Compares the shooter's position with the bullet's position.
-				bool flag = (position - position2).sqrMagnitude >= 1E-06f;
-				if (flag)
+				if ((parentPosition - bulletPosition).sqrMagnitude >= 1E-06f)
 				{
-					RaycastHit raycastHit;
+					RaycastHit hit;
 					// XOR is true when exactly one of the two downward rays hits layer 20 (mask
 					// 1048576) within 300 units.
-					bool flag2 = Physics.Raycast(this._parent.transform.position, Vector3.down, out raycastHit, 300f, 1048576) ^ Physics.Raycast(position2, Vector3.down, out raycastHit, 300f, 1048576);
-					if (flag2)
+					if (Physics.Raycast(this._parent.transform.position, Vector3.down, out hit, 300f, 1048576) ^ Physics.Raycast(bulletPosition, Vector3.down, out hit, 300f, 1048576))
 					{
 						result = true;
 						this._inEmptiness = true;
@@ -99,9 +91,7 @@ namespace Survival.Ai.Components
 
 		private float SqrPath()
 		{
-			Vector3 position = base.transform.position;
-			Vector3 start = this._start;
-			return Vector3Ext.SqrDistance(position, start);
+			return Vector3Ext.SqrDistance(base.transform.position, this._start);
 		}
 
 		private void Hit(bool player = false)
@@ -110,8 +100,7 @@ namespace Survival.Ai.Components
 			this._splash.transform.rotation = Quaternion.FromToRotation(this._splash.transform.up, Vector3.up);
 			this._audioSource.clip = this._hit;
 			this._audioSource.Play();
-			bool flag = player;
-			if (flag)
+			if (player)
 			{
 				// Player hits send the shooter's position along with the damage.
 				this._damageWithPosition.Fire(this._currentDamage, this._parent, base.gameObject, null, this._parent.transform.position);
@@ -126,19 +115,16 @@ namespace Survival.Ai.Components
 		{
 			// Layer 11 counts as a ground hit; layer 13 deals damage only when the collider
 			// carries a PlayerController.
-			bool flag = other.gameObject.layer == 11;
-			if (flag)
+			if (other.gameObject.layer == 11)
 			{
 				base.StartCoroutine(this.Destroy());
 				this.Hit(false);
 			}
-			bool flag2 = other.gameObject.layer == 13;
-			if (flag2)
+			if (other.gameObject.layer == 13)
 			{
 				base.StartCoroutine(this.Destroy());
-				PlayerController component = other.GetComponent<PlayerController>();
-				bool flag3 = component != null;
-				if (flag3)
+				PlayerController playerController = other.GetComponent<PlayerController>();
+				if (playerController != null)
 				{
 					this.Hit(true);
 				}
