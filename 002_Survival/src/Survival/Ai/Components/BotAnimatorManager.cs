@@ -32,8 +32,7 @@ namespace Survival.Ai.Components
 			set
 			{
 				this._alarm = value;
-				bool flag = value;
-				if (flag)
+				if (value)
 				{
 					this._animator.SetFloat("AnimationNumber", 11f);
 				}
@@ -44,21 +43,19 @@ namespace Survival.Ai.Components
 		{
 			// With even odds, an attack also drops walk speed to 0.25; nothing in this class
 			// raises it again.
-			bool flag = UnityEngine.Random.Range(0f, 1f) <= 0.5f;
-			if (flag)
+			if (UnityEngine.Random.Range(0f, 1f) <= 0.5f)
 			{
 				this.SetSpeed(0.25f);
 			}
 			// Draws from 0 to 110, and anything above 100 is snapped to 110, so roughly one draw
 			// in eleven lands exactly on 110.
-			float num = UnityEngine.Random.Range(0f, 110f);
-			bool flag2 = num > 100f;
-			if (flag2)
+			float attackNumber = UnityEngine.Random.Range(0f, 110f);
+			if (attackNumber > 100f)
 			{
-				num = 110f;
+				attackNumber = 110f;
 			}
 			this._animator.SetFloat("AnimationNumber", 10f);
-			this._animator.SetFloat("Attack", num);
+			this._animator.SetFloat("Attack", attackNumber);
 		}
 
 		public void GetHit()
@@ -74,8 +71,7 @@ namespace Survival.Ai.Components
 		public void Die()
 		{
 			// While time is frozen (timeScale 0) the death animation number is not written at all.
-			bool flag = Time.timeScale <= 0f;
-			if (!flag)
+			if (!(Time.timeScale <= 0f))
 			{
 				this._animator.SetFloat("AnimationNumber", 5f);
 			}
