@@ -193,9 +193,9 @@ namespace AssetBundleLoader.Old
 			// null name counts as hash 0.
 			this._bundles.Sort(delegate(BundleData x, BundleData y)
 			{
-				string name;
-				string name2;
-				return string.Compare((((name = x.Name) != null) ? name.GetHashCode() : 0).ToString(CultureInfo.InvariantCulture), (((name2 = y.Name) != null) ? name2.GetHashCode() : 0).ToString(CultureInfo.InvariantCulture), StringComparison.Ordinal);
+				string xName;
+				string yName;
+				return string.Compare((((xName = x.Name) != null) ? xName.GetHashCode() : 0).ToString(CultureInfo.InvariantCulture), (((yName = y.Name) != null) ? yName.GetHashCode() : 0).ToString(CultureInfo.InvariantCulture), StringComparison.Ordinal);
 			});
 			// Dependency sorting moves prerequisites to the front; the reverse below then flips
 			// the whole list, so the download order is the reverse of the sorted order.
@@ -204,8 +204,7 @@ namespace AssetBundleLoader.Old
 			foreach (BundleData bundle in this._bundles)
 			{
 				yield return this.DownloadAssetBundle(bundle, false);
-				int downloaded = this._downloaded;
-				this._downloaded = downloaded + 1;
+				this._downloaded++;
 				this._onProgress?.Invoke(this._downloaded * 100 / this._bundles.Count);
 			}
 			yield return null;
@@ -238,9 +237,9 @@ namespace AssetBundleLoader.Old
 			this._bundles = this.GetBundleList();
 			this._bundles.Sort(delegate(BundleData x, BundleData y)
 			{
-				string name;
-				string name2;
-				return string.Compare((((name = x.Name) != null) ? name.GetHashCode() : 0).ToString(CultureInfo.InvariantCulture), (((name2 = y.Name) != null) ? name2.GetHashCode() : 0).ToString(CultureInfo.InvariantCulture), StringComparison.Ordinal);
+				string xName;
+				string yName;
+				return string.Compare((((xName = x.Name) != null) ? xName.GetHashCode() : 0).ToString(CultureInfo.InvariantCulture), (((yName = y.Name) != null) ? yName.GetHashCode() : 0).ToString(CultureInfo.InvariantCulture), StringComparison.Ordinal);
 			});
 			this.SortRecursively(this._bundles);
 			this._bundles.Reverse();
@@ -257,14 +256,13 @@ namespace AssetBundleLoader.Old
 			IEnumerator e = this.LoadBundlesLocalStorage();
 			while (e.MoveNext())
 			{
-				object message = e.Current;
-				Debug.print(message);
+				Debug.print(e.Current);
 			}
 			// Sizes summed above are in megabytes; this converts the total to bytes in an int, so
 			// the limit is 2047 MB before the multiply overflows. Example: a 300 MB total becomes
 			// 314572800 bytes.
 			this._downloadSize *= 1048576;
-			int spaceAvailable = 2147483647;
+			int spaceAvailable = int.MaxValue;
 			try
 			{
 				string finalPath = DataPath.Path;
@@ -277,21 +275,19 @@ namespace AssetBundleLoader.Old
 			}
 			catch (Exception ex)
 			{
-				string message2 = ex.Message;
-				Debug.LogError(string.Format("{0}:{1}", "Bundle", message2));
+				Debug.LogError(string.Format("{0}:{1}", "Bundle", ex.Message));
 			}
 			// Both sides are bytes. When the disk query throws, spaceAvailable stays at
 			// int.MaxValue, so the check passes.
-			bool flag = this._downloadSize > spaceAvailable;
-			string message3 = string.Format("{0} : {1} , {2} : {3}", new object[]
+			bool notEnoughSpace = this._downloadSize > spaceAvailable;
+			Debug.print(string.Format("{0} : {1} , {2} : {3}", new object[]
 			{
 				"_downloadSize",
 				this._downloadSize,
 				"size",
 				spaceAvailable
-			});
-			Debug.print(message3);
-			if (flag)
+			}));
+			if (notEnoughSpace)
 			{
 				// Shifting by 20 turns bytes into whole megabytes for the popup, rounding down:
 				// 5767168 bytes shows as 5.
@@ -327,15 +323,15 @@ namespace AssetBundleLoader.Old
 				else
 				{
 					this._marketController.Analytics.OnSplashLoadRequest(this._downloadSize);
-					string format = "mb";
+					string unit = "mb";
 					// The shown size is whole megabytes, truncated, but never below 1, so a 300 KB
 					// download reads "1mb" instead of "0mb".
-					string str = Math.Max(1f, (float)((int)((float)this._downloadSize / 1048576f))).ToString(CultureInfo.InvariantCulture);
+					string megabytes = Math.Max(1f, (float)((int)((float)this._downloadSize / 1048576f))).ToString(CultureInfo.InvariantCulture);
 					this._alert.WindowData.TextData1 = TextParameters.Create("menu_assetbundles_download_title", null);
 					this._alert.WindowData.TextData2 = TextParameters.CreateParametrized("menu_assetbundles_download_message", new string[]
 					{
 						"Өгөгдлийг татаж авахдаа WiFi сүлжээ ашиглах хэрэгтэй! Ашиглагдаж буй өгөгдөл : ",
-						(str + format) ?? ""
+						(megabytes + unit) ?? ""
 					});
 					this._alert.WindowData.TextData3 = TextParameters.Create("menu_assetbundles_download_cancel_button", null);
 					this._alert.WindowData.TextData4 = TextParameters.Create("menu_assetbundles_download_continue_button", null);
@@ -352,13 +348,13 @@ namespace AssetBundleLoader.Old
 						this._currentChecking++;
 						// Only the first two checks send an attempt event while offline. From the
 						// third check on, the no-connection event is sent and the alert opens.
-						if (Global.Connectivity == ConnectivityStatus.NotReachable && this._currentChecking < 3)
+						if (Global.Connectivity == ConnectivityStatus.NotReachable && this._currentChecking < CHECK_COUNT)
 						{
 							this.SendEvent(INTERNET_ATTEMPT_EVENT_NAME, this._currentChecking.ToString(), "");
 						}
 						else
 						{
-							if (this._currentChecking >= 3)
+							if (this._currentChecking >= CHECK_COUNT)
 							{
 								this.SendEvent(NO_INTERNET_EVENT_NAME);
 							}
@@ -391,10 +387,9 @@ namespace AssetBundleLoader.Old
 			this._currentBundleJsonList = this._currentManifest.GetAllBundles();
 			foreach (BundleJson json in this._currentBundleJsonList.JsonList)
 			{
-				BundleJson json2 = json;
 				// Duplicate bundle names in the manifest are dropped; the first entry with a given
 				// name wins.
-				if (result.Find((BundleData x) => x.Name == json2.Name) == null)
+				if (result.Find((BundleData x) => x.Name == json.Name) == null)
 				{
 					result.Add(this.GetBundleData(json));
 				}
@@ -452,25 +447,25 @@ namespace AssetBundleLoader.Old
 
 		private void SortRecursively(BundleData bundle, List<BundleData> output)
 		{
-			foreach (string text in bundle.Dependencies)
+			foreach (string dependencyName in bundle.Dependencies)
 			{
-				string dependency = text;
+				string dependency = dependencyName;
 				// A dependency already in the list is moved instead of being added again. A
 				// dependency that has no dependencies of its own goes to the front.
-				BundleData bundle2 = output.Find((BundleData x) => x.Name.Equals(dependency));
-				if (bundle2 != null)
+				BundleData existing = output.Find((BundleData x) => x.Name.Equals(dependency));
+				if (existing != null)
 				{
-					if (bundle2.Dependencies.Count == 0)
+					if (existing.Dependencies.Count == 0)
 					{
-						output.Remove(bundle2);
-						output.Insert(0, bundle2);
+						output.Remove(existing);
+						output.Insert(0, existing);
 					}
 					else
 					{
-						output.Remove(bundle2);
+						output.Remove(existing);
 						// Recursion goes through dependency chains. A cycle among dependencies
 						// that are not leaves would recurse without end.
-						this.SortRecursively(bundle2, output);
+						this.SortRecursively(existing, output);
 					}
 				}
 				else
@@ -488,23 +483,23 @@ namespace AssetBundleLoader.Old
 		{
 			// It iterates over a snapshot because the recursive sort inserts and removes entries
 			// in output.
-			BundleData[] array = output.ToArray();
-			foreach (BundleData bundleData in array)
+			BundleData[] snapshot = output.ToArray();
+			foreach (BundleData bundleData in snapshot)
 			{
 				if (bundleData.Dependencies.Count > 0)
 				{
-					bool flag = false;
+					bool hasUnrestrictedLeaf = false;
 					this.SortRecursively(bundleData, output);
-					string strB = bundleData.Name + ".bundle";
+					string bundleFileName = bundleData.Name + ".bundle";
 					IConfig config = Acme.Platform.Platform.Get<IConfigService>().Config;
-					foreach (BundleData bundleData2 in BundleData.Bundles)
+					foreach (BundleData candidate in BundleData.Bundles)
 					{
-						if (bundleData2.Dependencies.Count == 0 && bundleData2.Name.Contains(strB) && config.Restricted().IndexOf(bundleData2.Name.Substring(0, bundleData2.Name.Length - 7)) < 0)
+						if (candidate.Dependencies.Count == 0 && candidate.Name.Contains(bundleFileName) && config.Restricted().IndexOf(candidate.Name.Substring(0, candidate.Name.Length - 7)) < 0)
 						{
-							flag = true;
+							hasUnrestrictedLeaf = true;
 						}
 					}
-					if (!flag)
+					if (!hasUnrestrictedLeaf)
 					{
 						// When no matching unrestricted leaf bundle exists, the bundle is moved to
 						// the end.
@@ -544,8 +539,8 @@ namespace AssetBundleLoader.Old
 			if (!isCached)
 			{
 				this._currentUWR = UnityEngine.Networking.UnityWebRequest.Get(bundle.Host);
-				// Each request times out after 60 seconds, the same value as TIMEOUT.
-				this._currentUWR.timeout = 60;
+				// Each request times out after TIMEOUT (60) seconds.
+				this._currentUWR.timeout = TIMEOUT;
 				// The body streams straight to a file named after the bundle, so the data never
 				// has to sit in memory.
 				this._currentUWR.downloadHandler = new DownloadHandlerFile(Path.Combine(BundleData.DestLocalData, bundle.Name), false);
@@ -575,13 +570,13 @@ namespace AssetBundleLoader.Old
 				}
 				if (bundle.PreloadAssets.size > 0 && Debug.isDebugBuild)
 				{
-					string text = "";
+					string assetNames = "";
 					foreach (BundleAsset item in bundle.PreloadAssets.list)
 					{
-						text += item.name;
+						assetNames += item.name;
 					}
-					DatabaseLogs.LogErrorRealm("CommonAssetsPreload", "preLoadAsset", text);
-					Debug.print(string.Format("{0}:{1}", bundle.Name, "preLoadAsset Name :" + text));
+					DatabaseLogs.LogErrorRealm("CommonAssetsPreload", "preLoadAsset", assetNames);
+					Debug.print(string.Format("{0}:{1}", bundle.Name, "preLoadAsset Name :" + assetNames));
 				}
 				BundleData bundleData = this.GetBundleData(bundle.GetJson());
 				bundleData.ComposeDestLocalPath(BundleData.DestLocalData);
@@ -632,14 +627,14 @@ namespace AssetBundleLoader.Old
 			string name = bundle.Name;
 			// The settings map goes from bundle name to the bundle's JSON. The file is moved only
 			// when that JSON has changed or the file is missing.
-			IDictionary<string, string> dictionary = this._dataService.Settings.Get<IDictionary<string, string>>("AssetBundles.Key", () => new Dictionary<string, string>());
+			IDictionary<string, string> jsonByName = this._dataService.Settings.Get<IDictionary<string, string>>("AssetBundles.Key", () => new Dictionary<string, string>());
 			string json = bundle.GetJson().GetJson();
 			BundleData bundleData = this.GetBundleData(bundle.GetJson());
 			string localPath = bundleData.LocalPath;
 			bundleData.ComposeDestLocalPath(BundleData.DestLocalData);
-			if (dictionary.ContainsKey(name))
+			if (jsonByName.ContainsKey(name))
 			{
-				if (dictionary[name] != json || !File.Exists(localPath))
+				if (jsonByName[name] != json || !File.Exists(localPath))
 				{
 					try
 					{
@@ -673,7 +668,7 @@ namespace AssetBundleLoader.Old
 						}
 					}
 					// The stored JSON is updated even after a failed move.
-					dictionary[name] = json;
+					jsonByName[name] = json;
 				}
 			}
 			else
@@ -683,28 +678,28 @@ namespace AssetBundleLoader.Old
 					File.Copy(localPath, bundleData.LocalPath, true);
 					File.Delete(localPath);
 				}
-				catch (Exception ex2)
+				catch (Exception ex)
 				{
-					Exception exception2 = ex2;
+					Exception exception = ex;
 					if (Debug.isDebugBuild)
 					{
 						DatabaseLogs.Log(string.Format("{0}:{1}:{2}:{3}", new object[]
 						{
 							"Bundle",
 							name,
-							exception2.Message,
+							exception.Message,
 							"pathSave|" + bundleData.LocalPath + "|" + localPath
 						}));
 						UnityEngine.Debug.LogError(string.Format("{0}:{1}:{2}:{3}", new object[]
 						{
 							"Bundle",
 							name,
-							exception2.Message,
+							exception.Message,
 							"pathSave|" + bundleData.LocalPath + "|" + localPath
 						}));
 					}
 				}
-				dictionary.Add(name, json);
+				jsonByName.Add(name, json);
 			}
 			// This creates the coroutine without running it, so no local storage gets loaded by
 			// this call.
@@ -729,42 +724,42 @@ namespace AssetBundleLoader.Old
 			{
 				if (!(bundle is DatabaseAssetBundleData))
 				{
-					bool flag;
+					bool exists;
 					try
 					{
-						flag = File.Exists(bundle.LocalPath);
+						exists = File.Exists(bundle.LocalPath);
 					}
-					catch (Exception ex4)
+					catch (Exception ex)
 					{
 						Debug.LogError(string.Format("{0}:{1}:{2}:{3}", new object[]
 						{
 							"Bundle",
 							bundle.Name,
-							ex4.Message,
+							ex.Message,
 							"pathImport|" + bundle.LocalPath
 						}));
-						flag = false;
+						exists = false;
 					}
-					if (flag)
+					if (exists)
 					{
 						try
 						{
 							File.Delete(bundle.LocalPath);
-							string directoryName2 = Path.GetDirectoryName(bundle.LocalPath);
-							if (Directory.GetFiles(directoryName2, "__data", SearchOption.TopDirectoryOnly).Length == 0
-								&& Directory.GetDirectories(directoryName2).Length == 0
-								&& Directory.GetFiles(directoryName2).Length == 0)
+							string directory = Path.GetDirectoryName(bundle.LocalPath);
+							if (Directory.GetFiles(directory, "__data", SearchOption.TopDirectoryOnly).Length == 0
+								&& Directory.GetDirectories(directory).Length == 0
+								&& Directory.GetFiles(directory).Length == 0)
 							{
-								Directory.Delete(directoryName2);
+								Directory.Delete(directory);
 							}
 						}
-						catch (Exception ex5)
+						catch (Exception ex)
 						{
 							Debug.LogError(string.Format("{0}:{1}:{2}:{3}", new object[]
 							{
 								"Bundle",
 								bundle.Name,
-								ex5.Message,
+								ex.Message,
 								"pathDelete|" + bundle.LocalPath
 							}));
 						}
@@ -785,9 +780,9 @@ namespace AssetBundleLoader.Old
 		private void OpenNotEnoughSpacePopup(int mb)
 		{
 			this._marketController.Analytics.OnSplashLoadNotEnoughDataSize(mb);
-			string format = string.Format("{0}mb", mb);
+			string sizeText = string.Format("{0}mb", mb);
 			this._alert.WindowData.TextData1 = TextParameters.Create("menu_assetbundles_not_enough_title", null);
-			this._alert.WindowData.TextData2 = TextParameters.CreateParametrized("menu_assetbundles_not_enough_message", new string[]{ format });
+			this._alert.WindowData.TextData2 = TextParameters.CreateParametrized("menu_assetbundles_not_enough_message", new string[]{ sizeText });
 			this._alert.WindowData.TextData3 = TextParameters.Create("menu_assetbundles_not_enough_button", null);
 			this._alert.Open(null, null);
 		}
@@ -825,7 +820,7 @@ namespace AssetBundleLoader.Old
 		private IEnumerator CheckConnection()
 		{
 			this.SendEvent(NORMAL_INTERNET_EVENT_NAME, (++this._checkInternetEventCount).ToString(), "");
-			yield return new WaitForSecondsRealtime(2f);
+			yield return new WaitForSecondsRealtime(CHECK_PERIOD);
 			if (Global.HasInternet)
 			{
 				this.DownloadBundles();
@@ -836,11 +831,11 @@ namespace AssetBundleLoader.Old
 				this.SendEvent(NO_INTERNET_EVENT_NAME, ApkData.BundleVersion);
 				this._noInternetEventCount++;
 			}
-			BundleData[] array = BundleData.Bundles.ToArray();
+			BundleData[] bundles = BundleData.Bundles.ToArray();
 			int i;
-			for (i = 0; i < array.Length; i++)
+			for (i = 0; i < bundles.Length; i++)
 			{
-				BundleData data = array[i];
+				BundleData data = bundles[i];
 				if (this.UseLocal(data))
 				{
 					// The sizes of local bundles are taken away in bytes; the progress text adds
@@ -853,7 +848,7 @@ namespace AssetBundleLoader.Old
 			{
 				this._currentDownloadSize -= database.Size * 1048576;
 			}
-			yield return new WaitForSeconds(10f);
+			yield return new WaitForSeconds(WAITING);
 			if (Global.HasInternet)
 			{
 				this.DownloadBundles();
@@ -959,8 +954,7 @@ namespace AssetBundleLoader.Old
 				yield return null;
 				Debug.print("[Bundle] progress : " + percent);
 				this.SetProgressText(percent);
-				int num = percent;
-				percent = num + 1;
+				percent++;
 				Debug.print("[Bundle] currentDownloadSize : " + this._currentDownloadSize);
 			}
 			this.SendPercentEvent(100);
@@ -1061,11 +1055,11 @@ namespace AssetBundleLoader.Old
 		{
 			// Dividing by 9.5 maps 0..100 into slots 0..10: 50 gives 5 and 100 gives 10. The array
 			// has 12 entries, so every slot fits and each one fires once.
-			int num = (int)((float)percent / 9.5f);
-			if (!this._isSendEvents[num])
+			int slot = (int)((float)percent / 9.5f);
+			if (!this._isSendEvents[slot])
 			{
 				this.SendInternetEventWithPercent(DOWNLOAD_EVENT_NAME);
-				this._isSendEvents[num] = true;
+				this._isSendEvents[slot] = true;
 			}
 		}
 
