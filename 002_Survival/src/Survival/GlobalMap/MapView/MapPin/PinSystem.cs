@@ -150,25 +150,25 @@ namespace Survival.GlobalMap.MapView.MapPin
         private Vector3 GetNewPosition(Vector3 target)
         {
             Vector3 position = this._center;
-            Vector3 vector = target - position;
+            Vector3 toTarget = target - position;
             // A zero x or y component divides to infinity, which Min then ignores, so the other
             // axis decides.
-            float halfWidthT = (0.5f * Screen.width - position.x) / vector.x;
-            float halfHeightT = (0.5f * Screen.height - position.y) / vector.y;
+            float halfWidthT = (0.5f * Screen.width - position.x) / toTarget.x;
+            float halfHeightT = (0.5f * Screen.height - position.y) / toTarget.y;
             float edgeX = _minScreen.x;
-            bool toRight = vector.x > 0f;
+            bool toRight = toTarget.x > 0f;
             if (toRight)
                 edgeX = this._maxScreen.x;
-            float edgeXT = (edgeX - position.x) / vector.x;
+            float edgeXT = (edgeX - position.x) / toTarget.x;
             float edgeY = _minScreen.y;
-            bool toTop = vector.y > 0f;
+            bool toTop = toTarget.y > 0f;
             if (toTop)
                 edgeY = this._maxScreen.y;
-            float edgeYT = (edgeY - position.y) / vector.y;
+            float edgeYT = (edgeY - position.y) / toTarget.y;
             float halfT = Mathf.Min(halfWidthT, halfHeightT);
             float edgeT = Mathf.Min(edgeXT, edgeYT);
             float t = Mathf.Min(halfT, edgeT);
-            position = position + vector * t;
+            position = position + toTarget * t;
             position.z = 5;
             return position;
         }
