@@ -194,8 +194,7 @@ namespace Survival.Drawers
                 return;
 
             // Only Hook or Bonus items can be thrown, and only while the first column allows it.
-            bool p = (type == ItemType.Hook || type == ItemType.Bonus) && _armsDrawer.IsTime(column: Column.First);
-            if (!p)
+            if (!((type == ItemType.Hook || type == ItemType.Bonus) && _armsDrawer.IsTime(column: Column.First)))
                 return;
             DoDrop();
         }
