@@ -48,8 +48,7 @@ namespace Survival.Ai.Components
 			set
 			{
 				this._alarm = value;
-				bool flag = value;
-				if (flag)
+				if (value)
 				{
 					// Entering alarm picks a random attack variant; the int overload of
 					// Random.Range excludes the upper bound, so the value is 0 to 99.

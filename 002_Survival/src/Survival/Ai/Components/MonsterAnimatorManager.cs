@@ -22,8 +22,7 @@ namespace Survival.Ai.Components
 
 		public void SetDig(bool isDig)
 		{
-			bool flag = isDig;
-			if (flag)
+			if (isDig)
 			{
 				// Digging uses AnimationNumber 9 and surfacing uses 10, sharing the parameter that
 				// Die and Fear also write.
