@@ -64,10 +64,10 @@ namespace InteractionObjects.Windows.View
 
             foreach (var item in items)
             {
-                var item1 = item;
+                var cell = item;
 
                 // Only Active cells get a row; every other state is skipped.
-                if (item1.State != CellState.Active)
+                if (cell.State != CellState.Active)
                 {
                     continue;
                 }
@@ -90,10 +90,10 @@ namespace InteractionObjects.Windows.View
                 
                 drop._required = storage;
                 drop._item.PopUpOnClick = true;
-                drop.Set(item1);
+                drop.Set(cell);
                 if (drop.DetailInfoView != null)
                 {
-                    drop.DetailInfoView.Set(item1);
+                    drop.DetailInfoView.Set(cell);
                 }
             }
         }
