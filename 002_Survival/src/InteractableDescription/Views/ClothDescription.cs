@@ -138,10 +138,10 @@ public class ClothDescription : BaseDescription
 	{
 		if (effects.Count > 0)
 		{
-			int num = Mathf.Clamp(effects.Count, 0, 5);
+			int shownCount = Mathf.Clamp(effects.Count, 0, 5);
 			using (Utf16ValueStringBuilder builder = ZString.CreateStringBuilder())
 			{
-				for (int i = 0; i < num; i++)
+				for (int i = 0; i < shownCount; i++)
 				{
 					_effectViews[i].SetActive(active: true);
 					// Background-capable effects after the first get a leading newline; the first
@@ -160,7 +160,7 @@ public class ClothDescription : BaseDescription
 					// Every shown effect must implement IBuffable, or the cast throws.
 					_effectViews[i].SetEffect((IBuffable)effects[i], builder.ToString());
 				}
-				for (int j = num; j < _effectViews.Length; j++)
+				for (int j = shownCount; j < _effectViews.Length; j++)
 				{
 					_effectViews[j].Hide();
 				}

@@ -120,10 +120,10 @@ public class FoodDescription : BaseDescription
 	{
 		if (effects.Count > 0)
 		{
-			int num = Mathf.Clamp(effects.Count, 0, 5);
+			int shownCount = Mathf.Clamp(effects.Count, 0, 5);
 			using (Utf16ValueStringBuilder builder = ZString.CreateStringBuilder())
 			{
-				for (int i = 0; i < num; i++)
+				for (int i = 0; i < shownCount; i++)
 				{
 					_effectViews[i].SetActive(active: true);
 					// Only background-capable effects after the first are put on a new line.
@@ -141,7 +141,7 @@ public class FoodDescription : BaseDescription
 					// The cast needs every effect to implement IBuffable.
 					_effectViews[i].SetEffect((IBuffable)effects[i], builder.ToString());
 				}
-				for (int j = num; j < _effectViews.Length; j++)
+				for (int j = shownCount; j < _effectViews.Length; j++)
 				{
 					_effectViews[j].Hide();
 				}
