@@ -106,14 +106,14 @@ namespace DefaultNamespace.Preview
                 if (_trigger.GridType == GridType.Half)
                 {
                     var rotatedScale = new Vector3(radius * 2, _trigger.ConstructionsValue.Size.y, radius * 2);
-                    var vector1 = isMid 
+                    var cuttingPoint = isMid 
                         ? VectorHelper.AdjustCuttingVector(vector + new Vector3(radius, 0, radius), rotY, scaleV, id)
                         : VectorHelper.AdjustCuttingVector(vector, rotY, scaleV, id);
-                    vector1.y -= 0.01F;
-                    _data.SetAABBRenderer(_ => vector1.Equal(_.Position)
+                    cuttingPoint.y -= 0.01F;
+                    _data.SetAABBRenderer(_ => cuttingPoint.Equal(_.Position)
                                                && Mathf.Abs(newScale.y - _.Scale.y) < 0.01F
                                                && _.Scale.Equal(newScale));
-                    _data.SetAABBRenderer(_ => vector1.Equal(_.Position)
+                    _data.SetAABBRenderer(_ => cuttingPoint.Equal(_.Position)
                                                && Mathf.Abs(newScale.y - _.Scale.y) < 0.01F
                                                && _.Scale.Equal(rotatedScale));
                 }
