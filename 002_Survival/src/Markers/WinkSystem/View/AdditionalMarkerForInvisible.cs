@@ -49,9 +49,9 @@ namespace Markers.WinkSystem.View
             float angleDegBetweenCameraDirectionAndTargetDirection;
             if (uiPointer.CheckCameraAction())
             {
-                var transform1 = uiPointer.MapCamera.transform;
-                var forward = transform1.forward;
-                var fPos = transform1.position;
+                var cameraTransform = uiPointer.MapCamera.transform;
+                var forward = cameraTransform.forward;
+                var fPos = cameraTransform.position;
                 var targetDir = position - fPos;
                 angleDegBetweenCameraDirectionAndTargetDirection = Vector3.SignedAngle(forward, targetDir, uiPointer.ScreenUp);
             }
@@ -59,13 +59,13 @@ namespace Markers.WinkSystem.View
             {
                 var mark = uiPointer.MarkerView.transform.position;
                 var player = uiPointer.PlayerHead.position;
-                var vector = player - mark;
+                var markToPlayer = player - mark;
                 var targetDir = position - player;
-                var cross = Vector3.Cross(vector.normalized, targetDir.normalized);
+                var cross = Vector3.Cross(markToPlayer.normalized, targetDir.normalized);
                 // Angle between player-from-marker and player-to-target, signed by which side of
                 // ScreenUp the cross product falls.
                 angleDegBetweenCameraDirectionAndTargetDirection =
-                    Vector3.Angle(vector, targetDir) * Mathf.Sign(Vector3.Dot(cross, uiPointer.ScreenUp));
+                    Vector3.Angle(markToPlayer, targetDir) * Mathf.Sign(Vector3.Dot(cross, uiPointer.ScreenUp));
             }
 
             var screenHalf = new Vector3(Screen.width, Screen.height) * 0.5f;
