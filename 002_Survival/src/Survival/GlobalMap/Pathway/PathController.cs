@@ -211,14 +211,14 @@ namespace Survival.GlobalMap.Pathway
             // the matches, not their positions.
             if (firstPaths.Count > 1)
             {
-                var index1 = _pathData.FindIndex(
+                var matchIndex = _pathData.FindIndex(
                     p => p.Owner == owner && p.End == finish && p.Done == false &&
                         p.CorrectSpeed < Constants.P_LINE_FIGHT_CORRECT_SPEED);
 
-                if (_pathData[index1].OwnerType == OwnerTypes.Outdoorsman)
-                    _energyDistributor.Free(_pathData[index1]);
+                if (_pathData[matchIndex].OwnerType == OwnerTypes.Outdoorsman)
+                    _energyDistributor.Free(_pathData[matchIndex]);
 
-                _pathData.RemoveAt(index1);
+                _pathData.RemoveAt(matchIndex);
             }
             else
             {
