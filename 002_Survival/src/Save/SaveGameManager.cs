@@ -188,7 +188,7 @@ namespace Save
             {
                 // A corner with something above it within 5 units is skipped; default means that
                 // ray hit nothing.
-                var got = check.Select(hit1 => hit1.transform.position.ToVector3()).FirstOrDefault();
+                var got = check.Select(cornerHit => cornerHit.transform.position.ToVector3()).FirstOrDefault();
                 if (!got.Equals(default))
                     continue;
 
@@ -225,8 +225,8 @@ namespace Save
 
             foreach (var item in places)
             {
-                var value = item.CheckTransform.position.ToVector3XZ(playerPos.y);
-                var value2 = item.CleanSpace.position.ToVector3XZ(playerPos.y);
+                var checkPosition = item.CheckTransform.position.ToVector3XZ(playerPos.y);
+                var cleanSpacePosition = item.CleanSpace.position.ToVector3XZ(playerPos.y);
 
                 if (closest == null)
                 {
@@ -237,7 +237,7 @@ namespace Save
                 // From the second item onward, an item replaces the current best when its
                 // CheckTransform is nearer than the current best's CheckTransform.
                 var closets = playerPos.Distance(closest.CheckTransform.position.ToVector3XZ(playerPos.y));
-                var distance = playerPos.Distance(value);
+                var distance = playerPos.Distance(checkPosition);
 
                 if (distance < closets)
                 {
