@@ -30,19 +30,19 @@ namespace Survival.GlobalMap.MapView.Other {
             var position = new Vector3[controllers.Count];
 
             for (var i = 0; i < controllers.Count; i++) {
-                var obj = new GameObject("Point " + i);
+                var point = new GameObject("Point " + i);
 
                 // The local position is applied as a world position here, yet position gets the
                 // transformed value.
-                obj.transform.position = controllers[i].localPosition;
-                obj.transform.parent = _path.transform;
+                point.transform.position = controllers[i].localPosition;
+                point.transform.parent = _path.transform;
 
                 position[i] = _path.TranformTo(controllers[i].localPosition);
                 var pivot = PivotType.Stretch;
 
                 var ribbon = new Ribbon(PointType.Local, pivot, ScaleType.X, FaceType.Z, Size, false);
 
-                ribbon.transform.SetParent(obj.transform, false);
+                ribbon.transform.SetParent(point.transform, false);
                 ribbon.Image = Image;
                 ribbon.Material = null;
 

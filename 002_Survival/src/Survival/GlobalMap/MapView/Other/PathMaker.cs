@@ -130,12 +130,12 @@ namespace Survival.GlobalMap.MapView.Other {
             var points = path.vectorPath;
 
             // The name always begins with "3.2 - " and ends with the route's point count.
-            var obj = new GameObject(3 + "." + 2 + " - " + path.vectorPath.Count);
-            _createdPaths.Add(obj);
+            var pathObject = new GameObject(3 + "." + 2 + " - " + path.vectorPath.Count);
+            _createdPaths.Add(pathObject);
 
-            obj.transform.SetParent(_paths);
+            pathObject.transform.SetParent(_paths);
 
-            var line = obj.AddComponent<LineRenderer>();
+            var line = pathObject.AddComponent<LineRenderer>();
 
             line.positionCount = points.Count;
             line.SetPositions(points.ToArray());
