@@ -235,16 +235,16 @@ namespace Survival.Drawers
         /// </summary>
         public string[] Take()
         {
-            var obj = _armsDrawer.CurrentObjectSelected;
-            if (obj == null)
+            var selectedObject = _armsDrawer.CurrentObjectSelected;
+            if (selectedObject == null)
                 return new string[0];
-            var view = _armsDrawer.GetView(obj.name);
+            var view = _armsDrawer.GetView(selectedObject.name);
 
             // Stored before the empty check so Update sees the empty name and skips the attach
             // step.
-            _objectName = obj.name;
+            _objectName = selectedObject.name;
 
-            if (string.IsNullOrEmpty(obj.name))
+            if (string.IsNullOrEmpty(selectedObject.name))
                 return new string[0];
 
             _finalLook = _armsDrawer.Mesh.transform.rotation;
@@ -253,7 +253,7 @@ namespace Survival.Drawers
             _state = HookState.Pull;
 
             // A held special item takes priority; it is removed by dispatching amount -1.
-            if (obj.name == HookHint.None)
+            if (selectedObject.name == HookHint.None)
             {
                 if (_armsDrawer.SpecialItems.Count > 0)
                 {
@@ -261,12 +261,12 @@ namespace Survival.Drawers
                     return new string[] {_armsDrawer.SpecialItems[0], $"-{Rand.Amount}"};
                 }
 
-                Player.Take(obj.name, 0, out Dictionary<string, int> dict);
+                Player.Take(selectedObject.name, 0, out Dictionary<string, int> dict);
                 // Uses the first entry of what Player.Take reported; with none, falls back to the
                 // object's own name.
                 return dict.TryGetEnumerator(out Dictionary<string, int>.Enumerator e)
                     ? new string[] {e.Current.Key, $"-{e.Current.Value}"}
-                    : new string[] {obj.name, $"-{Rand.Amount}"};
+                    : new string[] {selectedObject.name, $"-{Rand.Amount}"};
             }
 
             view.DropItem();
@@ -274,7 +274,7 @@ namespace Survival.Drawers
             if (view.Return != null)
                 Player.Take(view.Return, Rand.Amount * view.MultiplyReturn);
 
-            return new string[2] {obj.name, $"-{Rand.Amount}"};
+            return new string[2] {selectedObject.name, $"-{Rand.Amount}"};
         }
 
         /// <summary>
