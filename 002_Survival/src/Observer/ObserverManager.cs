@@ -54,10 +54,10 @@ namespace Observer
             if (values.ContainsKey(uid))
                 return (Observable<T>) values[uid];
 
-            var obj = new Observable<T>(true);
-            obj.Listen(_unLoadLevel, Remove<T>);
-            values.Add(uid, obj);
-            return obj;
+            var observable = new Observable<T>(true);
+            observable.Listen(_unLoadLevel, Remove<T>);
+            values.Add(uid, observable);
+            return observable;
         }
 
         /// <summary>
