@@ -208,8 +208,8 @@ namespace Plugins.Extensions.CrossPromoModule.Classes
         
         public static void CreateTestJson()
         {
-            var obj = ArrayForTest();
-            Debug.Log(JsonUtility.ToJson(obj));
+            var sample = ArrayForTest();
+            Debug.Log(JsonUtility.ToJson(sample));
         }
     }
 }
