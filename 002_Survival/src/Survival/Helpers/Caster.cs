@@ -42,8 +42,8 @@ namespace Survival.Helpers
         {
             // No layer mask here, so every layer is hit, and the hits come back in no guaranteed
             // order.
-            var array = Physics.RaycastAll(_camera.ScreenPointToRay(_screenCenter), distance);
-            return array.ToList();
+            var hits = Physics.RaycastAll(_camera.ScreenPointToRay(_screenCenter), distance);
+            return hits.ToList();
         }
 
         public Vector3 GetScreenPosition(Vector3 worldPosition) => _camera.WorldToScreenPoint(worldPosition);

@@ -45,11 +45,11 @@ namespace Survival.LeadersBoard.IO.ServerRealisation.Commands
         /// Turns the parsed rows into the list handed to the callback; the rows come best first,
         /// so a row's place is its position.
         /// </summary>
-        private List<TopTableValue> GetListFromArray(Json[] array)
+        private List<TopTableValue> GetListFromArray(Json[] rows)
         {
             var list = new List<TopTableValue>();
-            for (var i = 0; i < array.Length; i++)
-                list.Add(new TopTableValue { Id = array[i].id, Name = array[i].name, Score = array[i].score, Place = i + 1 });
+            for (var i = 0; i < rows.Length; i++)
+                list.Add(new TopTableValue { Id = rows[i].id, Name = rows[i].name, Score = rows[i].score, Place = i + 1 });
             return list;
         }
         
