@@ -70,12 +70,12 @@ namespace Survival.Controllers
         /// мы добавляем его на сцену в том числе для компаса
         /// поэтому нам их нужно убрать 
         /// </summary>
-        void OnUseSpecial(string obj)
+        void OnUseSpecial(string uid)
         {
             // Copies the matches with ToList before the loop, because removing from _markers while
             // enumerating it directly would throw.
             foreach (var element in _markers
-            .Where(addMarker => addMarker.Key.Uid.Equals(obj))
+            .Where(addMarker => addMarker.Key.Uid.Equals(uid))
             .ToList())
             {
                 Object.Destroy(element.Value.gameObject);
@@ -83,20 +83,20 @@ namespace Survival.Controllers
             };
         }
 
-        private void OnGetSpecial(string obj)
+        private void OnGetSpecial(string uid)
         {
             // Keeps each special item name at most once, so repeated pickups do not add
             // duplicates.
-            if (!_spawnedSpecialItems.Contains(obj))
+            if (!_spawnedSpecialItems.Contains(uid))
             {
-                _spawnedSpecialItems.Add(obj);
+                _spawnedSpecialItems.Add(uid);
             }
         }
 
-        private void OnTestSpawn(string obj)
+        private void OnTestSpawn(string uid)
         {
             // Removes only the first element, and the break leaves the loop right after the Remove
-            // so the list is not enumerated after it changes. An empty list is a no-op; obj is not
+            // so the list is not enumerated after it changes. An empty list is a no-op; uid is not
             // used.
             foreach (var specialItem in _spawnedSpecialItems)
             {
