@@ -13,23 +13,23 @@ namespace DefaultNamespace.Survival.GameOver.DropFromPlayer
     {
         public DropContainerComponent CreateDrops(DropFromPlayerValue value)
         {
-            var component = Instantiate(Resources.Load<GameObject>(DropContainerComponent.DROP_KEY), transform);
-            var dropComponent = component.GetComponent<DropContainerComponent>();
+            var drop = Instantiate(Resources.Load<GameObject>(DropContainerComponent.DROP_KEY), transform);
+            var dropComponent = drop.GetComponent<DropContainerComponent>();
             dropComponent.InitializeId(value.Id);
             dropComponent.SetUid(value.Uid);
-            SetPose(component);
+            SetPose(drop);
             // Grounding runs before the saved pose is restored, so the saved position and rotation
             // are what finally apply.
-            Putdown(component.transform);
-            component.transform.position = value.Position;
-            component.transform.rotation = value.Rotation;
+            Putdown(drop.transform);
+            drop.transform.position = value.Position;
+            drop.transform.rotation = value.Rotation;
             return dropComponent;
         }
         
-        private void SetPose(GameObject obj)
+        private void SetPose(GameObject drop)
         {
             var poses = Resources.LoadAll<Pose3D>("Drops/Poses");
-            var pose = Instantiate(poses[Random.Range(0, poses.Length)], obj.transform);
+            var pose = Instantiate(poses[Random.Range(0, poses.Length)], drop.transform);
             pose.Apply();
         }
         
