@@ -92,9 +92,9 @@ namespace DefaultNamespace.Preview
             {
                 if (floor < offsetY)
                     continue;
-                foreach (var building1 in floors[floor])
+                foreach (var building in floors[floor])
                 {
-                    var check = building1.AABB1.Check(position, size);
+                    var check = building.AABB1.Check(position, size);
                     if (check)
                     {
                         return false;
@@ -133,9 +133,9 @@ namespace DefaultNamespace.Preview
                         var empty = _data.IsEmpty(climb);
                         if (!empty)
                             break;
-                        foreach (var building1 in floor)
+                        foreach (var floorBuilding in floor)
                         {
-                            var checker = building1.AABB1.Check(climb, size);
+                            var checker = floorBuilding.AABB1.Check(climb, size);
                             if (checker)
                             {
                                 if (buildings.Count != 0)
