@@ -20,9 +20,9 @@ namespace DefaultNamespace.ModernDesertTutorial
 
         public override string Quest => "неизвестный";
 
-        private void OnStatistics(string value, int arg2)
+        private void OnStatistics(string value, int count)
         {
-            if (value == "WaterCatcherCellCountQuest" && arg2 >= 1)
+            if (value == "WaterCatcherCellCountQuest" && count >= 1)
             {
                 // Only container stations are cast, so the Cast below cannot meet a non-container
                 // instance; one alert is hidden per container type found on screen.
