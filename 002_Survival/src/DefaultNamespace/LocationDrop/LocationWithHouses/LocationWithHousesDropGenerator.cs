@@ -67,9 +67,9 @@ namespace DefaultNamespace.LocationDrop.LocationWithHouses
                 // A random table entry counts only if it lists this house type. Other rolls add
                 // nothing, so the result can hold fewer items than dropCount.
                 var item = value.DropTable[Random.Range(0, value.DropTable.Count)];
-                foreach (var type1 in item.Types)
+                foreach (var itemType in item.Types)
                 {
-                    if (type1 == type)
+                    if (itemType == type)
                     {
                         drop.Add(item.Item);
                         break;
