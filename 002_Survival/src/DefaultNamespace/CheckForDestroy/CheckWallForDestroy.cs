@@ -134,11 +134,11 @@ namespace DefaultNamespace.CheckForDestroy
         // used.
         if (above) return false;
 
-        var collider2 = Physics.OverlapBox(value.Position + _settings.Grid * _checkSize.y / 2f * Vector3.up,
+        var collidersAtHalfHeight = Physics.OverlapBox(value.Position + _settings.Grid * _checkSize.y / 2f * Vector3.up,
           sizeBuilding / 2f,
           Quaternion.identity, _settings.ExpectLayersCollide);
 
-        var buildings = _newBuildData.ToBuildingValue(collider2);
+        var buildings = _newBuildData.ToBuildingValue(collidersAtHalfHeight);
 
         bool stairs = buildings.Exists((x) => x.Type == (int)NewConstructionTypes.Stairs);
 
@@ -151,12 +151,12 @@ namespace DefaultNamespace.CheckForDestroy
 
       bool CheckTopRoof()
       {
-        Collider[] colliders1 = Physics.OverlapBox(value.Position + _settings.Grid * _checkSize.y * Vector3.up + _settings.Grid * _settings.PosShift,
+        Collider[] roofColliders = Physics.OverlapBox(value.Position + _settings.Grid * _checkSize.y * Vector3.up + _settings.Grid * _settings.PosShift,
           sizeBuilding / 2f,
           Quaternion.identity, _settings.ExpectLayersCollide);
 
-        return colliders1.Length > 0 &&
-               !_newBuildData.ToBuildingValue(colliders1).Exists((x) => x.Type == (int)NewConstructionTypes.Stairs);
+        return roofColliders.Length > 0 &&
+               !_newBuildData.ToBuildingValue(roofColliders).Exists((x) => x.Type == (int)NewConstructionTypes.Stairs);
       }
 
       //Если есть Потолок
@@ -168,13 +168,13 @@ namespace DefaultNamespace.CheckForDestroy
           value.Position + _settings.Grid * _checkSize.y * Vector3.up +
           _settings.Grid * _settings.PosShift / 2f, sizeBuilding / 2f, Quaternion.identity, _settings.ExpectLayersCollide);
 
-        foreach (Collider collider1 in collidersAbove)
+        foreach (Collider colliderAbove in collidersAbove)
         {
-          var head = GetHead(collider1.gameObject);
+          var head = GetHead(colliderAbove.gameObject);
           if (head != null)
           {
             UnityEngine.Debug.Log(
-              $"collide H with floor {collider1.name} H> {head.transform.position} F> {building.transform.position}");
+              $"collide H with floor {colliderAbove.name} H> {head.transform.position} F> {building.transform.position}");
           }
         }
 
@@ -198,9 +198,9 @@ namespace DefaultNamespace.CheckForDestroy
       {
         return neb.BuildingView.transform.Find("Point");
       }
-      else if (obj.transform.parent != null && obj.transform.parent.TryGetComponent(out ObjectPointOnConstruction ned3))
+      else if (obj.transform.parent != null && obj.transform.parent.TryGetComponent(out ObjectPointOnConstruction parentPoint))
       {
-        return ned3.transform;
+        return parentPoint.transform;
       }
 
       return null;
