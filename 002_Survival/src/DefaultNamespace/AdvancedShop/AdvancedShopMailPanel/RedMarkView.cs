@@ -18,8 +18,7 @@ namespace DefaultNamespace.AdvancedShop.AdvancedShopMailPanel
 		/// </summary>
 		private Text GetText()
 		{
-			var isTextNotNull = _text != null;
-			if (isTextNotNull)
+			if (_text != null)
 			{
 				return _text;
 			}
