@@ -59,22 +59,22 @@ namespace AssetBundleLoader.ProgressView.Windows
 		/// </summary>
 		private string FromSecondToText(int seconds)
 		{
-			int num = 60;
-			int num2 = num * 60;
-			if (seconds < num)
+			int secondsInMinute = 60;
+			int secondsInHour = secondsInMinute * 60;
+			if (seconds < secondsInMinute)
 			{
 				return string.Format("{0} {1}", seconds, "SEC");
 			}
 			// Exactly one hour still counts as minutes because the upper bound is inclusive.
-			if (seconds >= num && seconds <= num2)
+			if (seconds >= secondsInMinute && seconds <= secondsInHour)
 			{
-				return string.Format("{0} {1}", seconds / num, "MIN");
+				return string.Format("{0} {1}", seconds / secondsInMinute, "MIN");
 			}
 			// Above an hour the text splits into hours and leftover minutes: 3725 gives "1 H 2
 			// MIN".
-			int num3 = seconds / num2;
-			int num4 = (seconds - num3 * num2) / num;
-			return string.Format("{0} {1} {2} {3}", new object[] { num3, "H", num4, "MIN" });
+			int hours = seconds / secondsInHour;
+			int minutes = (seconds - hours * secondsInHour) / secondsInMinute;
+			return string.Format("{0} {1} {2} {3}", new object[] { hours, "H", minutes, "MIN" });
 		}
 
 		public void Clear()
