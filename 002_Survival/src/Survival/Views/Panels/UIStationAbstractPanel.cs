@@ -104,12 +104,12 @@ namespace Survival.Views.Panels
 			
 			foreach (var dict in _containers.Values)
 			{
-				var array = dict.Cells;
+				var cells = dict.Cells;
 
-				if (array == null)
+				if (cells == null)
 					continue;
 
-				foreach (var cell in array)
+				foreach (var cell in cells)
 				{
 					if (cell == null)
 						continue;
@@ -203,7 +203,7 @@ namespace Survival.Views.Panels
 		{
 			if (storage == null) return;
 
-			var array = storage.Cells;
+			var storageCells = storage.Cells;
 			var cells = new UIDragItemCell[storage.Cells.Length];
 			var interactable = new IInteractableComponent[storage.Cells.Length];
 
@@ -214,7 +214,7 @@ namespace Survival.Views.Panels
 				{
 					var index = i;
 
-					var cell = array[i].Index;
+					var cell = storageCells[i].Index;
 					var key = $"{storage.Name}_Cell_{cell}";
 					var drag = _di.InstantiatePrefab(_containers[storage.Name].CellPrefab, _containers[storage.Name].CellsGrid.Container)
 								  .GetComponent<UIDragItemCell>();
