@@ -176,12 +176,12 @@ namespace Survival.GlobalMap.MapView.MapGenerator
         void InitCoords()
         {
             var list = new Vector2[_onMapObjects.transform.childCount];
-            foreach (Transform obj in _onMapObjects.transform)
+            foreach (Transform child in _onMapObjects.transform)
             {
                 // The child's name is used as its array index, so names must run from 0 to
                 // childCount - 1 or the write goes out of range.
-                int num = Int32.Parse(obj.name);
-                list[num] = obj.GetComponent<UIPlace>()._map.anchoredPosition;
+                int index = Int32.Parse(child.name);
+                list[index] = child.GetComponent<UIPlace>()._map.anchoredPosition;
             }
         }
 
@@ -194,10 +194,10 @@ namespace Survival.GlobalMap.MapView.MapGenerator
 
         void Initialize()
         {
-            foreach (Transform obj in _islandPositions.transform)
+            foreach (Transform child in _islandPositions.transform)
             {
-                int num = Int32.Parse(obj.name);
-                _islandsOnMap.transform.GetChild(num).gameObject.AddComponent<MigAnimator>();
+                int number = Int32.Parse(child.name);
+                _islandsOnMap.transform.GetChild(number).gameObject.AddComponent<MigAnimator>();
             }
         }
 
@@ -258,8 +258,7 @@ namespace Survival.GlobalMap.MapView.MapGenerator
         
         public bool IsEnterButton()
         {
-            var result = _enter.gameObject.activeSelf;
-            return result;
+            return _enter.gameObject.activeSelf;
         }
         
         public Vector3 GetEnterPos()
@@ -337,9 +336,9 @@ namespace Survival.GlobalMap.MapView.MapGenerator
             // Island position children must be named with integers; Int32.Parse throws on any
             // other name. A number equal to the island count, or a missing UIMapButton, stops the
             // whole loop rather than skipping that entry.
-            foreach (Transform obj in _islandPositions.transform)
+            foreach (Transform child in _islandPositions.transform)
             {
-                int number = Int32.Parse(obj.name);
+                int number = Int32.Parse(child.name);
                 UIMapButton button;
                 if(number == _islandsOnMap.transform.childCount)
                     break;
