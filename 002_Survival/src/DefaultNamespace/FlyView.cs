@@ -74,24 +74,24 @@ namespace DefaultNamespace
         /// </summary>
         public Vector3 ShiftX()
         {
-            var vector3 = new Vector3(-4f, 0, 0);
-            _scene.transform.position += vector3;
-            FlyManager.Position += vector3;
-            return vector3;
+            var shift = new Vector3(-4f, 0, 0);
+            _scene.transform.position += shift;
+            FlyManager.Position += shift;
+            return shift;
         }
         public Vector3 ShiftXZ()
         {
-            var vector3 = new Vector3(-5.5f, 0, -5.5f);
-            _scene.transform.position += vector3;
-            FlyManager.Position += vector3;
-            return vector3;
+            var shift = new Vector3(-5.5f, 0, -5.5f);
+            _scene.transform.position += shift;
+            FlyManager.Position += shift;
+            return shift;
         }
         public Vector3 ShiftY()
         {
-            var vector3 = new Vector3(0, 2f, 0);
-            _scene.transform.position += vector3;
-            FlyManager.Position += vector3;
-            return vector3;
+            var shift = new Vector3(0, 2f, 0);
+            _scene.transform.position += shift;
+            FlyManager.Position += shift;
+            return shift;
         }
 
         public void SetPause(bool isPauseNow)
