@@ -51,14 +51,14 @@ namespace AssetBundleLoader.ArchiveManager
 						// CurrentExtracted can end below TotalExtract.
 						foreach (string fileName in fileNames)
 						{
-							string text = source.Find((string x) => x == fileName);
-							if (text != null)
+							string entryName = source.Find((string x) => x == fileName);
+							if (entryName != null)
 							{
 								// Reopens and rereads the archive for every name, while the outer
 								// stream is still open.
-								bool flag = this.ExtractFile(archivePath, text, extractDirectory);
+								bool extracted = this.ExtractFile(archivePath, entryName, extractDirectory);
 								this.CurrentExtracted++;
-								Debug.Log("Extract file " + text + " res: " + flag.ToString());
+								Debug.Log("Extract file " + entryName + " res: " + extracted.ToString());
 							}
 						}
 					}
@@ -74,10 +74,10 @@ namespace AssetBundleLoader.ArchiveManager
 		private void ExtractProgress(object sender, ExtractProgressEventArgs e)
 		{
 			ZipEntry currentEntry = e.CurrentEntry;
-			string item = (currentEntry != null) ? currentEntry.FileName : null;
+			string entryName = (currentEntry != null) ? currentEntry.FileName : null;
 			// CurrentExtracted is never advanced on the extract-all path, so every event here
 			// reports 0 of the total.
-			Debug.LogWarning(this.CurrentExtracted.ToString() + "/" + this.TotalExtract.ToString() + " - " + item);
+			Debug.LogWarning(this.CurrentExtracted.ToString() + "/" + this.TotalExtract.ToString() + " - " + entryName);
 			this.ExtractProgressCallback(ArchiveExtractState.ExtractInProgress);
 		}
 
