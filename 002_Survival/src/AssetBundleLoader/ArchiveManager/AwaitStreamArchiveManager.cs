@@ -61,14 +61,14 @@ namespace AssetBundleLoader.ArchiveManager
 						{
 							// Missing names send no progress event, so the final event may show
 							// fewer than TotalExtract.
-							string text = source.Find((string x) => x == fileName);
-							if (text != null)
+							string entryName = source.Find((string x) => x == fileName);
+							if (entryName != null)
 							{
 								// Each found name reopens the archive from disk, costing one full
 								// directory read per file.
-								bool flag = this.ExtractFile(archivePath, text, extractDirectory);
+								bool extracted = this.ExtractFile(archivePath, entryName, extractDirectory);
 								this.CurrentExtracted++;
-								Debug.Log("Extract file " + text + " res: " + flag.ToString());
+								Debug.Log("Extract file " + entryName + " res: " + extracted.ToString());
 								this.ExtractProgressCallback(ArchiveExtractState.ExtractInProgress);
 								yield return null;
 							}
