@@ -96,9 +96,9 @@ namespace UnityEngine
 		/// <summary>
 		/// Counts the gifts that went in whole.
 		/// </summary>
-		private void OnSuccessfullyAddResource(bool obj)
+		private void OnSuccessfullyAddResource(bool addedWhole)
 		{
-			if (obj)
+			if (addedWhole)
 				_currentCount++;
 		}
 
