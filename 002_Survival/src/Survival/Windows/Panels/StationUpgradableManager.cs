@@ -566,12 +566,12 @@ namespace Survival.Windows.Panels {
       // _index is copied first so that the slot used stays the same for the rest of this method.
       var index = _index;
       
-      ItemsForAdd obj = _playerBackpacksManager.FindItemsForAdd() ?? new ItemsForAdd();
+      ItemsForAdd itemsForAdd = _playerBackpacksManager.FindItemsForAdd() ?? new ItemsForAdd();
 
-      obj.Kits = null;
-      obj.DelegateAddItems = null;
+      itemsForAdd.Kits = null;
+      itemsForAdd.DelegateAddItems = null;
 
-      _playerBackpacksManager.AddItemForAdd(obj);
+      _playerBackpacksManager.AddItemForAdd(itemsForAdd);
       
       StackContainer container = GetContainer();
       LongEntry recipe = container.Recipe.Select(0, 0);
