@@ -108,7 +108,7 @@ namespace Survival.Widgets.UI.Cells_Controllers
 
             // Example: durability 30 with a maximum of 120 gives 1 - 0.25 = 0.75, and the gradient
             // colour is taken at 0.75.
-            var value = 1f - (float)((float)(durability) / (float)(maxDurability));
+            var value = 1f - durability / maxDurability;
 
             _health.gameObject.SetActive(true);
             _health.value = value;
