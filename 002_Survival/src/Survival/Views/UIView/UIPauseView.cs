@@ -309,10 +309,10 @@ namespace Survival.Views.UIView
 		{
 			base.StartCoroutine(PauseWaiting(delegate
 			{
-				float num = _sensivity.maxValue - _sensivity.minValue;
-				float num2 = (value - SensitivityMin) / (SensitivityMax - SensitivityMin);
-				float value2 = num2 * num + _sensivity.minValue;
-				_sensivity.value = value2;
+				float sliderRange = _sensivity.maxValue - _sensivity.minValue;
+				float fraction = (value - SensitivityMin) / (SensitivityMax - SensitivityMin);
+				float sliderValue = fraction * sliderRange + _sensivity.minValue;
+				_sensivity.value = sliderValue;
 			}));
 		}
 		
@@ -357,8 +357,7 @@ namespace Survival.Views.UIView
 		{
 			base.StartCoroutine(PauseWaiting(delegate
 			{
-				Action onShow3 = onShow;
-				onShow3?.Invoke();
+				onShow?.Invoke();
 				_waiting.SetActive(isShow);
 			}));
 		}
