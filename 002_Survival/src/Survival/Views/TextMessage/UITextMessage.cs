@@ -72,23 +72,23 @@ namespace Survival.Views.TextMessage
                 : string.Format(text, _values);
         }
         
-        private void OnShow(string obj, object[] values)
+        private void OnShow(string key, object[] values)
         {
             // While a level is unloading the key and values are kept instead of shown, so a
             // language change can render them later.
-            if (Show(obj, values))
+            if (Show(key, values))
                 return;
             
-            _domain = obj;
+            _domain = key;
             _values = values;
         }
 
-        private bool Show(string obj, object[] values)
+        private bool Show(string key, object[] values)
         {
             if (_unloadLevel.Working)
                 return false;
             
-            var text = _localizationManager.Get(obj);
+            var text = _localizationManager.Get(key);
           
             _text.text = values == null
                 ? text
