@@ -144,17 +144,17 @@ namespace Survival.Views.HintStatus
 
                     hint.transform.localPosition = _data.Point;
                     var canvasRectTransform = GetComponentInParent<Canvas>().GetComponent<RectTransform>();
-                    var obj = hint.gameObject.GetComponent<RectTransform>();
-                    obj.anchoredPosition = _data.Point;
-                    Debug.LogError(obj.anchoredPosition);
+                    var hintRect = hint.gameObject.GetComponent<RectTransform>();
+                    hintRect.anchoredPosition = _data.Point;
+                    Debug.LogError(hintRect.anchoredPosition);
 
                     var anchorPos = canvasRectTransform.position;
                     // Each axis is capped at the hint's scale, e.g. a canvas x of 540 with scale 1
                     // gives 1.
-                    anchorPos.x = anchorPos.x > obj.localScale.x ? obj.localScale.x : anchorPos.x;
-                    anchorPos.y = anchorPos.y > obj.localScale.y ? obj.localScale.y : anchorPos.y;
-                    obj.anchoredPosition = _data.Point;
-                    Debug.Log(obj.anchoredPosition);
+                    anchorPos.x = anchorPos.x > hintRect.localScale.x ? hintRect.localScale.x : anchorPos.x;
+                    anchorPos.y = anchorPos.y > hintRect.localScale.y ? hintRect.localScale.y : anchorPos.y;
+                    hintRect.anchoredPosition = _data.Point;
+                    Debug.Log(hintRect.anchoredPosition);
                 }
         }
 
@@ -310,9 +310,7 @@ namespace Survival.Views.HintStatus
                     return;
 
                 MaterialButton btn;
-                var result = go.TryGetComponent(out btn);
-
-                if (result)
+                if (go.TryGetComponent(out btn))
                 {
                     if (Input.GetMouseButtonDown(0))
                         _isWait = false;
