@@ -403,7 +403,7 @@ namespace Survival.Player3d
 
 			this._player.transform.Find("mouse3head").GetComponent<SkinnedMeshRenderer>().material.renderQueue = this._player.transform.Find("mouse1body").GetComponent<SkinnedMeshRenderer>().material.renderQueue;
 
-			foreach (var @object in this._player.GetComponentsInChildren<SkinnedMeshRenderer>(true))
+			foreach (var bodyRenderer in this._player.GetComponentsInChildren<SkinnedMeshRenderer>(true))
 			{
 				// Only Armor and Helmet items whose lower-cased uid has a marker named like this
 				// renderer are used.
@@ -415,7 +415,7 @@ namespace Survival.Player3d
 							 string.Equals(x.Type.ToString(), "Helmet", StringComparison.Ordinal)) &&
 							this._clothGameobjects.FindAll(y => y.ClothId == x.Uid.Value.ToLower()) != null &&
 							this._clothGameobjects.FindAll(y => y.ClothId == x.Uid.Value.ToLower())
-								.Exists(z => string.Equals(z.Name, @object.transform.name, StringComparison.Ordinal))
+								.Exists(z => string.Equals(z.Name, bodyRenderer.transform.name, StringComparison.Ordinal))
 					);
 
 				foreach (var current in list)
@@ -436,18 +436,18 @@ namespace Survival.Player3d
 
 					// Here the uid is compared without lower-casing, unlike the filter above, so
 					// ids that differ only in case find no marker.
-					var @object0 = this._clothGameobjects.FindAll(x => x.ClothId == current.Uid.Value)
-						.Find(y => y.Name == @object.transform.name);
+					var clothMarker = this._clothGameobjects.FindAll(x => x.ClothId == current.Uid.Value)
+						.Find(y => y.Name == bodyRenderer.transform.name);
 
-					if (@object0 == null)
+					if (clothMarker == null)
 						continue;
 
-					var gameObject = @object0.Marker;
+					var markerObject = clothMarker.Marker;
 
-					if (gameObject == null)
-						target = @object;
+					if (markerObject == null)
+						target = bodyRenderer;
 					else
-						(target = gameObject.GetComponent<SkinnedMeshRenderer>()).materials = new Material[]
+						(target = markerObject.GetComponent<SkinnedMeshRenderer>()).materials = new Material[]
 						{
 							target.materials[0], itemAtlas.material
 						};
