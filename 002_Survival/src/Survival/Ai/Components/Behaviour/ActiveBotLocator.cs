@@ -33,12 +33,10 @@ namespace Survival.Ai.Components.Behaviour
 		{
 			// An inactive bot counts up frame time and becomes active once the count reaches
 			// _delayFindPlayer.
-			bool isActiveBot = this._isActiveBot;
-			if (!isActiveBot)
+			if (!this._isActiveBot)
 			{
 				this._timeToFindPlayer += Time.deltaTime;
-				bool flag = this._timeToFindPlayer < this._delayFindPlayer;
-				if (!flag)
+				if (!(this._timeToFindPlayer < this._delayFindPlayer))
 				{
 					this._isActiveBot = true;
 				}
@@ -51,8 +49,7 @@ namespace Survival.Ai.Components.Behaviour
 		/// </summary>
 		public void SetBotAsActive(bool active)
 		{
-			bool flag = active;
-			if (flag)
+			if (active)
 			{
 				this._isActiveBot = true;
 			}
