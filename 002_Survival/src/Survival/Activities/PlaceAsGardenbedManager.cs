@@ -81,14 +81,14 @@ namespace Survival.Activities
             // The garden bed is created at the rounded marker-parent position and then moved to
             // the centre of the objects' rectangle.
             var prefab = _gardenbedDrop.CreateNewGardenBedDrop(markerParent.transform.position.RoundOne(), location);
-            var obj = CalculatePlaceCoordinateByCenterRect.GetRect(rightObjects);
+            var rect = CalculatePlaceCoordinateByCenterRect.GetRect(rightObjects);
 
 
             // The saved data is keyed by this name, so renaming the prefab separates it from what
             // was saved.
             prefab.name = $"{movableMarker.name} (mod)";
             prefab.transform.parent = movableMarker.transform.parent;
-            prefab.transform.position = obj.position;
+            prefab.transform.position = rect.position;
             prefab.transform.rotation = Quaternion.Euler(0, 0, 0);
 
 
@@ -96,7 +96,7 @@ namespace Survival.Activities
             {
                 Location = prefab.name,
                 PlacedObjects = rightObjects,
-                Size = obj.size,
+                Size = rect.size,
                 Type = GardenbedType.Generated
             };
             SceneChanger.SceneChanger.Instance.ChangeData(prefab.name, new GardenbedChangeData()
