@@ -170,9 +170,9 @@ namespace Survival.Islands
 				if (!trash.Active)
 					continue;
 				var place = places.GetPlaceForTrash(trash.Place % places.GetMaxTrashPlaces());
-				var obj = Object.Instantiate(Resources.Load<GameObject>($"Pickables/{trash.Uid}"), place.position, place.rotation, place);
-				obj.transform.localScale = new Vector3(trash.position.x, trash.position.y, trash.position.z);
-				onIsland.Add(obj);
+				var trashObject = Object.Instantiate(Resources.Load<GameObject>($"Pickables/{trash.Uid}"), place.position, place.rotation, place);
+				trashObject.transform.localScale = new Vector3(trash.position.x, trash.position.y, trash.position.z);
+				onIsland.Add(trashObject);
 			}
 		}
 
@@ -180,9 +180,9 @@ namespace Survival.Islands
 		{
 			if (_trashes == null || !_trashes.TryGetValue(id, out var trash))
 				return;
-			foreach (var obj in trash)
-				if (obj != null)
-					Object.Destroy(obj);
+			foreach (var trashObject in trash)
+				if (trashObject != null)
+					Object.Destroy(trashObject);
 			_trashes.Remove(id);
 		}
 
@@ -210,10 +210,10 @@ namespace Survival.Islands
 					continue;
 
 				var place = places.GetPlaceForResources(i);
-				var obj = Object.Instantiate(Resources.Load<GameObject>($"Pickables/{item.Uid}"), place.position, place.rotation, place);
-				var pickable = obj.GetComponent<PickableComponent>();
+				var resourceObject = Object.Instantiate(Resources.Load<GameObject>($"Pickables/{item.Uid}"), place.position, place.rotation, place);
+				var pickable = resourceObject.GetComponent<PickableComponent>();
 				if (pickable == null)
-					pickable = obj.AddComponent<PickableComponent>();
+					pickable = resourceObject.AddComponent<PickableComponent>();
 				pickable.ResourceLink = item.Uid;
 				onIsland.Add(pickable);
 				pickable.DestroyEvent += () => onIsland.Remove(pickable);
@@ -248,20 +248,20 @@ namespace Survival.Islands
 			return items.Length > 0 ? items[items.Length - 1] : null;
 		}
 
-		private void CreateResourceMarker(PickableComponent obj, bool withArrow)
+		private void CreateResourceMarker(PickableComponent pickable, bool withArrow)
 		{
 			var marker = new Marker
 			{
-				Uid = obj.ResourceLink,
-				Position = obj.transform.position,
-				OffsetY = obj.CompassOffset,
-				MarkerType = obj.CompassType,
+				Uid = pickable.ResourceLink,
+				Position = pickable.transform.position,
+				OffsetY = pickable.CompassOffset,
+				MarkerType = pickable.CompassType,
 				WithArrow = withArrow
 			};
-			var uid = obj.GetInstanceID();
+			var uid = pickable.GetInstanceID();
 			_markerForResources[uid] = marker;
 			_listenMarker.Dispatch(marker);
-			obj.DestroyEvent += () => GetResource(uid);
+			pickable.DestroyEvent += () => GetResource(uid);
 		}
 
 		public void DestroyResourcesOnIsland(string islandId)
@@ -307,8 +307,8 @@ namespace Survival.Islands
 						var index = i == 0 && data.Place < max && !_usedPlaces.Contains(data.Place) ? data.Place : GetRandomPlace(max);
 						_usedPlaces.Add(index);
 						var place = _environmentModel.GetPlaceForDropContainer(index);
-						var obj = Object.Instantiate(_fabric.GetContainer(data.Container, data.PrefabIndex), place.position, place.rotation, place);
-						AddContainer(obj, data, data.Items ?? new List<ItemForAdd>());
+						var drop = Object.Instantiate(_fabric.GetContainer(data.Container, data.PrefabIndex), place.position, place.rotation, place);
+						AddContainer(drop, data, data.Items ?? new List<ItemForAdd>());
 					}
 			CreateUsefulContainer();
 			FindAndAddDropContainersFromIsland();
@@ -325,39 +325,39 @@ namespace Survival.Islands
 			if (items.Count == 0 || max == 0)
 				return;
 			var place = _environmentModel.GetPlaceForDropContainer(GetRandomPlace(max));
-			var obj = new GameObject("UsefulContainer").AddComponent<DropContainerComponent>();
-			obj.transform.SetParent(place);
-			obj.transform.position = place.position;
-			AddContainer(obj, new DropContainersForIsland("UsefulContainer", TypeDropContainers.Standart, 1, new List<DropSpawn>()), items);
+			var drop = new GameObject("UsefulContainer").AddComponent<DropContainerComponent>();
+			drop.transform.SetParent(place);
+			drop.transform.position = place.position;
+			AddContainer(drop, new DropContainersForIsland("UsefulContainer", TypeDropContainers.Standart, 1, new List<DropSpawn>()), items);
 		}
 
-		private void AddContainer(DropContainerComponent obj, DropContainersForIsland data, List<ItemForAdd> items)
+		private void AddContainer(DropContainerComponent drop, DropContainersForIsland data, List<ItemForAdd> items)
 		{
 			var container = new Container
 			{
-				Uid = data.Container + "_" + obj.GetInstanceID(),
+				Uid = data.Container + "_" + drop.GetInstanceID(),
 				TypeDropContainers = data.Type,
 				IsDoubled = data.IsDoubled,
-				dropContainer = obj.gameObject,
+				dropContainer = drop.gameObject,
 				OnClose = SaveContainers
 			};
 			container.FillStorage(items);
-			obj.SetUid(container.Uid);
+			drop.SetUid(container.Uid);
 			_dropContainerManager.Containers[container.Uid] = container;
-			_forIslands[obj.gameObject] = data;
-			_objects.Add(obj);
+			_forIslands[drop.gameObject] = data;
+			_objects.Add(drop);
 		}
 
 		/// <summary>
 		/// Keeps what the container still holds in its island data; an emptied one goes.
 		/// </summary>
-		private void SaveContainers(GameObject obj, Container container)
+		private void SaveContainers(GameObject dropObject, Container container)
 		{
 			var left = container.GetItemsFromStorage();
-			if (_forIslands.TryGetValue(obj, out var data))
+			if (_forIslands.TryGetValue(dropObject, out var data))
 				data.Items = left.Value;
 			if (left.Items.Count == 0)
-				OnRemoveContainer(obj.GetComponent<DropContainerComponent>());
+				OnRemoveContainer(dropObject.GetComponent<DropContainerComponent>());
 		}
 
 		/// <summary>
