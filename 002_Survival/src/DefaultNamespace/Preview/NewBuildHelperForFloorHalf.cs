@@ -81,16 +81,16 @@ namespace DefaultNamespace.Preview
         {
             var key = POSSIBLE_ANGLES.Keys;
             var startY = position.y;
-            foreach (var vector3 in key)
+            foreach (var direction in key)
             {
-                if (!_data.IsEmptyWithScale(position + vector3, size))
+                if (!_data.IsEmptyWithScale(position + direction, size))
                     continue;
-                var list = POSSIBLE_ANGLES[vector3];
+                var list = POSSIBLE_ANGLES[direction];
                 for (int i = 0; i < list.Count; i++)
                 {
                     var x = list[i];
                     var y = startY + x;
-                    var cal = position + vector3;
+                    var cal = position + direction;
                     // The neighbour's x/z are kept, but y is replaced by the absolute candidate
                     // height.
                     cal.y = y;
@@ -122,9 +122,9 @@ namespace DefaultNamespace.Preview
                 var any = dataFloor.Exists(_ =>
                 {
                     // A zero entry counts as support at any height.
-                    if ((float) _ == 0)
+                    if (_ == 0)
                         return true;
-                    return !Mathf.Approximately(position.y, (float) _);
+                    return !Mathf.Approximately(position.y, _);
                 });
                 if (!any)
                     continue;
