@@ -108,9 +108,7 @@ namespace DefaultNamespace.Preview
       // floor((5.2)/3) = 1, giving 3. The y offset is 0, so y maps to floor(y/grid)*grid.
       var x = (sum - new Vector3(1f, 0f, 1f)) * 0.5f;
       var v3 = Vector3Int.FloorToInt(Vector3.Scale(local + x, new Vector3(1f / grid, 1f / grid, 1f / grid)));
-      var vector3 = (Vector3) v3 * grid;
-
-      return vector3;
+      return (Vector3) v3 * grid;
     }
 
     #endregion
