@@ -105,8 +105,7 @@ namespace DefaultNamespace
 
         private bool InBox(Vector3 position, List<NewBuildFullValue> all, bool isOne)
         {
-            var result = Availability.InBox(position, all, 2, isOne);
-            return result;
+            return Availability.InBox(position, all, 2, isOne);
         }
 
         /// <summary>
@@ -497,12 +496,12 @@ namespace DefaultNamespace
                 // than cycle may appear.
                 if(point == Vector3.zero) continue;
                 
-                var go1 = GameObject.Instantiate(_woodChop, point, Quaternion.identity);
+                var chop = GameObject.Instantiate(_woodChop, point, Quaternion.identity);
 
                 // A 0.1 s jump to height 1 at the same x and z. The deposit is activated only once
                 // the tween completes.
-                go1.transform.DOLocalJump(new Vector3(point.x, 1, point.z), 1f, 1, 0.1f)
-                    .OnComplete(() => { go1.Deposit.gameObject.SetActive(true); });
+                chop.transform.DOLocalJump(new Vector3(point.x, 1, point.z), 1f, 1, 0.1f)
+                    .OnComplete(() => { chop.Deposit.gameObject.SetActive(true); });
             }
         }
         
