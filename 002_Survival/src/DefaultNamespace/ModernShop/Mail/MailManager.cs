@@ -94,8 +94,7 @@ namespace DefaultNamespace.ModernShop.Mail
             if (!message.Item.Contains(MailItemUids.BOX))
                 return _data.Messages.FindAll(m => m.Item == message.Item);
             
-            List<MailMessage> list = _data.Messages.FindAll(m => m.Item.Contains(MailItemUids.BOX));
-            return list;
+            return _data.Messages.FindAll(m => m.Item.Contains(MailItemUids.BOX));
         }
 
         public List<MailMessage> GetMessages()
