@@ -62,9 +62,9 @@ namespace DefaultNamespace.CheckForDestroy
     {
       for (var i = 0; i < _near.Length; i++)
       {
-        var vector3 = new Vector3(size.x, size.y + 0.01f, size.z);
+        var probeSize = new Vector3(size.x, size.y + 0.01f, size.z);
         Collider[] collideExtended = Physics.OverlapBox(position + _settings.Grid * _extendedNear[i],
-          vector3 / 3f, Quaternion.identity, _settings.ExpectLayersGround);
+          probeSize / 3f, Quaternion.identity, _settings.ExpectLayersGround);
 
         if (collideExtended.Length == 0) continue;
 
@@ -87,9 +87,9 @@ namespace DefaultNamespace.CheckForDestroy
     {
       for (var i = 0; i < _near.Length; i++)
       {
-        var vector3 = new Vector3(foundation.Scale.x / 5f, foundation.Scale.y / 3f, foundation.Scale.z / 5f);
+        var halfExtents = new Vector3(foundation.Scale.x / 5f, foundation.Scale.y / 3f, foundation.Scale.z / 5f);
         Collider[] collideSide = Physics.OverlapBox(posSupport + _settings.Grid * _near[i],
-          vector3, Quaternion.identity, _settings.ExpectLayers);
+          halfExtents, Quaternion.identity, _settings.ExpectLayers);
 
 
         if (collideSide.Length <= 0) continue;
