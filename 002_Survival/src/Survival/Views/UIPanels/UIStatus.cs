@@ -143,7 +143,7 @@ namespace Survival.Views.UIPanels
 
 		private void ShowStatusInBackpack(float value, float max)
 		{
-			bool flag = true;
+			bool showFill = true;
 			// Environmental meters hide numbers and drop the fill material when value equals max
 			// exactly.
 			if (this._uid == "cold" || this._uid == "overheat" || this._uid == "wet" || this._uid == "exposure")
@@ -152,10 +152,10 @@ namespace Survival.Views.UIPanels
 				this._maxAmount.gameObject.SetActive(false);
 				if (value == max)
 				{
-					flag = false;
+					showFill = false;
 				}
 			}
-			else if (flag)
+			else if (showFill)
 			{
 				if (max < 2f)
 				{
@@ -166,7 +166,7 @@ namespace Survival.Views.UIPanels
 					this._maxAmount.text = string.Format("{0}/{1:N0}", value.ToString("N0"), max.ToString("N0"));
 				}
 			}
-			if (flag)
+			if (showFill)
 			{
 				// A new Material instance is made on each call so this meter's fill does not
 				// change others sharing the material; each call allocates one.
