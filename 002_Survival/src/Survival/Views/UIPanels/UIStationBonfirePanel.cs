@@ -94,7 +94,7 @@ namespace Survival.Views.UIPanels
 			}
 			this._recipeName.SetText(Translate.Instance.Get(recipe.Name), true);
 			this._recipeName.SetIcon(recipe.Icon);
-			int num = recipe.Time;
+			int recipeTime = recipe.Time;
 			// Assumes recipe.items has at least five entries; a null entry marks an unused slot
 			// (item -1, no text).
 			for (int i = 0; i < 5; i++)
@@ -111,7 +111,7 @@ namespace Survival.Views.UIPanels
 					this._progressDisplay._slots[i].SetText(this.GetTime((int)this._countdown.time), this.GetTime(recipe.items[i].Time * 2));
 				}
 			}
-			this._duration.text = string.Format(Translate.Instance.Get("RECIPE_TIME"), this.GetTime(num * 2));
+			this._duration.text = string.Format(Translate.Instance.Get("RECIPE_TIME"), this.GetTime(recipeTime * 2));
 		}
 
 		/// <summary>
