@@ -106,12 +106,12 @@ namespace Survival.Windows.Panels
                 if (c.State != CellState.Blocked)
                     _storage.Pull(c);
             });
-            int num = _storage.Width * _storage.Height;
+            int area = _storage.Width * _storage.Height;
 
             // Integer division appends only full rows. With Sizes[_nextVideo] 20, Width 4 and
             // Height 3, (20 - 12) / 4 gives 2 rows of 4 cells. A size at or below the current area
             // adds nothing.
-            for (int i = 0; i < (_settings.Sizes[_nextVideo] - num) / _storage.Width; i++)
+            for (int i = 0; i < (_settings.Sizes[_nextVideo] - area) / _storage.Width; i++)
             {
                 for (int j = 0; j < _storage.Width; j++)
                 {
