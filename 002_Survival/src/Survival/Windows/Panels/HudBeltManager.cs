@@ -199,8 +199,8 @@ namespace Survival.Windows.Panels
 
         public void SelectItem(Item item)
         {
-	        int val = _belt.Items.IndexOf(item);
-	        Select(val);
+	        int index = _belt.Items.IndexOf(item);
+	        Select(index);
         }
 
         public void DeselectItem()
