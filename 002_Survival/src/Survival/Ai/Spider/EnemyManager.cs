@@ -206,18 +206,18 @@ namespace Survival.Ai.Spider
 
             var resCon = Resources.Load<GameObject>(_model.Definition.DungeonAi.DropContainer.PathContainerObject);
             
-            var obj    = Instance.Go(resCon, Vector3.zero);
+            var containerObject    = Instance.Go(resCon, Vector3.zero);
             // Spawned at the origin, then moved to the enemy's current world position.
-            obj.transform.position = _model.WorldPosition.position;
+            containerObject.transform.position = _model.WorldPosition.position;
             
-            var component = obj.AddComponent<DropContainerComponent>();
+            var dropContainer = containerObject.AddComponent<DropContainerComponent>();
             DropContainerComponent.Settings settings = new DropContainerComponent.Settings()
             {
               Items  = containerData.Value.PartDatas,
               Volume = containerData.Value.Volume,
             };
-            component.InitContainer(settings);
-            _dropContainer = component;
+            dropContainer.InitContainer(settings);
+            _dropContainer = dropContainer;
         }
 
         #endregion
