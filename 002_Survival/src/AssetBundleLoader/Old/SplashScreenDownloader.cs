@@ -447,9 +447,8 @@ namespace AssetBundleLoader.Old
 
 		private void SortRecursively(BundleData bundle, List<BundleData> output)
 		{
-			foreach (string dependencyName in bundle.Dependencies)
+			foreach (string dependency in bundle.Dependencies)
 			{
-				string dependency = dependencyName;
 				// A dependency already in the list is moved instead of being added again. A
 				// dependency that has no dependencies of its own goes to the front.
 				BundleData existing = output.Find((BundleData x) => x.Name.Equals(dependency));

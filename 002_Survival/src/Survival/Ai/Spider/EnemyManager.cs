@@ -206,7 +206,7 @@ namespace Survival.Ai.Spider
 
             var resCon = Resources.Load<GameObject>(_model.Definition.DungeonAi.DropContainer.PathContainerObject);
             
-            var containerObject    = Instance.Go(resCon, Vector3.zero);
+            var containerObject = Instance.Go(resCon, Vector3.zero);
             // Spawned at the origin, then moved to the enemy's current world position.
             containerObject.transform.position = _model.WorldPosition.position;
             
