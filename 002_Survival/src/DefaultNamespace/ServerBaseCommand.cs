@@ -55,10 +55,18 @@ namespace DefaultNamespace
         
         protected void Post(string path, WWWForm form, System.Action<TopTableIOResult> result)
         {
+            _helper.StartCoroutine(GetIEnumerator(path, form, (answer, r) => result.CallSafety(r)));
+        }
+
+        /// <summary>
+        /// As Post, with the response body on success (the error text on failure), as the GET path gives it.
+        /// </summary>
+        protected void Post(string path, WWWForm form, System.Action<string, TopTableIOResult> result)
+        {
             _helper.StartCoroutine(GetIEnumerator(path, form, result));
         }
 
-        IEnumerator GetIEnumerator(string path, WWWForm form, System.Action<TopTableIOResult> result)
+        IEnumerator GetIEnumerator(string path, WWWForm form, System.Action<string, TopTableIOResult> result)
         {
             // Same queueing as the GET path; both share _isRequest.
             while (_isRequest)
@@ -74,11 +82,11 @@ namespace DefaultNamespace
             {
                 Debug.LogWarning($"{www.result} {www.error} ! {path} Path");
                 _isRequest = false;
-                result.CallSafety(TopTableIOResult.Error);
+                result.CallSafety($"{www.result} {www.error} ! {path}", TopTableIOResult.Error);
                 yield break;
             }
             
-            result.CallSafety(TopTableIOResult.Ok);
+            result.CallSafety(www.downloadHandler.text, TopTableIOResult.Ok);
             _isRequest = false;
         }
     }

@@ -33,13 +33,12 @@ namespace DefaultNamespace
             var form = new WWWForm();
             form.AddField("name", name);
 
-            Post(URL, form, (result) => 
+            Post(URL, form, (answer, result) => 
             {
                 if (result == TopTableIOResult.Ok)
                 {
-                    // The POST path returns only a status and no body, so "{}" is parsed here:
-                    // name and password come out null and id is 0.
-                    OnResult("{}", TopTableIOResult.Ok);
+                    // The server's answer holds the new player's id and password.
+                    OnResult(answer, TopTableIOResult.Ok);
                 }
                 else
                 {

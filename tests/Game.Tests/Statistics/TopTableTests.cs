@@ -54,6 +54,21 @@ namespace Game.Tests.Statistics
         }
 
         [Fact]
+        public void ANewPlayerGetsTheIdAndPasswordTheServerMade()
+        {
+            var (io, folder) = Server();
+            File.WriteAllText(Path.Combine(folder, "raft", "player", "generate"), "{\"id\":12,\"name\":\"Ann\",\"password\":\"pw\"}");
+            UserData user = null;
+            string password = null;
+
+            io.CreateId("Ann", (data, pass, result) => (user, password) = (data, pass));
+            Frames();
+
+            Assert.Equal((12L, "pw", "pw"), (user.Id, user.Password, password));
+            Directory.Delete(folder, true);
+        }
+
+        [Fact]
         public void ATableAskedWhileATournamentStartsWaitsForItAndIsDroppedWhenTheStartFails()
         {
             var (io, folder) = Server();
