@@ -29,8 +29,6 @@ public class ChristmasLights : MonoBehaviour
     {
         yield return null;
         StartCoroutine(Light());
-        // Disabling the component triggers OnDisable, which calls StopAllCoroutines.
-        enabled = false;
 
         yield return null;
     }
