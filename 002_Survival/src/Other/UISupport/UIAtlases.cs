@@ -20,12 +20,10 @@ namespace Other.UISupport
         public void InstallBindings() => InitializeDictionary();
 
         /// <summary>
-        /// Clears shared state first, so each atlas initialised replaces sprites added by earlier
-        /// atlases rather than merging.
+        /// Adds this atlas's sprites to the shared lookup, beside those of atlases initialised before it.
         /// </summary>
         private void InitializeDictionary()
         {
-            DictionarySprites.Clear();
             UseSprites.Clear();
 
             if (_sprites == null || _sprites.Count == 0)

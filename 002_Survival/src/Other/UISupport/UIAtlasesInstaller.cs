@@ -13,8 +13,7 @@ namespace Other.UISupport
         {
             var atlases = Resources.LoadAll<UIAtlases>(ResourcesPath.Atlas);
 
-            // Each call clears the shared dictionary, so only the last atlas's sprites remain
-            // available.
+            // Each call adds its atlas's sprites to the shared dictionary.
             foreach (var atlase in atlases)
                 atlase.InstallBindings();
 
