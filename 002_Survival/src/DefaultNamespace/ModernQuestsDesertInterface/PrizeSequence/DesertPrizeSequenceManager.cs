@@ -28,7 +28,6 @@ namespace DefaultNamespace.ModernQuestsDesertInterface.PrizeSequence {
     private void SetView(ModernQuestsSequenceSaveValue value) {
       _value = value;
       SetDays();
-      SetPrize();
       SetPrizeIcon();
       SetTimer();
     }
@@ -43,8 +42,7 @@ namespace DefaultNamespace.ModernQuestsDesertInterface.PrizeSequence {
     }
 
     /// <summary>
-    /// Dispatches every configured prize as an item add each time the view is refreshed, not only
-    /// when the prize is taken.
+    /// Dispatches every configured prize as an item add, when the prize is taken.
     /// </summary>
     private void SetPrize() {
       var items = _sequenceToPrizeManager.Config.Prizes.ToList();
@@ -55,6 +53,7 @@ namespace DefaultNamespace.ModernQuestsDesertInterface.PrizeSequence {
     }
 
     private void OnTakePrize() {
+      SetPrize();
       _sequenceToPrizeManager.TakePrize();
     }
 
