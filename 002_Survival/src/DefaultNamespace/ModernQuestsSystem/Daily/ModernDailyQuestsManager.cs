@@ -35,7 +35,7 @@ namespace DefaultNamespace.ModernQuestsSystem.Daily
 			}
 
 			var startedQuests = _modernQuestManager.GetStartedQuests();
-			if (IsAllQuestComplete(startedQuests, quests))
+			if (!IsAllQuestComplete(startedQuests, quests))
 			{
 				return;
 			}
