@@ -72,10 +72,9 @@ namespace Survival.Map
                 firstObject = raycastResults[0];
             else
             {
-                // Every hit must have a MarkerView in its children, or the comparison
-                // throws.
+                // A hit without a MarkerView in its children (a lake) comes after every marker.
                 raycastResults.Sort((a, b) =>
-                    b.gameObject.GetComponentInChildren<MarkerView>().Priority.CompareTo(a.gameObject.GetComponentInChildren<MarkerView>().Priority));
+                    (b.gameObject.GetComponentInChildren<MarkerView>()?.Priority ?? int.MinValue).CompareTo(a.gameObject.GetComponentInChildren<MarkerView>()?.Priority ?? int.MinValue));
                 firstObject = raycastResults[0];
             }
 
