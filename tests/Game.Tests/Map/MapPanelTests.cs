@@ -80,6 +80,29 @@ namespace Game.Tests.Map
             Assert.Equal(new MapPoint(30, 40), reached);
         }
 
+        // Acceleration sails at the sped-up speed of 25: the 50 units take the 2 seconds its window shows, not a fifth of them.
+        [Fact]
+        public void AnAcceleratedVoyageReachesTheIslandInTheTimeItsWindowShows()
+        {
+            var container = HudControlsTests.SceneWithActionButtons();
+            MapPoint? reached = null;
+            container.Resolve<PathDone>().Subscribe((owner, point) => reached = point);
+            Taps.Tap(container.Resolve<UIHudStatusBar>().GlobalMap);
+            var island = Place(Object.FindObjectOfType<MapIslandGenerator>(true), "_islandsOnMap", "1").GetComponent<UIMapButton>();
+            EngineLoop.Send(island, "OnMouseDown");
+            EngineLoop.Send(island, "OnMouseUp");
+            Taps.Tap((UISimpleButton)typeof(MapWindowBaseView).GetField("_accelerationButton", BindingFlags.Instance | BindingFlags.NonPublic)
+                .GetValue(container.Resolve<MapWindowBaseView>()));
+
+            var clock = container.Resolve<BaseTimeProvider>();
+            clock.ScrollToSeconds(clock.GetUtcSeconds() + 1);
+            EngineLoop.Frame();
+            Assert.Null(reached);
+            clock.ScrollToSeconds(clock.GetUtcSeconds() + 2);
+            EngineLoop.Frame();
+            Assert.Equal(new MapPoint(30, 40), reached);
+        }
+
         private static Transform Place(MapIslandGenerator map, string field, string name) =>
             ((GameObject)typeof(MapIslandGenerator).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(map)).transform.Find(name);
     }

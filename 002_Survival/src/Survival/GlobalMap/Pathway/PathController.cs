@@ -111,6 +111,8 @@ namespace Survival.GlobalMap.Pathway
                 isForBack = true;
             }
 
+            // The span is the one at the owner's own speed: a sped-up journey's CorrectSpeed runs
+            // through it five times as fast (GetProgress).
             var path = new PathData
             {
                 OwnerType    = owner.Type,
@@ -120,7 +122,7 @@ namespace Survival.GlobalMap.Pathway
                 Energy       = _energyData.TotalEnergy,
                 CorrectSpeed = isSpeedUp ? 5 : 1,
                 StartTime    = _timeProvider.TimeProvider.CurrentTimeUnixSec,
-                FinishTime   = _timeProvider.TimeProvider.CurrentTimeUnixSec + _energyData.GetTicksForPath(owner, distance, isSpeedUp) / TimeSpan.TicksPerSecond
+                FinishTime   = _timeProvider.TimeProvider.CurrentTimeUnixSec + _energyData.GetTicksForPath(owner, distance) / TimeSpan.TicksPerSecond
             };
 
             Save(path);
