@@ -60,6 +60,11 @@ namespace Game.Tests.Inventory
             Drag(cells[2].gameObject, cells[1].gameObject);
             Assert.Equal(new[] { "stone 5", "wood 15" }, cells.Where(c => c.gameObject.activeSelf).Select((c, i) => Shown(i)));
             Assert.Equal(15, bag.Count("wood"));
+
+            // Onto the first empty cell (shown, as a thing lies past it) the thing moves there.
+            bag.Put(3, "stone", 1);
+            Drag(cells[0].gameObject, cells[2].gameObject);
+            Assert.Equal(new[] { "", "wood 15", "stone 5" }, Enumerable.Range(0, 3).Select(Shown));
         }
 
         private static void Drag(GameObject from, GameObject to)

@@ -111,7 +111,8 @@ namespace Containers.Controllers {
             }
             // When a swap into the first empty slot fails, the item is moved through spare empty
             // slots in both containers.
-            if (Empty() == a && !container.Swap(a, other)) {
+            bool intoFirstEmpty = Empty() == a;
+            if (intoFirstEmpty && !container.Swap(a, other)) {
                 int backup = FindFirstEmpty();
                 if (container.FindFirstEmpty() is var first and >= 0) {
                     Swap(backup, other);
@@ -120,7 +121,7 @@ namespace Containers.Controllers {
                     if (!Swap(backup, myCell)) return false;
                 } else return false;
             }
-            if (!container.Swap(a, other)) return false;
+            if (!intoFirstEmpty && !container.Swap(a, other)) return false;
             return true;
         }
 
