@@ -421,7 +421,7 @@ namespace Containers.Controllers {
 						// outside it.
 						int size = Math.Max(stackJson.Length, stackJson.Unblocked);
 
-						Stack(new Storage(size, size));
+						Stack(Container(storageJson.U, size, size));
 						
 						
 						foreach (var cell in stackJson.Items)
