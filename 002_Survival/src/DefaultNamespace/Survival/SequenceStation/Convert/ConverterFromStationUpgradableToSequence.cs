@@ -56,7 +56,7 @@ namespace DefaultNamespace.Survival.SequenceStation.Convert
             
             for (var i = 0; i < cellsWithItem; ++i)
             {
-                ConvertToMainCell(toConvert[i], stationUid, storage);
+                ConvertToMainCell(toConvert[i], i, stationUid, storage);
             }
             
             // The grid is sized for filled cells plus spare ones: 3 filled and 2 free gives a grid
@@ -95,13 +95,13 @@ namespace DefaultNamespace.Survival.SequenceStation.Convert
             return cellsWithItem;
         }
         
-        private void ConvertToMainCell(long cell, string stationUid, IStorage storage)
+        private void ConvertToMainCell(long cell, int slot, string stationUid, IStorage storage)
         {
             // Index -1 marks the main cell; its key uses the main-cell prefix plus "-1".
-            ConvertCell(-1, cell, stationUid, storage);
+            ConvertCell(-1, slot, cell, stationUid, storage);
         }
         
-        private void ConvertCell(int index, long cell, string stationUid, IStorage storage)
+        private void ConvertCell(int index, int slot, long cell, string stationUid, IStorage storage)
         {
             var indexKey = index.ToStringInvariant();
             var prefixKey = index == -1 
@@ -113,10 +113,9 @@ namespace DefaultNamespace.Survival.SequenceStation.Convert
             var itemCount = 1;
             
             Console.WriteLine($"Convert cell={cell}, cellNumber={index}");
-            // Every converted cell writes into storage slot 0 with a count of 1, and each later
-            // cell overwrites the one before it.
-            storage.SetCount(0, itemCount);
-            storage.CreateAndSetItem(0, cell.ToInt(), GlobalKeys.BASE_DURABILITY);
+            // Each converted cell writes into its own storage slot with a count of 1.
+            storage.SetCount(slot, itemCount);
+            storage.CreateAndSetItem(slot, cell.ToInt(), GlobalKeys.BASE_DURABILITY);
             SetLongEntry(GlobalKeys.ITEM_COUNT_KEY_IN_SEQUENCE_STATION + indexKey, itemCount, stationUid);
 
             SetLongEntry(GlobalKeys.DURABILITY_KEY_IN_SEQUENCE_STATION + indexKey, GlobalKeys.BASE_DURABILITY, stationUid);
