@@ -219,7 +219,7 @@ namespace Survival.Drag.PlayerBackpacks
 			if(SelectedBackpack != null)
 			{
 				// слить инфу, если прошлый выделенный бэк не пуст.
-				IStorage stor = _backpackSettings.storage.FirstOrDefault(x=>x.Uid.Contains(_oldSelected));
+				IStorage stor = _backpackSettings.storage.FirstOrDefault(x=>x.Uid.Contains(_oldSelected ?? _selected));
 				if (_oldSelected == "Small_Container_Storage1")
 				{
 					stor = _backpackSettings.storage.FirstOrDefault(x=>x.Uid.Contains(_oldContainer));
