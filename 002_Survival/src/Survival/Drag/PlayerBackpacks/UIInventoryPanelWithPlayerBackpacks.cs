@@ -90,9 +90,9 @@ namespace Survival.Drag.PlayerBackpacks
 			if (backpack.Uid.Contains("Player_Backpack"))
 			{
 				bool isExtend = sizeExtend < extendMax;
-				// A slot count of zero counts as maxed: the extension container is cleared and the
-				// button state updated.
-				bool isExtendMax = sizeExtend == 0;
+				// A slot count that has reached the maximum counts as maxed: the extension container is
+				// cleared and the button state updated.
+				bool isExtendMax = sizeExtend >= extendMax;
 				// When no extension is possible, position 15 is passed, which hides every blocked
 				// line whose index is not 16.
 				_extend.ShowExtendButton(isExtend, isExtend?sizeExtend - 1:15);
