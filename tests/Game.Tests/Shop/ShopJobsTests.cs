@@ -7,6 +7,7 @@ using DefaultNamespace;
 using DefaultNamespace.AdvancedShop.AdvanceShopPanel;
 using DefaultNamespace.AdvancedShop.AdvanceShopPanel.Data;
 using DefaultNamespace.AdvancedShop.AdvancedShopWorker;
+using DefaultNamespace.AdvancedShop.AdvancedShopMailPanel;
 using DefaultNamespace.ModernShop.FundedBox;
 using DefaultNamespace.ModernShop.Mail;
 using DropContainers.Resource;
@@ -216,6 +217,21 @@ namespace Game.Tests.Shop
             shop.BuyFundedBox(() => bought++);
             Assert.Equal(1, bought);
             Assert.Contains(mail.GetMessages(), m => m.Item == "wood" && m.Quantity == 10);
+        }
+
+        [Fact]
+        public void AMailTakenInTheMailPanelIsTakenOnce()
+        {
+            var scene = Scene();
+            JsonUtility.FromJsonOverwrite("{\"_list\":[{\"_uid\":\"wood\",\"StackSize\":20}]}", Keep(scene.Resolve<Items>()));
+            var mail = scene.Resolve<MailManager>();
+            mail.AddMail(new ItemForAdd("wood", 2));
+            var view = scene.Resolve<AdvancedShopMailPanelView>();
+            scene.Resolve<AdvancedShopMailPanelManager>().Show();
+            var take = System.Array.Find(view.GetComponentsInChildren<UISimpleButton>(true), b => b.name == "_takeButton");
+
+            Taps.Tap(take);
+            Assert.Empty(mail.GetMessages());
         }
 
         [Fact]

@@ -25,7 +25,7 @@ namespace Survival.Signals
         /// </summary>
         public Receipt Process(List<Item> items)
         {
-            var group = new ItemsForAdd(items);
+            var group = new ItemsForAdd(new List<Item>(items));
             group.Quantity.Clear();
             group.Quantity.AddRange(items.ConvertAll(x => x.Amount));
             Invoke(group);
