@@ -8,6 +8,7 @@ using DefaultNamespace.AdvancedShop.AdvanceShopPanel;
 using DefaultNamespace.AdvancedShop.AdvanceShopPanel.Data;
 using DefaultNamespace.AdvancedShop.AdvancedShopWorker;
 using DefaultNamespace.AdvancedShop.AdvancedShopMailPanel;
+using DefaultNamespace.AdvancedShop.AdvancedShopMailPanel.Filters;
 using DefaultNamespace.ModernShop.FundedBox;
 using DefaultNamespace.ModernShop.Mail;
 using DropContainers.Resource;
@@ -220,18 +221,24 @@ namespace Game.Tests.Shop
         }
 
         [Fact]
-        public void AMailTakenInTheMailPanelIsTakenOnce()
+        public void AMailTakenInTheMailPanelStaysTakenAfterAFilterIsPicked()
         {
             var scene = Scene();
             JsonUtility.FromJsonOverwrite("{\"_list\":[{\"_uid\":\"wood\",\"StackSize\":20}]}", Keep(scene.Resolve<Items>()));
             var mail = scene.Resolve<MailManager>();
             mail.AddMail(new ItemForAdd("wood", 2));
             var view = scene.Resolve<AdvancedShopMailPanelView>();
+            // The panel's filter "All", as its prefab holds it.
+            var filters = view.GetComponentInChildren<AdvancedShopFilters>(true);
+            var all = scene.InstantiatePrefabForComponent<AdvancedShopFilterButton>(Placeholders.Asset(typeof(AdvancedShopFilterButton), "All"), filters.transform);
+            ((List<AdvancedShopFilterButton>)typeof(AdvancedShopFilters).GetField("_buttons", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(filters)).Add(all);
             scene.Resolve<AdvancedShopMailPanelManager>().Show();
             var take = System.Array.Find(view.GetComponentsInChildren<UISimpleButton>(true), b => b.name == "_takeButton");
 
             Taps.Tap(take);
             Assert.Empty(mail.GetMessages());
+            Taps.Tap(all);
+            Assert.False(take.gameObject.activeInHierarchy);
         }
 
         [Fact]

@@ -147,6 +147,7 @@ namespace DefaultNamespace.AdvancedShop.AdvancedShopMailPanel
 
 		private void OnTakeSuccessful(int index)
 		{
+			_messages[index].IsDeleted = true;
 			_mailManager.Delete(_messages[index]);
 			_view.ShowCell(index, false);
 		}
@@ -164,7 +165,7 @@ namespace DefaultNamespace.AdvancedShop.AdvancedShopMailPanel
 		
 		/// <summary>
 		/// Cells and _messages share indexes, so every cell is shown or hidden by its message's
-		/// place in the list.
+		/// place in the list; a taken message's cell stays hidden.
 		/// </summary>
 		private void ApplyCurrentFilter()
 		{
@@ -172,7 +173,7 @@ namespace DefaultNamespace.AdvancedShop.AdvancedShopMailPanel
 			var index = 0;
 			foreach (var message in messages)
 			{
-				var isMessageInFilter = IsMessageInFilter(_currentFilter, message);
+				var isMessageInFilter = !message.IsDeleted && IsMessageInFilter(_currentFilter, message);
 				_view.ShowCell(index, isMessageInFilter);
 				index++;
 			}
