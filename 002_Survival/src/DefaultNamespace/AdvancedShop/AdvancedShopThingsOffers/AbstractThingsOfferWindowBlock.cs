@@ -31,11 +31,11 @@ namespace DefaultNamespace.AdvancedShop.AdvancedShopThingsOffers
 		}
 
 		/// <summary>
-		/// Needs at least three items; the first three are filled with no null check.
+		/// The first three items (as many as the list holds) are filled with no null check.
 		/// </summary>
 		private void SetUsualSlots(List<ItemForAdd> items)
 		{
-			for (int i = 0; i < 3; i++)
+			for (int i = 0; i < 3 && i < items.Count; i++)
 			{
 				var item = items[i];
 				_cells[i].SetWith(new(), item);
@@ -44,8 +44,8 @@ namespace DefaultNamespace.AdvancedShop.AdvancedShopThingsOffers
 
 		private void SetUnusualSlots(List<ItemForAdd> items, List<int> set)
 		{
-			// Slots 3 to 5 skip null items but still need the list to hold six entries.
-			for (int i = 3; i < 6; i++)
+			// Slots 3 to 5 skip null items and the slots past the list's end.
+			for (int i = 3; i < 6 && i < items.Count; i++)
 			{
 				var item = items[i];
 				if (item is null) continue;
