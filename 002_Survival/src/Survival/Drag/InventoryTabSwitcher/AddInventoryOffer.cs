@@ -67,14 +67,13 @@ namespace Survival.Drag.InventoryTabSwitcher
             if (!CheckBackpackQuest()) return false;
             
 
-            // Equipment and belt are locked before the frequency test, so every call that passes
-            // the earlier checks locks them, even when no offer is shown.
-            _equipment.CloseLock();
-            _belt.CloseLock();
-            
             // Example: with frequency 3, the offer fires on the first call after three window
             // closes, then the open counter restarts from zero.
             if (_openCounter < frequency) return false;
+            
+            // Equipment and belt are locked only when the offer is shown.
+            _equipment.CloseLock();
+            _belt.CloseLock();
             
             _openCounter = 0;
             SaveOpenOfferCounter();
