@@ -74,7 +74,7 @@ namespace InteractableTutorial
         private void OnClickElement(Select select)
         {
             // A tap advances only if its component uid belongs to the current step group.
-            if (!_loaded && _now.MainSteps.Exists(e => e.ComponentUid.Equals(select.ComponentUid)))
+            if (_loaded && _now.MainSteps.Exists(e => e.ComponentUid.Equals(select.ComponentUid)))
             {
                 Debug.Log($"0.1 n {select.Name} c {select.ComponentUid} p {select.Path}");
                 SetMainStepByIndex(_currentStepIndex + 1);
@@ -158,7 +158,7 @@ namespace InteractableTutorial
 
             if (actualIndex < 0 || _selectSteps.Count == actualIndex)
             {
-                if(!_loaded)
+                if(_loaded)
                     DropSelectSteps();
                 return true;
             }
