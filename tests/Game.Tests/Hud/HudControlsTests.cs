@@ -135,6 +135,26 @@ namespace Game.Tests.Hud
             Assert.Equal(stopped, player.position);
         }
 
+        // Dying as he walks, the player stops where he falls, and the look stick turns him no more.
+        [Fact]
+        public void DyingWhileWalkingStopsThePlayer()
+        {
+            var scene = SceneWithActionButtons();
+            var stick = HpAlertTests.Field<GameObject>(scene.Resolve<UIHudControlsPanel>(), "_joystickMove");
+            var player = scene.Resolve<Movement>().transform;
+            ExecuteEvents.Execute(stick, new PointerEventData(EventSystem.current) { position = new Vector2(100f, 100f) }, ExecuteEvents.pointerDownHandler);
+            ExecuteEvents.Execute(stick, new PointerEventData(EventSystem.current) { position = new Vector2(100f, 200f) }, ExecuteEvents.dragHandler);
+            Frames(10);
+
+            scene.Resolve<PlayerStatus>().Health.SetValue(0);
+            Frames(2);
+            var fallen = (player.position, player.rotation);
+            Input.SetAxis("Look X", 1f);
+            Frames(10);
+            Input.SetAxis("Look X", 0f);
+            Assert.Equal(fallen, (player.position, player.rotation));
+        }
+
         private static void Frames(int count)
         {
             for (var i = 0; i < count; i++)

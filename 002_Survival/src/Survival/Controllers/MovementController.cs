@@ -142,8 +142,11 @@ namespace Survival.Controllers
                 else
                     MoveToTarget(GetSpeed());
             }
+            else
+                _player.SetAutoDirection(Vector3.zero, 0f);
             Footstep();
-            Look();
+            if (!_disableMove)
+                Look();
             AklManager.AnimCommon.SetFloat(PLAYER_VELOCITY, _player.CurrentSpeed);
             ChangeCharacteristicPosition();
         }
