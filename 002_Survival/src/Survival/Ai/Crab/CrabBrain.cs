@@ -44,7 +44,7 @@ namespace Survival.Ai.Crab
 
         public void CheckMoveActity()
         {
-            if (!_pause) return;
+            if (_pause) return;
             if (_persecutor.CheckAggression() && !Alive) {}
             else CheckStatus();
         }
@@ -128,7 +128,7 @@ namespace Survival.Ai.Crab
         }
 
         /// <summary>
-        /// Resuming runs CheckMoveActity, but that returns at once because _pause is now false.
+        /// Resuming runs CheckMoveActity, which checks the crab's status again now that _pause is false.
         /// </summary>
         private void OnPause(bool value)
         {
