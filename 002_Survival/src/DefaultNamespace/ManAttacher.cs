@@ -83,7 +83,7 @@ namespace DefaultNamespace
                 if(GameObject.FindObjectOfType<AdmController>() != null || NetGame.Instance.playerController.isAdmin)
                     return;
 
-                NetGame.Instance.playerController.transform.parent.DetachChildren();
+                NetGame.Instance.playerController.transform.parent.parent = null;
             }
             _timer = 0.25f;
         }
