@@ -13,8 +13,7 @@ namespace InteractableInterface.FlyingFinger {
         private List<FlyingFingerComponent> _currentComponents = new List<FlyingFingerComponent>();
 
         /// <summary>
-        /// ShowStep runs before ShowList, so the first step searches the list left from the
-        /// previous show, which Hide empties.
+        /// ShowList reads the uid's hints before ShowStep steps to the first of them.
         /// </summary>
         public void Show(string uid) {
             _currentShowUid = uid;
