@@ -33,7 +33,8 @@ namespace Game.Tests.Quests
 
         // The interface's tree, which would listen each component to the interactable manager, and the
         // tutorial's registration have no line in the game: the test does both. A tap the tutorial's filter
-        // lets through is selected and the step on it hears it (it points the finger at it again).
+        // lets through is selected and the step on it hears it: it goes to the next step (the finger points at
+        // its target); the last one's tap ends the tutorial, so a further tap on it is not heard.
         [Fact]
         public void TappingAnInteractableSelectsItAndTheTutorialStepHearsIt()
         {
@@ -58,8 +59,8 @@ namespace Game.Tests.Quests
             var pointed = new List<string>();
             manager.SelectComponent.Update += x => selected.Add(x.ComponentUid);
             scene.Resolve<FlyingFingerSignal>().Listen((uid, show) => pointed.Add(uid));
-            scene.Resolve<InteractableTutorialStepManager>().SetSelectSteps("tour",
-                new List<SelectSteps> { new SelectSteps { MainSteps = new List<Select> { new Select { ComponentUid = "craft", Path = "Hud/craft" } } } });
+            SelectSteps Step(string uid) => new SelectSteps { MainSteps = new List<Select> { new Select { ComponentUid = uid, Path = "Hud/" + uid } } };
+            scene.Resolve<InteractableTutorialStepManager>().SetSelectSteps("tour", new List<SelectSteps> { Step("craft"), Step("build") });
             var heard = pointed.Count;
 
             Tap(build);
@@ -69,38 +70,10 @@ namespace Game.Tests.Quests
             Tap(craft);
             Assert.Equal(new[] { "craft" }, selected);
             Assert.True(pointed.Count > heard);
-            Assert.All(pointed, uid => Assert.Equal("craft", uid));
-        }
-
-        // A tap on the step's target goes to the next step (the finger points at its target); the last one's tap ends
-        // the tutorial, so a further tap on it is not heard.
-        [Fact]
-        public void TappingTheStepsTargetGoesToTheNextStepAndTheLastEndsTheTutorial()
-        {
-            EngineLoop.Reset();
-            var host = new global::Start.Host();
-            host.Load("GameScene");
-            var scene = host.Context.Container;
-            var manager = scene.Resolve<InteractableManager>();
-            InteractableComponent Target(string uid)
-            {
-                var component = new GameObject(uid, typeof(RectTransform)).AddComponent<InteractableComponent>();
-                component.SetComponentUid(uid);
-                component.transform.SetParent(new GameObject("Hud", typeof(RectTransform)).transform);
-                component.Listen(manager.Press);
-                return component;
-            }
-            SelectSteps Step(string uid) => new SelectSteps { MainSteps = new List<Select> { new Select { ComponentUid = uid, Path = "Hud/" + uid } } };
-            var (craft, build) = (Target("craft"), Target("build"));
-            var pointed = new List<string>();
-            scene.Resolve<FlyingFingerSignal>().Listen((uid, show) => pointed.Add(uid));
-            scene.Resolve<InteractableTutorialStepManager>().SetSelectSteps("tour", new List<SelectSteps> { Step("craft"), Step("build") });
-
-            craft.OnPointerClick(new PointerEventData(null));
             Assert.Equal("build", pointed.Last());
-            build.OnPointerClick(new PointerEventData(null));
+            Tap(build);
             pointed.Clear();
-            build.OnPointerClick(new PointerEventData(null));
+            Tap(build);
             Assert.Empty(pointed);
         }
     }
