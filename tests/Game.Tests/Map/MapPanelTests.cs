@@ -50,9 +50,12 @@ namespace Game.Tests.Map
         }
 
         // The status bar's map button opens the global map, which offers the shipped islands; the other island clicked
-        // opens its window, whose Go sets off on the voyage, and the island is reached when the voyage's time is over.
-        [Fact]
-        public void TheStatusBarsMapButtonOpensTheMapWhereAnIslandClickedAndGoneToIsReached()
+        // opens its window, whose Go (or acceleration) sets off on the voyage, and the island is reached when the voyage's
+        // time is over.
+        [Theory]
+        [InlineData("_goButton", 10)]
+        [InlineData("_accelerationButton", 2)]
+        public void TheStatusBarsMapButtonOpensTheMapWhereAnIslandClickedAndGoneToIsReached(string go, int seconds)
         {
             var container = HudControlsTests.SceneWithActionButtons();
             var map = Object.FindObjectOfType<MapIslandGenerator>(true);
@@ -68,34 +71,14 @@ namespace Game.Tests.Map
             EngineLoop.Send(island, "OnMouseDown");
             EngineLoop.Send(island, "OnMouseUp");
             Assert.True(container.Resolve<SwimIslandWindows>().IsShown);
-            Taps.Tap((UISimpleButton)typeof(MapWindowBaseView).GetField("_goButton", BindingFlags.Instance | BindingFlags.NonPublic)
+            Taps.Tap((UISimpleButton)typeof(MapWindowBaseView).GetField(go, BindingFlags.Instance | BindingFlags.NonPublic)
                 .GetValue(container.Resolve<MapWindowBaseView>()));
             EngineLoop.Frame();
             Assert.Null(reached);
 
-            // The 50 units at the player's speed of 5 take 10 seconds.
+            // The 50 units take 10 seconds at the player's speed of 5, and the 2 the window shows at the sped-up 25.
             var clock = container.Resolve<BaseTimeProvider>();
-            clock.ScrollToSeconds(clock.GetUtcSeconds() + 11);
-            EngineLoop.Frame();
-            Assert.Equal(new MapPoint(30, 40), reached);
-        }
-
-        // Acceleration sails at the sped-up speed of 25: the 50 units take the 2 seconds its window shows, not a fifth of them.
-        [Fact]
-        public void AnAcceleratedVoyageReachesTheIslandInTheTimeItsWindowShows()
-        {
-            var container = HudControlsTests.SceneWithActionButtons();
-            MapPoint? reached = null;
-            container.Resolve<PathDone>().Subscribe((owner, point) => reached = point);
-            Taps.Tap(container.Resolve<UIHudStatusBar>().GlobalMap);
-            var island = Place(Object.FindObjectOfType<MapIslandGenerator>(true), "_islandsOnMap", "1").GetComponent<UIMapButton>();
-            EngineLoop.Send(island, "OnMouseDown");
-            EngineLoop.Send(island, "OnMouseUp");
-            Taps.Tap((UISimpleButton)typeof(MapWindowBaseView).GetField("_accelerationButton", BindingFlags.Instance | BindingFlags.NonPublic)
-                .GetValue(container.Resolve<MapWindowBaseView>()));
-
-            var clock = container.Resolve<BaseTimeProvider>();
-            clock.ScrollToSeconds(clock.GetUtcSeconds() + 1);
+            clock.ScrollToSeconds(clock.GetUtcSeconds() + seconds - 1);
             EngineLoop.Frame();
             Assert.Null(reached);
             clock.ScrollToSeconds(clock.GetUtcSeconds() + 2);
