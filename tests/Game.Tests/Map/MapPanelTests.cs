@@ -71,17 +71,19 @@ namespace Game.Tests.Map
             EngineLoop.Send(island, "OnMouseDown");
             EngineLoop.Send(island, "OnMouseUp");
             Assert.True(container.Resolve<SwimIslandWindows>().IsShown);
+            // The voyage starts at the clock's whole second of the tap; read just before it, so a second ticking meanwhile shifts no step.
+            var clock = container.Resolve<BaseTimeProvider>();
+            var start = clock.GetUtcSeconds();
             Taps.Tap((UISimpleButton)typeof(MapWindowBaseView).GetField(go, BindingFlags.Instance | BindingFlags.NonPublic)
                 .GetValue(container.Resolve<MapWindowBaseView>()));
             EngineLoop.Frame();
             Assert.Null(reached);
 
             // The 50 units take 10 seconds at the player's speed of 5, and the 2 the window shows at the sped-up 25.
-            var clock = container.Resolve<BaseTimeProvider>();
-            clock.ScrollToSeconds(clock.GetUtcSeconds() + seconds - 1);
+            clock.ScrollToSeconds(start + seconds - 1);
             EngineLoop.Frame();
             Assert.Null(reached);
-            clock.ScrollToSeconds(clock.GetUtcSeconds() + 2);
+            clock.ScrollToSeconds(start + seconds + 1);
             EngineLoop.Frame();
             Assert.Equal(new MapPoint(30, 40), reached);
         }
