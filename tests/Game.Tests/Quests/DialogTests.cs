@@ -77,6 +77,7 @@ namespace Game.Tests.Quests
             // He is at the first village's near edge (its area runs from z 5 to 25).
             Assert.InRange(player.position.z, 4.5f, 5.5f);
             Assert.Equal("wreck_1", Field<Text>(view, "_text").text);
+            Assert.Equal("wreck_1", Field<Image>(view, "_icon").sprite?.name); // the step's icon (stories/wreck_1)
             Taps.Tap(Field<UISimpleButton>(view, "_continue"));
             Assert.False(windows.HasOpen<StorieWindowManager>());
         }

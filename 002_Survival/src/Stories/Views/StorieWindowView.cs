@@ -47,7 +47,7 @@ namespace Stories.Views
 		{
 			_header.text = header;
 			_text.text = text;
-			_icon.sprite = null;
+			_icon.sprite = Resources.Load<Sprite>(icon);
 			// Exactly one of next or continue is visible: continue only on the last step.
 			_next.gameObject.SetActive(!isLast);
 			_continue.gameObject.SetActive(isLast);
