@@ -457,7 +457,7 @@ namespace Containers.Controllers {
 
 						}
 						
-						Cell(settings);
+						_storages[storageJson.U] = Cell(settings).Storage;
 
 						foreach (var cell in cellsJson.Items)
 						{
