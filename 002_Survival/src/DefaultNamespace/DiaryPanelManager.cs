@@ -171,8 +171,7 @@ namespace DefaultNamespace
 
             var records = _view.GetRecordsForPage(_currentPage);
 
-            // Only the first unread record on the page gets the new-record look; the loop stops
-            // after one.
+            // Only the first unread record on the page is marked read; the loop stops after one.
             for (var index = 0; index < records.Count; index++)
             {
                 var uid = records[index];

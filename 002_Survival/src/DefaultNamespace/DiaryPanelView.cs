@@ -227,7 +227,7 @@ namespace DefaultNamespace
         public void SetRead(string uid)
         {
             var record = _records.Find(x => x.Uid == uid);
-            record.ShowAsNew();
+            record.SetRead();
         }
 
         /// <summary>
