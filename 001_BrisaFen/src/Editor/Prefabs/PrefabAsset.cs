@@ -38,12 +38,12 @@ namespace BrisaFen.Editor.Prefabs
     }
 
     /// <summary>
-    /// The references object is built empty, so the result is always {"references": {}} regardless
-    /// of the stored guids.
+    /// The references object names each stored guid (with an empty object), e.g.
+    /// {"references": {"a1": {}}}; with none stored it is {"references": {}}.
     /// </summary>
     public JsonObject ToJson()
     {
-      JsonObject references = new JsonObject();
+      JsonObject references = new JsonObject((References ?? new string[0]).Select(guid => new KeyValuePair<string, JsonObject>(guid, new JsonObject())).ToArray());
       return new JsonObject(
           new KeyValuePair<string, JsonObject>(nameof(references), references)
       );
