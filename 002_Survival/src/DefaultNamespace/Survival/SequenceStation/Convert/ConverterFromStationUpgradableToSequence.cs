@@ -54,6 +54,8 @@ namespace DefaultNamespace.Survival.SequenceStation.Convert
                 toConvert.Add(value.Value);
             }
             
+            RemoveUnnecessary(stationUid);
+            
             for (var i = 0; i < cellsWithItem; ++i)
             {
                 ConvertToMainCell(toConvert[i], i, stationUid, storage);
@@ -64,8 +66,6 @@ namespace DefaultNamespace.Survival.SequenceStation.Convert
             storage.ResizeInventoryGrid(AlgorithmExtension.CalcGridSizes(cellsWithItem + freeCellCount));
             
             Console.WriteLine($"Station {stationUid} has entries: {entries.Concat("; ")}");
-            
-            RemoveUnnecessary(stationUid);
         }
 
         private int CountFreeCells(List<LongEntry> entries)
