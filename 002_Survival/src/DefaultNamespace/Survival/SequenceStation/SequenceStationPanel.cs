@@ -89,6 +89,7 @@ namespace DefaultNamespace.Survival.SequenceStation
         
         public void SetRecipe(StationRecipe recipe, StackContainer container, int timer,  List<global::Survival.Scales.DataBase.WindowView> effects)
         {
+            _resultDisplay.gameObject.SetActive(true);
             _resultDisplay.ShowIngredientAll(recipe.Consume, container);
             _resultDisplay.ShowResult(recipe.Result, container);
             _resultDisplay.ShowHarm(effects);
