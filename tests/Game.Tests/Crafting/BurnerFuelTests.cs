@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using Containers.Models;
 using Game.Tests.Inventory;
 using Start;
@@ -9,6 +10,7 @@ using Survival.Drag.PlayerBackpacks;
 using Survival.Models;
 using Survival.Signals;
 using Survival.Views;
+using Survival.Widgets.UI.Button.Interfaces;
 using Survival.Windows.Panels.NewStations.Burner;
 using Survival.Windows.Panels.NewStations.Burner.FuelData;
 using Things.Models;
@@ -19,11 +21,12 @@ namespace Game.Tests.Crafting
 {
     public class BurnerFuelTests
     {
-        // A burner (ten seconds a wood, five wood at level 0) is built and opened: the backpack window
-        // shows the burner's panel. The player's wood selected loads as fuel, taken from the player,
-        // until the burner is full; a full burner takes no more.
+        // A burner (ten seconds a wood, one wood at level 0, one burnt a press) is built and opened: the
+        // backpack window shows the burner's panel. The player's wood selected loads as fuel, taken from
+        // the player, until the burner is full; a full burner takes no more. Its burn button, pressed while
+        // it may burn, burns the wood in its fuel cell and plays the burn animation.
         [Fact]
-        public void TheBurnerOpenedLoadsTheWoodSelectedUntilItIsFull()
+        public void TheBurnerOpenedLoadsTheWoodSelectedUntilItIsFullAndItsButtonBurns()
         {
             EngineLoop.Reset();
             var host = new Host();
@@ -36,9 +39,9 @@ namespace Game.Tests.Crafting
             {
                 Uid = "burner", Kind = "burner", Recipes = new StationRecipe[0], Upgrades = new StationUpgrade[0],
                 Entries = new[] { new LongEntry(0) { Key = "Level" }, new LongEntry(1) { Key = "Level0" } },
-                Containers = new[] { new Storage.Settings("fuel", 1) }
+                Containers = new[] { new Storage.Settings("fuel", 1) }, ResourcePerBurn = 1
             } };
-            stations.StationsSettings.Add(new StationSettings { Uid = "burner", DurationPerItem = 10, FuelCapacity = 5 });
+            stations.StationsSettings.Add(new StationSettings { Uid = "burner", DurationPerItem = 10, FuelCapacity = 1 });
             var component = new GameObject("Burner").AddComponent<UIStationComponent>();
             JsonUtility.FromJsonOverwrite("{\"_station\":\"burner\"}", component);
             container.Resolve<StationManager>().Add(component, Vector3.zero);
@@ -58,9 +61,15 @@ namespace Game.Tests.Crafting
             Assert.True(burner.IsEmpty());
             Load();
             Assert.False(burner.IsEmpty());
-            Assert.Equal(5, Wood());
+            Assert.Equal(9, Wood());
             Load();
-            Assert.Equal(5, Wood());
+            Assert.Equal(9, Wood());
+
+            var panel = container.Resolve<BurnerPanel>();
+            burner.Fuel[0].Put("wood", 1);
+            Taps.Tap((UISwitchButton2)typeof(BurnerPanel).GetField("_burnButton", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(panel));
+            Assert.Equal(0, burner.GetCurrentFuel());
+            Assert.True(((Animator)typeof(BurnerPanel).GetField("_burnAnimator", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(panel)).GetBool("Open"));
         }
     }
 }

@@ -83,6 +83,11 @@ namespace Survival.Windows.Panels.NewStations.Burner
                     })
                     .Create();
             }
+            else
+            {
+                _burnerManager.BurnFuelWhenFly();
+                _view.ShowBurnAnimation();
+            }
         }
 
         private void SendStatistics()
