@@ -61,6 +61,35 @@ namespace Game.Tests.Shop
         }
 
         [Fact]
+        public void TheRoulettesPrizeIsTheOneItStopsAt()
+        {
+            var (scene, data, backpack) = OpenASuperbox();
+            // Ten prizes as likely each, wood 1 to 10; the roulette's cells 100 apart, spun in a frame.
+            var prizes = string.Join(",", Enumerable.Range(1, 10).Select(n => "{\"Name\":\"wood\",\"Chance\":1,\"Min\":" + n + ",\"Max\":" + n + "}"));
+            JsonUtility.FromJsonOverwrite("{\"_containers\":[{\"Uid\":\"SuperBox\",\"Content\":{\"DropByTypes\":[{\"Items\":[" + prizes + "]}]}}]}", data);
+            var roulette = scene.Resolve<SuperboxWindowReceivePrize>();
+            JsonUtility.FromJsonOverwrite("{\"CELL_SIZE\":100,\"_startSpeed\":100000}", roulette);
+            var superbox = scene.Resolve<SuperboxManager>();
+
+            for (var round = 0; round < 3; round++)
+            {
+                var before = backpack.Count("wood");
+                scene.Resolve<AddItemGroup>().Sender().AddItem("Key", 1).Send();
+                scene.Resolve<SuperboxWindow>().BtnOpen.onClick.Invoke();
+                for (var i = 0; i < 60; i++)
+                    EngineLoop.Frame();
+                // The roulette stops with the prize's cell first, at 100.
+                var shown = roulette.GetComponentsInChildren<Survival.Views.UIView.SuperboxReceivePrizeCell>(true).Single(c => ((RectTransform)c.transform).anchoredPosition.x == 100f);
+                Assert.Equal(shown.GetAmount(), backpack.Count("wood") - before);
+                Taps.Tap(roulette.BtnTake);
+                for (var i = 0; i < 60; i++)
+                    EngineLoop.Frame();
+                superbox.Open(new SuperboxManagerBase.SuperboxWindowValue());
+                superbox.Show();
+            }
+        }
+
+        [Fact]
         public void ASuperboxOpenedForAWatchedVideoGivesItsPrizeAndCloses()
         {
             var (scene, _, backpack) = OpenASuperbox();

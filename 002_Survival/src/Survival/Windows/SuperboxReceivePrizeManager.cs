@@ -73,10 +73,7 @@ namespace Survival.Windows{
         }
 
         private void OnEndRotate() {
-            // The index drawn in Show is discarded here, so the prize given is a fresh second
-            // draw.
-            _definedPrizeIndex = GetRandomPrizeIndex();
-
+            // The prize given is the one drawn in Show, where the roulette stopped.
             ItemWithQuantity item = _items[_definedPrizeIndex];
 
             // The prize is granted before the buttons are re-enabled, so the player cannot take or
