@@ -157,14 +157,14 @@ namespace DefaultNamespace.ModernQuestsSystem {
         }
 
         /// <summary>
-        /// Takes the quest before renewing it, so the prize signal still gets the completed
+        /// Gives the prize before renewing the quest, so the prize signal still gets the completed
         /// instance.
         /// </summary>
         public void DoubleQuest(string uid) {
             var quest = _modernQuestSaver.Get(uid);
+            _modernQuestGivePrize.Fire(quest);
             _modernQuestSaver.Renew(uid);
             FireQuestsChange();
-            _modernQuestGivePrize.Fire(quest);
         }
 
         /// <summary>
