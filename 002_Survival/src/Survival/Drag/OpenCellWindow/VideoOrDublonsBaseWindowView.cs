@@ -57,8 +57,8 @@ namespace Survival.Drag.OpenCellWindow
                 return;
 
             _currentBlock.SetCost(cost);
-            // Label text is always taken from the Russian localization, followed by "count/max".
-            _currentBlock.SetVideoWatch($"{_localization.ReturnText("watch_video", Acme.Localization.Enums.Language.Ru)} {countVideo}/{maxVideo}");
+            // Label text is taken in the player's language, followed by "count/max".
+            _currentBlock.SetVideoWatch($"{_localization.ReturnText("watch_video", _localization.Language)} {countVideo}/{maxVideo}");
         }
 
         public void EnableVideoButton(bool isEnable)
