@@ -1,4 +1,5 @@
 using DefaultNamespace;
+using DefaultNamespace.CheckForDestroy;
 using DefaultNamespace.Data;
 using DefaultNamespace.Preview;
 using NewBuild.GameDesignerData;
@@ -72,6 +73,34 @@ namespace Game.Tests.Building
             {
                 NewCache.AllNewBuilds.Remove(foundation);
                 Object.DestroyImmediate(foundation);
+            }
+        }
+
+        // The axe's check: a ground floor laid beside the one foundation is found resting by it, so it may be torn down.
+        [Fact]
+        public void AFloorBesideTheOnlyFoundationMayBeTornDown()
+        {
+            var container = new DiContainer();
+            container.BindInstance(ScriptableObject.CreateInstance<NewBuildSettings>());
+            container.BindInstance(ScriptableObject.CreateInstance<NewBuildData>());
+            NewBuildValue Piece(string name, NewConstructionTypes type, Vector3 position)
+            {
+                var piece = new GameObject(name);
+                piece.AddComponent<MeshFilter>().sharedMesh = new Mesh { bounds = new Bounds(Vector3.zero, new Vector3(3f, 0.2f, 3f)) };
+                piece.AddComponent<MeshRenderer>();
+                piece.transform.position = position;
+                return NewCache.AllNewBuilds[piece] = new NewBuildValue
+                    { Uid = name, Type = (int)type, Position = position, Scale = new Vector3(3f, 0.2f, 3f) };
+            }
+            Piece("foundation", NewConstructionTypes.Foundation, Vector3.zero);
+            var floor = Piece("floor", NewConstructionTypes.Floor, new Vector3(3f, 0f, 0f));
+            try
+            {
+                Assert.True(container.Instantiate<CheckFloorForDestroy>().IsCan(floor, new NewConstructionsValue(), floor.GameObject));
+            }
+            finally
+            {
+                NewCache.AllNewBuilds.Clear();
             }
         }
     }

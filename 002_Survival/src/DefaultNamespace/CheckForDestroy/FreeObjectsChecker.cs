@@ -51,8 +51,8 @@ namespace DefaultNamespace.CheckForDestroy
 
     private List<NewBuildValue> FindNeighbours()
     {
-      // Looks up the tile area at offsets of -3 and -2 from the map size, in cell units.
-      return _data.GetTile(new Vector3(_row - 3, 0, _col - 3), new Vector3(_row - 2, 1, _col - 3));
+      // Looks up the tile area 3 cells around the piece, on the ground (y 0 to 1).
+      return _data.GetTile(new Vector3(_value.Position.x - 3, 0, _value.Position.z - 3), new Vector3(_value.Position.x + 3, 1, _value.Position.z + 3));
     }
 
     private void CreateFloorMap()
