@@ -57,6 +57,9 @@ namespace DefaultNamespace
             }
             else
             {
+                // No player spawned yet: nothing to cast from (attach and detach wait for him too).
+                if (NetGame.Instance.playerController == null)
+                    return false;
                 var col = NetGame.Instance.playerController.GetComponent<CharacterController>();
                 var point0 = NetGame.Instance.playerController.transform.position + col.center + (Vector3.up * (col.height * 0.5F - col.radius));
                 info = Physics.CapsuleCastAll(point0, point0 + Vector3.up * 0.63f, col.radius, Vector3.down, 0.4f);
