@@ -312,8 +312,8 @@ namespace Markers
             {
                 // Scene markers show only when the camera is more than about 25.6 units away
                 // (sqrMagnitude 655) or below the root's height plus 15. Non-scene markers also
-                // show while the map is open. The roots are created at the origin and never moved
-                // here.
+                // show while the map is open. Each root is put where its marker is now.
+                _sceneMarkers[marker].Root.transform.position = marker.GetEntry<Vector3Entry>().GetValue();
                 if ((marker.GetEntry<SceneEntry>().IsSceneMarker == false && _controlsPanel.Map.isActiveAndEnabled == true) ||
                     (Camera.main.transform.localPosition - _sceneMarkers[marker].Root.transform.localPosition).sqrMagnitude > 655
                     || Camera.main.transform.localPosition.y < _sceneMarkers[marker].Root.transform.localPosition.y + 15f)

@@ -37,6 +37,14 @@ namespace Game.Tests.Markers
             host.Run(62);
             Assert.Equal(Camera.main.WorldToScreenPoint(new Vector3(5, 0, 10)), Panel().transform.position);
 
+            // Far off the origin, with the player there and the camera close over it, the scene marker is hidden: its
+            // object is seen.
+            marker.GetEntry<Vector3Entry>().SetValue(new Vector3(0, 0, 40));
+            pointer.transform.position = new Vector3(0, 0, 40);
+            Camera.main.transform.position = new Vector3(0, 20, 40);
+            host.Run(62);
+            Assert.Null(Panel());
+
             container.Resolve<UnlistenMarker>().Dispatch(marker);
             host.Run(1);
             Assert.Null(Panel());
