@@ -116,6 +116,8 @@ namespace Survival.Ai.Crab
                 case 0: return;
                 case 4:
                     StopState();
+                    // StopState leaves state 0; the crab stays in its final state 4.
+                    _stateAnimator = value;
                     return;
                 case 1:
                 case 2:
