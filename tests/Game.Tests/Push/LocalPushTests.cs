@@ -106,15 +106,14 @@ namespace Game.Tests.Push
         public void TheDailyReminderGoesOutADayOnInPrimeTime()
         {
             var (manager, _, notifications) = Build();
+            var now = System.DateTime.Now;
 
             manager.SendPushOnceDay();
 
             var push = Assert.Single(notifications.Sent);
-            // Tomorrow, at this hour when it is one of prime time's, else at its first hour (the delay is given in whole seconds).
-            var now = System.DateTime.Now;
-            var at = now.AddSeconds(push.Delay + 30);
-            Assert.Equal(now.Date.AddDays(1), at.Date);
-            Assert.Equal(now.Hour > 9 && now.Hour < 19 ? now.Hour : 10, at.Hour);
+            // A day on when its hour is one of prime time's, else at tomorrow's first such hour (the delay is given in whole seconds).
+            var at = now.Hour > 9 && now.Hour < 19 ? now.AddDays(1) : now.Date.AddDays(1).AddHours(10);
+            Assert.InRange(push.Delay, (long)(at - now).TotalSeconds - 2, (long)(at - now).TotalSeconds);
             Assert.Equal("Your camp misses you", push.Message);
         }
 
