@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using Game.Tests.Hud;
@@ -5,11 +6,16 @@ using Observer;
 using Observer.Models;
 using Survival.Drag.PlayerBackpacks;
 using Survival.Views.UIView;
+using Survival.Weapon.Models;
 using Survival.Widgets;
 using Survival.Widgets.UI.Button;
 using Survival.Windows;
+using Survival.Windows.Panels.NewStations.Burner;
+using Things.Enums;
+using Things.Models;
 using UnityEngine;
 using UnityEngine.EventSystems;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Game.Tests.Inventory
@@ -65,6 +71,23 @@ namespace Game.Tests.Inventory
             bag.Put(3, "stone", 1);
             Drag(cells[0].gameObject, cells[2].gameObject);
             Assert.Equal(new[] { "", "wood 15", "stone 5" }, Enumerable.Range(0, 3).Select(Shown));
+        }
+
+        // The astro gun's cell keeps its icon inset: a 100 by 100 cell shows it 51 wide and about 38 high.
+        [Fact]
+        public void TheAstroGunsIconInItsBackpackCellKeepsItsInsetSize()
+        {
+            var scene = HudControlsTests.SceneWithActionButtons();
+            scene.Resolve<Items>().AllItems.Add(new Item { Uid = "astro_gun", Kind = ThingClass.Weapon, StackSize = 1 });
+            HpAlertTests.Field<List<WeaponModel>>(scene.Resolve<WeaponModels>(), "_weapons").Add(new AstroGun { Uid = "astro_gun" });
+            scene.Resolve<PlayerBackpacksManager>().PlayerContainer.Put(0, "astro_gun");
+            var display = HpAlertTests.Field<UIDragContainerDisplay>(scene.Resolve<UIInventoryPanelWithPlayerBackpacks>(), "_inventory");
+            HpAlertTests.Field<AbstractDragCell>(display, "_prefab").GetComponent<RectTransform>().sizeDelta = new Vector2(100, 100);
+            Taps.Tap(HpAlertTests.Field<UISimpleButton>(scene.Resolve<UIHudControlsPanel>(), "_backpackButton"));
+
+            var icon = HpAlertTests.Field<Image>(display.Cells[0], "_iconBacground").rectTransform;
+            Assert.Equal(51f, 100 + icon.offsetMax.x - icon.offsetMin.x, 3);
+            Assert.Equal(37.9f, 100 + icon.offsetMax.y - icon.offsetMin.y, 3);
         }
 
         private static void Drag(GameObject from, GameObject to)

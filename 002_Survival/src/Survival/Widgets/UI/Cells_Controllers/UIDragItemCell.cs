@@ -178,15 +178,15 @@ namespace Survival.Widgets.UI.Cells_Controllers
 
                     var maxX = rect.width / 2 + (rect.width / 2 - 16) * 0.75f;
                     // maxX and maxY are measured from the left and bottom edge, and the offsetMax
-                    // line below negates them. The top inset uses 25 and 0.70 rather than 26 and
-                    // 0.85, so the icon is not centred vertically.
+                    // line below turns them into offsets from the right and top edge. The top inset
+                    // uses 25 and 0.70 rather than 26 and 0.85, so the icon is not centred vertically.
                     var maxY = rect.height / 2 + (rect.height / 2 - 25) * 0.70f;
 
                     _iconBacground.rectTransform.anchorMin = new Vector2(0, 0);
                     _iconBacground.rectTransform.anchorMax = new Vector2(1, 1);
 
                     _iconBacground.rectTransform.offsetMin = new Vector2(minX, minY);
-                    _iconBacground.rectTransform.offsetMax = new Vector2(-maxX, -maxY);
+                    _iconBacground.rectTransform.offsetMax = new Vector2(maxX - rect.width, maxY - rect.height);
                 }
 
                 var sprite = Resources.Load<Sprite>(icon);
@@ -260,7 +260,7 @@ namespace Survival.Widgets.UI.Cells_Controllers
                         _iconBacground.rectTransform.anchorMax = new Vector2(1, 1);
 
                         _iconBacground.rectTransform.offsetMin = new Vector2(minX, minY);
-                        _iconBacground.rectTransform.offsetMax = new Vector2(-maxX, -maxY);
+                        _iconBacground.rectTransform.offsetMax = new Vector2(maxX - rect.width, maxY - rect.height);
                     }
 
                     SetObjectDescription();
