@@ -142,7 +142,7 @@ namespace Containers.Controllers {
             int item2 = from.Count;
             int combined = item1 + item2;
             if (combined > maxToFit) {
-                item1 = maxToFit + combined - maxToFit;
+                item1 = maxToFit;
                 item2 = Math.Min(myCell.SetFree(myCell.Item == item[0] ? item2 : item1),
                     from.SetFree(from.Item == item[0] ? item2 : item1));
             } else {
