@@ -63,5 +63,18 @@ namespace Game.Tests.Inventory
             Assert.False(inventory.Remove("wood", 4));
             Assert.Equal(0, inventory.Count("wood"));
         }
+
+        [Fact]
+        public void AStackAddedToWithinItsSizeKeepsItsDurability()
+        {
+            Database();
+            var cell = Cells(1)[0];
+            cell.Put("wood", 5, 50);
+
+            cell.SafeAdd(20);
+            Assert.Equal(20, cell.Quantity);
+            Assert.Equal(50, cell.Durability);
+            Assert.False(cell.IsBroken);
+        }
     }
 }

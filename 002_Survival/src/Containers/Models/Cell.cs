@@ -123,8 +123,8 @@ namespace Containers.Models
 
         public void SafeAdd(int count)
         {
-            // Keeps quantity within 0..stack size and resets durability to 0.
-            Set(_thing, Mathf.Clamp(_quantity + count, 0, _stackSize));
+            // Keeps quantity within 0..stack size; durability stays as it was.
+            Set(_thing, Mathf.Clamp(_quantity + count, 0, _stackSize), _durability);
         }
 
         public void Remove(int count)
