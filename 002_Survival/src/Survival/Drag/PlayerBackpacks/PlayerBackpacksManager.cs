@@ -112,8 +112,8 @@ namespace Survival.Drag.PlayerBackpacks
 			if (_sizeExtend == MAX_SIZE - 1)
 			{
 				DefaultNamespace.AdvertisingCarouselController.ShowGetValueWindow(reward => {
-					Extend.Container.ReCount(16 + reward);
 					CreateExtendNow();
+					Extend.Container.ReCount(16 + reward);
 					_sizeExtend = MAX_SIZE;
 				}, onFail: () => {
 					Extend.Container.ReCount(16);
