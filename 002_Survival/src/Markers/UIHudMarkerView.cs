@@ -145,14 +145,14 @@ namespace Markers
         }
 
         /// <summary>
-        /// Redraws at most once every 61 frames, and only after a create or remove has flagged a
-        /// change. Between those passes, positions and timers on screen are not refreshed.
+        /// Redraws at most once every 61 frames, while markers exist or after a create or remove has
+        /// flagged a change, so positions, arrows and timers on screen are refreshed.
         /// </summary>
         public void LateUpdate()
         {
             _delayUpdateInterface++;
 
-            if (_needUpdateInterface == true && _delayUpdateInterface > 60)
+            if ((_needUpdateInterface == true || _markers.Count > 0) && _delayUpdateInterface > 60)
             {
                 _delayUpdateInterface = 0;
                 _needUpdateInterface = false;

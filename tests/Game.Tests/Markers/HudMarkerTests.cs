@@ -37,6 +37,11 @@ namespace Game.Tests.Markers
             host.Run(62);
             Assert.Equal(Camera.main.WorldToScreenPoint(new Vector3(5, 0, 10)), Panel().transform.position);
 
+            // The target moves on while the player stands still and no marker comes or goes: it is redrawn there too.
+            marker.GetEntry<Vector3Entry>().SetValue(new Vector3(-5, 0, 10));
+            host.Run(62);
+            Assert.Equal(Camera.main.WorldToScreenPoint(new Vector3(-5, 0, 10)), Panel().transform.position);
+
             // Far off the origin, with the player there and the camera close over it, the scene marker is hidden: its
             // object is seen.
             marker.GetEntry<Vector3Entry>().SetValue(new Vector3(0, 0, 40));
