@@ -40,7 +40,7 @@ namespace Survival.PhotoMode.Camera
 
             _sphereMove = new SphereMove();
 
-            _cameraOnOffController = new CameraOnOffController();
+            _cameraOnOffController = new CameraOnOffController(_camera);
 
             Load();
         }

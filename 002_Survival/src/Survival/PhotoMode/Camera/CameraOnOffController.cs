@@ -1,14 +1,19 @@
+using System.Linq;
 using UnityEngine;
 
 namespace Survival.PhotoMode.Camera
 {
     /// <summary>
-    /// Switches every camera found when photo mode opens off and back on as a group.
+    /// Switches every camera found when photo mode opens, but the photo mode's own, off and back on
+    /// as a group.
     /// </summary>
     public class CameraOnOffController
     {
         private UnityEngine.Camera _camera;
         private UnityEngine.Camera[] _savedCameras;
+        private readonly UnityEngine.Camera _photoCamera;
+
+        public CameraOnOffController(UnityEngine.Camera photoCamera) => _photoCamera = photoCamera;
 
         /// <summary>
         /// Showing records the current camera list before disabling, so hiding re-enables exactly
@@ -39,14 +44,14 @@ namespace Survival.PhotoMode.Camera
 
         /// <summary>
         /// The list is a snapshot from Camera.allCameras, which holds only cameras enabled at this
-        /// moment.
+        /// moment, without the photo mode's camera, which renders the photo view.
         /// </summary>
         private void RefreshCameras()
         {
             if (_camera != null) _camera.enabled = true;
             else
             {
-                _savedCameras = UnityEngine.Camera.allCameras;
+                _savedCameras = UnityEngine.Camera.allCameras.Where(camera => camera != _photoCamera).ToArray();
             }
         }
 
