@@ -97,8 +97,8 @@ namespace Survival.Views.UIView
 			_close.Listen(CommonAudio.PlayClose, onClose);
 			_graphics.AddListenerOnValueChanged(onGraphics);
 			_sensivity.AddListenerOnValueChanged(onSensivity);
-			// Kept only as a flag: while it is non-null, PauseWaiting holds back SetSensitivity
-			// and ShowWaiting.
+			// Kept only as a flag: while it is null, PauseWaiting holds back SetSensitivity and
+			// ShowWaiting.
 			_onSensivity = onSensivity;
 			// Language buttons report a step of +1 or -1; the receiver picks the resulting
 			// language.
@@ -363,12 +363,11 @@ namespace Survival.Views.UIView
 		}
 		
 		/// <summary>
-		/// Waits until Unlisten clears _onSensivity, so these actions run only once listeners are
-		/// gone.
+		/// Waits until Listen sets _onSensivity, so these actions run once the window is listened.
 		/// </summary>
 		private IEnumerator PauseWaiting(Action onShow)
 		{
-			yield return new WaitUntil(() => _onSensivity == null);
+			yield return new WaitUntil(() => _onSensivity != null);
 			onShow?.Invoke();
 			yield break;
 		}
