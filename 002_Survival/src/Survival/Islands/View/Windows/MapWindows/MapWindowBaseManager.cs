@@ -19,6 +19,7 @@ namespace Survival.Islands.View.Windows.MapWindows
         private readonly OnBack _onBack;
         private Action<bool> _onSwim;
         protected int _energy;
+        private int? _speedTime;
 
         /// <summary>
         /// Go sets off at the planned speed, acceleration sped up (when the energy for it can be spent);
@@ -83,9 +84,10 @@ namespace Survival.Islands.View.Windows.MapWindows
             _onSwim = value.OnSwim;
             
             _view.togle.isOn = value.IsFastSwimming;
-            // Halves the timer speed with integer division but never lets it reach 0; speeds 0 and
-            // 1 both become 1, 6 becomes 3.
-            _view.timerIsland.SpeedTime = _view.timerIsland.SpeedTime / 2 == 0 ? 1 : _view.timerIsland.SpeedTime / 2;
+            // Halves the timer's speed from before the first opening with integer division but never
+            // lets it reach 0; speeds 0 and 1 both become 1, 6 becomes 3, on every opening.
+            _speedTime ??= _view.timerIsland.SpeedTime;
+            _view.timerIsland.SpeedTime = _speedTime.Value / 2 == 0 ? 1 : _speedTime.Value / 2;
 
             // Reuses the stored energy value; nothing here updates it before opening.
             SetEnergy(_energy);
