@@ -13,9 +13,13 @@ namespace UnityEngine.Rendering
     public struct RenderTargetIdentifier
     {
         readonly BuiltinRenderTextureType _type;
-        public RenderTargetIdentifier(BuiltinRenderTextureType type) { _type = type; }
+        readonly int? _nameID;
+        public RenderTargetIdentifier(BuiltinRenderTextureType type) { _type = type; _nameID = null; }
+        /// <summary>A temporary texture's name id.</summary>
+        public RenderTargetIdentifier(int nameID) { _type = BuiltinRenderTextureType.None; _nameID = nameID; }
         public static implicit operator RenderTargetIdentifier(BuiltinRenderTextureType type) { return new RenderTargetIdentifier(type); }
-        public override string ToString() { return _type.ToString(); }
+        public static implicit operator RenderTargetIdentifier(int nameID) { return new RenderTargetIdentifier(nameID); }
+        public override string ToString() { return _nameID?.ToString() ?? _type.ToString(); }
     }
 
     public class CommandBuffer

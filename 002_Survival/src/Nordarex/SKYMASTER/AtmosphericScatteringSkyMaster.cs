@@ -409,9 +409,10 @@ public class AtmosphericScatteringSkyMaster : MonoBehaviour {
             const int PASS_BIG = 2;
             int downscale = (int)occlusionDownscale;
             int passId = occlusionSamples == OcclusionSamples.x64 ? PASS_SMALL : PASS_BIG;
-            m_occlusionCmdAfterShadows.GetTemporaryRT(0, Screen.width / downscale, Screen.height / downscale, 0, FilterMode.Bilinear, RenderTextureFormat.RHalf);
-            m_occlusionCmdAfterShadows.Blit(BuiltinRenderTextureType.CurrentActive, BuiltinRenderTextureType.CurrentActive, m_occlusionMaterial, passId);
-            m_occlusionCmdAfterShadows.Blit(BuiltinRenderTextureType.CurrentActive, BuiltinRenderTextureType.CameraTarget, m_occlusionMaterial, 0);
+            const int OCCLUSION_RT = 0;
+            m_occlusionCmdAfterShadows.GetTemporaryRT(OCCLUSION_RT, Screen.width / downscale, Screen.height / downscale, 0, FilterMode.Bilinear, RenderTextureFormat.RHalf);
+            m_occlusionCmdAfterShadows.Blit(BuiltinRenderTextureType.CurrentActive, OCCLUSION_RT, m_occlusionMaterial, passId);
+            m_occlusionCmdAfterShadows.Blit(OCCLUSION_RT, BuiltinRenderTextureType.CameraTarget, m_occlusionMaterial, 0);
         } else {
             Shader.DisableKeyword("OCCLUSION_FULL_SKY");
             m_occlusionCmdBeforeScreen.Clear();
