@@ -302,10 +302,10 @@ namespace Survival.GlobalMap.MapView.MapGenerator
 
         public void ListenButton(Action<int> onAnchorClick, Action<int> onIslandClick, Action<int> onEnemyClick)
         {
-            // Both arrays are rebuilt empty, so every slot is null and these loops skip all of
-            // them; only the loop over island positions attaches listeners here.
-            _anchorsButtons = new UIMapButton[_islands.Count + 1 + 1];
-            _islandButtons = new UIMapButton[_islands.Count + 1];
+            // Both arrays take the buttons of the player anchors and island positions by child
+            // index (null where a child has none, which these loops skip).
+            _anchorsButtons = _payerAnchors.transform.Cast<Transform>().Select(child => child.GetComponent<UIMapButton>()).ToArray();
+            _islandButtons = _islandPositions.transform.Cast<Transform>().Select(child => child.GetComponent<UIMapButton>()).ToArray();
             
             for (int i = 0; i < _anchorsButtons.Length; ++i)
             {
