@@ -25,6 +25,7 @@ namespace Survival.Islands.ResOnIsland
     public partial class SpawningResOnIslandManager
     {
         private const string SAVE_KEY = "saved.resonisland.with.timelive";
+        private const string SAVE_EXISTING_KEY = "saved.resonisland.existing.with.timelive";
 
         private const float AUTO_MOVE_DISTANCE = 2f;
         public const float AUTO_MOVE_DISTANCE_FOR_BIG_RES = 2f;
@@ -2195,9 +2196,9 @@ namespace Survival.Islands.ResOnIsland
 
         /// <summary>
         /// Writes every surviving spawned resource to the save, then removes the scene-placed
-        /// objects that still carry a Marker from the existing-resource save. Both writes stage
-        /// under the same SAVE_KEY, so the second Stage call follows the first in the same save
-        /// pass.
+        /// objects that still carry a Marker from the existing-resource save. The spawned ones stage
+        /// under SAVE_KEY and the existing ones under SAVE_EXISTING_KEY, so neither write replaces
+        /// the other.
         /// </summary>
         private void SaveRes()
         {
@@ -2248,7 +2249,7 @@ namespace Survival.Islands.ResOnIsland
                 );
             }
 
-            _dataService.Set(SAVE_KEY).Stage<SavedResources>(itemsExisting);
+            _dataService.Set(SAVE_EXISTING_KEY).Stage<SavedResources>(itemsExisting);
         }
 
         private void LoadRes()
