@@ -46,7 +46,7 @@ namespace DefaultNamespace
 
         public long GetRemainingTime()
         {
-            return _value.TimePoint + TICKS_IN_DAY - ScoreTime();
+            return _value.Day * TICKS_IN_DAY - ScoreTime();
         }
 
         private long ScoreTime()

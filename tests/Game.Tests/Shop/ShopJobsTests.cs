@@ -249,7 +249,7 @@ namespace Game.Tests.Shop
             System.IO.File.WriteAllText(System.IO.Path.Combine(server, "time.php"), (System.DateTime.Now.Ticks / System.TimeSpan.TicksPerSecond + 1).ToString());
             JsonUtility.FromJsonOverwrite("{\"_serverName\":\"file://" + server + "/\"}", Keep(scene.Resolve<ExtraSettings>()));
             JsonUtility.FromJsonOverwrite("{\"_list\":[{\"_uid\":\"wood\",\"StackSize\":20}]}", Keep(scene.Resolve<Items>()));
-            Keep(scene.Resolve<RewardsData>()).GetDailyRewards().Add(new ItemForAdd("wood", 2));
+            Keep(scene.Resolve<RewardsData>()).GetDailyRewards().AddRange(new[] { new ItemForAdd("wood", 2), new ItemForAdd("wood", 3) });
             var daily = scene.Resolve<DailyRewardsManager>();
             var mail = scene.Resolve<MailManager>();
             var loaded = new List<bool>();
@@ -263,6 +263,13 @@ namespace Game.Tests.Shop
             Assert.Equal(new[] { true, true }, loaded);
             Assert.Equal(1, daily.ActualDay);
             Assert.Single(mail.GetMessages(), m => m.Item == "wood" && m.Quantity == 2);
+            // The next prize waits for its day: about a day after the first is taken, half a day after the second (taken at 36 h).
+            Assert.InRange(daily.TimeController.RemainingTimeSpan, 86000, 86400);
+            System.IO.File.WriteAllText(System.IO.Path.Combine(server, "time.php"), (System.DateTime.Now.Ticks / System.TimeSpan.TicksPerSecond + 36 * 3600).ToString());
+            daily.StartGetPrize(loaded.Add);
+            EngineLoop.Frame();
+            Assert.Equal(2, daily.ActualDay);
+            Assert.InRange(daily.TimeController.RemainingTimeSpan, 42800, 43200);
         }
     }
 }
