@@ -69,7 +69,7 @@ namespace DefaultNamespace
 
             if (timeLocal - timeNow >= 0 && timeLocal - timeNow < TICKS_IN_DAY)
             {
-                _shiftServerTimeAndLocal = _shiftServerTimeAndLocal != 0 ? _shiftServerTimeAndLocal : timeLocal - timeServer;
+                _shiftServerTimeAndLocal = _shiftServerTimeAndLocal != 0 ? _shiftServerTimeAndLocal : timeLocal - timeNow;
             }
             else
             {

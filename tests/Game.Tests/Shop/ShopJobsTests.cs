@@ -254,6 +254,8 @@ namespace Game.Tests.Shop
             var mail = scene.Resolve<MailManager>();
             var loaded = new List<bool>();
 
+            // Before the server's time loads, the day is counted by the local clock, asked twice alike.
+            Assert.Equal(new[] { 1, 1 }, new[] { daily.GetActualDay(), daily.GetActualDay() });
             // Frames run without the scene's own loading of the next scene.
             daily.StartGetPrize(loaded.Add);
             EngineLoop.Frame();
