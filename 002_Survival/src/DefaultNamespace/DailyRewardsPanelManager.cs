@@ -67,8 +67,8 @@ namespace DefaultNamespace
             var tab = _rewardsManager.ActualTab;
             var actualDay = _rewardsManager.ActualDay;
 
-            // Null items means only taken/active states are refreshed, not cell contents.
-            _view.Set(tab, null, actualDay);
+            // The open tab's prizes fill its cells and enable its tab.
+            _view.Set(tab, tab == 0 ? _rewardsData.GetDailyRewards() : _rewardsData.GetWeeklyRewards(), actualDay);
 
             _view.ListenGetPrize(isPrizeReady, tab, actualDay, OnGetPrize);
         }

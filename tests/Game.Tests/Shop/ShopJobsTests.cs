@@ -273,5 +273,28 @@ namespace Game.Tests.Shop
             Assert.Equal(2, daily.ActualDay);
             Assert.InRange(daily.TimeController.RemainingTimeSpan, 42800, 43200);
         }
+
+        [Fact]
+        public void TheDailyPrizePanelShowsItsTabsPrizesOnceTheServersTimeHasLoaded()
+        {
+            var scene = Scene();
+            var server = System.IO.Directory.CreateTempSubdirectory().FullName;
+            System.IO.File.WriteAllText(System.IO.Path.Combine(server, "time.php"), (System.DateTime.Now.Ticks / System.TimeSpan.TicksPerSecond).ToString());
+            JsonUtility.FromJsonOverwrite("{\"_serverName\":\"file://" + server + "/\"}", Keep(scene.Resolve<ExtraSettings>()));
+            JsonUtility.FromJsonOverwrite("{\"_list\":[{\"_uid\":\"wood\",\"StackSize\":20}]}", Keep(scene.Resolve<Items>()));
+            Keep(scene.Resolve<RewardsData>()).GetDailyRewards().AddRange(new[] { new ItemForAdd("wood", 2), new ItemForAdd("wood", 3) });
+            // The panel's prefab holds its two tabs and a cell a day.
+            var view = scene.Resolve<DailyRewardPanelView>();
+            var tabs = new[] { new GameObject("daily").AddComponent<UISimpleButton>(), new GameObject("weekly").AddComponent<UISimpleButton>() };
+            var cell = scene.InstantiatePrefabForComponent<DailyRewardCell>(Placeholders.Asset(typeof(DailyRewardCell), "Cell"), view.transform);
+            typeof(DailyRewardPanelView).GetField("_tabs", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(view, tabs);
+            typeof(DailyRewardPanelView).GetField("_cells", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(view, new List<DailyRewardCell> { cell });
+
+            scene.Resolve<DailyRewardsPanelManager>().Attach(null);
+            EngineLoop.Frame();
+
+            Assert.Equal("2", Hud.HpAlertTests.Field<UnityEngine.UI.Text>(cell, "_quantity").text);
+            Assert.Equal((true, false), (tabs[0].interactable, tabs[1].interactable));
+        }
     }
 }
