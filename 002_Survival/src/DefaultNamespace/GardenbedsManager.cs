@@ -90,6 +90,8 @@ namespace DefaultNamespace
 
         private void ReGenerateGardenbed()
         {
+            // The new bed starts where the strip ends (after the first bed or the saved ones).
+            _currentX = _x;
             float currentLayer = _currentX;
             // Arms everything more than 200 units behind the start of the current bed for removal
             // before spawning ahead.

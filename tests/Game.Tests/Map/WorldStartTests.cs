@@ -53,7 +53,7 @@ namespace Game.Tests.Map
         [Fact]
         public void AGardenbedIsLaidBesideThePathAndGrowsFrameByFrame()
         {
-            WorldAfterTutorial();
+            var scene = WorldAfterTutorial();
             int Bushes() => Object.FindObjectsOfType<Transform>().Count(t => t.name.StartsWith("bush"));
 
             EngineLoop.Frame();
@@ -66,6 +66,15 @@ namespace Game.Tests.Map
             EngineLoop.Frame();
             Assert.True(0 < first && first < whole, first + " of " + whole);
             Assert.Equal(whole, Bushes());
+
+            // Flown onto the tile past the inner layers, the next bed is laid after this one, on each side beyond it.
+            var bed = Object.FindObjectsOfType<Transform>().Where(t => t.name.StartsWith("bush")).ToList();
+            scene.Resolve<LocationInstaller.RegenerateLocation>().Fire(scene.Resolve<LocationSettings>().InnerLayers * 2 + 1);
+            for (var i = 0; i < 100; i++)
+                EngineLoop.Frame();
+            var next = Object.FindObjectsOfType<Transform>().Where(t => t.name.StartsWith("bush")).Except(bed).ToList();
+            Assert.NotEmpty(next);
+            Assert.All(next, t => Assert.True(bed.Where(f => f.position.z * t.position.z > 0).All(f => f.position.x < t.position.x), t.position.ToString()));
         }
     }
 }
