@@ -187,6 +187,8 @@ namespace Game.Tests.Shop
 
             scene.Resolve<DublonSignals>().GiveDublons(UI.MoneyType.Donat, 30);
             buyer.BuyLootBox("lootbox_small", 0);
+            // Another box put in the mail after it keeps its own message.
+            mail.AddMail(new ItemForAdd("superbox", 1));
             Assert.Equal((10, 1), (player.Dublon, mail.GetLootboxCount("lootbox_small")));
 
             var message = mail.GetPurchases().Find(m => m.Placement == "lootbox");

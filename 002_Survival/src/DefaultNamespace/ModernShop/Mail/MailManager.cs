@@ -94,7 +94,7 @@ namespace DefaultNamespace.ModernShop.Mail
             if (!message.Item.Contains(MailItemUids.BOX))
                 return _data.Messages.FindAll(m => m.Item == message.Item);
             
-            return _data.Messages.FindAll(m => m.Item.Contains(MailItemUids.BOX));
+            return _data.Messages.FindAll(m => GetLootboxHeader(m.Item) == header);
         }
 
         public List<MailMessage> GetMessages()
