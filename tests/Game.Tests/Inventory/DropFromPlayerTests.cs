@@ -1,6 +1,10 @@
+using System.Collections.Generic;
 using System.Linq;
+using Acme.Cloud.DataService.Interfaces;
+using DefaultNamespace.Survival.GameOver.DropFromPlayer;
 using DropContainers;
 using Start;
+using Survival.Controllers;
 using Survival.Drag.PlayerBackpacks;
 using Things.Models;
 using UnityEngine;
@@ -33,6 +37,26 @@ namespace Game.Tests.Inventory
             drops.CurrentContainer = drops.Containers.Values.Single();
             Assert.Equal(3, drops.CurrentContainer.ItemsToDrop.Cells.Sum(cell => cell.Quantity));
             Assert.Equal(3, drops.TakeAll().Quantity.Sum());
+        }
+
+        // A drop kept from a game over a day ago has no scene object yet; its check (every 5 s) lets it go with the
+        // drop container of its id, here the first one, which a thing that didn't fit lies in.
+        [Fact]
+        public void ADropKeptFromADayAgoGoesWithItsContainer()
+        {
+            EngineLoop.Reset();
+            var host = new Host();
+            host.Load("GameScene");
+            host.Context.Container.Resolve<IDataService>().Set("drops.from.player", new List<DropFromPlayerValue> { new DropFromPlayerValue("old", 1, new List<ItemForAdd>(), Vector3.zero, Quaternion.identity, 0) });
+            host.Load("GameScene");
+            var scene = host.Context.Container;
+            scene.Resolve<DropFromPlayerManager>().Drop(Vector3.zero, 0, scene.Resolve<Items>().Get("wood"));
+
+            // Frames run without the scene's own loading of the next scene.
+            for (var i = 0; i < 160; i++)
+                EngineLoop.Frame();
+            Assert.Empty(scene.Resolve<IDataService>().Get("drops.from.player", new List<DropFromPlayerValue>()));
+            Assert.Empty(scene.Resolve<DropContainerManager>().Containers);
         }
     }
 }

@@ -95,8 +95,11 @@ namespace DefaultNamespace.Survival.GameOver.DropFromPlayer
             var drop = _drops[index];
             _view.RemoveDrop(drop);
             
+            // A drop loaded from the save has no scene object until one is made for it, and grounding
+            // may have destroyed the one made.
             var component = _dropComponents.Find(x => x.Id == drop.Id);
-            Object.Destroy(component.gameObject);
+            if (component != null)
+                Object.Destroy(component.gameObject);
             _dropComponents.Remove(component);
             
             _drops.Remove(drop);
