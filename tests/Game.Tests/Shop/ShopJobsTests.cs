@@ -187,6 +187,8 @@ namespace Game.Tests.Shop
 
             scene.Resolve<DublonSignals>().GiveDublons(UI.MoneyType.Donat, 30);
             buyer.BuyLootBox("lootbox_small", 0);
+            // Another box put in the mail after it keeps its own message.
+            mail.AddMail(new ItemForAdd("superbox", 1));
             Assert.Equal((10, 1), (player.Dublon, mail.GetLootboxCount("lootbox_small")));
 
             var message = mail.GetPurchases().Find(m => m.Placement == "lootbox");
@@ -249,11 +251,13 @@ namespace Game.Tests.Shop
             System.IO.File.WriteAllText(System.IO.Path.Combine(server, "time.php"), (System.DateTime.Now.Ticks / System.TimeSpan.TicksPerSecond + 1).ToString());
             JsonUtility.FromJsonOverwrite("{\"_serverName\":\"file://" + server + "/\"}", Keep(scene.Resolve<ExtraSettings>()));
             JsonUtility.FromJsonOverwrite("{\"_list\":[{\"_uid\":\"wood\",\"StackSize\":20}]}", Keep(scene.Resolve<Items>()));
-            Keep(scene.Resolve<RewardsData>()).GetDailyRewards().Add(new ItemForAdd("wood", 2));
+            Keep(scene.Resolve<RewardsData>()).GetDailyRewards().AddRange(new[] { new ItemForAdd("wood", 2), new ItemForAdd("wood", 3) });
             var daily = scene.Resolve<DailyRewardsManager>();
             var mail = scene.Resolve<MailManager>();
             var loaded = new List<bool>();
 
+            // Before the server's time loads, the day is counted by the local clock, asked twice alike.
+            Assert.Equal(new[] { 1, 1 }, new[] { daily.GetActualDay(), daily.GetActualDay() });
             // Frames run without the scene's own loading of the next scene.
             daily.StartGetPrize(loaded.Add);
             EngineLoop.Frame();
@@ -263,6 +267,36 @@ namespace Game.Tests.Shop
             Assert.Equal(new[] { true, true }, loaded);
             Assert.Equal(1, daily.ActualDay);
             Assert.Single(mail.GetMessages(), m => m.Item == "wood" && m.Quantity == 2);
+            // The next prize waits for its day: about a day after the first is taken, half a day after the second (taken at 36 h).
+            Assert.InRange(daily.TimeController.RemainingTimeSpan, 86000, 86400);
+            System.IO.File.WriteAllText(System.IO.Path.Combine(server, "time.php"), (System.DateTime.Now.Ticks / System.TimeSpan.TicksPerSecond + 36 * 3600).ToString());
+            daily.StartGetPrize(loaded.Add);
+            EngineLoop.Frame();
+            Assert.Equal(2, daily.ActualDay);
+            Assert.InRange(daily.TimeController.RemainingTimeSpan, 42800, 43200);
+        }
+
+        [Fact]
+        public void TheDailyPrizePanelShowsItsTabsPrizesOnceTheServersTimeHasLoaded()
+        {
+            var scene = Scene();
+            var server = System.IO.Directory.CreateTempSubdirectory().FullName;
+            System.IO.File.WriteAllText(System.IO.Path.Combine(server, "time.php"), (System.DateTime.Now.Ticks / System.TimeSpan.TicksPerSecond).ToString());
+            JsonUtility.FromJsonOverwrite("{\"_serverName\":\"file://" + server + "/\"}", Keep(scene.Resolve<ExtraSettings>()));
+            JsonUtility.FromJsonOverwrite("{\"_list\":[{\"_uid\":\"wood\",\"StackSize\":20}]}", Keep(scene.Resolve<Items>()));
+            Keep(scene.Resolve<RewardsData>()).GetDailyRewards().AddRange(new[] { new ItemForAdd("wood", 2), new ItemForAdd("wood", 3) });
+            // The panel's prefab holds its two tabs and a cell a day.
+            var view = scene.Resolve<DailyRewardPanelView>();
+            var tabs = new[] { new GameObject("daily").AddComponent<UISimpleButton>(), new GameObject("weekly").AddComponent<UISimpleButton>() };
+            var cell = scene.InstantiatePrefabForComponent<DailyRewardCell>(Placeholders.Asset(typeof(DailyRewardCell), "Cell"), view.transform);
+            typeof(DailyRewardPanelView).GetField("_tabs", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(view, tabs);
+            typeof(DailyRewardPanelView).GetField("_cells", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(view, new List<DailyRewardCell> { cell });
+
+            scene.Resolve<DailyRewardsPanelManager>().Attach(null);
+            EngineLoop.Frame();
+
+            Assert.Equal("2", Hud.HpAlertTests.Field<UnityEngine.UI.Text>(cell, "_quantity").text);
+            Assert.Equal((true, false), (tabs[0].interactable, tabs[1].interactable));
         }
     }
 }
