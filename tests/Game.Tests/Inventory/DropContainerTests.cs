@@ -15,7 +15,7 @@ namespace Game.Tests.Inventory
     {
         // A closed drop container opened in the backpack window: with an axe in the bag its button breaks
         // the shell with the axe (taking it) and the opening is confirmed and won at once; without one the
-        // button is the video's.
+        // button is the video's: the opening is confirmed only once an ad has played.
         [Theory]
         [InlineData(1, "84")]
         [InlineData(0, "81")]
@@ -35,9 +35,23 @@ namespace Game.Tests.Inventory
             var view = scene.Resolve<UIDropContainerClosedPanel>();
             Assert.Equal(button, view.TextBtnBreak.text);
             view.BreakShell.onClick.Invoke();
+            if (axes == 0)
+            {
+                Assert.False(drops.IsConfirmed);
+                try
+                {
+                    GoogleMobileAds.Api.TestAds.Fill = true;
+                    scene.Resolve<DefaultNamespace.AdvertiseShow>().Preload(Advertising.Enums.AdvertiseType.Video);
+                }
+                finally
+                {
+                    GoogleMobileAds.Api.TestAds.Fill = false;
+                }
+            }
 
             Assert.Equal(0, bag.Count("axe"));
-            Assert.True(drops.IsConfirmed && drops.IsForceWin);
+            Assert.True(drops.IsConfirmed);
+            Assert.Equal(axes > 0, drops.IsForceWin);
         }
 
         // An opened drop container in the backpack window: its take-all button gives the player everything

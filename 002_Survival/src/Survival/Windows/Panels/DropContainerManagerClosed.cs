@@ -106,7 +106,7 @@ namespace Survival.Windows.Panels
         #region Private methods
         private void OnBreakVideo()
         {
-            OnOpenForAxe();
+            _advertise.ShowVideo(nameof(OnBreakVideo), OnOpen);
         }
         private void OnBreakAxe()
         {
