@@ -38,12 +38,12 @@ namespace Survival.Windows.Panels.NewStations.Burner
             Fuel = _containersFactory.CreateContainer(() => GetMaxFuel());
 
             _fuelLoaded = instance.Containers[0];
-            // Brings the container count down to the saved loaded value; a saved value below the
-            // current count throws instead of adding fuel.
-            var removeFuel = instance.Containers[0].Value - Fuel.GetFutureCount();
-            if (removeFuel < 0)
-                throw new ArgumentOutOfRangeException(nameof(removeFuel), removeFuel, null);
-            Fuel.Remove(_fuelSettings.Uid, removeFuel);
+            // Brings the fresh container's count up to the saved loaded value; a saved value below
+            // the current count throws.
+            var addFuel = instance.Containers[0].Value - Fuel.GetFutureCount();
+            if (addFuel < 0)
+                throw new ArgumentOutOfRangeException(nameof(addFuel), addFuel, null);
+            Fuel.Find<StackContainer>().Put(_fuelSettings.Uid, (int)addFuel);
         }
 
         public int GetCurrentFuel() {
