@@ -60,6 +60,11 @@ namespace Game.Tests.Crafting
 
             Assert.Equal(wood, player.Cells.Where(c => c.Contains("wood")).Sum(c => c.Quantity));
             Assert.Equal(stones, player.Cells.Where(c => c.Contains("stone")).Sum(c => c.Quantity));
+
+            // A slot cooking: the cook button pressed shows the bonfire's timer.
+            container.Resolve<StationManager>().Opened.Data.Cells("Condition", view.SlotStrings.Length)[1].Key = "InProgress";
+            cook.Clicked();
+            Assert.True(view.Timer.activeSelf);
         }
     }
 }

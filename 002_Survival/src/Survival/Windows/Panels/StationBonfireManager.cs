@@ -353,7 +353,7 @@ namespace Survival.Windows.Panels
             {
                 if (processesCount > 0)
                 {
-                    return;
+                    break;
                 }
                 
                 _cellTimestamps[i + 1].Timestamp = 0;
