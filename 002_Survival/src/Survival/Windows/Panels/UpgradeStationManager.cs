@@ -298,14 +298,14 @@ namespace Survival.Windows.Panels
             _onBack.Fire();            
         }
 
-        private void OnUpgrade()
+        private void OnUpgrade(StationInstance instance)
         {
-            if (_instance == null)
+            if (instance == null)
             {
                 return;
             }
             // The level is raised only when the timer completes, not when the items are taken.
-            _instance.IncreaseLevel();
+            instance.IncreaseLevel();
 
             _endGameTimer.UpdateVisitorResetDateTime();
             _statisticsAdd.Add(StatisticsType.StationUpgradeCount);
@@ -348,6 +348,7 @@ namespace Survival.Windows.Panels
         private void StartTimer()
         {
             var stationUpgrade = _stationManager.Get(_instance.insId);
+            var instance = _instance;
 
             // The end time is stored on the instance as Unix seconds, alongside the in-memory
             // timer.
@@ -356,7 +357,7 @@ namespace Survival.Windows.Panels
             // The first callback runs on completion and the second on each tick.
             _gameTimer.Add(() =>
             {
-                OnUpgrade();
+                OnUpgrade(instance);
                 _view.ResetTimer();
             }, () =>
             {
