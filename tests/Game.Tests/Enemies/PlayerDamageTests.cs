@@ -10,8 +10,8 @@ namespace Game.Tests.Enemies
 {
     public class PlayerDamageTests
     {
-        // An enemy's bite takes its damage off the player's health as it is; a passive hit takes the armour
-        // band's percent of a base 20 (35% of 20 is 7).
+        // An enemy's bite takes its damage off the player's health as it is; a passive hit takes a base 20
+        // less the armour band's percent (20 less 35% is 13).
         [Fact]
         public void AnEnemysHitLowersThePlayersHealthAndAPassiveHitTheArmoursShare()
         {
@@ -24,7 +24,7 @@ namespace Game.Tests.Enemies
             Assert.Equal(90, health.Value);
 
             scene.Resolve<Damage>().Invoke(false, "fall", 5);
-            Assert.Equal(83, health.Value);
+            Assert.Equal(77, health.Value);
         }
     }
 }

@@ -61,15 +61,15 @@ namespace Survival.Windows
 		}
 		
 		/// <summary>
-		/// Returns 20 unchanged when IsCharacteristic is true. Otherwise it returns 20 × reduction
-		/// / 100, truncated to int, so a reduction of 35 gives 7.
+		/// Returns 20 unchanged when IsCharacteristic is true. Otherwise it returns 20 less its
+		/// reduction percent, truncated to int, so a reduction of 35 gives 13.
 		/// </summary>
 		private float ReductionDamageByArmor()
 		{
 			var value = 20;
 			if (_characteristicsManager.IsCharacteristic) return value;
 			
-			var temp = (int)(value * _armorDamageReduction * 0.01f);
+			var temp = (int)(value * (100 - _armorDamageReduction) * 0.01f);
 			return temp;
 		}
 		/// <summary>
