@@ -96,6 +96,12 @@ namespace Game.Tests.Shop
             var superbox = scene.Resolve<SuperboxManager>();
             var watched = 0;
             superbox.Open(new SuperboxManagerBase.SuperboxWindowValue { OnVideoCompleted = () => watched++ });
+            // No ad to show: the window closes and its pause is lifted.
+            scene.Resolve<SuperboxWindow>().BtnUp.onClick.Invoke();
+            for (var i = 0; i < 60; i++)
+                EngineLoop.Frame();
+            Assert.False(scene.Resolve<global::Acme.Gui.Signals.PauseSettings>().IsPaused);
+            superbox.Show();
             try
             {
                 TestAds.Fill = true;

@@ -75,7 +75,8 @@ namespace Survival.Windows{
         public override void Show() {
             base.Show();
             _show = true;
-            // The game stays paused while the window is up, and only OnClose lifts the pause.
+            // The game stays paused while the window is up; OnClose, a video not watched or the prize
+            // window's take lifts the pause.
             _pauseSettings.IsPaused = true;
             
             _view.BtnUp.interactable = true;
@@ -223,11 +224,13 @@ namespace Survival.Windows{
 
         /// <summary>
         /// A watched video opens the box as a key does: its callback runs and the prize window opens as
-        /// this one closes; any other result only closes it.
+        /// this one closes; any other result only closes it and lifts the pause.
         /// </summary>
         private void OnCompleteVideo(Result obj) {
             if (obj != Result.CompleteWatching) {
-                Hide(delegate {});
+                Hide(delegate {
+                    _pauseSettings.IsPaused = false;
+                });
                 return;
             }
 
