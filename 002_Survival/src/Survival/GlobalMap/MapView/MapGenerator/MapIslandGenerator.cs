@@ -150,8 +150,8 @@ namespace Survival.GlobalMap.MapView.MapGenerator
 
         /// <summary>
         /// Before Awake the anchor array is null and the first player anchor is returned whatever
-        /// point is asked for. After Awake, point.Number must be a valid index into
-        /// _anchorsButtons.
+        /// point is asked for. After Awake, point.Number must be a valid child index of the player
+        /// anchors, whether or not that anchor carries a button.
         /// </summary>
         public Transform GetTransform(MapPoint point, PlacementType placementType = PlacementType.Center)
         {
@@ -164,7 +164,7 @@ namespace Survival.GlobalMap.MapView.MapGenerator
             {
                 // PlacementType.All returns the whole anchor; any other value is cast to int and
                 // used as a child index, so each anchor needs that many children.
-                placement = placementType == PlacementType.All ? _anchorsButtons[point.Number].transform : _anchorsButtons[point.Number].transform.GetChild((int) placementType);
+                placement = placementType == PlacementType.All ? _payerAnchors.transform.GetChild(point.Number) : _payerAnchors.transform.GetChild(point.Number).GetChild((int) placementType);
             }
 
             return placement;
