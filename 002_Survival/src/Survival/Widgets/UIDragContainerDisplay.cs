@@ -82,8 +82,8 @@ namespace Survival.Widgets
                             Get();
                         else
                         {
-                            // With child cells, all count children are taken at once and the loop
-                            // stops, so they are added once only.
+                            // With child cells, the children up to count that the list does not
+                            // hold yet are taken at once and the loop stops, so each is added once.
                             CreateFromChilds(count);
                             return;
                         }
@@ -107,13 +107,14 @@ namespace Survival.Widgets
         }
 
         /// <summary>
-        /// _place must have at least count children; each one is read as a drag cell.
+        /// _place must have at least count children; each one past those the list holds is read
+        /// as a drag cell.
         /// </summary>
         private void CreateFromChilds(int count)
         {
             if (_place)
             {
-                for (var i = 0; i < count; i++)
+                for (var i = Cells.Count; i < count; i++)
                 {
                     var cell = _place.GetChild(i).GetComponent<AbstractDragCell>();
                     AddCellInList(cell);
