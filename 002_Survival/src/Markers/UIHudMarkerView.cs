@@ -233,7 +233,7 @@ namespace Markers
                             continue;
                         }
 
-                        dis = Vector2.Distance(_player.localPosition, _enemyModels.CachedTransforms[enemy.Id].localPosition);
+                        dis = Vector3.Distance(_player.localPosition, _enemyModels.CachedTransforms[enemy.Id].localPosition);
 
                         // For an in-range enemy, the marker's position is written back from the
                         // enemy's transform. The marker is the same object as _markers[cur], so
