@@ -33,7 +33,8 @@ namespace Survival.Controllers.Processes.Windows.BuyMore
         }
 
         /// <summary>
-        /// Only stores the chosen index. The slot is added later, when the video result arrives.
+        /// Stores the chosen index and asks for the video. The slot is added later, when the video
+        /// result arrives.
         /// </summary>
         private void OnClick(int index)
         {
