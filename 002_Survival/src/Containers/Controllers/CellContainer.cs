@@ -157,8 +157,8 @@ namespace Containers.Controllers {
             item1 -= some;
             if (myCell.Count == 0) myCell.Free();
             if (item2 > 0) {
-                if (myCell.Item == item[0]) myCell.Put(item[0], item1);
-                if (from.Item == item[0]) from.Put(item[0], item1);
+                myCell.Put(item[0], item2);
+                if (from.Item == item[1]) from.Put(item[1], item1);
             }
             Storage.Fire();
         }
