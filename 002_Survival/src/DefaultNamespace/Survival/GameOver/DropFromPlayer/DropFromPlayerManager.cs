@@ -119,7 +119,10 @@ namespace DefaultNamespace.Survival.GameOver.DropFromPlayer
                 return;
             
             // Iterates a copy because creating drops may touch the list; each saved drop gets a
-            // fresh scene object after a move.
+            // fresh scene object after a move, in place of the one it had.
+            foreach (var old in _dropComponents)
+                if (old != null) Object.Destroy(old.gameObject);
+            _dropComponents.Clear();
             foreach (var drop in _drops.ToArray())
             {
                 var component = _view.CreateDrops(drop);
