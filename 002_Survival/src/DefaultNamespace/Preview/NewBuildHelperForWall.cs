@@ -292,7 +292,7 @@ namespace DefaultNamespace.Preview
         }
 
         /// <summary>
-        /// On the half grid, accepts when the normal and rotated half boxes both exist. Otherwise,
+        /// On the half grid, accepts when the chosen normal and rotated half boxes both exist. Otherwise,
         /// and if they do not, the chosen full edge point must be occupied.
         /// </summary>
         public override bool CheckPlace(Vector3 position, Vector3 size)
@@ -328,8 +328,8 @@ namespace DefaultNamespace.Preview
                              Mathf.Abs(_.Scale.z - zRight) < Value);
                 }
 
-                if (Check(new Vector3(_normalHalfPoints[0].x, _normalHalfPoints[0].y - 0.01F, _normalHalfPoints[0].z), z) &&
-                    Check(new Vector3(_rotatedHalfPoints[0].x, _rotatedHalfPoints[0].y - 0.01F, _rotatedHalfPoints[0].z), z1))
+                if (Check(new Vector3(normalHalfPointSelected.x, normalHalfPointSelected.y - 0.01F, normalHalfPointSelected.z), z) &&
+                    Check(new Vector3(rotatedHalfPointSelected.x, rotatedHalfPointSelected.y - 0.01F, rotatedHalfPointSelected.z), z1))
                     return true;
             }
 
