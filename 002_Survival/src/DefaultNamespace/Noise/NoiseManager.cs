@@ -115,7 +115,7 @@ namespace DefaultNamespace.Noise
 
         /// <summary>
         /// Updates the indicator only when noise moves more than one Step from the last shown mark.
-        /// With Step 10, going from 0 to 11 shows once and moves the mark to 10.
+        /// With Step 10, going from 0 to 11 shows once and moves the mark to 10; a fall moves it down a Step.
         /// </summary>
         private void NoiseChange()
         {
@@ -124,8 +124,9 @@ namespace DefaultNamespace.Noise
             
             if (Mathf.Abs(_currentNoise - _lastNoiseBeforeDecrease) > _noiseSettings.Step)
             {
-                _lastNoiseBeforeDecrease = _nextNoise;
-                _nextNoise += _noiseSettings.Step;
+                var step = _currentNoise > _lastNoiseBeforeDecrease ? _noiseSettings.Step : -_noiseSettings.Step;
+                _lastNoiseBeforeDecrease += step;
+                _nextNoise += step;
 
                 _indicator.ShowNoise(_currentNoise);
                 Debug.Log($"NoiseManager NoiseChange _currentNoise = {_currentNoise}");
