@@ -187,13 +187,14 @@ namespace Survival.Ai.EnemyShark
 
 			EnableSound(false);
 
-			// Once this reaches zero, RaftDestroy runs on every frame: vibration builds up, damage
-			// repeats and the done signal fires each frame.
+			// Once this reaches zero, RaftDestroy runs once and the attack ends with the done signal.
 			_startDestroy -= Time.deltaTime;
 
 			if (_startDestroy <= 0 && TutorDone())
 			{
+				_isPlayerAttack = false;
 				RaftDestroy();
+				return;
 			}
 
 			if (!TutorDone())
@@ -226,8 +227,8 @@ namespace Survival.Ai.EnemyShark
 				_cameraAnimator.enabled = false;
 			}
 			_vibrateTime += Time.deltaTime;
-			// Vibration grows linearly: with VibrationStep 2, one second after the countdown ends
-			// the speed is 2.
+			// The raft breaks in one frame: the vibration's speed is that frame's time times
+			// VibrationStep (0 while vibration is off).
 			var speed = _vibrateTime * _settings.VibrationStep;
 
 			_player.GetComponent<PlayerController>().SetVibration(speed);
