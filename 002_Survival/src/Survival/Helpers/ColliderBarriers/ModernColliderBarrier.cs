@@ -16,10 +16,13 @@ namespace Survival.Helpers.ColliderBarriers
         }
 
         /// <summary>
-        /// This deactivates the whole object, just like Disable, and does not turn any colliders
-        /// on.
+        /// Turns on the box colliders Awake turned off.
         /// </summary>
-        public void BuildColliders() => gameObject.SetActive(false);
+        public void BuildColliders()
+        {
+            foreach (var boxCollider in GetComponentsInChildren<BoxCollider>(true))
+                boxCollider.enabled = true;
+        }
 
         private bool IsFoundationUnder(Vector3 position)
         {
