@@ -72,13 +72,13 @@ namespace Survival.Ai.Crab
                     return;
                 case false when _stateAnimator == 1 && !_mortal.IsLife:
                     StateSet(4);
-                    VisibleSetting();
+                    VisibleSetting(false);
                     break;
                 // Any other inactive state goes to 4 and hides the object along with its
                 // components.
                 case false when _stateAnimator != 1 && _stateAnimator != 4:
                     StateSet(4);
-                    VisibleSetting();
+                    VisibleSetting(false);
                     break;
                 default:
                 {
@@ -86,7 +86,7 @@ namespace Survival.Ai.Crab
                     // settles in state 3.
                     if (_stateAnimator != 2 && isAggression) StateSet(2);
                     else if (_stateAnimator != 3 && !isAggression) StateSet(3);
-                    VisibleSetting(false);
+                    VisibleSetting();
                     break;
                 }
             }
