@@ -94,11 +94,12 @@ namespace Game.Tests.Map
 
             _container.Resolve<MapSwimWindows>().OpenWindow(PathOwner.Player, new MapPoint(29, 41) { Number = 1 }, s => { });
 
-            // Not open and coming soon: its name and the soon text; the offer of its district is the player's first.
+            // Not open and coming soon: its name and the soon text; the offer of its district is the player's first;
+            // no enemies are named for it, so it counts as a swim.
             Assert.Equal("Far", Get<UnityEngine.UI.Text>(view, "_islandName").text);
             Assert.Equal("CoomingSoon", Get<UnityEngine.UI.Text>(view, "_soonText").text);
             Assert.Equal(1, DefaultNamespace.Player.Player.I.Offer.Data.Single().Number);
-            Assert.Contains(global::Statistics.TutorialAction.GoToIslandWithEnemy, stats);
+            Assert.Contains(global::Statistics.TutorialAction.IslandsForASwim, stats);
             Get<UISimpleButton>(view, "_goButton", typeof(MapWindowBaseView)).OnButton();
             Assert.Equal(new Index(0, 1), SailOut.Island.Island);
         }

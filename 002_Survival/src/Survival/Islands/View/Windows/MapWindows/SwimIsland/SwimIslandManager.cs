@@ -104,10 +104,9 @@ namespace Survival.Islands.View.Windows.MapWindows.SwimIsland
         }
         
         /// <summary>
-        /// This is the exact negation of IsBlockedByTutorial, so an enemy island is never
-        /// tutorial-blocked here.
+        /// Enemies on islands names enemies for the island.
         /// </summary>
-        private bool IslandWithEnemies(Index island) => _checkConditions.TimeFurthest(island) == false;
+        private bool IslandWithEnemies(Index island) => _enemyOnIsland.GetBy(island).Any();
         private bool IsBlockedBySoon(Index island) => _checkConditions.Opened(island) == false && _checkConditions.SeeAfterPass(island) == false;
         private bool IsBlockedByTutorial(Index island) => _checkConditions.TimeFurthest(island);
 
