@@ -25,6 +25,8 @@ namespace Game.Tests.Enemies
 
             Assert.Same(target, targets.GetTargetInArea(new Vector3(11f, 0f, 10f), 2f));
             Assert.Null(targets.GetTargetInArea(new Vector3(-10f, 0f, -10f), 2f));
+            // A bait comes before the player, who registered first.
+            Assert.Same(target, targets.GetMorePriority());
 
             target.DoDamage(1, "Shark");
             EngineLoop.Frame();

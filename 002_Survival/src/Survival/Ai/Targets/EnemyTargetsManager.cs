@@ -13,13 +13,14 @@ namespace Survival.Ai.Targets
         [Inject] private readonly EnemyTargetCreate _enemyTargetCreate;
         
         /// <summary>
-        /// Targets are kept in insertion order; the first entry is treated as highest priority.
+        /// Targets are kept sorted by priority; the first entry is the highest priority.
         /// </summary>
         private readonly List<IEnemyTarget> _targets = new List<IEnemyTarget>();
 
         private void OnTargetCreate(IEnemyTarget target)
         {
             _targets.Add(target);
+            _targets.Sort();
             // Targets remove themselves from the list when destroyed.
             target.ListenOnDestroy(OnDestroy);
         }
