@@ -104,7 +104,7 @@ namespace Survival.Islands.View.Windows.MapWindows.SwimIsland
         }
         
         /// <summary>
-        /// Enemies on islands names enemies for the island.
+        /// True when the enemies on islands name any enemy for the island.
         /// </summary>
         private bool IslandWithEnemies(Index island) => _enemyOnIsland.GetBy(island).Any();
         private bool IsBlockedBySoon(Index island) => _checkConditions.Opened(island) == false && _checkConditions.SeeAfterPass(island) == false;
