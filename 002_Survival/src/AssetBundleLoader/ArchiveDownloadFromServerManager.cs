@@ -145,12 +145,12 @@ namespace AssetBundleLoader
             _info.State = GlobalDownloadState.Finishing;
             RefreshProgress();
 
-            // The final state is set after the last refresh, so listeners do not see AllDone from
-            // this path and OnAllDone is not triggered by it.
+            // The final state is reported too, so listeners hear it and OnAllDone runs.
             if (!result.Item2)
                 _info.State = GlobalDownloadState.AllDoneWithError;
             else
                 _info.State = GlobalDownloadState.AllDone;
+            RefreshProgress();
         }
 
         private void StartDownloadArchive()
@@ -235,6 +235,7 @@ namespace AssetBundleLoader
                 _info.State = GlobalDownloadState.AllDoneWithError;
             else
                 _info.State = GlobalDownloadState.AllDone;
+            RefreshProgress();
         }
 
         #region From Source Callbacks
@@ -295,8 +296,8 @@ namespace AssetBundleLoader
         #endregion
 
         /// <summary>
-        /// Runs on every refresh in a final state and destroys the progress view's GameObject, so a
-        /// second call reaches a destroyed view.
+        /// Runs on every refresh in a final state and destroys the progress view's GameObject when it
+        /// is a MonoBehaviour, so a second call reaches a destroyed view.
         /// </summary>
         private void OnAllDone()
         {
@@ -310,8 +311,9 @@ namespace AssetBundleLoader
             AssetManager.LoadLanguageFromAssetBundle();
 
             _progressView.HideProgressAnim();
-            // The progress view must be a MonoBehaviour; the cast throws otherwise.
-            UnityEngine.Object.Destroy(((MonoBehaviour) _progressView).gameObject);
+            // A progress view that is a MonoBehaviour goes with its GameObject; the HUD's is only hidden.
+            if (_progressView is MonoBehaviour view)
+                UnityEngine.Object.Destroy(view.gameObject);
         }
 
         private void RefreshProgress()

@@ -66,6 +66,9 @@ namespace Game.Tests.Downloads
                 states.GetRange(0, 3));
             Assert.True(File.Exists(AssetBundleLoader.Constants.PathToExtractFull("config.unity3d")));
             Assert.NotNull(BundlesManager.Bundles["config"]);
+            // Its end is heard and the HUD's download progress, shown as it started, is hidden.
+            Assert.Equal(GlobalDownloadState.AllDone, states[states.Count - 1]);
+            Assert.False(scene.Resolve<DownloadProgressUIView>().gameObject.activeSelf);
         }
 
         // The game scene's download manager, its states heard, run for some frames after start, from the server given.
