@@ -123,7 +123,8 @@ namespace DefaultNamespace.ModernQuestsSystem.Daily
 
 				_dataInit = new ModernDailyQuestSaveValue()
 				{
-					CurrentQuests = quests,
+					// Nothing pulled gives an empty set, not null, for a relaunch to run through.
+					CurrentQuests = quests ?? new List<string>(),
 					Day = 0,
 					EndWaitTime = ticks + ts.Ticks
 				};
