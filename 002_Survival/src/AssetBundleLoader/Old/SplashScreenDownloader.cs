@@ -292,8 +292,8 @@ namespace AssetBundleLoader.Old
 				// Shifting by 20 turns bytes into whole megabytes for the popup, rounding down:
 				// 5767168 bytes shows as 5.
 				this.OpenNotEnoughSpacePopup(spaceAvailable >> 20);
-				// Ending this coroutine does not stop DownloadAssetBundles, which still goes on to
-				// CheckStartDownload after the popup opens.
+				// Stops DownloadAssetBundles too, so nothing is asked or downloaded onto the full disk.
+				base.StopAllCoroutines();
 				yield break;
 			}
 			yield break;
