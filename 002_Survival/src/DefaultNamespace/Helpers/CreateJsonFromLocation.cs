@@ -24,7 +24,8 @@ namespace DefaultNamespace.Helpers
         {
             var path = Application.dataPath + "/Resources/GenerateJson/";
             if(!Directory.Exists(path)) Directory.CreateDirectory(path);
-            File.WriteAllText(path + gameObject.name, json);
+            // Named as InstantiateFromJson loads it: GenerateJson/<name>Json, a text asset.
+            File.WriteAllText(path + gameObject.name + "Json.txt", json);
         }
 
         private ListTransformJson GetList()
