@@ -53,7 +53,7 @@ namespace AssetBundleLoader
 
         private void Unlisten()
         {
-            _unloadLevel.IfEvent(OnUnloadLevel);
+            _unloadLevel.Unlisten(OnUnloadLevel);
 
             Debug.LogWarning($"_assetBundleLoaded: {_assetsLoadingDone == null}");
             _assetsLoadingDone.IfEvent(() =>
