@@ -131,6 +131,13 @@ namespace AssetBundleLoader
 
             _filesDownloader.Listen(DownloadFilesProgressCallback);
             await _filesDownloader.DownloadFilesAsync();
+
+            // A file that did not come ends the download in an error, not in AllDone.
+            if (_filesDownloader.GetCurrentDownloaded < _filesDownloader.GetTotalDownload)
+            {
+                ErrorOut(GlobalDownloadState.DownloadError);
+                return;
+            }
             
             _info.State = GlobalDownloadState.EquationIndex;
             // Polls once per second until the pairs index is ready.

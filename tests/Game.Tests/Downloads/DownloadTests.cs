@@ -102,6 +102,18 @@ namespace Game.Tests.Downloads
             Directory.Delete(folders.Root, true);
         }
         [Fact]
+        public void AListedFileTheServerDoesNotHoldEndsTheDownloadInAnError()
+        {
+            var folders = ServerWithoutList();
+            File.WriteAllText(Path.Combine(folders.Root, "server", "AssetBundles", "Android", "Data.json"),
+                "{\"JsonList\": [{\"Name\": \"Missing.zip\", \"Version\": 1, \"Size\": 1}]}");
+
+            Download(folders, container => container.Resolve<IDownloadManager>().Download(true), out var manager);
+
+            Assert.Equal(GlobalDownloadState.DownloadError, manager.Info.State);
+            Directory.Delete(folders.Root, true);
+        }
+        [Fact]
         public void TheDownloadedArchiveIsUnpackedFileByFileWithProgress()
         {
             EngineLoop.Reset();
