@@ -66,6 +66,9 @@ namespace Game.Tests.Downloads
                 states.GetRange(0, 3));
             Assert.True(File.Exists(AssetBundleLoader.Constants.PathToExtractFull("config.unity3d")));
             Assert.NotNull(BundlesManager.Bundles["config"]);
+            // Its end is heard and the HUD's download progress, shown as it started, is hidden.
+            Assert.Equal(GlobalDownloadState.AllDone, states[states.Count - 1]);
+            Assert.False(scene.Resolve<DownloadProgressUIView>().gameObject.activeSelf);
         }
 
         // The game scene's download manager, its states heard, run for some frames after start, from the server given.
@@ -96,6 +99,18 @@ namespace Game.Tests.Downloads
             Assert.Equal(GlobalDownloadState.Info, manager.Info.State);
             Assert.Equal(new[] { GlobalDownloadState.ReceivingInfo, GlobalDownloadState.Info }, states);
             Assert.False(Directory.Exists(folders.AssetBundles_PathToExtract));
+            Directory.Delete(folders.Root, true);
+        }
+        [Fact]
+        public void AListedFileTheServerDoesNotHoldEndsTheDownloadInAnError()
+        {
+            var folders = ServerWithoutList();
+            File.WriteAllText(Path.Combine(folders.Root, "server", "AssetBundles", "Android", "Data.json"),
+                "{\"JsonList\": [{\"Name\": \"Missing.zip\", \"Version\": 1, \"Size\": 1}]}");
+
+            Download(folders, container => container.Resolve<IDownloadManager>().Download(true), out var manager);
+
+            Assert.Equal(GlobalDownloadState.DownloadError, manager.Info.State);
             Directory.Delete(folders.Root, true);
         }
         [Fact]
